@@ -1,0 +1,9 @@
+namespace alroRex.Error
+{
+    public partial class accessdenied
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.LinkButton LinkButton1;
+        protected global::System.Web.UI.WebControls.LinkButton LinkButton2;
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace alroRex.GL
+{
+    /// <summary>
+    /// Ledger page for analysis code 1; its grid and filters come from the shared Analysis_Ledger
+    /// control.
+    /// </summary>
+    public class Analysis1_Ledger : System.Web.UI.Page
+    {
+        protected Image imgerror;
+        protected Image imgsuccess;
+        protected Label lblMessage;
+        protected alroRex.UserControls.ReportControl.Analysis_Ledger Analysis_Ledger;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Runs before the postback check so each request from this page, including postbacks
+            // raised by the Analysis_Ledger control, leaves the ledger type at 1 in both utility
+            // classes.
+            UXUtilities.LedgerTypeAnalysisWise = 1;
+            syveVia_Core.Utilities.LedgerTypeAnalysisWise = 1;
+
+            if (this.Page.IsPostBack) return;
+
+            HtmlGenericControl spn = (HtmlGenericControl)Master.FindControl("contenttitle");
+            spn.InnerText = "Analysis 1 Wise-Ledger";
+
+            HtmlGenericControl div = (HtmlGenericControl)Master.FindControl("contentcolumn");
+            div.Visible = true;
+
+            // Menu and group indexes pick the navigation entry highlighted for this page; 41 is
+            // the Analysis 1 ledger item.
+            UXUtilities.ShowMenus(Master, 0, 5, 41);
+            UXUtilities.ShowGroups(Master, 0);
+            syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Normal);
+            imgsuccess.Visible = false;
+            imgerror.Visible = false;
+        }
+    }
+}

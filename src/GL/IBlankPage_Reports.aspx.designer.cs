@@ -1,0 +1,9 @@
+namespace alroRex.GL
+{
+    public partial class IBlankPage_Reports
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl lblmsg;
+
+        protected global::System.Web.UI.WebControls.Label welcomenote;
+    }
+}

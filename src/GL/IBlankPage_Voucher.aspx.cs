@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+namespace alroRex.GL
+{
+    public partial class IBlankPage_Voucher : System.Web.UI.Page
+    {
+       
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            HtmlGenericControl contentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
+            contentcolumn.Visible = true;
+            try
+            {
+                UXUtilities.ShowMenus(Master, 0, 2, -1);
+                UXUtilities.ShowGroups(Master, 0);
+            }
+            catch (Exception ex)
+            {
+                lblmsg.InnerText = ex.StackTrace;
+                lblmsg.Visible = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using CrystalDecisions.ReportSource;
+using CrystalDecisions.CrystalReports.Engine;
+using CrystalDecisions.Shared;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+namespace alroRex.Reports.MainReports
+{
+    [ToolboxBitmap(typeof(ExportOptions), "report.bmp")]
+    public class CachedYearEndStatusRpt : Component, ICachedReport
+    {
+        public CachedYearEndStatusRpt()
+        {
+        }
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual bool IsCacheable
+        {
+            get
+            {
+                return true;
+            }
+            // Assigned values are discarded, so caching always stays enabled.
+            set
+            {
+                
+            }
+        }                      
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual bool ShareDBLogonInfo
+        {
+            get
+            {
+                return false;
+            }
+            // The setter ignores its value, so database logon details are never shared.
+            set
+            {
+                
+            }
+        }
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public virtual System.TimeSpan CacheTimeOut
+        {
+            get
+            {
+                return CachedReportConstants.DEFAULT_TIMEOUT;
+            }
+            // Assignments are dropped, so the timeout always stays at the default constant.
+            set
+            {
+            
+            }
+        }
+        public virtual ReportDocument CreateReport()
+        {
+            // Each call builds a separate YearEndStatusRpt, so no instance is reused between
+            // requests.
+            YearEndStatusRpt tempReport = new YearEndStatusRpt();
+            // The report shares this component's design site.
+            tempReport.Site = this.Site;
+            return tempReport;
+        }
+
+        public virtual string GetCustomizedCacheKey(RequestContext request)
+        {
+            // No per-request key is supplied; the result is always null.
+            string key = null;
+            return key;
+        }
+    
+    }
+}

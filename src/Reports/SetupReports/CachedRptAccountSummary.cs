@@ -1,0 +1,76 @@
+namespace alroRex.Reports.SetupReports
+{
+    /// <summary>
+    /// A class that provides metadata for the RptAccountSummary report.
+    /// </summary>
+    [global::System.Drawing.ToolboxBitmapAttribute(typeof(global::CrystalDecisions.Shared.ExportOptions), "report.bmp")]
+    public class CachedRptAccountSummary : global::System.ComponentModel.Component, global::CrystalDecisions.ReportSource.ICachedReport
+    {
+        /// <summary>
+        /// Parameterless so the designer and the report viewer can create the wrapper without
+        /// arguments.
+        /// </summary>
+        public CachedRptAccountSummary()
+        {
+        }
+
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual bool IsCacheable
+        {
+            // Always true, so the viewer may keep and reuse the generated account summary rather
+            // than rebuild it.
+            get
+            {
+                return true;
+            }
+            // Empty setter: assigning a value has no effect and the getter keeps returning true.
+            set
+            {
+            }
+        }
+
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual bool ShareDBLogonInfo
+        {
+            // Always false, so logon details set on this report are not shared with other cached
+            // reports.
+            get
+            {
+                return false;
+            }
+            set
+            {
+            }
+        }
+
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
+        public virtual global::System.TimeSpan CacheTimeOut
+        {
+            get
+            {
+                return global::CrystalDecisions.ReportSource.CachedReportConstants.DEFAULT_TIMEOUT;
+            }
+            set
+            {
+            }
+        }
+
+        public virtual global::CrystalDecisions.CrystalReports.Engine.ReportDocument CreateReport()
+        {
+            // A fresh report object is built on every call; the cache decides when a generated
+            // copy is reused.
+            RptAccountSummary rpt = new RptAccountSummary();
+            rpt.Site = this.Site;
+            return rpt;
+        }
+
+        public virtual string GetCustomizedCacheKey(global::CrystalDecisions.Shared.RequestContext request)
+        {
+            string key = null;
+            return key;
+        }
+    }
+}

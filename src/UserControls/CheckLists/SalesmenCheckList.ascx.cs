@@ -1,0 +1,23 @@
+using syveVia_Core;
+using syveVia_Core.GL;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Telerik.Web.UI;
+using syveVia_Core.Sales;
+using GLSetup;
+
+namespace alroRex.UserControls.CheckLists
+{
+    public partial class SalesmenCheckList : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// No data is loaded; the control renders only its markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}
