@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using iSherp_core.SetupManagement;
 
 using System.Reflection;
 using System.Collections.Generic;
@@ -105,7 +104,7 @@ namespace alroRex
         /// <param name="_list">List of Genric Object</param>
         /// <param name="_tableName">Name of the Table</param>
         /// <returns>Datatable</returns>
-        public static DataTable LinqToDataTable<T>(IEnumerable<T> _list, string _tableName)
+        public static DataTable LinqToDataTable<T>(this IEnumerable<T> _list, string _tableName)
         {
             DataTable dtReturn = new DataTable();
             dtReturn.TableName = _tableName;

@@ -1,6 +1,6 @@
 using GLSetup.ChildForms;
 using alroRex.UserControls;
-using syveVia_Core;
+using iSherp_Core;
 using System;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;

@@ -6,7 +6,6 @@ using alroRex.AuthService;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI;
-using DravoliaSecurity;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using iSherp_Core;
 using System.Data.Entity.Core;
@@ -28,7 +27,7 @@ namespace alroRex
 
       public void showhidemenu()
         {
-            var GP = UXUtilities.GLParameters();
+            UXUtilities.GLParameters();
             GL_PARAMETERS GL_PARAMETERS = new GL_PARAMETERS();
              // If the session holds no menu data, reading its tables throws, the catch below ends
              // the method, and no entry is changed.

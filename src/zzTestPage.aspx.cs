@@ -4,9 +4,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using Telerik.Web.UI;
 
 namespace alroRex
@@ -52,7 +52,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -130,7 +130,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -153,7 +153,7 @@ namespace alroRex
                     if (result == 1)
                     {
 
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Analysis Deleted Successfully ", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Analysis Deleted Successfully ", iSherp_Core.MessageType.Success);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = true;
 
@@ -186,7 +186,7 @@ namespace alroRex
                     }
                     if (result == 3)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "This analysis code can not be deleted", syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "This analysis code can not be deleted", iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -195,7 +195,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -224,7 +224,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -273,7 +273,7 @@ namespace alroRex
                             TopControl.TopNewEnabled = false;
                             TopControl.TopEditEnabled = false;
                             TopControl.TopDeleteEnabled = false;
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Description Cannot Be Empty", syveVia_Core.MessageType.Error);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Description Cannot Be Empty", iSherp_Core.MessageType.Error);
                             lblMessage.Visible = true;
                             imgerror.Visible = true;
                             // This condition is always true, so Save and Undo are always
@@ -297,7 +297,7 @@ namespace alroRex
 
                             if (result == 1)
                             {
-                                syveVia_Core.Utilities.SetMessage(lblMessage, "Analysis Added Successfully ", syveVia_Core.MessageType.Success);
+                                iSherp_Core.Utilities.SetMessage(lblMessage, "Analysis Added Successfully ", iSherp_Core.MessageType.Success);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = true;
 
@@ -326,7 +326,7 @@ namespace alroRex
                     catch (Exception ex)
                     {
                         ErrorLogger.AddError(ex);
-                        syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         UXUtilities.EnableSave_UndoTopControl(TopControl);
@@ -352,7 +352,7 @@ namespace alroRex
                         int result = analy1_BL.Edit(env1); 
                         if (result == 1)
                         {
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Analysis Updated Successfully", syveVia_Core.MessageType.Success);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Analysis Updated Successfully", iSherp_Core.MessageType.Success);
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
 
@@ -375,7 +375,7 @@ namespace alroRex
                     catch (Exception ex)
                     {
                         ErrorLogger.AddError(ex);
-                        syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         UXUtilities.EnableSave_UndoTopControl(TopControl);
@@ -385,7 +385,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
@@ -426,7 +426,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -451,7 +451,7 @@ namespace alroRex
                 contentcol.Visible = true;
                 UXUtilities.ShowMenus(Master, 0, 1, 15);
                 UXUtilities.ShowGroups(Master, 0);
-                syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Message);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Message);
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
                 imgerror.Visible = false;
@@ -494,7 +494,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -527,7 +527,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -554,7 +554,7 @@ namespace alroRex
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }

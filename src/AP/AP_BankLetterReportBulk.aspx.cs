@@ -1,14 +1,14 @@
 using System;
 using System.Web.UI;
 using Telerik.Web.UI;
-using syveVia_Core.AP;
-using syveVia_Core.AP.Reports.MainReports;
+using iSherp_Core.AP;
+using iSherp_Core.AP.Reports.MainReports;
 using System.Data;
 using System.Linq;
 using CrystalDecisions.CrystalReports.Engine;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Collections.Generic;
-using syveVia_Core.AP;
+using iSherp_Core.AP;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;

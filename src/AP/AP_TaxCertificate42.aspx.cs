@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Collections.Generic;
-using syveVia_Core.AP;
+using iSherp_Core.AP;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -21,9 +21,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.DL;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.DL;
 using GLSetup;
 
 
@@ -38,13 +38,13 @@ namespace alroRex.AP
         /// grid for the chosen payment section.
         /// </summary>
         IBLWithHoldingTax _TCBL = new WithHoldingTax();
-        syveVia_Core.AP.Reports.MainReports.IBLTaxPaymentReceiptChallan tp = new GLSetup.AP.Reports.Setup_Reports.TaxPaymentReceiptChallan();
+        iSherp_Core.AP.Reports.MainReports.IBLTaxPaymentReceiptChallan tp = new GLSetup.AP.Reports.Setup_Reports.TaxPaymentReceiptChallan();
 
         /// <summary>
         /// Report business object; it runs the two queries behind the certificate (nested detail
         /// and main data).
         /// </summary>
-        syveVia_Core.AP.Reports.MainReports.IBLAP_TaxCertificate42 tc = new GLSetup.AP.Reports.MainReports.AP_TaxCertificate42();
+        iSherp_Core.AP.Reports.MainReports.IBLAP_TaxCertificate42 tc = new GLSetup.AP.Reports.MainReports.AP_TaxCertificate42();
         /// <summary>
         /// Holds the selected payment-section text after SplitCodeDesc; SrchExp later appends the
         /// checked tax-type codes to it.

@@ -8,16 +8,16 @@ using Telerik.Web.UI;
 using System.Data;
 using System.Transactions;
 using GL.Classes;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System.Drawing;
 using GL.Setup;
 using GLSetup.RptSetup;
 using GL.Report;
 using alroRex.UserControls.CheckLists;
-using syveVia_Core.GL.Reports;
-using syveVia_Core.GL.Processes;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.GL.Reports;
+using iSherp_Core.GL.Processes;
+using iSherp_Core.Schema_Classes;
 using System.Globalization;
 
 namespace alroRex.AP
@@ -63,7 +63,7 @@ namespace alroRex.AP
                     {
                         IEnvelope _iEnvelope = new Envelope();
                         int ln_MasRslt = 0;
-                        GG.syveViaDbContext.GetSchemaObject("GL_DELVCHRMST");
+                        GG.iSherpDbContext.GetSchemaObject("GL_DELVCHRMST");
                         GL_DELVCHRMST glDSV = new GL_DELVCHRMST();
                         glDSV.DVM_CO_CODE = lds_DelVchrMaster.Tables[0].Rows[0]["VM_CO_CODE"].ToString();
                         glDSV.DVM_VCHR_TYPE = lds_DelVchrMaster.Tables[0].Rows[0]["VM_VCHR_TYPE"].ToString();
@@ -103,7 +103,7 @@ namespace alroRex.AP
                     {
                         IEnvelope _iEnvelope = new Envelope();
                         int ln_DelResult = 0;
-                        GG.syveViaDbContext.GetSchemaObject("GL_DELVCHRDTL");
+                        GG.iSherpDbContext.GetSchemaObject("GL_DELVCHRDTL");
                         // One entity and one envelope are reused for all detail rows. Every field
                         // is overwritten from the current row before each insert, and all rows
                         // share the same cancel serial.

@@ -4,9 +4,9 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System.Data;
-using syveVia_Core;
+using iSherp_Core;
 using Telerik.Web.UI;
 
 namespace alroRex.AP

@@ -457,7 +457,7 @@ namespace alroRex.AP
             {
                 // The error is logged first and then shown. Only ex.Message is displayed on the
                 // page.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;

@@ -43,7 +43,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -76,7 +76,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -109,7 +109,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -142,7 +142,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -176,7 +176,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -209,7 +209,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -242,7 +242,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -275,7 +275,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -315,7 +315,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -348,7 +348,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -381,7 +381,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;

@@ -6,8 +6,8 @@ using Telerik.Web.UI;
 
 using alroRex.Handler;
 using alroRex.Utility;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using CrystalDecisions.Shared;
 using System.Data;
 
@@ -23,9 +23,9 @@ namespace alroRex.AP
         IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         IEnvelope _Envelope = new Envelope();
 
-        syveVia_Core.GL.IBLChequePaymentOthers vchr = new GLSetup.ChequePaymentOthers();
-        syveVia_Core.GL.IBLBills bil = new GLSetup.Bills_BL();
-        syveVia_Core.GL.IBLBankAccounts bnk = new GLSetup.BankAccounts_BL();
+        iSherp_Core.GL.IBLChequePaymentOthers vchr = new GLSetup.ChequePaymentOthers();
+        iSherp_Core.GL.IBLBills bil = new GLSetup.Bills_BL();
+        iSherp_Core.GL.IBLBankAccounts bnk = new GLSetup.BankAccounts_BL();
         IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
         IBLPeriodWise _bpw = new GLSetup.BLForeignCurrRatePeriodWise();
         IBLDateWise _bdw = new GLSetup.BLForeignCurrRateDateWise();
@@ -33,9 +33,9 @@ namespace alroRex.AP
         IBLCostOfCenters _bl2 = new GLSetup.CostCenters();
 
         IBLVoucher _getvch = new GLSetup.Voucher_BL();
-        syveVia_Core.AP.IBLSupplier Supp = new GLSetup.AP.Supplier();
+        iSherp_Core.AP.IBLSupplier Supp = new GLSetup.AP.Supplier();
         IBLForeignCurrencyType Currencies = new GLSetup.ForeginCurrencyType();
-        syveVia_Core.GL.Processes.IBLReplace_Activity_Accounts _RAA = new GLSetup.Processes.Replace_Acitivty_Account_BL();
+        iSherp_Core.GL.Processes.IBLReplace_Activity_Accounts _RAA = new GLSetup.Processes.Replace_Acitivty_Account_BL();
         /// <summary>
         /// These settings are read once, when the page object is built. Web Forms builds a new page
         /// for every request, so each postback picks up the current company, year, period, site and

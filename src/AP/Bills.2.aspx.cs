@@ -376,7 +376,7 @@ namespace alroRex.AP
             {
                 // The error is logged before the message is shown, so the log keeps the full
                 // exception while the user sees only ex.Message.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 System.Drawing.Color red = System.Drawing.Color.Red;
                 lblError.ForeColor = red;

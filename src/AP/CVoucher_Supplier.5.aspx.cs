@@ -1,10 +1,10 @@
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System;
 
 using System.Data;
-using syveVia_Core.AP;
+using iSherp_Core.AP;
 using System.Linq;
-using syveVia_Core;
+using iSherp_Core;
 using Telerik.Web.UI;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -73,7 +73,7 @@ namespace alroRex.AP
             {
                 string DrDocTypeCode = VCHR_DROP.SelectedValue;
                 string Count = "1";
-                syveVia_Core.GL.IBLChequePaymentOthers lblchp = new GLSetup.ChequePaymentOthers();
+                iSherp_Core.GL.IBLChequePaymentOthers lblchp = new GLSetup.ChequePaymentOthers();
 
                 DataSet dsvch = (DataSet)UXUtilities.GetVoucherTypeByCode(DrDocTypeCode).GetMaster();
 

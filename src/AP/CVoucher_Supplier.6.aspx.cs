@@ -4,9 +4,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using alroRex.UserControls.CheckLists;
-using syveVia_Core;
+using iSherp_Core;
 
 namespace alroRex.AP
 {

@@ -75,7 +75,7 @@ namespace alroRex.AP
             {
                 // Errors are logged and shown in red on lblError rather than rethrown, and the
                 // page keeps rendering.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -147,7 +147,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -210,7 +210,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -254,7 +254,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -292,7 +292,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -337,7 +337,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -403,7 +403,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
             }
         }
 
@@ -439,7 +439,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -469,7 +469,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -493,7 +493,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -519,7 +519,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -546,7 +546,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -572,7 +572,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -594,7 +594,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -616,7 +616,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -638,7 +638,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -660,7 +660,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -696,7 +696,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -732,7 +732,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -767,7 +767,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -803,7 +803,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -838,7 +838,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
@@ -957,7 +957,7 @@ namespace alroRex.AP
             {
                 // A load failure is logged and shown on lblError, and the drop-downs stay as they
                 // were.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;

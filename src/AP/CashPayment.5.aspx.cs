@@ -455,7 +455,7 @@ namespace alroRex.AP
                 // fails. The message is then shown in red on the page. The exception is swallowed,
                 // so callers get the DataSet without any error signal. They must rely on its
                 // contents or on lblError.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 // ex.Message is shown as the label text; Label.Text is rendered without HTML

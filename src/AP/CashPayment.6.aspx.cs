@@ -1,7 +1,7 @@
 using GLDataLayer.BL;
-using syveVia_Core;
+using iSherp_Core;
 using alroRex.UserControls.CheckLists;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Collections.Generic;

@@ -7,17 +7,17 @@ using System.Data;
 using alroRex.Reports;
 using System.Text.RegularExpressions;
 
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.BF;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.BF;
 
 using syveViaDataSql = GLDataLayer.syveViaDataSql;
 using GLDataLayer;
-using syveVia_Core.Codes;
+using iSherp_Core.Codes;
 using Telerik.Web.UI;
 
 using System.Web.UI.HtmlControls;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 
 namespace alroRex.AP
 {
@@ -65,7 +65,7 @@ namespace alroRex.AP
                 // the update always find Rows[0].
                 if (!(Whtds.Tables[0].Rows.Count > 0))
                 {
-                    syveViaDbContext.GetSchemaObject("GL_SUPP_WHT");
+                    iSherpDbContext.GetSchemaObject("GL_SUPP_WHT");
                     GL_SUPP_WHT objWht = new GL_SUPP_WHT();
                     IEnvelope dr = new Envelope();
                     objWht.SW_CO_CODE = company;
@@ -270,13 +270,13 @@ namespace alroRex.AP
                 if (!(prd_whtamnt.Tables[0].Rows.Count > 0))
                 {
                     IEnvelope dr = new Envelope();
-                    syveViaDbContext.GetSchemaObject("GL_SUPP_WHT");
-                    syveViaDbContext.GL_SUPP_WHT.SW_CO_CODE = company;
-                    syveViaDbContext.GL_SUPP_WHT.SW_GL_CODE = code;
-                    syveViaDbContext.GL_SUPP_WHT.SW_YEAR = ls_Year;
-                    syveViaDbContext.GL_SUPP_WHT.SW_WHT_TYPE = ls_WhtType;
-                    syveViaDbContext.GL_SUPP_WHT.SW_WHT_AMT = 0;
-                    dr.SetMaster(syveViaDbContext.GL_SUPP_WHT);
+                    iSherpDbContext.GetSchemaObject("GL_SUPP_WHT");
+                    iSherpDbContext.GL_SUPP_WHT.SW_CO_CODE = company;
+                    iSherpDbContext.GL_SUPP_WHT.SW_GL_CODE = code;
+                    iSherpDbContext.GL_SUPP_WHT.SW_YEAR = ls_Year;
+                    iSherpDbContext.GL_SUPP_WHT.SW_WHT_TYPE = ls_WhtType;
+                    iSherpDbContext.GL_SUPP_WHT.SW_WHT_AMT = 0;
+                    dr.SetMaster(iSherpDbContext.GL_SUPP_WHT);
 
                     iCount = vchr.InsertSupplierWht(dr);
                 }
@@ -352,8 +352,8 @@ namespace alroRex.AP
 		/// </summary>
 		private int UpdatePayeeDebitMultiDetail(string voucher_no, string chequee, DataTable dtCheque)
 		{
-			syveVia_Core.IEnvelope dbo = new Envelope();
-            syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+			iSherp_Core.IEnvelope dbo = new Envelope();
+            iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
 			GL_VCHRDETAIL objVcDetail = new GL_VCHRDETAIL();
 			int ret1=0;
 
@@ -485,9 +485,9 @@ namespace alroRex.AP
 		/// </summary>
 		private int UpdateBankCreditMultiDetail(string voucher_no, string chequee, DataTable dtCheque, DataTable dtWht)
 		{
-            syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+            iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
 			GL_VCHRDETAIL objVcDetail = new GL_VCHRDETAIL();
-			IEnvelope dbo = new syveVia_Core.Envelope();
+			IEnvelope dbo = new iSherp_Core.Envelope();
 			int ret1 = 0;
 			decimal balance = 0;
 
@@ -685,7 +685,7 @@ namespace alroRex.AP
 		private int UpdateBankCreditDetail(string voucher_no, string chequee, DataTable dtCheque, DataTable dtWht)
 		{
 			Envelope dbo = new Envelope();
-			syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+			iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
 			GL_VCHRDETAIL objVcDetail = new GL_VCHRDETAIL();
 			int ret1 = 0;
 			decimal balance = 0;

@@ -4,9 +4,9 @@ using System.Data;
 using System.Drawing;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core;
-using syveVia_Core.NE;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.NE;
+using iSherp_Core.GL;
 using alroRex.UserControls.CustomDrivedControls;
 using System.Linq;
 

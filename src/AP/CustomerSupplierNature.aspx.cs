@@ -5,12 +5,12 @@ namespace alroRex.AP
     using System.Data.SqlClient;
     using System.Web.UI.WebControls;
     using GLSetup;
-    using syveVia_Core;
-    using syveVia_Core.AP.Reports.Setup_Reports;
-    using syveVia_Core.DataSetup;
+    using iSherp_Core;
+    using iSherp_Core.AP.Reports.Setup_Reports;
+    using iSherp_Core.DataSetup;
     using Telerik.Web.UI;
     using Microsoft.Practices.EnterpriseLibrary.Data;
-    using syveVia_Core.Schema_Classes;
+    using iSherp_Core.Schema_Classes;
     using CrystalDecisions.CrystalReports.Engine;
     using alroRex.UserControls;
     using alroRex.UserControls.CustomDrivedControls;
@@ -116,7 +116,7 @@ namespace alroRex.AP
         }
         private void GVchrTypeGridPopulationCustomPaging(string v1, string v2, string v3, RadGrid customerSupplier, IBLCustomerSupplierNature cs)
         {
-            IEnvelope Envelope = new syveVia_Core.Envelope();
+            IEnvelope Envelope = new iSherp_Core.Envelope();
             RadGrid masterGrid = customerSupplier; string masterUniqueName = v1; string detailUniqueName = v2;
             // Filter values are read from the grid columns and passed to the query, so filtering
             // runs against the data source rather than the bound page.
@@ -230,7 +230,7 @@ namespace alroRex.AP
             {
                 int result = 0;
                 string User_ID = UXUtilities.User_ID;
-                IEnvelope Envelopeins = new syveVia_Core.Envelope();
+                IEnvelope Envelopeins = new iSherp_Core.Envelope();
 
                 // Validates sets its own error message and re-enables Save, so a failed check
                 // needs no further handling here.
@@ -325,7 +325,7 @@ namespace alroRex.AP
                 {
                     if (count > 0)
                     {
-                        Utilities.SetMessage(lblMessage, "Please Select different code.", syveVia_Core.MessageType.Error);
+                        Utilities.SetMessage(lblMessage, "Please Select different code.", iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
@@ -338,7 +338,7 @@ namespace alroRex.AP
                 // last one's message is the one shown.
                 if (String.IsNullOrWhiteSpace(txtCode.Text))
                 {
-                    Utilities.SetMessage(lblMessage, "You have not specified DR/Cr note code", syveVia_Core.MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "You have not specified DR/Cr note code", iSherp_Core.MessageType.Error);
                     lblMessage.Visible = (true);
                     imgerror.Visible = (true);
                     UXUtilities.Enable_SaveTopControl(TopControl);
@@ -346,7 +346,7 @@ namespace alroRex.AP
                 }
                 if (String.IsNullOrWhiteSpace(txtDescrip.Text))
                 {
-                    Utilities.SetMessage(lblMessage, "You have not specified Description", syveVia_Core.MessageType.Error);
+                    Utilities.SetMessage(lblMessage, "You have not specified Description", iSherp_Core.MessageType.Error);
                     lblMessage.Visible = (true);
                     imgerror.Visible = (true);
                     UXUtilities.Enable_SaveTopControl(TopControl);
@@ -402,7 +402,7 @@ namespace alroRex.AP
             {
                 ReportDocument cryRpt = new ReportDocument();
                 DataSet ds = new DataSet();
-                syveVia_Core.GL.RptIBLCities rptCities = new RptCities();
+                iSherp_Core.GL.RptIBLCities rptCities = new RptCities();
                 IEnvelope Envelope = new Envelope();
                 ds = (DataSet)cs.rptGet().GetMaster();
                 if (ds.Tables[0].Rows.Count > 0)

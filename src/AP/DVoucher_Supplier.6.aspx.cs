@@ -10,7 +10,7 @@ using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using alroRex.Models;
 using alroRex.BL;
-using syveVia_Core;
+using iSherp_Core;
 using System.Linq;
 using Telerik.Web.UI;
 using alroRex.UserControls.CheckLists;

@@ -1,6 +1,6 @@
-using syveVia_Core;
-using syveVia_Core.AP.Reports.MainReports;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.AP.Reports.MainReports;
+using iSherp_Core.GL;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,10 +1,10 @@
 using CrystalDecisions.CrystalReports.Engine;
 using alroRex.Misc;
-using syveVia_Core;
-using syveVia_Core.AP;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.Sys;
+using iSherp_Core;
+using iSherp_Core.AP;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.Sys;
 using System;
 using System.Data;
 using System.Web;

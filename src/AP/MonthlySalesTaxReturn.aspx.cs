@@ -15,11 +15,11 @@ using AjaxControlToolkit.HTMLEditor.ToolbarButton;
 using System.Text.RegularExpressions;
 using System.Web.DynamicData;
 using Microsoft.CSharp;
-using syveVia_Core;
+using iSherp_Core;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using GLSetup.AP.Reports.MainReports;
-using syveVia_Core.AP.Reports.MainReports;
+using iSherp_Core.AP.Reports.MainReports;
 
 namespace alroRex.AP
 {

@@ -10,12 +10,12 @@ using alroRex.UserControls;
 using alroRex.UserControls.CheckLists;
 using System.Data;
 using alroRex.UserControls.CustomDrivedControls;
-using syveVia_Core.AP;
+using iSherp_Core.AP;
 using Telerik.Web.UI;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using GLSetup;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 
 namespace alroRex.AP
 {
@@ -23,7 +23,7 @@ namespace alroRex.AP
     {
         IBLProductSetUp ObjPro = new ProductSetUp_BL();
         IBLMeasurmentUnits mu = new GLSetup.AP.Reports.Setup_Reports.MeasurmentUnits();
-        syveVia_Core.GL.IBLChartOfAccount CA = new GLSetup.ChartOfAccount();
+        iSherp_Core.GL.IBLChartOfAccount CA = new GLSetup.ChartOfAccount();
         int[] levelWidth = new int[31];
         readonly string SqlConnStr = System.Configuration.ConfigurationManager.ConnectionStrings["SYVEVIAEntities"]?.ConnectionString;
         readonly string OrclConnStr = System.Configuration.ConfigurationManager.ConnectionStrings["syveViaOracleEntities"]?.ConnectionString;
@@ -56,7 +56,7 @@ namespace alroRex.AP
                 imgsuccess.Visible = false;
 
                 UXUtilities.GLParameters();
-                string fullCode = syveVia_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
+                string fullCode = iSherp_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
                 LevelWidth = LevelWidthPro();
                 // The mask comes from the GL parameters loaded just above, so the parameters must
                 // be loaded first.
@@ -259,7 +259,7 @@ namespace alroRex.AP
             string[] FullCode = null;
 
             UXUtilities.GLParameters();
-            string _widthCode = syveVia_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
+            string _widthCode = iSherp_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
 
             // The mask's dash-separated segments define the levels; the code's level is the
             // segment count whose cumulative width equals the code length. Example: a mask with
@@ -585,7 +585,7 @@ namespace alroRex.AP
             {
                  lvl = dt_detail.Tables[0].Rows[0]["CA_LVL"].ToString();
             }
-            string Mask = syveVia_Core.Utilities.GenerateMask(code, int.Parse(lvl), (int[])Session["LevelWidth"]);
+            string Mask = iSherp_Core.Utilities.GenerateMask(code, int.Parse(lvl), (int[])Session["LevelWidth"]);
             return Mask;
         }
 
@@ -638,7 +638,7 @@ namespace alroRex.AP
                     _lvl = datarow1["PROD_LVL"].ToString();
                 }
                 LevelWidth = LevelWidthPro();
-                _MaskCode = syveVia_Core.Utilities.GenerateMask(_CodeVal,Convert.ToInt32(_lvl), LevelWidth);
+                _MaskCode = iSherp_Core.Utilities.GenerateMask(_CodeVal,Convert.ToInt32(_lvl), LevelWidth);
                 // The grid shows the masked code, so the SelectedValues that later feed SetVal and
                 // delete contain dashes.
                 datarow1["PROD_CODE"] = _MaskCode;
@@ -661,7 +661,7 @@ namespace alroRex.AP
         {
             int[] LevelWidth = new int[31];
             UXUtilities.GLParameters();
-            string fullCode = syveVia_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
+            string fullCode = iSherp_Core.Parameters.PAR_PRD_EDT_MSK_ACP;
             // If the parameter is null, every width stays 0, and callers then find no level for
             // any code.
             if (fullCode != null)
@@ -732,8 +732,8 @@ namespace alroRex.AP
             {
                 LevelWidth = LevelWidthPro();
                 int lvl = (int)GetlevelAccordingtoWidth(CodeTb.Text, LevelWidth);
-                string CodeRaw = syveVia_Core.Utilities.GetRawCode(CodeTb.Text);
-                string CodeRawWithZeros = syveVia_Core.Utilities.GetRawCode(CodeTb.Text);
+                string CodeRaw = iSherp_Core.Utilities.GetRawCode(CodeTb.Text);
+                string CodeRawWithZeros = iSherp_Core.Utilities.GetRawCode(CodeTb.Text);
               
                 // lvl.ToString() is never empty, so in practice only an empty raw code skips
                 // generation.
@@ -757,7 +757,7 @@ namespace alroRex.AP
                         throw new Exception("maximum width of this level has already been generated");
                    
                     string Mask = "";
-                    Mask = syveVia_Core.Utilities.GenerateMask(nextCode, lvl, LevelWidth);
+                    Mask = iSherp_Core.Utilities.GenerateMask(nextCode, lvl, LevelWidth);
                     InsertOrUpdate.Text = "NEW";
                     EnableFields();
                     EmptyFields();

@@ -5,14 +5,14 @@ using System.Data;
 using System.Linq;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core;
+using iSherp_Core;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using GLSetup;
-using syveVia_Core.GL;
-using syveVia_Core.AP;
+using iSherp_Core.GL;
+using iSherp_Core.AP;
 using GLSetup.AP;
 using System.Data.SqlClient;
 using GLDataLayer.EDMX;
@@ -1479,7 +1479,7 @@ namespace alroRex.AR
         {
             // This empty DataSet is what gets returned if building or running the query fails.
             DataSet ds = new DataSet();
-            syveVia_Core.AR.Reports.MainReports.IBLCustomerAgeAnalysis _custAgeAnalysis = new GLSetup.AR.Reports.MainReports.CustomerAgeAnalysis_BL();
+            iSherp_Core.AR.Reports.MainReports.IBLCustomerAgeAnalysis _custAgeAnalysis = new GLSetup.AR.Reports.MainReports.CustomerAgeAnalysis_BL();
             try
             {
                 string SuppliersFrm = SupplierCheckListFrom.Text;

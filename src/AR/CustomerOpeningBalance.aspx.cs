@@ -5,7 +5,7 @@ using GLDataLayer.Database_Layer.Schema.Framework;
 using System.Data;
 using Telerik.Web.UI;
 using AjaxControlToolkit;
-using syveVia_Core;
+using iSherp_Core;
 using System.Data.SqlClient;
 using CrystalDecisions.Shared;
 using System.Collections.Generic;
@@ -13,10 +13,10 @@ using System.Linq;
 using System.Configuration;
 using System.Data.Entity;
 using CrystalDecisions.CrystalReports.Engine;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using alroRex.UserControls.CheckLists;
 using System.Text.RegularExpressions;
-using syveVia_Core.InputValidations;
+using iSherp_Core.InputValidations;
 using alroRex.UserControls.CustomDrivedControls;
 using SYVEVIA_SERVICE;
 using GLSetup;
@@ -24,9 +24,9 @@ using alroRex.UserControls;
 using System.Drawing;
 using alroRex.Models;
 using static alroRex.EndUsrCommon;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.AP;
-using syveVia_Core.Database_Layer;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.AP;
+using iSherp_Core.Database_Layer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 
@@ -36,8 +36,8 @@ namespace alroRex.AR
     {
         private IBLSupplier Supp = new GLSetup.AP.Supplier();
         string UsrID = UXUtilities.User_ID;
-        syveVia_Core.GL.IBLChequePaymentOthers vchr = new GLSetup.ChequePaymentOthers();
-        syveVia_Core.AP.IBLSupplier_Setup _bls = new GLSetup.AP.SupplierSetup_BL();
+        iSherp_Core.GL.IBLChequePaymentOthers vchr = new GLSetup.ChequePaymentOthers();
+        iSherp_Core.AP.IBLSupplier_Setup _bls = new GLSetup.AP.SupplierSetup_BL();
         string CompanyCode = UXUtilities.CompanyCode;
         string SiteCode = UXUtilities.SiteCode;
         string year = UXUtilities.Curr_Year;
@@ -63,17 +63,17 @@ namespace alroRex.AR
         decimal totalSetoffAmt = 0m;
         decimal totalGrossAmt = 0m;
         DataTable dtCurrentTable = new DataTable();
-        IEnvelope SetDRNOTEDTL = new syveVia_Core.Envelope();
-        IEnvelope SetDRNOTEMST = new syveVia_Core.Envelope();
-        IEnvelope SetVchrTrack = new syveVia_Core.Envelope();
-        IEnvelope CustSupplier = new syveVia_Core.Envelope();
+        IEnvelope SetDRNOTEDTL = new iSherp_Core.Envelope();
+        IEnvelope SetDRNOTEMST = new iSherp_Core.Envelope();
+        IEnvelope SetVchrTrack = new iSherp_Core.Envelope();
+        IEnvelope CustSupplier = new iSherp_Core.Envelope();
         AR_DRCRNOTE_DTL NoteDtl = new AR_DRCRNOTE_DTL();
         AR_DRCRNOTE_MST NoteMst = new AR_DRCRNOTE_MST();
         GL_VCHRTRACK GL_VCHRTRACK = new GL_VCHRTRACK();
         AP_CUSTSUPPLIER AP_CUSTSUPPLIER = new AP_CUSTSUPPLIER();
-        IEnvelope SetBillMaster = new syveVia_Core.Envelope();
-        IEnvelope SetBillDetail = new syveVia_Core.Envelope();
-        ACR_INVMST Mst = new syveVia_Core.Schema_Classes.ACR_INVMST();
+        IEnvelope SetBillMaster = new iSherp_Core.Envelope();
+        IEnvelope SetBillDetail = new iSherp_Core.Envelope();
+        ACR_INVMST Mst = new iSherp_Core.Schema_Classes.ACR_INVMST();
         ACR_INVDTL Dtl = new ACR_INVDTL();
         IBLBills bil = new GLSetup.Bills_BL();
         DateTime SuppInvDated;
@@ -980,7 +980,7 @@ namespace alroRex.AR
                     string acct = "";
 
                     //<Ddl Nature>
-                    IEnvelope Natureobj = new syveVia_Core.Envelope();
+                    IEnvelope Natureobj = new iSherp_Core.Envelope();
                     // The nature list is fetched again for every row that is bound.
                     Natureobj = Supp.SearchbyCode();
                     DataSet Naturelist = (DataSet)Natureobj.GetMaster();
@@ -3430,7 +3430,7 @@ namespace alroRex.AR
         /// </summary>
         private void GridPopulationCustomPaging(string v1, string v2, RadGrid GridCustomerBill, IBLSupplier_Setup _bls)
         {
-            IEnvelope result = new syveVia_Core.Envelope();
+            IEnvelope result = new iSherp_Core.Envelope();
             RadGrid grdPopulation = GridCustomerBill;
             string column1 = v1;
             string column2 = v2;

@@ -4,14 +4,14 @@ using System;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.AR;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.AR;
 using System.IO;
 using UXUtilities = alroRex.Classes.UXUtilities;
 using GLSetup.AR;
 using System.Web.UI.HtmlControls;
-using syveVia_Core.Custom_Classes.GL;
+using iSherp_Core.Custom_Classes.GL;
 using GLDataLayer.AP.RPT;
 using GLSetup.AP;
 using CrystalDecisions.CrystalReports.Engine;
@@ -19,7 +19,7 @@ using System.Linq;
 using Telerik.Web.UI;
 using GLSetup;
 using alroRex.Classes;
-using syveVia_Core.Custom_Classes;
+using iSherp_Core.Custom_Classes;
 using GLSetup.GL;
 
 #endregion
@@ -63,7 +63,7 @@ namespace alroRex.AR
 
         #region Global ...
 
-        private syveVia_Core.AR.IBLsupplierAR SuppTyp = new GLSetup.AR.CustomerBL();
+        private iSherp_Core.AR.IBLsupplierAR SuppTyp = new GLSetup.AR.CustomerBL();
 
         private string code = "";
         private string title = "";
@@ -163,7 +163,7 @@ namespace alroRex.AR
             GridPopulationCustomPaging("CP_TYPE_CODE", this.RadGrid1, SuppTyp);
         }
 
-        public void GridPopulationCustomPaging(string FilterColumnCode, RadGrid GridID, syveVia_Core.AR.IBLsupplierAR SuppTyp)
+        public void GridPopulationCustomPaging(string FilterColumnCode, RadGrid GridID, iSherp_Core.AR.IBLsupplierAR SuppTyp)
         {
             IEnvelope retEnv = new Envelope();
 
@@ -217,7 +217,7 @@ namespace alroRex.AR
 
             catch (Exception ex)
             {
-               syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failed);
+               iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                lblMessage.Visible = true;
                imgerror.Visible = true;
             }
@@ -251,7 +251,7 @@ namespace alroRex.AR
                 lblMessage.Text = "";
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
                 this.pnlGrid.Enabled = true;
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Please select a row first", syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Please select a row first", iSherp_Core.MessageType.Failed);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 this.Txt_Code.Text = "";
@@ -306,7 +306,7 @@ namespace alroRex.AR
             {
                 
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -325,7 +325,7 @@ namespace alroRex.AR
                 lblMessage.Text = "";
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
                 this.pnlGrid.Enabled = true;
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Please select a row first", syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Please select a row first", iSherp_Core.MessageType.Failed);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 this.Txt_Code.Text = "";
@@ -385,7 +385,7 @@ namespace alroRex.AR
             // the delete is refused.
             if (ReturnStatus > 0)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "This record is refrenced by another table. It can not be deleted.", syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "This record is refrenced by another table. It can not be deleted.", iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -412,7 +412,7 @@ namespace alroRex.AR
                     lblMessage.Text = "";
                     UXUtilities.DisableSave_UndoTopControl(TopControl);
                     this.pnlGrid.Enabled = true;
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Please selecct a row.", syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Please selecct a row.", iSherp_Core.MessageType.Failed);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                     this.Txt_Code.Text = "";
@@ -443,7 +443,7 @@ namespace alroRex.AR
                                 if (returnstatus == 1)
                                 {
                                     IsNotPostBack();
-                                    syveVia_Core.Utilities.SetMessage(lblMessage, "Record Deleted Successfully ", syveVia_Core.MessageType.Success);
+                                    iSherp_Core.Utilities.SetMessage(lblMessage, "Record Deleted Successfully ", iSherp_Core.MessageType.Success);
                                     imgsuccess.Visible = true;
                                     lblMessage.Visible = true;
                                     this.Txt_Code.Text = "";
@@ -453,7 +453,7 @@ namespace alroRex.AR
                                 }
                                 else
                                 {
-                                    syveVia_Core.Utilities.SetMessage(lblMessage, "Record can not be deleted ", syveVia_Core.MessageType.Failed);
+                                    iSherp_Core.Utilities.SetMessage(lblMessage, "Record can not be deleted ", iSherp_Core.MessageType.Failed);
                                     imgsuccess.Visible = false;
                                     imgerror.Visible = true;
                                     lblMessage.Visible = true;
@@ -472,14 +472,14 @@ namespace alroRex.AR
                 // in use.
                 if (ex.Message == "An error occurred while updating the entries. See the inner exception for details.")
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "This record is refrenced by another table. It can not be deleted.", syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "This record is refrenced by another table. It can not be deleted.", iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                 }
                 else
                 {
                     ErrorLogger.AddError(ex);
-                    syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
 
@@ -528,7 +528,7 @@ namespace alroRex.AR
                     CP_Values.CP_CREATEDBY = UXUtilities.User_ID;
                     CBConfig.SetMaster(CP_Values);
                     returnstatus = SuppTyp.Insert(CBConfig);
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Customer Type Added Successfully ", syveVia_Core.MessageType.Success);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Customer Type Added Successfully ", iSherp_Core.MessageType.Success);
                     this.Txt_Code.Text = "";
                     this.Txt_description.Text = "";
                    
@@ -546,7 +546,7 @@ namespace alroRex.AR
                     CP_Values.CP_CO_CODE = UXUtilities.CompanyCode;
                     CBConfig.SetMaster(CP_Values);
                     returnstatus = SuppTyp.Edit(CBConfig);
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Customer Type Updated Successfully ", syveVia_Core.MessageType.Success);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Customer Type Updated Successfully ", iSherp_Core.MessageType.Success);
                     lblMessage.Visible = true;
                     imgsuccess.Visible = true;
                     Txt_description.Enabled = false;
@@ -585,7 +585,7 @@ namespace alroRex.AR
                 else if (returnstatus == 3)
                 {
                     
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "This analysis code can not be deleted", syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "This analysis code can not be deleted", iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                 }
@@ -651,7 +651,7 @@ namespace alroRex.AR
                 else
                 {
 
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "No record found.", syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "No record found.", iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                 }
@@ -660,7 +660,7 @@ namespace alroRex.AR
             {
                 
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -692,7 +692,7 @@ namespace alroRex.AR
 
             if (code == null || code == "")
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Please enter the Code.", syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Please enter the Code.", iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -702,7 +702,7 @@ namespace alroRex.AR
             }
             if (Description == null || Description == "")
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Please enter the Description", syveVia_Core.MessageType.Failed);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Please enter the Description", iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -718,7 +718,7 @@ namespace alroRex.AR
                     // selected row's code, so existence is not checked.
                     if (ReturnStatus > 0)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "PLease enter uniqe code.", syveVia_Core.MessageType.Failed);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "PLease enter uniqe code.", iSherp_Core.MessageType.Failed);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
@@ -898,7 +898,7 @@ namespace alroRex.AR
                                             returnstatus = SuppTyp.Insert(env);
                                         if (returnstatus == 1)
                                         {
-                                            syveVia_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully", syveVia_Core.MessageType.Success);
+                                            iSherp_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully", iSherp_Core.MessageType.Success);
                                             GridPopulationCustomPaging("CP_TYPE_CODE", this.RadGrid1, SuppTyp);
                                             lblMessage.Visible = true;
                                             imgsuccess.Visible = true;
@@ -907,7 +907,7 @@ namespace alroRex.AR
                                         }
                                         else
                                         {
-                                            syveVia_Core.Utilities.SetMessage(lblMessage, "Some of them records has already exist", syveVia_Core.MessageType.Failed);
+                                            iSherp_Core.Utilities.SetMessage(lblMessage, "Some of them records has already exist", iSherp_Core.MessageType.Failed);
                                             lblMessage.Visible = true;
                                             imgsuccess.Visible = false;
                                             imgerror.Visible = true;
@@ -924,14 +924,14 @@ namespace alroRex.AR
                                 if (ex.Message == "An error occurred while updating the entries. See the inner exception for details.")
                                 {
                                     var msgg = "Some of them records has already exist";
-                                    syveVia_Core.Utilities.SetMessage(lblMessage, msgg, syveVia_Core.MessageType.Failed);
+                                    iSherp_Core.Utilities.SetMessage(lblMessage, msgg, iSherp_Core.MessageType.Failed);
                                     lblMessage.Visible = true;
                                     imgsuccess.Visible = false;
                                     imgerror.Visible = true;
                                 }
                                 else
                                 {
-                                    syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failed);
+                                    iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                                     lblMessage.Visible = true;
                                     imgsuccess.Visible = false;
                                     imgerror.Visible = true;
@@ -946,7 +946,7 @@ namespace alroRex.AR
                     {
 
                         var msg = "Please select a valid txt file";
-                        syveVia_Core.Utilities.SetMessage(lblMessage, msg, syveVia_Core.MessageType.Failed);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, msg, iSherp_Core.MessageType.Failed);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
@@ -955,7 +955,7 @@ namespace alroRex.AR
                 else if (!FileUploadControl.HasFile)
                 {
                     var msg = "File Required";
-                    syveVia_Core.Utilities.SetMessage(lblMessage, msg, syveVia_Core.MessageType.Failed);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, msg, iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
                     imgsuccess.Visible = false;
                     imgerror.Visible = true;

@@ -1,6 +1,6 @@
- using syveVia_Core;
-using syveVia_Core.AP;
-using syveVia_Core.GL;
+ using iSherp_Core;
+using iSherp_Core.AP;
+using iSherp_Core.GL;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;

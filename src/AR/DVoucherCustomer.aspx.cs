@@ -129,8 +129,8 @@ namespace alroRex.AR
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -150,8 +150,8 @@ namespace alroRex.AR
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -255,8 +255,8 @@ namespace alroRex.AR
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;

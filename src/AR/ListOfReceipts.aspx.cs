@@ -2,9 +2,9 @@ namespace alroRex.AR
 {
     using CrystalDecisions.CrystalReports.Engine;
     using GLSetup.AR.Reports.MainReports;
-    using syveVia_Core;
-    using syveVia_Core.AR.Reports.MainReports;
-    using syveVia_Core.GL;
+    using iSherp_Core;
+    using iSherp_Core.AR.Reports.MainReports;
+    using iSherp_Core.GL;
     using alroRex.UserControls.CheckLists;
     using System;
     using System.Collections.Generic;

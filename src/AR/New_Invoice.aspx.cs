@@ -102,7 +102,7 @@ namespace alroRex.AR
         private System.Data.DataSet getInvoiceMst()
         {
             System.Data.DataSet ds = new System.Data.DataSet();
-            syveVia_Core.AR.IBLNew_Invoice _bllInv = new GLSetup.AR.New_Invoice();
+            iSherp_Core.AR.IBLNew_Invoice _bllInv = new GLSetup.AR.New_Invoice();
             int counter = 0;
             string whereClause = String.Empty;
             System.Collections.Generic.List<Object> lstobjectParameters = new System.Collections.Generic.List<Object>();
@@ -133,7 +133,7 @@ namespace alroRex.AR
         private System.Data.DataSet getInvoiceDtl()
         {
             System.Data.DataSet ds = new System.Data.DataSet();
-            syveVia_Core.AR.IBLNew_Invoice _bllInv = new GLSetup.AR.New_Invoice();
+            iSherp_Core.AR.IBLNew_Invoice _bllInv = new GLSetup.AR.New_Invoice();
             int counter = 0;
             string whereClause = String.Empty;
             System.Collections.Generic.List<Object> lstobjectParameters = new System.Collections.Generic.List<Object>();

@@ -1,4 +1,4 @@
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,7 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using System.ServiceModel;
-using syveVia_Core;
+using iSherp_Core;
 using System.Globalization;
 using GLDataLayer;
 
@@ -17,13 +17,13 @@ namespace alroRex.ARPROCESS
 {
     public class KnockOffAR : System.Web.UI.Page
     {
-        syveVia_Core.GL.IDBVoucherEntry _VoucherEntry = new GLSetup.VoucherEntry();
+        iSherp_Core.GL.IDBVoucherEntry _VoucherEntry = new GLSetup.VoucherEntry();
         string Active_Filter = string.Empty;
         bool StatusCheck = false;
-        syveVia_Core.GL.IBLChartOfAccount COA_BL = new GLSetup.ChartOfAccount();
-        syveVia_Core.GL.IDBVoucherEntry VoucherEntry_BL = new GLSetup.VoucherEntry();
-        syveVia_Core.AR.IBLKnockOffAR knockoff_BL = new GLSetup.AR.KnockOffAR_BL();
-        syveVia_Core.IEnvelope envelope = new syveVia_Core.Envelope();
+        iSherp_Core.GL.IBLChartOfAccount COA_BL = new GLSetup.ChartOfAccount();
+        iSherp_Core.GL.IDBVoucherEntry VoucherEntry_BL = new GLSetup.VoucherEntry();
+        iSherp_Core.AR.IBLKnockOffAR knockoff_BL = new GLSetup.AR.KnockOffAR_BL();
+        iSherp_Core.IEnvelope envelope = new iSherp_Core.Envelope();
         double total = 0;
         double total_cr = 0;
         double sum = 0;
@@ -303,7 +303,7 @@ namespace alroRex.ARPROCESS
             GridPopulationCustomPaging("CST_CODE", "CST_TITLE", RadGrid1, knockoff_BL);
         }
         public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID,
-            syveVia_Core.AR.IBLKnockOffAR _bls)    // Customing paging and search using sql
+            iSherp_Core.AR.IBLKnockOffAR _bls)    // Customing paging and search using sql
         {
             string Filter1 = GridID.MasterTableView.Columns.FindByUniqueName(FilterColumnCode).CurrentFilterValue;
             string Filter2 = GridID.MasterTableView.Columns.FindByUniqueName(FilterColumnDescri).CurrentFilterValue;
@@ -370,14 +370,14 @@ namespace alroRex.ARPROCESS
                 // The debit and credit grids are filled from separate calls with the same account,
                 // currency and customer type, and both get the same Active_Filter. That keeps the
                 // two sides of a match under the same posting, verification and cost-center rules.
-                dsDetail = (System.Data.DataSet)(((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).DebitSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
+                dsDetail = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).DebitSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
                  dsDetail.Tables[0].DefaultView.RowFilter = Active_Filter;
                 RadGrid2.DataSource = dsDetail.Tables[0].DefaultView;
                 RadGrid2.DataBind();
                 // The unfiltered DataSet is kept in ViewState so that GridPopulation can apply
                 // column filters to it on later postbacks without another database call.
                 ViewState["RadGrid2"] = dsDetail;
-                dsDetail = (System.Data.DataSet)(((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).CreditSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
+                dsDetail = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).CreditSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
                  dsDetail.Tables[0].DefaultView.RowFilter = Active_Filter;
                 RadGrid3.DataSource = dsDetail.Tables[0].DefaultView;
                 RadGrid3.DataBind();
@@ -391,7 +391,7 @@ namespace alroRex.ARPROCESS
             {
 
                 DataSet dsdate = new DataSet();
-                dsdate = (System.Data.DataSet)(((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).TimeAndDateValidation((decimal)UXUtilities.Curr_Per, UXUtilities.Curr_Year).GetMaster());
+                dsdate = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).TimeAndDateValidation((decimal)UXUtilities.Curr_Per, UXUtilities.Curr_Year).GetMaster());
                 // The period status row for the current period and year is checked before anything
                 // is written. "2" and "1" stop the process with a message and nothing is saved.
                 // Any other value lets matching go ahead.
@@ -785,7 +785,7 @@ namespace alroRex.ARPROCESS
                                 Table3Dst.Merge(Table2DstMerge.Copy());
                                 AllRecords = new DataSet();
 
-                                syveViaDbContext.GetSchemaObject("GL_TRACKKNOCKOFF");
+                                iSherpDbContext.GetSchemaObject("GL_TRACKKNOCKOFF");
                                 _C = new Envelope();
                                 _B = new Envelope();
                                 // Matching runs only when both sides have at least one selected
@@ -879,7 +879,7 @@ namespace alroRex.ARPROCESS
                                             // VT_VCHR_NO replaces the row's own VCHR_NO in the
                                             // stored match. When no table comes back, the row's
                                             // number is used as it is.
-                                            TableFetch = (DataSet)(((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
+                                            TableFetch = (DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
                                                                 acc_site, acc_year, acc_per, acc_supvno, acc_vhrno, acc_doccode, acc_type).GetMaster());
 
                                             if (TableFetch.Tables.Count > 0)
@@ -900,7 +900,7 @@ namespace alroRex.ARPROCESS
                                             acc_co = Table2DstMerge.Tables[0].Rows[ls_j]["CO_CODE"].ToString();
                                             string final_vch2 = "";
 
-                                            TableFetch = (DataSet)(((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
+                                            TableFetch = (DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
                                                                    acc_site, acc_year, acc_per, acc_supvno,
                                                                    acc_vhrno, acc_doccode, acc_type).GetMaster());
 
@@ -917,50 +917,50 @@ namespace alroRex.ARPROCESS
                                             // Source (SRC) fields come from the debit row and
                                             // target (TGT) fields from the credit row. Both open
                                             // tags and the post tag start as "0".
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_SRC = Table1Dst.Tables[0].Rows[ls_i]["YEAR"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table1Dst.Tables[0].Rows[ls_i]["VCHR_PER"].ToString()));
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_SRC = Table1Dst.Tables[0].Rows[ls_i]["VCHR_TYPE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_SRC = final_vch1;
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table1Dst.Tables[0].Rows[ls_i]["TRANS_NO"].ToString()));
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_KNOPEN_TAG_SRC = "0";
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_SRC = Table1Dst.Tables[0].Rows[ls_i]["SUP_DOCNO"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_SRC = Table1Dst.Tables[0].Rows[ls_i]["DOCTYPE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_SRC_DOC_TYPE_CODE = Table1Dst.Tables[0].Rows[ls_i]["DOCTYPE_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_SRC = Table1Dst.Tables[0].Rows[ls_i]["YEAR"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table1Dst.Tables[0].Rows[ls_i]["VCHR_PER"].ToString()));
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_SRC = Table1Dst.Tables[0].Rows[ls_i]["VCHR_TYPE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_SRC = final_vch1;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table1Dst.Tables[0].Rows[ls_i]["TRANS_NO"].ToString()));
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_KNOPEN_TAG_SRC = "0";
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_SRC = Table1Dst.Tables[0].Rows[ls_i]["SUP_DOCNO"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_SRC = Table1Dst.Tables[0].Rows[ls_i]["DOCTYPE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SRC_DOC_TYPE_CODE = Table1Dst.Tables[0].Rows[ls_i]["DOCTYPE_CODE"].ToString();
                                             // The account code in the tracking record is the
                                             // selected account with dashes removed, the same form
                                             // used for loading the grids.
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_ACC_CODE = CodeValue.Value.Replace("-", string.Empty);
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_SRC = Table1Dst.Tables[0].Rows[ls_i]["SITE_CODE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = Convert.ToDecimal(Table1Dst.Tables[0].Rows[ls_i]["AMTSETOFF"].ToString());
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = Table1Dst.Tables[0].Rows[ls_i]["CO_CODE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = Gain_Loss;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_ACC_CODE = CodeValue.Value.Replace("-", string.Empty);
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_SRC = Table1Dst.Tables[0].Rows[ls_i]["SITE_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = Convert.ToDecimal(Table1Dst.Tables[0].Rows[ls_i]["AMTSETOFF"].ToString());
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = Table1Dst.Tables[0].Rows[ls_i]["CO_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = Gain_Loss;
 
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["YEAR"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table2DstMerge.Tables[0].Rows[ls_j]["VCHR_PER"].ToString()));
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["VCHR_TYPE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_TGT = final_vch2;
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table2DstMerge.Tables[0].Rows[ls_j]["TRANS_NO"].ToString()));
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_KNOPEN_TAG_TGT = "0";
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["SUP_DOCNO"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["DOCTYPE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_CODE = Table2DstMerge.Tables[0].Rows[ls_j]["DOCTYPE_CODE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_PST_TAG = "0";
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["SITE_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["YEAR"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table2DstMerge.Tables[0].Rows[ls_j]["VCHR_PER"].ToString()));
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["VCHR_TYPE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_TGT = final_vch2;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(Table2DstMerge.Tables[0].Rows[ls_j]["TRANS_NO"].ToString()));
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_KNOPEN_TAG_TGT = "0";
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["SUP_DOCNO"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["DOCTYPE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_CODE = Table2DstMerge.Tables[0].Rows[ls_j]["DOCTYPE_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PST_TAG = "0";
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_TGT = Table2DstMerge.Tables[0].Rows[ls_j]["SITE_CODE"].ToString();
                                             // TK_AMOUNT and TK_CO_CODE were already set from the
                                             // debit row. These assignments replace them, so the
                                             // record sent carries the credit row's amount and
                                             // company.
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = Convert.ToDecimal(Table2DstMerge.Tables[0].Rows[ls_j]["AMTSETOFF"].ToString());
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = Table2DstMerge.Tables[0].Rows[ls_j]["CO_CODE"].ToString();
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
-                                            syveViaDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = Gain_Loss;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = Convert.ToDecimal(Table2DstMerge.Tables[0].Rows[ls_j]["AMTSETOFF"].ToString());
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = Table2DstMerge.Tables[0].Rows[ls_j]["CO_CODE"].ToString();
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
+                                            iSherpDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = Gain_Loss;
 
 
                                             // One tracking record is inserted for each
                                             // debit/credit pairing, not once per side.
-                                            _C.SetMaster(syveViaDbContext.PKG_DOC_KNOCKOFF);
-                                            ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Insert(_C);
+                                            _C.SetMaster(iSherpDbContext.PKG_DOC_KNOCKOFF);
+                                            ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Insert(_C);
                                             if (count != 0)
                                             {
                                                 ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Error While Inserting Data');</script>", false);
@@ -1031,7 +1031,7 @@ namespace alroRex.ARPROCESS
                                         Amtsetoff_ch = Convert.ToDecimal(Table3Dst.Tables[0].Rows[i]["AMTSETOFF"].ToString());
 
 
-                                        count = ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
+                                        count = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
                                             in_ch, doctype_ch, Knockoff_ch, doctype_code_ch, supp_inv_ch, site_code_ch, Amtsetoff_ch);
 
                                         if (count <= 0)
@@ -1059,7 +1059,7 @@ namespace alroRex.ARPROCESS
                                         vchr_no_ch = Table1Dst.Tables[0].Rows[i]["SUP_DOCNO"].ToString();
                                         Amtsetoff_ch = Convert.ToDecimal(Table1DstMerge.Tables[0].Rows[i]["AMTSETOFF"].ToString());
 
-                                        count = ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
+                                        count = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
                                             in_ch, doctype_ch, Knockoff_ch, doctype_code_ch, supp_inv_ch, site_code_ch, Amtsetoff_ch);
 
                                         if (count <= 0)
@@ -1068,7 +1068,7 @@ namespace alroRex.ARPROCESS
                                             break;
                                         }
                                     }
-                                    syveViaDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
+                                    iSherpDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
                                     // Success requires the last UpdateVchrDetail call to have
                                     // returned a positive count. On success the page returns to
                                     // the account list and PanelSwap is reset, so the next Process
@@ -1375,7 +1375,7 @@ namespace alroRex.ARPROCESS
                 frontpnl.Visible = false;
                 backpnl.Visible = false;
                 envelope.ID = CodeValue.Value.Replace("-", string.Empty);
-                dsDetail = (System.Data.DataSet)((syveVia_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
+                dsDetail = (System.Data.DataSet)((iSherp_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
                 RadGrid4.DataSource = dsDetail.Tables[0];
                 RadGrid4.DataBind();
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
@@ -1570,7 +1570,7 @@ namespace alroRex.ARPROCESS
                 DataSet AllRecords = new DataSet();
 
 
-                syveViaDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
+                iSherpDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
                 IEnvelope _C = new Envelope();
                 IEnvelope _B = new Envelope();
                 int count = 0;
@@ -1597,13 +1597,13 @@ namespace alroRex.ARPROCESS
                                 {
                                     envelope.ID="S";
                                     envelope.SetMaster(Table1Dst);
-                                   count1 =   ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 =   ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
                                    envelope.ID = "T";
                                    envelope.SetMaster(Table1Dst);
-                                   count1 = ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
                                    envelope.ID = "D";
                                    envelope.SetMaster(Table1Dst);
-                                   count1 = ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
                                 }
                             }
                             else
@@ -1645,7 +1645,7 @@ namespace alroRex.ARPROCESS
                 RadioButton2.Checked = false;
                 RadioButton3.Checked = false;
                 envelope.ID = CodeValue.Value.Replace("-", string.Empty);
-                dsDetail = (System.Data.DataSet)((syveVia_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
+                dsDetail = (System.Data.DataSet)((iSherp_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
                 RadGrid4.DataSource = dsDetail.Tables[0];
                 RadGrid4.DataBind();
             }
@@ -1659,7 +1659,7 @@ namespace alroRex.ARPROCESS
                 RadioButton1.Checked = false;
                 RadioButton3.Checked = false;
                 envelope.ID = CodeValue.Value.Replace("-", string.Empty);
-                dsDetail = (System.Data.DataSet)((syveVia_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
+                dsDetail = (System.Data.DataSet)((iSherp_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
                 // TK_PST_TAG 1 lists posted matches and 0 lists unposted ones, through
                 // RadioButton3 below. RadioButton1 lists all of them.
                 dsDetail.Tables[0].DefaultView.RowFilter = "TK_PST_TAG = 1";
@@ -1677,7 +1677,7 @@ namespace alroRex.ARPROCESS
                 envelope.ID = CodeValue.Value.Replace("-", string.Empty);
                 // Only the unposted view sets _ID to 0 before the lookup.
                 envelope._ID = 0;
-                dsDetail = (System.Data.DataSet)((syveVia_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
+                dsDetail = (System.Data.DataSet)((iSherp_Core.IBLOperations)knockoff_BL).GetByID(envelope).GetMaster();
                 dsDetail.Tables[0].DefaultView.RowFilter = "TK_PST_TAG = 0";
                 RadGrid4.DataSource = dsDetail.Tables[0].DefaultView;
                 RadGrid4.DataBind();
@@ -1761,7 +1761,7 @@ namespace alroRex.ARPROCESS
         /// ViewState. tag 2 selects the debit set and tag 3 the credit set, and any other tag
         /// leaves the grid's data source unchanged.
         /// </summary>
-        public void GridPopulation(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.AP.IBLKnockoff _bls, int tag)
+        public void GridPopulation(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.AP.IBLKnockoff _bls, int tag)
         {
             DataSet ds = (System.Data.DataSet)ViewState["RadGrid2"];
             DataSet ds1 = (System.Data.DataSet)ViewState["RadGrid3"];
@@ -2018,7 +2018,7 @@ namespace alroRex.ARPROCESS
                 DataSet AllRecords = new DataSet();
 
 
-                syveViaDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
+                iSherpDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
                 IEnvelope _C = new Envelope();
                 IEnvelope _B = new Envelope();
                 int count = 0;
@@ -2032,7 +2032,7 @@ namespace alroRex.ARPROCESS
 
                         _C.Message = CodeValue.Value.ToString();
                         _C.SetMaster(Table1Dst);
-                        int ret1 = ((syveVia_Core.AR.IBLKnockOffAR)knockoff_BL).Posting(_C);
+                        int ret1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Posting(_C);
                         if (ret1 == 1)
                         {
                             ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Record is posted sucessfully ');</script>", false);

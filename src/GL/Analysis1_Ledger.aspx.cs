@@ -23,7 +23,7 @@ namespace alroRex.GL
             // raised by the Analysis_Ledger control, leaves the ledger type at 1 in both utility
             // classes.
             UXUtilities.LedgerTypeAnalysisWise = 1;
-            syveVia_Core.Utilities.LedgerTypeAnalysisWise = 1;
+            iSherp_Core.Utilities.LedgerTypeAnalysisWise = 1;
 
             if (this.Page.IsPostBack) return;
 
@@ -37,7 +37,7 @@ namespace alroRex.GL
             // the Analysis 1 ledger item.
             UXUtilities.ShowMenus(Master, 0, 5, 41);
             UXUtilities.ShowGroups(Master, 0);
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Normal);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Normal);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
         }

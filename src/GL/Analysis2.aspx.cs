@@ -4,9 +4,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using alroRex.UserControls;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.GL;
 using GLSetup;
 using Telerik.Web.UI;
 using CrystalDecisions.CrystalReports.Engine;
@@ -633,7 +633,7 @@ namespace alroRex.GL
         /// Sets only DataSource and the paging counts without calling DataBind. Callers outside
         /// NeedDataSource must call DataBind themselves, as the Delete and Save handlers do.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLAnalysis2 _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLAnalysis2 _bls)
         {
             try
             {
@@ -676,7 +676,7 @@ namespace alroRex.GL
             {
 
 
-                syveVia_Core.GL.IBLDepartment deptBL = new Department_BL();
+                iSherp_Core.GL.IBLDepartment deptBL = new Department_BL();
                 string companycode = UXUtilities.CompanyCode;
                 string Coy_Name = UXUtilities.Company_Name;
                 // Get the Report Generated data

@@ -1,11 +1,11 @@
 using System;
 using System.Web.UI;
 using System.Data;
-using syveVia_Core;
+using iSherp_Core;
 using alroRex;
 using Telerik.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using GLSetup;
 
 namespace alroRex.GL

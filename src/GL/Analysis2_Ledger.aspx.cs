@@ -20,7 +20,7 @@ namespace alroRex.GL
         protected void Page_Load(object sender, EventArgs e)
         {
             UXUtilities.LedgerTypeAnalysisWise = 2;
-            syveVia_Core.Utilities.LedgerTypeAnalysisWise = 2;
+            iSherp_Core.Utilities.LedgerTypeAnalysisWise = 2;
 
             if (this.Page.IsPostBack) return;
 
@@ -34,7 +34,7 @@ namespace alroRex.GL
             // the Analysis 2 ledger item.
             UXUtilities.ShowMenus(Master, 0, 5, 42);
             UXUtilities.ShowGroups(Master, 0);
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Normal);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Normal);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
         }

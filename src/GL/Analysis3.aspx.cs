@@ -3,12 +3,12 @@ using System.Web.UI;
 using System.Data;
 using Telerik.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
+using iSherp_Core;
 using alroRex;
 using GLSetup;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System.Web.UI.HtmlControls;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 
 namespace alroRex.GL
 {

@@ -20,7 +20,7 @@ namespace alroRex.GL
         protected void Page_Load(object sender, EventArgs e)
         {
             UXUtilities.LedgerTypeAnalysisWise = 3;
-            syveVia_Core.Utilities.LedgerTypeAnalysisWise = 3;
+            iSherp_Core.Utilities.LedgerTypeAnalysisWise = 3;
 
             if (this.Page.IsPostBack) return;
 
@@ -34,7 +34,7 @@ namespace alroRex.GL
             // the Analysis 3 ledger item.
             UXUtilities.ShowMenus(Master, 0, 5, 43);
             UXUtilities.ShowGroups(Master, 0);
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Normal);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Normal);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
         }

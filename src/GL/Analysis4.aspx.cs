@@ -1,7 +1,7 @@
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using alroRex.UserControls;
 using System;
 using System.Data;

@@ -20,7 +20,7 @@ namespace alroRex.GL
         protected void Page_Load(object sender, EventArgs e)
         {
             UXUtilities.LedgerTypeAnalysisWise = 5;
-            syveVia_Core.Utilities.LedgerTypeAnalysisWise = 5;
+            iSherp_Core.Utilities.LedgerTypeAnalysisWise = 5;
 
             if (this.Page.IsPostBack) return;
 
@@ -34,7 +34,7 @@ namespace alroRex.GL
             // the Analysis 5 ledger item.
             UXUtilities.ShowMenus(Master, 0, 5, 45);
             UXUtilities.ShowGroups(Master, 0);
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Normal);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Normal);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
         }

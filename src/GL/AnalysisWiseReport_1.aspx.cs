@@ -5,8 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 using CrystalDecisions.CrystalReports.Engine;
 
 
@@ -48,7 +48,7 @@ namespace alroRex.GL
         {
             // Set on every request, postbacks included, so the control's getData reads analysis
             // type 1.
-            syveVia_Core.Utilities.ReportTypeAnalysisWise = 1;
+            iSherp_Core.Utilities.ReportTypeAnalysisWise = 1;
 
             lblMessage.Visible = false;
             imgerror.Visible = false;
@@ -148,7 +148,7 @@ namespace alroRex.GL
                 }
                 else
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "No record found on selected criteria.", syveVia_Core.MessageType.Question);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "No record found on selected criteria.", iSherp_Core.MessageType.Question);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                 }
@@ -156,7 +156,7 @@ namespace alroRex.GL
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Question);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Question);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }

@@ -6,10 +6,10 @@ using System.Web.UI.WebControls;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using alroRex.UserControls.ReportControl;
-using syveVia_Core;
+using iSherp_Core;
 using GLSetup;
 using GlobalReport;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 
 namespace alroRex.GL
 {
@@ -138,7 +138,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;

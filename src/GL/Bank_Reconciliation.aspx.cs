@@ -1,6 +1,6 @@
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Collections;
 using System.Configuration;

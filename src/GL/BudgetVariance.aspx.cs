@@ -1,6 +1,6 @@
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Reports.Main_Reports;
 using GLSetup;
 using GLSetup.Reports.Main_Reports;
 using System;
@@ -9,7 +9,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data;
 using CrystalDecisions.CrystalReports.Engine;
-using syveVia_Core.GL.Reports.BalanceSheet;
+using iSherp_Core.GL.Reports.BalanceSheet;
 using alroRex.UserControls.CheckLists;
 using GLDataLayer;
 using Telerik.Web.UI;

@@ -9,12 +9,12 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using syveVia_Core;
+using iSherp_Core;
 using System.Data;
 using System.Data.SqlClient;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 using GLSetup;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using alroRex.UserControls;
 #endregion
 namespace alroRex.GL
@@ -238,7 +238,7 @@ namespace alroRex.GL
                 {
                     
                         UXUtilities.GLParameters();
-                        string yearformat = syveVia_Core.Parameters.PAR_YEARFORMAT;
+                        string yearformat = iSherp_Core.Parameters.PAR_YEARFORMAT;
 
                         // A year format longer than 4 characters gives the "yyyy-yy" form. For
                         // example, 01/04/2024 to 31/03/2025 gives "2024-25".

@@ -1,8 +1,8 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using GLSetup;
 using System.Data;
 using GLDataLayer;

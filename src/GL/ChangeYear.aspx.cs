@@ -1,6 +1,6 @@
-using syveVia_Core;
-using syveVia_Core.Login;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.Login;
+using iSherp_Core.GL;
 using alroRex.UserControls.CustomDrivedControls;
 using AjaxControlToolkit;
 using System;
@@ -11,8 +11,8 @@ using System.Web.UI.WebControls;
 using GLSetup;
 using GLDataLayer;
 using System.Transactions;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.Utility_function;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.Utility_function;
 
 namespace alroRex.GL
 {

@@ -1,5 +1,5 @@
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -133,7 +133,7 @@ namespace alroRex.GL
         /// </summary>
         private void TopEditClicked(object sender, EventArgs e)
         {
-            syveVia_Core.Schema_Classes.GL_CHARTOFACC gL_CHARTOFACC = new syveVia_Core.Schema_Classes.GL_CHARTOFACC();
+            iSherp_Core.Schema_Classes.GL_CHARTOFACC gL_CHARTOFACC = new iSherp_Core.Schema_Classes.GL_CHARTOFACC();
             IBLChartOfAccount chartACC = new GLSetup.ChartOfAccount();
             gL_CHARTOFACC.CA_SITE_CODE = UXUtilities.SiteCode;
             gL_CHARTOFACC.CA_CO_CODE = UXUtilities.CompanyCode;
@@ -191,7 +191,7 @@ namespace alroRex.GL
         {
            try
                 {   IBLChartOfAccount chartACC = new GLSetup.ChartOfAccount();
-                        syveVia_Core.Schema_Classes.GL_CHARTOFACC gL_CHARTOFACC = new syveVia_Core.Schema_Classes.GL_CHARTOFACC();
+                        iSherp_Core.Schema_Classes.GL_CHARTOFACC gL_CHARTOFACC = new iSherp_Core.Schema_Classes.GL_CHARTOFACC();
                         gL_CHARTOFACC.CA_SITE_CODE = Utilities.SiteCode;                        
                         gL_CHARTOFACC.CA_CO_CODE = UXUtilities.CompanyCode;
                         gL_CHARTOFACC.CA_ACC_CODE = Utilities.GetRawCode(txtAccCode.Text);

@@ -1,14 +1,14 @@
 using GLDataLayer;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
 using System;
 using System.Data;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using static syveVia_Core.Utilities;
+using static iSherp_Core.Utilities;
 using System.Text.RegularExpressions;
 
 namespace alroRex.GL
@@ -43,31 +43,31 @@ namespace alroRex.GL
 
                 // Each schema class is created right after a GetSchemaObject call with its table
                 // name. Keep each pair together when adding or moving a table.
-                syveViaDbContext.GetSchemaObject("GL_CHEQUES");
+                iSherpDbContext.GetSchemaObject("GL_CHEQUES");
                 GL_CHEQUES bnkChq = new GL_CHEQUES();
 
-                syveViaDbContext.GetSchemaObject("GL_BANKACC");
+                iSherpDbContext.GetSchemaObject("GL_BANKACC");
                 GL_BANKACC gLBankAcc = new GL_BANKACC();
 
-                syveViaDbContext.GetSchemaObject("GL_CHQWHTDETAIL");
+                iSherpDbContext.GetSchemaObject("GL_CHQWHTDETAIL");
                 GL_CHQWHTDETAIL bnkChqWhtDet = new GL_CHQWHTDETAIL();
 
-                syveViaDbContext.GetSchemaObject("GL_CHQADVICE");
+                iSherpDbContext.GetSchemaObject("GL_CHQADVICE");
                 GL_CHQADVICE bnkChqAdv = new GL_CHQADVICE();
 
-                syveViaDbContext.GetSchemaObject("GL_CHQSTSP");
+                iSherpDbContext.GetSchemaObject("GL_CHQSTSP");
                 GL_CHQSTSP bnkChqStsp = new GL_CHQSTSP();
 
-                syveViaDbContext.GetSchemaObject("GL_VCHRMASTER");
+                iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
                 GL_VCHRMASTER vchr_master = new GL_VCHRMASTER();
 
-                syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
                 GL_VCHRDETAIL vchrDetail = new GL_VCHRDETAIL();
 
-                syveViaDbContext.GetSchemaObject("GL_CHEQUEDETAIL");
+                iSherpDbContext.GetSchemaObject("GL_CHEQUEDETAIL");
                 GL_CHEQUEDETAIL gl_chqdet = new GL_CHEQUEDETAIL();
 
-                syveViaDbContext.GetSchemaObject("GL_VCHRTRACK");
+                iSherpDbContext.GetSchemaObject("GL_VCHRTRACK");
                 GL_VCHRTRACK gl_track = new GL_VCHRTRACK();
 
                 // isNew is read once, so exactly one of this block and the "if (!isNew)" block
@@ -504,21 +504,21 @@ namespace alroRex.GL
                             ScriptManager.RegisterStartupScript(this.Page, GetType(), "showAlert", "showAlert();", true);
                             ScriptManager.RegisterStartupScript(this.Page, GetType(), "showmodal", "showmodal();", true);
 
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully ", syveVia_Core.MessageType.Success);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully ", iSherp_Core.MessageType.Success);
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
                             ClearControls();
                         }
                         else
                         {
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Record Saved UnSuccessfull, One more entries may cause error on save", syveVia_Core.MessageType.Error);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Record Saved UnSuccessfull, One more entries may cause error on save", iSherp_Core.MessageType.Error);
                             lblMessage.Visible = true;
                             imgerror.Visible = true;
                         }
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Voucher No. Already Exist, Select Unique Voucher No.", syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Voucher No. Already Exist, Select Unique Voucher No.", iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
@@ -942,14 +942,14 @@ namespace alroRex.GL
                         ScriptManager.RegisterStartupScript(this.Page, GetType(), "showAlert", "showAlert();", true);
                         ScriptManager.RegisterStartupScript(this.Page, GetType(), "showmodal", "showmodal();", true);
 
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Record Updated Successfully ", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Record Updated Successfully ", iSherp_Core.MessageType.Success);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = true;
                         ClearControls();
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Record Updated UnSuccessfull, One more entries may cause error on save", syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Record Updated UnSuccessfull, One more entries may cause error on save", iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -962,7 +962,7 @@ namespace alroRex.GL
                 // Any exception is logged and its message shown. Writes completed before the
                 // exception are not undone here.
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message.ToString(), syveVia_Core.MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message.ToString(), iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;

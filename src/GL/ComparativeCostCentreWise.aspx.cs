@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
+using iSherp_Core;
 using GLDataLayer;
 using CrystalDecisions.CrystalReports.Engine;
 using Telerik.Web.UI;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL.Reports.Main_Reports;
 namespace alroRex.GL
 {
     public class ComparativeCostCentreWise : System.Web.UI.Page
@@ -226,7 +226,7 @@ namespace alroRex.GL
         /// Fetches only the requested page with the column filters applied. The grid binds the data
         /// itself after NeedDataSource, so no DataBind is called here.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLChartOfAccount _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLChartOfAccount _bls)
         {
             IEnvelope _Envelope = new Envelope();
             RadGrid grdDetail = GridID;

@@ -14,7 +14,7 @@ using System.Globalization;
 using System.Web.Script.Services;
 using System.Web.Script.Serialization;
 using System.Security.Cryptography;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using GLSetup;
 
 

@@ -5,12 +5,12 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 using GLSetup;
 using GLSetup.Reports.Main_Reports;
-using syveVia_Core.GL.Reports.Main_Reports;
-using syveVia_Core.BL;
+using iSherp_Core.GL.Reports.Main_Reports;
+using iSherp_Core.BL;
 
 
 namespace alroRex.GL
@@ -223,7 +223,7 @@ namespace alroRex.GL
  
             public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, IBLChartOfAccount _bls)
             {
-                syveVia_Core.IEnvelope _Envelope = new syveVia_Core.Envelope();
+                iSherp_Core.IEnvelope _Envelope = new iSherp_Core.Envelope();
                 
 
                     RadGrid rgrid = GridID;
@@ -343,7 +343,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;

@@ -2,10 +2,10 @@ namespace alroRex.GL
 {
     #region USING DIRECTIVES
 
-    using syveVia_Core;
-    using syveVia_Core.AR;
-    using syveVia_Core.GL;
-    using syveVia_Core.Schema_Classes;
+    using iSherp_Core;
+    using iSherp_Core.AR;
+    using iSherp_Core.GL;
+    using iSherp_Core.Schema_Classes;
     using alroRex.UserControls.CheckLists;
     using System;
     using System.Collections.Generic;

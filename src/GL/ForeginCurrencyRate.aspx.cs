@@ -8,16 +8,16 @@ using System.Linq;
 using System.Transactions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Inventory;
-using syveVia_Core.Sys;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Inventory;
+using iSherp_Core.Sys;
 using GLSetup;
 using Telerik.Web.UI;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Data.SqlClient;
-using Schema_Classes =syveVia_Core.Schema_Classes;
+using Schema_Classes =iSherp_Core.Schema_Classes;
 
 namespace alroRex.GL
 {

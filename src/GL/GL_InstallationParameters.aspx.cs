@@ -4,11 +4,11 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Configuration;
-using syveVia_Core.Login;
-using syveVia_Core.GL;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.SC;
+using iSherp_Core.Login;
+using iSherp_Core.GL;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.SC;
 
 namespace alroRex.GL
 {

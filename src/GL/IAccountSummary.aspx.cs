@@ -9,8 +9,8 @@ using System.Web.UI.WebControls;
 
 using Telerik.Web.UI;
 using System.Text.RegularExpressions;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using GLSetup;
 using System.Configuration;
 

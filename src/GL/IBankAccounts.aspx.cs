@@ -4,11 +4,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 using Telerik.Web.UI;
 
 using GLSetup;

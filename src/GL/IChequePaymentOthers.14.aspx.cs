@@ -1,7 +1,7 @@
 using GLDataLayer;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Processes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Processes;
 using System;
 using System.Configuration;
 using System.Data;
@@ -10,7 +10,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 using alroRex.UserControls.CustomDrivedControls;
 using Telerik.Web.UI;
 using alroRex.CurrencyService;
@@ -77,7 +77,7 @@ namespace alroRex.GL
 
                         GL_DELVCHRMST li_sch = new GL_DELVCHRMST();
 
-                        syveViaDbContext.GetSchemaObject("GL_DELVCHRMST");
+                        iSherpDbContext.GetSchemaObject("GL_DELVCHRMST");
 
                         li_sch.DVM_CO_CODE = li_MasterGet.Tables[0].Rows[0]["VM_CO_CODE"].ToString();
 
@@ -157,7 +157,7 @@ namespace alroRex.GL
                         GL_DELVCHRDTL li_sch = new GL_DELVCHRDTL();
 
 
-                        syveViaDbContext.GetSchemaObject("GL_DELVCHRDTL");
+                        iSherpDbContext.GetSchemaObject("GL_DELVCHRDTL");
 
 
                         foreach (DataRow dr in li_DetailGet.Tables[0].Select())

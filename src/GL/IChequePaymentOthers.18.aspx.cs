@@ -10,8 +10,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Transactions;
 using System.Drawing;
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 
 namespace alroRex.GL
 {

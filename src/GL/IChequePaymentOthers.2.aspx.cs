@@ -8,11 +8,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using alroRex.UserControls.CheckLists;
 using alroRex.UserControls.CustomDrivedControls;
-using syveVia_Core;
+using iSherp_Core;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Telerik.Web.UI;
 using _abl = GLDataLayer.AccountBL;
-using Utilities = syveVia_Core.Utilities;
+using Utilities = iSherp_Core.Utilities;
 
 namespace alroRex.GL
 {

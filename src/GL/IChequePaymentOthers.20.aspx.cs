@@ -1,20 +1,20 @@
 using alroRex.UserControls.CheckLists;
-using syveVia_Core;
-using syveVia_Core.ErrorLog;
+using iSherp_Core;
+using iSherp_Core.ErrorLog;
 using syveVia_Reports;
 using System;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using GLSetup;
-using syveVia_Core.GL.Processes;
+using iSherp_Core.GL.Processes;
 using System.Data;
 using System.Web.UI;
 using System.Drawing;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using syveVia_Core.Merchandizing;
+using iSherp_Core.Merchandizing;
 using System.Transactions;
 
 namespace alroRex.GL
@@ -43,7 +43,7 @@ namespace alroRex.GL
         IBLChartOfAccount _bl1 = new ChartOfAccount();
         IBLCostOfCenters _bl2 = new CostCenters();
         IBLVoucher _getvch = new Voucher_BL();
-        private syveVia_Core.GL.IBLForeignCurrencyType Currencies = new GLSetup.ForeginCurrencyType();
+        private iSherp_Core.GL.IBLForeignCurrencyType Currencies = new GLSetup.ForeginCurrencyType();
         IBLReplace_Activity_Accounts _RAA = new Replace_Acitivty_Account_BL();
         string company = UXUtilities.CompanyCode;
         string year = UXUtilities.Curr_Year;

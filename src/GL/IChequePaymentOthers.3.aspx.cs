@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
+using iSherp_Core;
 using alroRex.SyveVia_BLL;
 using alroRex.UserControls.Calendar;
 using System.Data;

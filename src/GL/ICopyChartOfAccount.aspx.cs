@@ -1,5 +1,5 @@
 using GLSetup;
-using syveVia_Core;
+using iSherp_Core;
 using System;
 using Telerik.Web.UI;
 
@@ -22,7 +22,7 @@ namespace alroRex.GL
         private string trgt_nature { get { return ViewState["trgt_nature"] as string; } set { ViewState["trgt_nature"] = value; } }
         private string trgt_acc_type { get { return ViewState["trgt_acc_type"] as string; } set { ViewState["trgt_acc_type"] = value; } }
         private System.Data.DataSet _DsAccountCode;
-        syveVia_Core.GL.IBLChartOfAccount COA_BL;
+        iSherp_Core.GL.IBLChartOfAccount COA_BL;
 
         private int[] levelWidth = new int[31];
 

@@ -13,7 +13,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Configuration;
 using alroRex.UserControls;
-using syveVia_Core;
+using iSherp_Core;
 
 #endregion
 
@@ -35,10 +35,10 @@ namespace alroRex.GL
         /// </summary>
         int[] levelWidth = new int[20];
 
-        syveVia_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
-        syveVia_Core.GL.IBLCostOfCenters _bl_CC = new GLSetup.CostCenters();
+        iSherp_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
+        iSherp_Core.GL.IBLCostOfCenters _bl_CC = new GLSetup.CostCenters();
 
-        syveVia_Core.IEnvelope evn = new syveVia_Core.Envelope();
+        iSherp_Core.IEnvelope evn = new iSherp_Core.Envelope();
 
         #endregion
 
@@ -109,7 +109,7 @@ namespace alroRex.GL
                 TextArea1.Disabled = true;
 
                 IEnvelope evn = new Envelope();
-                syveVia_Core.GL.IBLChangeCompany _bl = new GLSetup.ChangeCompany_BL();
+                iSherp_Core.GL.IBLChangeCompany _bl = new GLSetup.ChangeCompany_BL();
 
                 evn = _bl.GetAll(evn);
                 DataSet ds = (DataSet)evn.GetDetail();
@@ -183,7 +183,7 @@ namespace alroRex.GL
 
                 // Code generation, next-level and copy buttons work only when the mask parameter
                 // is "#".
-                if (syveVia_Core.Parameters.PAR_CC_MASK != "#")
+                if (iSherp_Core.Parameters.PAR_CC_MASK != "#")
                 {
                     btn_genNext.Enabled = false;
                     btn_genNextlvl.Enabled = false;
@@ -284,7 +284,7 @@ namespace alroRex.GL
             }
             else
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Row selection required ", MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Row selection required ", MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true; imgsuccess.Visible = false;
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
@@ -487,7 +487,7 @@ namespace alroRex.GL
             RadMaskedTextBox1.Enabled = false;
 
             // Keeps the generation buttons off after undo when the mask is not "#".
-            if (syveVia_Core.Parameters.PAR_CC_MASK != "#")
+            if (iSherp_Core.Parameters.PAR_CC_MASK != "#")
             {
                 btn_genNext.Enabled = false;
                 btn_genNextlvl.Enabled = false;
@@ -513,7 +513,7 @@ namespace alroRex.GL
             // Widths come from session, set on first load or by an upload.
             int[] _levelwidthcc = (int[])Session["LevelWidth"];
 
-            syveVia_Core.Schema_Classes.GL_COSTCNTR _COSTCENTER = new syveVia_Core.Schema_Classes.GL_COSTCNTR();
+            iSherp_Core.Schema_Classes.GL_COSTCNTR _COSTCENTER = new iSherp_Core.Schema_Classes.GL_COSTCNTR();
 
             System.Web.UI.WebControls.Panel panel = (System.Web.UI.WebControls.Panel)FindControl("pnlDetail");
 
@@ -618,7 +618,7 @@ namespace alroRex.GL
                         {
                             #region gets the values
                             _COSTCENTER.CC_ACTIVE_TAG = CustomAspCheckBox1.Checked ? "1" : "0";
-                            _COSTCENTER.CC_COSTCNTR_CODE = syveVia_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
+                            _COSTCENTER.CC_COSTCNTR_CODE = iSherp_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
                             _COSTCENTER.CC_CO_CODE = ddlCompany.SelectedValue.ToString();
                             _COSTCENTER.CC_SITE_CODE = UXUtilities.SiteCode;
                             _COSTCENTER.CC_CREATEDBY = "";
@@ -668,7 +668,7 @@ namespace alroRex.GL
                             // A code at the deepest configured level (PAR_CC_NOOFLVLS) may not be
                             // changed from detail to group. The radios are reset before throwing
                             // so the form shows the stored type.
-                            if (TypeString == "2" && _COSTCENTER.CC_TYPE == "1" && syveVia_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal(
+                            if (TypeString == "2" && _COSTCENTER.CC_TYPE == "1" && iSherp_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal(
                                             HightLvl))
                             {
                                 rdoDetail.Checked = false;
@@ -684,7 +684,7 @@ namespace alroRex.GL
                             if (TypeString == "1" && _COSTCENTER.CC_TYPE == "2" &&
                                 _ALLdset.Tables[0].DefaultView.Count > 0)
                             {
-                                string Account_CODE = syveVia_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
+                                string Account_CODE = iSherp_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
                                 if (_bl_CC.CheckIfChildExist(Account_CODE))
                                 {
                                     rdoDetail.Checked = false;
@@ -702,7 +702,7 @@ namespace alroRex.GL
                             if (TypeString == "2" && _COSTCENTER.CC_TYPE == "1" &&
                                 _ALLdset.Tables[0].DefaultView.Count > 0)
                             {
-                                string Account_CODE = syveVia_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
+                                string Account_CODE = iSherp_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
 
                                 bool chk = _bl_CC.CheckVoucher(Account_CODE);
                                 if (chk)
@@ -774,7 +774,7 @@ namespace alroRex.GL
 
                             #region gets the values
                             _COSTCENTER.CC_ACTIVE_TAG = CustomAspCheckBox1.Checked ? "1" : "0";
-                            _COSTCENTER.CC_COSTCNTR_CODE = syveVia_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
+                            _COSTCENTER.CC_COSTCNTR_CODE = iSherp_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
                             _COSTCENTER.CC_COSTCNTR_CODE_MASK = RadMaskedTextBox1.TextWithLiterals.TrimEnd(new char[] { '-', ',', '.' });
 
                             _COSTCENTER.CC_CO_CODE = ddlCompany.SelectedValue.ToString();
@@ -826,7 +826,7 @@ namespace alroRex.GL
                             // insert goes ahead unchecked.
                             if (level.Value != "")
                             {
-                                if (_COSTCENTER.CC_TYPE == "1" && syveVia_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal
+                                if (_COSTCENTER.CC_TYPE == "1" && iSherp_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal
                                     (level.Value))
                                 {
                                     rdoDetail.Checked = false;
@@ -886,7 +886,7 @@ namespace alroRex.GL
                 {
                     #region gets the values
                     _COSTCENTER.CC_ACTIVE_TAG = CustomAspCheckBox1.Checked ? "1" : "0";
-                    _COSTCENTER.CC_COSTCNTR_CODE = syveVia_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
+                    _COSTCENTER.CC_COSTCNTR_CODE = iSherp_Core.Utilities.GetRawCode(RadMaskedTextBox1.Text);
                     _COSTCENTER.CC_CO_CODE = ddlCompany.SelectedValue.ToString();
                     _COSTCENTER.CC_COSTCNTR_CODE_MASK = RadMaskedTextBox1.TextWithLiterals.TrimEnd(new char[] { '-', ',', '.' });
                     _COSTCENTER.CC_SITE_CODE = UXUtilities.SiteCode;
@@ -923,7 +923,7 @@ namespace alroRex.GL
                     int result = 0;
                     // Convert.ToDecimal on an empty level throws here, so a Next save with no
                     // level fails before the insert.
-                    if (_COSTCENTER.CC_TYPE == "1" && syveVia_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal(level.Value))
+                    if (_COSTCENTER.CC_TYPE == "1" && iSherp_Core.Parameters.PAR_CC_NOOFLVLS == Convert.ToDecimal(level.Value))
                     {
                         rdoDetail.Checked = false;
                         rdoGroup.Checked = true;
@@ -971,7 +971,7 @@ namespace alroRex.GL
 
                 // Code generation, next level and copy are offered only when the cost center mask
                 // parameter is "#"; any other mask keeps them off after a save.
-                if (syveVia_Core.Parameters.PAR_CC_MASK != "#")
+                if (iSherp_Core.Parameters.PAR_CC_MASK != "#")
                 {
                     btn_genNext.Enabled = false;
                     btn_genNextlvl.Enabled = false;
@@ -1035,9 +1035,9 @@ namespace alroRex.GL
 
                     UXUtilities.EnableSave_UndoTopControl(TopControl);
 
-                    string Code = syveVia_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
-                    string _COACode = syveVia_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
-                    string CO = syveVia_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
+                    string Code = iSherp_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
+                    string _COACode = iSherp_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
+                    string CO = iSherp_Core.Utilities.GetRawCode(AccountCode.Value.ToString());     //Code
 
 
                     if (!string.IsNullOrEmpty(intLevel.ToString()) && !string.IsNullOrEmpty(Code))
@@ -1138,7 +1138,7 @@ namespace alroRex.GL
         protected void RadGrid1_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
 
-            syveVia_Core.GL.IBLCostOfCenters _bl = new GLSetup.CostCenters();
+            iSherp_Core.GL.IBLCostOfCenters _bl = new GLSetup.CostCenters();
             GridPopulationCustomPaging("CC_COSTCNTR_CODE_MASK", "CC_DESC", RadGrid1, _bl);
 
         }
@@ -1191,9 +1191,9 @@ namespace alroRex.GL
         /// filters are sent to the query.
         /// </summary>
         public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri,
-            RadGrid GridID, syveVia_Core.GL.IBLCostOfCenters _bls)
+            RadGrid GridID, iSherp_Core.GL.IBLCostOfCenters _bls)
         {
-            syveVia_Core.IEnvelope evnWS = new Envelope();
+            iSherp_Core.IEnvelope evnWS = new Envelope();
 
             RadGrid GridID2 = GridID;
             string FilterColumnCode2 = FilterColumnCode;
@@ -1206,7 +1206,7 @@ namespace alroRex.GL
             if (!string.IsNullOrWhiteSpace(filterCode))
             {
                 // Mask literals are stripped from the code filter so it matches raw stored codes.
-                filterCode = syveVia_Core.Utilities.GetRawCode(filterCode);
+                filterCode = iSherp_Core.Utilities.GetRawCode(filterCode);
             }
             evnWS = _bls.GridPopulationResult(currentpageindex, pageSize, filterCode, filterDescp);
 
@@ -1297,7 +1297,7 @@ namespace alroRex.GL
         /// </summary>
         protected void Pdfbtnok_Click(object sender, EventArgs e)
         {
-            syveVia_Core.IEnvelope evnWS = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope evnWS = new iSherp_Core.Envelope();
             try
             {
                 CrystalDecisions.CrystalReports.Engine.ReportDocument ReportDocument1 = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
@@ -1391,7 +1391,7 @@ namespace alroRex.GL
         {
             try
             {
-                syveVia_Core.IEnvelope evnWS = new syveVia_Core.Envelope();
+                iSherp_Core.IEnvelope evnWS = new iSherp_Core.Envelope();
                 CrystalDecisions.CrystalReports.Engine.ReportDocument ReportDocument1 = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
 
                 DataSet dset = GetSetvalue();
@@ -1478,7 +1478,7 @@ namespace alroRex.GL
         {
 
             DataSet _DSetGetRec = new DataSet();
-            syveVia_Core.GL.RptIBLCostOfCenters _BLRep = new GLSetup.RptCostCenters();
+            iSherp_Core.GL.RptIBLCostOfCenters _BLRep = new GLSetup.RptCostCenters();
             try
             {
                 #region Variable declaration ON FORM
@@ -1633,7 +1633,7 @@ namespace alroRex.GL
         /// </summary>
         protected void Export_Click(object sender, ImageClickEventArgs e)
         {
-            syveVia_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
+            iSherp_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
 
             IEnvelope evnWS = new Envelope();
             evnWS = WService.GetAll(evnWS);
@@ -1662,7 +1662,7 @@ namespace alroRex.GL
         {
             DataSet ds = UXUtilities.Import(8, "CosterCenter", "");
 
-            syveVia_Core.Schema_Classes.GL_COSTCNTR COSTER = new syveVia_Core.Schema_Classes.GL_COSTCNTR();
+            iSherp_Core.Schema_Classes.GL_COSTCNTR COSTER = new iSherp_Core.Schema_Classes.GL_COSTCNTR();
 
             try
             {
@@ -1672,9 +1672,9 @@ namespace alroRex.GL
                     {
                         string code = ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString();
 
-                        syveVia_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
+                        iSherp_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
 
-                        syveVia_Core.IEnvelope evnWS = new syveVia_Core.Envelope();
+                        iSherp_Core.IEnvelope evnWS = new iSherp_Core.Envelope();
 
                         DataSet _dset = (DataSet)WService.GetByCode(code).GetMaster();
 
@@ -1697,7 +1697,7 @@ namespace alroRex.GL
                             {
                                 #region gets the values
                                 COSTER.CC_ACTIVE_TAG = ds.Tables[0].Rows[i]["CC_ACTIVE_TAG"].ToString();
-                                COSTER.CC_COSTCNTR_CODE = syveVia_Core.Utilities.GetRawCode(ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString());
+                                COSTER.CC_COSTCNTR_CODE = iSherp_Core.Utilities.GetRawCode(ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString());
                                 // Company and site come from the current user's context, not from
                                 // the imported row.
                                 COSTER.CC_CO_CODE = UXUtilities.CompanyCode;
@@ -1785,7 +1785,7 @@ namespace alroRex.GL
                         File.Delete(filnm);
                 }
 
-                syveVia_Core.Schema_Classes.GL_COSTCNTR COSTER = new syveVia_Core.Schema_Classes.GL_COSTCNTR();
+                iSherp_Core.Schema_Classes.GL_COSTCNTR COSTER = new iSherp_Core.Schema_Classes.GL_COSTCNTR();
 
                 try
                 {
@@ -1795,9 +1795,9 @@ namespace alroRex.GL
                         {
                             string code = ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString();
 
-                            syveVia_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
+                            iSherp_Core.GL.IBLCostOfCenters WService = new GLSetup.CostCenters();
 
-                            syveVia_Core.IEnvelope evnWS = new syveVia_Core.Envelope();
+                            iSherp_Core.IEnvelope evnWS = new iSherp_Core.Envelope();
 
                             DataSet _dset = (DataSet)WService.GetByCode(code).GetMaster();
 
@@ -1836,7 +1836,7 @@ namespace alroRex.GL
 
                                 #region gets the values
                                 COSTER.CC_ACTIVE_TAG = ds.Tables[0].Rows[i]["CC_ACTIVE_TAG"].ToString();
-                                COSTER.CC_COSTCNTR_CODE = syveVia_Core.Utilities.GetRawCode(ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString());
+                                COSTER.CC_COSTCNTR_CODE = iSherp_Core.Utilities.GetRawCode(ds.Tables[0].Rows[i]["CC_COSTCNTR_CODE"].ToString());
                                 COSTER.CC_DESC = ds.Tables[0].Rows[i]["CC_DESC"].ToString();
                                 COSTER.CC_DESC_ARB = ds.Tables[0].Rows[i]["CC_DESC_ARB"].ToString();
                                 COSTER.CC_LVL = decimal.Parse(ds.Tables[0].Rows[i]["CC_LVL"].ToString());
@@ -1985,9 +1985,9 @@ namespace alroRex.GL
 
                     int currentLevel = decimal.ToInt32(Convert.ToDecimal(level.Value.ToString()));
 
-                    string rawCode = syveVia_Core.Utilities.GetRawCode(AccountCode.Value);
+                    string rawCode = iSherp_Core.Utilities.GetRawCode(AccountCode.Value);
                     string child = string.Empty;
-                    string _COACode = syveVia_Core.Utilities.GetRawCode(AccountCode.Value);
+                    string _COACode = iSherp_Core.Utilities.GetRawCode(AccountCode.Value);
 
                     string result = string.Empty;
                     string newCostCenter = string.Empty;
@@ -2095,9 +2095,9 @@ namespace alroRex.GL
                     intLevel = decimal.ToInt32(Convert.ToDecimal(level.Value.ToString()));
 
                     string CodeAcc = AccountCode.Value.ToString();          //Code
-                    string Code = syveVia_Core.Utilities.GetRawCode(CodeAcc);     //Code
-                    string _COACode = syveVia_Core.Utilities.GetRawCode(CodeAcc);     //Code
-                    string CO = syveVia_Core.Utilities.GetRawCode(CodeAcc);     //Code
+                    string Code = iSherp_Core.Utilities.GetRawCode(CodeAcc);     //Code
+                    string _COACode = iSherp_Core.Utilities.GetRawCode(CodeAcc);     //Code
+                    string CO = iSherp_Core.Utilities.GetRawCode(CodeAcc);     //Code
 
                     if (!string.IsNullOrEmpty(intLevel.ToString()) && !string.IsNullOrEmpty(Code))
                     {

@@ -1,11 +1,11 @@
-using syveVia_Core;
+using iSherp_Core;
 using System;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using Telerik.Web.UI;
 using System.Data;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Web.UI.HtmlControls;
 using System.IO;
@@ -14,7 +14,7 @@ namespace alroRex.GL
 {
     public partial class IForeignCurrency : System.Web.UI.Page
     {
-        syveVia_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
+        iSherp_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
         protected override void OnInit(EventArgs e)
         {
             addEventHandlers();
@@ -91,7 +91,7 @@ namespace alroRex.GL
         {
             try
             {
-                syveVia_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
+                iSherp_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
                 GridPopulationCustomPaging("FCT_CODE", "FCT_DESC", RadGrid1, _bl);
             }
             catch (Exception Ex)
@@ -443,8 +443,8 @@ namespace alroRex.GL
         {
             try
             {
-                syveVia_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
-                syveVia_Core.IEnvelope _IEnvelope = new Envelope();
+                iSherp_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
+                iSherp_Core.IEnvelope _IEnvelope = new Envelope();
                 _IEnvelope = _bl.GetAll(_IEnvelope);
                 DataSet ds = (DataSet)(_IEnvelope.GetMaster());
 
@@ -478,7 +478,7 @@ namespace alroRex.GL
                     string FolderName = logFilePath;
                     string filePath = logFilePath;
                     DataSet ds = UXUtilities.Import(8, "FCRate", filePath);
-                    syveVia_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
+                    iSherp_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
                     GL_FC_RATE_TYPE ofc = new GL_FC_RATE_TYPE();
                     IEnvelope _IEnvelope = new Envelope();
 
@@ -576,8 +576,8 @@ namespace alroRex.GL
             {
                 ReportDocument RptDoc = new ReportDocument();
                 DataSet ds = new DataSet();
-                syveVia_Core.GL.RptIBLFCRate _bl = new GLSetup.RptFCRate();
-                syveVia_Core.IEnvelope _IEnvelope = new Envelope();
+                iSherp_Core.GL.RptIBLFCRate _bl = new GLSetup.RptFCRate();
+                iSherp_Core.IEnvelope _IEnvelope = new Envelope();
 
                 ds = (DataSet)_bl.rptGetAll().GetMaster();
                 if (ds != null && ds.Tables.Count > 0) ds.Tables[0].TableName = "GL_FC_RATE_TYPE";

@@ -1,8 +1,8 @@
 using System;
 
 using System.Collections.Generic;
-using syveVia_Core.GL;
-using GLSetup;using syveVia_Core;using syveVia_Core.Schema_Classes;using GLDataLayer;using System.Data;using System.Configuration;using System.Collections;using System.Web;using System.Web.Security;using System.Web.UI;using System.Web.UI.WebControls;using System.Web.UI.WebControls.WebParts;using System.Web.UI.HtmlControls;
+using iSherp_Core.GL;
+using GLSetup;using iSherp_Core;using iSherp_Core.Schema_Classes;using GLDataLayer;using System.Data;using System.Configuration;using System.Collections;using System.Web;using System.Web.Security;using System.Web.UI;using System.Web.UI.WebControls;using System.Web.UI.WebControls.WebParts;using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
 using System.Web.UI.WebControls;using CrystalDecisions.Shared;using CrystalDecisions.CrystalReports.Engine;using System.Net.Mail;
 namespace alroRex.GL
@@ -795,7 +795,7 @@ namespace alroRex.GL
             int result = 0;
 
 
-            DBISchema SchemaObj = syveViaDbContext.GetSchemaObject("GL_KNOCKOFFOPEN");
+            iSherpTable SchemaObj = iSherpDbContext.GetSchemaObject("GL_KNOCKOFFOPEN");
             GL_KNOCKOFFOPEN objGL_KNOCKOFFOPEN = new GL_KNOCKOFFOPEN();
 
             if (string.IsNullOrEmpty(txtExRate.Text))

@@ -1,8 +1,8 @@
 using CrystalDecisions.CrystalReports.Engine;
-using syveVia_Core;
+using iSherp_Core;
 using GLSetup;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using System;
 using System.Data;
 using System.Web.UI;

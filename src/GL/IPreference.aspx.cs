@@ -1,6 +1,6 @@
 using alroRex.Utilities;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Data;
 using System.Web;
@@ -78,7 +78,7 @@ namespace alroRex.GL
                 // unchanged and shows no message.
                 if (res == 1)
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Preference - Updated", MessageType.Error);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Preference - Updated", MessageType.Error);
 
                     imgerror.Visible = false;
                     imgsuccess.Visible = true;
@@ -89,7 +89,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "No Preference Selected", MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "No Preference Selected", MessageType.Error);
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
                 lblMessage.Visible = true;
@@ -194,7 +194,7 @@ namespace alroRex.GL
                     HtmlGenericControl contntcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
                     contntcolumn.Visible = true;
 
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "", MessageType.Info);
                     imgerror.Visible = false;
                     imgsuccess.Visible = false;
 
@@ -220,7 +220,7 @@ namespace alroRex.GL
             }
             // On every request the message area is cleared and hidden. The click handlers that run
             // after Page_Load show any message they need for this response.
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", MessageType.Error);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", MessageType.Error);
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             lblMessage.Visible = false;
@@ -243,7 +243,7 @@ namespace alroRex.GL
             // program nodes are ignored.
             if (e.Node.Level == 1)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, "", MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "", MessageType.Error);
                 imgerror.Visible = false;
                 imgsuccess.Visible = false;
                 lblMessage.Visible = false;
@@ -347,7 +347,7 @@ namespace alroRex.GL
         /// </summary>
         protected void chk_CheckedChanged(object sender, EventArgs e)
         {
-            syveVia_Core.Utilities.SetMessage(lblMessage, "Please Save first.", MessageType.Error);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "Please Save first.", MessageType.Error);
             lblMessage.Visible = true;
 
             Panel panel1 = (Panel)TopControl.FindControl("Panel1");

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 
 using Telerik.Web.UI;
 
-using syveVia_Core;
+using iSherp_Core;
 
 using alroRex.UserControls.CheckLists;
 

@@ -7,8 +7,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using alroRex.UserControls.CheckLists;
 using alroRex.UserControls.SearchBoxes;
 
@@ -53,7 +53,7 @@ namespace alroRex.GL
             {
                 // Errors are logged and shown in red on the page instead of ending the request.
                 // The fields set before the failure keep their new values.
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -156,7 +156,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -170,7 +170,7 @@ namespace alroRex.GL
         {
             try
             {
-                syveVia_Core.GL.IBLForeignCurrencyType currency = new GLSetup.ForeginCurrencyType();
+                iSherp_Core.GL.IBLForeignCurrencyType currency = new GLSetup.ForeginCurrencyType();
                 DataSet datasetCurrency = (DataSet)(object)currency.GetGLRptConfigureCurrencies().GetMaster();
 
                 if (datasetCurrency.Tables[0] != null && datasetCurrency.Tables[0].Rows.Count > 0)
@@ -183,7 +183,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -209,7 +209,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -275,7 +275,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -345,7 +345,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;
@@ -716,7 +716,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 this.lblError.Visible = true;
                 this.lblError.ForeColor = System.Drawing.Color.Red;
                 this.lblError.Text = ex.Message;

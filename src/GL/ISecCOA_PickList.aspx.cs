@@ -1,6 +1,6 @@
 using alroRex.Utilities;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Data;
 using System.Web;
@@ -63,7 +63,7 @@ namespace alroRex.GL
                     // The displayed code is masked using the row's level and the level widths from
                     // Session. A non-numeric SD_LVL throws and is swallowed, leaving that row's
                     // masked cell unset.
-                    strMaskCode = syveVia_Core.Utilities.GenerateMask(strCode, int.Parse(strLvl), Session["LevelWidth"] as int[]);
+                    strMaskCode = iSherp_Core.Utilities.GenerateMask(strCode, int.Parse(strLvl), Session["LevelWidth"] as int[]);
                     item["SD_SECACC_CODE_Masked"].Text = strMaskCode;
                 }
             }

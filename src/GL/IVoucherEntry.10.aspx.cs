@@ -1,4 +1,4 @@
-using syveVia_Core;
+using iSherp_Core;
 using System;
 using System.Data;
 using System.Web;

@@ -8,8 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GLDataLayer;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using Telerik.Web.UI;
 
 namespace alroRex.GL
@@ -33,7 +33,7 @@ namespace alroRex.GL
                 string _gacc = "";
                 IEnvelope NewEnvelope = new Envelope();
 
-                syveViaDbContext.GetSchemaObject("GL_DFLTACCVCHR");
+                iSherpDbContext.GetSchemaObject("GL_DFLTACCVCHR");
                 IDBVoucherEntry _bl = new VoucherEntry();
                 IEnvelope openEnvelope = new Envelope();
                 // One code is fetched before the loop and reused for every line, so all saved
@@ -165,75 +165,75 @@ namespace alroRex.GL
                             // The same GL_DFLTACCVCHR object is filled again for each line and
                             // then saved. Every field has to be set on each pass, or a value from
                             // the previous line would carry over.
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CO_CODE = UXUtilities.CompanyCode;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHR_NO = _gacc;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CO_CODE = UXUtilities.CompanyCode;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHR_NO = _gacc;
                             if (rdoGeneric.Checked)
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHRTYPE = "Generic";
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHRTYPE = "Generic";
                             else
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHRTYPE = Txt_VouchType.Text.ToString();
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHRTYPE = Txt_VouchType.Text.ToString();
                             if (string.IsNullOrWhiteSpace(txtNarration.Text))
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHRTITLE = txtNarration.Text;
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHRTITLE = txtNarration.Text;
                             else
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHRTITLE = txtNarration.Text.ToString();
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHRTITLE = txtNarration.Text.ToString();
                             if (string.IsNullOrWhiteSpace(txtDefVchrType.Text))
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHR_DESC = txtDefVchrType.Text;
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHR_DESC = txtDefVchrType.Text;
                             else
-                                syveViaDbContext.GL_DFLTACCVCHR.DAC_VCHR_DESC = txtDefVchrType.Text.ToString(); ;
+                                iSherpDbContext.GL_DFLTACCVCHR.DAC_VCHR_DESC = txtDefVchrType.Text.ToString(); ;
 
                             // Line numbers start at 1, not at the loop index of 0.
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_TRANS_NO = _vind + 1;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_TRANS_NO = _vind + 1;
                             // Separators are removed before the code is stored, so an account
                             // shown as "1101-002" is saved as "1101002".
                             _ChartOfAccCode = Regex.Replace(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ACC_CODE"].ToString(), @"[^\w\d]", "");
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DFLT_ACC_CODE = _ChartOfAccCode;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DFLT_DESC = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DESC"].ToString();
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DFLT_DESC_ARB = "";
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DFLT_DR = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_AMT"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DFLT_CR = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_AMT"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CREATEDBY = "";
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_MODIFIEDBY = "";
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CREATEDWHEN = DateTime.Now;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_MODIFIEDWHEN = DateTime.Now;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CURR_CODE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CURR_CODE"].ToString();
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_REF = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_REF"].ToString();
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_EXCH_RATE = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_EXCH_RATE"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DFLT_ACC_CODE = _ChartOfAccCode;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DFLT_DESC = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DESC"].ToString();
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DFLT_DESC_ARB = "";
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DFLT_DR = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_AMT"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DFLT_CR = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_AMT"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CREATEDBY = "";
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_MODIFIEDBY = "";
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CREATEDWHEN = DateTime.Now;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_MODIFIEDWHEN = DateTime.Now;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CURR_CODE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CURR_CODE"].ToString();
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_REF = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_REF"].ToString();
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_EXCH_RATE = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_EXCH_RATE"]);
                             // An empty party code is stored as null, not as an empty string.
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_PARTY_CODE = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_PARTY_CODE"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_PARTY_CODE"].ToString() : null;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_PARTY_CODE = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_PARTY_CODE"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_PARTY_CODE"].ToString() : null;
                             // _ChartOfAccCode is reused here to hold the stripped cost centre
                             // code.
                             _ChartOfAccCode = Regex.Replace(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_COSTCNTR_CODE"].ToString(), @"[^\w\d]", "");
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_COSTCNTR_CODE = _ChartOfAccCode;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_QUANTITY = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_QUANTITY"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_COSTCNTR_CODE = _ChartOfAccCode;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_QUANTITY = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_QUANTITY"]);
                             // The reporting-currency amounts are the ones Maintain_amount
                             // computed: the amount times the rate for each of the five currencies.
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR1"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR1"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR2"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR2"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR3"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR3"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR4"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR4"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR5"]);
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR5"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR1"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR1"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR2"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR2"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR3"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR3"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR4"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR4"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_DR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_DR_REPCURR5"]);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CR_REPCURR5"]);
                             // These analysis values go on the GL_VCHRDETAIL object, not on
                             // GL_DFLTACCVCHR, which is the object passed to CreateDefaultVoucher.
-                            syveViaDbContext.GL_VCHRDETAIL.VD_ANALYSIS1 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS1"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS1"].ToString() : null;
-                            syveViaDbContext.GL_VCHRDETAIL.VD_ANALYSIS2 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS2"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS2"].ToString() : null;
-                            syveViaDbContext.GL_VCHRDETAIL.VD_ANALYSIS3 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS3"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS3"].ToString() : null;
-                            syveViaDbContext.GL_VCHRDETAIL.VD_ANALYSIS4 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS4"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS4"].ToString() : null;
-                            syveViaDbContext.GL_VCHRDETAIL.VD_ANALYSIS5 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS5"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS5"].ToString() : null;
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CUSTSUPP_CODE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CUSTSUPP_CODE"].ToString();
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_CUSTSUPP_TYPE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CUSTSUPP_TYPE"].ToString();
+                            iSherpDbContext.GL_VCHRDETAIL.VD_ANALYSIS1 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS1"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS1"].ToString() : null;
+                            iSherpDbContext.GL_VCHRDETAIL.VD_ANALYSIS2 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS2"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS2"].ToString() : null;
+                            iSherpDbContext.GL_VCHRDETAIL.VD_ANALYSIS3 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS3"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS3"].ToString() : null;
+                            iSherpDbContext.GL_VCHRDETAIL.VD_ANALYSIS4 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS4"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS4"].ToString() : null;
+                            iSherpDbContext.GL_VCHRDETAIL.VD_ANALYSIS5 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS5"].ToString()) ? _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_ANALYSIS5"].ToString() : null;
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CUSTSUPP_CODE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CUSTSUPP_CODE"].ToString();
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_CUSTSUPP_TYPE = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_vind]["VD_CUSTSUPP_TYPE"].ToString();
 
-                            syveViaDbContext.GL_DFLTACCVCHR.DAC_SITE_CODE = UXUtilities.SiteCode;
-                            openEnvelope.SetMaster(syveViaDbContext.GL_DFLTACCVCHR);
+                            iSherpDbContext.GL_DFLTACCVCHR.DAC_SITE_CODE = UXUtilities.SiteCode;
+                            openEnvelope.SetMaster(iSherpDbContext.GL_DFLTACCVCHR);
                             int qcount = _bl.CreateDefaultVoucher(openEnvelope);
                             // The success message is set each time a line saves with a count of 1.
                             // A line that returns any other count does not raise an error.
                             if (qcount == 1)
                             {
-                                syveVia_Core.Utilities.SetMessage(lblMessage, "Vocuher Saved Successfully ", MessageType.Success);
+                                iSherp_Core.Utilities.SetMessage(lblMessage, "Vocuher Saved Successfully ", MessageType.Success);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = true;
                             }

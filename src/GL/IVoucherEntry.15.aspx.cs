@@ -11,14 +11,14 @@ using System.Xml.Xsl;
 using AjaxControlToolkit;
 using System.ServiceModel;
 
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 using static alroRex.UserControls.CustomDrivedControls.CustomAspTextbox;
 using AjaxControlToolkit.HTMLEditor.ToolbarButton;
 using AjaxControlToolkit.HTMLEditor;
 using System.Text.RegularExpressions;
 using Telerik.Web.UI;
-using syveVia_Core.Debug;
+using iSherp_Core.Debug;
 using alroRex.UserControls.CheckLists;
 using System.Data.SqlTypes;
 using System.Web.UI.HtmlControls;
@@ -176,7 +176,7 @@ namespace alroRex.GL
 
                     // PAR_COSTCNTR "2" makes a cost centre mandatory on every row. "1" makes it
                     // mandatory only where checking_type says the account needs one.
-                    if (syveVia_Core.Parameters.PAR_COSTCNTR == "2")
+                    if (iSherp_Core.Parameters.PAR_COSTCNTR == "2")
                     {
                         if (string.IsNullOrWhiteSpace(accountCode) || string.IsNullOrWhiteSpace(((RadTextBox)glVchDetail.Rows[i].Cells[5].Controls[1]).Text) == true)
                         {
@@ -187,7 +187,7 @@ namespace alroRex.GL
                         }
                     }
 
-                    else if (syveVia_Core.Parameters.PAR_COSTCNTR == "1")//this is from GEneral_Para
+                    else if (iSherp_Core.Parameters.PAR_COSTCNTR == "1")//this is from GEneral_Para
                     {
                         IBLChartOfAccount _bl_coaa = new GLSetup.ChartOfAccount();
                         bool _flag = _bl_coaa.checking_type(acctitle);

@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using alroRex.Domain.Gl;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using alroRex.Dao.Gl;
 using alroRex.Gl;
 using alroRex.TaxonomyTagStore;
@@ -16,10 +16,10 @@ using GLDataLayer;
 using CrystalDecisions.CrystalReports.Engine;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Transactions;
-using syveVia_Core.GL.Gl_Acc_Forms;
-using syveVia_Core.GL.GL_Tran_Forms;
-using syveVia_Core.GL.GL_Configuration_Forms;
-using syveVia_Core.GL.Common;
+using iSherp_Core.GL.Gl_Acc_Forms;
+using iSherp_Core.GL.GL_Tran_Forms;
+using iSherp_Core.GL.GL_Configuration_Forms;
+using iSherp_Core.GL.Common;
 using CrystalDecisions.ReportSource;
 
 namespace alroRex.GL

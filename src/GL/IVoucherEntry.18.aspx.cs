@@ -14,8 +14,8 @@ using System.Data.SqlClient;
 using System.Transactions;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using UIFramework;
 
 namespace alroRex.GL

@@ -1,8 +1,8 @@
-using syveVia_Core;
-using syveVia_Core.CustomMasters;
-using syveVia_Core.GL;
-using syveVia_Core.Logs;
-using syveVia_Core.Security;
+using iSherp_Core;
+using iSherp_Core.CustomMasters;
+using iSherp_Core.GL;
+using iSherp_Core.Logs;
+using iSherp_Core.Security;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;

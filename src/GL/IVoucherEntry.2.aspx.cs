@@ -2,10 +2,10 @@
 
 using GLSetup;
 
-using syveVia_Core;
-using syveVia_Core.Data;
-using syveVia_Core.Exceptions;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.Data;
+using iSherp_Core.Exceptions;
+using iSherp_Core.GL;
 
 using System;
 using System.Data;

@@ -1,7 +1,7 @@
 #region Namespaces
 
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using alroRex.UserControls.CustomDrivedControls;
 using System;
 using System.Data;

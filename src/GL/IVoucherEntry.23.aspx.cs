@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using syveVia_Core;
+using iSherp_Core;
 using System.Transactions;
 using System.Data.SqlClient;
 
@@ -179,7 +179,7 @@ namespace alroRex.GL
         }
         protected void vchr_drop_SelectedIndexChanged(object sender, EventArgs e)
         {
-            syveVia_Core.GL.IDBVoucherEntry voucherentry = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherentry = new GLSetup.VoucherEntry();
             string id = voucherentry.autonumber(vchr_drop.SelectedValue, UXUtilities.CompanyCode, UXUtilities.SiteCode).ID;
 
             if (id == "0")
@@ -197,49 +197,49 @@ namespace alroRex.GL
         {
 
 
-            _envM.SetMaster(syveViaDbContext.GL_VCHRMASTER);
-            syveViaDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString();
-            syveViaDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = Txt_VouchType.Text;
-            syveViaDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString();
-            syveViaDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString());
+            _envM.SetMaster(iSherpDbContext.GL_VCHRMASTER);
+            iSherpDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString();
+            iSherpDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = Txt_VouchType.Text;
+            iSherpDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString();
+            iSherpDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString());
 
-            syveViaDbContext.GL_VCHRMASTER.VM_NO = this.ViewState["Vchrno"].ToString();
+            iSherpDbContext.GL_VCHRMASTER.VM_NO = this.ViewState["Vchrno"].ToString();
 
-            syveViaDbContext.GL_VCHRMASTER.VM_DT_HIJ = "";
-            syveViaDbContext.GL_VCHRMASTER.VM_DESC = txtNarration.Text.ToString();
-            syveViaDbContext.GL_VCHRMASTER.VM_DESC_ARB = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_DT_HIJ = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_DESC = txtNarration.Text.ToString();
+            iSherpDbContext.GL_VCHRMASTER.VM_DESC_ARB = "";
             if (ChkActive.Checked)
-                syveViaDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = "1";
+                iSherpDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = "1";
             else
-                syveViaDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = "0";
+                iSherpDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = "0";
 
-            syveViaDbContext.GL_VCHRMASTER.VM_PST_TAG = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_DELETED = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_PST_TAG = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_DELETED = "0";
 
-            syveViaDbContext.GL_VCHRMASTER.VM_CREATEDBY = UXUtilities.User_ID;
+            iSherpDbContext.GL_VCHRMASTER.VM_CREATEDBY = UXUtilities.User_ID;
 
-            syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = UXUtilities.User_ID;
-            syveViaDbContext.GL_VCHRMASTER.VM_CREATEDWHEN = DateTime.Now;
-            syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = DateTime.Now;
-            syveViaDbContext.GL_VCHRMASTER.VM_DT = rdpAddDate.SelectedDate.Value;
+            iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = UXUtilities.User_ID;
+            iSherpDbContext.GL_VCHRMASTER.VM_CREATEDWHEN = DateTime.Now;
+            iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = DateTime.Now;
+            iSherpDbContext.GL_VCHRMASTER.VM_DT = rdpAddDate.SelectedDate.Value;
 
-            syveViaDbContext.GL_VCHRMASTER.VM_VERIFIED = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_DUALCURR_TAG = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_TRANSFERTAG = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_SITE_CODE = UXUtilities.SiteCode;
-            syveViaDbContext.GL_VCHRMASTER.VM_PACKET_RECVD = 0;
-            syveViaDbContext.GL_VCHRMASTER.VM_PACKET_SENT = 0;
-            syveViaDbContext.GL_VCHRMASTER.VM_VERLVL_HIST = "";
-            syveViaDbContext.GL_VCHRMASTER.VM_VERUSR_HIST = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_VERIFIED = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_DUALCURR_TAG = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_TRANSFERTAG = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_SITE_CODE = UXUtilities.SiteCode;
+            iSherpDbContext.GL_VCHRMASTER.VM_PACKET_RECVD = 0;
+            iSherpDbContext.GL_VCHRMASTER.VM_PACKET_SENT = 0;
+            iSherpDbContext.GL_VCHRMASTER.VM_VERLVL_HIST = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_VERUSR_HIST = "";
 
-            syveViaDbContext.GL_VCHRMASTER.VM_CREDIT_PER = 0;
-            syveViaDbContext.GL_VCHRMASTER.VM_POSTDCHQ = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_PAYEE = "0";
-            syveViaDbContext.GL_VCHRMASTER.VM_POSTDCHQ_DATE = System.DateTime.Now;
-            syveViaDbContext.GL_VCHRMASTER.VM_FIN_EFFECT = "";
-            syveViaDbContext.GL_VCHRMASTER.VM_PERMNT_CREATD = "";
-            syveViaDbContext.GL_VCHRMASTER.VM_POSTEDBY = UXUtilities.User_ID;
-            syveViaDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = DateTime.Now;
+            iSherpDbContext.GL_VCHRMASTER.VM_CREDIT_PER = 0;
+            iSherpDbContext.GL_VCHRMASTER.VM_POSTDCHQ = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_PAYEE = "0";
+            iSherpDbContext.GL_VCHRMASTER.VM_POSTDCHQ_DATE = System.DateTime.Now;
+            iSherpDbContext.GL_VCHRMASTER.VM_FIN_EFFECT = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_PERMNT_CREATD = "";
+            iSherpDbContext.GL_VCHRMASTER.VM_POSTEDBY = UXUtilities.User_ID;
+            iSherpDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = DateTime.Now;
         }
     }
 }

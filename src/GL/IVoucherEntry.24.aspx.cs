@@ -18,9 +18,9 @@ using System.Web.UI.WebControls.Expressions;
 using alroRex.UserControls.CheckLists;
 using alroRex.Utility.Classes;
 using Telerik.Web.UI.GridExcelBuilder;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Utility;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Utility;
 using GLSetup;
 using System.Data.Entity;
 using GLSetup.CrystalReports;
@@ -32,9 +32,9 @@ using System.Data.Entity.Core.Objects;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.ServiceModel.Channels;
-using syveVia_Core.WorkControl;
+using iSherp_Core.WorkControl;
 using GLSetup.GL.SetupGL;
-using static GLDataLayer.syveViaDbContext;
+using static GLDataLayer.iSherpDbContext;
 
 
 namespace alroRex.GL

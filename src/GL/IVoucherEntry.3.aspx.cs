@@ -14,8 +14,8 @@ using System.Data;
 using Telerik.Web.UI;
 
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -137,7 +137,7 @@ namespace alroRex.GL
 
 
                     _dsData = new DataSet();
-                    _envelope = new syveVia_Core.Envelope();
+                    _envelope = new iSherp_Core.Envelope();
 
                     _envelope = c.GetGL_DfltAccVchrs(UXUtilities.CompanyCode, Request.QueryString["VchrType"]);
                     _dsDetail = (DataSet)_envelope.GetMaster();
@@ -200,8 +200,8 @@ namespace alroRex.GL
                             vchr_drop.SelectedValue = this.ViewState["PVchrType"].ToString();
                         }
 
-                        syveVia_Core.GL.IBLChangeCompany Change_Company = new ChangeCompany_BL();
-                    syveVia_Core.IEnvelope iEn4 = new Envelope();
+                        iSherp_Core.GL.IBLChangeCompany Change_Company = new ChangeCompany_BL();
+                    iSherp_Core.IEnvelope iEn4 = new Envelope();
                     DataSet ds_company = (DataSet)Change_Company.GetAllData().GetMaster();
                     // The company list is bound only when the lookup returns a DataSet.
                     if (ds_company != null)
@@ -383,7 +383,7 @@ namespace alroRex.GL
                     _dsDetail = null;
                     // PAR_EXCH_RATE_BASE picks the rate source: 1 loads rates per period, 2 loads
                     // rates per date. Any other value loads no rate table.
-                    this.ViewState["baseRate"] = syveVia_Core.Parameters.PAR_EXCH_RATE_BASE;
+                    this.ViewState["baseRate"] = iSherp_Core.Parameters.PAR_EXCH_RATE_BASE;
 
                     if (Convert.ToInt32(this.ViewState["baseRate"]) == 1)
                     {
@@ -662,28 +662,28 @@ namespace alroRex.GL
                     // Each analysis dimension is set up only when its PAR_ISANALYSIS flag is
                     // positive. Otherwise its auto-copy setting is never stored and the master
                     // page does not fill its list.
-                    if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS1) > 0)
+                    if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS1) > 0)
                     {
                         this.ViewState["AutoCopyAnalysis1Code"] = c.GetLastVchrConfigure("0000000600", "GLVE");
                         ((AlroRex)Master).populateANA1List = true;
                         ((AlroRex)Master).VEPOPANA1 = true;
                     }
 
-                    if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS2) > 0)
+                    if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS2) > 0)
                     {
                         this.ViewState["AutoCopyAnalysis2Code"] = c.GetLastVchrConfigure("0000000700", "GLVE");
                         ((AlroRex)Master).populateANA2List = true;
                         ((AlroRex)Master).VEPOPANA2 = true;
                     }
 
-                    if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS3) > 0)
+                    if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS3) > 0)
                     {
                         this.ViewState["AutoCopyAnalysis3Code"] = c.GetLastVchrConfigure("0000000800", "GLVE");
                         ((AlroRex)Master).populateANA3List = true;
                         ((AlroRex)Master).VEPOPANA3 = true;
                     }
 
-                    if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS4) > 0)
+                    if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS4) > 0)
                     {
                         this.ViewState["AutoCopyAnalysis4Code"] = c.GetLastVchrConfigure("0000000900", "GLVE");
                         ((AlroRex)Master).populateANA4List = true;
@@ -691,7 +691,7 @@ namespace alroRex.GL
                     }
 
 
-                    if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS5) > 0)
+                    if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS5) > 0)
                     {
                         this.ViewState["AutoCopyAnalysis5Code"] = c.GetLastVchrConfigure("0000000950", "GLVE");
                         ((AlroRex)Master).populateANA5List = true;

@@ -5,9 +5,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using System.Configuration;
-using syveVia_Core;
-using syveVia_Core.Exceptions;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.Exceptions;
+using iSherp_Core.GL;
 namespace alroRex.GL
 {
     public partial class IVoucherEntry : System.Web.UI.Page
@@ -63,12 +63,12 @@ namespace alroRex.GL
                         // every row.
                         objParties = new alroRex.GLSetup.Parties();
                         IEnvelope objEnv;
-                        objEnv = new syveVia_Core.Envelope();
+                        objEnv = new iSherp_Core.Envelope();
                         objEnv = objParties.getpicklist();
                         DataSet orec;
                         orec = (DataSet)objEnv.GetMaster();
                         objCOA = new alroRex.GLSetup.ChartOfAccount();
-                        objEnv = new syveVia_Core.Envelope();
+                        objEnv = new iSherp_Core.Envelope();
                         objEnv = objCOA.GetAll("", "");
                         oAccount = (DataSet)objEnv.GetMaster();
                         // The account view is filtered in place, so any filter left over from
@@ -76,7 +76,7 @@ namespace alroRex.GL
                         oAccount.Tables[0].DefaultView.RowFilter = "";
                         objCostCenters = new alroRex.GLSetup.CostCenters();
                         IEnvelope objEnv1;
-                        objEnv1 = new syveVia_Core.Envelope();
+                        objEnv1 = new iSherp_Core.Envelope();
                         objEnv1 = objCostCenters.GetAll();
                         oCost = (DataSet)objEnv1.GetMaster();
                         for (int i = 0; i < _dsData.Tables["GL_VCHRDETAIL"].Rows.Count; i++)
@@ -85,7 +85,7 @@ namespace alroRex.GL
                             // The stored account code may be in masked form. GetRawCode turns it
                             // into the raw code that matches CA_ACC_CODE, and the row is then
                             // given the masked form back from CA_ACC_CODE_MASK.
-                            oAccount.Tables[0].DefaultView.RowFilter = "CA_ACC_CODE = '" + syveVia_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"].ToString()) + "'";
+                            oAccount.Tables[0].DefaultView.RowFilter = "CA_ACC_CODE = '" + iSherp_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"].ToString()) + "'";
                             if (oAccount.Tables[0].DefaultView.Count > 0)
                             {
                                 _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["acc_title"] = oAccount.Tables[0].DefaultView[0]["CA_TITLE"].ToString();
@@ -105,7 +105,7 @@ namespace alroRex.GL
                             if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_COSTCNTR_CODE"].ToString().Length > 0)
                             {
                                 oCost.Tables[0].DefaultView.RowFilter = "";
-                                oCost.Tables[0].DefaultView.RowFilter = "CC_COSTCNTR_CODE = '" + syveVia_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_COSTCNTR_CODE"].ToString()) + "'";
+                                oCost.Tables[0].DefaultView.RowFilter = "CC_COSTCNTR_CODE = '" + iSherp_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_COSTCNTR_CODE"].ToString()) + "'";
                                 if (oCost.Tables[0].DefaultView.Count > 0)
                                 {
                                     _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["ccentredesc"] = oCost.Tables[0].DefaultView[0]["CC_DESC"].ToString();
@@ -150,7 +150,7 @@ namespace alroRex.GL
                             // Each analysis dimension is validated only when its PAR_ISANALYSIS
                             // setting converts to 1. When a dimension is disabled, its code on the
                             // line is kept but is neither checked nor described.
-                            if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS1) == 1)
+                            if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS1) == 1)
                             {
                                 if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS1"].ToString().Length > 0)
                                 {
@@ -186,7 +186,7 @@ namespace alroRex.GL
                                 }
                             }
 
-                            if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS2) == 1)
+                            if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS2) == 1)
                             {
                                 if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS2"].ToString().Length > 0)
                                 {
@@ -214,7 +214,7 @@ namespace alroRex.GL
                                     }
                                 }
                             }
-                            if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS3) == 1)
+                            if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS3) == 1)
                             {
                                 if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS3"].ToString().Length > 0)
                                 {
@@ -242,7 +242,7 @@ namespace alroRex.GL
                                     }
                                 }
                             }
-                            if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS4) == 1)
+                            if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS4) == 1)
                             {
                                 if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS4"].ToString().Length > 0)
                                 {
@@ -270,7 +270,7 @@ namespace alroRex.GL
                                     }
                                 }
                             }
-                            if (Convert.ToInt32(syveVia_Core.Parameters.PAR_ISANALYSIS5) == 1)
+                            if (Convert.ToInt32(iSherp_Core.Parameters.PAR_ISANALYSIS5) == 1)
                             {
                                 if (_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS5"].ToString().Length > 0)
                                 {

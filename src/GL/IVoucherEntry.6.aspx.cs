@@ -5,7 +5,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
+using iSherp_Core;
 using GLDataLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Telerik.Web.UI;
@@ -52,45 +52,45 @@ namespace alroRex.GL {
             // table.
             DataRow _VCHRMASTER_TemplateRow = _dsData.Tables["GL_VCHRMASTER"].NewRow();
             _VCHRMASTER_TemplateRow["VM_CO_CODE"] = UXUtilities.CompanyCode.ToString().ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString().ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = ((Telerik.Web.UI.RadInputControl)Txt_VouchType).Text;
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString().ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString().ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = ((Telerik.Web.UI.RadInputControl)Txt_VouchType).Text;
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString().ToString();
             // The current period is converted to decimal, so a non-numeric value throws
             // FormatException.
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString().ToString());
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_NO = ((Telerik.Web.UI.RadInputControl)txtVchrNo).Text;
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DT_HIJ = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT_HIJ"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DESC = txtNarration.Text;
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DESC_ARB = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC_ARB"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_ACCRU_TAG"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PST_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PST_TAG"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DELETED = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DELETED"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_CREATEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDBY"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDBY"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString().ToString());
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_NO = ((Telerik.Web.UI.RadInputControl)txtVchrNo).Text;
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DT_HIJ = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT_HIJ"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DESC = txtNarration.Text;
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DESC_ARB = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC_ARB"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_ACCRU_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_ACCRU_TAG"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PST_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PST_TAG"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DELETED = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DELETED"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CREATEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDBY"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDBY"].ToString();
             // Convert.ToDateTime throws InvalidCastException when the column holds DBNull, so this
             // date must be present. The same applies to the other dates converted below.
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_CREATEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDWHEN"]);
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDWHEN"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CREATEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDWHEN"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDWHEN"]);
             // SelectedDate.Value throws when no date has been picked in rdpAddDate.
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DT = rdpAddDate.SelectedDate.Value;
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_VERIFIED = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERIFIED"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_DUALCURR_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DUALCURR_TAG"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_TRANSFERTAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_TRANSFERTAG"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_SITE_CODE = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_SITE_CODE"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DT = rdpAddDate.SelectedDate.Value;
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VERIFIED = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERIFIED"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DUALCURR_TAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DUALCURR_TAG"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_TRANSFERTAG = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_TRANSFERTAG"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_SITE_CODE = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_SITE_CODE"].ToString();
             // Convert.ToDecimal also throws on DBNull, so the packet counts and credit period must
             // hold values.
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PACKET_RECVD = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PACKET_RECVD"]);
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PACKET_SENT = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PACKET_SENT"]);
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_VERLVL_HIST = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERLVL_HIST"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_VERUSR_HIST = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERUSR_HIST"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_CREDIT_PER = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREDIT_PER"]);
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTDCHQ = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTDCHQ"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PAYEE = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PAYEE"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTDCHQ_DATE = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTDCHQ_DATE"]);
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_FIN_EFFECT = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_FIN_EFFECT"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PERMNT_CREATD = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PERMNT_CREATD"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTEDBY"].ToString();
-            GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTEDWHEN"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PACKET_RECVD = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PACKET_RECVD"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PACKET_SENT = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PACKET_SENT"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VERLVL_HIST = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERLVL_HIST"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VERUSR_HIST = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERUSR_HIST"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CREDIT_PER = Convert.ToDecimal(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREDIT_PER"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTDCHQ = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTDCHQ"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PAYEE = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PAYEE"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTDCHQ_DATE = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTDCHQ_DATE"]);
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_FIN_EFFECT = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_FIN_EFFECT"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PERMNT_CREATD = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_PERMNT_CREATD"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTEDBY = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTEDBY"].ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_POSTEDWHEN"]);
         }
         public void setAddFields() {
             ((Telerik.Web.UI.RadInputControl)Txt_VouchType).Text = this.ViewState["PVchrType"].ToString();

@@ -1,7 +1,7 @@
 namespace alroRex.GL
 {
-    using syveVia_Core;
-    using syveVia_Core.Interface_IBLClasses;
+    using iSherp_Core;
+    using iSherp_Core.Interface_IBLClasses;
     using GLDataLayer;
     using System;
     using System.Data;
@@ -66,7 +66,7 @@ namespace alroRex.GL
 
                 else
                 {
-                    syveVia_Core.GL.IDBVoucherEntry _dbBlPeriodInitialisation = new GLSetup.VoucherEntry();
+                    iSherp_Core.GL.IDBVoucherEntry _dbBlPeriodInitialisation = new GLSetup.VoucherEntry();
                     // The period values fetched here are cleared in the finally block and never
                     // read, so this step only has an effect through the call itself.
                     try
@@ -127,8 +127,8 @@ namespace alroRex.GL
                         _dt.TableName = "GL_VCHRDETAIL";
 
                         IEnvelope _envelop = new Envelope();
-                        DataTable _vouchDetails = syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
-                        syveVia_Core.GL.IDBVoucherEntry _voucherEntry = new GLSetup.VoucherEntry();
+                        DataTable _vouchDetails = iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                        iSherp_Core.GL.IDBVoucherEntry _voucherEntry = new GLSetup.VoucherEntry();
                         IEnvelope _detailsENVP = new Envelope();
 
                         int status = 0;
@@ -150,8 +150,8 @@ namespace alroRex.GL
                             {
                                 try
                                 {
-                                    DataTable _vchrMaster = syveViaDbContext.GetSchemaObject("GL_VCHRMASTER");
-                                    syveVia_Core.GL.IDBVoucherEntry _vvMaster = new GLSetup.VoucherEntry();
+                                    DataTable _vchrMaster = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
+                                    iSherp_Core.GL.IDBVoucherEntry _vvMaster = new GLSetup.VoucherEntry();
                                     IEnvelope _vvEnvp = new Envelope();
 
                                     // The voucher number must be in view state before
@@ -159,7 +159,7 @@ namespace alroRex.GL
                                     // writes read it from there.
                                     this.ViewState["Vchrno"] = this.txtVchrNo.Text;
                                     setValuesMaster(_vvEnvp);
-                                    _vvEnvp.SetMaster(syveViaDbContext.GL_VCHRMASTER);
+                                    _vvEnvp.SetMaster(iSherpDbContext.GL_VCHRMASTER);
                                     int mstatus = _vvMaster.updateVchrMaster(_vvEnvp);
 
                                     // When tracking is on, a log row is attached to the envelope
@@ -169,7 +169,7 @@ namespace alroRex.GL
                                     {
                                         _TrackMain = (DataSet)this.ViewState["OLDDATA"];
 
-                                        syveVia_Core.Schema_Classes.GL_TRACK_LOG _Track = new syveVia_Core.Schema_Classes.GL_TRACK_LOG();
+                                        iSherp_Core.Schema_Classes.GL_TRACK_LOG _Track = new iSherp_Core.Schema_Classes.GL_TRACK_LOG();
                                         _Track.TL_SEQNO = Convert.ToDecimal(_vvMaster.GetMaxLog(1, ""));
                                         _Track.TL_DOCTYPE = Request.QueryString["VchrType"];
                                         _Track.TL_DATE = DateTime.Now.Date;
@@ -186,23 +186,23 @@ namespace alroRex.GL
                                     // in the same session are skipped.
                                     if (_dsData.Tables.Contains("tblDelete") && _dsData.Tables["tblDelete"].Rows.Count > 0)
                                     {
-                                        DataTable _voucDeatil = syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                                        DataTable _voucDeatil = iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
                                         for (int i = 0; i < _dsData.Tables["tblDelete"].Rows.Count; i++)
                                         {
                                             if (_dsData.Tables["tblDelete"].Rows[i]["RowState"].ToString() == "0")
                                             {
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_CO_CODE = _dsData.Tables["tblDelete"].Rows[i]["VD_CO_CODE"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = _dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_TYPE"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["tblDelete"].Rows[i]["VD_YEAR"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_PER"]);
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_VCHR_NO = _dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_NO"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Convert.ToDecimal(_dsData.Tables["tblDelete"].Rows[i]["VD_TRANS_NO"]);
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_ACC_CODE = _dsData.Tables["tblDelete"].Rows[i]["VD_ACC_CODE"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_PST_TAG = _dsData.Tables["tblDelete"].Rows[i]["VD_PST_TAG"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_VERIFIED = _dsData.Tables["tblDelete"].Rows[i]["VD_VERIFIED"].ToString();
-                                                syveViaDbContext.GL_VCHRDETAIL.VD_FCTRANS_TAG = _dsData.Tables["tblDelete"].Rows[i]["VD_FCTRANS_TAG"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_CO_CODE = _dsData.Tables["tblDelete"].Rows[i]["VD_CO_CODE"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = _dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_TYPE"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["tblDelete"].Rows[i]["VD_YEAR"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_PER"]);
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = _dsData.Tables["tblDelete"].Rows[i]["VD_VCHR_NO"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Convert.ToDecimal(_dsData.Tables["tblDelete"].Rows[i]["VD_TRANS_NO"]);
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = _dsData.Tables["tblDelete"].Rows[i]["VD_ACC_CODE"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_PST_TAG = _dsData.Tables["tblDelete"].Rows[i]["VD_PST_TAG"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_VERIFIED = _dsData.Tables["tblDelete"].Rows[i]["VD_VERIFIED"].ToString();
+                                                iSherpDbContext.GL_VCHRDETAIL.VD_FCTRANS_TAG = _dsData.Tables["tblDelete"].Rows[i]["VD_FCTRANS_TAG"].ToString();
 
-                                                _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRDETAIL);
+                                                _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                                 int deleteStatus = _voucherEntry.Delete(_detailsENVP);
                                             }
                                         }
@@ -221,7 +221,7 @@ namespace alroRex.GL
                                             // when the view has no filter or sort.
                                             this.ViewState["Vchrno"] = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_VCHR_NO"].ToString();
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "e");
-                                            _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRDETAIL);
+                                            _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                             status = _voucherEntry.UpdateVchrDetail(_detailsENVP);
                                         }
                                         else if (rowChecker == "1")
@@ -230,14 +230,14 @@ namespace alroRex.GL
                                             // before the insert, so nothing from an earlier update
                                             // carries over.
                                             _envelop = new Envelope();
-                                            _vouchDetails = syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                                            _vouchDetails = iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
                                             _voucherEntry = new GLSetup.VoucherEntry();
                                             _detailsENVP = new Envelope();
                                             status = 0;
 
                                             this.ViewState["Vchrno"] = this.txtVchrNo.Text;
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "en");
-                                            _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRDETAIL);
+                                            _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                             status = _voucherEntry.CreateVoucher(_detailsENVP);
                                         }
                                     }
@@ -251,21 +251,21 @@ namespace alroRex.GL
                                         int results = 0;
                                         if (_dsData.Tables.Contains("_tblDelete") && _dsData.Tables["_tblDelete"].Rows.Count > 0)
                                         {
-                                            DataTable _tblVRD = syveViaDbContext.GetSchemaObject("GL_VCHRREFDOC");
+                                            DataTable _tblVRD = iSherpDbContext.GetSchemaObject("GL_VCHRREFDOC");
                                             for (int i = 0; i < _dsData.Tables["_tblDelete"].Rows.Count; i++)
                                             {
                                                 if (_dsData.Tables["_tblDelete"].Rows[i]["RowState"].ToString() == "0")
                                                 {
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_CO_CODE = _dsData.Tables["_tblDelete"].Rows[i]["VRD_CO_CODE"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = _dsData.Tables["_tblDelete"].Rows[i]["VRD_VCHR_TYPE"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_YEAR = _dsData.Tables["_tblDelete"].Rows[i]["VRD_YEAR"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_PER = Convert.ToDecimal(_dsData.Tables["_tblDelete"].Rows[i]["VRD_PER"]);
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_VCHRNO = _dsData.Tables["_tblDelete"].Rows[i]["VRD_VCHRNO"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(_dsData.Tables["_tblDelete"].Rows[i]["VRD_SER_NO"].ToString()));
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_DOCNAME = _dsData.Tables["_tblDelete"].Rows[i]["VRD_DOCNAME"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["_tblDelete"].Rows[i]["VRD_FILENAME"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_CO_CODE = _dsData.Tables["_tblDelete"].Rows[i]["VRD_CO_CODE"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = _dsData.Tables["_tblDelete"].Rows[i]["VRD_VCHR_TYPE"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_YEAR = _dsData.Tables["_tblDelete"].Rows[i]["VRD_YEAR"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_PER = Convert.ToDecimal(_dsData.Tables["_tblDelete"].Rows[i]["VRD_PER"]);
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_VCHRNO = _dsData.Tables["_tblDelete"].Rows[i]["VRD_VCHRNO"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(_dsData.Tables["_tblDelete"].Rows[i]["VRD_SER_NO"].ToString()));
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_DOCNAME = _dsData.Tables["_tblDelete"].Rows[i]["VRD_DOCNAME"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["_tblDelete"].Rows[i]["VRD_FILENAME"].ToString();
 
-                                                    _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRREFDOC);
+                                                    _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRREFDOC);
                                                     int findResult = _voucherEntry.Delete_Doc(_detailsENVP);
                                                 }
                                             }
@@ -276,19 +276,19 @@ namespace alroRex.GL
                                             string rowChecker = _dsData.Tables["GL_VCHRREFDOC"].Rows[i]["RowState"].ToString();
                                             if (rowChecker == "0")
                                             {
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_VCHRNO = UXUtilities.Conversion_DecimaltoString(this.ViewState["Vchrno"].ToString());
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_SER_NO"].ToString()));
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_VCHRNO = UXUtilities.Conversion_DecimaltoString(this.ViewState["Vchrno"].ToString());
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_SER_NO"].ToString()));
                                                 // The document name is taken from the textbox in
                                                 // GridView1 row i, so the grid rows must be in the
                                                 // same order as the GL_VCHRREFDOC rows.
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
 
-                                                _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRREFDOC);
+                                                _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRREFDOC);
                                                 results = _voucherEntry.Update(_detailsENVP);
                                             }
                                             else
@@ -297,16 +297,16 @@ namespace alroRex.GL
                                                 // used; the new document row takes its own
                                                 // VRD_SER_NO from the data.
                                                 int VRD_SER_NO = Convert.ToInt32(_dsData.Tables["GL_VCHRREFDOC"].Compute("max([VRD_SER_NO])", string.Empty));
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_VCHRNO = this.ViewState["Vchrno"].ToString();
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToDecimal(_dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_SER_NO"].ToString());
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
-                                                syveViaDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_VCHRNO = this.ViewState["Vchrno"].ToString();
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToDecimal(_dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_SER_NO"].ToString());
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
+                                                iSherpDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
 
-                                                _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRREFDOC);
+                                                _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRREFDOC);
                                                 results = _voucherEntry.CreateDoc(_detailsENVP);
                                             }
                                         }
@@ -346,19 +346,19 @@ namespace alroRex.GL
                                 int Status = 0;
                                 try
                                 {
-                                    DataTable _vchrMaster = syveViaDbContext.GetSchemaObject("GL_VCHRMASTER");
-                                    syveVia_Core.GL.IDBVoucherEntry _v2Master = new GLSetup.VoucherEntry();
+                                    DataTable _vchrMaster = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
+                                    iSherp_Core.GL.IDBVoucherEntry _v2Master = new GLSetup.VoucherEntry();
                                     IEnvelope _v3Envp = new Envelope();
 
                                     setValuesMaster(_v3Envp);
-                                    _v3Envp.SetMaster(syveViaDbContext.GL_VCHRMASTER);
+                                    _v3Envp.SetMaster(iSherpDbContext.GL_VCHRMASTER);
                                     // The lines are written again only when the master update
                                     // returns 1; any other result leaves the page without
                                     // redirecting.
                                     Status = _v2Master.updateVchrMaster(_v3Envp);
 
                                     _envelop = new Envelope();
-                                    _vouchDetails = syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                                    _vouchDetails = iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
                                     _voucherEntry = new GLSetup.VoucherEntry();
                                     _detailsENVP = new Envelope();
                                     status = 0;
@@ -370,7 +370,7 @@ namespace alroRex.GL
                                         {
 
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
-                                            _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRDETAIL);
+                                            _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                             // Status is overwritten on each pass, so only the
                                             // result of the last line decides whether the redirect
                                             // happens.
@@ -419,15 +419,15 @@ namespace alroRex.GL
                                         // the voucher number.
                                         this.ViewState["Vchrno"] = CreateVoucherNumber();
                                     }
-                                    DataTable _vchrMaster = syveViaDbContext.GetSchemaObject("GL_VCHRMASTER");
-                                    syveVia_Core.GL.IDBVoucherEntry _v1Master = new GLSetup.VoucherEntry();
+                                    DataTable _vchrMaster = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
+                                    iSherp_Core.GL.IDBVoucherEntry _v1Master = new GLSetup.VoucherEntry();
                                     IEnvelope _v1Envp = new Envelope();
 
                                     setValuesMaster(_v1Envp);
                                     status = _v1Master.Create(_v1Envp);
 
                                     _envelop = new Envelope();
-                                    _vouchDetails = syveViaDbContext.GetSchemaObject("GL_VCHRDETAIL");
+                                    _vouchDetails = iSherpDbContext.GetSchemaObject("GL_VCHRDETAIL");
                                     _voucherEntry = new GLSetup.VoucherEntry();
                                     _detailsENVP = new Envelope();
                                     if (status == 1)
@@ -449,21 +449,21 @@ namespace alroRex.GL
                                                 // on in grid order; for example, three attachments
                                                 // get serials 1, 2 and 3.
                                                 int yy = 1;
-                                                DataTable _tblVRD = syveViaDbContext.GetSchemaObject("GL_VCHRREFDOC");
+                                                DataTable _tblVRD = iSherpDbContext.GetSchemaObject("GL_VCHRREFDOC");
                                                 for (int i = 0; i < _dsData.Tables["GL_VCHRREFDOC"].Rows.Count; i++)
                                                 {
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_VCHRNO = this.ViewState["Vchrno"].ToString();
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToDecimal(yy);
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_CO_CODE = UXUtilities.CompanyCode;
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_VCHR_TYPE = this.Txt_VouchType.Text;
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_YEAR = UXUtilities.Curr_Year;
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_PER = UXUtilities.Curr_Per;
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_VCHRNO = this.ViewState["Vchrno"].ToString();
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_SER_NO = Convert.ToDecimal(yy);
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_DOCNAME = ((Telerik.Web.UI.RadInputControl)((Telerik.Web.UI.RadTextBox)(GridView1.Rows[i].Cells[0].Controls[1]))).Text;
 
 
 
-                                                    syveViaDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
-                                                    _detailsENVP.SetMaster(syveViaDbContext.GL_VCHRREFDOC);
+                                                    iSherpDbContext.GL_VCHRREFDOC.VRD_FILENAME = _dsData.Tables["GL_VCHRREFDOC"].DefaultView[i]["VRD_FILENAME"].ToString();
+                                                    _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRREFDOC);
                                                     status = _voucherEntry.CreateDoc(_detailsENVP);
                                                     yy++;
                                                 }
@@ -534,7 +534,7 @@ namespace alroRex.GL
         /// values of the code and description columns. The detail of the result must be the total
         /// row count, which becomes VirtualItemCount so the pager can show every page.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, Telerik.Web.UI.RadGrid GridID, syveVia_Core.GL.IBLVoucherType _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, Telerik.Web.UI.RadGrid GridID, iSherp_Core.GL.IBLVoucherType _bls)
         {
             IEnvelope _bla = new Envelope();
             RadGrid _grid = GridID;

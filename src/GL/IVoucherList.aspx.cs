@@ -7,11 +7,11 @@ using System.Web.UI.WebControls;
 using alroRex.UserControls;
 using alroRex.Utilities;
 using System.Data;
-using syveVia_Core;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core;
+using iSherp_Core.GL.Reports.Main_Reports;
 using GLSetup.Reports.Main_Reports;
 using Telerik.Web.UI;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 using System.Text.RegularExpressions;
 
 namespace alroRex.GL
@@ -88,12 +88,12 @@ namespace alroRex.GL
         protected void Page_Load(object sender, EventArgs e)
         {
             this.Page.MaintainScrollPositionOnPostBack = true;
-            syveVia_Core.GL.IBLVoucher voch_BL = new GLSetup.Voucher_BL();
+            iSherp_Core.GL.IBLVoucher voch_BL = new GLSetup.Voucher_BL();
 
             UXUtilities.ShowMenus(Master, 0, 2, 0);
             UXUtilities.ShowGroups(Master, 0);
 
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", MessageType.Info);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", MessageType.Info);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
             imgerror.Visible = false;
@@ -119,7 +119,7 @@ namespace alroRex.GL
                 TopControl.TopVerifyVisible = false;
                 TopControl.TopUnverifyVisible = false;
 
-                syveVia_Core.GL.IDBVoucherEntry voch = new GLSetup.VoucherEntry();
+                iSherp_Core.GL.IDBVoucherEntry voch = new GLSetup.VoucherEntry();
 
                 // The result is kept in ViewState so the post button rule below has it on the
                 // first load.
@@ -241,7 +241,7 @@ namespace alroRex.GL
 
         public bool posting()
         {
-            syveVia_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
 
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
             {
@@ -255,27 +255,27 @@ namespace alroRex.GL
                 ls_Verified = grd_Vchrs.SelectedValues["VM_VERIFIED"].ToString();
                 is_Deleted = int.Parse(grd_Vchrs.SelectedValues["VM_DELETED"].ToString());
 
-                GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_CO_CODE = info_co;
-                GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = ls_VchrType;
-                GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_YEAR = info_year;
+                GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CO_CODE = info_co;
+                GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = ls_VchrType;
+                GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_YEAR = info_year;
                 // The grid period is converted through UXUtilities before being parsed as an
                 // integer.
-                GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PER = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(info_period));
-                GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_NO = ls_VchrNo;
+                GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PER = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(info_period));
+                GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_NO = ls_VchrNo;
 
                 // Only a voucher that is not deleted and not yet posted is posted.
                 if (is_Deleted != 1 && ls_Posted != "1")
                 {
 
-                    GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_PST_TAG = "1";
-                    GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = UXUtilities.User_ID;
+                    GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PST_TAG = "1";
+                    GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDBY = UXUtilities.User_ID;
                     // Modified and posted dates store the date only, without the time.
-                    GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = System.DateTime.Now.Date;
-                    GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = System.DateTime.Now.Date;
-                    GLDataLayer.syveViaDbContext.GL_VCHRMASTER.VM_POSTEDBY = UXUtilities.User_ID;
+                    GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_MODIFIEDWHEN = System.DateTime.Now.Date;
+                    GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTEDWHEN = System.DateTime.Now.Date;
+                    GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_POSTEDBY = UXUtilities.User_ID;
 
                     IEnvelope vchrEnv = new Envelope();
-                    vchrEnv.SetMaster(GLDataLayer.syveViaDbContext.GL_VCHRMASTER);
+                    vchrEnv.SetMaster(GLDataLayer.iSherpDbContext.GL_VCHRMASTER);
 
                     // Only a result of 1 counts as posted.
                     int result = voucherDB.Posting(vchrEnv);
@@ -308,7 +308,7 @@ namespace alroRex.GL
 
         private void TopVerify_Click(object sender, EventArgs e)
         {
-            syveVia_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
 
 
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -433,7 +433,7 @@ namespace alroRex.GL
         private void TopUnVerify_Click(object sender, EventArgs e)
         {
 
-            syveVia_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
 
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
             {
@@ -596,7 +596,7 @@ namespace alroRex.GL
 
         private void TopDelete_Click(object sender, EventArgs e)
         {
-            syveVia_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
 
             IEnvelope deletingEnv = new Envelope();
 
@@ -609,7 +609,7 @@ namespace alroRex.GL
 
             //period end process over or not?
 
-            syveVia_Core.GL.Reports.Main_Reports.IBLPeriodEnd ObjCtl_BL = new GLSetup.Reports.Main_Reports.PeriodEnd();
+            iSherp_Core.GL.Reports.Main_Reports.IBLPeriodEnd ObjCtl_BL = new GLSetup.Reports.Main_Reports.PeriodEnd();
             DataSet DsPeridEnd = (DataSet)ObjCtl_BL.CheckProcess(UXUtilities.Curr_Year, UXUtilities.Curr_Per, UXUtilities.SiteCode, UXUtilities.CompanyCode).GetMaster();
             // The status stays empty when CheckProcess returns no row, so neither of the
             // closed-period checks below blocks the delete.
@@ -953,7 +953,7 @@ namespace alroRex.GL
 
         private void TopView_Click(object sender, EventArgs e)
         {
-            syveVia_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IDBVoucherEntry voucherDB = new GLSetup.VoucherEntry();
             IEnvelope envellopePrimaryKey = new Envelope();
             try
             {
@@ -1066,7 +1066,7 @@ namespace alroRex.GL
         /// </summary>
         protected void grd_vchrLst_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            syveVia_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
+            iSherp_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
             DataSet dsVouchers = ((DataSet)vchr_BL.GetAllVoucherType("SUPER", UXUtilities.CompanyCode).GetMaster());
             GridPopulationCustomPaging("VT_CODE", "VT_TITLE", grd_vchrLst, vchr_BL, _istrue, Request.QueryString["voucherno"]);
 
@@ -1091,7 +1091,7 @@ namespace alroRex.GL
             if (grd_vchrLst.SelectedValues != null)
             {
                 Vchr_code.Value = grd_vchrLst.SelectedValues["VT_CODE"].ToString();
-                syveVia_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
+                iSherp_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
 
                 DataSet dvch = ((DataSet)vchr_BL.GetVouchers((Vchr_code.Value.ToString()), UXUtilities.CompanyCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, UXUtilities.SiteCode, UXUtilities.SiteCode).GetMaster());
 
@@ -1142,8 +1142,8 @@ namespace alroRex.GL
         private void BindVoucherGrid(string vchrCode)
         {
 
-            syveVia_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
-            syveVia_Core.GL.IDBVoucherEntry vchrEntry_BL = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
+            iSherp_Core.GL.IDBVoucherEntry vchrEntry_BL = new GLSetup.VoucherEntry();
 
             DataSet dvch = ((DataSet)vchr_BL.GetVouchers(vchrCode, UXUtilities.CompanyCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, UXUtilities.SiteCode, UXUtilities.SiteCode).GetMaster());
 
@@ -1223,8 +1223,8 @@ namespace alroRex.GL
         private void BindVoucherGrid_Showbtn(string vchrCode)
         {
 
-            syveVia_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
-            syveVia_Core.GL.IDBVoucherEntry vchrEntry_BL = new GLSetup.VoucherEntry();
+            iSherp_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
+            iSherp_Core.GL.IDBVoucherEntry vchrEntry_BL = new GLSetup.VoucherEntry();
 
             DataSet dvch = ((DataSet)vchr_BL.GetVouchers(vchrCode, UXUtilities.CompanyCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, UXUtilities.SiteCode, UXUtilities.SiteCode).GetMaster());
 
@@ -1355,7 +1355,7 @@ namespace alroRex.GL
 
 
         public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID,
-            syveVia_Core.GL.IBLVoucher _bls, bool istrue, string type)
+            iSherp_Core.GL.IBLVoucher _bls, bool istrue, string type)
         {
             string filterData;
             IEnvelope env = new Envelope();
@@ -1395,7 +1395,7 @@ namespace alroRex.GL
         /// the code filter.
         /// </summary>
         public void CallBack(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID,
-                                         syveVia_Core.GL.IBLVoucher _bls, string type)
+                                         iSherp_Core.GL.IBLVoucher _bls, string type)
         {
             IEnvelope env = new Envelope();
             RadGrid rg = GridID;

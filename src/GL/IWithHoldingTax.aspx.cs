@@ -1,7 +1,7 @@
 using CrystalDecisions.CrystalReports.Engine;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -158,8 +158,8 @@ namespace alroRex.GL
             {
 
                 GL_SUPPTYPE VrchtypeSchemaObj = new GL_SUPPTYPE();
-                GLDataLayer.syveViaDbContext.GetSchemaObject("GL_SUPPTYPE");
-                GLDataLayer.syveViaDbContext.GetSchemaObject("GL_PAYSECTION");
+                GLDataLayer.iSherpDbContext.GetSchemaObject("GL_SUPPTYPE");
+                GLDataLayer.iSherpDbContext.GetSchemaObject("GL_PAYSECTION");
                 IBLWithHoldingTax _blVrcHtype = new WithHoldingTax();
                 IEnvelope oCollection = new Envelope();
                 int Result = 0;
@@ -960,7 +960,7 @@ namespace alroRex.GL
         protected void ddlSecDes_SelectedIndexChanged(object sender, EventArgs e)
         {
             string id = ddlSecDes.SelectedValue;
-            syveVia_Core.GL.IBLPaymentSection _bls = new GLSetup.PaymentSection();
+            iSherp_Core.GL.IBLPaymentSection _bls = new GLSetup.PaymentSection();
             DataSet ds = (DataSet)_bls.SearchbyCode(id).GetMaster();
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -4,8 +4,8 @@ using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.OleDb;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using Telerik.Web.UI;
 
 namespace alroRex.GL
@@ -147,7 +147,7 @@ namespace alroRex.GL
                         string CA_OPENITEM = (Gitem.FindControl("TXT_CA_OPENITEM") as TextBox).Text;
                         string CA_ISNEGATIVE = (Gitem.FindControl("TXT_ISNEGATIVE") as TextBox).Text;
                         string CA_FC_GL_TAG = (Gitem.FindControl("TXT_CA_FC_GL_TAG") as TextBox).Text;
-                        syveVia_Core.Schema_Classes.GL_CHARTOFACC m_GL_CHARTOFACC = new syveVia_Core.Schema_Classes.GL_CHARTOFACC();
+                        iSherp_Core.Schema_Classes.GL_CHARTOFACC m_GL_CHARTOFACC = new iSherp_Core.Schema_Classes.GL_CHARTOFACC();
                         m_GL_CHARTOFACC.CA_SITE_CODE = UXUtilities.CompanyCode.ToString();
                         m_GL_CHARTOFACC.CA_CO_CODE = CA_CO_CODE;
                         m_GL_CHARTOFACC.CA_ACC_CODE = CA_ACC_CODE;
@@ -168,7 +168,7 @@ namespace alroRex.GL
                         int result = ((IBLOperations)COA_BL).Insert(addCbr);
                         if (result == 1)
                         {
-                            Utilities.SetMessage(lblMessage, "Accounts~Imported Successfully", syveVia_Core.MessageType.success);
+                            Utilities.SetMessage(lblMessage, "Accounts~Imported Successfully", iSherp_Core.MessageType.success);
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
                         }

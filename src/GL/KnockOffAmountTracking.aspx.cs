@@ -11,11 +11,11 @@ using System.Linq;
 using System.Data.SqlClient;
 using Telerik.Web.UI;
 using alroRex.UserControls.CheckLists;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.PO;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.PO;
 using GLDataLayer;
-using syveVia_Core.Helpers;
+using iSherp_Core.Helpers;
 using System.Transactions;
 using System.Data.Common;
 using System.Data.SqlTypes;
@@ -57,7 +57,7 @@ namespace alroRex.GL
 
         #region ' Declaration '
         string currencycode;
-        syveVia_Core.GL.IBLKNOCKOFF PS_rptCA = new GLSetup.KnockOff_BL();
+        iSherp_Core.GL.IBLKNOCKOFF PS_rptCA = new GLSetup.KnockOff_BL();
         string currentyear = UXUtilities.Curr_Year;
         ReportDocument rd = new ReportDocument();
         int[] levelWidth = new int[31];
@@ -70,21 +70,21 @@ namespace alroRex.GL
         int[] levelWidth_CC = new int[20];
         int[] levelWidth_SCOA = new int[31];
         string SecAccCode = string.Empty;
-        syveVia_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
-        syveVia_Core.GL.IBLBankReconciliation BnkRecon_BL = new GLSetup.BankReconciliation_BL();
-        syveVia_Core.GL.IBLSecChartOfAccount Sec_BL = new GLSetup.SecChartOfAccount_BL();
-        syveVia_Core.GL.IBLCostOfCenters _cst_cntr_bl = new GLSetup.CostCenters();
-        syveVia_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
-        syveVia_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
-        syveVia_Core.GL.RptIBLCostOfCenters filter = new GLSetup.RptCostCenters();
-        syveVia_Core.GL.RptIBLChartOfAccount filterCOA = new GLSetup.RptChartOfAccount();
+        iSherp_Core.GL.IBLVoucher vchr_BL = new GLSetup.Voucher_BL();
+        iSherp_Core.GL.IBLBankReconciliation BnkRecon_BL = new GLSetup.BankReconciliation_BL();
+        iSherp_Core.GL.IBLSecChartOfAccount Sec_BL = new GLSetup.SecChartOfAccount_BL();
+        iSherp_Core.GL.IBLCostOfCenters _cst_cntr_bl = new GLSetup.CostCenters();
+        iSherp_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
+        iSherp_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
+        iSherp_Core.GL.RptIBLCostOfCenters filter = new GLSetup.RptCostCenters();
+        iSherp_Core.GL.RptIBLChartOfAccount filterCOA = new GLSetup.RptChartOfAccount();
 
 
         #endregion
 
         #region ' Propertes '
         public DataSet _dsReportingCurrency { get { if (this.ViewState["_dsReportingCurrency"] != null)return (DataSet)this.ViewState["_dsReportingCurrency"]; else return null; } set { this.ViewState["_dsReportingCurrency"] = value; } }
-        syveVia_Core.IEnvelope _Envelope = new syveVia_Core.Envelope();
+        iSherp_Core.IEnvelope _Envelope = new iSherp_Core.Envelope();
         #endregion
         #region ' Page events'
         protected override void OnInit(EventArgs e)
@@ -104,7 +104,7 @@ namespace alroRex.GL
             UXUtilities.ShowMenus(Master, 0, 5, 29);
             UXUtilities.ShowGroups(Master, 0);
 
-            syveVia_Core.GL.IBLVoucher vchrType_BL = new GLSetup.Voucher_BL();
+            iSherp_Core.GL.IBLVoucher vchrType_BL = new GLSetup.Voucher_BL();
             if (!IsPostBack)
             {
                 GridPopulationCustomPaging("VT_CODE", "VT_TITLE", VchrTypeGrid, vchrType_BL);
@@ -144,9 +144,9 @@ namespace alroRex.GL
         /// values, and puts an "All" row on top. That row is added to every page, so a page shows
         /// up to PageSize + 1 rows, while VirtualItemCount still counts only real records.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLVoucher _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLVoucher _bls)
         {
-            syveVia_Core.IEnvelope output = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope output = new iSherp_Core.Envelope();
             RadGrid grid = GridID;
 
             string FilterColumncode = FilterColumnCode;
@@ -391,7 +391,7 @@ namespace alroRex.GL
                     string lvl = DsLvl.Tables[0].Rows[0]["CA_LVL"].ToString();
                     // Session["LevelWidth"] must already hold the per-level widths; this page
                     // never fills it.
-                    string MasCode = syveVia_Core.Utilities.GenerateMask(Acc_Code, int.Parse(lvl), Session["LevelWidth"] as int[]);
+                    string MasCode = iSherp_Core.Utilities.GenerateMask(Acc_Code, int.Parse(lvl), Session["LevelWidth"] as int[]);
                     myRow["MAS_ACC_CODE"] = MasCode;
                     // AcceptChanges commits every row on each pass, and then this row alone is
                     // marked Modified, so only the last row stays Modified once the loop ends.
@@ -469,9 +469,9 @@ namespace alroRex.GL
         /// The same paging pattern as above, but without the "All" row and without user or company
         /// arguments.
         /// </summary>
-        public void GVchrTypeGridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLVoucherType _bls)
+        public void GVchrTypeGridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLVoucherType _bls)
         {
-            syveVia_Core.IEnvelope output = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope output = new iSherp_Core.Envelope();
             RadGrid grid = GridID;
 
             string FilterColumncode = FilterColumnCode;
@@ -499,9 +499,9 @@ namespace alroRex.GL
         /// <summary>
         /// The same paging pattern, for cost centres.
         /// </summary>
-        public void DscrtCstCntrGridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLCostOfCenters _blcc)
+        public void DscrtCstCntrGridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLCostOfCenters _blcc)
         {
-            syveVia_Core.IEnvelope output = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope output = new iSherp_Core.Envelope();
             RadGrid grid = GridID;
 
             string FilterColumncode = FilterColumnCode;

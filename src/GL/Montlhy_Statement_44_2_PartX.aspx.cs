@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using Telerik.Web.UI;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL.Reports.Main_Reports;
 
 namespace alroRex.GL
 {
@@ -174,7 +174,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", iSherp_Core.MessageType.Failure);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -183,8 +183,8 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -201,7 +201,7 @@ namespace alroRex.GL
             {
                 if (RDPayDateFrom.SelectedDate == null || RDPayDateTo.SelectedDate == null || RDPayDateFrom.SelectedDate.ToString() == "" || RDPayDateTo.SelectedDate.ToString() == "")
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, " Please Enter Date ", syveVia_Core.MessageType.Failure);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, " Please Enter Date ", iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                     valid = false;
@@ -222,7 +222,7 @@ namespace alroRex.GL
                     if (frmDate > TDate)
                     {
 
-                        syveVia_Core.Utilities.SetMessage(lblMessage, " Invalid  date range ", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, " Invalid  date range ", iSherp_Core.MessageType.Failure);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         valid = false;
@@ -234,7 +234,7 @@ namespace alroRex.GL
                 count = SuppliyTypeGrid.MasterTableView.Items.Cast<GridDataItem>().Count(r => ((CheckBox)r.FindControl("chkH")).Checked == true);
                 if (count == 0) // validation for atleast one item in grid selected
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, " You have not selected any WHT Type ", syveVia_Core.MessageType.Failure);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, " You have not selected any WHT Type ", iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                     valid = false;
@@ -243,8 +243,8 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -369,8 +369,8 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -390,9 +390,9 @@ namespace alroRex.GL
         /// values. The total row count becomes VirtualItemCount, so the pager can show every page
         /// even though only one page is bound.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLWithHoldingTax _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLWithHoldingTax _bls)
         {
-            syveVia_Core.IEnvelope _Env = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope _Env = new iSherp_Core.Envelope();
 
             RadGrid dg = GridID;
             string FColumnCode = FilterColumnCode;
@@ -504,7 +504,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", iSherp_Core.MessageType.Failure);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -588,7 +588,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", iSherp_Core.MessageType.Failure);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }

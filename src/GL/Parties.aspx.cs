@@ -14,7 +14,7 @@ namespace alroRex.GL
 {
     public partial class IParties : System.Web.UI.Page
     {
-        private syveVia_Core.GL.RptIBLParties parties_rptBL = new GLSetup.RptParties();
+        private iSherp_Core.GL.RptIBLParties parties_rptBL = new GLSetup.RptParties();
         private CrystalDecisions.CrystalReports.Engine.ReportDocument rd = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
         #region Event Handlers
 
@@ -32,9 +32,9 @@ namespace alroRex.GL
         {
             try
             {
-                syveVia_Core.Schema_Classes.GL_PARTYSTP _dbs = new syveVia_Core.Schema_Classes.GL_PARTYSTP();
-                syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
-                syveVia_Core.IEnvelope _env = new syveVia_Core.Envelope();
+                iSherp_Core.Schema_Classes.GL_PARTYSTP _dbs = new iSherp_Core.Schema_Classes.GL_PARTYSTP();
+                iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
+                iSherp_Core.IEnvelope _env = new iSherp_Core.Envelope();
                 int Result = 0;
 
                 if (CodeValue.Value.ToString() != this.txtCode.Text.Trim())
@@ -91,7 +91,7 @@ namespace alroRex.GL
 
                     if (Result == 1)
                     {
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Record Saved Successfully", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Record Saved Successfully", iSherp_Core.MessageType.Success);
                         this.lblMessage.Visible = true;
                         this.imgsuccess.Visible = true;
                         this.imgerror.Visible = false;
@@ -111,7 +111,7 @@ namespace alroRex.GL
                     }
                     else if(Result==3)
                     {
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Code must be short", syveVia_Core.MessageType.Attention);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Code must be short", iSherp_Core.MessageType.Attention);
                         this.lblMessage.Visible = true;
                         this.imgerror.Visible = true;
                         this.imgsuccess.Visible = false;
@@ -119,7 +119,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Invalid details", syveVia_Core.MessageType.Attention);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Invalid details", iSherp_Core.MessageType.Attention);
                         this.lblMessage.Visible = true;
                         this.imgerror.Visible = true;
                         this.imgsuccess.Visible = false;
@@ -171,7 +171,7 @@ namespace alroRex.GL
 
                         if (Result == 1)
                         {
-                            syveVia_Core.Utilities.SetMessage(this.lblMessage, "Record Updated Successfully", syveVia_Core.MessageType.Success);
+                            iSherp_Core.Utilities.SetMessage(this.lblMessage, "Record Updated Successfully", iSherp_Core.MessageType.Success);
                             this.lblMessage.Visible = true;
                             this.imgsuccess.Visible = true;
                             this.imgerror.Visible = false;
@@ -191,7 +191,7 @@ namespace alroRex.GL
                         }
                         else
                         {
-                            syveVia_Core.Utilities.SetMessage(this.lblMessage, "Invalid details", syveVia_Core.MessageType.Attention);
+                            iSherp_Core.Utilities.SetMessage(this.lblMessage, "Invalid details", iSherp_Core.MessageType.Attention);
                             this.lblMessage.Visible = true;
                             this.imgerror.Visible = true;
                             this.imgsuccess.Visible = false;
@@ -203,8 +203,8 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(this.lblMessage, ex.Message, syveVia_Core.MessageType.Attention);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(this.lblMessage, ex.Message, iSherp_Core.MessageType.Attention);
                 this.lblMessage.Visible = true;
                 this.imgerror.Visible = true;
                 this.imgsuccess.Visible = false;
@@ -231,7 +231,7 @@ namespace alroRex.GL
             this.txtCompany.Text = UXUtilities.CompanyCode;
             this.txtCompanyTitle.Text = UXUtilities.Company_Name;
             this.txtCnic.Text = "";
-            syveVia_Core.Utilities.SetMessage(this.lblMessage, "", syveVia_Core.MessageType.Success);
+            iSherp_Core.Utilities.SetMessage(this.lblMessage, "", iSherp_Core.MessageType.Success);
             this.lblMessage.Visible = false;
             this.imgsuccess.Visible = false;
             this.imgerror.Visible = false;
@@ -251,7 +251,7 @@ namespace alroRex.GL
                         _tems.Selected = true;
                     }
                 }
-                syveVia_Core.Utilities.SetMessage(this.lblMessage, "", syveVia_Core.MessageType.Success);
+                iSherp_Core.Utilities.SetMessage(this.lblMessage, "", iSherp_Core.MessageType.Success);
                 this.lblMessage.Visible = false;
                 this.imgsuccess.Visible = false;
                 this.imgerror.Visible = false;
@@ -259,7 +259,7 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex);
+                iSherp_Core.ErrorLogger.AddError(Ex);
             }
         }
 
@@ -270,8 +270,8 @@ namespace alroRex.GL
 
                 if (!string.IsNullOrEmpty(this.CodeValue.Value.ToString()))
                 {
-                    syveVia_Core.IEnvelope _env = new syveVia_Core.Envelope();
-                    syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
+                    iSherp_Core.IEnvelope _env = new iSherp_Core.Envelope();
+                    iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
                     string _Code = this.CodeValue.Value.ToString();
                     _env.SetDetail(_Code);
                     int Result = _bls.Remove(_env);
@@ -289,14 +289,14 @@ namespace alroRex.GL
                         }
                         else
                             CodeValue.Value = "";
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Record Deleted Successfully", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Record Deleted Successfully", iSherp_Core.MessageType.Success);
                         this.imgerror.Visible = false;
                         this.imgsuccess.Visible = true;
                         this.lblMessage.Visible = true;
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "This Party Code Is Already In Use", syveVia_Core.MessageType.Attention);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "This Party Code Is Already In Use", iSherp_Core.MessageType.Attention);
                         this.lblMessage.Visible = true;
                         this.imgerror.Visible = true;
                     }
@@ -304,8 +304,8 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex);
-                syveVia_Core.Utilities.SetMessage(this.lblMessage, Ex.Message, syveVia_Core.MessageType.Attention);
+                iSherp_Core.ErrorLogger.AddError(Ex);
+                iSherp_Core.Utilities.SetMessage(this.lblMessage, Ex.Message, iSherp_Core.MessageType.Attention);
                 this.lblMessage.Visible = true;
                 this.imgerror.Visible = true;
                 this.imgsuccess.Visible = false;
@@ -319,7 +319,7 @@ namespace alroRex.GL
             DetailSection.Visible = true;
             UXUtilities.EnableDisableFields(null, new Telerik.Web.UI.RadTextBox[] { this.txtCode }, null, null, null, null, null, false);
             BindData(this.CodeValue.Value.ToString());
-            syveVia_Core.Utilities.SetMessage(this.lblMessage, "", syveVia_Core.MessageType.Success);
+            iSherp_Core.Utilities.SetMessage(this.lblMessage, "", iSherp_Core.MessageType.Success);
             this.lblMessage.Visible = false;
             this.imgsuccess.Visible = false;
             this.imgerror.Visible = false;
@@ -337,19 +337,19 @@ namespace alroRex.GL
             _title.InnerText = "Parties";
             HtmlGenericControl _contentcolumn = (HtmlGenericControl)this.Master.FindControl("contentcolumn");
             _contentcolumn.Visible = true;
-            syveVia_Core.Utilities.SetMessage(this.lblMessage, "", syveVia_Core.MessageType.Info);
+            iSherp_Core.Utilities.SetMessage(this.lblMessage, "", iSherp_Core.MessageType.Info);
             this.imgerror.Visible = false;
             this.imgsuccess.Visible = false;
             UXUtilities.ShowMenus(Master, 0, 1, 10);
             UXUtilities.ShowGroups(Master, 0);
             if (!IsPostBack)
             {
-                syveVia_Core.GL.IBLParties _blpt = new GLSetup.Parties();
+                iSherp_Core.GL.IBLParties _blpt = new GLSetup.Parties();
 
                 GridPopulationCustomPaging("PS_PARTY_CODE", "PS_PARTY_DESC", RadGrid1, _blpt);
                 RadGrid1.DataBind();
 
-                syveVia_Core.GL.IBLCities _bl = new GLSetup.Cities();
+                iSherp_Core.GL.IBLCities _bl = new GLSetup.Cities();
                 DataSet _ds = (DataSet)_bl.GetAll(null).GetMaster();
 
                 if (_ds.Tables[0].Rows.Count > 0)
@@ -391,10 +391,10 @@ namespace alroRex.GL
         /// <summary>
         /// for antuogenerated columns manual filter
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, Telerik.Web.UI.RadGrid GridID, syveVia_Core.GL.IBLParties _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, Telerik.Web.UI.RadGrid GridID, iSherp_Core.GL.IBLParties _bls)
         {
 
-            syveVia_Core.IEnvelope _env = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope _env = new iSherp_Core.Envelope();
             Telerik.Web.UI.RadGrid _Grd = GridID;
             string _ColumnCode = FilterColumnCode;
             string _ColumnDesc = FilterColumnDescri;
@@ -440,9 +440,9 @@ namespace alroRex.GL
             {
                 if (!string.IsNullOrWhiteSpace(Code))
                 {
-                    syveVia_Core.IEnvelope _benv = new syveVia_Core.Envelope();
+                    iSherp_Core.IEnvelope _benv = new iSherp_Core.Envelope();
                     _benv.SetDetail(Code);
-                    syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
+                    iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
                     DataSet _ds = (DataSet)_bls.GetByID(_benv).GetMaster();
                     if (_ds != null)
                         if (_ds.Tables[0].Rows.Count > 0)
@@ -479,7 +479,7 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex); ;
+                iSherp_Core.ErrorLogger.AddError(Ex); ;
             }
         }
         #endregion
@@ -487,7 +487,7 @@ namespace alroRex.GL
 
         protected void RadGrid1_NeedDataSource(object sender, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
         {
-            syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
+            iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
             GridPopulationCustomPaging("PS_PARTY_CODE", "PS_PARTY_DESC", RadGrid1, _bls);
         }
         #endregion
@@ -510,9 +510,9 @@ namespace alroRex.GL
 
                         DataSet _dsResult = UXUtilities.Import(18, "Parties", _path);
 
-                        syveVia_Core.Schema_Classes.GL_PARTYSTP _dbs = new syveVia_Core.Schema_Classes.GL_PARTYSTP();
-                        syveVia_Core.IEnvelope _env = new syveVia_Core.Envelope();
-                        syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
+                        iSherp_Core.Schema_Classes.GL_PARTYSTP _dbs = new iSherp_Core.Schema_Classes.GL_PARTYSTP();
+                        iSherp_Core.IEnvelope _env = new iSherp_Core.Envelope();
+                        iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
                         int Result = 0;
 
                         try
@@ -576,7 +576,7 @@ namespace alroRex.GL
                                     Result = _bls.Insert(_env);
                                     if (Result == 1)
                                     {
-                                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Record Import Successfully", syveVia_Core.MessageType.Success);
+                                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Record Import Successfully", iSherp_Core.MessageType.Success);
                                         this.lblMessage.Visible = true;
                                         this.imgsuccess.Visible = true;
                                         this.imgerror.Visible = false;
@@ -585,7 +585,7 @@ namespace alroRex.GL
                                     }
                                     else
                                     {
-                                        syveVia_Core.Utilities.SetMessage(this.lblMessage, "Import Fail", syveVia_Core.MessageType.Attention);
+                                        iSherp_Core.Utilities.SetMessage(this.lblMessage, "Import Fail", iSherp_Core.MessageType.Attention);
                                         this.lblMessage.Visible = true;
                                         this.imgsuccess.Visible = false;
                                         this.imgerror.Visible = true;
@@ -600,7 +600,7 @@ namespace alroRex.GL
                             if (Ex1.Message == "An error occurred while updating the entries. See the inner exception for details.")
                             {
                                 string error = "Some of them records has already exist";
-                                syveVia_Core.Utilities.SetMessage(this.lblMessage, error, syveVia_Core.MessageType.Attention);
+                                iSherp_Core.Utilities.SetMessage(this.lblMessage, error, iSherp_Core.MessageType.Attention);
                                 this.lblMessage.Visible = true;
                                 this.imgsuccess.Visible = false;
                                 this.imgerror.Visible = true;
@@ -608,7 +608,7 @@ namespace alroRex.GL
                             }
                             else
                             {
-                                syveVia_Core.Utilities.SetMessage(this.lblMessage, Ex1.Message, syveVia_Core.MessageType.Attention);
+                                iSherp_Core.Utilities.SetMessage(this.lblMessage, Ex1.Message, iSherp_Core.MessageType.Attention);
                                 this.lblMessage.Visible = true;
                                 this.imgsuccess.Visible = false;
                                 this.imgerror.Visible = true;
@@ -619,7 +619,7 @@ namespace alroRex.GL
                     else
                     {
                         string error = "Please select a valid txt file";
-                        syveVia_Core.Utilities.SetMessage(this.lblMessage, error, syveVia_Core.MessageType.Attention);
+                        iSherp_Core.Utilities.SetMessage(this.lblMessage, error, iSherp_Core.MessageType.Attention);
                         this.lblMessage.Visible = true;
                         this.imgsuccess.Visible = false;
                         this.imgerror.Visible = true;
@@ -628,7 +628,7 @@ namespace alroRex.GL
                 else if (!FileUploadControl.HasFile)
                 {
                     string error = "File Required";
-                    syveVia_Core.Utilities.SetMessage(this.lblMessage, error, syveVia_Core.MessageType.Attention);
+                    iSherp_Core.Utilities.SetMessage(this.lblMessage, error, iSherp_Core.MessageType.Attention);
                     this.lblMessage.Visible = true;
                     this.imgsuccess.Visible = false;
                     this.imgerror.Visible = true;
@@ -636,7 +636,7 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex);
+                iSherp_Core.ErrorLogger.AddError(Ex);
             }
         }
         protected void Export_Click(object sender, ImageClickEventArgs e)
@@ -644,8 +644,8 @@ namespace alroRex.GL
 
             try
             {
-                syveVia_Core.GL.IBLParties _bls = new GLSetup.Parties();
-                syveVia_Core.IEnvelope _entenv = new syveVia_Core.Envelope();
+                iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
+                iSherp_Core.IEnvelope _entenv = new iSherp_Core.Envelope();
                 _entenv = _bls.GetAll(_entenv);
                 DataSet _ds = (DataSet)_entenv.GetMaster();
 
@@ -663,7 +663,7 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex);
+                iSherp_Core.ErrorLogger.AddError(Ex);
             }
 
         }
@@ -690,7 +690,7 @@ namespace alroRex.GL
             }
             catch (Exception Ex)
             {
-                syveVia_Core.ErrorLogger.AddError(Ex);
+                iSherp_Core.ErrorLogger.AddError(Ex);
             }
 
         }

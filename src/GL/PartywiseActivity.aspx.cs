@@ -11,9 +11,9 @@ using CrystalDecisions.CrystalReports.Engine;
 using GLSetup;
 using GLSetup.Reports.Main_Reports;
 using alroRex.UserControls.CheckLists;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Reports.Main_Reports;
 using Telerik.Web.UI;
 
 

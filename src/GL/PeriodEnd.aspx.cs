@@ -7,8 +7,8 @@ using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Net.Mail;
 using System.Security.Cryptography.X509Certificates;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
 
 namespace alroRex.GL
 {
@@ -25,7 +25,7 @@ namespace alroRex.GL
         /// Business-layer object that holds every period-status check and every update this page
         /// performs; all of them are scoped by year, period and company.
         /// </summary>
-        private syveVia_Core.GL.Reports.Main_Reports.IBLPeriodEnd pe = new GLSetup.Reports.Main_Reports.PeriodEnd();
+        private iSherp_Core.GL.Reports.Main_Reports.IBLPeriodEnd pe = new GLSetup.Reports.Main_Reports.PeriodEnd();
         private string Status = "";
         /// <summary>
         /// These are read from UXUtilities when the page instance is built, so on each postback
@@ -51,7 +51,7 @@ namespace alroRex.GL
         string appcode = "00";
         string prgcode = "PEPR";
         string propertycode = "0000000100";
-        syveVia_Core.GL.IBLCalendar cl_bl = new GLSetup.Calendar();
+        iSherp_Core.GL.IBLCalendar cl_bl = new GLSetup.Calendar();
         string PerName = "";
         #region Envelop Objects
 
@@ -68,7 +68,7 @@ namespace alroRex.GL
 
         #region BlObjects
 
-        syveVia_Core.GL.IBLSecChartOfAccount Sec_BL = new GLSetup.SecChartOfAccount_BL();
+        iSherp_Core.GL.IBLSecChartOfAccount Sec_BL = new GLSetup.SecChartOfAccount_BL();
 
         #endregion
         #endregion
@@ -210,8 +210,8 @@ namespace alroRex.GL
 
                         #region Get Current Active Month And Year Info
 
-                        syveVia_Core.Login.IBLLogin Login_Bl = new GLSetup.Login_BL();
-                        syveVia_Core.GL.IBLCalendar Calendar_Bl = new GLSetup.Calendar();
+                        iSherp_Core.Login.IBLLogin Login_Bl = new GLSetup.Login_BL();
+                        iSherp_Core.GL.IBLCalendar Calendar_Bl = new GLSetup.Calendar();
                         DataSet LoginAndCompInfo = new DataSet();
 
                         // This looks up the login data by UXUtilities.User, whereas
@@ -274,8 +274,8 @@ namespace alroRex.GL
 
                         #region Get Current Active Month And Year Info
 
-                        syveVia_Core.Login.IBLLogin Login_Bl = new GLSetup.Login_BL();
-                        syveVia_Core.GL.IBLCalendar Calendar_Bl = new GLSetup.Calendar();
+                        iSherp_Core.Login.IBLLogin Login_Bl = new GLSetup.Login_BL();
+                        iSherp_Core.GL.IBLCalendar Calendar_Bl = new GLSetup.Calendar();
                         DataSet LoginAndCompInfo = new DataSet();
 
                         LoginAndCompInfo = (DataSet)Login_Bl.GetDataByCode(UXUtilities.User_ID).GetMaster();

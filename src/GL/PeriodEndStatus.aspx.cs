@@ -6,10 +6,10 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
+using iSherp_Core;
 using CrystalDecisions.CrystalReports.Engine;
 using GLSetup.Reports.Main_Reports;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL.Reports.Main_Reports;
 
 namespace alroRex.GL
 {

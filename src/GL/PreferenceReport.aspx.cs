@@ -1,7 +1,7 @@
 using CrystalDecisions.CrystalReports.Engine;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,7 +99,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
@@ -129,7 +129,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
@@ -186,7 +186,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                syveVia_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(this.lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;

@@ -7,8 +7,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GLSetup;
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 
 namespace alroRex.GL
 {

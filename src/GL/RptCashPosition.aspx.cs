@@ -1,12 +1,12 @@
 namespace alroRex.GL
 {
-    using syveVia_Core;
-    using syveVia_Core.GL;
-    using syveVia_Core.GL.IControllers;
-    using syveVia_Core.GL.Domain;
-    using syveVia_Core.GL.Reports.Controllers;
-    using syveVia_Core.GL.Reports.Main_Reports;
-    using syveVia_Core.GL.Reports.Main_Reports.Domain;
+    using iSherp_Core;
+    using iSherp_Core.GL;
+    using iSherp_Core.GL.IControllers;
+    using iSherp_Core.GL.Domain;
+    using iSherp_Core.GL.Reports.Controllers;
+    using iSherp_Core.GL.Reports.Main_Reports;
+    using iSherp_Core.GL.Reports.Main_Reports.Domain;
     using System;
     using System.Configuration;
     using System.Collections.Generic;

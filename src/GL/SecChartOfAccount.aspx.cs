@@ -6,10 +6,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using syveVia_Core.GL;
-using syveVia_Core;
+using iSherp_Core.GL;
+using iSherp_Core;
 using GLSetup;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.Schema_Classes;
 
 namespace alroRex.GL
 {
@@ -161,7 +161,7 @@ namespace alroRex.GL
             objTranReq.SM_CREATEDWHEN = System.DateTime.Now;
             objTranReq.SM_MODIFIEDWHEN = System.DateTime.Now;
 
-            syveVia_Core.IEnvelope Objdata = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope Objdata = new iSherp_Core.Envelope();
 
             // An empty hidden field means the page was opened without a code, so the entry is
             // inserted.

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using GLSetup;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 
 
 namespace alroRex.GL

@@ -1,7 +1,7 @@
 using GLDataLayer;
 using GLSetup;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -76,7 +76,7 @@ namespace alroRex.GL
             if (!IsPostBack)
             {
                 detailpnl.Enabled = false;
-                syveVia_Core.IEnvelope envelope = new syveVia_Core.Envelope();
+                iSherp_Core.IEnvelope envelope = new iSherp_Core.Envelope();
                 TopControl.TopRefreshVisible = false;
                 TopControl.TopSaveASVisible = false;
                 TopControl.TopClearVisible = false;
@@ -91,7 +91,7 @@ namespace alroRex.GL
                 TopControl.TopDeleteEnabled = true;
 
 
-                syveVia_Core.GL.IBLChartOfAccount _businessLogic = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount _businessLogic = new ChartOfAccount();
 
                 levelWidth = _businessLogic.GetCOALevelsWidth();
                 // Cached in session because ItemDataBound and the next-code button run on
@@ -184,7 +184,7 @@ namespace alroRex.GL
             {
                 lblMessage.Text = "";
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
-                syveVia_Core.Utilities.SetMessage(lblMessage, "Please select a row first", syveVia_Core.MessageType.Failure);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "Please select a row first", iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -231,7 +231,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         /// <summary>
@@ -247,7 +247,7 @@ namespace alroRex.GL
             // within the 31 slots.
             int maxLevelWidth = _dl.GetMaxLevelWidth();
             int[] arrSplitGroupPart = new int[31];
-            int AccLen = syveVia_Core.Utilities.GetRawCode(txtAccCode.Text).Length;
+            int AccLen = iSherp_Core.Utilities.GetRawCode(txtAccCode.Text).Length;
             int level = 0;
             int total = 0;
 
@@ -282,7 +282,7 @@ namespace alroRex.GL
                     _entity.SD_SECCOA_CODE = seccoa_code.Text;
                     // The raw code is stored without mask characters, and this is what the level
                     // was computed from.
-                    _entity.SD_SECACC_CODE = syveVia_Core.Utilities.GetRawCode(txtAccCode.Text);
+                    _entity.SD_SECACC_CODE = iSherp_Core.Utilities.GetRawCode(txtAccCode.Text);
                     _entity.SD_TITLE = acc_title.Text;
                     // Group maps to "1". Anything else is saved as detail "2".
                     _entity.SD_TYPE = (rdoGroup.Checked ? "1" : "2");
@@ -317,7 +317,7 @@ namespace alroRex.GL
                         // matches no level width lands here with width 0 and is rejected.
                         if (arrSplitGroupPart[Convert.ToInt32(_entity.SD_LVL)] == 0)
                         {
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Higher level account code does not exist. Please define higher account code first", syveVia_Core.MessageType.Failure);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Higher level account code does not exist. Please define higher account code first", iSherp_Core.MessageType.Failure);
                             lblMessage.Visible = true;
                             imgerror.Visible = true;
                             return;
@@ -330,21 +330,21 @@ namespace alroRex.GL
                             bool ishigherexist = SCOA_BL.CheckParentExist(staccCode);
                             if (!ishigherexist)
                             {
-                                syveVia_Core.Utilities.SetMessage(lblMessage, "Higher level account code does not exist. Please define higher account code " + staccCode + " first", syveVia_Core.MessageType.Failure);
+                                iSherp_Core.Utilities.SetMessage(lblMessage, "Higher level account code does not exist. Please define higher account code " + staccCode + " first", iSherp_Core.MessageType.Failure);
                                 lblMessage.Visible = true;
                                 imgerror.Visible = true;
                                 return;
                             }
                         }
                     }
-                    syveVia_Core.IEnvelope envelope = new syveVia_Core.Envelope();
+                    iSherp_Core.IEnvelope envelope = new iSherp_Core.Envelope();
                     envelope.SetMaster(_entity);
                     // Only a return of 1 counts as success. Any other value leaves the form as it
                     // is and shows no message.
                     int i = _bl.CreateSecCOA_dtl(envelope);
                     if (i == 1)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully ", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully ", iSherp_Core.MessageType.Success);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
@@ -422,8 +422,8 @@ namespace alroRex.GL
                 }
                 catch (Exception exp)
                 {
-                    syveVia_Core.ErrorLogger.AddError(exp);
-                    syveVia_Core.Utilities.SetMessage(lblMessage, exp.Message, syveVia_Core.MessageType.Failure);
+                    iSherp_Core.ErrorLogger.AddError(exp);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, exp.Message, iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
 
@@ -437,7 +437,7 @@ namespace alroRex.GL
             {
 
                 _entity.SD_SECCOA_CODE = seccoa_code.Text;
-                _entity.SD_SECACC_CODE = syveVia_Core.Utilities.GetRawCode(txtAccCode.Text);
+                _entity.SD_SECACC_CODE = iSherp_Core.Utilities.GetRawCode(txtAccCode.Text);
                 _entity.SD_TITLE = acc_title.Text;                
                 _entity.SD_TYPE = (rdoGroup.Checked ? "1" : "2");
                 // The stored level can come back as decimal text. It is normalised before it is
@@ -460,13 +460,13 @@ namespace alroRex.GL
                         throw new Exception("Type not defined");
 
 
-                    syveVia_Core.IEnvelope envelope = new syveVia_Core.Envelope();
+                    iSherp_Core.IEnvelope envelope = new iSherp_Core.Envelope();
                     envelope.SetMaster(_entity);
                     // As with create, only a return of 1 is treated as success.
                     int i = _bl.EditDtl(envelope);
                     if (i == 1)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Record Updated Successfully ", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Record Updated Successfully ", iSherp_Core.MessageType.Success);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = true;
                         //Rebinding The RadGrid
@@ -534,8 +534,8 @@ namespace alroRex.GL
                 }
                 catch (Exception exp)
                 {
-                    syveVia_Core.ErrorLogger.AddError(exp);
-                    syveVia_Core.Utilities.SetMessage(lblMessage, exp.Message, syveVia_Core.MessageType.Failure);
+                    iSherp_Core.ErrorLogger.AddError(exp);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, exp.Message, iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
 
@@ -577,7 +577,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         /// <summary>
@@ -606,13 +606,13 @@ namespace alroRex.GL
 
                 detailpnl.Enabled = false;
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
-                syveVia_Core.Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.Information);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.Information);
                 imgsuccess.Visible = false;
                 imgerror.Visible = false;
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         /// <summary>
@@ -653,7 +653,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         #endregion
@@ -718,20 +718,20 @@ namespace alroRex.GL
                         imgsuccess.Visible = true;
                         imgerror.Visible = false;
                         lblMessage.Visible = true;
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Record Deleted Successfully", syveVia_Core.MessageType.Success);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Record Deleted Successfully", iSherp_Core.MessageType.Success);
                     }
                     else
                     {
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
                         lblMessage.Visible = true;
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Child is Created against this record 'OR' Child used in transection, Can not Delete the Account Code.", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Child is Created against this record 'OR' Child used in transection, Can not Delete the Account Code.", iSherp_Core.MessageType.Failure);
                     }
                 }
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
 
@@ -773,7 +773,7 @@ namespace alroRex.GL
                 {
                     // The text is set first so that SetMessage receives it as the message to show.
                     lblMessage.Text = "Select record to edit";
-                    syveVia_Core.Utilities.SetMessage(lblMessage, lblMessage.Text, syveVia_Core.MessageType.Failure);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, lblMessage.Text, iSherp_Core.MessageType.Failure);
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                     lblMessage.Visible = true;
@@ -783,7 +783,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         #endregion
@@ -795,7 +795,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
 
@@ -810,7 +810,7 @@ namespace alroRex.GL
             try
             {
 
-                syveVia_Core.IEnvelope result = new syveVia_Core.Envelope();
+                iSherp_Core.IEnvelope result = new iSherp_Core.Envelope();
                 RadGrid grid = seccoa_dtl;
                 string code = v1;
                 string title = v2;
@@ -863,7 +863,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
 
         }
@@ -894,13 +894,13 @@ namespace alroRex.GL
 
                     // The mask needs the widths cached in session. Without them there is no array
                     // to pass.
-                    string mask = syveVia_Core.Utilities.GenerateMask(code, int.Parse(UXUtilities.Conversion_DecimaltoString(level)), Session["LevelWidth"] as int[]);
+                    string mask = iSherp_Core.Utilities.GenerateMask(code, int.Parse(UXUtilities.Conversion_DecimaltoString(level)), Session["LevelWidth"] as int[]);
                     item["SD_SECACC_CODE_Masked"].Text = mask;                    
                 }
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         /// <summary>
@@ -919,7 +919,7 @@ namespace alroRex.GL
                         // The level can arrive as decimal text. For example, "2.00" becomes 2.
                         level = decimal.ToInt32(Convert.ToDecimal(dtl_lvl.Value.ToString()));
                     }
-                    string acccode = syveVia_Core.Utilities.GetRawCode(dtl_Acc_code.Value.ToString());
+                    string acccode = iSherp_Core.Utilities.GetRawCode(dtl_Acc_code.Value.ToString());
 
                     AccountCode.Value = txtAccCode.Text;
                     string cccode = seccoa_code.Text;
@@ -964,7 +964,7 @@ namespace alroRex.GL
                     else
                     {
                         lblMessage.Text = "";
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Please select a row to auto genrate", syveVia_Core.MessageType.Failure);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Please select a row to auto genrate", iSherp_Core.MessageType.Failure);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         imgsuccess.Visible = false;
@@ -973,7 +973,7 @@ namespace alroRex.GL
                 else
                 {
                     lblMessage.Text = "";
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Please select a row to auto genrate", syveVia_Core.MessageType.Failure);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Please select a row to auto genrate", iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
@@ -982,7 +982,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
         /// <summary>
@@ -997,7 +997,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
 
@@ -1013,8 +1013,8 @@ namespace alroRex.GL
             try
             {
                 DataSet dsrptCOA = new DataSet();
-                syveVia_Core.GL.RptIBLSecChartOfAccount _rptbl = new RptSecChartOfAccount_BL();
-                syveVia_Core.GL.IBLSecChartOfAccount _bl = new SecChartOfAccount_BL();
+                iSherp_Core.GL.RptIBLSecChartOfAccount _rptbl = new RptSecChartOfAccount_BL();
+                iSherp_Core.GL.IBLSecChartOfAccount _bl = new SecChartOfAccount_BL();
 
                 dsrptCOA = (DataSet)_rptbl.rptGetDetail(seccoa_code.Text).GetMaster();
                 // The table is renamed to the name the report file binds to. Without this the
@@ -1045,7 +1045,7 @@ namespace alroRex.GL
             }
             catch (Exception exp)
             {
-                syveVia_Core.ErrorLogger.AddError(exp);
+                iSherp_Core.ErrorLogger.AddError(exp);
             }
         }
 

@@ -1,7 +1,7 @@
 using CrystalDecisions.CrystalReports.Engine;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Reports.Main_Reports;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -6,8 +6,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using GLDataLayer;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using Telerik.Web.UI;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data;
@@ -15,7 +15,7 @@ using Tables = CrystalDecisions.CrystalReports.Engine.Tables;
 using Table = CrystalDecisions.CrystalReports.Engine.Table;
 using GLSetup;
 using GLSetup.Reports.Main_Reports;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL.Reports.Main_Reports;
 
 
 namespace alroRex.GL
@@ -113,7 +113,7 @@ namespace alroRex.GL
         /// </summary>
         public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, IBLWithHoldingTax _bls)
         {
-            syveVia_Core.IEnvelope result = new syveVia_Core.Envelope();
+            iSherp_Core.IEnvelope result = new iSherp_Core.Envelope();
             RadGrid grdVwAssignments = GridID;
             string columnUniqueNameWithFilterCode = FilterColumnCode;
             string columnUniqueNameWithFilterDesc = FilterColumnDescri;

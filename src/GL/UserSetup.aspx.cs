@@ -1,7 +1,7 @@
 using alroRex.UserControls;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using System;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Configuration;

@@ -1,6 +1,6 @@
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Linq;
@@ -120,14 +120,14 @@ namespace alroRex.GL
 
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
 
             // Clears the message and both icons on every request, including after a header failure
             // above. Only errors raised later in this request stay on screen.
-            Utilities.SetMessage(lblMessage, "", syveVia_Core.MessageType.normal);
+            Utilities.SetMessage(lblMessage, "", iSherp_Core.MessageType.normal);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
 
@@ -345,7 +345,7 @@ namespace alroRex.GL
                 catch (Exception ex)
                 {
                     ErrorLogger.AddError(ex);
-                    Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                    Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                 }
@@ -446,7 +446,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -485,7 +485,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -565,7 +565,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -668,7 +668,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -909,7 +909,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1091,7 +1091,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1174,7 +1174,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1236,7 +1236,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1294,7 +1294,7 @@ namespace alroRex.GL
         /// </summary>
         public void Masking(DataSet ds)
         {
-            syveVia_Core.GL.IBLChartOfAccount _coa = new GLSetup.ChartOfAccount();
+            iSherp_Core.GL.IBLChartOfAccount _coa = new GLSetup.ChartOfAccount();
 
             int[] LevelWidth = new int[31];
             string val = "";
@@ -1304,7 +1304,7 @@ namespace alroRex.GL
             LevelWidth = _coa.GetCOALevelsWidth();
             Session["LevelWidth"] = LevelWidth;
 
-            syveVia_Core.GL.IBLCostOfCenters _coc = new GLSetup.CostCenters();
+            iSherp_Core.GL.IBLCostOfCenters _coc = new GLSetup.CostCenters();
             int[] LevelWidthCC = new int[31];
             LevelWidthCC = _coc.GetCOCLevelsWidthCC();
             Session["LevelWidthCC"] = LevelWidthCC;
@@ -1466,7 +1466,7 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }

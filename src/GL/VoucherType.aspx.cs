@@ -4,9 +4,9 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.Schema_Classes;
-using syveVia_Core.UtilCls;
+using iSherp_Core;
+using iSherp_Core.Schema_Classes;
+using iSherp_Core.UtilCls;
 using Telerik.Web.UI;
 namespace alroRex.GL
 {
@@ -195,14 +195,14 @@ namespace alroRex.GL
                 string VT_TITLE_filter = RadGrid1.MasterTableView.Columns.FindByUniqueName("VT_TITLE").CurrentFilterValue;
 
                 Panel pnlDetail = (Panel)this.FindControl("pnlDetail");
-                syveVia_Core.Schema_Classes.GL_VCHRTYPE objSchVoucher = new syveVia_Core.Schema_Classes.GL_VCHRTYPE();
-                IEnvelope objEnvelope = new syveVia_Core.Envelope();
+                iSherp_Core.Schema_Classes.GL_VCHRTYPE objSchVoucher = new iSherp_Core.Schema_Classes.GL_VCHRTYPE();
+                IEnvelope objEnvelope = new iSherp_Core.Envelope();
                 bool IsSave = false;
                 // A non-empty CodeValue means an existing voucher type is open for editing, so the
                 // header is updated in place. An empty value means a new type is being created.
                 if (!string.IsNullOrWhiteSpace(CodeValue.Value.ToString()))
                 {
-                    IEnvelope objEnvelope1 = new syveVia_Core.Envelope();
+                    IEnvelope objEnvelope1 = new iSherp_Core.Envelope();
                     objSchVoucher.VT_CODE = txtID.Text.ToString();
                     objSchVoucher.VT_SHORT_NAME = txtCode.Text.ToString();
                     // Every yes/no option is stored as the string "1" or "0", not as a bool.
@@ -214,7 +214,7 @@ namespace alroRex.GL
                     objSchVoucher.VT_SHOWDRCR_TAG = chkDC.Checked ? "1" : "0";
                     objSchVoucher.VT_FININFO_TAG = chkDeleteVoucher.Checked ? "1" : "0";
                     objSchVoucher.VT_DFLT_NARRATION = txtNarration.Text.ToString();
-                    objSchVoucher.VT_DFLT_ACCOUNT = syveVia_Core.Utilities.GetRawCode(ChartOfAccountCheckList.Text);
+                    objSchVoucher.VT_DFLT_ACCOUNT = iSherp_Core.Utilities.GetRawCode(ChartOfAccountCheckList.Text);
                     objSchVoucher.VT_CURR_CODE = ddlCurrency.SelectedItem.Value.ToString();
 
                     objSchVoucher.VT_AUTO_NO = chkAutoGen.Checked ? "1" : "0";
@@ -307,7 +307,7 @@ namespace alroRex.GL
                     // One GL_PROTECACC object and one envelope are reused for every row. Each pass
                     // overwrites all the fields before SetMaster, so no value carries over from
                     // the previous row.
-                    syveVia_Core.Schema_Classes.GL_PROTECACC objProtect = new syveVia_Core.Schema_Classes.GL_PROTECACC();
+                    iSherp_Core.Schema_Classes.GL_PROTECACC objProtect = new iSherp_Core.Schema_Classes.GL_PROTECACC();
 
                     IEnvelope objEnvProtect = new Envelope();
 
@@ -358,7 +358,7 @@ namespace alroRex.GL
                     CurrentTable = null;
 
 
-                    syveVia_Core.Schema_Classes.GL_VCHRTYPEUSER objUsrSchVoucher = new syveVia_Core.Schema_Classes.GL_VCHRTYPEUSER();
+                    iSherp_Core.Schema_Classes.GL_VCHRTYPEUSER objUsrSchVoucher = new iSherp_Core.Schema_Classes.GL_VCHRTYPEUSER();
 
 
 
@@ -382,7 +382,7 @@ namespace alroRex.GL
                         // and the loop carries on with the remaining rows.
                         if (CHKVerify.Checked && TXT_VERLVL.Text == "0")
                         {
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Level Should be Greater then 0 ", syveVia_Core.MessageType.Error);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Level Should be Greater then 0 ", iSherp_Core.MessageType.Error);
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
                         }
@@ -481,7 +481,7 @@ namespace alroRex.GL
                     RadGridAuthority.Enabled = false;
                     grd_ProtectdAcc.Enabled = false;
 
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Updated Successfully ", syveVia_Core.MessageType.Success);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Updated Successfully ", iSherp_Core.MessageType.Success);
                     lblMessage.Visible = true; imgsuccess.Visible = true;
 
                     AuthorityTable = null;
@@ -514,7 +514,7 @@ namespace alroRex.GL
                     // Save is re-enabled without reaching the outer handler.
                     try
                     {
-                        IEnvelope objEnvVal = new syveVia_Core.Envelope();
+                        IEnvelope objEnvVal = new iSherp_Core.Envelope();
 
                         string vCode = txtID.Text;
                         // The lookup's detail part holds a row count for this code. Any count
@@ -529,7 +529,7 @@ namespace alroRex.GL
                         }
                         else
                         {
-                            IEnvelope objEnvelope1 = new syveVia_Core.Envelope();
+                            IEnvelope objEnvelope1 = new iSherp_Core.Envelope();
                             // CodeValue is set before the insert, so the list selection at the end
                             // of the handler finds the new type by this code.
                             CodeValue.Value = txtID.Text.ToString();
@@ -620,7 +620,7 @@ namespace alroRex.GL
                             objSchVoucher.VT_CANCEL_VCHRTYPE = ddlVoucherType.SelectedValue;
 
                             objSchVoucher.VT_VERSEQ = SequenceRdBtnLst.SelectedValue;
-                            objSchVoucher.VT_DFLT_ACCOUNT = syveVia_Core.Utilities.GetRawCode(ChartOfAccountCheckList.Text);
+                            objSchVoucher.VT_DFLT_ACCOUNT = iSherp_Core.Utilities.GetRawCode(ChartOfAccountCheckList.Text);
 
                             objSchVoucher.VT_ASSIGNCHQNO = ChqNoAsgn.Checked ? "1" : "0";
                             // A new type records its creator and creation time.
@@ -631,7 +631,7 @@ namespace alroRex.GL
                             int voucherTypeID = _bls.CreateVoucher(objEnvelope1);
 
                             #region Save data to Protect Account Table
-                            syveVia_Core.Schema_Classes.GL_PROTECACC objProtect = new syveVia_Core.Schema_Classes.GL_PROTECACC();
+                            iSherp_Core.Schema_Classes.GL_PROTECACC objProtect = new iSherp_Core.Schema_Classes.GL_PROTECACC();
 
                             IEnvelope objEnvProtect = new Envelope();
 
@@ -682,7 +682,7 @@ namespace alroRex.GL
 
                             #region Voucher AuthorityTable
 
-                            syveVia_Core.Schema_Classes.GL_VCHRTYPEUSER objUsrSchVoucher = new syveVia_Core.Schema_Classes.GL_VCHRTYPEUSER();
+                            iSherp_Core.Schema_Classes.GL_VCHRTYPEUSER objUsrSchVoucher = new iSherp_Core.Schema_Classes.GL_VCHRTYPEUSER();
 
                             // superCheck records whether any grid row was assigned to the user
                             // whose display text is "SUPER", compared ignoring case.
@@ -823,7 +823,7 @@ namespace alroRex.GL
                             RadGridAuthority.Enabled = false;
                             grd_ProtectdAcc.Enabled = false;
 
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Voucher-Type Created Successfully ", syveVia_Core.MessageType.Success);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Voucher-Type Created Successfully ", iSherp_Core.MessageType.Success);
                             lblMessage.Visible = true; imgsuccess.Visible = true;
 
                             // The list is rebound so the new type is there before it is searched
@@ -837,11 +837,11 @@ namespace alroRex.GL
 
                     catch (Exception ex)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                         lblMessage.Visible = true; imgerror.Visible = true;
                         imgsuccess.Visible = false;
                         UXUtilities.EnableSave_UndoTopControl(TopControl);
-                        syveVia_Core.ErrorLogger.AddError(ex);
+                        iSherp_Core.ErrorLogger.AddError(ex);
                     }
 
                 }
@@ -872,8 +872,8 @@ namespace alroRex.GL
             {
                 // Any validation or save failure is logged, shown as the error message, and Save
                 // is re-enabled so the user can correct the entry and try again.
-                syveVia_Core.ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Error);
+                iSherp_Core.ErrorLogger.AddError(ex);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true; imgerror.Visible = true;
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
             }

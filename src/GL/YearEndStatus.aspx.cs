@@ -6,9 +6,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using syveVia_Core;
-using syveVia_Core.GL.ReportBusinessDataLayer;
-using syveVia_Core.GL.Processes;
+using iSherp_Core;
+using iSherp_Core.GL.ReportBusinessDataLayer;
+using iSherp_Core.GL.Processes;
 
 using GLDataLayer;
 using GLSetup;

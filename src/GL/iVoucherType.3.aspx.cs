@@ -4,8 +4,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.Login;
+using iSherp_Core;
+using iSherp_Core.Login;
 using System.Data;
 using Telerik.Web.UI;
 using System.Transactions;
@@ -15,7 +15,7 @@ using System.Web.UI.HtmlControls;
 using CrystalDecisions.CrystalReports.Engine;
 using syveVia_Sys.Accounts.BL.CoreClasses;
 using syveVia_Sys.Accounts.BO.CoreClasses;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 
 
 namespace alroRex.GL

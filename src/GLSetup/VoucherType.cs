@@ -1,9 +1,9 @@
 using System;
 using System.Web;
 using System.Data;
-using syveVia_Core;
+using iSherp_Core;
 using syveVia_Sys.Accounts.BO.CoreClasses;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using GLDataLayer.GL;
 using syveVia_Sys.Accounts.BL.CoreClasses;
 namespace GLSetup

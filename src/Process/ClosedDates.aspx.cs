@@ -10,13 +10,13 @@ using System.Web.UI.WebControls;
 using CrystalDecisions.CrystalReports.Engine;
 using GLSetup;
 using GLSetup.Processes;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Processes;
-using syveVia_Core.Properties;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Processes;
+using iSherp_Core.Properties;
+using iSherp_Core.Schema_Classes;
 using Telerik.Web.UI;
-using Utilities = syveVia_Core.Utilities;
+using Utilities = iSherp_Core.Utilities;
 
 namespace alroRex.Process
 {
@@ -169,7 +169,7 @@ namespace alroRex.Process
                 ViewState["_dsClosed"] = _dsClosed;
                 CloseDateGrid.DataSource = _dsClosed;
                 CloseDateGrid.DataBind();
-                syveVia_Core.Utilities.SetMessage(lblMessage, "New Row has been added in Grid", MessageType.Success);
+                iSherp_Core.Utilities.SetMessage(lblMessage, "New Row has been added in Grid", MessageType.Success);
                 lblMessage.Visible = true;
                 imgerror.Visible = false;
                 imgsuccess.Visible = true;
@@ -199,7 +199,7 @@ namespace alroRex.Process
 
             catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -238,7 +238,7 @@ namespace alroRex.Process
                     if (potype == "" || potype == null)
                     {
                         Chcek = false;
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Select Date in date column. ",
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Select Date in date column. ",
                             MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
@@ -265,7 +265,7 @@ namespace alroRex.Process
                 if (duplicateList.Count > 0)
                 {
                     Chcek = false;
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Do not select same date. ", MessageType.Error);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Do not select same date. ", MessageType.Error);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                     TopControl.TopSaveEnabled = true;
@@ -326,7 +326,7 @@ namespace alroRex.Process
                 // rows it stays 0, so the success branch is skipped and the buttons stay enabled.
                 if (upCount == 1)
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, "Saved", MessageType.Success);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Saved", MessageType.Success);
                     lblMessage.Visible = true;
                     imgerror.Visible = false;
                     imgsuccess.Visible = true;
@@ -362,7 +362,7 @@ namespace alroRex.Process
             }
             catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -379,7 +379,7 @@ namespace alroRex.Process
                 // dates are allowed.
                 if (FromDate.SelectedDate.ToString() == "" || ToDate.SelectedDate.ToString() == "")
                 {
-                    syveVia_Core.Utilities.SetMessage(lblMessage, " Please select Date!", MessageType.Error);
+                    iSherp_Core.Utilities.SetMessage(lblMessage, " Please select Date!", MessageType.Error);
                     lblMessage.Visible = true;
                     imgerror.Visible = true;
                     check = false;
@@ -391,7 +391,7 @@ namespace alroRex.Process
 
                     if (dtFrom > dtTo)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, " Please select valid Dates!", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, " Please select valid Dates!", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         check = false;
@@ -400,7 +400,7 @@ namespace alroRex.Process
             }
              catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -656,7 +656,7 @@ namespace alroRex.Process
             }
             catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -721,7 +721,7 @@ namespace alroRex.Process
                     }
                     else
                     { 
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "Locked Dates cannt be edited", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Locked Dates cannt be edited", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                         }
@@ -794,14 +794,14 @@ namespace alroRex.Process
                             recCount = 1;
                             if (recCount == 1)
                             {
-                                syveVia_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
+                                iSherp_Core.Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = true;
                                 imgerror.Visible = false;
                             }
                             else
                             {
-                                syveVia_Core.Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
+                                iSherp_Core.Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = false;
                                 imgerror.Visible = true;
@@ -818,14 +818,14 @@ namespace alroRex.Process
                     if (ex.Message == "An error occurred while updating the entries. See the inner exception for details.")
                     {
                         var mssg = "Some of them records has already exist";
-                        syveVia_Core.Utilities.SetMessage(lblMessage, mssg, MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, mssg, MessageType.Error);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                         lblMessage.Visible = true;
                         imgsuccess.Visible = false;
                         imgerror.Visible = true;
@@ -889,7 +889,7 @@ namespace alroRex.Process
             }
             catch (Exception ex)
             {
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
 
@@ -970,7 +970,7 @@ namespace alroRex.Process
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1031,7 +1031,7 @@ namespace alroRex.Process
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }
@@ -1104,7 +1104,7 @@ namespace alroRex.Process
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
-                syveVia_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
             }

@@ -1,8 +1,8 @@
 using Datalayer;
 using syveVia.DataAccessLayer;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
 using syveVia.Enums;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,8 +1,8 @@
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Processes;
-using syveVia_Core.Login;
-using syveVia_Core.Schema_Classes;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Processes;
+using iSherp_Core.Login;
+using iSherp_Core.Schema_Classes;
 using System;
 using System.Configuration;
 using System.Data;
@@ -148,7 +148,7 @@ namespace alroRex.Process
             {
 
 
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -198,7 +198,7 @@ namespace alroRex.Process
             catch (Exception ex)
             {
 
-                Utilities.SetMessage(lblMessage, ex.Message, syveVia_Core.MessageType.Failure);
+                Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
 
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
@@ -702,7 +702,7 @@ namespace alroRex.Process
         {
             IBLCalendar calendar = new GLSetup.Calendar();
 
-            syveVia_Core.IEnvelope env = new Envelope();
+            iSherp_Core.IEnvelope env = new Envelope();
 
             GL_CALENDAR _gl_calendar = new GL_CALENDAR();
             if (_ds.Tables.Count > 0)

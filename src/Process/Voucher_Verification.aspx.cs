@@ -5,9 +5,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core;
-using syveVia_Core.GL;
-using syveVia_Core.AP;
+using iSherp_Core;
+using iSherp_Core.GL;
+using iSherp_Core.AP;
 using GLSetup;
 
 
@@ -20,7 +20,7 @@ namespace alroRex.Process
     {
         IDBVoucherEntry _VoucherEntry = new VoucherEntry();
         IBLCostOfCenters _bl = new CostCenters();
-        IEnvelope _env = new syveVia_Core.Envelope();
+        IEnvelope _env = new iSherp_Core.Envelope();
         DataSet _dsw;
         DataSet _dsDetail = new DataSet();
         private DataSet _dsGetAllcoa;
@@ -112,7 +112,7 @@ namespace alroRex.Process
                 }
                 //Combine Both Data sets
                 IBLChartOfAccount _blChartOfAccount = new GLSetup.ChartOfAccount();
-                IEnvelope _env = new syveVia_Core.Envelope();
+                IEnvelope _env = new iSherp_Core.Envelope();
                 _env = _blChartOfAccount.GetAll("", "");
                 this.levelWidth = _blChartOfAccount.GetCOALevelsWidth();
                 _dsGetAllcoa = (DataSet)_env.GetMaster();
@@ -121,7 +121,7 @@ namespace alroRex.Process
                 Session["levelWidthCOA"] = this.levelWidth;
 
                 IBLCostOfCenters _blCostOfCenters = new CostCenters();
-                IEnvelope _envelope = new syveVia_Core.Envelope();
+                IEnvelope _envelope = new iSherp_Core.Envelope();
                 _dsGetAllcc = (DataSet)_bl.GetAll().GetMaster();
                 this.levelWidthcc = _blCostOfCenters.GetCOCLevelsWidthCC();
                 // The cost-centre level widths are kept in session for the same reason.
@@ -175,7 +175,7 @@ namespace alroRex.Process
         protected void TopVerify_Click(object sender, EventArgs e)
         {
             DataSet dsGetDs = new DataSet();
-            IEnvelope enveloper = new syveVia_Core.Envelope();
+            IEnvelope enveloper = new iSherp_Core.Envelope();
             foreach (GridDataItem itm in grd_vchrLst.MasterTableView.Items)
             {
                 CheckBox ck = itm.FindControl("select") as CheckBox;
@@ -332,7 +332,7 @@ namespace alroRex.Process
         protected void TopUnverify_Click(object sender, EventArgs e)
         {
             DataSet dsGetDs = new DataSet();
-            IEnvelope enveloper = new syveVia_Core.Envelope();
+            IEnvelope enveloper = new iSherp_Core.Envelope();
             DataSet ds = new DataSet();
 
             foreach (GridDataItem itm in grd_vchrLst.MasterTableView.Items)
@@ -480,7 +480,7 @@ namespace alroRex.Process
 
             string Gvchtype = vchtype;
 
-            IEnvelope __env = new syveVia_Core.Envelope();
+            IEnvelope __env = new iSherp_Core.Envelope();
             RadGrid comGridID = GridID;
             string comGrid_FltrColmCode = FilterColumnCode;
             string comGrid_FltrColmDescri = FilterColumnDescri;

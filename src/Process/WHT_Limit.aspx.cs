@@ -3,9 +3,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using syveVia_Core;
+using iSherp_Core;
 using GLSetup.Processes;
-using syveVia_Core.GL.Processes;
+using iSherp_Core.GL.Processes;
 
 namespace alroRex.Process
 {
@@ -43,7 +43,7 @@ namespace alroRex.Process
             // A single GL_SUPP_WHT record carries only the amount and year; the edit applies it as
             // the reset for that year.
             IBL_WHT_Limit bl = new WHT_Limit_BL();
-            syveVia_Core.Schema_Classes.GL_SUPP_WHT sch = new syveVia_Core.Schema_Classes.GL_SUPP_WHT();
+            iSherp_Core.Schema_Classes.GL_SUPP_WHT sch = new iSherp_Core.Schema_Classes.GL_SUPP_WHT();
 
             // Zero is the starting limit that each supplier's withholding total begins from again.
             sch.SW_WHT_AMT = 0;

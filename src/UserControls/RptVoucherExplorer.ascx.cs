@@ -2,9 +2,9 @@ namespace alroRex.UserControls
 {
     using CrystalDecisions.CrystalReports.Engine;
     using GLSetup;
-    using syveVia_Core;
-    using syveVia_Core.GL;
-    using syveVia_Core.Web;
+    using iSherp_Core;
+    using iSherp_Core.GL;
+    using iSherp_Core.Web;
     using System;
     using System.Collections.Generic;
     using System.Configuration;
@@ -411,35 +411,35 @@ namespace alroRex.UserControls
 
                         // Only the first analysis parameter equal to "1" is shown, even if several
                         // are set. The same holds for the ref chain below.
-                        if (syveVia_Core.Parameters.PAR_ISANALYSIS1 == "1")
+                        if (iSherp_Core.Parameters.PAR_ISANALYSIS1 == "1")
                         {
                             Analysis1_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_ISANALYSIS2 == "1")
+                        else if (iSherp_Core.Parameters.PAR_ISANALYSIS2 == "1")
                         {
                             Analysis2_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_ISANALYSIS3 == "1")
+                        else if (iSherp_Core.Parameters.PAR_ISANALYSIS3 == "1")
                         {
                             Analysis3_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_ISANALYSIS4 == "1")
+                        else if (iSherp_Core.Parameters.PAR_ISANALYSIS4 == "1")
                         {
                             Analysis4_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_ISANALYSIS5 == "1")
+                        else if (iSherp_Core.Parameters.PAR_ISANALYSIS5 == "1")
                         {
                             Analysis5_Show = true;
                         }
-                        if (syveVia_Core.Parameters.PAR_REF1 == "1")
+                        if (iSherp_Core.Parameters.PAR_REF1 == "1")
                         {
                             Ref1_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_REF2 == "1")
+                        else if (iSherp_Core.Parameters.PAR_REF2 == "1")
                         {
                             Ref2_Show = true;
                         }
-                        else if (syveVia_Core.Parameters.PAR_REF3 == "1")
+                        else if (iSherp_Core.Parameters.PAR_REF3 == "1")
                         {
                             Ref3_Show = true;
                         }

@@ -1,8 +1,8 @@
 using AjaxControlToolkit;
 using GLDataLayer;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Configuration;
 using System.Data;

@@ -1,9 +1,9 @@
 using AjaxControlToolkit;
 using GLSetup;
-using syveVia_Core;
-using syveVia_Core.Customer;
-using syveVia_Core.GL;
-using syveVia_Core.Sales.SAP;
+using iSherp_Core;
+using iSherp_Core.Customer;
+using iSherp_Core.GL;
+using iSherp_Core.Sales.SAP;
 using System;
 using System.Data;
 using System.Drawing;

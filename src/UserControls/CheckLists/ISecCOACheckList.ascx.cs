@@ -1,5 +1,5 @@
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Configuration;
 using System.Data;
@@ -136,7 +136,7 @@ namespace alroRex.UserControls.CheckLists
 
             
            
-            syveVia_Core.GL.IBLSecChartOfAccount _bls = new GLSetup.SecChartOfAccount_BL();
+            iSherp_Core.GL.IBLSecChartOfAccount _bls = new GLSetup.SecChartOfAccount_BL();
             _dsSecCOA =(DataSet) _bls.GetAllSecDtlAccounts(this.SecAccCode).GetMaster();
 
             // A null data set still binds null, so the grid is cleared instead of keeping earlier
@@ -183,7 +183,7 @@ namespace alroRex.UserControls.CheckLists
             {
                 if (!_usercontrol)
                 {
-                    syveVia_Core.GL.IBLSecChartOfAccount _mybls = new GLSetup.SecChartOfAccount_BL();
+                    iSherp_Core.GL.IBLSecChartOfAccount _mybls = new GLSetup.SecChartOfAccount_BL();
                     GridPopulationCustomPaging("SD_SECACC_CODE_Masked", "SD_TITLE", Seccoa_dtl, _mybls);
                     if (Seccoa_dtl.Items.Count > 0)
                     {
@@ -192,7 +192,7 @@ namespace alroRex.UserControls.CheckLists
                 }
                 else
                 {
-                    syveVia_Core.GL.IBLSecChartOfAccount _mybls = new GLSetup.SecChartOfAccount_BL();
+                    iSherp_Core.GL.IBLSecChartOfAccount _mybls = new GLSetup.SecChartOfAccount_BL();
                     GridPopulationCustomPaging("SD_SECACC_CODE_Masked", "SD_TITLE", Seccoa_dtl, _mybls);
                     if (Seccoa_dtl.Items.Count > 0)
                     {
@@ -274,7 +274,7 @@ namespace alroRex.UserControls.CheckLists
         /// VirtualItemCount with custom paging makes the pager cover every matching row, not just
         /// this page.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLSecChartOfAccount _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLSecChartOfAccount _bls)
         {
 
             // With no account code in Session the query runs with an empty code.

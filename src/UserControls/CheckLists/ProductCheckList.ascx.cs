@@ -1,12 +1,12 @@
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core.AP;
+using iSherp_Core.AP;
 
 namespace alroRex.UserControls.CheckLists
 {

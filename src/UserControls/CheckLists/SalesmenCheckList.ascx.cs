@@ -1,11 +1,11 @@
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using syveVia_Core.Sales;
+using iSherp_Core.Sales;
 using GLSetup;
 
 namespace alroRex.UserControls.CheckLists

@@ -1,5 +1,5 @@
-using syveVia_Core;
-using syveVia_Core.GL;
+using iSherp_Core;
+using iSherp_Core.GL;
 using System;
 using System.Data;
 using System.Web;
@@ -224,7 +224,7 @@ namespace alroRex.UserControls.CheckLists
         /// Fetches the whole party list and stores it both in ViewState and in the master's SUBEnv.
         /// Later loads on this page then reuse it instead of calling the business layer.
         /// </summary>
-        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, syveVia_Core.GL.IBLParties _bls)
+        public void GridPopulationCustomPaging(string FilterColumnCode, string FilterColumnDescri, RadGrid GridID, iSherp_Core.GL.IBLParties _bls)
         {
             Page page = this.Page;
             AlroRex syveViaMaster = (AlroRex)page.Master;

@@ -1,7 +1,7 @@
 using System;
 using System.Web.UI.WebControls;
 using System.Drawing;
-using syveVia_Core;
+using iSherp_Core;
 
 
 namespace alroRex.UserControls.CustomDrivedControls

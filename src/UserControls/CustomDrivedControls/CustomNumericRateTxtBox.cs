@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing;
 using System.ComponentModel;
-using syveVia_Core;
+using iSherp_Core;
 using Telerik.Web.UI;
 
 namespace alroRex.UserControls.CustomDrivedControls

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using CrystalDecisions.CrystalReports.Engine;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using syveVia_Core.GL;
+using iSherp_Core.GL;
 using alroRex.UserControls.CheckLists;
 using Telerik.Web.UI;
 
@@ -118,13 +118,13 @@ namespace alroRex.UserControls.ReportControl
         private string hd2Value = "";
 
         int[] levelWidth = new int[31];
-        syveVia_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
-        syveVia_Core.GL.IBLAnalysisWiseReport AnalysisData = new GLSetup.AnalysisWiseReport_BL();
+        iSherp_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
+        iSherp_Core.GL.IBLAnalysisWiseReport AnalysisData = new GLSetup.AnalysisWiseReport_BL();
 
         string currentyear = UXUtilities.Curr_Year;
 
-        syveVia_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
-        private syveVia_Core.IEnvelope _Envelope = new syveVia_Core.Envelope();
+        iSherp_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
+        private iSherp_Core.IEnvelope _Envelope = new iSherp_Core.Envelope();
 
         public event EventHandler btnClick;
 
@@ -240,7 +240,7 @@ namespace alroRex.UserControls.ReportControl
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            switch (syveVia_Core.Utilities.ReportTypeAnalysisWise)
+            switch (iSherp_Core.Utilities.ReportTypeAnalysisWise)
             {
                 case 1:
                     Analy1.Visible = true;
@@ -648,11 +648,11 @@ namespace alroRex.UserControls.ReportControl
 
             // Only the dimension chosen by ReportTypeAnalysisWise is checked. An empty range on
             // the other dimensions does not fail validation.
-            if ((syveVia_Core.Utilities.ReportTypeAnalysisWise == 1 && Ana1RadioButtonList.SelectedIndex == 1 && (HF_Ana1_From.Value.Equals("") || HF_Ana1_To.Value.Equals(""))) ||
-                    (syveVia_Core.Utilities.ReportTypeAnalysisWise == 2 && Ana2RadioButtonList.SelectedIndex == 1 && (HF_Ana2_From.Value.Equals("") || HF_Ana2_To.Value.Equals(""))) ||
-                    (syveVia_Core.Utilities.ReportTypeAnalysisWise == 3 && Ana3RadioButtonList.SelectedIndex == 1 && (HF_Ana3_From.Value.Equals("") || HF_Ana3_To.Value.Equals(""))) ||
-                    (syveVia_Core.Utilities.ReportTypeAnalysisWise == 4 && Ana4RadioButtonList.SelectedIndex == 1 && (HF_Ana4_From.Value.Equals("") || HF_Ana4_To.Value.Equals(""))) ||
-                    (syveVia_Core.Utilities.ReportTypeAnalysisWise == 5 && Ana5RadioButtonList.SelectedIndex == 1 && (HF_Ana5_From.Value.Equals("") || HF_Ana5_To.Value.Equals(""))))
+            if ((iSherp_Core.Utilities.ReportTypeAnalysisWise == 1 && Ana1RadioButtonList.SelectedIndex == 1 && (HF_Ana1_From.Value.Equals("") || HF_Ana1_To.Value.Equals(""))) ||
+                    (iSherp_Core.Utilities.ReportTypeAnalysisWise == 2 && Ana2RadioButtonList.SelectedIndex == 1 && (HF_Ana2_From.Value.Equals("") || HF_Ana2_To.Value.Equals(""))) ||
+                    (iSherp_Core.Utilities.ReportTypeAnalysisWise == 3 && Ana3RadioButtonList.SelectedIndex == 1 && (HF_Ana3_From.Value.Equals("") || HF_Ana3_To.Value.Equals(""))) ||
+                    (iSherp_Core.Utilities.ReportTypeAnalysisWise == 4 && Ana4RadioButtonList.SelectedIndex == 1 && (HF_Ana4_From.Value.Equals("") || HF_Ana4_To.Value.Equals(""))) ||
+                    (iSherp_Core.Utilities.ReportTypeAnalysisWise == 5 && Ana5RadioButtonList.SelectedIndex == 1 && (HF_Ana5_From.Value.Equals("") || HF_Ana5_To.Value.Equals(""))))
             {
                 valid = false;
                 errormsg = "Please Select Analysis code.";
@@ -716,7 +716,7 @@ namespace alroRex.UserControls.ReportControl
                 // Only the dimension chosen by ReportTypeAnalysisWise adds a condition, and it
                 // takes that dimension's From and To hidden fields. Each clause starts with AND,
                 // so it is meant to follow the account range clause.
-                switch (syveVia_Core.Utilities.ReportTypeAnalysisWise)
+                switch (iSherp_Core.Utilities.ReportTypeAnalysisWise)
                 {
                     case 1:
                         // The placeholder numbers are taken in the string below, but the values

@@ -8,10 +8,10 @@ using Telerik.Web.UI;
 using System.Drawing;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Reports.Main_Reports;
 using System.Linq;
-using syveVia_Core;
+using iSherp_Core;
 using System.Web.UI.WebControls;
 using alroRex.UserControls.CheckLists;
 using alroRex.UserControls.CustomDrivedControls;
@@ -121,7 +121,7 @@ namespace alroRex.UserControls.ReportControl
         protected System.Web.UI.WebControls.CheckBox ChkboxIncldYrEnd;
         protected System.Web.UI.WebControls.CheckBox ChkboxAnaSp;
 
-        syveVia_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
+        iSherp_Core.GL.IBLForeignCurrencyType _blFC = new GLSetup.ForeginCurrencyType();
         /// <summary>
         /// These fields are set only by the picker events during a single request. A new control
         /// instance starts them empty again on each postback.
@@ -233,7 +233,7 @@ namespace alroRex.UserControls.ReportControl
             // All list binding below runs on the first request only. On postbacks the lists and
             // _dsCurr come back from ViewState.
             if (Page.IsPostBack) return;
-            syveVia_Core.Utilities.SetMessage(lblMessage, "", MessageType.Success);
+            iSherp_Core.Utilities.SetMessage(lblMessage, "", MessageType.Success);
             imgsuccess.Visible = false;
             imgerror.Visible = false;
 
@@ -579,7 +579,7 @@ namespace alroRex.UserControls.ReportControl
                 {
                     if (toDate1 == "" && fromDate1 == "")
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -600,7 +600,7 @@ namespace alroRex.UserControls.ReportControl
                     period1 = Convert.ToDouble(ddl_PerTo.SelectedValue);
                     if (period > period1)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, " Please enter valid range of periods", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, " Please enter valid range of periods", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -613,7 +613,7 @@ namespace alroRex.UserControls.ReportControl
                     prd1 = Convert.ToInt32(ddl_PerTo.SelectedValue.ToString());
                     if (prd > prd1)
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, " Please enter valid range of periods", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, " Please enter valid range of periods", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }
@@ -649,7 +649,7 @@ namespace alroRex.UserControls.ReportControl
 
                         // The mask is built from the raw code, the account's level, and the
                         // per-level widths.
-                        string mask = syveVia_Core.Utilities.GenerateMask(Codee, int.Parse(gr), Session["LevelWidth"] as int[]);
+                        string mask = iSherp_Core.Utilities.GenerateMask(Codee, int.Parse(gr), Session["LevelWidth"] as int[]);
                         dr["MAS_ACC_CODE"] = mask;
                         // AcceptChanges followed by SetModified leaves every processed row in the
                         // Modified state.
@@ -1109,7 +1109,7 @@ namespace alroRex.UserControls.ReportControl
                         }
                         else
                         {
-                            syveVia_Core.Utilities.SetMessage(lblMessage, "Select atleast one currency to display ", MessageType.Error);
+                            iSherp_Core.Utilities.SetMessage(lblMessage, "Select atleast one currency to display ", MessageType.Error);
                             lblMessage.Visible = true;
                             imgerror.Visible = true;
                         }
@@ -1169,7 +1169,7 @@ namespace alroRex.UserControls.ReportControl
                     }
                     else
                     {
-                        syveVia_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", MessageType.Error);
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
                     }

@@ -6,13 +6,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using syveVia_Core.GL;
-using syveVia_Core.GL.Reports.Main_Reports;
+using iSherp_Core.GL;
+using iSherp_Core.GL.Reports.Main_Reports;
 using GLSetup;
 using GLSetup.Reports.Main_Reports;
 using GLDataLayer.Reports.Main_Reports;
-using syveVia_Core.GL.Reports;
-using syveVia_Core.GL.Reports.Query_Statements;
+using iSherp_Core.GL.Reports;
+using iSherp_Core.GL.Reports.Query_Statements;
 
 namespace alroRex.UserControls.ReportControl
 {

@@ -1,0 +1,77 @@
+-- First data: licence rows without a key, company 0001 with site 0001, one user, the calendar of
+-- the year 2026 (periods run July to June), the installation parameters and two voucher types.
+
+-- Licence. Row 0 is the licensee, row 1 the company names allowed (';'-separated), row 12 the
+-- number of companies allowed. A row named LicKey holds the key; there is none.
+INSERT INTO ENT_LIC (NSEQ, NNAME, NKEY) VALUES
+    (0, 'Demo Company', ''),
+    (1, 'CompanyNames', 'Demo Company'),
+    (2, 'ExpiryDate', '31-12-2027'),
+    (3, 'Users', '5'),
+    (4, 'Sites', '1'),
+    (5, 'GL', '1'),
+    (6, 'AP', '1'),
+    (7, 'AR', '1'),
+    (8, 'FA', '0'),
+    (9, 'PF', '0'),
+    (10, 'ROPS', '0'),
+    (11, 'INV', '0'),
+    (12, 'Companies', '1');
+
+INSERT INTO GL_COINFO (CI_CODE, CI_NAME, CI_SHORTNAME, CI_INACTIVE, CI_CREATEDBY, CI_CREATEDWHEN) VALUES
+    ('0001', 'Demo Company', 'DEMO', '1', 'admin', NOW());
+
+INSERT INTO GL_SITES (SI_CO_CODE, SI_CODE, SI_DESC, SI_ACTIVE, SI_SITE_CODE, SI_LEVEL, SI_PACKETRECVD, SI_PACKETSENT) VALUES
+    ('0001', '0001', 'Head Office', '1', '0001', '0', 0, 0);
+
+INSERT INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_CRNT_YEAR, USR_CRNT_PER, USR_ACTIVE_TAG, USR_SITE_ADMIN, USR_LANGUAGE, USR_CREATEDBY, USR_CREATEDWHEN) VALUES
+    ('admin', 'Administrator', '0001', '0001', '2026', 1, '1', '1', 0, 'admin', NOW());
+
+INSERT INTO GL_CALENDAR (CL_CO_CODE, CL_SITE_CODE, CL_TITLE, CL_YEAR, CL_PER, CL_ST_DT, CL_END_DT, CL_CLOSED, CL_CLOSED_PF, CL_CLOSED_PKG, CL_DISPLAY_YEAR, CL_CREATEDBY, CL_CREATEDWHEN) VALUES
+    ('0001', '0001', 'JULY', '2026', 1, '2026-07-01', '2026-07-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'AUGUST', '2026', 2, '2026-08-01', '2026-08-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'SEPTEMBER', '2026', 3, '2026-09-01', '2026-09-30', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'OCTOBER', '2026', 4, '2026-10-01', '2026-10-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'NOVEMBER', '2026', 5, '2026-11-01', '2026-11-30', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'DECEMBER', '2026', 6, '2026-12-01', '2026-12-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'JANUARY', '2026', 7, '2027-01-01', '2027-01-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'FEBRUARY', '2026', 8, '2027-02-01', '2027-02-28', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'MARCH', '2026', 9, '2027-03-01', '2027-03-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'APRIL', '2026', 10, '2027-04-01', '2027-04-30', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'MAY', '2026', 11, '2027-05-01', '2027-05-31', '0', '0', '0', '2026-27', 'admin', NOW()),
+    ('0001', '0001', 'JUNE', '2026', 12, '2027-06-01', '2027-06-30', '0', '0', '0', '2026-27', 'admin', NOW());
+
+-- Account codes of four levels (2-2-3-4), cost centres of two (2-3), two decimals.
+INSERT INTO GL_PARAMETERS (PAR_SITECODE, PAR_CO_NAME, PAR_NO_OF_SITES, PAR_NO_OF_USERS, PAR_PWDMIN_LEN,
+    PAR_ACC_CODE_TYPE, PAR_NO_OF_LVL, PAR_LVL1_SIZE, PAR_LVL2_SIZE, PAR_LVL3_SIZE, PAR_LVL4_SIZE,
+    PAR_LEVELSEPARATOR, PAR_ACC_EDIT_MASK,
+    PAR_COSTCNTR, PAR_COSTCNTNAME, PAR_CC_CODETYPE, PAR_CC_NOOFLVLS, PAR_CC_LVL1SIZE, PAR_CC_LVL2SIZE,
+    PAR_CC_LVLSEPAR, PAR_CC_MASK,
+    PAR_NO_OF_DEC, PAR_NO_OF_DEC_QTY, PAR_NO_OF_DEC_RATE, PAR_NO_OF_DEC_RATE_FA, PAR_NO_OF_DEC_FC, PAR_NO_OF_DEC_FA,
+    PAR_BASE_CURR_CODE, PAR_MULTI_CURR_TAG, PAR_NO_OF_REP_CURR, PAR_EXCH_RATE_BASE, PAR_CCW_FC, PAR_BANK_INFO,
+    PAR_ISANALYSIS1, PAR_ISANALYSIS2, PAR_ISANALYSIS3, PAR_ISANALYSIS4, PAR_ISANALYSIS5,
+    PAR_ANALYSIS1, PAR_ANALYSIS2, PAR_ANALYSIS3, PAR_ANALYSIS4, PAR_ANALYSIS5,
+    PAR_QUANTITY, PAR_REF1, PAR_REF2, PAR_REF3, PAR_REFNAME1, PAR_REFNAME2, PAR_REFNAME3,
+    PAR_PARTY, PAR_PARTYNAME, PAR_CUSTSUP_MSK_ACP, PAR_PRD_EDT_MSK_ACP, PAR_LINKWITH_ACP, PAR_KNOCKOFF_VOUCHER,
+    PAR_YEARFORMAT, PAR_GLINSTALLED, PAR_ACPINSTALLED, PAR_APINSTALLED, PAR_ACRINSTALLED, PAR_ARINSTALLED,
+    PAR_FAINSTALLED, PAR_PFINSTALLED, PAR_ROPSINSTALLED, PAR_INVINSTALLED, PAR_WH_TAX_TAG, PAR_SYS_ALERT) VALUES
+    ('0001', 'Demo Company', 1, 5, 4,
+    'N', 4, 2, 2, 3, 4,
+    '-', '##-##-###-####',
+    '1', 'Cost Center', 'N', 2, 2, 3,
+    '-', '##-###',
+    2, 2, 4, 2, 2, 2,
+    '0001', '0', 1, '1', '0', '0',
+    '0', '0', '0', '0', '0',
+    'Analysis 1', 'Analysis 2', 'Analysis 3', 'Analysis 4', 'Analysis 5',
+    '0', '0', '0', '0', 'Reference 1', 'Reference 2', 'Reference 3',
+    '1', 'Party', '0', '0', '#', 0,
+    '####-##', '1', '1', '1', '1', '1',
+    '0', '0', '0', '0', '0', '0');
+
+INSERT INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE,
+    VT_SITE_CODE, VT_AUTO_NO, VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_CREATEDBY, VT_CREATEDWHEN) VALUES
+    ('0001', 'JV', 'Journal Voucher', 'JV', '1', '1', '1', '0001', '1', '1', '1', '0', 'admin', NOW()),
+    ('0001', 'CPV', 'Cash Payment Voucher', 'CPV', '1', '1', '1', '0001', '1', '1', '1', '0', 'admin', NOW());
+
+INSERT INTO GI_SCRIPTNO (SCR_NO) VALUES (0);

@@ -1,0 +1,6 @@
+<%@ Page Title="Reports" Language="C#" MasterPageFile="~/AlroRex.Master" AutoEventWireup="true" CodeBehind="IBlankPage_Reports.aspx.cs" Inherits="alroRex.GL.IBlankPage_Reports" %>
+
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <h3><asp:Label ID="welcomenote" runat="server" Text="REPORTS" /></h3>
+    <span id="lblmsg" runat="server" class="message" visible="false"></span>
+</asp:Content>

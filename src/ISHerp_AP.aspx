@@ -1,0 +1,78 @@
+<%@ Page Title="Accounts Payable" Language="C#" MasterPageFile="~/MainPage.Master" AutoEventWireup="true" CodeBehind="iSHerp_AP.Master.cs" Inherits="alroRex.iSHerp_AP" %>
+
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <div id="divsidepanelTitle" runat="server"><asp:Label ID="head_menu" runat="server" Text="Accounts Payable" /></div>
+    <ul id="divsidepanelList" runat="server">
+        <li class="head">Administration</li>
+        <li id="_010201" runat="server" style="display: none"><asp:Image ID="imgChildLink1" runat="server" Visible="false" /><a id="ChildLink1" runat="server" href="GL/UserSetup.aspx?MnuCode=010201" target="ifModules">Users</a></li>
+        <li id="_010202" runat="server" style="display: none"><asp:Image ID="imgChildLink2" runat="server" Visible="false" /><a id="ChildLink2" runat="server" href="User_Group.aspx?MnuCode=010202" target="ifModules">User Data Access</a></li>
+        <li id="_010203" runat="server" style="display: none"><asp:Image ID="imgChildLink3" runat="server" Visible="false" /><a id="ChildLink3" runat="server" href="GL/IPreference.aspx?MnuCode=010203" target="ifModules">Preferences</a></li>
+        <li id="_010204" runat="server" style="display: none"><asp:Image ID="imgChildLink4" runat="server" Visible="false" /><a id="ChildLink4" runat="server" href="GL/_Change.aspx?MnuCode=010204" target="ifModules">Change Company</a></li>
+        <li id="_010205" runat="server" style="display: none"><asp:Image ID="imgChildLink5" runat="server" Visible="false" /><a id="A1" runat="server" href="GL/ChangeYear.aspx?app=AP&amp;MnuCode=010205" target="ifModules">Change Year</a></li>
+        <li id="_010206" runat="server" style="display: none"><asp:Image ID="imgChildLink23" runat="server" Visible="false" /><a id="A18" runat="server" href="GL/IChangePeriod.aspx?app=AP&amp;MnuCode=010206" target="ifModules">Change Period</a></li>
+        <li id="_010207" runat="server" style="display: none"><asp:Image ID="imgChildLink7" runat="server" Visible="false" /><a id="A3" runat="server" href="Process/ClosedDates.aspx?MnuCode=010207" target="ifModules">Closed Dates</a></li>
+        <li class="head">Setup</li>
+        <li id="_010102" runat="server" style="display: none"><asp:Image ID="imgChildLink8" runat="server" Visible="false" /><a id="A4" runat="server" href="GL/Calendar.aspx?MnuCode=010102" target="ifModules">Calendar</a></li>
+        <li id="_010104" runat="server" style="display: none"><asp:Image ID="imgChildLink22" runat="server" Visible="false" /><a id="A17" runat="server" href="GL/ChartOfAccount.aspx?MnuCode=010104" target="ifModules">Chart of Accounts</a></li>
+        <li id="_010107" runat="server" style="display: none"><asp:Image ID="Image23" runat="server" Visible="false" /><a id="A28" runat="server" href="GL/ICostCenters.aspx?MnuCode=010107" target="ifModules">Cost Centres</a></li>
+        <li id="_010108" runat="server" style="display: none"><asp:Image ID="Image22" runat="server" Visible="false" /><a id="A13" runat="server" href="GL/Cities.aspx?MnuCode=010108" target="ifModules">Cities</a></li>
+        <li id="_010109" runat="server" style="display: none"><asp:Image ID="imgChildLink13" runat="server" Visible="false" /><a id="A9" runat="server" href="GL/IBankAccounts.aspx?MnuCode=010109" target="ifModules">Bank Accounts</a></li>
+        <li id="_010111" runat="server" style="display: none"><asp:Image ID="imgChildLink12" runat="server" Visible="false" /><a id="A8" runat="server" href="GL/ForeginCurrencyRate.aspx?MnuCode=010111" target="ifModules">Currency Rates</a></li>
+        <li id="_010114" runat="server" style="display: none"><asp:Image ID="Image19" runat="server" Visible="false" /><a id="A25" runat="server" href="GL/IVoucherType.aspx?MnuCode=010114" target="ifModules">Voucher Types</a></li>
+        <li id="_010115" runat="server" style="display: none"><asp:Image ID="Image14" runat="server" Visible="false" /><a id="A2" runat="server" href="GL/IWithHoldingTax.aspx?MnuCode=010115" target="ifModules">Withholding Tax Types</a></li>
+        <li id="_010116" runat="server" style="display: none"><asp:Image ID="imgChildLink11" runat="server" Visible="false" /><a id="A7" runat="server" href="GL/Analysis1.aspx?MnuCode=010116" target="ifModules">Analysis 1</a></li>
+        <li id="_010117" runat="server" style="display: none"><asp:Image ID="imgChildLink15" runat="server" Visible="false" /><a id="A11" runat="server" href="GL/Analysis2.aspx?MnuCode=010117" target="ifModules">Analysis 2</a></li>
+        <li id="_010118" runat="server" style="display: none"><asp:Image ID="imgChildLink18" runat="server" Visible="false" /><a id="A14" runat="server" href="GL/Analysis3.aspx?MnuCode=010118" target="ifModules">Analysis 3</a></li>
+        <li id="_010119" runat="server" style="display: none"><asp:Image ID="imgChildLink16" runat="server" Visible="false" /><a id="A12" runat="server" href="GL/Analysis4.aspx?MnuCode=010119" target="ifModules">Analysis 4</a></li>
+        <li id="_010120" runat="server" style="display: none"><asp:Image ID="imgChildLink32" runat="server" Visible="false" /><a id="A27" runat="server" href="GL/IBlankPage.aspx?MnuCode=010120" target="ifModules">Analysis 5</a></li>
+        <li id="_010124" runat="server" style="display: none"><asp:Image ID="Image24" runat="server" Visible="false" /><a id="A10" runat="server" href="GL/IPaymentSection.aspx?MnuCode=010124" target="ifModules">Payment Sections</a></li>
+        <li id="_020102" runat="server" style="display: none"><asp:Image ID="imgChildLink19" runat="server" Visible="false" /><a id="A15" runat="server" href="AP/Supplier_Setup.aspx?app=AP&amp;MnuCode=020102" target="ifModules">Suppliers</a></li>
+        <li id="_020103" runat="server" style="display: none"><asp:Image ID="imgChildLink20" runat="server" Visible="false" /><a id="A16" runat="server" href="AP/CustomerSupplierNature.aspx?MnuCode=020103" target="ifModules">Customer/Supplier Nature</a></li>
+        <li id="_020104" runat="server" style="display: none"><asp:Image ID="Image15" runat="server" Visible="false" /><a id="A21" runat="server" href="AP/CashBank.aspx?MnuCode=020104" target="ifModules">Cash/Bank Accounts</a></li>
+        <li id="_020105" runat="server" style="display: none"><asp:Image ID="Image16" runat="server" Visible="false" /><a id="A22" runat="server" href="AP/DebitCredit_VoucherType.aspx?MnuCode=020105" target="ifModules">Debit/Credit Voucher Types</a></li>
+        <li id="_020106" runat="server" style="display: none"><asp:Image ID="Image17" runat="server" Visible="false" /><a id="A23" runat="server" href="AP/DocumentSetup.aspx?MnuCode=020106" target="ifModules">Document Setup</a></li>
+        <li id="_020107" runat="server" style="display: none"><asp:Image ID="Image18" runat="server" Visible="false" /><a id="A24" runat="server" href="AP/ProductSetUp.aspx?MnuCode=020107" target="ifModules">Products</a></li>
+        <li id="_020108" runat="server" style="display: none"><asp:Image ID="Image20" runat="server" Visible="false" /><a id="A26" runat="server" href="AP/MeasurmentUnits.aspx?MnuCode=020108" target="ifModules">Units of Measure</a></li>
+        <li id="_020111" runat="server" style="display: none"><asp:Image ID="imgChildLink9" runat="server" Visible="false" /><a id="A5" runat="server" href="AP/PL_Supp_TYp.aspx?MnuCode=020111" target="ifModules">Supplier Types</a></li>
+        <li class="head">Vouchers</li>
+        <li id="_020201" runat="server" style="display: none"><asp:Image ID="imgChildLink36" runat="server" Visible="false" /><a id="A31" runat="server" href="AP/SupplierOpeningBal.aspx?MnuCode=020201" target="ifModules">Supplier Opening Balances</a></li>
+        <li id="_020202" runat="server" style="display: none"><asp:Image ID="imgChildLink37" runat="server" Visible="false" /><a id="A32" runat="server" href="AP/Bills.aspx?MnuCode=020202" target="ifModules">Bills</a></li>
+        <li id="_020203" runat="server" style="display: none"><asp:Image ID="imgChildLink38" runat="server" Visible="false" /><a id="A33" runat="server" href="AP/CashPayment.aspx?MnuCode=020203" target="ifModules">Payments</a></li>
+        <li id="_020204" runat="server" style="display: none"><asp:Image ID="imgChildLink39" runat="server" Visible="false" /><a id="A34" runat="server" href="AP/DVoucher_Supplier.aspx?MnuCode=020204" target="ifModules">Debit Voucher</a></li>
+        <li id="_020205" runat="server" style="display: none"><asp:Image ID="imgChildLink40" runat="server" Visible="false" /><a id="A35" runat="server" href="AP/CVoucher_Supplier.aspx?MnuCode=020205" target="ifModules">Credit Voucher</a></li>
+        <li id="_020206" runat="server" style="display: none"><asp:Image ID="imgChildLink41" runat="server" Visible="false" /><a id="A36" runat="server" href="AP/PstDtdChq.aspx?MnuCode=020206" target="ifModules">Post-dated Cheques</a></li>
+        <li id="_020207" runat="server" style="display: none"><asp:Image ID="Image40" runat="server" Visible="false" /><a id="A19" runat="server" href="AP/TaxPaymentReceiptChallan.aspx?MnuCode=020207" target="ifModules">Tax Payment Challans</a></li>
+        <li id="_020208" runat="server" style="display: none"><asp:Image ID="Image21" runat="server" Visible="false" /><a id="A6" runat="server" href="AP/ExpenseVoucher.aspx?MnuCode=020208" target="ifModules">Tax Challan Receiving</a></li>
+        <li class="head">Process</li>
+        <li id="_020301" runat="server" style="display: none"><asp:Image ID="imgChildLink42" runat="server" Visible="false" /><a href="AP_PROCESS/knockoff.aspx?MnuCode=020301" target="ifModules">Knock Off</a></li>
+        <li class="head">Enquiries</li>
+        <li id="_020401" runat="server" style="display: none"><asp:Image ID="imgChildLink54" runat="server" Visible="false" /><a id="A49" runat="server" href="AP/enquiriesBills.aspx?MnuCode=020401" target="ifModules">Bills Enquiry</a></li>
+        <li class="head">Reports</li>
+        <li id="_020501" runat="server" style="display: none"><asp:Image ID="imgChildLink58" runat="server" Visible="false" /><a id="A53" runat="server" href="AP/SupplierLedger.aspx?MnuCode=020501" target="ifModules">Supplier Ledger</a></li>
+        <li id="_020503" runat="server" style="display: none"><asp:Image ID="imgChildLink60" runat="server" Visible="false" /><a id="A55" runat="server" href="AP/SupplierAgeAnalysis.aspx?MnuCode=020503" target="ifModules">Supplier Age Analysis</a></li>
+        <li id="_020504" runat="server" style="display: none"><asp:Image ID="imgChildLink61" runat="server" Visible="false" /><a id="A56" runat="server" href="AP/SupplierBalanceKnockoffReport.aspx?MnuCode=020504" target="ifModules">Supplier Balance / Knock-off</a></li>
+        <li id="_020505" runat="server" style="display: none"><asp:Image ID="imgChildLink62" runat="server" Visible="false" /><a id="A57" runat="server" href="AP/ListOfPostDatedCheques.aspx?MnuCode=020505" target="ifModules">Post-dated Cheques</a></li>
+        <li id="_020506" runat="server" style="display: none"><asp:Image ID="Image1" runat="server" Visible="false" /><a id="A58" runat="server" href="AP/AP_BankLetterReportBulk.aspx?MnuCode=020506" target="ifModules">Bank Letters</a></li>
+        <li id="_020507" runat="server" style="display: none"><asp:Image ID="imgChildLink63" runat="server" Visible="false" /><a id="A59" runat="server" href="AP/ListOfCancelledCheques.aspx?MnuCode=020507" target="ifModules">Cancelled Cheques</a></li>
+        <li id="_020508" runat="server" style="display: none"><asp:Image ID="Image2" runat="server" Visible="false" /><a id="A60" runat="server" href="AP/ListofChallans_Due_.aspx?MnuCode=020508" target="ifModules">Challans Due</a></li>
+        <li id="_020509" runat="server" style="display: none"><asp:Image ID="Image3" runat="server" Visible="false" /><a id="A61" runat="server" href="AP/AP_MontlhyStatement44_2_PartX.aspx?MnuCode=020509" target="ifModules">Monthly Statement 44(2) Part X</a></li>
+        <li id="_020510" runat="server" style="display: none"><asp:Image ID="Image4" runat="server" Visible="false" /><a id="A62" runat="server" href="AP/AP_TaxCertificate42.aspx?MnuCode=020510" target="ifModules">Tax Certificate 42</a></li>
+        <li id="_020511" runat="server" style="display: none"><asp:Image ID="Image5" runat="server" Visible="false" /><a id="A63" runat="server" href="AP/SalesTaxCertificate.aspx?MnuCode=020511" target="ifModules">Sales Tax Certificate</a></li>
+        <li id="_020512" runat="server" style="display: none"><asp:Image ID="Image6" runat="server" Visible="false" /><a id="A64" runat="server" href="AP/SalesTaxWithHolding.aspx?MnuCode=020512" target="ifModules">Sales Tax Withholding</a></li>
+        <li id="_020513" runat="server" style="display: none"><asp:Image ID="Image7" runat="server" Visible="false" /><a id="A65" runat="server" href="AP/SalesTaxAnnexture.aspx?MnuCode=020513" target="ifModules">Sales Tax Annexure</a></li>
+        <li id="_020514" runat="server" style="display: none"><asp:Image ID="Image8" runat="server" Visible="false" /><a id="A66" runat="server" href="AP/MonthlySalesTaxReturn.aspx?MnuCode=020514" target="ifModules">Monthly Sales Tax Return</a></li>
+        <li id="_020515" runat="server" style="display: none"><asp:Image ID="Image9" runat="server" Visible="false" /><a id="A67" runat="server" href="GL/WHTReport.aspx?MnuCode=020515" target="ifModules">Withholding Tax</a></li>
+        <li id="_020517" runat="server" style="display: none"><asp:Image ID="Image11" runat="server" Visible="false" /><a id="A69" runat="server" href="GL/Statement_153.aspx?MnuCode=020517" target="ifModules">Statement 153</a></li>
+        <li id="_020518" runat="server" style="display: none"><asp:Image ID="Image12" runat="server" Visible="false" /><a id="A70" runat="server" href="GL/Statement_155-2020.aspx?MnuCode=020518" target="ifModules">Statement 155</a></li>
+        <li id="_020519" runat="server" style="display: none"><asp:Image ID="Image13" runat="server" Visible="false" /><a id="A20" runat="server" href="GL/Statement_233.aspx?MnuCode=020519" target="ifModules">Statement 233</a></li>
+        <li id="_020520" runat="server" style="display: none"><asp:Image ID="Image71" runat="server" Visible="false" /><a id="A71" runat="server" href="GL/AnnualStatement_141.aspx?MnuCode=020520" target="ifModules">Annual Statement 141</a></li>
+    </ul>
+    <ul id="sidenavbuttons" runat="server">
+        <li id="liGroupLink1" runat="server"><a id="A98" runat="server" href="GL/IBlankPage_Payable.aspx?app=AP" target="ifModules"><asp:Image ID="imgGroupLink1" runat="server" Visible="false" />Setup</a></li>
+        <li id="liGroupLink2" runat="server"><a id="A99" runat="server" href="GL/IBlankPage_Payable.aspx?app=AP" target="ifModules"><asp:Image ID="imgGroupLink2" runat="server" Visible="false" />Vouchers</a></li>
+        <li id="liGroupLink3" runat="server"><a id="A100" runat="server" href="GL/IBlankPage_Payable.aspx?app=AP" target="ifModules"><asp:Image ID="imgGroupLink3" runat="server" Visible="false" />Process</a></li>
+        <li id="liGroupLink4" runat="server"><a id="A101" runat="server" href="GL/IBlankPage_Payable.aspx?app=AP" target="ifModules"><asp:Image ID="imgGroupLink4" runat="server" Visible="false" />Enquiries</a></li>
+        <li id="liGroupLink5" runat="server"><a id="A102" runat="server" href="GL/IBlankPage_Payable.aspx?app=AP" target="ifModules"><asp:Image ID="imgGroupLink5" runat="server" Visible="false" />Reports</a></li>
+        <li id="liGroupLink6" runat="server"><a id="A103" runat="server" href="GL/IBlankPage.aspx" target="ifModules"><asp:Image ID="imgGroupLink6" runat="server" Visible="false" />Home</a></li>
+    </ul>
+</asp:Content>

@@ -1,0 +1,13 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL
+{
+    /// <summary>
+    /// Business layer of the current year and period switch.
+    /// </summary>
+    public partial interface IBLChangeYear
+    {
+    }
+}
