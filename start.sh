@@ -71,20 +71,26 @@ if ! mysqladmin ping >/dev/null 2>&1; then
 fi
 bash "$ROOT/db/setup.sh"
 
-# Sign-in service and web application
+# Sign-in service (unless one already answers) and web application
+answer() { curl -s -o /dev/null -w '%{http_code}' --max-time 300 "$1" || true; }
 export MONO_IOMAP=all
-nohup fastcgi-mono-server4 /applications=/:"$AUTHROOT" /socket=tcp:127.0.0.1:9001 >"$RUN/auth.log" 2>&1 &
-echo $! >"$RUN/auth.pid"
+AUTH=own
+if [ "$(answer http://127.0.0.1:8081/UserService.asmx)" = "200" ]; then
+    AUTH=running
+else
+    nohup fastcgi-mono-server4 /applications=/:"$AUTHROOT" /socket=tcp:127.0.0.1:9001 >"$RUN/auth.log" 2>&1 &
+    echo $! >"$RUN/auth.pid"
+fi
 nohup fastcgi-mono-server4 /applications=/:"$WEBROOT" /socket=tcp:127.0.0.1:9000 >"$RUN/web.log" 2>&1 &
 echo $! >"$RUN/web.pid"
 
 # nginx
 sed -e "s|@RUN@|$RUN|g" -e "s|@WEBROOT@|$WEBROOT|g" -e "s|@AUTHROOT@|$AUTHROOT|g" \
     "$ROOT/deploy/nginx.conf" >"$RUN/nginx.conf"
+[ "$AUTH" = own ] || sed -i '/# sign-in service:/,/# end of sign-in service/d' "$RUN/nginx.conf"
 nginx -c "$RUN/nginx.conf" -p "$RUN"
 
 # The first request compiles the pages: wait for both to answer.
-answer() { curl -s -o /dev/null -w '%{http_code}' --max-time 300 "$1" || true; }
 for _ in $(seq 1 60); do
     code="$(answer http://127.0.0.1:8081/UserService.asmx)"
     [ "$code" != "000" ] && [ "$code" != "502" ] && break

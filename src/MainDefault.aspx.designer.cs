@@ -2,6 +2,6 @@ namespace alroRex
 {
     public partial class MainDefault
     {
-        protected global::System.Web.UI.HtmlControls.HtmlIframe ifModules;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl ifModules;
     }
 }

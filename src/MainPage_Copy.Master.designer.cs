@@ -30,7 +30,7 @@ namespace alroRex
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl contenttitle;
         protected global::System.Web.UI.WebControls.Label screen_name;
         protected global::System.Web.UI.UpdatePanel UpdatePanel1;
-        protected global::System.Web.UI.HtmlControls.HtmlIframe ifModules;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl ifModules;
         protected global::System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolder2;
     }
 }

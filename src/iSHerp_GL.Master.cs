@@ -32,7 +32,7 @@ namespace alroRex
              // If the session holds no menu data, reading its tables throws, the catch below ends
              // the method, and no entry is changed.
              DataSet authorization = (DataSet)Session["MenusItem"]; 
-            HtmlElement child1;
+            HtmlGenericControl child1;
             HtmlGenericControl parent;
             try
             {

@@ -1,6 +1,8 @@
 """Drives the running site as a browser would: keeps cookies, follows redirects, reads a page's
 form and posts it back with its view state, control values and __EVENTTARGET."""
 import html
+import os
+import os
 import http.cookiejar
 import re
 import urllib.error
@@ -8,7 +10,7 @@ import urllib.parse
 import urllib.request
 from html.parser import HTMLParser
 
-BASE = "http://127.0.0.1:8080/"
+BASE = os.environ.get("ALROREX_URL", "http://127.0.0.1:8080/")
 
 
 class _NoRedirect(urllib.request.HTTPRedirectHandler):

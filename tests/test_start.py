@@ -53,7 +53,7 @@ def test_wrong_password_refused():
 def test_gl_shows_company_year_and_menus(admin):
     _, page = admin
     co_code, year = sql("SELECT USR_CRNT_CO_CODE, USR_CRNT_YEAR FROM GI_USERS WHERE USR_ID = 'admin'")
-    company = sql("SELECT CO_NAME FROM GL_COMPANY WHERE CO_CODE = '%s'" % co_code)[0]
+    company = sql("SELECT CI_NAME FROM GL_COINFO WHERE CI_CODE = '%s'" % co_code)[0]
     assert company in page.text
     assert year[:4] in page.text
     menus = page.visible_menus()

@@ -82,11 +82,6 @@ namespace Telerik.Web.UI
             _owner = owner;
         }
 
-        public void Add(string text)
-        {
-            Add(new RadComboBoxItem(text));
-        }
-
         public RadComboBoxItem FindItemByText(string text)
         {
             return FindItemByText(text, false);
@@ -109,18 +104,6 @@ namespace Telerik.Web.UI
             foreach (RadComboBoxItem item in this)
                 if (string.Equals(item.Value, value, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal)) return item;
             return null;
-        }
-
-        public int FindItemIndexByValue(string value)
-        {
-            RadComboBoxItem item = FindItemByValue(value);
-            return item == null ? -1 : IndexOf(item);
-        }
-
-        public int FindItemIndexByText(string text)
-        {
-            RadComboBoxItem item = FindItemByText(text);
-            return item == null ? -1 : IndexOf(item);
         }
 
         protected override void InsertItem(int index, RadComboBoxItem item)
@@ -194,13 +177,14 @@ namespace Telerik.Web.UI
             get { return _items; }
         }
 
+        /// <summary>The selected item; with no empty message and no custom text the first item stands selected.</summary>
         public RadComboBoxItem SelectedItem
         {
             get
             {
                 foreach (RadComboBoxItem item in _items)
                     if (item.Selected) return item;
-                return null;
+                return _items.Count > 0 && EmptyMessage.Length == 0 && !AllowCustomText ? _items[0] : null;
             }
         }
 
@@ -456,12 +440,8 @@ namespace Telerik.Web.UI
 
         private static void RenderOption(HtmlTextWriter writer, string value, string text, bool selected, bool enabled)
         {
-            writer.AddAttribute(HtmlTextWriterAttribute.Value, value);
-            if (selected) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
-            if (!enabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
-            writer.RenderBeginTag(HtmlTextWriterTag.Option);
-            HttpUtility.HtmlEncode(text, writer);
-            writer.RenderEndTag();
+            writer.Write("<option value=\"" + HttpUtility.HtmlAttributeEncode(value) + "\"" + (selected ? " selected=\"selected\"" : "")
+                + (enabled ? "" : " disabled=\"disabled\"") + ">" + HttpUtility.HtmlEncode(text) + "</option>");
         }
 
         #endregion

@@ -80,12 +80,6 @@ namespace Telerik.Web.UI
             set { ViewState["DateFormat"] = value; }
         }
 
-        public string DisplayDateFormat
-        {
-            get { return (string)ViewState["DisplayDateFormat"] ?? ""; }
-            set { ViewState["DisplayDateFormat"] = value; }
-        }
-
         internal string EffectiveFormat
         {
             get

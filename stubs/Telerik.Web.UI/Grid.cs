@@ -294,6 +294,7 @@ namespace Telerik.Web.UI
         }
     }
 
+    /// <summary>The filter row: a filter text box (Controls[0] of the cell) per filterable column.</summary>
     public class GridFilteringItem : GridItem
     {
         internal GridFilteringItem(GridTableView owner) : base(owner, -1, -1) { }
@@ -301,6 +302,22 @@ namespace Telerik.Web.UI
         public override GridItemType ItemType
         {
             get { return GridItemType.FilteringItem; }
+        }
+
+        internal override string RowCssClass
+        {
+            get { return "rgFilterRow"; }
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            GridColumn[] columns = OwnerTableView.RenderColumns;
+            for (int i = 2; i < Cells.Count && i - 2 < columns.Length; i++)
+            {
+                TextBox box = Cells[i].Controls.Count > 0 ? Cells[i].Controls[0] as TextBox : null;
+                if (box != null) box.Text = columns[i - 2].CurrentFilterValue;
+            }
+            base.Render(writer);
         }
     }
 
@@ -496,11 +513,6 @@ namespace Telerik.Web.UI
             set { Set("EnablePostBackOnRowClick", value); }
         }
 
-        public bool EnableRowHoverStyle
-        {
-            get { return Get("EnableRowHoverStyle", false); }
-            set { Set("EnableRowHoverStyle", value); }
-        }
     }
 
     public class GridPdfSettings
@@ -719,12 +731,6 @@ namespace Telerik.Web.UI
             return Controls.OfType<GridItem>().Where(i => i.ItemType == itemType).ToArray();
         }
 
-        public GridItem[] GetItems(params GridItemType[] itemTypes)
-        {
-            EnsureChildControls();
-            return Controls.OfType<GridItem>().Where(i => itemTypes.Contains(i.ItemType)).ToArray();
-        }
-
         public GridDataItem[] GetSelectedItems()
         {
             return Items.Where(i => i.Selected).ToArray();
@@ -788,6 +794,7 @@ namespace Telerik.Web.UI
         {
             List<object> rows = RadComboBox.Enumerate(dataSource).Cast<object>().ToList();
             GenerateColumns(dataSource);
+            if (!AllowCustomPaging) rows = rows.Where(MatchesFilters).ToList();
             int total = AllowCustomPaging ? VirtualItemCount : rows.Count;
             int start = 0;
             if (AllowPaging && PageSize > 0)
@@ -826,6 +833,7 @@ namespace Telerik.Web.UI
         private void CreateItems(IList<object> rows, int count, int start)
         {
             AddItem(new GridHeaderItem(this) { ID = "Header" }, null, rows != null);
+            if (OwnerGrid.AllowFilteringByColumn) AddItem(new GridFilteringItem(this) { ID = "Filter" }, null, rows != null);
             for (int i = 0; i < count; i++)
                 AddItem(new GridDataItem(this, i, start + i) { ID = "r" + i.ToString(CultureInfo.InvariantCulture) }, rows == null ? null : rows[i], rows != null);
             AddItem(new GridFooterItem(this) { ID = "Footer" }, null, rows != null);
@@ -851,6 +859,29 @@ namespace Telerik.Web.UI
                 for (int c = 0; c < columns.Length; c++) columns[c].BindCell(item.Cells[c + 2], item);
             item.DataBind();
             OwnerGrid.RaiseItemDataBound(new GridItemEventArgs(item));
+        }
+
+        /// <summary>Whether a row passes the columns' current filters (the grid filters only data it pages itself).</summary>
+        private bool MatchesFilters(object row)
+        {
+            foreach (GridColumn column in RenderColumns)
+            {
+                string filter = column.CurrentFilterValue;
+                if (filter.Length == 0 || column.CurrentFilterFunction == GridKnownFunction.NoFilter || column.FilterField.Length == 0) continue;
+                string value = Convert.ToString(DataBinder.GetPropertyValue(row, column.FilterField)) ?? "";
+                bool match;
+                switch (column.CurrentFilterFunction)
+                {
+                    case GridKnownFunction.StartsWith: match = value.StartsWith(filter, StringComparison.OrdinalIgnoreCase); break;
+                    case GridKnownFunction.EndsWith: match = value.EndsWith(filter, StringComparison.OrdinalIgnoreCase); break;
+                    case GridKnownFunction.EqualTo: match = string.Equals(value, filter, StringComparison.OrdinalIgnoreCase); break;
+                    case GridKnownFunction.NotEqualTo: match = !string.Equals(value, filter, StringComparison.OrdinalIgnoreCase); break;
+                    case GridKnownFunction.DoesNotContain: match = value.IndexOf(filter, StringComparison.OrdinalIgnoreCase) < 0; break;
+                    default: match = value.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0; break;
+                }
+                if (!match) return false;
+            }
+            return true;
         }
 
         /// <summary>Adds a bound column for each field of the data when AutoGenerateColumns is on.</summary>
@@ -1315,7 +1346,18 @@ namespace Telerik.Web.UI
                     DeleteCommand?.Invoke(this, e);
                     if (!e.Canceled) RebindIfNeeded();
                     break;
+                case "Filter":
+                    CurrentPageIndex = 0;
+                    _selectedIndexes.Clear();
+                    RebindIfNeeded();
+                    break;
             }
+        }
+
+        /// <summary>Raises the Filter command for a filter box that posted back.</summary>
+        internal void ApplyFilter(GridItem filterItem, Control box)
+        {
+            RaiseCommand(new GridCommandEventArgs(filterItem, box, new CommandEventArgs("Filter", box.ID)));
         }
 
         private void RebindIfNeeded()

@@ -140,8 +140,41 @@ namespace Telerik.Web.UI
         /// <summary>Builds the content of a cell (controls only); called when items are made and remade.</summary>
         public virtual void InitializeCell(TableCell cell, int columnIndex, GridItem inItem)
         {
-            if (inItem is GridHeaderItem) cell.Text = HeaderText.Length > 0 ? HeaderText : "&nbsp;";
+            if (inItem is GridFilteringItem) InitializeFilterCell(cell, inItem);
+            else if (inItem is GridHeaderItem) cell.Text = HeaderText.Length > 0 ? HeaderText : "&nbsp;";
             else if (inItem is GridFooterItem) cell.Text = FooterText.Length > 0 ? FooterText : "&nbsp;";
+        }
+
+        /// <summary>Whether the filter row offers a filter box for this column.</summary>
+        protected virtual bool SupportsFiltering
+        {
+            get { return false; }
+        }
+
+        /// <summary>Field the grid filters on when it filters the data itself.</summary>
+        internal virtual string FilterField
+        {
+            get { return ""; }
+        }
+
+        /// <summary>
+        /// Puts a filter text box (Controls[0]) and a filter button in the filter row's cell. A changed
+        /// box sets CurrentFilterValue; the button, or the box itself posting back, filters the grid.
+        /// </summary>
+        private void InitializeFilterCell(TableCell cell, GridItem inItem)
+        {
+            if (!SupportsFiltering || !AllowFiltering) { cell.Text = "&nbsp;"; return; }
+            TextBox box = new TextBox { ID = "FilterTextBox_" + UniqueName, AutoPostBack = AutoPostBackOnFilter };
+            if (!FilterControlWidth.IsEmpty) box.Width = FilterControlWidth;
+            box.TextChanged += delegate
+            {
+                CurrentFilterValue = box.Text;
+                CurrentFilterFunction = box.Text.Length == 0 ? GridKnownFunction.NoFilter : GridKnownFunction.Contains;
+                if (box.Page != null && box.Page.Request.Form["__EVENTTARGET"] == box.UniqueID)
+                    inItem.OwnerTableView.OwnerGrid.ApplyFilter(inItem, box);
+            };
+            cell.Controls.Add(box);
+            cell.Controls.Add(new Button { ID = "Filter_" + UniqueName, Text = "Filter", CommandName = "Filter", CommandArgument = UniqueName, CausesValidation = false, CssClass = "rgFilter" });
         }
 
         /// <summary>Fills a data cell from the item's data.</summary>
@@ -211,6 +244,16 @@ namespace Telerik.Web.UI
             set { base.UniqueName = value; }
         }
 
+        protected override bool SupportsFiltering
+        {
+            get { return true; }
+        }
+
+        internal override string FilterField
+        {
+            get { return DataField; }
+        }
+
         public override void BindCell(TableCell cell, GridItem inItem)
         {
             if (DataField.Length == 0 || inItem.DataItem == null) return;
@@ -243,8 +286,19 @@ namespace Telerik.Web.UI
             set { ViewState["DataField"] = value; }
         }
 
+        protected override bool SupportsFiltering
+        {
+            get { return DataField.Length > 0; }
+        }
+
+        internal override string FilterField
+        {
+            get { return DataField; }
+        }
+
         public override void InitializeCell(TableCell cell, int columnIndex, GridItem inItem)
         {
+            if (inItem is GridFilteringItem) { base.InitializeCell(cell, columnIndex, inItem); return; }
             ITemplate template = inItem is GridHeaderItem ? HeaderTemplate : inItem is GridFooterItem ? FooterTemplate : ItemTemplate;
             if (inItem is GridDataItem && inItem.Edit && EditItemTemplate != null) template = EditItemTemplate;
             if (template != null) template.InstantiateIn(cell);
@@ -352,21 +406,6 @@ namespace Telerik.Web.UI
         {
             foreach (GridColumn column in this)
                 if (string.Equals(column.UniqueName, uniqueName, StringComparison.OrdinalIgnoreCase)) return column;
-            return null;
-        }
-
-        public GridColumn FindByUniqueNameSafe(string uniqueName)
-        {
-            return FindByUniqueName(uniqueName);
-        }
-
-        public GridColumn FindByDataField(string dataField)
-        {
-            foreach (GridColumn column in this)
-            {
-                GridBoundColumn bound = column as GridBoundColumn;
-                if (bound != null && string.Equals(bound.DataField, dataField, StringComparison.OrdinalIgnoreCase)) return column;
-            }
             return null;
         }
 

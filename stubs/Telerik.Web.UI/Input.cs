@@ -277,12 +277,6 @@ namespace Telerik.Web.UI
             set { ViewState["Value"] = value; }
         }
 
-        public decimal? DbValue
-        {
-            get { return Value.HasValue ? (decimal?)Convert.ToDecimal(Value.Value) : null; }
-            set { Value = value.HasValue ? (double?)Convert.ToDouble(value.Value) : null; }
-        }
-
         public override string Text
         {
             get { return Value.HasValue ? Value.Value.ToString("0.##########", CultureInfo.CurrentCulture) : ""; }
@@ -401,8 +395,6 @@ namespace Telerik.Web.UI
         }
     }
 
-    public enum ButtonType { StandardButton, LinkButton, SkinnedButton, ToggleButton }
-
     /// <summary>A push button that posts back and raises Click and Command (bubbled to a grid item).</summary>
     [ParseChildren(true), PersistChildren(false), DefaultEvent("Click")]
     public class RadButton : RadWebControl, IPostBackEventHandler, IButtonControl
@@ -461,22 +453,10 @@ namespace Telerik.Web.UI
             set { ViewState["OnClientClicked"] = value; }
         }
 
-        public string OnClientClicking
-        {
-            get { return (string)ViewState["OnClientClicking"] ?? ""; }
-            set { ViewState["OnClientClicking"] = value; }
-        }
-
         public string OnClientClick
         {
             get { return (string)ViewState["OnClientClick"] ?? ""; }
             set { ViewState["OnClientClick"] = value; }
-        }
-
-        public ButtonType ButtonType
-        {
-            get { return (ButtonType?)ViewState["ButtonType"] ?? ButtonType.StandardButton; }
-            set { ViewState["ButtonType"] = value; }
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
@@ -485,9 +465,11 @@ namespace Telerik.Web.UI
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
             StringBuilder click = new StringBuilder();
-            foreach (string fn in new[] { OnClientClicking, OnClientClicked })
-                if (fn.Length > 0)
-                    click.Append("if(typeof(" + fn + ")=='function'){var a={_c:false,set_cancel:function(v){this._c=v;},get_cancel:function(){return this._c;}};if(" + fn + "(this,a)===false||a._c)return false;}");
+            if (OnClientClicked.Length > 0)
+            {
+                string fn = OnClientClicked;
+                click.Append("if(typeof(" + fn + ")=='function'){var a={_c:false,set_cancel:function(v){this._c=v;},get_cancel:function(){return this._c;}};if(" + fn + "(this,a)===false||a._c)return false;}");
+            }
             if (OnClientClick.Length > 0) click.Append(OnClientClick).Append(';');
             if (click.Length > 0) writer.AddAttribute(HtmlTextWriterAttribute.Onclick, click.ToString());
             base.AddAttributesToRender(writer);

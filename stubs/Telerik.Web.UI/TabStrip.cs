@@ -80,7 +80,7 @@ namespace Telerik.Web.UI
         {
             item.Owner = _owner;
             base.InsertItem(index, item);
-            if (item.Selected) _owner.SelectedIndex = IndexOf(item);
+            if (item.Selected || _owner.RequestedIndex == IndexOf(item)) _owner.SelectedIndex = IndexOf(item);
         }
     }
 
@@ -155,9 +155,13 @@ namespace Telerik.Web.UI
             set
             {
                 for (int i = 0; i < _tabs.Count; i++) _tabs[i].SetSelected(i == value);
+                RequestedIndex = value;
                 _selectionChanged = true;
             }
         }
+
+        /// <summary>The index last asked for, kept so that markup can set it before the tabs are added.</summary>
+        internal int RequestedIndex { get; private set; } = -1;
 
         public RadTab SelectedTab
         {

@@ -139,7 +139,6 @@ namespace Telerik.Web.UI
         public event RadTreeNodeEventHandler NodeClick;
         public event RadTreeNodeEventHandler NodeExpand;
         public event RadTreeNodeEventHandler NodeCollapse;
-        public event RadTreeNodeEventHandler NodeCheck;
 
         public RadTreeView() : base(HtmlTextWriterTag.Div)
         {
@@ -163,11 +162,6 @@ namespace Telerik.Web.UI
             get { return GetAllNodes().FirstOrDefault(n => n.Selected); }
         }
 
-        public string SelectedValue
-        {
-            get { RadTreeNode n = SelectedNode; return n == null ? "" : n.Value; }
-        }
-
         public IList<RadTreeNode> GetAllNodes()
         {
             List<RadTreeNode> all = new List<RadTreeNode>();
@@ -187,11 +181,6 @@ namespace Telerik.Web.UI
         public RadTreeNode FindNodeByValue(string value)
         {
             return GetAllNodes().FirstOrDefault(n => n.Value == value);
-        }
-
-        public RadTreeNode FindNodeByText(string text)
-        {
-            return GetAllNodes().FirstOrDefault(n => n.Text == text);
         }
 
         private RadTreeNode FindByPath(string path)
