@@ -8,6 +8,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <div class="login">
             <h2>Error</h2>
             <p>An error occurred while processing your request.</p>
