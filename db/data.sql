@@ -75,3 +75,38 @@ INSERT INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYP
     ('0001', 'CPV', 'Cash Payment Voucher', 'CPV', '1', '1', '1', '0001', '1', '1', '1', '0', 'admin', NOW());
 
 INSERT INTO GI_SCRIPTNO (SCR_NO) VALUES (0);
+
+-- Certificate texts.
+INSERT IGNORE INTO GL_TAXCERTTEXT (DO_SER_NO, DO_DESC, DO_TEXT, DO_PRNDATE, DO_REF, DO_NAME, DO_DESIGNATION) VALUES
+('1', 'Certificate of tax deduction', 'Certified that the sum shown has been deducted as income tax and paid to the treasury.', '01-07-2026', 'TC-01', 'Accounts Manager', 'Manager Finance'),
+('2', 'Certificate of sales tax withheld', 'Certified that the sales tax shown has been withheld and deposited.', '01-07-2026', 'TC-02', 'Chief Accountant', 'Chief Accountant');
+
+-- Preferences of the demo company.
+INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
+('0001', '0001', 'GL', 'VOUCHER', 'Voucher Entry'),
+('0001', '0001', 'GL', 'REPORTS', 'Reports');
+INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
+('0001', '0001', 'GL', 'VOUCHER', 'AUTOPOST', 'Post vouchers when saved', 'C', '0'),
+('0001', '0001', 'GL', 'VOUCHER', 'NARRATION', 'Default narration', 'T', ''),
+('0001', '0001', 'GL', 'REPORTS', 'SHOWZERO', 'Show accounts with zero balance', 'C', '1'),
+('0001', '0001', 'GL', 'REPORTS', 'FOOTER', 'Report footer text', 'T', 'Computer generated report');
+
+-- Analyses 1 to 4 switched on, each with a four-character code mask.
+UPDATE GL_PARAMETERS SET PAR_ISANALYSIS1 = '1', PAR_ISANALYSIS2 = '1', PAR_ISANALYSIS3 = '1', PAR_ISANALYSIS4 = '1',
+    PAR_ANALYSIS1_MSK = IFNULL(PAR_ANALYSIS1_MSK, 'aaaa'), PAR_ANALYSIS2_MSK = IFNULL(PAR_ANALYSIS2_MSK, 'aaaa'),
+    PAR_ANALYSIS3_MSK = IFNULL(PAR_ANALYSIS3_MSK, 'aaaa'), PAR_ANALYSIS4_MSK = IFNULL(PAR_ANALYSIS4_MSK, 'aaaa'),
+    PAR_ANALYSIS5_MSK = IFNULL(PAR_ANALYSIS5_MSK, 'aaaa');
+
+-- User groups and employees of the demo company.
+INSERT IGNORE INTO GI_USERGROUP (UG_CODE, UG_DESC) VALUES ('01', 'Administrators'), ('02', 'Accountants'), ('03', 'Viewers');
+INSERT IGNORE INTO PR_EMPLOYEE (PR_CO_CODE, PR_CODE, PR_DESC) VALUES ('0001', '0001', 'Office Manager'), ('0001', '0002', 'Chief Accountant');
+
+-- Supplier and customer codes: four levels of 2, 2, 2 and 3 digits.
+UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999' WHERE IFNULL(PAR_CUSTSUP_MSK_ACP, '0') = '0';
+
+-- Installation parameters: codes are masked with '#' (one per digit), up to 10 sites.
+UPDATE GL_PARAMETERS SET PAR_ACC_EDIT_MASK = '#', PAR_CC_MASK = '#', PAR_NO_OF_SITES = 10 WHERE PAR_SITECODE = '0001';
+
+-- Licence: three companies, by these names.
+UPDATE ENT_LIC SET NKEY = 'Demo Company;Second Company;Third Company' WHERE NNAME = 'CompanyNames';
+UPDATE ENT_LIC SET NKEY = '3' WHERE NNAME = 'Companies';

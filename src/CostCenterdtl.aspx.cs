@@ -167,7 +167,7 @@ namespace alroRex
 
         private void TopUndo_Click(object sender, EventArgs e)
         {
-            Response.Redirect("CostCenters.aspx");
+            Response.Redirect("CostCenter.aspx");
         }
 
         private void TopEdit_Click(object sender, EventArgs e)

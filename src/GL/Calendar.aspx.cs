@@ -100,7 +100,6 @@ namespace alroRex.GL
                     // The toolbar buttons are hidden here after the branch above may have enabled
                     // them. Visibility and enabled state are separate settings.
                     code = UXUtilities.CompanyCode;
-                    TopControl.TopSaveVisible = false;
                     TopControl.TopClearVisible = false;
                     TopControl.TopUndoVisible = false;
                     TopControl.TopNewVisible = false;
@@ -181,6 +180,7 @@ namespace alroRex.GL
                         ddlCurrYear.DataBind();
 
                     }
+                    ddlCurrYear.Items.Add((ddlCurrYear.Items.Count > 0 ? Convert.ToInt32(ddlCurrYear.Items[ddlCurrYear.Items.Count - 1].Text) + 1 : DateTime.Today.Year).ToString());
                 }
                 else
                 {

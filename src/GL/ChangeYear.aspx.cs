@@ -424,11 +424,11 @@ namespace alroRex.GL
         {
             string AppName = Request.QueryString["app"].ToString();
             if (AppName == "GL")
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../SyveVia_GL.aspx';", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_GL.aspx';", true);
             else if(AppName=="AP")
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../SyveVia_AP.aspx';", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_AP.aspx';", true);
             else if (AppName == "AR")
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../SyveVia_AR.aspx';", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_AR.aspx';", true);
             PanelCancel.Visible = false;
         }
         

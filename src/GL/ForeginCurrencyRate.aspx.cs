@@ -1352,7 +1352,7 @@ namespace alroRex.GL
                 InsertOrUpdate.Text = "NEW";
                 AccountCode.Value = "";
                 Session["CurrentData"] = null;
-                UXUtilities.ClearFields(null, new RadTextBox[] { Txt_Code, Txt_description, Txt_CR_SYMBOL, Txt_FRAC_NAME, Txt_REP_CURRNO });
+                UXUtilities.ClearFields(null, new RadTextBox[] { Txt_Code, Txt_description, Txt_CR_SYMBOL, Txt_FRAC_NAME, Txt_REP_CURRNO }, null, null, null, null, null);
                 Num_REP_CURRNO.Text = null;
                 pnlList.Enabled = false;
                 Txt_Code.Enabled = true;

@@ -8,7 +8,6 @@ using iSherp_Core.Login;
 using iSherp_Core.GL;
 using iSherp_Core;
 using iSherp_Core.Schema_Classes;
-using iSherp_Core.SC;
 
 namespace alroRex.GL
 {

@@ -23,7 +23,7 @@ namespace alroRex.GL
         int[] levelWidth = new int[31];
         IBLBankAccounts updt_BankAcc = new BankAccounts_BL();
         IBLBankAccounts _bl_bnkacc = new BankAccounts_BL();
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         #endregion
 
         #region TopControl Events

@@ -17,7 +17,7 @@ namespace alroRex.GL
     {
         private string cocode = UXUtilities.CompanyCode;
         private string sitecode = UXUtilities.SiteCode;
-        private IBLChangeYear chng_yr = new ChangeYear();
+        private IBLChangeYear chng_yr = new GLSetup.ChangeYear();
         private IBLCalendar cl_bl = new GLSetup.Calendar();
 
         protected void Page_Load(object sender, EventArgs e)

@@ -83,7 +83,7 @@ namespace alroRex.GL
             Top_Delete_Yes.Visible = false;
             lbluser.InnerText = "";
 
-            COA_BL = new ChartOfAccount();
+            COA_BL = new GLSetup.ChartOfAccount();
             int result = COA_BL.GetSubLevelsAccounts(src_cd, trgt_cd, trgt_nature, sourceMask, TrgMask);
 
             if (result == 1)
@@ -132,7 +132,7 @@ namespace alroRex.GL
             {
                 int src_Length = src_cd.Length;
                 int trgt_length = trgt_cd.Length;
-                COA_BL = new ChartOfAccount();
+                COA_BL = new GLSetup.ChartOfAccount();
                 // The child check runs before the try block, so an exception thrown by it is not
                 // caught below and does not appear in lblMessage.
                 bool eftxst = COA_BL.ChildExistForCopyCOA(trgt_cd);

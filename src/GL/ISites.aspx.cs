@@ -1,4 +1,3 @@
-using alroRex.Models;
 using iSherp_Core;
 using iSherp_Core.GL;
 using iSherp_Core.Schema_Classes;
@@ -14,7 +13,6 @@ using GLSetup;
 using System.Configuration;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using iSherp_Core.DAO;
 
 namespace alroRex.GL
 {

@@ -651,10 +651,10 @@ namespace alroRex.GL
 
                         string kkk5 = dr2["PA_ACC_CODE_TO"].ToString();
                         // Both ends of the protected account range are shown in masked form.
-                        dr2["PA_ACC_CODE_TO"] = UXUtilities.Masking(kkk5);
+                        dr2["PA_ACC_CODE_TO"] = Masking(kkk5);
 
                         string kkk4 = dr2["PA_ACC_CODE"].ToString();
-                        dr2["PA_ACC_CODE"] = UXUtilities.Masking(kkk4);
+                        dr2["PA_ACC_CODE"] = Masking(kkk4);
                     }
 
                     grd_ProtectdAcc.DataSource = CurrentTable;

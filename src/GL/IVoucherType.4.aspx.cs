@@ -684,7 +684,7 @@ namespace alroRex.GL
                         TXT_VERLIMIT_AMT.Enabled = true;
                     }
                 }
-                var ds11 = (DataSet)Currencies.GetFcRateTypeById(CodeValue.Value.ToString()).GetMaster();
+                var ds11 = (DataSet)Currencies.GetAllFcRateType().GetMaster();
                 // The filter is set on the shared DefaultView, so it stays on AllUserDS after this
                 // item. When usr is null, the filter compares against an empty value.
                 AllUserDS.Tables[0].DefaultView.RowFilter = "USR_ID = '" + usr + "'";

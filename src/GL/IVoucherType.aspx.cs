@@ -202,10 +202,6 @@ namespace alroRex.GL
         {
             addEventHandlers();
         }
-        iSherp_Core.GL.IBLVoucherType _bls;
-        iSherp_Core.GL.IBLChangeCompany change;
-        iSherp_Core.GL.IBLForeignCurrencyType Currencies;
-        iSherp_Core.GL.IBLChartOfAccount CA;
         protected void Page_Load(object sender, EventArgs e)
         {
             // Messages and status icons are cleared on every request, so only the result of the

@@ -3,7 +3,7 @@ using System.Data;
 using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.OleDb;
+using AceOleDb;
 using iSherp_Core;
 using iSherp_Core.GL;
 using Telerik.Web.UI;

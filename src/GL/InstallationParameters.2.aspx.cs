@@ -820,6 +820,7 @@ namespace alroRex.GL
                     if (result == 1)
                     {
                         Utilities.SetMessage(lblMessage, " Saved Successfully ", iSherp_Core.MessageType.Success);
+                        Session["Parameter_BL"] = _bl.GetParameters().GetMaster();
                         lblMessage.Visible = true;
                         imgsuccess.Visible = true;
                         // After a successful save, Undo, Save and Edit are all switched off, so

@@ -9,8 +9,6 @@ using iSherp_Core.GL;
 using iSherp_Core.Login;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using static GLSetup.ADO_Db2;
-using static GLSetup.ADO_Helper;
 
 namespace alroRex.GL
 {

@@ -41,14 +41,14 @@ namespace alroRex.GL
 
                 // This compares with "", not null, so if AccountCode is missing from the query
                 // string, ToString on the next line throws.
-                if (Request.QueryString["AccountCode"] != "")
+                if (!string.IsNullOrEmpty(Request.QueryString["AccountCode"]))
                 {
                     ChartOfAccCode = Request.QueryString["AccountCode"].ToString();
                     ChartOfAccTitle = Request.QueryString["AccountTitle"].ToString();
 
                 }
 
-                IBLChartOfAccount ChartOfAccount = new ChartOfAccount();
+                IBLChartOfAccount ChartOfAccount = new GLSetup.ChartOfAccount();
 
                 levelWidth = ChartOfAccount.GetCOALevelsWidth();
                 Session["LevelWidth"] = levelWidth;

@@ -91,7 +91,7 @@ namespace alroRex.GL
                 TopControl.TopDeleteEnabled = true;
 
 
-                iSherp_Core.GL.IBLChartOfAccount _businessLogic = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount _businessLogic = new GLSetup.ChartOfAccount();
 
                 levelWidth = _businessLogic.GetCOALevelsWidth();
                 // Cached in session because ItemDataBound and the next-code button run on

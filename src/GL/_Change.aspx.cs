@@ -207,7 +207,7 @@ namespace alroRex.GL
         /// </summary>
         protected void btn_oky_Click(object sender, EventArgs e)
         {
-            ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../SyveVia_GL.aspx';", true);
+            ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_GL.aspx';", true);
             PanelCancel.Visible = false;
         }
         /// <summary>

@@ -546,14 +546,14 @@ namespace alroRex.GL
 
         public void Masking(DataSet ds)
         {
-            IBLChartOfAccount coa_blmtd = new ChartOfAccount();
+            IBLChartOfAccount coa_blmtd = new GLSetup.ChartOfAccount();
             int[] _calvlwid = new int[31];
             string _Acc = "";
             string _Cc = "";
             _calvlwid = coa_blmtd.GetCOALevelsWidth();
             Session["LevelWidth"] = _calvlwid;
 
-            IBLCostOfCenters _coc_blmtd = new CostCenters();
+            IBLCostOfCenters _coc_blmtd = new GLSetup.CostCenters();
             int[] _coclvlwid = new int[31];
             _coclvlwid = _coc_blmtd.GetCOCLevelsWidthCC();
             Session["LevelWidthCC"] = _coclvlwid;

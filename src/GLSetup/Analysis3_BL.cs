@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using iSherp_Core;
 using iSherp_Core.GL;
+using iSherp_Core.Schema_Classes;
+using GLDataLayer.GL;
 
 namespace GLSetup
 {
@@ -12,9 +14,121 @@ namespace GLSetup
     {
         #region Methods
 
+        /// <summary>
+        /// All analysis-3 codes of the current company.
+        /// </summary>
         public IEnvelope GetallAnalysis3()
         {
-            throw new NotImplementedException();
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new AnalysisDL(3).GetAll(Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// One analysis-3 code.
+        /// </summary>
+        public IEnvelope GetAnaly3ByCode(string code)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new AnalysisDL(3).GetByCode(Utilities.CompanyCode, code));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// One page of codes for a grid with custom paging: the page in the master, the count of all rows in the detail.
+        /// </summary>
+        public IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                int total;
+                _response.SetMaster(new AnalysisDL(3).GetPage(Utilities.CompanyCode, pageIndex, pageSize, filterCode, filterDesc, out total));
+                _response.SetDetail(total);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// Adds a code: 1 when added, 0 when the code already exists.
+        /// </summary>
+        public int Insert(IEnvelope entity)
+        {
+            int result = 0;
+            try
+            {
+                GL_ANALYSIS3 row = (GL_ANALYSIS3)entity.GetMaster();
+                AnalysisDL dl = new AnalysisDL(3);
+                if (dl.GetByCode(row.AN3_CO_CODE, row.AN3_CODE).Tables[0].Rows.Count > 0)
+                {
+                    return 0;
+                }
+                result = dl.Insert(row);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the title and active flag of a code: 1 when saved.
+        /// </summary>
+        public int Edit(IEnvelope entity)
+        {
+            int result = 0;
+            try
+            {
+                GL_ANALYSIS3 row = (GL_ANALYSIS3)entity.GetMaster();
+                row.AN3_CO_CODE = Utilities.CompanyCode;
+                result = new AnalysisDL(3).Update(row);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Deletes a code: 1 when deleted, 3 when vouchers use it or it can not be deleted.
+        /// </summary>
+        public int DeleteAnalysis3(string code)
+        {
+            int result = 0;
+            try
+            {
+                AnalysisDL dl = new AnalysisDL(3);
+                if (dl.InUse(Utilities.CompanyCode, code))
+                {
+                    return 3;
+                }
+                result = dl.Delete(Utilities.CompanyCode, code) == 1 ? 1 : 3;
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
         }
 
         #endregion

@@ -12,7 +12,7 @@ namespace GLSetup
     /// Business layer for voucher types. Every method returns a SysLibDBResult and never throws: a
     /// failure is logged and the result is returned without a master set.
     /// </summary>
-    public class VoucherType : SysLibBL, IBLVoucherType
+    public partial class VoucherType : SysLibBL, IBLVoucherType
     {
 
         #region DropDowns

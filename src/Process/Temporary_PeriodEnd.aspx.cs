@@ -487,7 +487,7 @@ namespace alroRex.Process
 
                     // Only after the vouchers are posted is the parent window sent back to the
                     // main GL page, which picks up the new year held in the session.
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../SyveVia_GL.aspx';", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_GL.aspx';", true);
                 }
 
             }

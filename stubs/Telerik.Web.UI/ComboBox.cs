@@ -177,6 +177,12 @@ namespace Telerik.Web.UI
             get { return _items; }
         }
 
+        /// <summary>The item with the given value, or null.</summary>
+        public RadComboBoxItem FindItemByValue(string value)
+        {
+            return _items.FindItemByValue(value);
+        }
+
         /// <summary>The selected item; with no empty message and no custom text the first item stands selected.</summary>
         public RadComboBoxItem SelectedItem
         {

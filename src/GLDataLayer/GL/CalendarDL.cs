@@ -11,13 +11,13 @@ namespace GLDataLayer.GL
     public class CalendarDL
     {
         /// <summary>
-        /// The periods of a year, in period order.
+        /// The periods of a year in date order, without the opening row (period 0).
         /// </summary>
         public DataSet GetDataByCode(string companyCode, string year)
         {
             try
             {
-                DbCommand dbCmd = SqlHelper.GetSqlStringCommand("SELECT * FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 ORDER BY CL_PER");
+                DbCommand dbCmd = SqlHelper.GetSqlStringCommand("SELECT * FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER > 0 ORDER BY CL_ST_DT");
                 SqlHelper.AddInParameter(dbCmd, "@0", companyCode);
                 SqlHelper.AddInParameter(dbCmd, "@1", year);
                 return SqlHelper.ExecuteDataset(dbCmd);

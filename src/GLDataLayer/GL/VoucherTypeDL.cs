@@ -10,7 +10,7 @@ namespace GLDataLayer.GL
     /// Data access for voucher types through stored procedures. Each method rethrows what it
     /// catches, so the business layer is where errors get logged.
     /// </summary>
-    public class VoucherTypeDL
+    public partial class VoucherTypeDL
     {
 
 

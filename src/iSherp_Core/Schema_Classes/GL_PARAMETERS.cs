@@ -26,19 +26,19 @@ namespace iSherp_Core.Schema_Classes
         public string PAR_BANK_EDT_MSK_ACP { get; set; }
         public string PAR_BANK_EDT_MSK_ACR { get; set; }
         public string PAR_BASE_CURR_CODE { get; set; }
-        public string PAR_BGT_ENTRY_LVL { get; set; }
+        public short? PAR_BGT_ENTRY_LVL { get; set; }
         public string PAR_CCW_FC { get; set; }
         public string PAR_CC_CODETYPE { get; set; }
-        public string PAR_CC_LVL10SIZE { get; set; }
-        public string PAR_CC_LVL1SIZE { get; set; }
-        public string PAR_CC_LVL2SIZE { get; set; }
-        public string PAR_CC_LVL3SIZE { get; set; }
-        public string PAR_CC_LVL4SIZE { get; set; }
-        public string PAR_CC_LVL5SIZE { get; set; }
-        public string PAR_CC_LVL6SIZE { get; set; }
-        public string PAR_CC_LVL7SIZE { get; set; }
-        public string PAR_CC_LVL8SIZE { get; set; }
-        public string PAR_CC_LVL9SIZE { get; set; }
+        public decimal? PAR_CC_LVL10SIZE { get; set; }
+        public decimal? PAR_CC_LVL1SIZE { get; set; }
+        public decimal? PAR_CC_LVL2SIZE { get; set; }
+        public decimal? PAR_CC_LVL3SIZE { get; set; }
+        public decimal? PAR_CC_LVL4SIZE { get; set; }
+        public decimal? PAR_CC_LVL5SIZE { get; set; }
+        public decimal? PAR_CC_LVL6SIZE { get; set; }
+        public decimal? PAR_CC_LVL7SIZE { get; set; }
+        public decimal? PAR_CC_LVL8SIZE { get; set; }
+        public decimal? PAR_CC_LVL9SIZE { get; set; }
         public string PAR_CC_LVLSEPAR { get; set; }
         public string PAR_CC_MASK { get; set; }
         public decimal? PAR_CC_NOOFLVLS { get; set; }
@@ -59,13 +59,13 @@ namespace iSherp_Core.Schema_Classes
         public string PAR_FA_DSPDPR_MTHD { get; set; }
         public string PAR_FA_EDIT_MASK { get; set; }
         public string PAR_FA_GL_INTEG { get; set; }
-        public string PAR_FA_NO_OF_RPTLVL { get; set; }
+        public decimal? PAR_FA_NO_OF_RPTLVL { get; set; }
         public string PAR_FA_RPT_LVL1DSC { get; set; }
         public string PAR_FA_RPT_LVL2DSC { get; set; }
         public string PAR_FA_RPT_LVL3DSC { get; set; }
         public string PAR_FA_RPT_LVL4DSC { get; set; }
         public string PAR_FA_RPT_LVL5DSC { get; set; }
-        public string PAR_FA_TX_DEPR_LVL { get; set; }
+        public decimal? PAR_FA_TX_DEPR_LVL { get; set; }
         public string PAR_FA_YEAR_FORMAT { get; set; }
         public string PAR_FINANRPTS { get; set; }
         public string PAR_FLDSTAF_EDTMSK { get; set; }
@@ -84,36 +84,36 @@ namespace iSherp_Core.Schema_Classes
         public string PAR_LINKWITH_ACP { get; set; }
         public string PAR_LINKWITH_ACR { get; set; }
         public string PAR_LOCKINVREC { get; set; }
-        public string PAR_LVL10_SIZE { get; set; }
-        public string PAR_LVL11_SIZE { get; set; }
-        public string PAR_LVL12_SIZE { get; set; }
-        public string PAR_LVL13_SIZE { get; set; }
-        public string PAR_LVL14_SIZE { get; set; }
-        public string PAR_LVL15_SIZE { get; set; }
-        public string PAR_LVL16_SIZE { get; set; }
-        public string PAR_LVL17_SIZE { get; set; }
-        public string PAR_LVL18_SIZE { get; set; }
-        public string PAR_LVL19_SIZE { get; set; }
-        public string PAR_LVL1_SIZE { get; set; }
-        public string PAR_LVL20_SIZE { get; set; }
-        public string PAR_LVL2_SIZE { get; set; }
-        public string PAR_LVL3_SIZE { get; set; }
-        public string PAR_LVL4_SIZE { get; set; }
-        public string PAR_LVL5_SIZE { get; set; }
-        public string PAR_LVL6_SIZE { get; set; }
-        public string PAR_LVL7_SIZE { get; set; }
-        public string PAR_LVL8_SIZE { get; set; }
-        public string PAR_LVL9_SIZE { get; set; }
+        public decimal? PAR_LVL10_SIZE { get; set; }
+        public decimal? PAR_LVL11_SIZE { get; set; }
+        public decimal? PAR_LVL12_SIZE { get; set; }
+        public decimal? PAR_LVL13_SIZE { get; set; }
+        public decimal? PAR_LVL14_SIZE { get; set; }
+        public decimal? PAR_LVL15_SIZE { get; set; }
+        public decimal? PAR_LVL16_SIZE { get; set; }
+        public decimal? PAR_LVL17_SIZE { get; set; }
+        public decimal? PAR_LVL18_SIZE { get; set; }
+        public decimal? PAR_LVL19_SIZE { get; set; }
+        public decimal? PAR_LVL1_SIZE { get; set; }
+        public decimal? PAR_LVL20_SIZE { get; set; }
+        public decimal? PAR_LVL2_SIZE { get; set; }
+        public decimal? PAR_LVL3_SIZE { get; set; }
+        public decimal? PAR_LVL4_SIZE { get; set; }
+        public decimal? PAR_LVL5_SIZE { get; set; }
+        public decimal? PAR_LVL6_SIZE { get; set; }
+        public decimal? PAR_LVL7_SIZE { get; set; }
+        public decimal? PAR_LVL8_SIZE { get; set; }
+        public decimal? PAR_LVL9_SIZE { get; set; }
         public string PAR_MULTI_CURR_TAG { get; set; }
-        public string PAR_NO_OF_DEC { get; set; }
-        public string PAR_NO_OF_DEC_FA { get; set; }
-        public string PAR_NO_OF_DEC_FC { get; set; }
-        public string PAR_NO_OF_DEC_QTY { get; set; }
-        public string PAR_NO_OF_DEC_RATE { get; set; }
-        public string PAR_NO_OF_DEC_RATE_FA { get; set; }
-        public string PAR_NO_OF_LVL { get; set; }
-        public string PAR_NO_OF_REP_CURR { get; set; }
-        public string PAR_NO_OF_USERS { get; set; }
+        public decimal? PAR_NO_OF_DEC { get; set; }
+        public decimal? PAR_NO_OF_DEC_FA { get; set; }
+        public decimal? PAR_NO_OF_DEC_FC { get; set; }
+        public decimal? PAR_NO_OF_DEC_QTY { get; set; }
+        public decimal? PAR_NO_OF_DEC_RATE { get; set; }
+        public decimal? PAR_NO_OF_DEC_RATE_FA { get; set; }
+        public short? PAR_NO_OF_LVL { get; set; }
+        public short? PAR_NO_OF_REP_CURR { get; set; }
+        public decimal? PAR_NO_OF_USERS { get; set; }
         public string PAR_OIL_SECTOR { get; set; }
         public string PAR_PARTY { get; set; }
         public string PAR_PARTYNAME { get; set; }
@@ -123,7 +123,7 @@ namespace iSherp_Core.Schema_Classes
         public string PAR_POSTDT_ACR { get; set; }
         public string PAR_PRD_EDT_MSK_ACR { get; set; }
         public string PAR_PWD { get; set; }
-        public string PAR_PWDMIN_LEN { get; set; }
+        public decimal? PAR_PWDMIN_LEN { get; set; }
         public string PAR_PYBL_SYS_TAG { get; set; }
         public string PAR_QTY_CNV { get; set; }
         public string PAR_QUANTITY { get; set; }
@@ -141,6 +141,7 @@ namespace iSherp_Core.Schema_Classes
         public string PAR_SCM_VNDRBILL { get; set; }
         public string PAR_SHOWGLCOL_PK { get; set; }
         public string PAR_SHOWRESTRICTED { get; set; }
+        public string PAR_SITECODE { get; set; }
         public string PAR_SLTRTRY_NAME { get; set; }
         public string PAR_SM_EDT_MSK_PK { get; set; }
         public string PAR_SUPP_EDT_MSK_PK { get; set; }

@@ -37,15 +37,15 @@ namespace iSherp_Core.Schema_Classes
         public string VT_DATETIME_TAG { get; set; }
         public string VT_DFLT_ACCOUNT { get; set; }
         public string VT_DFLT_NARRATION { get; set; }
-        public string VT_FINALAPP_LVL { get; set; }
+        public decimal? VT_FINALAPP_LVL { get; set; }
         public string VT_FININFO_TAG { get; set; }
-        public string VT_FOOTER_LINE { get; set; }
+        public decimal? VT_FOOTER_LINE { get; set; }
         public string VT_INIT_AT_PER_END { get; set; }
         public string VT_INIT_AT_PER_SYS { get; set; }
         public string VT_ISOTEXT { get; set; }
         public string VT_ISOTEXT_TAG { get; set; }
         public string VT_LOGO_TAG { get; set; }
-        public string VT_LOGO_VERSION { get; set; }
+        public decimal? VT_LOGO_VERSION { get; set; }
         public string VT_MEMO { get; set; }
         public DateTime? VT_MODIFIEDWHEN { get; set; }
         public string VT_PARTY_PRN { get; set; }

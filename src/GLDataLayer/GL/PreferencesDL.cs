@@ -1,0 +1,68 @@
+using System;
+using System.Data;
+using System.Data.Common;
+
+namespace GLDataLayer.GL
+{
+    /// <summary>
+    /// Data access for the preferences (GL_PREFMASTER, GL_PREFDETAIL) of a company and site.
+    /// Each method rethrows what it catches.
+    /// </summary>
+    public class PreferencesDL
+    {
+        public DataSet GetPrefMaster(string companyCode, string siteCode)
+        {
+            try
+            {
+                DbCommand dbCmd = SqlHelper.GetSqlStringCommand("SELECT * FROM GL_PREFMASTER WHERE PF_CO_CODE = @0 AND PF_SITE_CODE = @1 ORDER BY PF_APPCODE, PF_PRGCODE");
+                SqlHelper.AddInParameter(dbCmd, "@0", companyCode);
+                SqlHelper.AddInParameter(dbCmd, "@1", siteCode);
+                DataSet ds = SqlHelper.ExecuteDataset(dbCmd);
+                ds.Tables[0].TableName = "GL_PREFMASTER";
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The properties of a program, or the one property given.
+        /// </summary>
+        public DataSet GetPrefDetail(string companyCode, string siteCode, string prgCode, string propertyCode)
+        {
+            try
+            {
+                DbCommand dbCmd = SqlHelper.GetSqlStringCommand("SELECT * FROM GL_PREFDETAIL WHERE PD_CO_CODE = @0 AND PD_SITE_CODE = @1 AND PD_PRGCODE = @2 AND (@3 IS NULL OR PD_PROPERTYCODE = @3) ORDER BY PD_PROPERTYCODE");
+                SqlHelper.AddInParameter(dbCmd, "@0", companyCode);
+                SqlHelper.AddInParameter(dbCmd, "@1", siteCode);
+                SqlHelper.AddInParameter(dbCmd, "@2", prgCode);
+                SqlHelper.AddInParameter(dbCmd, "@3", propertyCode);
+                return SqlHelper.ExecuteDataset(dbCmd);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public int Save(string companyCode, string siteCode, string prgCode, string propertyCode, string value)
+        {
+            try
+            {
+                DbCommand dbCmd = SqlHelper.GetSqlStringCommand("UPDATE GL_PREFDETAIL SET PD_USERVALUE = @0, PD_MODIFIEDWHEN = NOW() WHERE PD_CO_CODE = @1 AND PD_SITE_CODE = @2 AND PD_PRGCODE = @3 AND PD_PROPERTYCODE = @4");
+                SqlHelper.AddInParameter(dbCmd, "@0", value);
+                SqlHelper.AddInParameter(dbCmd, "@1", companyCode);
+                SqlHelper.AddInParameter(dbCmd, "@2", siteCode);
+                SqlHelper.AddInParameter(dbCmd, "@3", prgCode);
+                SqlHelper.AddInParameter(dbCmd, "@4", propertyCode);
+                return SqlHelper.ExecuteNonQuery(dbCmd);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+    }
+}

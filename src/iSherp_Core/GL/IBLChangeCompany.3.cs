@@ -1,0 +1,12 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL
+{
+    public partial interface IBLChangeCompany
+    {
+        IEnvelope GetAllData();
+        void Edit(IEnvelope envelope);
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL
+{
+    /// <summary>
+    /// Business layer of the chart of accounts: levels and masks, accounts, and copying a branch.
+    /// </summary>
+    public partial interface IBLChartOfAccount
+    {
+        int[] GetCOALevelsWidth();
+        string GetMaskedString(int[] levelWidth);
+        string GetMaskedString(int[] levelWidth, int level);
+        IEnvelope GetDataByCode(string code);
+        IEnvelope GetByCode(string code);
+        IEnvelope GetCostOfCntr();
+        IEnvelope GetCurrate();
+        string GetNewCode(int level, string code);
+        bool ChildExist(string code);
+        bool ChildExistForCopyCOA(string code);
+        bool CheckVoucher(string code);
+        int Insert(IEnvelope envelope);
+        int Edit(IEnvelope envelope);
+        int DeleteByCode(string code);
+        int GetSubLevelsAccounts(string sourceCode, string targetCode, string targetNature, string sourceMask, string targetMask);
+    }
+}

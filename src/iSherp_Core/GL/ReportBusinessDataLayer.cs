@@ -1,0 +1,3 @@
+namespace iSherp_Core.GL.ReportBusinessDataLayer
+{
+}

@@ -1,0 +1,14 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL.Reports.Main_Reports
+{
+    /// <summary>
+    /// Business layer of the cost-centre-wise statement.
+    /// </summary>
+    public partial interface IBLCostCentreWise
+    {
+        IEnvelope GetYear(string currentYear);
+    }
+}

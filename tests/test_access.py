@@ -1,0 +1,272 @@
+"""Access and administration: the script check of Login, sign-out, passwords, the database
+script runner, company and year switches, users, their data-access ranges and preferences."""
+import contextlib
+import hashlib
+import re
+import subprocess
+import time
+
+import pytest
+
+from helpers import Browser, sign_in
+
+LICENCE_PASSWORD = "LICENSE_ENCRYPTION_PASSWORD"
+
+
+def sql(query):
+    """The rows of a query on the program's database, each a list of strings."""
+    out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
+                          "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
+    return [line.split("\t") for line in out.splitlines()]
+
+
+def licence_key():
+    """The key Login computes from the licence rows: the rows written as an ini file, encrypted
+    with AES (key and IV from the password by PBKDF2), as hex."""
+    rows = sql("SELECT NNAME, NKEY FROM ENT_LIC WHERE NNAME <> 'LicKey' ORDER BY NSEQ")
+    text = "".join((n if i == 0 else n + "=" + v) + "\n" for i, (n, v) in enumerate(rows))
+    derived = hashlib.pbkdf2_hmac("sha1", LICENCE_PASSWORD.encode(), b"iSherp_Core.Salt", 1000, 48)
+    out = subprocess.run(["openssl", "enc", "-aes-256-cbc", "-K", derived[:32].hex(), "-iv", derived[32:].hex()],
+                         input=text.encode(), capture_output=True, check=True).stdout
+    return out.hex().upper()
+
+
+@contextlib.contextmanager
+def licensed_with_script_no(number):
+    """A valid licence key and the stored script number set for the block, both put back after;
+    the login page is opened once more at the end so it reads the stored number again."""
+    old = sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0]
+    sql("INSERT INTO ENT_LIC (NSEQ, NNAME, NKEY) VALUES (99, 'LicKey', '%s')" % licence_key())
+    sql("UPDATE GI_SCRIPTNO SET SCR_NO = %d" % number)
+    try:
+        yield
+    finally:
+        sql("UPDATE GI_SCRIPTNO SET SCR_NO = %s" % old)
+        Browser().get("Login.aspx")
+        sql("DELETE FROM ENT_LIC WHERE NNAME = 'LicKey'")
+
+
+@pytest.fixture(scope="module")
+def admin():
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    return browser
+
+
+# 1. Log in: the script check and sign-out
+
+def test_script_check_hides_sign_in_and_leads_to_database_update():
+    with licensed_with_script_no(14):
+        browser = Browser()
+        page = browser.get("Login.aspx")
+        assert "xpireypopup" not in page.text
+        assert "Script(s) are not up to date" in page.text
+        assert "btnSignIn" not in page.text
+        page = browser.post(page, target=page.postback_target("btncreate"))
+        assert page.url.endswith("/DBExecute.aspx"), page.url
+        assert re.search(r'id="[^"]*lblLastScriptNo"[^>]*>14<', page.text)
+
+        # 4. Upgrade runs script 15 (a column the schema already has) and shows what the runner reports
+        page = browser.post(page, target=page.postback_target("UpgradeDB"))
+        assert re.search(r'id="[^"]*lblSuccessUpto"[^>]*>14<', page.text)
+        assert re.search(r'id="[^"]*lblErrorScriptNo"[^>]*>15<', page.text)
+        assert "Duplicate column name 'CA_ACC_CODE_MASK'" in page.text
+        assert sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0] == "14"
+
+        # Skip: the stored number is past the target, so the runner reports the maximum
+        page = browser.post(page, values={page.name_of("lnkbtnSkip") + ".x": "1", page.name_of("lnkbtnSkip") + ".y": "1"})
+        assert "Executed script is equal to max script" in page.text
+
+
+def test_script_check_passes_when_up_to_date():
+    with licensed_with_script_no(0):
+        page = Browser().get("Login.aspx")
+        assert "Script(s) are not up to date" not in page.text
+        assert "btnSignIn" in page.text
+
+
+def test_sign_out_ends_the_session():
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx")
+    page = browser.post(page, target=page.postback_target("lnkSignOut"))
+    assert page.url.endswith("/Login.aspx"), page.url
+    assert browser.get("ISHerp_GL.aspx").url.endswith("/Login.aspx")
+
+
+def message(page):
+    """The text of the page's lblMessage."""
+    m = re.search(r'<span id="[^"]*lblMessage"[^>]*>(.*?)</span>', page.text, re.S)
+    return m.group(1).strip() if m else ""
+
+
+def field(page, control_id):
+    return page.form_values()[page.name_of(control_id)]
+
+
+# 2. Forgotten password
+
+def test_forgot_password_for_known_and_unknown_user():
+    browser = Browser()
+    page = browser.post(browser.get("Login.aspx"), target=browser.get("Login.aspx").postback_target("linkbtn_forgotPass"))
+    assert page.url.endswith("/ForgotPassword.aspx"), page.url
+    done = browser.post(page, {page.name_of("txtLogin"): "admin"}, button=page.name_of("btnClick"))
+    assert "Passowrd reset and sent to provided email address." in message(done)
+    refused = browser.post(page, {page.name_of("txtLogin"): "nobody%d" % time.time()}, button=page.name_of("btnClick"))
+    assert "An erro occured while processing.." in message(refused)
+
+
+# 3. Change password
+
+def test_change_password_shows_the_service_answer():
+    browser = Browser()
+    login = browser.get("Login.aspx")
+    page = browser.post(login, target=login.postback_target("linkbtn_changePass"))
+    assert page.url.endswith("/ChangePassword.aspx"), page.url
+
+    def change(old, new):
+        return message(browser.post(page, {page.name_of("txtLogin"): "admin", page.name_of("txtOldPassword"): old,
+                                           page.name_of("txtNewPassword"): new}, button=page.name_of("btnChange")))
+
+    assert change("wrong", "x") == "Old password is incorrect."
+    assert change("admin123", "") == "New password is empty."
+    # the shared sign-in service keeps admin's password: it is changed to itself
+    assert change("admin123", "admin123") == "Password changed successfully."
+
+
+# 5. Switch current company
+
+def test_switch_company(admin):
+    code = "C%03d" % (int(time.time()) % 1000)
+    sql("INSERT INTO GL_COINFO (CI_CODE, CI_NAME, CI_INACTIVE) VALUES ('%s', 'Test Company %s', '1'), ('%s', 'Closed Company %s', '0')"
+        % (code, code, code + "X", code))
+    url = "GL/_Change.aspx?MnuCode=010204"
+    try:
+        page = admin.get(url)
+        assert "Test Company " + code in page.text
+        colist = page.name_of("colist")
+        save = page.name_of("Top_Save")
+
+        refused = admin.post(page, {colist: code + "X"}, button=save)
+        assert "User can not select inactive company" in message(refused)
+        assert sql("SELECT USR_CRNT_CO_CODE FROM GI_USERS WHERE USR_ID = 'admin'")[0][0] == "0001"
+
+        page = admin.post(page, {colist: code}, button=save)
+        assert sql("SELECT USR_CRNT_CO_CODE FROM GI_USERS WHERE USR_ID = 'admin'")[0][0] == code
+        assert "Create Periods" in page.text
+        page = admin.post(page, button=page.name_of("changeYear"))
+        assert "Changes Saved Successfully" in message(page)
+        assert sql("SELECT COUNT(*) FROM GL_CALENDAR WHERE CL_CO_CODE = '%s'" % code)[0][0] == "12"
+        page = admin.post(page, button=page.name_of("CustomButton1"))
+        assert "window.parent.location.href = '../ISHerp_GL.aspx';" in page.text
+
+        page = admin.post(admin.get(url), {colist: "0001"}, button=save)
+        assert "Changes Saved Successfully" in message(page)
+    finally:
+        sql("UPDATE GI_USERS SET USR_CRNT_CO_CODE = '0001' WHERE USR_ID = 'admin'")
+        sql("DELETE FROM GL_CALENDAR WHERE CL_CO_CODE = '%s'" % code)
+        sql("DELETE FROM GL_COINFO WHERE CI_CODE IN ('%s', '%sX')" % (code, code))
+    assert sql("SELECT USR_CRNT_CO_CODE FROM GI_USERS WHERE USR_ID = 'admin'")[0][0] == "0001"
+
+
+# 6. Switch current year and period (and the variant screen)
+
+@pytest.mark.parametrize("url, module", [("GL/ChangeYear.aspx?app=GL&MnuCode=010205", "ISHerp_GL.aspx"),
+                                         ("GL/IChangePeriod.aspx?app=AP&MnuCode=010206", "ISHerp_AP.aspx")])
+def test_switch_year_and_period(admin, url, module):
+    try:
+        page = admin.get(url)
+        assert field(page, "ddlChangeyr") == "2026"
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        page = admin.post(page, {page.name_of("ddlChangepr"): "september"}, button=page.name_of("Top_Save"))
+        assert "Saved Successfully" in message(page)
+        assert sql("SELECT USR_CRNT_YEAR, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'")[0] == ["2026", "3"]
+        assert field(page, "txtCurrPer") == "September"
+        page = admin.post(page, button=page.name_of("btn_oky"))
+        assert "window.parent.location.href = '../%s';" % module in page.text
+        assert "SEPTEMBER" in admin.get(url).text.upper()
+    finally:
+        page = admin.get(url)
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        admin.post(page, {page.name_of("ddlChangepr"): "july"}, button=page.name_of("Top_Save"))
+        sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
+# 9. Preferences
+
+def test_preferences_tree_and_save(admin):
+    tree = "ctl00$ContentPlaceHolder1$RadTreeView2"
+    page = admin.get("GL/IPreference.aspx?MnuCode=010203")
+    assert "Voucher Entry" in page.text and "Reports" in page.text
+    # Reports is the first root: expand it, pick its footer text and save a new text
+    page = admin.post(page, {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Expand|0"})
+    assert "Report footer text" in page.text
+    page = admin.post(page, {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Click|0:0"})
+    page = admin.post(page, button=page.name_of("Top_Edit"))
+    footer = "Footer %d" % time.time()
+    page = admin.post(page, {page.name_of("txt"): footer}, button=page.name_of("Top_Save"))
+    assert "Preference - Updated" in message(page)
+    assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PROPERTYCODE = 'FOOTER'")[0][0] == footer
+
+    # a check preference is stored as 1 or 0
+    page = admin.post(page, {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Click|0:1"})
+    page = admin.post(page, button=page.name_of("Top_Edit"))
+    page = admin.post(page, {page.name_of("chk"): ""}, button=page.name_of("Top_Save"))
+    assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PROPERTYCODE = 'SHOWZERO'")[0][0] == "0"
+    page = admin.post(page, button=page.name_of("Top_Edit"))
+    page = admin.post(page, {page.name_of("chk"): "on"}, button=page.name_of("Top_Save"))
+    assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PROPERTYCODE = 'SHOWZERO'")[0][0] == "1"
+
+
+def test_preferences_save_without_selection(admin):
+    page = admin.get("GL/IPreference.aspx?MnuCode=010203")
+    page = admin.post(page, button=page.name_of("Top_Edit"))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert "No Preference Selected" in message(page)
+
+
+# 7. Users
+
+def listed(page):
+    """The user ids in the rows of the user grid."""
+    part = page.text.split('id="ctl00_ContentPlaceHolder1_GiUser"', 1)[1].split("RadTabStrip1", 1)[0]
+    return re.findall(r"<td>(U\d{7})</td>", part)
+
+
+def test_user_setup_find_page_edit_and_checks(admin):
+    stamp = "U%05d" % (int(time.time()) % 100000)
+    ids = ["%s%02d" % (stamp, i) for i in range(12)]
+    sql("INSERT INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_CRNT_YEAR, USR_CRNT_PER, USR_ACTIVE_TAG, USR_GRP, "
+        "USR_ALLOW_RECON_TAG, USR_LANGUAGE) VALUES " +
+        ", ".join("('%s', 'Clerk %s', '0001', '0001', '2026', 1, '1', '02', 0, 0)" % (u, u) for u in ids))
+    grid = "ctl00$ContentPlaceHolder1$GiUser"
+    try:
+        page = admin.get("GL/UserSetup.aspx?MnuCode=010201")
+        # find: the id filter keeps the new users only, ten to a page
+        page = admin.post(page, {page.name_of("FilterTextBox_USR_ID"): stamp}, button=page.name_of("Filter_USR_ID"))
+        assert listed(page) == ids[:10]
+        page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "Page:1"})
+        assert listed(page) == ids[10:]
+
+        # edit the first user of the page: email, group, reconciliation right, one allowed period
+        page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        assert field(page, "titlename") == "Clerk " + ids[10]
+        july = page.name_of("r0$CheckBox1")
+        page = admin.post(page, {page.name_of("titleEmail"): "clerk@example.com", page.name_of("ddUserGrp"): "03",
+                                 page.name_of("ddBankRecon"): "1", july: "on"}, button=page.name_of("Top_Save"))
+        assert "Record Updated Successfully" in message(page)
+        assert sql("SELECT USR_EMAIL, USR_GRP, USR_ALLOW_RECON_TAG FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == ["clerk@example.com", "03", "1"]
+        closed = [r[0] for r in sql("SELECT CONCAT(CL_YEAR, '/', CL_PER) FROM SI_ALLOW_PERIOD_USER WHERE USR_ID = '%s'" % ids[10])]
+        assert "2026/1" not in closed and "2026/2" in closed
+
+        # the user group is required
+        page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:1"})
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        page = admin.post(page, {page.name_of("ddUserGrp"): "0", page.name_of("ddBankRecon"): "1"}, button=page.name_of("Top_Save"))
+        assert "User Group Entry is missing" in message(page)
+        assert sql("SELECT USR_GRP FROM GI_USERS WHERE USR_ID = '%s'" % ids[11])[0][0] == "02"
+    finally:
+        sql("DELETE FROM SI_ALLOW_PERIOD_USER WHERE USR_ID LIKE '%s%%'" % stamp)
+        sql("DELETE FROM GI_USERS WHERE USR_ID LIKE '%s%%'" % stamp)

@@ -1,0 +1,258 @@
+"""Payables setup: units of measure, customer/supplier natures and supplier types, each
+maintained from its AP menu screen."""
+import re
+import subprocess
+import time
+import urllib.parse
+
+import pytest
+
+from helpers import Browser, sign_in
+
+RUN = str(int(time.time()))[-5:]
+
+
+def sql(query):
+    """The rows of a query on the program's database, each a list of strings."""
+    out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
+                          "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
+    return [line.split("\t") for line in out.splitlines()]
+
+
+@pytest.fixture(scope="module")
+def admin():
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    return browser
+
+
+def click(browser, page, button, values=None):
+    """Posts the page back with a toolbar (or other) submit button whose ID ends in button."""
+    name = page.name_of(button)
+    return browser.post(page, dict((page.name_of(k), v) for k, v in (values or {}).items()), button=name)
+
+
+def post_without(browser, page, button, unticked, values=None):
+    """Posts the page back with button, leaving the check box unticked out of the form."""
+    form = page.form_values()
+    form.pop(page.name_of(unticked), None)
+    form.update(dict((page.name_of(k), v) for k, v in (values or {}).items()))
+    form[page.name_of(button)] = button
+    return browser.open(page.url, urllib.parse.urlencode(form).encode(),
+                        {"Content-Type": "application/x-www-form-urlencoded"})
+
+
+def delete(browser, page, values=None):
+    """Delete on the toolbar, then Yes on its confirmation."""
+    page = click(browser, page, "Top_Delete", values)
+    return click(browser, page, "Top_Delete_Yes")
+
+
+def print_report(browser, page):
+    """Print: the screen keeps the report under a key and opens the report viewer on it."""
+    page = click(browser, page, "btnPdf")
+    key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
+    return browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
+
+
+def text(page):
+    return re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", re.sub(r"<script.*?</script>", "", page.text, flags=re.S)))
+
+
+# 102. Units of measure
+
+def test_units_of_measure_add_edit_delete(admin):
+    url = "AP/MeasurmentUnits.aspx?MnuCode=020108"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in (("K" + RUN, "Kilogram"), ("M" + RUN, "Metre")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc})
+        assert "Record Inserted Successfully" in page.text
+        assert sql("SELECT MU_DESC FROM PKG_MEASUNIT WHERE MU_CODE = '%s'" % code) == [[desc]]
+    # A duplicate code and an empty description are refused with the page's messages.
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"txtCode": "K" + RUN, "txtDescrip": "Again"})
+    assert "Please Select different code." in page.text
+    page = click(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
+    assert "You have not specified Description" in page.text
+    assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'E%s'" % RUN) == [["0"]]
+    report = print_report(admin, admin.get(url))
+    assert "Metre" in report.text and "M" + RUN in report.text
+    # Edit the description of the first unit, then delete it.
+    page = admin.get(url)
+    grid = page.name_of("MeasurmentUnit")
+    page = admin.post(page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN},
+                      button=page.name_of("Filter_MU_CODE"))
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = click(admin, page, "Top_Save", {"txtCode": "K" + RUN, "txtDescrip": "Kilo"})
+    assert "Record Updated Successfully" in page.text
+    assert sql("SELECT MU_DESC FROM PKG_MEASUNIT WHERE MU_CODE = 'K%s'" % RUN) == [["Kilo"]]
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'K%s'" % RUN) == [["0"]]
+
+
+# 97. Customer/supplier natures
+
+def test_customer_supplier_nature_add_edit_and_delete_rules(admin):
+    url = "AP/CustomerSupplierNature.aspx?MnuCode=020103"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in (("L" + RUN, "Local"), ("F" + RUN, "Foreign")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "CBActive": "on"})
+        assert "Record Inserted Successfully" in page.text
+    assert sql("SELECT CSN_CODE, CSN_DESC, CSN_ACTIVE FROM AP_CUSTSUP_NATURE WHERE CSN_CODE IN ('L%s', 'F%s') ORDER BY CSN_CODE" % (RUN, RUN)) == \
+        [["F" + RUN, "Foreign", "1"], ["L" + RUN, "Local", "1"]]
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"txtCode": "", "txtDescrip": "No code"})
+    assert "You have not specified DR/Cr note code" in page.text
+    report = print_report(admin, admin.get(url))
+    assert "Foreign" in report.text and "F" + RUN in report.text
+    # Edit: untick active and change the description.
+    page = admin.get(url)
+    grid = page.name_of("CustomerSupplier")
+    page = admin.post(page, {page.name_of("FilterTextBox_CSN_CODE"): "L" + RUN}, button=page.name_of("Filter_CSN_CODE"))
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = post_without(admin, page, "Top_Save", "CBActive", {"txtDescrip": "Local trade"})
+    assert "Record Updated Successfully" in page.text
+    assert sql("SELECT CSN_DESC, CSN_ACTIVE FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["Local trade", "0"]]
+    # A nature a supplier has is not deleted; a free one is.
+    sql("INSERT INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CST_NATURE) "
+        "SELECT USR_CRNT_CO_CODE, '2', 'N%s', 'Nature user', 'L%s' FROM GI_USERS WHERE USR_ID = 'admin'" % (RUN, RUN))
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record Deleted Successfully" not in page.text
+    assert sql("SELECT COUNT(*) FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["1"]]
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = 'N%s'" % RUN)
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["0"]]
+
+
+# 96. Supplier types
+
+def test_supplier_types_add_edit_delete(admin):
+    url = "AP/PL_Supp_TYp.aspx?app=AP&MnuCode=020111"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in (("A" + RUN, "Agents"), ("B" + RUN, "Brokers")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"Txt_Code": code, "Txt_description": desc})
+        assert "Supplier Type Added Successfully" in page.text
+    assert sql("SELECT SP_TYPE_CODE, SP_TYPEDESC, SP_ACTIVE FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE IN ('A%s', 'B%s') ORDER BY 1" % (RUN, RUN)) == \
+        [["A" + RUN, "Agents", "1"], ["B" + RUN, "Brokers", "1"]]
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"Txt_Code": "A" + RUN, "Txt_description": "Twice"})
+    assert "Please Select different code." in page.text
+    assert sql("SELECT SP_TYPEDESC FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["Agents"]]
+    report = print_report(admin, admin.get(url))
+    assert "Brokers" in report.text and "B" + RUN in report.text
+    # Edit the description, then delete: refused while a supplier has the type.
+    page = admin.get(url)
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "Top_Save", {"Txt_Code": "A" + RUN, "Txt_description": "Sales agents", "Act_tag": "on"})
+    assert sql("SELECT SP_TYPEDESC FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["Sales agents"]]
+    sql("INSERT INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CS_CSTTYPE_CODE) "
+        "SELECT USR_CRNT_CO_CODE, '2', 'T%s', 'Type user', 'A%s' FROM GI_USERS WHERE USR_ID = 'admin'" % (RUN, RUN))
+    page = delete(admin, page, {"Txt_Code": "A" + RUN})
+    assert "It can not be deleted" in page.text
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = 'T%s'" % RUN)
+    page = delete(admin, page, {"Txt_Code": "A" + RUN})
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["0"]]
+
+
+# 95. Suppliers and customers (codes masked 99-99-99-999: four levels)
+
+def save_supplier(browser, page, code, title, detail=True, app="AP"):
+    values = {page.name_of("CST_CODE"): code, page.name_of("CST_TITLE"): title, page.name_of("CST_ACTIVE"): "on",
+              page.name_of("GrpDtl"): "details" if detail else "group"}
+    return browser.post(page, values, button=page.name_of("Top_Save"))
+
+
+def pick_row(browser, page, grid, code, level, cst_type):
+    """What a click on the row does: the script keeps its code, level and type."""
+    return {page.name_of("AccountCodeValue"): code, page.name_of("level"): level, page.name_of("typeValue"): cst_type}
+
+
+def test_suppliers_and_customers(admin):
+    url = "AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"
+    group, first = "7701" + RUN[-2:], "7701" + RUN[-2:] + "001"
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE LIKE '%s%%'" % group)
+    page = admin.get(url)
+    page = save_supplier(admin, click(admin, page, "Top_New"), group, "Traders group", detail=False)
+    assert "Activity has been performed Successfully" in page.text
+    page = save_supplier(admin, click(admin, page, "Top_New"), first, "Alpha Traders")
+    assert "Activity has been performed Successfully" in page.text
+    assert sql("SELECT CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_TYPE, CST_GRPDTL FROM AP_CUSTSUPPLIER WHERE CST_CODE LIKE '%s%%' ORDER BY CST_CODE" % group) == \
+        [[group[:2] + "-" + group[2:4] + "-" + group[4:], "Traders group", "3.0000", "2", "1"],
+         [first[:2] + "-" + first[2:4] + "-" + first[4:6] + "-" + first[6:], "Alpha Traders", "4.0000", "2", "2"]]
+    # The title is required and a code is taken once.
+    page = save_supplier(admin, click(admin, page, "Top_New"), group + "002", "")
+    assert "Tittle Missing" in page.text
+    page = save_supplier(admin, page, first, "Again")
+    assert "Code already exist" in page.text
+    # Generate Next on the first supplier gives the following code; save it under a title.
+    page = admin.get(url)
+    page = admin.post(page, pick_row(admin, page, "RadGrid1", first, "4", "2"), button=page.name_of("btn_gennext"))
+    assert 'value="%s-%s-%s-002"' % (group[:2], group[2:4], group[4:]) in page.text
+    page = admin.post(page, {page.name_of("CST_TITLE"): "Beta Traders", page.name_of("GrpDtl"): "details"}, button=page.name_of("Top_Save"))
+    assert sql("SELECT CST_TITLE, CST_LEVEL FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s002'" % group) == [["Beta Traders", "4.0000"]]
+    # Edit the title of a supplier picked in the grid.
+    page = admin.get(url)
+    page = admin.post(page, {page.name_of("FilterTextBox_CST_CODE"): first}, button=page.name_of("Filter_CST_CODE"))
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("RadGrid1"), "__EVENTARGUMENT": "RowClick:0", page.name_of("RadGrid1"): "0"})
+    page = click(admin, page, "Top_Edit")
+    page = admin.post(page, {page.name_of("CST_TITLE"): "Alpha Traders Ltd"}, button=page.name_of("Top_Save"))
+    assert "Activity has been performed Successfully" in page.text
+    assert sql("SELECT CST_TITLE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % first) == [["Alpha Traders Ltd"]]
+    # A group with suppliers under it is not deleted; a supplier is.
+    page = admin.post(page, pick_row(admin, page, "RadGrid1", group, "3", "2"), button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "can not be deleted" in page.text
+    page = admin.post(page, pick_row(admin, page, "RadGrid1", first, "4", "2"), button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Activity has been performed Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % first) == [["0"]]
+    # From the AR menu the same screen keeps customers.
+    page = admin.get("AP/Supplier_Setup.aspx?app=AR&MnuCode=020102")
+    page = save_supplier(admin, click(admin, page, "Top_New"), first, "Gamma Stores")
+    assert "Activity has been performed Successfully" in page.text
+    assert sql("SELECT CST_TYPE, CST_TITLE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % first) == [["1", "Gamma Stores"]]
+
+
+# 98. AP cash and bank accounts
+
+def test_cash_bank_accounts(admin):
+    url = "AP/CashBank.aspx?MnuCode=020104"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, title, kind in (("C" + RUN, "Petty cash", "1"), ("B" + RUN, "Current account", "2")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"txt_Code": code, "txtTitle": title, "bnk_name": "First Bank",
+                                               "TextBox1": "91-01", "bnk_type": kind, "Actv": "on"})
+        assert "Cash Bank Added Successfully" in page.text
+    assert sql("SELECT BNK_CODE, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE FROM AP_BANK WHERE BNK_CODE IN ('C%s', 'B%s') ORDER BY 1" % (RUN, RUN)) == \
+        [["B" + RUN, "Current account", "91-01", "2", "1"], ["C" + RUN, "Petty cash", "91-01", "1", "1"]]
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"txt_Code": "D" + RUN, "txtTitle": ""})
+    assert "You have not specified title" in page.text
+    page = click(admin, page, "Top_Save", {"txt_Code": "C" + RUN, "txtTitle": "Twice"})
+    assert "This Code is already define" in page.text
+    # Edit the account picked in the grid (its row click keeps the code), then delete it.
+    page = admin.get(url)
+    page = click(admin, page, "Top_Edit", {"cshbnk_code": "B" + RUN})
+    assert 'value="Current account"' in page.text
+    page = click(admin, page, "Top_Save", {"txtTitle": "Main current account"})
+    assert "Cash Bank Updated Successfully" in page.text
+    assert sql("SELECT BNK_TITLE FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["Main current account"]]
+    report = print_report(admin, admin.get(url))
+    assert "Main current account" in report.text and "Petty cash" in report.text
+    page = delete(admin, admin.get(url), {"txt_Code": "B" + RUN})
+    assert "Cash Bank Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["0"]]
