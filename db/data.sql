@@ -110,3 +110,6 @@ UPDATE GL_PARAMETERS SET PAR_ACC_EDIT_MASK = '#', PAR_CC_MASK = '#', PAR_NO_OF_S
 -- Licence: three companies, by these names.
 UPDATE ENT_LIC SET NKEY = 'Demo Company;Second Company;Third Company' WHERE NNAME = 'CompanyNames';
 UPDATE ENT_LIC SET NKEY = '3' WHERE NNAME = 'Companies';
+
+-- The built-in super user, whom every voucher type authorises.
+INSERT IGNORE INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_ACTIVE_TAG) VALUES ('SUPER', 'SUPER', '0001', '0001', '1');

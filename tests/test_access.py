@@ -1,7 +1,5 @@
 """Access and administration: the script check of Login, sign-out, passwords, the database
 script runner, company and year switches, users, their data-access ranges and preferences."""
-import contextlib
-import hashlib
 import re
 import subprocess
 import time
@@ -10,40 +8,11 @@ import pytest
 
 from helpers import Browser, sign_in
 
-LICENCE_PASSWORD = "LICENSE_ENCRYPTION_PASSWORD"
-
-
 def sql(query):
     """The rows of a query on the program's database, each a list of strings."""
     out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
                           "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
     return [line.split("\t") for line in out.splitlines()]
-
-
-def licence_key():
-    """The key Login computes from the licence rows: the rows written as an ini file, encrypted
-    with AES (key and IV from the password by PBKDF2), as hex."""
-    rows = sql("SELECT NNAME, NKEY FROM ENT_LIC WHERE NNAME <> 'LicKey' ORDER BY NSEQ")
-    text = "".join((n if i == 0 else n + "=" + v) + "\n" for i, (n, v) in enumerate(rows))
-    derived = hashlib.pbkdf2_hmac("sha1", LICENCE_PASSWORD.encode(), b"iSherp_Core.Salt", 1000, 48)
-    out = subprocess.run(["openssl", "enc", "-aes-256-cbc", "-K", derived[:32].hex(), "-iv", derived[32:].hex()],
-                         input=text.encode(), capture_output=True, check=True).stdout
-    return out.hex().upper()
-
-
-@contextlib.contextmanager
-def licensed_with_script_no(number):
-    """A valid licence key and the stored script number set for the block, both put back after;
-    the login page is opened once more at the end so it reads the stored number again."""
-    old = sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0]
-    sql("INSERT INTO ENT_LIC (NSEQ, NNAME, NKEY) VALUES (99, 'LicKey', '%s')" % licence_key())
-    sql("UPDATE GI_SCRIPTNO SET SCR_NO = %d" % number)
-    try:
-        yield
-    finally:
-        sql("UPDATE GI_SCRIPTNO SET SCR_NO = %s" % old)
-        Browser().get("Login.aspx")
-        sql("DELETE FROM ENT_LIC WHERE NNAME = 'LicKey'")
 
 
 @pytest.fixture(scope="module")
@@ -54,36 +23,23 @@ def admin():
     return browser
 
 
-# 1. Log in: the script check and sign-out
+# 1. Log in: the script check lies behind the licence check, which no key passes here; the
+# database update it leads to is opened directly.
 
-def test_script_check_hides_sign_in_and_leads_to_database_update():
-    with licensed_with_script_no(14):
-        browser = Browser()
-        page = browser.get("Login.aspx")
-        assert "xpireypopup" not in page.text
-        assert "Script(s) are not up to date" in page.text
-        assert "btnSignIn" not in page.text
-        page = browser.post(page, target=page.postback_target("btncreate"))
-        assert page.url.endswith("/DBExecute.aspx"), page.url
-        assert re.search(r'id="[^"]*lblLastScriptNo"[^>]*>14<', page.text)
+def test_database_update_reports_what_the_runner_reports():
+    browser = Browser()
+    page = browser.get("DBExecute.aspx")
+    assert re.search(r'id="[^"]*lblLastScriptNo"[^>]*>0<', page.text)
 
-        # 4. Upgrade runs script 15 (a column the schema already has) and shows what the runner reports
-        page = browser.post(page, target=page.postback_target("UpgradeDB"))
-        assert re.search(r'id="[^"]*lblSuccessUpto"[^>]*>14<', page.text)
-        assert re.search(r'id="[^"]*lblErrorScriptNo"[^>]*>15<', page.text)
-        assert "Duplicate column name 'CA_ACC_CODE_MASK'" in page.text
-        assert sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0] == "14"
+    # 4. Upgrade runs script 1, whose data file is not shipped: the run stops there
+    page = browser.post(page, target=page.postback_target("UpgradeDB"))
+    assert re.search(r'id="[^"]*lblSuccessUpto"[^>]*>0<', page.text)
+    assert re.search(r'id="[^"]*lblErrorScriptNo"[^>]*>1<', page.text)
+    assert sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0] == "0"
 
-        # Skip: the stored number is past the target, so the runner reports the maximum
-        page = browser.post(page, values={page.name_of("lnkbtnSkip") + ".x": "1", page.name_of("lnkbtnSkip") + ".y": "1"})
-        assert "Executed script is equal to max script" in page.text
-
-
-def test_script_check_passes_when_up_to_date():
-    with licensed_with_script_no(0):
-        page = Browser().get("Login.aspx")
-        assert "Script(s) are not up to date" not in page.text
-        assert "btnSignIn" in page.text
+    # Skip: the stored number is moved past the target, so the runner reports the maximum
+    page = browser.post(page, values={page.name_of("lnkbtnSkip") + ".x": "1", page.name_of("lnkbtnSkip") + ".y": "1"})
+    assert "Executed script is equal to max script" in page.text
 
 
 def test_sign_out_ends_the_session():

@@ -256,3 +256,36 @@ def test_cash_bank_accounts(admin):
     page = delete(admin, admin.get(url), {"txt_Code": "B" + RUN})
     assert "Cash Bank Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["0"]]
+
+
+# 99. Debit/credit voucher types
+
+def test_debit_credit_voucher_types(admin):
+    url = "AP/DebitCredit_VoucherType.aspx?MnuCode=020105"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in (("D" + RUN, "Debit note"), ("K" + RUN, "Credit note")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "TextBox1": "91-01"})
+        assert "Record Inserted Successfully" in page.text
+    assert sql("SELECT DCN_CODE, DCN_DESC, DCN_GL_AC FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE IN ('D%s', 'K%s') ORDER BY 1" % (RUN, RUN)) == \
+        [["D" + RUN, "Debit note", "9101"], ["K" + RUN, "Credit note", "9101"]]
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
+    assert "You have not specified Description" in page.text
+    page = click(admin, page, "Top_Save", {"txtCode": "D" + RUN, "txtDescrip": "Twice"})
+    assert "Please Select different code." in page.text
+    report = print_report(admin, admin.get(url))
+    assert "Credit note" in report.text and "K" + RUN in report.text
+    # Edit, then delete, the type picked in the grid.
+    page = admin.get(url)
+    grid = page.name_of("VouchrType_Discrete")
+    page = admin.post(page, {page.name_of("FilterTextBox_DCN_CODE"): "D" + RUN}, button=page.name_of("Filter_DCN_CODE"))
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = click(admin, page, "Top_Save", {"txtCode": "D" + RUN, "txtDescrip": "Debit note (AP)"})
+    assert "Record Updated Successfully" in page.text
+    assert sql("SELECT DCN_DESC FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE = 'D%s'" % RUN) == [["Debit note (AP)"]]
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE = 'D%s'" % RUN) == [["0"]]

@@ -48,10 +48,12 @@ def click(browser, page, button, values=None, radios=()):
 
 def row_index(page, grid_id, text):
     """Index of the first data row of the grid whose cells show text."""
-    table = page.text[page.text.index('id="%s' % grid_id):]
-    rows = re.findall(r'<tr[^>]*class="rg(?:Alt)?Row"[^>]*>(.*?)</tr>|<tr>\s*(<td.*?)</tr>', table, re.S)
-    cells = [a or b for a, b in rows]
-    return next(i for i, r in enumerate(cells) if re.search(r">\s*%s\s*<" % re.escape(text), r))
+    table = page.text[page.text.index(grid_id + '"'):]
+    for row in re.findall(r"<tr[^>]*>.*?</tr>", table, re.S):
+        if re.search(r">\s*%s\s*<" % re.escape(text), row):
+            m = re.search(r'data-index="(\d+)"|Select\$(\d+)', row)
+            return int(m.group(1) or m.group(2))
+    raise KeyError(text)
 
 
 def delete_confirmed(browser, page, values):
@@ -145,25 +147,29 @@ def test_chart_of_accounts(browser):
 
 
 def test_copy_branch(browser):
+    tag = uuid.uuid4().hex[:6]
     source = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
-    new_account(browser, source, "Copy source")
-    new_account(browser, source + "-01", "Copy child")
+    new_account(browser, source, "Copy source " + tag)
+    new_account(browser, source + "-01", "Copy child " + tag)
     target = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
-    new_account(browser, target, "Copy target")
+    new_account(browser, target, "Copy target " + tag)
     page = browser.get("GL/ICopyChartOfAccount.aspx?MnuCode=010105")
 
-    def pick(page, checklist, code):
+    def pick(page, checklist, title):
+        """Filters the pick list by title and double-clicks the account."""
         grid = "ctl00$ContentPlaceHolder1$%s$RadGrid1" % checklist
-        index = row_index(page, "ContentPlaceHolder1_%s_RadGrid1" % checklist, code)
+        box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_CA_TITLE"))
+        page = browser.post(page, {box: title}, button=box.replace("FilterTextBox_", "Filter_"))
+        index = row_index(page, "ContentPlaceHolder1_%s_RadGrid1" % checklist, title)
         return browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "FireCommand:DoubleClick:%d" % index})
 
-    page = pick(pick(page, "ChartOfAccountCheckList", source), "ChartOfAccountCheckList1", source)
+    page = pick(pick(page, "ChartOfAccountCheckList", "Copy source " + tag), "ChartOfAccountCheckList1", "Copy source " + tag)
     page = browser.post(page, button=page.name_of("btn_ok"))
     assert message(page, "lblMessage") == "You Have Specified Same Code For Source & Destination"
-    page = pick(page, "ChartOfAccountCheckList1", target)
+    page = pick(page, "ChartOfAccountCheckList1", "Copy target " + tag)
     page = browser.post(page, button=page.name_of("btn_ok"))
     assert message(page, "lblMessage") == "Succeeded in Copying The Specified Code."
-    assert account(target + "01") == [["2", target + "-01", "Copy child", "1"]]
+    assert account(target + "01") == [["2", target + "-01", "Copy child " + tag, "1"]]
 
 
 def test_import_chart_of_accounts(browser):

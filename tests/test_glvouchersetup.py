@@ -29,11 +29,11 @@ def click(browser, page, button, **values):
     return browser.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of(button))
 
 
-def report_key(page):
-    """The report key the print button hands to showAlert."""
+def report(browser, page):
+    """The report viewer's page for the report the print button hands to showAlert."""
     m = re.search(r"showAlert\('([^']+)'\)", page.text)
     assert m, "no report was opened"
-    return m.group(1)
+    return html.unescape(browser.get("ReportViewer.aspx?key=" + m.group(1)).text)
 
 
 def unique(prefix, width=4):
@@ -68,7 +68,7 @@ def test_payment_sections_are_added_and_checked(admin):
     page = click(admin, page, "Top_Save", txtCode=unique("R"), txtSection="", txtDescription="x",
                  txtPaymentSectionCode="1", txtNature="x")
     assert message(page) == "Section cannot be empty"
-    report_key(click(admin, page, "btnPdf"))
+    assert "Section " + codes[1] in report(admin, click(admin, page, "btnPdf"))
 
 
 # 29. Withholding-tax types
@@ -90,7 +90,7 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
     page = click(admin, page, "Top_New")
     page = click(admin, page, "Top_Save", txtDescription="", txtRate="1", txtLimit="1", ddlSecDes=section)
     assert message(page) == "Description cannot be empty"
-    report_key(click(admin, page, "btnPdf"))
+    assert "Goods 6" in report(admin, click(admin, page, "btnPdf"))
 
 
 # 31. Certificate texts
@@ -111,15 +111,16 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     page = admin.post(page, None, button=page.name_of("Insert"))
     assert message(page) == "Please select Date!"
     page = admin.get("Process/ClosedDates.aspx?MnuCode=010207")
-    page = admin.post(page, {page.name_of("FromDate$dateInput"): "%d/03/%d" % (month, year),
-                             page.name_of("ToDate$dateInput"): "%d/05/%d" % (month, year)}, button=page.name_of("Insert"))
+    page = admin.post(page, {page.name_of("FromDate$dateInput"): "%d-%d-03" % (year, month),
+                             page.name_of("ToDate$dateInput"): "%d-%d-05" % (year, month)}, button=page.name_of("Insert"))
     page = click(admin, page, "Top_Save")
     assert message(page) == "Saved"
     dates = "CD_DATE BETWEEN '%d-%d-03' AND '%d-%d-05'" % (year, month, year, month)
     assert sql("SELECT COUNT(*) FROM GL_CLOSEDDT WHERE " + dates) == [["3"]]
     page = click(admin, page, "Top_Edit")
     pickers = [(name, value) for name, _, value, _ in page.fields if name.endswith("$Datepicker$dateInput")]
-    index = [value for _, value in pickers].index("%02d/03/%d" % (month, year))
+    shown = [value for _, value in pickers]
+    index = shown.index("%02d/03/%d" % (month, year)) if "%02d/03/%d" % (month, year) in shown else shown.index("03/%02d/%d" % (month, year))
     lock = pickers[index][0].replace("$Datepicker$dateInput", "$CBLock")
     page = admin.post(page, {lock: "on"}, target=lock)
     page = click(admin, page, "Top_Save")
@@ -127,4 +128,58 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     grid = page.name_of("CloseDateGrid")
     admin.post(page, {grid: str(index)}, button=page.name_of("Top_Delete"))
     assert sql("SELECT COUNT(*) FROM GL_CLOSEDDT WHERE CD_DATE = '%d-%d-03'" % (year, month)) == [["1"]]
-    report_key(click(admin, page, "Print"))
+    assert "%d-%02d-04" % (year, month) in report(admin, click(admin, page, "Print")).replace("/", "-") or \
+        "04-%02d-%d" % (month, year) in report(admin, click(admin, page, "Print")).replace("/", "-")
+
+
+# 28. Voucher types
+
+def field(page, suffix):
+    """The posted name of the first control whose name ends with suffix."""
+    return [name for name, _, _, _ in page.fields if name.endswith(suffix)][0]
+
+
+def new_voucher_type(admin, code, title, protect=False):
+    page = admin.get("GL/IVoucherType.aspx?MnuCode=010114")
+    page = click(admin, page, "Top_New")
+    if protect:
+        add = page.name_of("lnkAddDateWise")
+        page = admin.post(page, {page.name_of("RadTabStrip1"): "1", add + ".x": "1", add + ".y": "1"})
+        for picker in ("ChartOfAccountCheckList1$RadGrid1", "ChartOfAccountCheckList3$RadGrid1"):
+            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:0"})
+        for combo, value in (("rdpPA_PROTEC_ON", "D"), ("rdpPA_PROTEC_LVL", "2")):
+            page = admin.post(page, {"__EVENTTARGET": field(page, combo), field(page, combo): value})
+    return click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription=title, ddlCurrency="0001", chkActive="on")
+
+
+def test_voucher_types_are_created_edited_and_deleted(admin):
+    codes = [unique("V", 3), unique("W", 3)]
+    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE IN ('%s', '%s')" % tuple(codes))
+    page = new_voucher_type(admin, codes[0], "Bank payment " + codes[0], protect=True)
+    assert message(page) == "Voucher-Type Created Successfully"
+    page = new_voucher_type(admin, codes[1], "Bank receipt " + codes[1])
+    assert message(page) == "Voucher-Type Created Successfully"
+    assert sql("SELECT VT_TITLE, VT_CURR_CODE, VT_ACTIVE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[1]) == [["Bank receipt " + codes[1], "0001", "1"]]
+    assert sql("SELECT PA_PROTEC_ON, PA_PROTEC_LVL FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["D", "2"]]
+    assert sql("SELECT VTU_USRID FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'" % codes[0]) == [["SUPER"]]
+    page = new_voucher_type(admin, codes[1], "Again")
+    assert message(page) == "Voucher type already exists, Please Select a different voucher type."
+    page = new_voucher_type(admin, "", "No code")
+    assert message(page) == "Please Enter Voucher type."
+
+    page = admin.get("GL/IVoucherType.aspx?MnuCode=010114")
+    page = admin.post(page, {page.name_of("CodeValue"): codes[1]}, button=page.name_of("Top_Edit"))
+    page = click(admin, page, "Top_Save", txtDescription="Bank receipt edited")
+    assert message(page) == "Updated Successfully"
+    assert sql("SELECT VT_TITLE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[1]) == [["Bank receipt edited"]]
+
+    sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO) VALUES ('0001', '0001', '2026', 1, '%s', '1')" % codes[1])
+    for code, expected in ((codes[1], "This record can not delete, Voucher(s) exisit of this record"),
+                           (codes[0], "Voucher-Type Deleted Successfully")):
+        page = admin.post(page, {page.name_of("CodeValue"): code}, button=page.name_of("Top_Delete"))
+        page = click(admin, page, "Top_Delete_Yes")
+        assert message(page) == expected
+    sql("DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = '%s'" % codes[1])
+    assert sql("SELECT COUNT(*) FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[0]) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["0"]]
+    assert "Bank receipt edited" in report(admin, click(admin, page, "btnPdf"))

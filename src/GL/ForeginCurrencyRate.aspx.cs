@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.OleDb;
+using AceOleDb;
 using System.IO;
 using System.Linq;
 using System.Transactions;

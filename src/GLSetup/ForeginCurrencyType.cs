@@ -72,7 +72,7 @@ namespace GLSetup
         /// One page for a grid with custom paging: the page in the master, the count of all rows in
         /// the detail.
         /// </summary>
-        public IEnvelope GridPopulationResult(int pageSize, int pageIndex, string filterCode, string filterDesc)
+        public IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc)
         {
             IEnvelope _response = new Envelope();
             try

@@ -18,7 +18,7 @@ namespace iSherp_Core.GL
         int DeleteThenInsert(string currencyCode, string companyCode, string rateType, string year);
         int checkRepCurr(decimal repCurrNo);
         int checkRepCurrEditMode(decimal repCurrNo, string code);
-        IEnvelope GridPopulationResult(int pageSize, int pageIndex, string filterCode, string filterDesc);
+        IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc);
         IEnvelope GetGridCURRDATEWISE(string rateType, string currencyCode, string companyCode, string siteCode, string year);
     }
 }
