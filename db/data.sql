@@ -113,3 +113,6 @@ UPDATE ENT_LIC SET NKEY = '3' WHERE NNAME = 'Companies';
 
 -- The built-in super user, whom every voucher type authorises.
 INSERT IGNORE INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_ACTIVE_TAG) VALUES ('SUPER', 'SUPER', '0001', '0001', '1');
+
+-- Product codes: two levels of 2 and 3 digits.
+UPDATE GL_PARAMETERS SET PAR_PRD_EDT_MSK_ACP = '99-999' WHERE IFNULL(PAR_PRD_EDT_MSK_ACP, '0') = '0';

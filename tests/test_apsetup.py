@@ -21,6 +21,8 @@ def sql(query):
 
 @pytest.fixture(scope="module")
 def admin():
+    # The code masks of suppliers (four levels) and products (two levels), read at sign-in.
+    sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
@@ -289,3 +291,47 @@ def test_debit_credit_voucher_types(admin):
     page = click(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE = 'D%s'" % RUN) == [["0"]]
+
+
+# 101. Products (codes masked 99-999: a group of 2 digits, products of 3 more)
+
+def test_products(admin):
+    url = "AP/ProductSetUp.aspx?app=AP&MnuCode=020107"
+    group = "8" + RUN[-1]
+    sql("DELETE FROM AP_PRODUCT WHERE PROD_CODE LIKE '%s%%'" % group)
+    sql("INSERT IGNORE INTO PKG_MEASUNIT (MU_CO_CODE, MU_CODE, MU_DESC) SELECT USR_CRNT_CO_CODE, 'U%s', 'Ream' FROM GI_USERS WHERE USR_ID = 'admin'" % RUN)
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in ((group, "Stationery"), (group + "001", "Paper A4")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"CodeTb": code, "DescTb": desc, "Unitddl": "U" + RUN, "SaleTaxNumericTb": "17",
+                                               "DebPurChcklst$TextBox1": "91-01"})
+        assert "Product Added Successfully" in page.text
+    assert sql("SELECT PROD_CODE, PROD_DESC, PROD_LVL, PROD_BUY_UNIT_CODE, PROD_DEFSTX_RATE, PROD_INV_AC FROM AP_PRODUCT WHERE PROD_CODE LIKE '%s%%' ORDER BY 1" % group) == \
+        [[group, "Stationery", "1.0000", "U" + RUN, "17.0000", "9101"], [group + "001", "Paper A4", "2.0000", "U" + RUN, "17.0000", "9101"]]
+    # A code taken already is refused.
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"CodeTb": group + "001", "DescTb": "Again"})
+    assert "Error while performing action on Product" in page.text
+    # Generate Next after the first product gives the following code.
+    page = admin.get(url)
+    page = click(admin, page, "GenNextBtn", {"CodeTb": group + "001"})
+    assert 'value="%s-002"' % group in page.text
+    page = click(admin, page, "Top_Save", {"DescTb": "Paper A3", "Unitddl": "U" + RUN})
+    assert sql("SELECT PROD_DESC FROM AP_PRODUCT WHERE PROD_CODE = '%s002'" % group) == [["Paper A3"]]
+    report = print_report(admin, admin.get(url))
+    assert "Paper A3" in report.text and "Stationery" in report.text
+    # The group with products under it is not deleted; the units it uses are not either.
+    page = admin.get(url)
+    grid = page.name_of("ProductSetUpGrid")
+    page = admin.post(page, {page.name_of("FilterTextBox_PROD_DESC"): "Stationery"}, button=page.name_of("Filter_PROD_DESC"))
+    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record can not be deleted" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_PRODUCT WHERE PROD_CODE = '%s'" % group) == [["1"]]
+    page = admin.get("AP/MeasurmentUnits.aspx?MnuCode=020108")
+    page = admin.post(page, {page.name_of("FilterTextBox_MU_CODE"): "U" + RUN}, button=page.name_of("Filter_MU_CODE"))
+    page = admin.post(page, {page.name_of("MeasurmentUnit"): "0"}, button=page.name_of("Top_Delete"))
+    page = click(admin, page, "Top_Delete_Yes")
+    assert "Record Deleted Successfully" not in page.text
+    assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'U%s'" % RUN) == [["1"]]

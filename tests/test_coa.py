@@ -32,6 +32,12 @@ def free_code(table, column, prefix=""):
     return next(prefix + "%02d" % n for n in range(10, 100) if prefix + "%02d" % n not in used)
 
 
+def follow(browser, page):
+    """The page again when the server failed it (the Mono server now and then answers a request
+    that follows a redirect with an error 500)."""
+    return browser.get(page.url) if page.status == 500 else page
+
+
 def message(page, control_id):
     m = re.search(r'id="[^"]*%s"[^>]*>(.*?)</span>' % control_id, page.text, re.S)
     return html.unescape(m.group(1)).strip() if m else ""
@@ -103,7 +109,7 @@ def browser():
 def new_account(browser, code, title):
     """Adds an account through the list's New and the detail page's Save."""
     page = browser.get(COA)
-    page = browser.post(page, button=page.name_of("Top_New"))
+    page = follow(browser, browser.post(page, button=page.name_of("Top_New")))
     return click(browser, page, "Top_Save", {"txtAccCode": code, "txtTitle": title})
 
 
@@ -123,12 +129,14 @@ def test_chart_of_accounts(browser):
         assert message(new_account(browser, code, "Refused"), "Message") == ""
     assert account(top + "0") == [] and account(top + "02001") == [] and account(top + "01")[0][2] == "Test banks"
 
-    # The list shows each code by its level's mask; Edit saves a new title.
+    # The list shows each code by its level's mask, Search finds one; Edit saves a new title.
     page = browser.get(COA)
     assert top + "-01-001" in page.text
+    found = click(browser, page, "btnSearch", {"txtSearch": top + "-01-001"})
+    assert ">%s-01-001<" % top in found.text and ">%s-01<" % top not in found.text
     target = re.search(r"__doPostBack\(&#39;([^&]*gv_COA)&#39;", page.text).group(1)
     page = browser.post(page, {"__EVENTTARGET": target, "__EVENTARGUMENT": "Select$%d" % row_index(page, "ContentPlaceHolder1_gv_COA", top + "-01")})
-    page = browser.post(page, button=page.name_of("Top_Edit"))
+    page = follow(browser, browser.post(page, button=page.name_of("Top_Edit")))
     assert "ID=2" in page.url
     page = click(browser, page, "Top_Save", {"txtTitle": "Test banks edited"})
     assert message(page, "Message") == "Record Updated Successfully"
@@ -210,11 +218,11 @@ def test_cost_centres(browser):
     assert save(top + "-002", "", "rdoDetail") == "Cost Center can not save with out Description"
     assert save(top + "-0", "Short", "rdoDetail") == "Invalid Cost Center Length"
 
-    # The grid's filter finds the child; Edit saves a new description; in use, it stays.
+    # The grid's code filter finds the child; Edit saves a new description; in use, it stays.
     grid = "ctl00$ContentPlaceHolder1$RadGrid1"
     page = browser.get(CC)
-    box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_CC_DESC"))
-    page = browser.post(page, {box: "Test child " + top}, button=box.replace("FilterTextBox_", "Filter_"))
+    box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_CC_COSTCNTR_CODE_MASK"))
+    page = browser.post(page, {box: top + "-001"}, button=box.replace("FilterTextBox_", "Filter_"))
     assert "items 1" in page.text and top + "-001" in page.text
     page = browser.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
     page = click(browser, page, "Top_Save", {"TextArea1": "Test child edited " + top})
@@ -233,11 +241,11 @@ def test_cost_centres(browser):
 def test_cost_centre_list_variant(browser):
     top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
     page = browser.get("GL/CostCenter.aspx?MnuCode=010129")
-    page = browser.post(page, button=page.name_of("Top_New"))
+    page = follow(browser, browser.post(page, button=page.name_of("Top_New")))
     assert "/GL/CostCenterdtl.aspx" in page.url
     page = click(browser, page, "Top_Save", {"txtAccCode": top, "txtTitle": "Variant centre"})
     assert message(page, "Message") == "Record Saved Successfully"
-    page = browser.post(page, button=page.name_of("Top_Undo"))
+    page = follow(browser, browser.post(page, button=page.name_of("Top_Undo")))
     assert page.url.endswith("/GL/CostCenter.aspx") and "Variant centre" in page.text
 
 

@@ -1,14 +1,19 @@
-"""More GL setup: analysis codes 1-4 (named and switched by the parameters) with their pick list,
-designations, cities, parties and foreign-currency rate types."""
+"""More GL setup: analysis codes 1-4 (named and switched by the parameters) with their pick lists,
+departments, designations, cities, parties, bank accounts, currencies with their period-wise and
+date-wise rates (and the Excel import), and foreign-currency rate types."""
+import html
 import random
 import re
 import string
 import subprocess
 import time
+import urllib.parse
+import uuid
 
 import pytest
 
 from helpers import Browser, sign_in
+from test_coa import xlsx
 
 
 def sql(query):
@@ -24,7 +29,7 @@ def unique(n=4):
 
 def message(page):
     m = re.search(r'id="[^"]*_lblMessage"[^>]*>([^<]*)<', page.text)
-    return m.group(1).strip() if m else ""
+    return html.unescape(m.group(1)).strip() if m else ""
 
 
 class Screen:
@@ -35,14 +40,38 @@ class Screen:
         self.page = browser.get(url)
         assert self.page.status == 200, self.page.text[:500]
 
-    def click(self, control_id, **values):
-        fields = {self.page.name_of(k): v for k, v in values.items()}
-        self.page = self.browser.post(self.page, fields, button=self.page.name_of(control_id))
+    def click(self, control_id, fields=None, **values):
+        posted = {self.page.name_of(k): v for k, v in values.items()}
+        posted.update(fields or {})
+        self.page = self.browser.post(self.page, posted, button=self.page.name_of(control_id))
         return message(self.page)
 
+    def row_click(self, grid_id, text):
+        """Clicks the grid row showing text (a grid that posts back on row click)."""
+        rows = re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', self.page.text, re.S)
+        index = [i for i, r in rows if ">%s<" % text in r][0]
+        grid = self.page.name_of(grid_id)
+        self.page = self.browser.post(self.page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index})
 
-@pytest.fixture(scope="module")
-def admin():
+    def upload(self, button_id, file_id, data):
+        """Posts the form with a workbook in its file box, as the Upload button does."""
+        form = self.page.form_values()
+        form[self.page.name_of(button_id)] = "Upload"
+        boundary = "----glm" + uuid.uuid4().hex
+        body = b"".join(('--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v)).encode() for k, v in form.items())
+        body += ('--%s\r\nContent-Disposition: form-data; name="%s"; filename="rates.xlsx"\r\nContent-Type: application/octet-stream\r\n\r\n'
+                 % (boundary, self.page.name_of(file_id))).encode() + data + ("\r\n--%s--\r\n" % boundary).encode()
+        self.page = self.browser.open(urllib.parse.urljoin(self.page.url, html.unescape(self.page.action)), body,
+                                      {"Content-Type": "multipart/form-data; boundary=" + boundary})
+        return message(self.page)
+
+    def report(self):
+        """The report the last print opened in the report viewer."""
+        key = re.findall(r"showAlert\('([^']*)'\)", self.page.text)[-1]
+        return self.browser.get("ReportViewer.aspx?key=" + key).text
+
+
+def signed_in():
     for _ in range(3):
         browser = Browser()
         page = sign_in(browser, "admin", "admin123")
@@ -53,17 +82,29 @@ def admin():
     pytest.fail("sign-in failed")
 
 
-def report_of(screen):
-    """The report page the print opened in the viewer."""
-    key = re.search(r"showAlert\('([^']*)'\)", screen.page.text).group(1)
-    return screen.browser.get("ReportViewer.aspx?key=" + key).text
+@pytest.fixture(scope="module")
+def admin():
+    return signed_in()
 
 
-# 20. Analysis codes 1-4
+def detail_account():
+    """A new bank account (account type 3) and a new cost centre, for the screens that link them."""
+    while True:
+        a, b, c = random.randint(10, 99), random.randint(10, 99), random.randint(100, 999)
+        code = "%d%d%d" % (a, b, c)
+        if not sql("SELECT 1 FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code):
+            break
+    sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '%s', '%d-%d-%d', 'Bank %s', '2', 3, '3', '1')" % (code, a, b, c, code))
+    sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '%d%d', '%d-%d', 'Centre %d%d', 2, '2', '1')" % (a, c, a, c, a, c))
+    return code, "%d-%d-%d" % (a, b, c), "%d-%d" % (a, c)
 
-def test_analysis_codes_added_checked_edited_printed_and_deleted(admin):
+
+# 20. Analysis codes 1-4, their pick lists, and the parameters that name and switch them
+
+def test_analysis_codes(admin):
     assert {"010116", "010117", "010118", "010119"} <= admin.menu.visible_menus()
-    assert 'href="GL/Analysis1.aspx?MnuCode=010116"' in admin.menu.text
     code = unique()
     s = Screen(admin, "GL/Analysis1.aspx?MnuCode=010116")
     s.click("Top_New")
@@ -79,7 +120,15 @@ def test_analysis_codes_added_checked_edited_printed_and_deleted(admin):
     assert s.click("Top_Save", analys1_desc="Changed " + code) == "Analysis 1 Updated Successfully"
     assert sql("SELECT AN1_DESC, AN1_ACTIVE_TAG FROM GL_ANALYSIS1 WHERE AN1_CODE = '%s'" % code) == [["Changed " + code, "1"]]
     s.click("Preview")
-    assert "Changed " + code in report_of(s)
+    assert "Changed " + code in s.report()
+
+    pick = admin.get("GL/Analysis1PickList.aspx?ana_grid=1&ana1_selectd_row=0")
+    assert ">%s<" % code in pick.text and "Changed " + code in pick.text
+
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_VCHR_NO, VD_ANALYSIS1) VALUES ('0001', 'T%s', '%s')" % (code, code))
+    s.click("Top_Delete", analysis1_code=code)
+    assert s.click("Top_Delete_Yes", analysis1_code=code) == "This analysis code can not be deleted"
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_NO = 'T%s'" % code)
     s.click("Top_Delete", analysis1_code=code)
     assert s.click("Top_Delete_Yes", analysis1_code=code) == "Analysis 1 Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM GL_ANALYSIS1 WHERE AN1_CODE = '%s'" % code) == [["0"]]
@@ -90,3 +139,171 @@ def test_analysis_codes_added_checked_edited_printed_and_deleted(admin):
         s.click("Top_New")
         assert s.click("Top_Save", **{"analys%d_code" % n: code, "analys%d_desc" % n: "Code " + code}).startswith("Analysis %d Added" % n)
         assert sql("SELECT AN%d_DESC FROM GL_ANALYSIS%d WHERE AN%d_CODE = '%s'" % (n, n, n, code)) == [["Code " + code]]
+        pick = admin.get("GL/Analysis%dPickList.aspx?ana_grid=1" % n) if n != 4 else None
+        assert pick is None or ">%s<" % code in pick.text
+
+
+def test_parameters_name_and_switch_the_analyses():
+    name = "Donors " + unique()
+    old = sql("SELECT PAR_ANALYSIS1, PAR_ISANALYSIS4 FROM GL_PARAMETERS")[0]
+    sql("UPDATE GL_PARAMETERS SET PAR_ANALYSIS1 = '%s', PAR_ISANALYSIS4 = '0'" % name)
+    try:
+        menu = signed_in().menu
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_ANALYSIS1 = '%s', PAR_ISANALYSIS4 = '%s'" % tuple(old))
+    assert name in menu.text
+    shown = menu.visible_menus()
+    assert "010116" in shown and "010119" not in shown
+
+
+# 21. Departments
+
+def test_departments(admin):
+    _, account_mask, centre_mask = detail_account()
+    s = Screen(admin, "GL/i-Department.aspx?MnuCode=010122")
+    s.click("Top_New")
+    links = {s.page.name_of("ddlAccountCode$TextBox1"): account_mask, s.page.name_of("ddlCostCenter$TextBox1"): centre_mask}
+    assert s.click("Top_Save", links, txtDescription="") == "Department Cannot Be Empty"
+    name = "Sales " + unique()
+    assert s.click("Top_Save", links, txtDescription=name, chkActive="on") == "Department Added Successfully"
+    code, acc, centre = sql("SELECT DEP_CODE, DEP_ACC_CODE, DEP_COSTCNTR_CODE FROM PKG_DEPARTMENT WHERE DEP_DESC = '%s'" % name)[0]
+    assert acc == account_mask.replace("-", "") and centre == centre_mask.replace("-", "")
+    s.click("Preview")
+    assert name in s.report()
+    s.click("Top_Delete", dept_code=code)
+    assert s.click("Top_Delete_Yes", dept_code=code) == "Department Deleted Successfully"
+    assert sql("SELECT COUNT(*) FROM PKG_DEPARTMENT WHERE DEP_CODE = '%s'" % code) == [["0"]]
+
+
+# 22. Designations
+
+def test_designations(admin):
+    s = Screen(admin, "GL/Designation.aspx?MnuCode=010123")
+    s.click("Top_New")
+    assert s.click("Top_Save", dsg_desc=" ") == "Designation-Description Cannot Be Empty"
+    names = ["Manager " + unique(), "Clerk " + unique()]
+    for name in names:
+        s.click("Top_New")
+        assert s.click("Top_Save", dsg_desc=name, dsg_actv="on") == "Designation Added Successfully"
+    code = sql("SELECT DG_CODE FROM PR_DESIGNATION WHERE DG_DESC = '%s'" % names[0])[0][0]
+    s.click("Top_Edit", desg_code=code)
+    assert s.click("Top_Save", dsg_desc=names[0] + " II") == "Designation Updated Successfully"
+    assert sql("SELECT DG_DESC FROM PR_DESIGNATION WHERE DG_CODE = '%s'" % code) == [[names[0] + " II"]]
+    s.click("btnPdf")
+    assert names[1] in s.report()
+    s.click("Top_Delete", desg_code=code)
+    assert s.click("Top_Delete_Yes", desg_code=code) == "Designation Deleted Successfully"
+
+
+# 23-24. Cities and the parties in them
+
+def test_cities_and_parties(admin):
+    city = unique(5)
+    s = Screen(admin, "GL/Cities.aspx?MnuCode=010108")
+    s.click("Top_New")
+    assert s.click("Top_Save", txtCode=city, txtDescription="City " + city, txtCountry="Pakistan") == "Please select Province"
+    assert s.click("Top_Save", txtCode=city, txtDescription="City " + city, txtCountry="Pakistan", ddlProvince="Sindh", chkActive="on") == "Record Saved Successfully"
+    s.click("Top_New")
+    assert s.click("Top_Save", txtCode=city, txtDescription="Again", txtCountry="Pakistan", ddlProvince="Punjab") == "Code already exist. Please enter new code"
+    assert sql("SELECT CC_CITY, CC_PROVINCE FROM GL_CITYCOUNTRY WHERE CC_CODE = '%s'" % city) == [["City " + city, "Sindh"]]
+    s.click("btnPdf")
+    assert "City " + city in s.report()
+
+    party = unique(6)
+    p = Screen(admin, "GL/Parties.aspx?MnuCode=010125")
+    p.click("Top_New")
+    fields = dict(txtCode=party, txtDescription="Party " + party, txtCityCode=city, txtAddress1="Street 1", ChkActive="on")
+    assert p.click("Top_Save", txtCnic="", **fields) == "CNIC is required"
+    assert p.click("Top_Save", txtCnic="42101-1234567-1", **fields) == "Record Saved Successfully"
+    assert sql("SELECT PS_PARTY_DESC, PS_CITY, PS_CNIC FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % party) == [["Party " + party, city, "42101-1234567-1"]]
+    p.click("btnPdf")
+    assert "Party " + party in p.report()
+
+    s.click("Top_Undo")
+    s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
+    assert s.click("Top_Delete", txtCode=city) == "This record is refrenced by another table. It can not be deleted."
+    p.click("Top_Delete", CodeValue=party)
+    assert p.click("Top_Delete_Yes", CodeValue=party) == "Record Deleted Successfully"
+    assert sql("SELECT COUNT(*) FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % party) == [["0"]]
+
+
+# 25. Bank accounts
+
+def test_bank_accounts(admin):
+    code, mask, _ = detail_account()
+    s = Screen(admin, "GL/IBankAccounts.aspx?MnuCode=010109")
+    rows = re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', s.page.text, re.S)
+    index = [i for i, r in rows if ">%s<" % mask in r][0]
+    s.click("Top_Edit", Bnk_Accounts=index)
+    assert s.click("Top_Save", bnk_name="Habib Bank", bnk_accno="0042-" + code, bnk_lst_chq="1000", bnk_prnt_frmt="Format2") == "Bank-Account Updated Successfully"
+    assert sql("SELECT BA_NAME, BA_BANK_ACC_NO, BA_DW_NAME FROM GL_BANKACC WHERE BA_GL_BANK_CODE = '%s'" % code) == [["Habib Bank", "0042-" + code, "Format2"]]
+    s.click("btnPdf")
+    assert "0042-" + code in s.report()
+
+
+# 26. Currencies with their period-wise and date-wise rates
+
+def test_currencies_and_exchange_rates(admin):
+    used = {int(float(r[0])) for r in sql("SELECT CR_REP_CURRNO FROM GL_CURRRATE WHERE CR_REP_CURRNO IS NOT NULL")}
+    free = [n for n in range(1, 6) if n not in used]
+    if not free or not used:
+        pytest.skip("needs one currency and a free reporting-currency number")
+    rate_type = unique()
+    sql("INSERT INTO GL_FC_RATE_TYPE (FCT_CO_CODE, FCT_SITE_CODE, FCT_CODE, FCT_DESC) VALUES ('0001', '0001', '%s', 'Rate %s')" % (rate_type, rate_type))
+    code = unique(3)
+    try:
+        s = Screen(admin, "GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        fields = dict(Txt_Code=code, Txt_description="Currency " + code, Txt_FRAC_NAME="Cent", Txt_CR_SYMBOL="$")
+        s.click("Top_New")
+        assert s.click("Top_Save", Num_REP_CURRNO=str(min(used)), **fields) == "You have specified duplicate Rep Currency number"
+        s.click("Top_Undo")
+        s.click("Top_New")
+        assert s.click("Top_Save", Num_REP_CURRNO=str(free[0]), **fields) == "Record Saved Successfully"
+        assert sql("SELECT CR_TITLE, CR_REP_CURRNO FROM GL_CURRRATE WHERE CR_CODE = '%s'" % code) == [["Currency " + code, str(free[0])]]
+
+        s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        s.row_click("RadGrid1", code)
+        s.click("Top_Edit")
+        rates = {n: "280.500000" for n, _, _, _ in s.page.fields if "RadGridCtype" in n and n.endswith("TXT_CURR1")}
+        s.click("Top_Save", rates, ddlForeignCurr=rate_type)
+        assert sql("SELECT COUNT(*), MIN(CP_EXCH_RATEREP1) FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE = '%s'" % code) == [["12", "280.500000"]]
+
+        s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        s.row_click("RadGrid1", code)
+        s.click("Top_Edit")
+        year = sql("SELECT USR_CRNT_YEAR FROM GI_USERS WHERE USR_ID = 'admin'")[0][0]
+        book = xlsx([["Date", "R1", "R2", "R3", "R4", "R5"], [year + "-07-01", "281.25", "1", "0", "0", "0"], [year + "-07-15", "282.5", "1", "0", "0", "0"]])
+        s.upload("btnUpload", "FileUpload1", book)
+        s.click("Top_Save", ddlForeignCurr=rate_type)
+        assert sql("SELECT DATE(CD_DATE), CD_EXCH_RATEREP1 FROM GL_CURRDATEWISE WHERE CD_CURR_CODE = '%s' AND CD_FC_RATE_TYPE = '%s' ORDER BY CD_DATE"
+                   % (code, rate_type)) == [[year + "-07-01", "281.250000"], [year + "-07-15", "282.500000"]]
+
+        s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        s.click("btnokPdf", **{"ForeignCurrencyRate$rdbPrint": "2", "ForeignCurrencyRate$ddlFrCr1": code, "ForeignCurrencyRate$ddlToCr1": code})
+        assert "282.500000" in s.report()
+    finally:
+        for table, column in (("GL_CURRDATEWISE", "CD_CURR_CODE"), ("GL_CURRPERIODWISE", "CP_CURR_CODE"), ("GL_CURRRATE", "CR_CODE")):
+            sql("DELETE FROM %s WHERE %s = '%s'" % (table, column, code))
+        sql("DELETE FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % rate_type)
+
+
+# 27. Foreign-currency rate types
+
+def test_rate_types(admin):
+    code = unique()
+    s = Screen(admin, "GL/IForeignCurrency.aspx?MnuCode=010112")
+    s.click("Top_New")
+    assert s.click("Top_Save", Txt_Code=code, Txt_description="") == "Please enter description."
+    assert s.click("Top_Save", Txt_Code=code, Txt_description="Buying " + code) == "Record Saved Successfully"
+    s.click("Top_New")
+    assert s.click("Top_Save", Txt_Code=code, Txt_description="Again") == "Please Select a different code."
+    assert sql("SELECT FCT_DESC FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["Buying " + code]]
+    s.click("btnPdf")
+    assert "Buying " + code in s.report()
+    sql("INSERT INTO GL_CURRDATEWISE (CD_CO_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_DATE) VALUES ('0001', 'T%s', '%s', NOW())" % (code, code))
+    s.click("Top_Delete", AccountCode=code)
+    assert s.click("Top_Delete_Yes", AccountCode=code) == "This record can not be deleted."
+    sql("DELETE FROM GL_CURRDATEWISE WHERE CD_CURR_CODE = 'T%s'" % code)
+    s.click("Top_Delete", AccountCode=code)
+    assert s.click("Top_Delete_Yes", AccountCode=code) == "Record Deleted Successfully"
+    assert sql("SELECT COUNT(*) FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["0"]]

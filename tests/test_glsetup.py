@@ -172,7 +172,7 @@ def test_installation_parameters_load_and_first_save(admin):
     assert message(page) == "Installation Parameters is Already Configured"
 
     # A new installation: no parameters row yet. What the test changes is put back after.
-    dump = subprocess.run(["mysqldump"] + DB[:3] + ["--no-create-info", "--skip-triggers", "--skip-add-locks", "alrorex",
+    dump = subprocess.run(["mysqldump"] + DB[:-1] + ["--no-create-info", "--skip-triggers", "--skip-add-locks", "alrorex",
                                                      "GL_PARAMETERS", "GL_SITES"], capture_output=True, text=True, check=True).stdout
     try:
         sql("DELETE FROM GL_PARAMETERS")

@@ -91,6 +91,21 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
     page = click(admin, page, "Top_Save", txtDescription="", txtRate="1", txtLimit="1", ddlSecDes=section)
     assert message(page) == "Description cannot be empty"
     assert "Goods 6" in report(admin, click(admin, page, "btnPdf"))
+    supplier = unique("77", 6)
+    sql("INSERT INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_GL_CODE, SUP_WHTTYPE) VALUES ('0001', '%s', '%s', '%s')" % (supplier, supplier, saved[0]))
+    try:
+        for code, expected in ((saved[0], "This withholding tax can not be deleted because child reference exist"),
+                               (saved[1], "Record Deleted Successfully")):
+            page = click(admin, page, "Top_Delete", txtCode=code)
+            page = click(admin, page, "Top_Delete_Yes", txtCode=code)
+            assert message(page) == expected
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '%s'" % supplier)
+    assert sql("SELECT COUNT(*) FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % tuple(saved)) == [["1"]]
+    page = admin.get("GL/IPaymentSection.aspx?MnuCode=010124")
+    page = click(admin, page, "Top_Delete", txtCode=section, CodeValue=section)
+    page = click(admin, page, "Top_Delete_Yes", txtCode=section, CodeValue=section)
+    assert message(page) == "Payment section is in use and cannot be deleted"
 
 
 # 31. Certificate texts
@@ -128,8 +143,8 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     grid = page.name_of("CloseDateGrid")
     admin.post(page, {grid: str(index)}, button=page.name_of("Top_Delete"))
     assert sql("SELECT COUNT(*) FROM GL_CLOSEDDT WHERE CD_DATE = '%d-%d-03'" % (year, month)) == [["1"]]
-    assert "%d-%02d-04" % (year, month) in report(admin, click(admin, page, "Print")).replace("/", "-") or \
-        "04-%02d-%d" % (month, year) in report(admin, click(admin, page, "Print")).replace("/", "-")
+    printed = report(admin, click(admin, page, "Print"))
+    assert "04/%02d/%d" % (month, year) in printed or "%02d/04/%d" % (month, year) in printed
 
 
 # 28. Voucher types
@@ -183,3 +198,35 @@ def test_voucher_types_are_created_edited_and_deleted(admin):
     assert sql("SELECT COUNT(*) FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[0]) == [["0"]]
     assert sql("SELECT COUNT(*) FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["0"]]
     assert "Bank receipt edited" in report(admin, click(admin, page, "btnPdf"))
+
+
+# 32. GL customers and suppliers
+
+def row_index(page, text):
+    """The data-index of the grid row showing text."""
+    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S):
+        if text in cells:
+            return index
+    raise AssertionError(text + " is not listed")
+
+
+def test_gl_customers_and_suppliers_get_their_details(admin):
+    code = unique("88", 6)
+    accounts = {"Supplier": (code + "1", "2", "020102"), "Customer": (code + "2", "1", "010128")}
+    for screen, (account, kind, _) in accounts.items():
+        sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+            "VALUES ('0001', '%s', '%s', '%s %s', '2', 2, '%s', '1')" % (account, account, screen, account, kind))
+    try:
+        for screen, (account, kind, menu) in accounts.items():
+            page = admin.get("GL/%s.aspx?MnuCode=%s" % (screen, menu))
+            grid = page.name_of("grd")
+            page = admin.post(page, {grid: ""}, button=page.name_of("Top_Edit"))
+            assert message(page) == "No Record Selected"
+            page = admin.post(page, {grid: row_index(page, account)}, button=page.name_of("Top_Edit"))
+            page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000")
+            assert message(page) == "Record Update Successfully"
+            assert sql("SELECT SUP_PHONE, SUP_CREDITLIMIT FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["042-" + account[-4:], "50000.0000"]]
+            assert "%s %s" % (screen, account) in report(admin, click(admin, page, "btnPdf"))
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % code)
+        sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE LIKE '%s%%'" % code)

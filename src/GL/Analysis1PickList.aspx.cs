@@ -20,7 +20,7 @@ namespace alroRex.GL
             {
                 try
                 {
-                    DataSet dsbuilt = (DataSet)Session["Ana1_PL"];
+                    DataSet dsbuilt = (DataSet)(Session["Ana1_PL"] ?? new GLSetup.Analysis1_BL().GetallAnalysis1().GetMaster());
                     // A missing session entry makes dsbuilt null, and the exception is caught
                     // below, which hides the grid. An empty table skips the binding, so there is
                     // no Items[0] to select.

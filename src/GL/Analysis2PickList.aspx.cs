@@ -23,7 +23,7 @@ namespace alroRex.GL
                 {
                     // Reads the DataSet the calling page left under "Ana2_PL". If it is missing or
                     // has no tables, the exception path hides the grid and shows an error message.
-                    DataSet analysis = (DataSet)Session["Ana2_PL"];
+                    DataSet analysis = (DataSet)(Session["Ana2_PL"] ?? new GLSetup.Analysis2_BL().GetallAnalysis2().GetMaster());
                     if (analysis.Tables[0].Rows.Count > 0)
                     {
                         grd_analy2.DataSource = analysis.Tables[0];

@@ -23,7 +23,7 @@ namespace alroRex.GL
                 {
                     // A missing session entry gives a null DataSet, so Tables throws and the catch
                     // hides the grid and shows "Error Opening Page".
-                    DataSet Analysis3 = (DataSet)Session["Ana3_PL"];
+                    DataSet Analysis3 = (DataSet)(Session["Ana3_PL"] ?? new GLSetup.Analysis3_BL().GetallAnalysis3().GetMaster());
                     if (Analysis3.Tables[0].Rows.Count > 0)
                     {
                         grd_analy3.DataSource = Analysis3.Tables[0];

@@ -37,7 +37,7 @@ namespace alroRex.GL
                     // The DataSet is expected in session under "Ana5_PL" before this page opens;
                     // if it is absent the cast yields null, the row count throws, and the catch
                     // hides the grid and shows the error message.
-                    DataSet dsPL_Data = (DataSet)Session["Ana5_PL"];
+                    DataSet dsPL_Data = (DataSet)(Session["Ana5_PL"] ?? new GLSetup.Analysis5_BL().GetallAnalysis5().GetMaster());
 
                     if (dsPL_Data.Tables[0].Rows.Count > 0)
                     {

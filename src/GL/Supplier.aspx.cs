@@ -23,11 +23,11 @@ namespace alroRex.GL
         IBLCities cities = new GLSetup.Cities();
         IEnvelope evn = new Envelope();
         int[] levelWidth = new int[31];
-        IBLChartOfAccount COA_BL = new ChartOfAccount();
+        IBLChartOfAccount COA_BL = new GLSetup.ChartOfAccount();
         IBLWithHoldingTax WHT = new WithHoldingTax();
         IDBVoucherEntry voucher_entry = new VoucherEntry();
         private string _ref5 = string.Empty;
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         private string _ref1;
         private string _ref2;
         private string _ref3;

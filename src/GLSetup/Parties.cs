@@ -139,14 +139,19 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// Deletes a party; its code is the envelope's detail. 1 when deleted.
+        /// Deletes a party; its code is the envelope's detail. 1 when deleted, 0 when voucher lines use it.
         /// </summary>
         public int Remove(IEnvelope entity)
         {
             int result = 0;
             try
             {
-                result = new PartiesDL().Delete(Utilities.CompanyCode, Convert.ToString(entity.GetDetail()));
+                string code = Convert.ToString(entity.GetDetail());
+                if (MasterTableDL.Count("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_PARTY_CODE = @1", Utilities.CompanyCode, code) > 0)
+                {
+                    return 0;
+                }
+                result = new PartiesDL().Delete(Utilities.CompanyCode, code);
             }
             catch (Exception exc)
             {

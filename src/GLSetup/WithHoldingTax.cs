@@ -133,21 +133,17 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// Deletes the type whose code is the entity's detail: 1 when deleted. A type that a
-        /// supplier uses is refused with a message for the user.
+        /// Deletes the type whose code is the entity's detail: 1 when deleted, 3 when a supplier
+        /// uses the type, which then stays.
         /// </summary>
         public int Remove(IEnvelope entity)
         {
-            string code = Convert.ToString(entity.GetDetail()).Trim();
-            WithHoldingTaxDL dl = new WithHoldingTaxDL();
-            if (dl.CountUse(Utilities.CompanyCode, code) > 0)
-            {
-                throw new Exception("Withholding tax type is in use and cannot be deleted");
-            }
             int result = 0;
             try
             {
-                result = dl.Delete(Utilities.CompanyCode, code);
+                string code = Convert.ToString(entity.GetDetail()).Trim();
+                WithHoldingTaxDL dl = new WithHoldingTaxDL();
+                result = dl.CountUse(Utilities.CompanyCode, code) > 0 ? 3 : dl.Delete(Utilities.CompanyCode, code);
             }
             catch (Exception exc)
             {

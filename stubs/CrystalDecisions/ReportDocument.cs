@@ -140,6 +140,10 @@ namespace CrystalDecisions.CrystalReports.Engine
             response.AddHeader("Content-Disposition", (asAttachment ? "attachment" : "inline") + "; filename=\"" + fileName + "\"");
             response.ContentEncoding = Encoding.UTF8;
             response.Write(content);
+            // Nothing the page writes afterwards is sent, even where a caller catches the end of
+            // the response and goes on.
+            response.Flush();
+            response.SuppressContent = true;
             response.End();
         }
 

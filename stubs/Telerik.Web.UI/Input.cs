@@ -319,6 +319,13 @@ namespace Telerik.Web.UI
     /// <summary>Text input with a mask; Text holds the entered characters, TextWithLiterals adds the mask's literals.</summary>
     public class RadMaskedTextBox : RadInputControl
     {
+        /// <summary>The entered characters; a value given with the mask's literals is kept without them.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = StripLiterals(value ?? ""); }
+        }
+
         public string Mask
         {
             get { return (string)ViewState["Mask"] ?? ""; }

@@ -29,7 +29,7 @@ namespace iSherp_Core.Schema_Classes
         public string PROD_HSCODE { get; set; }
         public string PROD_INV_AC { get; set; }
         public string PROD_ISSERVICE { get; set; }
-        public string PROD_LVL { get; set; }
+        public decimal? PROD_LVL { get; set; }
         public string PROD_MODIFIEDBY { get; set; }
         public DateTime? PROD_MODIFIEDWHEN { get; set; }
         public string PROD_NATURE { get; set; }
@@ -39,7 +39,7 @@ namespace iSherp_Core.Schema_Classes
         public string PROD_SITE_CODE { get; set; }
         public string PROD_STAXEXP_AC { get; set; }
         public string PROD_STAX_INCL_CED { get; set; }
-        public string PROD_STAX_INCL_CHRGS { get; set; }
+        public decimal? PROD_STAX_INCL_CHRGS { get; set; }
         public string PROD_STAX_INCL_DISC { get; set; }
         public string PROD_STAX_INCL_SED { get; set; }
         public string PROD_STXPAYB_AC { get; set; }

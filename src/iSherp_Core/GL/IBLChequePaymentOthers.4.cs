@@ -1,0 +1,11 @@
+using System;
+
+namespace iSherp_Core.GL
+{
+    public partial interface IBLChequePaymentOthers
+    {
+        IEnvelope GetVoucherType();
+        int CheckClosedDate(DateTime date, string appCode);
+        bool ChkDetailCode(string companyCode, string accountCode);
+    }
+}
