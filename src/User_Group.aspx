@@ -54,7 +54,7 @@
             </telerik:RadTabStrip>
             <telerik:RadMultiPage ID="RadMultiPage2" runat="server" SelectedIndex="0">
                 <telerik:RadPageView ID="RadPageView1" runat="server">
-                    <asp:GridView ID="acc_code_grid" runat="server" AutoGenerateColumns="false" DataKeyNames="CA_LVL,CC_LVL"
+                    <asp:GridView ID="acc_code_grid" runat="server" AutoGenerateColumns="false" DataKeyNames="CA_LVL"
                         OnRowCreated="acc_code_grid_RowCreated" OnRowDataBound="acc_code_grid_RowDataBound" OnRowCommand="sec_code_grid_RowCommand" OnSelectedIndexChanging="acc_code_grid_SelectedIndexChanging" OnSelectedIndexChanged="acc_code_grid_SelectedIndexChanged">
                         <Columns>
                             <asp:TemplateField>
@@ -134,7 +134,7 @@
                     </asp:GridView>
                 </telerik:RadPageView>
                 <telerik:RadPageView ID="RadPageView3" runat="server">
-                    <asp:GridView ID="cc_code_grid" runat="server" AutoGenerateColumns="false"
+                    <asp:GridView ID="cc_code_grid" runat="server" AutoGenerateColumns="false" DataKeyNames="CC_LVL"
                         OnRowCreated="cc_code_grid_RowCreated" OnRowDataBound="cc_code_grid_RowDataBound" OnRowCommand="sec_code_grid_RowCommand" OnSelectedIndexChanging="cc_code_grid_SelectedIndexChanging" OnSelectedIndexChanged="cc_code_grid_SelectedIndexChanged">
                         <Columns>
                             <asp:TemplateField>

@@ -172,6 +172,7 @@ namespace alroRex
             {
                 sec_code_grid.DataSource = record_ds.Tables["GL_SECCOAPRIVILEGE"];
                 sec_code_grid.DataBind();
+                sec_code_grid_RowDataBound(sec_code_grid, null);
             }
             if (record_ds.Tables["GL_COAPRIVILEGE"].Rows.Count == 0)
             {
@@ -181,6 +182,7 @@ namespace alroRex
             {
                 acc_code_grid.DataSource = record_ds.Tables["GL_COAPRIVILEGE"];
                 acc_code_grid.DataBind();
+                acc_code_grid_RowDataBound(acc_code_grid, null);
             }
             if (record_ds.Tables["GL_CCPRIVILEGE"].Rows.Count == 0)
             {
@@ -190,6 +192,7 @@ namespace alroRex
             {
                 cc_code_grid.DataSource = record_ds.Tables["GL_CCPRIVILEGE"];
                 cc_code_grid.DataBind();
+                cc_code_grid_RowDataBound(cc_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA1PRIVILEGE"].Rows.Count == 0)
             {
@@ -199,6 +202,7 @@ namespace alroRex
             {
                 ana1_code_grid.DataSource = record_ds.Tables["GL_ANA1PRIVILEGE"];
                 ana1_code_grid.DataBind();
+                ana1_code_grid_RowDataBound(ana1_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA2PRIVILEGE"].Rows.Count == 0)
             {
@@ -208,6 +212,7 @@ namespace alroRex
             {
                 ana2_code_grid.DataSource = record_ds.Tables["GL_ANA2PRIVILEGE"];
                 ana2_code_grid.DataBind();
+                ana2_code_grid_RowDataBound(ana2_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA3PRIVILEGE"].Rows.Count == 0)
             {
@@ -217,6 +222,7 @@ namespace alroRex
             {
                 ana3_code_grid.DataSource = record_ds.Tables["GL_ANA3PRIVILEGE"];
                 ana3_code_grid.DataBind();
+                ana3_code_grid_RowDataBound(ana3_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA4PRIVILEGE"].Rows.Count == 0)
             {
@@ -226,6 +232,7 @@ namespace alroRex
             {
                 ana4_code_grid.DataSource = record_ds.Tables["GL_ANA4PRIVILEGE"];
                 ana4_code_grid.DataBind();
+                ana4_code_grid_RowDataBound(ana4_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA5PRIVILEGE"].Rows.Count == 0)
             {
@@ -235,6 +242,7 @@ namespace alroRex
             {
                 ana5_code_grid.DataSource = record_ds.Tables["GL_ANA5PRIVILEGE"];
                 ana5_code_grid.DataBind();
+                ana5_code_grid_RowDataBound(ana5_code_grid, null);
             }
         }
 
@@ -605,7 +613,7 @@ namespace alroRex
                 {
                     // Cost-centre codes are converted as they stand, with no raw-code step. A
                     // failed range is skipped without any alert.
-                    if (Convert.ToInt64(_CC.CCP_CC_CODE_FR) < Convert.ToInt64(_CC.CCP_CC_CODE_TO))
+                    if (Convert.ToInt64(Utilities.GetRawCode(_CC.CCP_CC_CODE_FR)) < Convert.ToInt64(Utilities.GetRawCode(_CC.CCP_CC_CODE_TO)))
                     {
                         imcc = us.Create_CC(_env);
                     }
@@ -1237,7 +1245,7 @@ namespace alroRex
                 string strConn1 = ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
                 string oraConnStr = ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
 
-                string lvl1 = acc_code_grid.DataKeys[row_count]["CC_LVL"].ToString() != "" ? acc_code_grid.DataKeys[row_count]["CC_LVL"].ToString() : "0";
+                string lvl1 = cc_code_grid.DataKeys[cc_row_count]["CC_LVL"].ToString() != "" ? cc_code_grid.DataKeys[cc_row_count]["CC_LVL"].ToString() : "0";
                 string masked_code1 = "";
                 string masked_code2 = "";
                 // Rounding turns a decimal level such as "2.0" into "2" before it is parsed.

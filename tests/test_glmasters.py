@@ -53,6 +53,11 @@ class Screen:
         grid = self.page.name_of(grid_id)
         self.page = self.browser.post(self.page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index})
 
+    def filter(self, grid_id, column, value):
+        """Filters a grid column on a value; the rows left are numbered from 0 again."""
+        box = self.page.name_of("%s$ctl00$Filter$FilterTextBox_%s" % (grid_id, column))
+        self.page = self.browser.post(self.page, {box: value}, button=self.page.name_of("%s$ctl00$Filter$Filter_%s" % (grid_id, column)))
+
     def upload(self, button_id, file_id, data):
         """Posts the form with a workbook in its file box, as the Upload button does."""
         form = self.page.form_values()
@@ -219,9 +224,12 @@ def test_cities_and_parties(admin):
     p.click("btnPdf")
     assert "Party " + party in p.report()
 
-    s.click("Top_Undo")
     s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
-    assert s.click("Top_Delete", txtCode=city) == "This record is refrenced by another table. It can not be deleted."
+    s.filter("RadGrid1", "CC_CODE", city)
+    s.click("Top_Edit", RadGrid1="0", CodeValue=city)
+    s.click("Top_Undo", RadGrid1="0", CodeValue=city)
+    s.click("Top_Delete")
+    assert s.click("Top_Delete_Yes") == "This record is refrenced by another table. It can not be deleted."
     p.click("Top_Delete", CodeValue=party)
     assert p.click("Top_Delete_Yes", CodeValue=party) == "Record Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % party) == [["0"]]
@@ -301,9 +309,10 @@ def test_rate_types(admin):
     s.click("btnPdf")
     assert "Buying " + code in s.report()
     sql("INSERT INTO GL_CURRDATEWISE (CD_CO_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_DATE) VALUES ('0001', 'T%s', '%s', NOW())" % (code, code))
-    s.click("Top_Delete", AccountCode=code)
-    assert s.click("Top_Delete_Yes", AccountCode=code) == "This record can not be deleted."
+    s.filter("RadGrid1", "FCT_CODE", code)
+    s.click("Top_Delete", RadGrid1="0")
+    assert s.click("Top_Delete_Yes", RadGrid1="0") == "This record can not be deleted."
     sql("DELETE FROM GL_CURRDATEWISE WHERE CD_CURR_CODE = 'T%s'" % code)
-    s.click("Top_Delete", AccountCode=code)
-    assert s.click("Top_Delete_Yes", AccountCode=code) == "Record Deleted Successfully"
+    s.click("Top_Delete", RadGrid1="0")
+    assert s.click("Top_Delete_Yes", RadGrid1="0") == "Record Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["0"]]

@@ -230,3 +230,47 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % code)
         sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE LIKE '%s%%'" % code)
+
+
+# 34. Opening outstanding bills
+
+def test_opening_outstanding_bills_are_entered_changed_and_deleted(admin):
+    numbers = [str(random.randint(100000, 999999)) for _ in range(2)]
+    page = admin.get("GL/OutstandingBills.aspx?MnuCode=010305")
+
+    def enter(page, number, amount):
+        page = click(admin, page, "Top_New")
+        values = {page.name_of(k): v for k, v in dict(ddlVchType="JV", txtVchrno=number, ddYear="2026", ddlPeriod="July",
+                                                       txtBill="B-" + number, txtExRate="1", txtVchrNarr="Opening bill",
+                                                       DebitAmt=amount, CreditAmt="0").items()}
+        values[page.name_of("dtDate$dateInput")] = "2026-07-15"
+        values[page.name_of("COA_CODE$TextBox1")] = "91-01"
+        return admin.post(page, values, button=page.name_of("Top_Save"))
+
+    for number, amount in zip(numbers, ("1500", "2500")):
+        page = enter(page, number, amount)
+        assert message(page) == "Record Saved Successfull"
+    assert sql("SELECT KO_ACC_CODE, KO_DR_AMT, KO_REF FROM GL_KNOCKOFFOPEN WHERE KO_REC_TYPE = '1' AND KO_VCHR_NO = '%s'" % numbers[1]) == [["9101", "2500.00", "B-" + numbers[1]]]
+    page = enter(page, numbers[0], "10")
+    assert message(page) == "Voucher no. already exist, select other voucher no."
+    page = enter(page, "", "10")
+    assert message(page) == "You have not specified voucher no"
+
+    page = admin.get("GL/OutstandingBills.aspx?MnuCode=010305")
+    grid = page.name_of("Bnk_Accounts")
+    index = row_index(page, numbers[0])
+    page = admin.post(page, {"__EVENTARGUMENT": "RowClick:" + index, grid: index}, target=grid)
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "Top_Save", txtVchrNarr="Opening bill changed")
+    assert message(page) == "Record Saved Successfull"
+    assert sql("SELECT KO_DESC FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0]) == [["Opening bill changed"]]
+    index = row_index(page, numbers[1])
+    page = admin.post(page, {"__EVENTARGUMENT": "RowClick:" + index, grid: index}, target=grid)
+    page = click(admin, page, "Top_Delete")
+    if "Top_Delete_Yes" in page.text:
+        page = click(admin, page, "Top_Delete_Yes")
+    assert message(page) == "Record Deleted Successfull"
+    assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[1]) == [["0"]]
+    sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
+    pdf = page.name_of("PDFImageButton2")
+    assert "BanKAccount" in report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))

@@ -36,7 +36,7 @@
                 <Selecting AllowRowSelect="true" />
                 <ClientEvents OnRowClick="RowClick" />
             </ClientSettings>
-            <MasterTableView DataKeyNames="FCT_CODE">
+            <MasterTableView DataKeyNames="FCT_CODE,FCT_DESC">
                 <Columns>
                     <telerik:GridBoundColumn DataField="FCT_CODE" UniqueName="FCT_CODE" HeaderText="Code" />
                     <telerik:GridBoundColumn DataField="FCT_DESC" UniqueName="FCT_DESC" HeaderText="Description" />

@@ -76,15 +76,18 @@ namespace GLDataLayer.GL
         /// </summary>
         public DataSet GetCOARanges(string groupCode, string companyCode)
         {
-            return Select("GL_COAPRIVILEGE", "SELECT P.*, COALESCE(F.CA_TITLE, '') AS title_from, COALESCE(T.CA_TITLE, '') AS title_to, COALESCE(F.CA_LVL, 0) AS CA_LVL, 0 AS CC_LVL FROM GL_COAPRIVILEGE P" +
+            return Select("GL_COAPRIVILEGE", "SELECT P.*, COALESCE(F.CA_TITLE, '') AS title_from, COALESCE(T.CA_TITLE, '') AS title_to, COALESCE(F.CA_LVL, 0) AS CA_LVL FROM GL_COAPRIVILEGE P" +
                 " LEFT JOIN GL_CHARTOFACC F ON F.CA_CO_CODE = P.CP_CO_CODE AND F.CA_ACC_CODE = P.CP_ACC_CODE_FR" +
                 " LEFT JOIN GL_CHARTOFACC T ON T.CA_CO_CODE = P.CP_CO_CODE AND T.CA_ACC_CODE = P.CP_ACC_CODE_TO" +
                 " WHERE P.CP_UG_CODE = @0 AND P.CP_CO_CODE = @1 ORDER BY P.CP_ACC_CODE_FR", groupCode, companyCode);
         }
 
+        /// <summary>
+        /// The cost centre ranges of a group; their ends are shown unmasked (CC_LVL 0).
+        /// </summary>
         public DataSet GetCCRanges(string groupCode, string companyCode)
         {
-            return Select("GL_CCPRIVILEGE", "SELECT P.*, COALESCE(F.CC_DESC, '') AS title_from, COALESCE(T.CC_DESC, '') AS title_to FROM GL_CCPRIVILEGE P" +
+            return Select("GL_CCPRIVILEGE", "SELECT P.*, COALESCE(F.CC_DESC, '') AS title_from, COALESCE(T.CC_DESC, '') AS title_to, 0 AS CC_LVL FROM GL_CCPRIVILEGE P" +
                 " LEFT JOIN GL_COSTCNTR F ON F.CC_CO_CODE = P.CCP_CO_CODE AND F.CC_COSTCNTR_CODE = P.CCP_CC_CODE_FR" +
                 " LEFT JOIN GL_COSTCNTR T ON T.CC_CO_CODE = P.CCP_CO_CODE AND T.CC_COSTCNTR_CODE = P.CCP_CC_CODE_TO" +
                 " WHERE P.CCP_UG_CODE = @0 AND P.CCP_CO_CODE = @1 ORDER BY P.CCP_CC_CODE_FR", groupCode, companyCode);
