@@ -116,3 +116,10 @@ INSERT IGNORE INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR
 
 -- Product codes: two levels of 2 and 3 digits.
 UPDATE GL_PARAMETERS SET PAR_PRD_EDT_MSK_ACP = '99-999' WHERE IFNULL(PAR_PRD_EDT_MSK_ACP, '0') = '0';
+
+-- Documents whose numbering, verification and authorities the document setup keeps.
+INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES
+    ('0001', '0001', 1, 'Supplier Bill', '1', '0', '1'),
+    ('0001', '0001', 2, 'Supplier Payment', '1', '0', '1'),
+    ('0001', '0001', 3, 'Debit Note', '1', '0', '1'),
+    ('0001', '0001', 4, 'Credit Note', '1', '0', '1');

@@ -611,7 +611,7 @@ namespace alroRex
 
                 if (!string.IsNullOrEmpty(_CC.CCP_CC_CODE_FR) && !string.IsNullOrEmpty(_CC.CCP_CC_CODE_TO))
                 {
-                    // Cost-centre codes are converted as they stand, with no raw-code step. A
+                    // Cost-centre codes are reduced to their raw form before they are compared. A
                     // failed range is skipped without any alert.
                     if (Convert.ToInt64(Utilities.GetRawCode(_CC.CCP_CC_CODE_FR)) < Convert.ToInt64(Utilities.GetRawCode(_CC.CCP_CC_CODE_TO)))
                     {

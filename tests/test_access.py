@@ -226,3 +226,78 @@ def test_user_setup_find_page_edit_and_checks(admin):
     finally:
         sql("DELETE FROM SI_ALLOW_PERIOD_USER WHERE USR_ID LIKE '%s%%'" % stamp)
         sql("DELETE FROM GI_USERS WHERE USR_ID LIKE '%s%%'" % stamp)
+
+
+# 8. User data-access ranges
+
+RANGES = "User_Group.aspx?MnuCode=010202"
+
+
+def pick(browser, page, grid, row, list_grid, column, text, index):
+    """Filters a range row's check list on column and double-clicks the index-th match."""
+    prefix = "ctl00$ContentPlaceHolder1$%s$ctl%02d$%s" % (grid, row + 2, list_grid)
+    page = browser.post(page, {prefix + "$ctl00$Filter$FilterTextBox_" + column: text},
+                        button=prefix + "$ctl00$Filter$Filter_" + column)
+    return browser.post(page, {"__EVENTTARGET": prefix, "__EVENTARGUMENT": "FireCommand:DoubleClick:%d" % index})
+
+
+def box(page, name):
+    m = re.search(r'<input[^>]*name="[^"]*\$%s"[^>]*>' % re.escape(name), page.text)
+    value = re.search(r'value="([^"]*)"', m.group(0))
+    return value.group(1) if value else ("on" if "checked" in m.group(0) else "")
+
+
+@pytest.fixture
+def ranges():
+    """A new user group with two accounts and two analysis 1 codes to give it ranges over."""
+    n = int(time.time()) % 100
+    group, title = "R%06d" % (int(time.time()) % 1000000), "Range %02d" % n
+    accounts, codes = ["98%02d" % n, "99%02d" % n], ["97%03d" % n, "98%03d" % n]
+    sql("INSERT INTO GI_USERGROUP (UG_CODE, UG_DESC) VALUES ('%s', 'Range clerks')" % group)
+    sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACTIVE_TAG) VALUES " +
+        ", ".join("('0001', '%s', '%s-%s', '%s %s', '2', 2, '1')" % (a, a[:2], a[2:], title, a) for a in accounts))
+    sql("INSERT INTO GL_ANALYSIS1 (AN1_CO_CODE, AN1_CODE, AN1_DESC, AN1_ACTIVE_TAG) VALUES " +
+        ", ".join("('0001', '%s', '%s %s', '1')" % (c, title, c) for c in codes))
+    yield group, title, accounts, codes
+    for table, prefix in (("GL_COAPRIVILEGE", "CP"), ("GL_ANA1PRIVILEGE", "AN1P"), ("GL_CCPRIVILEGE", "CCP")):
+        sql("DELETE FROM %s WHERE %s_UG_CODE = '%s'" % (table, prefix, group))
+    sql("DELETE FROM GL_CHARTOFACC WHERE CA_CO_CODE = '0001' AND CA_ACC_CODE IN ('%s')" % "', '".join(accounts))
+    sql("DELETE FROM GL_ANALYSIS1 WHERE AN1_CO_CODE = '0001' AND AN1_CODE IN ('%s')" % "', '".join(codes))
+    sql("DELETE FROM GI_USERGROUP WHERE UG_CODE = '%s'" % group)
+
+
+def test_user_ranges_save_and_reload(admin, ranges):
+    group, title, accounts, codes = ranges
+    page = admin.get(RANGES)
+    page = admin.post(page, {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 0)
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 1)
+    page = pick(admin, page, "ana1_code_grid", 0, "ana1_code_from_checklist$grd_analy1", "AN1_DESC", title, 0)
+    page = pick(admin, page, "ana1_code_grid", 0, "ana1_code_to_checklist$grd_analy1", "AN1_DESC", title, 1)
+    page = admin.post(page, {page.name_of("acc_code_grid$ctl02$acc_code_creation"): "on",
+                             page.name_of("acc_code_grid$ctl02$acc_code_report"): "on",
+                             page.name_of("ana1_code_grid$ctl02$ana1_code_dataentry"): "on"}, button=page.name_of("Top_Save"))
+    assert "alert('Insert DOne')" in page.text
+    assert sql("SELECT CP_ACC_CODE_FR, CP_ACC_CODE_TO, CP_CREATION, CP_DATAENTRY, CP_REPORT FROM GL_COAPRIVILEGE "
+               "WHERE CP_UG_CODE = '%s'" % group) == [[accounts[0], accounts[1], "1", "0", "1"]]
+    assert sql("SELECT AN1P_AN_CODE_FR, AN1P_AN_CODE_TO, AN1P_CREATION, AN1P_DATAENTRY FROM GL_ANA1PRIVILEGE "
+               "WHERE AN1P_UG_CODE = '%s'" % group) == [[codes[0], codes[1], "0", "1"]]
+
+    # reload: the ranges come back masked, with their titles and flags
+    page = admin.post(admin.get(RANGES), {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    row = "acc_code_grid$ctl02$"
+    assert box(page, row + "acc_code_from_checklist$TextBox1") == "%s-%s" % (accounts[0][:2], accounts[0][2:])
+    assert box(page, row + "TXT_acc_title_to") == "%s %s" % (title, accounts[1])
+    assert box(page, row + "acc_code_creation") == "on" and box(page, row + "acc_code_dataentry") == ""
+    assert box(page, "ana1_code_grid$ctl02$ana1_code_to_checklist$TextBox1") == codes[1]
+
+
+def test_user_ranges_refuse_a_reversed_account_range(admin, ranges):
+    group, title, accounts, codes = ranges
+    page = admin.get(RANGES)
+    page = admin.post(page, {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 1)
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 0)
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert "Invalid Range of Accounts" in page.text
+    assert sql("SELECT COUNT(*) FROM GL_COAPRIVILEGE WHERE CP_UG_CODE = '%s'" % group) == [["0"]]

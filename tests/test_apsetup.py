@@ -1,5 +1,7 @@
-"""Payables setup: units of measure, customer/supplier natures and supplier types, each
-maintained from its AP menu screen."""
+"""Payables setup: suppliers and customers, supplier types, natures, cash and bank accounts,
+debit/credit voucher types, document setup, products and units of measure, each maintained from
+its menu screen."""
+import html
 import re
 import subprocess
 import time
@@ -51,9 +53,9 @@ def delete(browser, page, values=None):
     return click(browser, page, "Top_Delete_Yes")
 
 
-def print_report(browser, page):
+def print_report(browser, page, button="btnPdf"):
     """Print: the screen keeps the report under a key and opens the report viewer on it."""
-    page = click(browser, page, "btnPdf")
+    page = click(browser, page, button)
     key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
     return browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
 
@@ -335,3 +337,51 @@ def test_products(admin):
     page = click(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" not in page.text
     assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'U%s'" % RUN) == [["1"]]
+
+
+# 100. Document setup: numbering types of a document, its verification levels
+
+def test_document_setup(admin):
+    url = "AP/DocumentSetup.aspx?app=AP&MnuCode=020106"
+    sql("DELETE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4")
+    sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 4")
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SYSTYPE) VALUES ('0001', 'PBV', 'Purchase bill', '3')")
+
+    def open_credit_notes():
+        page = admin.get(url)
+        grid = page.name_of("Grid_MasterDocs")
+        return admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:3", grid: "3"})
+
+    page = open_credit_notes()
+    for name, mask, prefix in (("Credit note", "9999", "CN"), ("Credit note (import)", "99999", "CI")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"txt_DocumentName": name, "txt_EditMask": mask, "txt_Prefix": prefix,
+                                               "ddl_VoucherType": "PBV", "chk_AutoGeneration": "on"})
+        assert "Document Added Successfully" in page.text
+    assert sql("SELECT DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_VCHRTYPE, DSD_AUTOGEN FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4 ORDER BY 1") == \
+        [["0", "Credit note", "9999", "CN", "PBV", "1"], ["1", "Credit note (import)", "99999", "CI", "PBV", "1"]]
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"txt_DocumentName": "", "txt_EditMask": "9999"})
+    assert "You have not specified Document Name." in page.text
+    # Edit the second type picked in the list, print the document's types.
+    page = open_credit_notes()
+    types = page.name_of("DocSetup_Grid")
+    page = admin.post(page, {"__EVENTTARGET": types, "__EVENTARGUMENT": "RowClick:1", types: "1"})
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "Top_Save", {"txt_Prefix": "CX"})
+    assert "Document Updated Successfully" in page.text
+    assert sql("SELECT DSD_PREFIX FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4 AND DSD_TYPE_CODE = '1'") == [["CX"]]
+    report = print_report(admin, page, "CustomButton1")
+    assert "Credit note (import)" in report.text
+    # A verification level for the document, added in the list's last row.
+    add = re.search(r"__doPostBack\('([^']*Gridview1[^']*lnkAdd)'", html.unescape(page.text)).group(1)
+    page = admin.post(page, {"__EVENTTARGET": add, "__EVENTARGUMENT": "", page.name_of("ddlUserid_Footer"): "admin",
+                             page.name_of("txtLevel_Footer"): "1", page.name_of("txtLevelDesc_Footer"): "Checked by"})
+    assert "Document Created Successfully" in page.text
+    assert sql("SELECT DSV_USERID, DSV_VERLVL, DSV_DESC FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 4") == [["admin", "1", "Checked by"]]
+    # Delete the first type picked in the list.
+    page = open_credit_notes()
+    page = admin.post(page, {"__EVENTTARGET": types, "__EVENTARGUMENT": "RowClick:0", types: "0"})
+    page = delete(admin, page)
+    assert "Document Deleted Successfully" in page.text
+    assert sql("SELECT DSD_TYPE_CODE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4") == [["1"]]

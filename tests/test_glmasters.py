@@ -58,14 +58,19 @@ class Screen:
         box = self.page.name_of("%s$ctl00$Filter$FilterTextBox_%s" % (grid_id, column))
         self.page = self.browser.post(self.page, {box: value}, button=self.page.name_of("%s$ctl00$Filter$Filter_%s" % (grid_id, column)))
 
-    def upload(self, button_id, file_id, data):
-        """Posts the form with a workbook in its file box, as the Upload button does."""
+    def grid(self, grid_id, index):
+        """The posted selection of a grid: its row index in the field named after the grid."""
+        inner = [n for n, _, _, _ in self.page.fields if "$%s$" % grid_id in n][0]
+        return {inner[:inner.index("$%s$" % grid_id) + len(grid_id) + 1]: index}
+
+    def upload(self, button_id, file_id, data, filename="rates.xlsx"):
+        """Posts the form with a file in its file box, as the Upload button does."""
         form = self.page.form_values()
         form[self.page.name_of(button_id)] = "Upload"
         boundary = "----glm" + uuid.uuid4().hex
         body = b"".join(('--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v)).encode() for k, v in form.items())
-        body += ('--%s\r\nContent-Disposition: form-data; name="%s"; filename="rates.xlsx"\r\nContent-Type: application/octet-stream\r\n\r\n'
-                 % (boundary, self.page.name_of(file_id))).encode() + data + ("\r\n--%s--\r\n" % boundary).encode()
+        body += ('--%s\r\nContent-Disposition: form-data; name="%s"; filename="%s"\r\nContent-Type: application/octet-stream\r\n\r\n'
+                 % (boundary, self.page.name_of(file_id), filename)).encode() + data + ("\r\n--%s--\r\n" % boundary).encode()
         self.page = self.browser.open(urllib.parse.urljoin(self.page.url, html.unescape(self.page.action)), body,
                                       {"Content-Type": "multipart/form-data; boundary=" + boundary})
         return message(self.page)
@@ -199,6 +204,17 @@ def test_designations(admin):
     s.click("Top_Delete", desg_code=code)
     assert s.click("Top_Delete_Yes", desg_code=code) == "Designation Deleted Successfully"
 
+    export = s.browser.post(s.page, {s.page.name_of("Export") + ".x": "1", s.page.name_of("Export") + ".y": "1"}).text.splitlines()
+    columns = export[0].split("\t")
+    row = dict(zip(columns, [v for v in export[1].split("\t")]))
+    imported = str(random.randint(5000, 9999))
+    row.update(DG_CODE=imported, DG_DESC="Imported " + imported, DG_CREATEDWHEN="01/02/2026")
+    text = "\r\n".join(["\t".join(columns), "\t".join(row[c] for c in columns)]) + "\r\n"
+    s.page = admin.get("GL/Designation.aspx?MnuCode=010123")
+    assert s.upload("UploadButton", "FileUploadControl", text.encode(), "designations.txt") == "Record Saved Successfully"
+    assert sql("SELECT DG_DESC FROM PR_DESIGNATION WHERE DG_CODE = '%s'" % imported) == [["Imported " + imported]]
+    sql("DELETE FROM PR_DESIGNATION WHERE DG_CODE = '%s'" % imported)
+
 
 # 23-24. Cities and the parties in them
 
@@ -226,8 +242,8 @@ def test_cities_and_parties(admin):
 
     s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
     s.filter("RadGrid1", "CC_CODE", city)
-    s.click("Top_Edit", RadGrid1="0", CodeValue=city)
-    s.click("Top_Undo", RadGrid1="0", CodeValue=city)
+    s.click("Top_Edit", s.grid("RadGrid1", "0"), CodeValue=city)
+    s.click("Top_Undo", s.grid("RadGrid1", "0"), CodeValue=city)
     s.click("Top_Delete")
     assert s.click("Top_Delete_Yes") == "This record is refrenced by another table. It can not be deleted."
     p.click("Top_Delete", CodeValue=party)
@@ -309,10 +325,11 @@ def test_rate_types(admin):
     s.click("btnPdf")
     assert "Buying " + code in s.report()
     sql("INSERT INTO GL_CURRDATEWISE (CD_CO_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_DATE) VALUES ('0001', 'T%s', '%s', NOW())" % (code, code))
+    s.page = admin.get("GL/IForeignCurrency.aspx?MnuCode=010112")
     s.filter("RadGrid1", "FCT_CODE", code)
-    s.click("Top_Delete", RadGrid1="0")
-    assert s.click("Top_Delete_Yes", RadGrid1="0") == "This record can not be deleted."
+    s.click("Top_Delete", s.grid("RadGrid1", "0"))
+    assert s.click("Top_Delete_Yes", s.grid("RadGrid1", "0")) == "This record can not be deleted."
     sql("DELETE FROM GL_CURRDATEWISE WHERE CD_CURR_CODE = 'T%s'" % code)
-    s.click("Top_Delete", RadGrid1="0")
-    assert s.click("Top_Delete_Yes", RadGrid1="0") == "Record Deleted Successfully"
+    s.click("Top_Delete", s.grid("RadGrid1", "0"))
+    assert s.click("Top_Delete_Yes", s.grid("RadGrid1", "0")) == "Record Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["0"]]

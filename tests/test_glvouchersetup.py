@@ -232,11 +232,12 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
         sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE LIKE '%s%%'" % code)
 
 
-# 34. Opening outstanding bills
+# 34, 35. Opening outstanding bills and cheques
 
-def test_opening_outstanding_bills_are_entered_changed_and_deleted(admin):
+@pytest.mark.parametrize("screen, kind", [("OutstandingBills.aspx?MnuCode=010305", "1"), ("IOutstandingCheques.aspx?MnuCode=010306", "2")])
+def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen, kind):
     numbers = [str(random.randint(100000, 999999)) for _ in range(2)]
-    page = admin.get("GL/OutstandingBills.aspx?MnuCode=010305")
+    page = admin.get("GL/" + screen)
 
     def enter(page, number, amount):
         page = click(admin, page, "Top_New")
@@ -250,19 +251,19 @@ def test_opening_outstanding_bills_are_entered_changed_and_deleted(admin):
     for number, amount in zip(numbers, ("1500", "2500")):
         page = enter(page, number, amount)
         assert message(page) == "Record Saved Successfull"
-    assert sql("SELECT KO_ACC_CODE, KO_DR_AMT, KO_REF FROM GL_KNOCKOFFOPEN WHERE KO_REC_TYPE = '1' AND KO_VCHR_NO = '%s'" % numbers[1]) == [["9101", "2500.00", "B-" + numbers[1]]]
+    assert sql("SELECT KO_ACC_CODE, KO_DR_AMT, KO_REF FROM GL_KNOCKOFFOPEN WHERE KO_REC_TYPE = '%s' AND KO_VCHR_NO = '%s'" % (kind, numbers[1])) == [["9101", "2500.00", "B-" + numbers[1]]]
     page = enter(page, numbers[0], "10")
     assert message(page) == "Voucher no. already exist, select other voucher no."
     page = enter(page, "", "10")
     assert message(page) == "You have not specified voucher no"
 
-    page = admin.get("GL/OutstandingBills.aspx?MnuCode=010305")
+    page = admin.get("GL/" + screen)
     grid = page.name_of("Bnk_Accounts")
     index = row_index(page, numbers[0])
     page = admin.post(page, {"__EVENTARGUMENT": "RowClick:" + index, grid: index}, target=grid)
     page = click(admin, page, "Top_Edit")
     page = click(admin, page, "Top_Save", txtVchrNarr="Opening bill changed")
-    assert message(page) == "Record Saved Successfull"
+    assert message(page) in ("Record Saved Successfull", "Record Update Successfull")
     assert sql("SELECT KO_DESC FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0]) == [["Opening bill changed"]]
     index = row_index(page, numbers[1])
     page = admin.post(page, {"__EVENTARGUMENT": "RowClick:" + index, grid: index}, target=grid)
@@ -274,3 +275,23 @@ def test_opening_outstanding_bills_are_entered_changed_and_deleted(admin):
     sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
     pdf = page.name_of("PDFImageButton2")
     assert "BanKAccount" in report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))
+
+
+# 36. Budget
+
+def test_budget_rows_of_the_year_are_listed_with_titles(admin):
+    seq = random.randint(100000, 999999)
+    amounts = ["%d.50" % random.randint(1000, 9999), "%d.25" % random.randint(1000, 9999)]
+    for i, amount in enumerate(amounts):
+        sql("INSERT INTO GL_BUDGET (BGT_CO_CODE, BGT_YEAR, BGT_PER, BGT_SEQNO, BGT_ACC_CODE, BGT_COSTCNTR_CODE, BGT_ACTUAL_AMT, BGT_ANALYSIS1) "
+            "VALUES ('0001', '2026', %d, %d, '9101', '', %s, '')" % (i + 1, seq + i, amount))
+    try:
+        page = admin.get("GL/CopyBudget.aspx?MnuCode=010127")
+        for amount in amounts:
+            assert amount in page.text
+        assert "Test Bank" in page.text
+        edit = re.search(r"__doPostBack\('([^']*gv_BO\$ctl00\$r0\$ctl00)'", html.unescape(page.text)).group(1)
+        page = admin.post(page, None, target=edit)
+        assert page.status == 200 and amounts[0] in page.text
+    finally:
+        sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO IN (%d, %d)" % (seq, seq + 1))

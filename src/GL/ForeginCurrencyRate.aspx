@@ -55,7 +55,7 @@
             <asp:RadioButton ID="rdo_date" runat="server" GroupName="rate_base" Text="Date-wise" AutoPostBack="true" OnCheckedChanged="rdo_date_CheckedChanged" />
             <telerik:RadTabStrip ID="RadTabStrip1" runat="server" MultiPageID="RadMultiPage1" SelectedIndex="0">
                 <Tabs>
-                    <telerik:RadTab Text="Currency" />
+                    <telerik:RadTab Text="Currencies" />
                     <telerik:RadTab Text="Period-wise rates" />
                     <telerik:RadTab Text="Date-wise rates" />
                 </Tabs>

@@ -58,7 +58,7 @@ namespace alroRex.GL
                     {
                         RadGrid1.MasterTableView.Items[0].Selected = true;
                         AccCode.Value = RadGrid1.MasterTableView.Items[0].Cells[2].Text.ToString();
-                        DataSet ds = (DataSet) _bl.GetFcRateTypeById(AccountCode.Value.ToString()).GetMaster();
+                        DataSet ds = (DataSet) _bl.GetFcRateTypeById(AccCode.Value.ToString()).GetMaster();
                         DataTable dt = new DataTable();
                         dt = ds.Tables[0];
                         Txt_Code.Text = dt.Rows[0]["FCT_CODE"].ToString();

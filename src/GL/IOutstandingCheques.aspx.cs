@@ -17,8 +17,8 @@ namespace alroRex.GL
         int period = UXUtilities.Curr_Per;
         string User = UXUtilities.User_ID;
         IBLChequePaymentOthers vchr = new ChequePaymentOthers();
-        IBLOutstandingBills bl_O = new OutstandingBills();
-        IBLChangeYear chng_yr = new ChangeYear();
+        IBLOutstandingBills bl_O = new GLSetup.OutstandingBills();
+        IBLChangeYear chng_yr = new GLSetup.ChangeYear();
   #endregion
 
   #region GridLevels
@@ -113,7 +113,7 @@ namespace alroRex.GL
 
 
                 //Fill Year
-                Calendar_Year_DAC year = chng_yr.GetCalendarYear();
+                IEnvelope year = chng_yr.GetCalendarYear();
                 DataSet dscalandaryear = (DataSet)year.GetMaster();
                 // The year list is only bound when the calendar-year query returns rows. With no
                 // rows it stays empty, and Validates then reports that no year was chosen.
@@ -131,7 +131,7 @@ namespace alroRex.GL
 
                 //Next Select First Row of Grid
                 IEnvelope dataEnvelope = new Envelope();
-                IBLOutstandingBills bills = new OutstandingBills();
+                IBLOutstandingBills bills = new GLSetup.OutstandingBills();
 
                 // ID "2" is the record type this page works with. Save writes the same value to
                 // KO_REC_TYPE and paging passes the same literal, so the list, inserts and paging
@@ -795,7 +795,7 @@ namespace alroRex.GL
             int result = 0;
 
 
-            iSherpTable SchemaObj = iSherpDbContext.GetSchemaObject("GL_KNOCKOFFOPEN");
+            object SchemaObj = iSherpDbContext.GetSchemaObject("GL_KNOCKOFFOPEN");
             GL_KNOCKOFFOPEN objGL_KNOCKOFFOPEN = new GL_KNOCKOFFOPEN();
 
             if (string.IsNullOrEmpty(txtExRate.Text))
@@ -963,7 +963,7 @@ namespace alroRex.GL
         try
         {
             IEnvelope dataEnvelope = new Envelope();
-            IBLOutstandingBills bills = new OutstandingBills();
+            IBLOutstandingBills bills = new GLSetup.OutstandingBills();
 
             dataEnvelope.ID = "2";
 
@@ -1141,7 +1141,7 @@ namespace alroRex.GL
         {
             string VchTypeqry = string.Empty;
 
-            Voucher_Types_DAC voucherty = vchr.GetVoucherType();
+            IEnvelope voucherty = vchr.GetVoucherType();
             DataSet dsVoucherType = (DataSet)voucherty.GetMaster();
             if (dsVoucherType.Tables[0] != null && dsVoucherType.Tables[0].Rows.Count > 0)
             {

@@ -61,6 +61,24 @@ namespace GLSetup
             return result;
         }
 
+        /// <summary>
+        /// "1" for an active account (raw code) of the company, "0" for an inactive or unknown one.
+        /// </summary>
+        public string ValidateInactiveAccCode(string companyCode, string accountCode)
+        {
+            string result = "0";
+            try
+            {
+                result = MasterTableDL.Count("SELECT COUNT(*) FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1 AND IFNULL(CA_ACTIVE_TAG, '1') <> '0'",
+                    companyCode, accountCode) > 0 ? "1" : "0";
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
         #endregion
     }
 }

@@ -16,6 +16,14 @@ namespace GLSetup
         #region Methods
 
         /// <summary>
+        /// The items of the current year of the record type in the entity's ID.
+        /// </summary>
+        public IEnvelope GetAll(IEnvelope entity)
+        {
+            return GetallBills(Utilities.Curr_Year, Utilities.Curr_Per, Utilities.CompanyCode, entity.ID);
+        }
+
+        /// <summary>
         /// The items of a record type of a year.
         /// </summary>
         public IEnvelope GetallBills(string year, int period, string companyCode, string recType)

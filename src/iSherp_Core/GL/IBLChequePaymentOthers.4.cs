@@ -7,5 +7,6 @@ namespace iSherp_Core.GL
         IEnvelope GetVoucherType();
         int CheckClosedDate(DateTime date, string appCode);
         bool ChkDetailCode(string companyCode, string accountCode);
+        string ValidateInactiveAccCode(string companyCode, string accountCode);
     }
 }

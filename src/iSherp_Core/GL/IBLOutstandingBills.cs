@@ -8,6 +8,7 @@ namespace iSherp_Core.GL
     /// </summary>
     public partial interface IBLOutstandingBills
     {
+        IEnvelope GetAll(IEnvelope entity);
         IEnvelope GetallBills(string year, int period, string companyCode, string recType);
         IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterType, string recType);
         string CheckIfVoucherExist(string companyCode, string siteCode, string year, int period, string voucherType, string voucherNo, string recType);

@@ -10,12 +10,12 @@ namespace iSherp_Core.Schema_Classes
     {
         public string DSU_ACCESS { get; set; }
         public string DSU_CREATEDBY { get; set; }
-        public string DSU_CREATEDWHEN { get; set; }
-        public string DSU_DOCID { get; set; }
+        public DateTime? DSU_CREATEDWHEN { get; set; }
+        public decimal? DSU_DOCID { get; set; }
         public string DSU_DOC_NAME { get; set; }
         public string DSU_EDIT_VER { get; set; }
         public string DSU_MODIFIEDBY { get; set; }
-        public string DSU_MODIFIEDWHEN { get; set; }
+        public DateTime? DSU_MODIFIEDWHEN { get; set; }
         public string DSU_TYPE_CODE { get; set; }
         public string DSU_USERID { get; set; }
     }

@@ -11,7 +11,7 @@ namespace iSherp_Core.Schema_Classes
         public string DSD_AUTOGEN { get; set; }
         public string DSD_CATEGORY { get; set; }
         public string DSD_CO_CODE { get; set; }
-        public string DSD_DOCID { get; set; }
+        public decimal? DSD_DOCID { get; set; }
         public string DSD_DOCNAME { get; set; }
         public string DSD_FINAL_VER { get; set; }
         public string DSD_INITLZONPER { get; set; }

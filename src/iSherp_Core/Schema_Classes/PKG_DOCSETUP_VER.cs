@@ -13,7 +13,7 @@ namespace iSherp_Core.Schema_Classes
         public string DSV_DESC { get; set; }
         public string DSV_FTR_DESC { get; set; }
         public string DSV_FTR_PRNLOC { get; set; }
-        public string DSV_PRGID { get; set; }
+        public decimal? DSV_PRGID { get; set; }
         public string DSV_PRN_FTR { get; set; }
         public string DSV_SITE_CODE { get; set; }
         public string DSV_USERID { get; set; }

@@ -1,0 +1,124 @@
+using System;
+using System.Data;
+
+namespace GLDataLayer.GL
+{
+    /// <summary>
+    /// Data access for the vouchers (GL_VCHRMASTER) and the recurring entries (GL_RECURRINGENT)
+    /// of a company. Each method rethrows what it catches.
+    /// </summary>
+    public class VoucherDL
+    {
+        /// <summary>
+        /// The vouchers of a type in a period, for the sites from siteFrom to siteTo.
+        /// </summary>
+        public DataSet GetVouchers(string voucherType, string companyCode, string year, int period, string siteFrom, string siteTo)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT M.*, IFNULL(M.VM_VERIFIED, '0') AS VERIFIED, IFNULL(M.VM_PST_TAG, '0') AS POSTED FROM GL_VCHRMASTER M " +
+                    "WHERE M.VM_VCHR_TYPE = @0 AND M.VM_CO_CODE = @1 AND M.VM_YEAR = @2 AND M.VM_PER = @3 AND M.VM_SITE_CODE BETWEEN @4 AND @5 " +
+                    "AND IFNULL(M.VM_DELETED, '0') <> '1' ORDER BY M.VM_NO", voucherType, companyCode, year, period, siteFrom, siteTo);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private const string SelectRecurring = "SELECT REC_CO_CODE, REC_SITE_CODE, REC_VCHR_TYPE, REC_YEAR, REC_PERIOD, REC_VCHRNO, REC_STARTYEAR, REC_STARTPERIOD, " +
+            "REC_PERIOD_DAY, REC_REVERSE, REC_RECURRENCE, REC_PROCESSED, REC_ACTIVE, REC_CANCEL_TAG, REC_CREATEDBY, REC_NVCHRNO, REC_CREATEDWHEN, " +
+            "REC_MODIFIEDBY, REC_MODIFIEDWHEN FROM GL_RECURRINGENT ";
+
+        /// <summary>
+        /// The recurring entries of a voucher type. Column 15 is REC_NVCHRNO, the number of the
+        /// voucher last generated ("0" while none is).
+        /// </summary>
+        public DataSet GetRecurring(string voucherType, string companyCode)
+        {
+            try
+            {
+                return MasterTableDL.Select(SelectRecurring + "WHERE REC_VCHR_TYPE = @0 AND REC_CO_CODE = @1 ORDER BY REC_YEAR, REC_VCHRNO", voucherType, companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The recurring entry of one voucher of a year.
+        /// </summary>
+        public DataSet GetRecurring(string voucherType, string companyCode, string year, string voucherNo)
+        {
+            try
+            {
+                return MasterTableDL.Select(SelectRecurring + "WHERE REC_VCHR_TYPE = @0 AND REC_CO_CODE = @1 AND REC_YEAR = @2 AND REC_VCHRNO = @3",
+                    voucherType, companyCode, year, voucherNo);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public int DeleteRecurring(string voucherType, string companyCode, string year, string voucherNo)
+        {
+            try
+            {
+                return MasterTableDL.Execute("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = @0 AND REC_CO_CODE = @1 AND REC_YEAR = @2 AND REC_VCHRNO = @3",
+                    voucherType, companyCode, year, voucherNo);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public int InsertRecurring(object row)
+        {
+            try
+            {
+                return MasterTableDL.Insert("GL_RECURRINGENT", row);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The years of a company's calendar.
+        /// </summary>
+        public DataSet GetYears(string companyCode)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT DISTINCT CL_YEAR FROM GL_CALENDAR WHERE CL_CO_CODE = @0 ORDER BY CL_YEAR", companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The periods of a company's year, or the one period asked for.
+        /// </summary>
+        public DataSet GetPeriods(string companyCode, string year, int? period)
+        {
+            try
+            {
+                if (period == null)
+                {
+                    return MasterTableDL.Select("SELECT CL_PER, CL_TITLE FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 ORDER BY CL_PER", companyCode, year);
+                }
+                return MasterTableDL.Select("SELECT CL_PER, CL_TITLE FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER = @2", companyCode, year, period.Value);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+    }
+}

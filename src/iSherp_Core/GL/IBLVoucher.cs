@@ -1,0 +1,32 @@
+using System;
+
+namespace iSherp_Core.GL
+{
+    /// <summary>
+    /// Business layer of the vouchers (GL_VCHRMASTER) and the recurring entries
+    /// (GL_RECURRINGENT).
+    /// </summary>
+    public partial interface IBLVoucher
+    {
+        IEnvelope GetAllVoucherType(string userId, string companyCode);
+        IEnvelope GetVouchers(string voucherType, string companyCode, string year, int period, string siteFrom, string siteTo);
+        IEnvelope RecurringData(string voucherType, string companyCode);
+        IEnvelope RecDataExist(string voucherType, string companyCode, string year, string voucherNo);
+        int ReInsert(IEnvelope entity);
+        IEnvelope YearBind();
+        IEnvelope PeriodBind();
+        IEnvelope PeriodName(int period);
+    }
+}
+
+namespace Datalayer
+{
+}
+
+namespace syveVia.DataAccessLayer
+{
+}
+
+namespace syveVia.Enums
+{
+}
