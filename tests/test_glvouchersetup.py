@@ -160,8 +160,9 @@ def new_voucher_type(admin, code, title, protect=False):
     if protect:
         add = page.name_of("lnkAddDateWise")
         page = admin.post(page, {page.name_of("RadTabStrip1"): "1", add + ".x": "1", add + ".y": "1"})
+        account = row_index(page, ">91-01<")
         for picker in ("ChartOfAccountCheckList1$RadGrid1", "ChartOfAccountCheckList3$RadGrid1"):
-            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:0"})
+            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + account})
         for combo, value in (("rdpPA_PROTEC_ON", "D"), ("rdpPA_PROTEC_LVL", "2")):
             page = admin.post(page, {"__EVENTTARGET": field(page, combo), field(page, combo): value})
     return click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription=title, ddlCurrency="0001", chkActive="on")
@@ -175,7 +176,7 @@ def test_voucher_types_are_created_edited_and_deleted(admin):
     page = new_voucher_type(admin, codes[1], "Bank receipt " + codes[1])
     assert message(page) == "Voucher-Type Created Successfully"
     assert sql("SELECT VT_TITLE, VT_CURR_CODE, VT_ACTIVE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[1]) == [["Bank receipt " + codes[1], "0001", "1"]]
-    assert sql("SELECT PA_PROTEC_ON, PA_PROTEC_LVL FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["D", "2"]]
+    assert sql("SELECT PA_ACC_CODE, PA_PROTEC_ON, PA_PROTEC_LVL FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["9101", "D", "2"]]
     assert sql("SELECT VTU_USRID FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'" % codes[0]) == [["SUPER"]]
     page = new_voucher_type(admin, codes[1], "Again")
     assert message(page) == "Voucher type already exists, Please Select a different voucher type."
@@ -295,3 +296,31 @@ def test_budget_rows_of_the_year_are_listed_with_titles(admin):
         assert page.status == 200 and amounts[0] in page.text
     finally:
         sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO IN (%d, %d)" % (seq, seq + 1))
+
+
+# 37. Recurring entries
+
+def test_vouchers_are_set_up_as_recurring_entries(admin):
+    numbers = [str(random.randint(100000, 999999)) for _ in range(2)]
+    for number in numbers:
+        sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_VERIFIED, VM_PST_TAG) "
+            "VALUES ('0001', '0001', '2026', 1, 'JV', '%s', '2026-07-05', 'Monthly rent', '1', '0')" % number)
+    try:
+        page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
+        types = page.name_of("ddlVchType")
+        page = admin.post(page, {types: "JV"}, target=types)
+        grid = page.name_of("grd_Vchrs")
+        page = admin.post(page, {grid: ""}, button=page.name_of("NextBtn"))
+        assert message(page) == "Select Row(s) for execute process"
+        for number in numbers:
+            page = admin.post(page, {grid: row_index(page, number)}, button=page.name_of("NextBtn"))
+        page = click(admin, page, "Top_Save")
+        assert message(page) == "Process execute successfully"
+        assert sql("SELECT REC_VCHRNO, REC_NVCHRNO FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' AND REC_VCHRNO IN ('%s', '%s') ORDER BY REC_VCHRNO" % tuple(numbers)) == \
+            [[n, "0"] for n in sorted(numbers)]
+        page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
+        page = admin.post(page, {types: "JV"}, target=types)
+        assert all(number in page.text for number in numbers)
+    finally:
+        sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHRNO IN ('%s', '%s')" % tuple(numbers))
+        sql("DELETE FROM GL_VCHRMASTER WHERE VM_NO IN ('%s', '%s')" % tuple(numbers))

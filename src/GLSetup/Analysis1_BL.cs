@@ -100,6 +100,8 @@ namespace GLSetup
             {
                 GL_ANALYSIS1 row = (GL_ANALYSIS1)entity.GetMaster();
                 row.AN1_CO_CODE = Utilities.CompanyCode;
+                row.AN1_CREATEDBY = null;
+                row.AN1_CREATEDWHEN = null;
                 result = new AnalysisDL(1).Update(row);
             }
             catch (Exception exc)

@@ -100,6 +100,8 @@ namespace GLSetup
             {
                 GL_ANALYSIS2 row = (GL_ANALYSIS2)entity.GetMaster();
                 row.AN2_CO_CODE = Utilities.CompanyCode;
+                row.AN2_CREATEDBY = null;
+                row.AN2_CREATEDWHEN = null;
                 result = new AnalysisDL(2).Update(row);
             }
             catch (Exception exc)

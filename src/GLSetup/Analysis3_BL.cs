@@ -100,6 +100,8 @@ namespace GLSetup
             {
                 GL_ANALYSIS3 row = (GL_ANALYSIS3)entity.GetMaster();
                 row.AN3_CO_CODE = Utilities.CompanyCode;
+                row.AN3_CREATEDBY = null;
+                row.AN3_CREATEDWHEN = null;
                 result = new AnalysisDL(3).Update(row);
             }
             catch (Exception exc)

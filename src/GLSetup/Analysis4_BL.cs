@@ -100,6 +100,8 @@ namespace GLSetup
             {
                 GL_ANALYSIS4 row = (GL_ANALYSIS4)entity.GetMaster();
                 row.AN4_CO_CODE = Utilities.CompanyCode;
+                row.AN4_CREATEDBY = null;
+                row.AN4_CREATEDWHEN = null;
                 result = new AnalysisDL(4).Update(row);
             }
             catch (Exception exc)

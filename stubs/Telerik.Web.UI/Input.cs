@@ -346,11 +346,14 @@ namespace Telerik.Web.UI
                 if (mask.Length == 0) return text;
                 StringBuilder sb = new StringBuilder();
                 int t = 0;
-                for (int m = 0; m < mask.Length && t < text.Length; m++)
+                // Literals are written up to the first place the entered text does not fill, so a
+                // mask made only of literals gives the literals themselves.
+                for (int m = 0; m < mask.Length; m++)
                 {
                     if (mask[m] == '\\' && m + 1 < mask.Length) { sb.Append(mask[++m]); continue; }
-                    if (IsPlaceholder(mask[m])) sb.Append(text[t++]);
-                    else sb.Append(mask[m]);
+                    if (!IsPlaceholder(mask[m])) sb.Append(mask[m]);
+                    else if (t < text.Length) sb.Append(text[t++]);
+                    else break;
                 }
                 return sb.ToString();
             }

@@ -12,6 +12,9 @@ namespace GLDataLayer.AP
     {
         #region Documents
 
+        /// <summary>
+        /// The documents of the company, in number order.
+        /// </summary>
         public DataSet GetDocuments(string companyCode)
         {
             return SchemaSql.Select("SELECT * FROM PKG_DOCSETUP WHERE DS_CO_CODE = @0 ORDER BY DS_DOCNO", companyCode);
@@ -52,21 +55,34 @@ namespace GLDataLayer.AP
 
         #region Verifications and authorities
 
+        /// <summary>
+        /// The verification levels of a document type, in level order.
+        /// </summary>
         public DataSet GetVerifications(string companyCode, decimal docType)
         {
             return SchemaSql.Select("SELECT * FROM PKG_DOCSETUP_VER WHERE DSV_CO_CODE = @0 AND DSV_PRGID = @1 ORDER BY DSV_VERLVL", companyCode, docType);
         }
 
+        /// <summary>
+        /// Deletes a user's verification level of a document type; returns the rows deleted.
+        /// </summary>
         public int DeleteVerification(string companyCode, decimal docType, string userId, string level)
         {
             return SchemaSql.Execute("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_CO_CODE = @0 AND DSV_PRGID = @1 AND DSV_USERID = @2 AND DSV_VERLVL = @3", companyCode, docType, userId, level);
         }
 
+        /// <summary>
+        /// The user authorities of a document.
+        /// </summary>
         public DataSet GetAuthorities(decimal docId)
         {
             return SchemaSql.Select("SELECT * FROM PKG_DOCSETDTL_USR WHERE DSU_DOCID = @0 ORDER BY DSU_TYPE_CODE, DSU_USERID", docId);
         }
 
+        /// <summary>
+        /// Deletes a user's authority on a numbering type of a document; returns the rows
+        /// deleted.
+        /// </summary>
         public int DeleteAuthority(decimal docId, string typeCode, string userId)
         {
             return SchemaSql.Execute("DELETE FROM PKG_DOCSETDTL_USR WHERE DSU_DOCID = @0 AND DSU_TYPE_CODE = @1 AND DSU_USERID = @2", docId, typeCode, userId);

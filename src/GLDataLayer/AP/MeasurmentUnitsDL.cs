@@ -38,6 +38,9 @@ namespace GLDataLayer.AP
                 companyCode, "%" + codeFilter + "%", "%" + descFilter + "%", pageIndex * pageSize, pageSize);
         }
 
+        /// <summary>
+        /// Inserts the unit; returns the rows inserted.
+        /// </summary>
         public int Insert(PKG_MEASUNIT unit)
         {
             return SchemaSql.Insert(unit);

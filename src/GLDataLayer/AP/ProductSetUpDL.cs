@@ -11,11 +11,18 @@ namespace GLDataLayer.AP
     {
         private readonly CodeTableDL _dl = new CodeTableDL("AP_PRODUCT", "PROD_CO_CODE", "PROD_CODE", "PROD_DESC");
 
+        /// <summary>
+        /// Every product of the company, in code order.
+        /// </summary>
         public DataSet GetAll(string companyCode)
         {
             return _dl.GetAll(companyCode);
         }
 
+        /// <summary>
+        /// One page of the products whose code and description contain the filters (first
+        /// table) and the number of matching products (second table).
+        /// </summary>
         public DataSet GetPage(string companyCode, int pageIndex, int pageSize, string codeFilter, string descFilter)
         {
             return _dl.GetPage(companyCode, pageIndex, pageSize, codeFilter, descFilter);

@@ -128,31 +128,51 @@ namespace GLSetup.AP
             return Change(() => new DocumentSetupDL().DeleteType(Utilities.CompanyCode, docId, typeCode) > 0 ? 1 : 0);
         }
 
+        /// <summary>
+        /// Inserts the verification level (PKG_DOCSETUP_VER) the envelope holds; returns the rows
+        /// inserted.
+        /// </summary>
         public int CreateVerifications(IEnvelope envelope)
         {
             return Change(() => SchemaSql.Insert((PKG_DOCSETUP_VER)envelope.GetMaster()));
         }
 
+        /// <summary>
+        /// Saves the user's verification level the envelope holds; returns the rows updated.
+        /// </summary>
         public int UpdateVerifications(IEnvelope envelope)
         {
             return Change(() => SchemaSql.Update((PKG_DOCSETUP_VER)envelope.GetMaster(), new[] { "DSV_CO_CODE", "DSV_PRGID", "DSV_USERID" }, "DSV_SITE_CODE"));
         }
 
+        /// <summary>
+        /// Deletes a user's verification level of a document type; returns the rows deleted.
+        /// </summary>
         public int DeleteVerfication(decimal docType, string userId, string level, string companyCode, string siteCode)
         {
             return Change(() => new DocumentSetupDL().DeleteVerification(Utilities.CompanyCode, docType, userId, level));
         }
 
+        /// <summary>
+        /// Inserts the user authority (PKG_DOCSETDTL_USR) the envelope holds; returns the rows
+        /// inserted.
+        /// </summary>
         public int CreateAuthorities(IEnvelope envelope)
         {
             return Change(() => SchemaSql.Insert((PKG_DOCSETDTL_USR)envelope.GetMaster()));
         }
 
+        /// <summary>
+        /// Saves the user authority the envelope holds; returns the rows updated.
+        /// </summary>
         public int UpdateAuthorities(IEnvelope envelope)
         {
             return Change(() => SchemaSql.Update((PKG_DOCSETDTL_USR)envelope.GetMaster(), new[] { "DSU_DOCID", "DSU_TYPE_CODE", "DSU_USERID" }, "DSU_CREATEDBY", "DSU_CREATEDWHEN"));
         }
 
+        /// <summary>
+        /// Deletes a user's authority on a numbering type of a document; returns the rows deleted.
+        /// </summary>
         public int DeleteAuthorities(decimal docId, string typeCode, string userId, string access)
         {
             return Change(() => new DocumentSetupDL().DeleteAuthority(docId, typeCode, userId));
