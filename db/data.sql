@@ -123,3 +123,11 @@ INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME,
     ('0001', '0001', 2, 'Supplier Payment', '1', '0', '1'),
     ('0001', '0001', 3, 'Debit Note', '1', '0', '1'),
     ('0001', '0001', 4, 'Credit Note', '1', '0', '1');
+
+-- Supplier opening bills (195) and opening debit notes (204): numbered automatically per year.
+INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES
+    ('0001', '0001', 195, 'Supplier Opening Bill', '1', '0', '1'),
+    ('0001', '0001', 204, 'Supplier Opening Debit Note', '1', '0', '1');
+INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) VALUES
+    ('0001', '0001', 195, '1', 'Opening Bill', '99999999', 'OB', '1', '0'),
+    ('0001', '0001', 204, '1', 'Opening Debit Note', '99999999', 'OD', '1', '0');

@@ -272,7 +272,9 @@ def test_currencies_and_exchange_rates(admin):
     free = [n for n in range(1, 6) if n not in used]
     if not free or not used:
         pytest.skip("needs one currency and a free reporting-currency number")
-    rate_type = unique()
+    # The rate type sorts first, so the rate-type list starts on it: choosing another one would
+    # post back and reload the date-wise rates.
+    rate_type = "0" + unique(3)
     sql("INSERT INTO GL_FC_RATE_TYPE (FCT_CO_CODE, FCT_SITE_CODE, FCT_CODE, FCT_DESC) VALUES ('0001', '0001', '%s', 'Rate %s')" % (rate_type, rate_type))
     code = unique(3)
     try:

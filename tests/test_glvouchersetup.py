@@ -154,30 +154,45 @@ def field(page, suffix):
     return [name for name, _, _, _ in page.fields if name.endswith(suffix)][0]
 
 
-def new_voucher_type(admin, code, title, protect=False):
+def new_voucher_type(admin, code, title, protect=None):
     page = admin.get("GL/IVoucherType.aspx?MnuCode=010114")
     page = click(admin, page, "Top_New")
     if protect:
         add = page.name_of("lnkAddDateWise")
         page = admin.post(page, {page.name_of("RadTabStrip1"): "1", add + ".x": "1", add + ".y": "1"})
-        account = row_index(page, ">91-01<")
+        account = row_index(page, ">%s<" % protect)
         for picker in ("ChartOfAccountCheckList1$RadGrid1", "ChartOfAccountCheckList3$RadGrid1"):
             page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + account})
         for combo, value in (("rdpPA_PROTEC_ON", "D"), ("rdpPA_PROTEC_LVL", "2")):
             page = admin.post(page, {"__EVENTTARGET": field(page, combo), field(page, combo): value})
+        page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
+        for control, value in (("rdpVTU_USRID", "admin"), ("CHKModify", "on")):
+            page = admin.post(page, {"__EVENTTARGET": field(page, control), field(page, control): value})
     return click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription=title, ddlCurrency="0001", chkActive="on")
 
 
 def test_voucher_types_are_created_edited_and_deleted(admin):
+    account = unique("0", 5)
+    sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+        "VALUES ('0001', '%s', '%s', 'Protected account', '2', 1, '0', '1')" % (account, account))
+    try:
+        check_voucher_types(admin, account)
+    finally:
+        sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % account)
+
+
+def check_voucher_types(admin, account):
+    """Two types (the first with a protected range on account), a duplicate, a missing code, an
+    edit, a refused and a done delete, and the print."""
     codes = [unique("V", 3), unique("W", 3)]
     sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE IN ('%s', '%s')" % tuple(codes))
-    page = new_voucher_type(admin, codes[0], "Bank payment " + codes[0], protect=True)
+    page = new_voucher_type(admin, codes[0], "Bank payment " + codes[0], protect=account)
     assert message(page) == "Voucher-Type Created Successfully"
     page = new_voucher_type(admin, codes[1], "Bank receipt " + codes[1])
     assert message(page) == "Voucher-Type Created Successfully"
     assert sql("SELECT VT_TITLE, VT_CURR_CODE, VT_ACTIVE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % codes[1]) == [["Bank receipt " + codes[1], "0001", "1"]]
-    assert sql("SELECT PA_ACC_CODE, PA_PROTEC_ON, PA_PROTEC_LVL FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [["9101", "D", "2"]]
-    assert sql("SELECT VTU_USRID FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'" % codes[0]) == [["SUPER"]]
+    assert sql("SELECT PA_ACC_CODE, PA_PROTEC_ON, PA_PROTEC_LVL FROM GL_PROTECACC WHERE PA_VCHR_TYPE = '%s'" % codes[0]) == [[account, "D", "2"]]
+    assert sql("SELECT VTU_USRID, VTU_ALLOWMODIFY FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' ORDER BY VTU_USRID" % codes[0]) == [["admin", "1"], ["SUPER", "1"]]
     page = new_voucher_type(admin, codes[1], "Again")
     assert message(page) == "Voucher type already exists, Please Select a different voucher type."
     page = new_voucher_type(admin, "", "No code")
@@ -321,6 +336,7 @@ def test_vouchers_are_set_up_as_recurring_entries(admin):
         page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
         page = admin.post(page, {types: "JV"}, target=types)
         assert all(number in page.text for number in numbers)
+        assert "JULY" in page.text and message(page) == ""
     finally:
         sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHRNO IN ('%s', '%s')" % tuple(numbers))
         sql("DELETE FROM GL_VCHRMASTER WHERE VM_NO IN ('%s', '%s')" % tuple(numbers))

@@ -340,11 +340,12 @@ namespace Telerik.Web.UI
             if (_pendingValue != null) SelectedValue = _pendingValue;
         }
 
-        /// <summary>The rows of a data source: a DataSet's first table, a DataTable's rows, or any list.</summary>
+        /// <summary>The rows of a data source: a DataSet's first table (through a view of its own, as a
+        /// DataSet binds, so the table's DefaultView filter does not apply), a DataTable's rows, or any list.</summary>
         internal static IEnumerable Enumerate(object source)
         {
             DataSet ds = source as DataSet;
-            if (ds != null) source = ds.Tables.Count > 0 ? ds.Tables[0] : null;
+            if (ds != null) source = ds.Tables.Count > 0 ? ds.DefaultViewManager.CreateDataView(ds.Tables[0]) : null;
             IListSource listSource = source as IListSource;
             if (listSource != null) source = listSource.GetList();
             return source as IEnumerable ?? new object[0];

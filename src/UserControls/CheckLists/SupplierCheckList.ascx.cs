@@ -47,11 +47,12 @@ namespace alroRex.UserControls.CheckLists
 
         /// <summary>
         /// The list comes from the master page's cache of suppliers (customers when the master
-        /// is set for customers), read once and filled from the business layer when empty.
+        /// is set for customers), read once and filled from the business layer when empty; a
+        /// list made on a postback (a new grid row) fills itself then.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack || _allrecords == null)
             {
                 try
                 {
