@@ -385,3 +385,42 @@ def test_document_setup(admin):
     page = delete(admin, page)
     assert "Document Deleted Successfully" in page.text
     assert sql("SELECT DSD_TYPE_CODE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4") == [["1"]]
+
+
+# 103. Supplier opening balances
+
+OPENING = "AP/SupplierOpeningBal.aspx?MnuCode=020201"
+
+
+def test_supplier_opening_bill(admin):
+    # A fresh period: the screen inserts only into an empty list of opening bills.
+    for table, tag in (("AP_BILLDTL", "BD_NO IN (SELECT BM_NO FROM AP_BILLMST WHERE BM_OPNBAL_TAG = 1)"),
+                       ("GL_VCHRTRACK", "VT_DOC_NO IN (SELECT BM_NO FROM AP_BILLMST WHERE BM_OPNBAL_TAG = 1)"),
+                       ("AP_BILLMST", "BM_OPNBAL_TAG = 1")):
+        sql("DELETE FROM %s WHERE %s" % (table, tag))
+    code = "96" + RUN[-4:] + "001"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '2', '%s', '%s', 'Opening Supplier', 4, 'D')" % (code, code))
+    page = admin.get(OPENING)
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "InsertRowBtn")
+    tax = page.name_of("r0$SalesTaxTb")
+    page = admin.post(page, {tax: "150"}, target=tax)
+    page = click(admin, page, "Top_Save", {"r0$SupplierCode$TextBox1": code})
+    assert "Record Saved" in page.text
+    assert sql("SELECT BM_SUPP_CODE, BM_NO, BD_SALESTAX_AMT FROM AP_BILLMST JOIN AP_BILLDTL ON BD_NO = BM_NO "
+               "WHERE BM_OPNBAL_TAG = 1") == [[code, "OB0000001", "150.0000"]]
+    page = admin.get(OPENING)
+    assert 'value="%s"' % code in page.text and 'value="Opening Supplier"' in page.text
+    page = click(admin, page, "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
+    key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
+    report = admin.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
+    assert "SupplierBill" in report.text and "OB0000001" in report.text
+
+
+def test_supplier_opening_bill_needs_supplier(admin):
+    page = admin.get(OPENING)
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "InsertRowBtn")
+    page = click(admin, page, "Top_Save")
+    assert "Select supplier code" in page.text

@@ -1004,7 +1004,7 @@ namespace alroRex.AP
                     RadNumericTextBox net = (RadNumericTextBox)item.FindControl("NetAmtTb");
 
                     DataTable dtCurrent = (DataTable)Session["Supplier"];
-ErrorLogger.AddError(new Exception("DBG " + e.Item.ItemIndex + " rows=" + dtCurrent.Rows.Count + " net=" + dtCurrent.Rows[0]["BD_SALESTAX_AMT"] + " code=" + dtCurrent.Rows[0]["BM_SUPP_CODE"] + " supp=" + (supp == null) + " ispb=" + IsPostBack));
+
 
                     if (dtCurrent.Rows.Count > 0)
                     {
@@ -1151,7 +1151,7 @@ ErrorLogger.AddError(new Exception("DBG " + e.Item.ItemIndex + " rows=" + dtCurr
             }
             catch (Exception ex)
             {
-ErrorLogger.AddError(ex);
+
             }
 
         }

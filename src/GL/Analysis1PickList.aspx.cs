@@ -21,9 +21,8 @@ namespace alroRex.GL
                 try
                 {
                     DataSet dsbuilt = (DataSet)(Session["Ana1_PL"] ?? new GLSetup.Analysis1_BL().GetallAnalysis1().GetMaster());
-                    // A missing session entry makes dsbuilt null, and the exception is caught
-                    // below, which hides the grid. An empty table skips the binding, so there is
-                    // no Items[0] to select.
+                    // Without a session entry the codes come from the business layer. An empty
+                    // table skips the binding, so there is no Items[0] to select.
                     if (dsbuilt.Tables[0].Rows.Count > 0)
                     {
                         grd_analy1.DataSource = dsbuilt.Tables[0];

@@ -21,8 +21,8 @@ namespace alroRex.GL
             if (!IsPostBack)
                 try
                 {
-                    // Reads the DataSet the calling page left under "Ana2_PL". If it is missing or
-                    // has no tables, the exception path hides the grid and shows an error message.
+                    // Reads the DataSet the calling page left under "Ana2_PL", or else the codes
+                    // from the business layer.
                     DataSet analysis = (DataSet)(Session["Ana2_PL"] ?? new GLSetup.Analysis2_BL().GetallAnalysis2().GetMaster());
                     if (analysis.Tables[0].Rows.Count > 0)
                     {

@@ -21,8 +21,7 @@ namespace alroRex.GL
             {
                 try
                 {
-                    // A missing session entry gives a null DataSet, so Tables throws and the catch
-                    // hides the grid and shows "Error Opening Page".
+                    // Without a session entry the codes come from the business layer.
                     DataSet Analysis3 = (DataSet)(Session["Ana3_PL"] ?? new GLSetup.Analysis3_BL().GetallAnalysis3().GetMaster());
                     if (Analysis3.Tables[0].Rows.Count > 0)
                     {

@@ -34,9 +34,8 @@ namespace alroRex.GL
             {
                 try
                 {
-                    // The DataSet is expected in session under "Ana5_PL" before this page opens;
-                    // if it is absent the cast yields null, the row count throws, and the catch
-                    // hides the grid and shows the error message.
+                    // The DataSet a calling page left in session under "Ana5_PL", or else the
+                    // codes from the business layer.
                     DataSet dsPL_Data = (DataSet)(Session["Ana5_PL"] ?? new GLSetup.Analysis5_BL().GetallAnalysis5().GetMaster());
 
                     if (dsPL_Data.Tables[0].Rows.Count > 0)

@@ -818,8 +818,8 @@ namespace Telerik.Web.UI
             ViewState["TotalItemCount"] = total;
             ViewState["BoundDataKeyNames"] = keyNames;
             ViewState["DataKeyValues"] = keys;
-            CreateItems(rows, rows.Count, start);
             ChildControlsCreated = true;
+            CreateItems(rows, rows.Count, start);
         }
 
         protected override void CreateChildControls()
