@@ -404,8 +404,9 @@ def test_supplier_opening_bill(admin):
     page = admin.get(OPENING)
     page = click(admin, page, "Top_Edit")
     page = click(admin, page, "InsertRowBtn")
-    tax = page.name_of("r0$SalesTaxTb")
-    page = admin.post(page, {tax: "150"}, target=tax)
+    # Each amount posts back on its own, as the screen's boxes do; the supplier is typed in.
+    for box, value in (("r0$grossamtTb", "1500"), ("r0$SalesTaxTb", "150")):
+        page = admin.post(page, {page.name_of(box): value}, target=page.name_of(box))
     page = click(admin, page, "Top_Save", {"r0$SupplierCode$TextBox1": code})
     assert "Record Saved" in page.text
     assert sql("SELECT BM_SUPP_CODE, BM_NO, BD_SALESTAX_AMT FROM AP_BILLMST JOIN AP_BILLDTL ON BD_NO = BM_NO "
