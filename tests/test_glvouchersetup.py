@@ -40,6 +40,13 @@ def unique(prefix, width=4):
     return prefix + str(random.randint(0, 10 ** (width - len(prefix)) - 1)).zfill(width - len(prefix))
 
 
+@pytest.fixture(scope="module", autouse=True)
+def bank_account():
+    """The bank account 91-01 (under group 91) that the opening items and the budget use."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '91', '91', 'Banks', '1', 1, '3', '1'), ('0001', '0001', '9101', '91-01', 'Test Bank', '2', 2, '3', '1')")
+
+
 @pytest.fixture(scope="module")
 def admin():
     browser = Browser()
