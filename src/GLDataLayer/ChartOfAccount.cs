@@ -15,22 +15,10 @@ namespace GLDataLayer
     {
         #region Helpers
 
-        /// <summary>
-        /// Runs a statement whose values are @0, @1, ... in the order given.
-        /// </summary>
-        private static DbCommand Command(string sql, params object[] values)
-        {
-            DbCommand dbCmd = SqlHelper.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                SqlHelper.AddInParameter(dbCmd, "@" + i, values[i]);
-            }
-            return dbCmd;
-        }
 
         private static DataSet Query(string sql, params object[] values)
         {
-            DataSet ds = SqlHelper.ExecuteDataset(Command(sql, values));
+            DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand(sql, values));
             ds.Tables[0].TableName = "GL_CHARTOFACC";
             return ds;
         }
@@ -46,7 +34,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT PAR_NO_OF_LVL FROM GL_PARAMETERS LIMIT 1"));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT PAR_NO_OF_LVL FROM GL_PARAMETERS LIMIT 1"));
                 return result == null || result == DBNull.Value ? 0 : Convert.ToInt32(result);
             }
             catch (Exception ex)
@@ -63,7 +51,7 @@ namespace GLDataLayer
             try
             {
                 int[] levelWidth = new int[31];
-                DataSet ds = SqlHelper.ExecuteDataset(Command("SELECT * FROM GL_PARAMETERS LIMIT 1"));
+                DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand("SELECT * FROM GL_PARAMETERS LIMIT 1"));
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     DataRow row = ds.Tables[0].Rows[0];
@@ -133,7 +121,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT MAX(CA_ACC_CODE) FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE LIKE CONCAT(@1, '%') AND LENGTH(CA_ACC_CODE) = @2", companyCode, prefix, length));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT MAX(CA_ACC_CODE) FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE LIKE CONCAT(@1, '%') AND LENGTH(CA_ACC_CODE) = @2", companyCode, prefix, length));
                 return result == null || result == DBNull.Value ? null : result.ToString();
             }
             catch (Exception ex)
@@ -149,7 +137,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_ACC_CODE LIKE CONCAT(@1, '%')", companyCode, code));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_ACC_CODE LIKE CONCAT(@1, '%')", companyCode, code));
                 return Convert.ToInt32(result) > 0;
             }
             catch (Exception ex)
@@ -162,7 +150,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TITLE_ARB, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, " +
                     "CA_ACTIVE_TAG, CA_BGT_ENTRY_LVL, CA_COSTCNTR, CA_CREATE_DT, CA_CREDIT_PER, CA_FC_GL_TAG, CA_FC_RATE_TYPE, CA_ISNEGATIVE, CA_ISQUANTITY, CA_LINKEDSPI, " +
                     "CA_LS_TRANS_DT, CA_OPENITEM, CA_SEC_ACC_CODE, CA_CREATEDWHEN, CA_MODIFIEDBY, CA_MODIFIEDWHEN) " +
@@ -186,7 +174,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "UPDATE GL_CHARTOFACC SET CA_TITLE = @2, CA_TYPE = @3, CA_NATURE = @4, CA_ACCOUNT_TYPE = @5, CA_ACTIVE_TAG = @6, CA_OPENITEM = @7, " +
                     "CA_ISNEGATIVE = @8, CA_MODIFIEDBY = @9, CA_MODIFIEDWHEN = @10 WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1",
                     account.CA_CO_CODE, account.CA_ACC_CODE, account.CA_TITLE, account.CA_TYPE, account.CA_NATURE, account.CA_ACCOUNT_TYPE,
@@ -202,7 +190,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command("DELETE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1", companyCode, code));
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand("DELETE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1", companyCode, code));
             }
             catch (Exception ex)
             {
@@ -217,7 +205,7 @@ namespace GLDataLayer
         {
             try
             {
-                DataSet ds = SqlHelper.ExecuteDataset(Command("SELECT * FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 ORDER BY CC_COSTCNTR_CODE", companyCode));
+                DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand("SELECT * FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 ORDER BY CC_COSTCNTR_CODE", companyCode));
                 ds.Tables[0].TableName = "GL_COSTCNTR";
                 return ds;
             }
@@ -234,7 +222,7 @@ namespace GLDataLayer
         {
             try
             {
-                DataSet ds = SqlHelper.ExecuteDataset(Command("SELECT * FROM GL_CURRRATE WHERE CR_CO_CODE = @0 ORDER BY CR_CODE", companyCode));
+                DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand("SELECT * FROM GL_CURRRATE WHERE CR_CO_CODE = @0 ORDER BY CR_CODE", companyCode));
                 ds.Tables[0].TableName = "GL_CURRRATE";
                 return ds;
             }

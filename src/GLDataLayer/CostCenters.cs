@@ -15,22 +15,10 @@ namespace GLDataLayer
     {
         #region Helpers
 
-        /// <summary>
-        /// A statement whose values are @0, @1, ... in the order given.
-        /// </summary>
-        private static DbCommand Command(string sql, params object[] values)
-        {
-            DbCommand dbCmd = SqlHelper.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                SqlHelper.AddInParameter(dbCmd, "@" + i, values[i]);
-            }
-            return dbCmd;
-        }
 
         private static DataSet Query(string sql, params object[] values)
         {
-            DataSet ds = SqlHelper.ExecuteDataset(Command(sql, values));
+            DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand(sql, values));
             ds.Tables[0].TableName = "GL_COSTCNTR";
             return ds;
         }
@@ -46,7 +34,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT PAR_CC_NOOFLVLS FROM GL_PARAMETERS LIMIT 1"));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT PAR_CC_NOOFLVLS FROM GL_PARAMETERS LIMIT 1"));
                 return result == null || result == DBNull.Value ? 0 : Convert.ToInt32(result);
             }
             catch (Exception ex)
@@ -63,7 +51,7 @@ namespace GLDataLayer
             try
             {
                 int[] levelWidth = new int[20];
-                DataSet ds = SqlHelper.ExecuteDataset(Command("SELECT * FROM GL_PARAMETERS LIMIT 1"));
+                DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand("SELECT * FROM GL_PARAMETERS LIMIT 1"));
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     DataRow row = ds.Tables[0].Rows[0];
@@ -154,7 +142,7 @@ namespace GLDataLayer
         {
             try
             {
-                return Convert.ToInt32(SqlHelper.ExecuteScalar(Command("SELECT COUNT(*) FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT(@1, '%') AND LENGTH(CC_COSTCNTR_CODE) > LENGTH(@1)", companyCode, code)));
+                return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT COUNT(*) FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT(@1, '%') AND LENGTH(CC_COSTCNTR_CODE) > LENGTH(@1)", companyCode, code)));
             }
             catch (Exception ex)
             {
@@ -169,7 +157,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT MAX(CC_COSTCNTR_CODE) FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT(@1, '%') AND LENGTH(CC_COSTCNTR_CODE) = @2", companyCode, prefix, length));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT MAX(CC_COSTCNTR_CODE) FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT(@1, '%') AND LENGTH(CC_COSTCNTR_CODE) = @2", companyCode, prefix, length));
                 return result == null || result == DBNull.Value ? null : result.ToString();
             }
             catch (Exception ex)
@@ -185,7 +173,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_COSTCNTR_CODE LIKE CONCAT(@1, '%')", companyCode, code));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_COSTCNTR_CODE LIKE CONCAT(@1, '%')", companyCode, code));
                 return Convert.ToInt32(result) > 0;
             }
             catch (Exception ex)
@@ -198,7 +186,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "INSERT INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_DESC_ARB, CC_LVL, CC_TYPE, CC_ACTIVE_TAG, " +
                     "CC_CRM_PPAFUNIT, CC_TRANSFERTAG, CC_CREATEDBY, CC_CREATEDWHEN, CC_MODIFIEDBY, CC_MODIFIEDWHEN) VALUES (@0, @1, @2, @3, @4, @5, @6, @7, @8, @9, @10, @11, @12, @13, @14)",
                     costCenter.CC_CO_CODE, costCenter.CC_SITE_CODE, costCenter.CC_COSTCNTR_CODE, costCenter.CC_COSTCNTR_CODE_MASK, costCenter.CC_DESC,
@@ -218,7 +206,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "UPDATE GL_COSTCNTR SET CC_DESC = @2, CC_TYPE = @3, CC_ACTIVE_TAG = @4, CC_MODIFIEDBY = @5, CC_MODIFIEDWHEN = @6 WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE = @1",
                     costCenter.CC_CO_CODE, costCenter.CC_COSTCNTR_CODE, costCenter.CC_DESC, costCenter.CC_TYPE, costCenter.CC_ACTIVE_TAG,
                     costCenter.CC_MODIFIEDBY, costCenter.CC_MODIFIEDWHEN));
@@ -233,7 +221,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command("DELETE FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE = @1", companyCode, code));
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand("DELETE FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE = @1", companyCode, code));
             }
             catch (Exception ex)
             {

@@ -15,29 +15,17 @@ namespace GLDataLayer
     {
         #region Helpers
 
-        /// <summary>
-        /// A statement whose values are @0, @1, ... in the order given.
-        /// </summary>
-        private static DbCommand Command(string sql, params object[] values)
-        {
-            DbCommand dbCmd = SqlHelper.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                SqlHelper.AddInParameter(dbCmd, "@" + i, values[i]);
-            }
-            return dbCmd;
-        }
 
         private static DataSet Query(string tableName, string sql, params object[] values)
         {
-            DataSet ds = SqlHelper.ExecuteDataset(Command(sql, values));
+            DataSet ds = SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand(sql, values));
             ds.Tables[0].TableName = tableName;
             return ds;
         }
 
         private static int Count(string sql, params object[] values)
         {
-            return Convert.ToInt32(SqlHelper.ExecuteScalar(Command(sql, values)));
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand(sql, values)));
         }
 
         /// <summary>
@@ -131,7 +119,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "INSERT INTO GL_SECMASTER (SM_CO_CODE, SM_SITE_CODE, SM_SECCOA_CODE, SM_TITLE, SM_RPTTITLE, SM_CREATEDBY, SM_CREATEDWHEN, SM_MODIFIEDBY, SM_MODIFIEDWHEN) VALUES (@0, @1, @2, @3, @4, @5, @6, @7, @8)",
                     master.SM_CO_CODE, master.SM_SITE_CODE, master.SM_SECCOA_CODE, master.SM_TITLE, master.SM_RPTTITLE,
                     master.SM_CREATEDBY, master.SM_CREATEDWHEN, master.SM_MODIFIEDBY, master.SM_MODIFIEDWHEN));
@@ -146,7 +134,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "UPDATE GL_SECMASTER SET SM_TITLE = @2, SM_RPTTITLE = @3, SM_MODIFIEDBY = @4, SM_MODIFIEDWHEN = @5 WHERE SM_CO_CODE = @0 AND SM_SECCOA_CODE = @1",
                     master.SM_CO_CODE, master.SM_SECCOA_CODE, master.SM_TITLE, master.SM_RPTTITLE, master.SM_MODIFIEDBY, master.SM_MODIFIEDWHEN));
             }
@@ -160,7 +148,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command("DELETE FROM GL_SECMASTER WHERE SM_CO_CODE = @0 AND SM_SECCOA_CODE = @1", companyCode, code));
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand("DELETE FROM GL_SECMASTER WHERE SM_CO_CODE = @0 AND SM_SECCOA_CODE = @1", companyCode, code));
             }
             catch (Exception ex)
             {
@@ -229,7 +217,7 @@ namespace GLDataLayer
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command("SELECT MAX(SD_SECACC_CODE) FROM GL_SECDETAIL WHERE SD_CO_CODE = @0 AND (@1 = '' OR SD_SECCOA_CODE = @1) AND SD_SECACC_CODE LIKE CONCAT(@2, '%') AND LENGTH(SD_SECACC_CODE) = @3",
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT MAX(SD_SECACC_CODE) FROM GL_SECDETAIL WHERE SD_CO_CODE = @0 AND (@1 = '' OR SD_SECCOA_CODE = @1) AND SD_SECACC_CODE LIKE CONCAT(@2, '%') AND LENGTH(SD_SECACC_CODE) = @3",
                     companyCode, code ?? "", prefix, length));
                 return result == null || result == DBNull.Value ? null : result.ToString();
             }
@@ -243,7 +231,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE, SD_CREATEDBY, SD_CREATEDWHEN, SD_MODIFIEDBY, SD_MODIFIEDWHEN) VALUES (@0, @1, @2, @3, @4, @5, @6, @7, @8, @9, @10)",
                     detail.SD_CO_CODE, detail.SD_SITE_CODE, detail.SD_SECCOA_CODE, detail.SD_SECACC_CODE, detail.SD_TITLE, detail.SD_LVL, detail.SD_TYPE,
                     detail.SD_CREATEDBY, detail.SD_CREATEDWHEN, detail.SD_MODIFIEDBY, detail.SD_MODIFIEDWHEN));
@@ -258,7 +246,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "UPDATE GL_SECDETAIL SET SD_TITLE = @3, SD_TYPE = @4, SD_MODIFIEDBY = @5, SD_MODIFIEDWHEN = @6 WHERE SD_CO_CODE = @0 AND SD_SECCOA_CODE = @1 AND SD_SECACC_CODE = @2",
                     detail.SD_CO_CODE, detail.SD_SECCOA_CODE, detail.SD_SECACC_CODE, detail.SD_TITLE, detail.SD_TYPE, detail.SD_MODIFIEDBY, detail.SD_MODIFIEDWHEN));
             }
@@ -276,7 +264,7 @@ namespace GLDataLayer
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command("DELETE FROM GL_SECDETAIL WHERE SD_CO_CODE = @0 AND (@1 = '' OR SD_SECCOA_CODE = @1) AND (@2 = '' OR SD_SECACC_CODE = @2)",
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand("DELETE FROM GL_SECDETAIL WHERE SD_CO_CODE = @0 AND (@1 = '' OR SD_SECCOA_CODE = @1) AND (@2 = '' OR SD_SECACC_CODE = @2)",
                     companyCode, code ?? "", accountCode ?? ""));
             }
             catch (Exception ex)

@@ -55,6 +55,19 @@ namespace GLDataLayer
         }
 
         /// <summary>
+        /// Creates a command for an SQL statement whose values are @0, @1, ... in the order given.
+        /// </summary>
+        public static DbCommand GetSqlStringCommand(string sql, params object[] values)
+        {
+            DbCommand dbCmd = GetSqlStringCommand(sql);
+            for (int i = 0; i < values.Length; i++)
+            {
+                AddInParameter(dbCmd, "@" + i, values[i]);
+            }
+            return dbCmd;
+        }
+
+        /// <summary>
         /// Adds an input parameter. A name without "@" gets one, so "VT_CODE" and "@VT_CODE" are
         /// the same parameter; null is sent as DBNull.
         /// </summary>

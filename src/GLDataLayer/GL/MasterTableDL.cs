@@ -23,7 +23,7 @@ namespace GLDataLayer.GL
         {
             try
             {
-                return SqlHelper.ExecuteDataset(Command(sql, values));
+                return SqlHelper.ExecuteDataset(SqlHelper.GetSqlStringCommand(sql, values));
             }
             catch (Exception ex)
             {
@@ -38,7 +38,7 @@ namespace GLDataLayer.GL
         {
             try
             {
-                return SqlHelper.ExecuteNonQuery(Command(sql, values));
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(sql, values));
             }
             catch (Exception ex)
             {
@@ -53,7 +53,7 @@ namespace GLDataLayer.GL
         {
             try
             {
-                object result = SqlHelper.ExecuteScalar(Command(sql, values));
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand(sql, values));
                 return result == null || result == DBNull.Value ? 0 : Convert.ToInt32(result);
             }
             catch (Exception ex)
@@ -158,15 +158,6 @@ namespace GLDataLayer.GL
 
         #endregion
 
-        private static DbCommand Command(string sql, object[] values)
-        {
-            DbCommand dbCmd = SqlHelper.GetSqlStringCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-            {
-                SqlHelper.AddInParameter(dbCmd, "@" + i, values[i]);
-            }
-            return dbCmd;
-        }
 
         /// <summary>
         /// A filter value as a LIKE pattern: empty matches everything.
