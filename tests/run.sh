@@ -1,6 +1,7 @@
 #!/bin/bash
 # Builds alroRex, serves a copy of its web root with the test sign-in module added, runs the
-# tests against it over HTTP and prints "N passed, N failed" as the last line.
+# tests against it over HTTP and prints "N passed, N failed" as the last line. Arguments, if
+# any, name the tests to run (pytest's own), e.g. tests/test_coa.py; without them all run.
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 cd "$ROOT"
 WORK="$(mktemp -d /tmp/alrorex-tests.XXXXXX)"
@@ -27,7 +28,7 @@ bash start.sh "$WORK/web" || { bash start.sh stop; fail "start failed"; }
 
 PY=python3
 $PY -c "import pytest" 2>/dev/null || PY=/usr/bin/python3
-$PY -m pytest -q -p no:cacheprovider tests 2>&1 | tee "$WORK/pytest.log"
+$PY -m pytest -q -p no:cacheprovider "${@:-tests}" 2>&1 | tee "$WORK/pytest.log"
 bash start.sh stop >/dev/null
 
 summary="$(tail -n 1 "$WORK/pytest.log")"
