@@ -542,7 +542,7 @@ namespace alroRex
            try
             {
                 EnableFields();
-                UXUtilities.ClearFields(text_boxes: new RadTextBox[] { analys1_code }, check_boxes: new CheckBox[] { analys1_actv });
+                UXUtilities.ClearFields(null, new RadTextBox[] { analys1_code }, null, null, null, null, new CheckBox[] { analys1_actv });
 
                 analys1_desc.Text = "";
                 analysis1_code.Value = "";

@@ -269,6 +269,26 @@ namespace GLSetup
             }
             return result;
         }
+
+        /// <summary>
+        /// The rates of a currency in one period of a year of a company.
+        /// </summary>
+        public IEnvelope GetFcRatePeriodandYearWise(string currencyCode, string year, int period, string companyCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = MasterTableDL.Select("SELECT * FROM GL_CURRPERIODWISE WHERE CP_CO_CODE = @0 AND CP_CURR_CODE = @1 AND CP_YEAR = @2 AND CP_PER = @3",
+                    companyCode, currencyCode, year, period);
+                ds.Tables[0].TableName = "GL_CURRPERIODWISE";
+                _response.SetMaster(ds);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
     }
 
     /// <summary>

@@ -163,5 +163,20 @@ namespace GLDataLayer.GL
                 throw ex;
             }
         }
+
+        /// <summary>
+        /// The largest numeric code of the company plus one, 1 when there is none.
+        /// </summary>
+        public int NextNumber(string companyCode)
+        {
+            try
+            {
+                return MasterTableDL.Count("SELECT IFNULL(MAX(CAST(" + P + "CODE AS UNSIGNED)), 0) + 1 FROM " + Table + " WHERE " + P + "CO_CODE = @0", companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
     }
 }

@@ -12,5 +12,6 @@ namespace iSherp_Core.GL
         IEnvelope GetFcRatePeriodWiseById(string currencyCode);
         int Insert(IEnvelope entity);
         int Edit(IEnvelope entity);
+        IEnvelope GetFcRatePeriodandYearWise(string currencyCode, string year, int period, string companyCode);
     }
 }
