@@ -25,8 +25,8 @@ namespace alroRex.GL
         iSherp_Core.GL.IBLVoucher vchr_BL = new Voucher_BL();
         iSherp_Core.GL.IBLBankReconciliation BnkRecon_BL = new BankReconciliation_BL();
         iSherp_Core.GL.IBLSecChartOfAccount Sec_BL = new SecChartOfAccount_BL();
-        private iSherp_Core.GL.IBLCostOfCenters _cst_cntr_bl = new CostCenters();
-        iSherp_Core.GL.IBLChartOfAccount _bl = new ChartOfAccount();
+        private iSherp_Core.GL.IBLCostOfCenters _cst_cntr_bl = new GLSetup.CostCenters();
+        iSherp_Core.GL.IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         private IEnvelope _Envelope = new Envelope();
 
         protected void Page_Load(object sender, EventArgs e)
@@ -65,7 +65,7 @@ namespace alroRex.GL
                 Seccoa_dtl.Visible = false;
                 RadGridDscrtCstCntr.Visible = false;
 
-                iSherp_Core.GL.IBLChartOfAccount _chart_cls = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount _chart_cls = new GLSetup.ChartOfAccount();
                 levelWidth = _chart_cls.GetCOALevelsWidth();
                 // The level widths are kept in Session because ItemDataBound runs on later
                 // postbacks, and the class fields are reset for each request.
@@ -138,7 +138,7 @@ namespace alroRex.GL
                 GVchrType.DataBind();
                 pnlList.Visible = true;
 
-                iSherp_Core.GL.IBLCostOfCenters _blcc = new CostCenters();
+                iSherp_Core.GL.IBLCostOfCenters _blcc = new GLSetup.CostCenters();
                 levelWidth_CC = _blcc.GetCOCLevelsWidthCC();
                 this.Session["LevelWidth_CC"] = levelWidth_CC;
                 string Mask = _blcc.GetMaskedStringCC(levelWidth_CC);
@@ -162,7 +162,7 @@ namespace alroRex.GL
                 RadGridDscrtCstCntr.DataSource = ds1;
                 RadGridDscrtCstCntr.DataBind();
 
-                iSherp_Core.GL.IBLChartOfAccount _chart_cls1 = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount _chart_cls1 = new GLSetup.ChartOfAccount();
                 levelWidth = _chart_cls1.GetCOALevelsWidth();
                 this.Session["LevelWidth_SCOA"] = levelWidth;
 
@@ -175,7 +175,7 @@ namespace alroRex.GL
         /// </summary>
         protected void GCOA_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            iSherp_Core.GL.IBLChartOfAccount _chart_cls = new ChartOfAccount();
+            iSherp_Core.GL.IBLChartOfAccount _chart_cls = new GLSetup.ChartOfAccount();
             GridPopulationCustomPaging("CA_ACC_CODE", "CA_TITLE", GCOA_Discrete, _chart_cls);
         }
 
@@ -218,7 +218,7 @@ namespace alroRex.GL
             string AccCode = AccCodeForBindPreviousData;
             if (!string.IsNullOrEmpty(AccCode))
             {
-                iSherp_Core.GL.IBLChartOfAccount _acc = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount _acc = new GLSetup.ChartOfAccount();
                 DataSet ds = (DataSet)_acc.GetByCode(AccCode).GetMaster();
             }
         }
@@ -430,7 +430,7 @@ namespace alroRex.GL
 
         protected void DscrtCstCntr_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            iSherp_Core.GL.IBLCostOfCenters _blcc1 = new CostCenters();
+            iSherp_Core.GL.IBLCostOfCenters _blcc1 = new GLSetup.CostCenters();
             DscrtCstCntrGridPopulationCustomPaging("CC_COSTCNTR_CODE", "CC_DESC", RadGridDscrtCstCntr, _blcc1);
         }
 
