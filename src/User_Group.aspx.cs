@@ -172,7 +172,7 @@ namespace alroRex
             {
                 sec_code_grid.DataSource = record_ds.Tables["GL_SECCOAPRIVILEGE"];
                 sec_code_grid.DataBind();
-                sec_code_grid_RowDataBound(sec_code_grid, null);
+                for (sec_row_count = 0; sec_row_count < sec_code_grid.Rows.Count; ) sec_code_grid_RowDataBound(sec_code_grid, null);
             }
             if (record_ds.Tables["GL_COAPRIVILEGE"].Rows.Count == 0)
             {
@@ -182,7 +182,7 @@ namespace alroRex
             {
                 acc_code_grid.DataSource = record_ds.Tables["GL_COAPRIVILEGE"];
                 acc_code_grid.DataBind();
-                acc_code_grid_RowDataBound(acc_code_grid, null);
+                for (row_count = 0; row_count < acc_code_grid.Rows.Count; ) acc_code_grid_RowDataBound(acc_code_grid, null);
             }
             if (record_ds.Tables["GL_CCPRIVILEGE"].Rows.Count == 0)
             {
@@ -192,7 +192,7 @@ namespace alroRex
             {
                 cc_code_grid.DataSource = record_ds.Tables["GL_CCPRIVILEGE"];
                 cc_code_grid.DataBind();
-                cc_code_grid_RowDataBound(cc_code_grid, null);
+                for (cc_row_count = 0; cc_row_count < cc_code_grid.Rows.Count; ) cc_code_grid_RowDataBound(cc_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA1PRIVILEGE"].Rows.Count == 0)
             {
@@ -202,7 +202,7 @@ namespace alroRex
             {
                 ana1_code_grid.DataSource = record_ds.Tables["GL_ANA1PRIVILEGE"];
                 ana1_code_grid.DataBind();
-                ana1_code_grid_RowDataBound(ana1_code_grid, null);
+                for (ana1_row_count = 0; ana1_row_count < ana1_code_grid.Rows.Count; ) ana1_code_grid_RowDataBound(ana1_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA2PRIVILEGE"].Rows.Count == 0)
             {
@@ -212,7 +212,7 @@ namespace alroRex
             {
                 ana2_code_grid.DataSource = record_ds.Tables["GL_ANA2PRIVILEGE"];
                 ana2_code_grid.DataBind();
-                ana2_code_grid_RowDataBound(ana2_code_grid, null);
+                for (ana2_row_count = 0; ana2_row_count < ana2_code_grid.Rows.Count; ) ana2_code_grid_RowDataBound(ana2_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA3PRIVILEGE"].Rows.Count == 0)
             {
@@ -222,7 +222,7 @@ namespace alroRex
             {
                 ana3_code_grid.DataSource = record_ds.Tables["GL_ANA3PRIVILEGE"];
                 ana3_code_grid.DataBind();
-                ana3_code_grid_RowDataBound(ana3_code_grid, null);
+                for (ana3_row_count = 0; ana3_row_count < ana3_code_grid.Rows.Count; ) ana3_code_grid_RowDataBound(ana3_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA4PRIVILEGE"].Rows.Count == 0)
             {
@@ -232,7 +232,7 @@ namespace alroRex
             {
                 ana4_code_grid.DataSource = record_ds.Tables["GL_ANA4PRIVILEGE"];
                 ana4_code_grid.DataBind();
-                ana4_code_grid_RowDataBound(ana4_code_grid, null);
+                for (ana4_row_count = 0; ana4_row_count < ana4_code_grid.Rows.Count; ) ana4_code_grid_RowDataBound(ana4_code_grid, null);
             }
             if (record_ds.Tables["GL_ANA5PRIVILEGE"].Rows.Count == 0)
             {
@@ -242,7 +242,7 @@ namespace alroRex
             {
                 ana5_code_grid.DataSource = record_ds.Tables["GL_ANA5PRIVILEGE"];
                 ana5_code_grid.DataBind();
-                ana5_code_grid_RowDataBound(ana5_code_grid, null);
+                for (ana5_row_count = 0; ana5_row_count < ana5_code_grid.Rows.Count; ) ana5_code_grid_RowDataBound(ana5_code_grid, null);
             }
         }
 
@@ -556,7 +556,7 @@ namespace alroRex
                     }
                     else
                     {
-                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Invalid Range of Accounts at row # {0}','" + row_count + 1 + "');</script>", false);
+                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", string.Format("<script>alert('Invalid Range of Accounts at row # {0}');</script>", count + 1), false);
                     }
                 }
                 else

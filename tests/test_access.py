@@ -195,7 +195,7 @@ def test_user_setup_find_page_edit_and_checks(admin):
     ids = ["%s%02d" % (stamp, i) for i in range(12)]
     sql("INSERT INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_CRNT_YEAR, USR_CRNT_PER, USR_ACTIVE_TAG, USR_GRP, "
         "USR_ALLOW_RECON_TAG, USR_LANGUAGE) VALUES " +
-        ", ".join("('%s', 'Clerk %s', '0001', '0001', '2026', 1, '1', '02', 0, 0)" % (u, u) for u in ids))
+        ", ".join("('%s', 'Clerk %s', '0001', '0001', '2026', 3, '1', '02', 0, 0)" % (u, u) for u in ids))
     grid = "ctl00$ContentPlaceHolder1$GiUser"
     try:
         page = admin.get("GL/UserSetup.aspx?MnuCode=010201")
@@ -209,11 +209,14 @@ def test_user_setup_find_page_edit_and_checks(admin):
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
         page = admin.post(page, button=page.name_of("Top_Edit"))
         assert field(page, "titlename") == "Clerk " + ids[10]
+        assert field(page, "ddPer") == "3"
         july = page.name_of("r0$CheckBox1")
         page = admin.post(page, {page.name_of("titleEmail"): "clerk@example.com", page.name_of("ddUserGrp"): "03",
                                  page.name_of("ddBankRecon"): "1", july: "on"}, button=page.name_of("Top_Save"))
         assert "Record Updated Successfully" in message(page)
-        assert sql("SELECT USR_EMAIL, USR_GRP, USR_ALLOW_RECON_TAG FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == ["clerk@example.com", "03", "1"]
+        # the stored period (September) stays
+        assert sql("SELECT USR_EMAIL, USR_GRP, USR_ALLOW_RECON_TAG, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == \
+            ["clerk@example.com", "03", "1", "3"]
         closed = [r[0] for r in sql("SELECT CONCAT(CL_YEAR, '/', CL_PER) FROM SI_ALLOW_PERIOD_USER WHERE USR_ID = '%s'" % ids[10])]
         assert "2026/1" not in closed and "2026/2" in closed
 
@@ -249,10 +252,10 @@ def box(page, name):
 
 @pytest.fixture
 def ranges():
-    """A new user group with two accounts and two analysis 1 codes to give it ranges over."""
+    """A new user group with three accounts and two analysis 1 codes to give it ranges over."""
     n = int(time.time()) % 100
     group, title = "R%06d" % (int(time.time()) % 1000000), "Range %02d" % n
-    accounts, codes = ["98%02d" % n, "99%02d" % n], ["97%03d" % n, "98%03d" % n]
+    accounts, codes = ["97%02d" % n, "98%02d" % n, "99%02d" % n], ["97%03d" % n, "98%03d" % n]
     sql("INSERT INTO GI_USERGROUP (UG_CODE, UG_DESC) VALUES ('%s', 'Range clerks')" % group)
     sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACTIVE_TAG) VALUES " +
         ", ".join("('0001', '%s', '%s-%s', '%s %s', '2', 2, '1')" % (a, a[:2], a[2:], title, a) for a in accounts))
@@ -266,30 +269,50 @@ def ranges():
     sql("DELETE FROM GI_USERGROUP WHERE UG_CODE = '%s'" % group)
 
 
+def account_ranges(group):
+    return sql("SELECT CP_ACC_CODE_FR, CP_ACC_CODE_TO, CP_CREATION, CP_DATAENTRY, CP_REPORT FROM GL_COAPRIVILEGE "
+               "WHERE CP_UG_CODE = '%s' ORDER BY CP_ACC_CODE_FR" % group)
+
+
+def add_row(browser, page, grid):
+    return browser.post(page, target=page.postback_target("%s$ctl01$btnAdd" % grid))
+
+
 def test_user_ranges_save_and_reload(admin, ranges):
     group, title, accounts, codes = ranges
     page = admin.get(RANGES)
     page = admin.post(page, {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = add_row(admin, page, "acc_code_grid")
     page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 0)
     page = pick(admin, page, "acc_code_grid", 0, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 1)
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 1)
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 2)
     page = pick(admin, page, "ana1_code_grid", 0, "ana1_code_from_checklist$grd_analy1", "AN1_DESC", title, 0)
     page = pick(admin, page, "ana1_code_grid", 0, "ana1_code_to_checklist$grd_analy1", "AN1_DESC", title, 1)
     page = admin.post(page, {page.name_of("acc_code_grid$ctl02$acc_code_creation"): "on",
                              page.name_of("acc_code_grid$ctl02$acc_code_report"): "on",
+                             page.name_of("acc_code_grid$ctl03$acc_code_dataentry"): "on",
                              page.name_of("ana1_code_grid$ctl02$ana1_code_dataentry"): "on"}, button=page.name_of("Top_Save"))
     assert "alert('Insert DOne')" in page.text
-    assert sql("SELECT CP_ACC_CODE_FR, CP_ACC_CODE_TO, CP_CREATION, CP_DATAENTRY, CP_REPORT FROM GL_COAPRIVILEGE "
-               "WHERE CP_UG_CODE = '%s'" % group) == [[accounts[0], accounts[1], "1", "0", "1"]]
+    saved = [[accounts[0], accounts[1], "1", "0", "1"], [accounts[1], accounts[2], "0", "1", "0"]]
+    assert account_ranges(group) == saved
     assert sql("SELECT AN1P_AN_CODE_FR, AN1P_AN_CODE_TO, AN1P_CREATION, AN1P_DATAENTRY FROM GL_ANA1PRIVILEGE "
                "WHERE AN1P_UG_CODE = '%s'" % group) == [[codes[0], codes[1], "0", "1"]]
 
-    # reload: the ranges come back masked, with their titles and flags
+    # reload: every range comes back masked, with its titles and flags
     page = admin.post(admin.get(RANGES), {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
     row = "acc_code_grid$ctl02$"
     assert box(page, row + "acc_code_from_checklist$TextBox1") == "%s-%s" % (accounts[0][:2], accounts[0][2:])
     assert box(page, row + "TXT_acc_title_to") == "%s %s" % (title, accounts[1])
     assert box(page, row + "acc_code_creation") == "on" and box(page, row + "acc_code_dataentry") == ""
+    row = "acc_code_grid$ctl03$"
+    assert box(page, row + "acc_code_to_checklist$TextBox1") == "%s-%s" % (accounts[2][:2], accounts[2][2:])
+    assert box(page, row + "acc_code_dataentry") == "on" and box(page, row + "acc_code_creation") == ""
     assert box(page, "ana1_code_grid$ctl02$ana1_code_to_checklist$TextBox1") == codes[1]
+
+    # saved again as they stand, the ranges keep their flags
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert account_ranges(group) == saved
 
 
 def test_user_ranges_refuse_a_reversed_account_range(admin, ranges):
@@ -299,5 +322,21 @@ def test_user_ranges_refuse_a_reversed_account_range(admin, ranges):
     page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 1)
     page = pick(admin, page, "acc_code_grid", 0, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 0)
     page = admin.post(page, button=page.name_of("Top_Save"))
-    assert "Invalid Range of Accounts" in page.text
-    assert sql("SELECT COUNT(*) FROM GL_COAPRIVILEGE WHERE CP_UG_CODE = '%s'" % group) == [["0"]]
+    assert "Invalid Range of Accounts at row # 1" in page.text
+    assert account_ranges(group) == []
+
+    # a stored range turned round in row 1 is refused; row 2 replaces the stored ranges
+    page = admin.get(RANGES)
+    page = admin.post(page, {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 0)
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 1)
+    admin.post(page, button=page.name_of("Top_Save"))
+    assert account_ranges(group) == [[accounts[0], accounts[1], "0", "0", "0"]]
+    page = admin.post(admin.get(RANGES), {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = add_row(admin, page, "acc_code_grid")
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 1)
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 2)
+    page = pick(admin, page, "acc_code_grid", 0, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 2)
+    page = admin.post(page, {page.name_of("acc_code_grid$ctl03$acc_code_report"): "on"}, button=page.name_of("Top_Save"))
+    assert "Invalid Range of Accounts at row # 1" in page.text
+    assert account_ranges(group) == [[accounts[1], accounts[2], "0", "0", "1"]]

@@ -719,9 +719,9 @@ namespace alroRex.GL
 
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
 
-                // Rebuilds ddPer for the selected year. This clears the period list, so the stored
-                // period selection is lost.
+                // Rebuilds ddPer for the selected year, then selects the stored period again.
                 ddYear_SelectedIndexChanged(null, null);
+                ddPer.SelectedValue = Math.Round(Convert.ToDecimal(_dsdept.Tables[0].Rows[0]["USR_CRNT_PER"].ToString())).ToString();
                 ddUserGrp.Focus();
             }
             catch (Exception ex)

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Web;
 using iSherp_Core.Schema_Classes;
 
 namespace GLDataLayer.GL
@@ -169,16 +170,19 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
-        /// Stores one range row of a group. The first row of a save clears the group's earlier
-        /// rows in the table, so the table ends up holding the rows the screen showed. A row with
-        /// both ends empty is not stored. Returns the rows inserted.
+        /// Stores one range row of a group. The first row of a save that reaches the table clears
+        /// the group's earlier rows in it (row 0, or a later row when the screen refused row 0),
+        /// so the table ends up holding the rows the screen showed. A row with both ends empty is
+        /// not stored. Returns the rows inserted.
         /// </summary>
         private int SaveRange(string table, string p, string code, string modifiedWhen, bool first, params object[] values)
         {
             try
             {
-                if (first)
+                string cleared = table + " cleared for " + values[0] + "/" + values[1];
+                if (first || HttpContext.Current.Items[cleared] == null)
                 {
+                    HttpContext.Current.Items[cleared] = true;
                     DbCommand delCmd = SqlHelper.GetSqlStringCommand("DELETE FROM " + table + " WHERE " + p + "_UG_CODE = @0 AND " + p + "_CO_CODE = @1");
                     SqlHelper.AddInParameter(delCmd, "@0", values[0]);
                     SqlHelper.AddInParameter(delCmd, "@1", values[1]);
