@@ -155,7 +155,9 @@ def test_company_add_edit_print_and_checks(admin):
         assert sql("SELECT CI_ADD, CI_ZONE FROM GL_COINFO WHERE CI_CODE = '%s'" % code) == [["2 Mall Road", "North"]]
 
         viewer = report(admin, click(admin, page, "btnPdf"))
-        assert "RptCompany" in viewer.text and "Demo Company" in viewer.text and "DataTable1" in viewer.text
+        assert "RptCompany" in viewer.text and "DataTable1" in viewer.text
+        # the print holds the picked company, not the first one
+        assert ">%s<" % code in viewer.text and "2 Mall Road" in viewer.text and ">0001<" not in viewer.text
     finally:
         sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
             "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
@@ -183,6 +185,9 @@ def test_installation_parameters_load_and_first_save(admin):
             "LvlDD": "3", "AS1Tb": "2", "AS2Tb": "2", "AS3Tb": "4", "BudgetLvlDD": "3", "Leveldd": "2", "s1Tb": "2",
             "s2Tb": "3", "SiteDD": "3", "Ana1": "Region", "AnaMsk1": "###"}.items()}
         values[page.name_of("LedgerCB")] = "on"
+        values[page.name_of("ARecvCB")] = "on"
+        values[page.name_of("FAssetsCB")] = "on"
+        values[page.name_of("RestictedRB")] = "0"
         saved = click(admin, page, "Top_Save", values)
         assert message(saved) == "You have not specified the party name."
         assert sql("SELECT COUNT(*) FROM GL_PARAMETERS") == [["0"]]
@@ -193,6 +198,13 @@ def test_installation_parameters_load_and_first_save(admin):
         assert sql("SELECT PAR_SITECODE, PAR_NO_OF_USERS, PAR_PARTYNAME, PAR_NO_OF_LVL, PAR_LVL3_SIZE, PAR_CC_NOOFLVLS, "
                    "PAR_ANALYSIS1 FROM GL_PARAMETERS") == [["0001", "7", "Customer", "3", "4", "2", "Region"]]
         assert sql("SELECT SI_CODE, SI_DESC FROM GL_SITES WHERE SI_CO_CODE = '0001'") == [["0001", "Site 1"]]
+        # the systems and the restricted choice are stored as chosen; the sites chosen are the limit
+        assert sql("SELECT PAR_ACRINSTALLED, PAR_FAINSTALLED, PAR_ACPINSTALLED, PAR_SHOWRESTRICTED, PAR_NO_OF_SITES "
+                   "FROM GL_PARAMETERS") == [["1", "1", "0", "0", "3"]]
+        sites = admin.get("GL/ISites.aspx?MnuCode=010110")
+        sites = click(admin, sites, "Top_New")
+        sites = click(admin, sites, "Top_Save", {sites.name_of("st_desc"): "Second site"})
+        assert message(sites) == "SITE Added Successfully"
 
         page = admin.get("GL/InstallationParameters.aspx?MnuCode=010101")
         assert field(page, "PartyNameText") == "Customer" and field(page, "AccFormat") == "##-##-####"

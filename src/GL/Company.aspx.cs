@@ -847,9 +847,7 @@ namespace alroRex.GL
         {
             try
             {
-                // The report always loads the record with ID 1, whatever row is selected in the
-                // grid.
-                _evn._ID = decimal.One;
+                _evn.ID = CI_CODE;
                 DataSet data = (DataSet)((IBLOperations)_bl).GetByID(_evn).GetMaster();
                 if (data != null && data.Tables.Count > 0)
                 {

@@ -54,6 +54,7 @@ namespace alroRex.GL
                         // This is free text, unlike the drop-downs above. Anything that is not a
                         // number throws, and the record is not saved.
                         Parameters.PAR_NO_OF_USERS = Convert.ToDecimal(UserNoText.Text);
+                        Parameters.PAR_NO_OF_SITES = Convert.ToDecimal(SiteDD.SelectedValue);
                         Parameters.PAR_BASE_CURR_CODE = BaseText.Text;
                         Parameters.PAR_PARTYNAME = PartyNameText.Text;
                         Parameters.PAR_COSTCNTR = Cstcntrtext.Text;
@@ -93,7 +94,7 @@ namespace alroRex.GL
                         }
                         else
                         {
-                            Parameters.PAR_SHOWRESTRICTED = "1";
+                            Parameters.PAR_SHOWRESTRICTED = "0";
                         }
                         if (LedgerCB.Checked)
                         {
@@ -105,7 +106,7 @@ namespace alroRex.GL
                         }
                         if (FAssetsCB.Checked)
                         {
-                            Parameters.PAR_FAINSTALLED = "0";
+                            Parameters.PAR_FAINSTALLED = "1";
                         }
                         else
                         {
@@ -121,7 +122,7 @@ namespace alroRex.GL
                         }
                         if (ARecvCB.Checked)
                         {
-                            Parameters.PAR_ACRINSTALLED = "0";
+                            Parameters.PAR_ACRINSTALLED = "1";
                         }
                         else
                         {

@@ -113,6 +113,7 @@ namespace iSherp_Core.Schema_Classes
         public decimal? PAR_NO_OF_DEC_RATE_FA { get; set; }
         public short? PAR_NO_OF_LVL { get; set; }
         public short? PAR_NO_OF_REP_CURR { get; set; }
+        public decimal? PAR_NO_OF_SITES { get; set; }
         public decimal? PAR_NO_OF_USERS { get; set; }
         public string PAR_OIL_SECTOR { get; set; }
         public string PAR_PARTY { get; set; }
