@@ -154,6 +154,32 @@ def test_chart_of_accounts(browser):
         assert (account(code.replace("-", "")) == []) == gone
 
 
+def test_account_nature_and_type_kept_on_title_edit(browser):
+    """Natures are stored as the reports and voucher checks read them (1 asset, 2 liability,
+    3 income, 4 expense, 5 equity), account types as 1 receivable, 2 payable, 3 bank, 0 normal."""
+    codes = []
+    try:
+        for nature, kind, stored in (("rdoLiability", "rdoNormal", ["2", "0"]), ("rdoIncome", "rdoBankAc", ["3", "3"])):
+            code = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
+            codes.append(code)
+            page = follow(browser, browser.post(browser.get(COA), button=browser.get(COA).name_of("Top_New")))
+            page = click(browser, page, "Top_Save", {"txtAccCode": code, "txtTitle": "Nature " + code}, [nature, kind])
+            assert message(page, "Message") == "Record Saved Successfully"
+            assert sql("SELECT CA_NATURE, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == [stored]
+
+            page = browser.get(COA)
+            target = re.search(r"__doPostBack\(&#39;([^&]*gv_COA)&#39;", page.text).group(1)
+            page = browser.post(page, {"__EVENTTARGET": target, "__EVENTARGUMENT": "Select$%d" % row_index(page, "ContentPlaceHolder1_gv_COA", code)})
+            page = follow(browser, browser.post(page, button=page.name_of("Top_Edit")))
+            page = click(browser, page, "Top_Save", {"txtTitle": "Nature edited " + code})
+            assert message(page, "Message") == "Record Updated Successfully"
+            assert sql("SELECT CA_TITLE, CA_NATURE, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == \
+                [["Nature edited " + code] + stored]
+    finally:
+        for code in codes:
+            sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code)
+
+
 def test_copy_branch(browser):
     tag = uuid.uuid4().hex[:6]
     source = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
@@ -243,10 +269,31 @@ def test_cost_centre_list_variant(browser):
     page = browser.get("GL/CostCenter.aspx?MnuCode=010129")
     page = follow(browser, browser.post(page, button=page.name_of("Top_New")))
     assert "/GL/CostCenterdtl.aspx" in page.url
-    page = click(browser, page, "Top_Save", {"txtAccCode": top, "txtTitle": "Variant centre"})
+    page = click(browser, page, "Top_Save", {"txtAccCode": top, "txtTitle": "Variant centre", "CustomAspCheckBox1": "on"})
     assert message(page, "Message") == "Record Saved Successfully"
     page = follow(browser, browser.post(page, button=page.name_of("Top_Undo")))
     assert page.url.endswith("/GL/CostCenter.aspx") and "Variant centre" in page.text
+
+    # made inactive, the centre opens inactive and stays so when only its description changes
+    def edit():
+        page = browser.get("GL/CostCenter.aspx?MnuCode=010129")
+        target = re.search(r"__doPostBack\(&#39;([^&]*gv_COA)&#39;", page.text).group(1)
+        page = browser.post(page, {"__EVENTTARGET": target, "__EVENTARGUMENT": "Select$%d" % row_index(page, "gv_COA", top)})
+        return follow(browser, browser.post(page, button=page.name_of("Top_Edit")))
+
+    def active(page):
+        return [checked for name, _, _, checked in page.fields if name.endswith("CustomAspCheckBox1")][0]
+
+    page = edit()
+    assert "ID=2" in page.url and active(page)
+    page.fields = [(n, k, v, c and not n.endswith("CustomAspCheckBox1")) for n, k, v, c in page.fields]
+    page = click(browser, page, "Top_Save")
+    assert message(page, "Message") == "Record Updated Successfully"
+    assert sql("SELECT CC_ACTIVE_TAG FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s'" % top) == [["0"]]
+    page = edit()
+    assert not active(page)
+    page = click(browser, page, "Top_Save", {"txtTitle": "Variant centre renamed"})
+    assert sql("SELECT CC_DESC, CC_ACTIVE_TAG FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s'" % top) == [["Variant centre renamed", "0"]]
 
 
 def test_secondary_accounts_and_relations(browser):

@@ -143,12 +143,12 @@ namespace alroRex.GL
             gL_CHARTOFACC.CA_TYPE = rdoGroup.Checked == true ? "1" : "2";
             gL_CHARTOFACC.CA_TITLE_ARB = null;
             gL_CHARTOFACC.CA_LVL = decimal.Parse(level.Value);
-            // Nature codes: asset 1, expense 2, income 3, liability 4, equity 5, none 6, empty if
+            // Nature codes: asset 1, liability 2, income 3, expense 4, equity 5, none 6, empty if
             // nothing is checked.
-            gL_CHARTOFACC.CA_NATURE = rdoAsset.Checked == true ? "1" : rdoExpense.Checked == true ? "2" : rdoIncome.Checked == true ? "3" : rdoLiability.Checked == true ? "4" : rdoEquity.Checked == true ? "5" : rdoNone.Checked == true ? "6" : ""; ;
-            // Account type codes: receivable 1, payable 2, bank 3, normal 4, empty if nothing is
+            gL_CHARTOFACC.CA_NATURE = rdoAsset.Checked == true ? "1" : rdoExpense.Checked == true ? "4" : rdoIncome.Checked == true ? "3" : rdoLiability.Checked == true ? "2" : rdoEquity.Checked == true ? "5" : rdoNone.Checked == true ? "6" : ""; ;
+            // Account type codes: receivable 1, payable 2, bank 3, normal 0, empty if nothing is
             // checked.
-            gL_CHARTOFACC.CA_ACCOUNT_TYPE = rdoAcReceivable.Checked == true ? "1" : rdoAcPayable.Checked == true ? "2" : rdoBankAc.Checked == true ? "3" : rdoNormal.Checked == true ? "4" : "";
+            gL_CHARTOFACC.CA_ACCOUNT_TYPE = rdoAcReceivable.Checked == true ? "1" : rdoAcPayable.Checked == true ? "2" : rdoBankAc.Checked == true ? "3" : rdoNormal.Checked == true ? "0" : "";
             gL_CHARTOFACC.CA_CREATE_DT = System.DateTime.Now;
             gL_CHARTOFACC.CA_CREATE_DT_HIJ = null;
             gL_CHARTOFACC.CA_BGT_ENTRY_LVL = 1;
@@ -201,8 +201,8 @@ namespace alroRex.GL
                         gL_CHARTOFACC.CA_LVL = int.Parse(level.Value);
                         gL_CHARTOFACC.CA_TYPE = rdoGroup.Checked == true ? "1" : "2";
                         gL_CHARTOFACC.CA_TITLE_ARB = null;                        
-                        gL_CHARTOFACC.CA_NATURE = rdoAsset.Checked == true ? "1" : rdoExpense.Checked == true ? "2" : rdoIncome.Checked == true ? "3" : rdoLiability.Checked == true ? "4" : rdoEquity.Checked == true ? "5" : rdoNone.Checked == true ? "6" : "";
-                        gL_CHARTOFACC.CA_ACCOUNT_TYPE = rdoAcReceivable.Checked == true ? "1" : rdoAcPayable.Checked == true ? "2" : rdoBankAc.Checked == true ? "3" : rdoNormal.Checked == true ? "4" : "";
+                        gL_CHARTOFACC.CA_NATURE = rdoAsset.Checked == true ? "1" : rdoExpense.Checked == true ? "4" : rdoIncome.Checked == true ? "3" : rdoLiability.Checked == true ? "2" : rdoEquity.Checked == true ? "5" : rdoNone.Checked == true ? "6" : "";
+                        gL_CHARTOFACC.CA_ACCOUNT_TYPE = rdoAcReceivable.Checked == true ? "1" : rdoAcPayable.Checked == true ? "2" : rdoBankAc.Checked == true ? "3" : rdoNormal.Checked == true ? "0" : "";
                         gL_CHARTOFACC.CA_CREATE_DT = System.DateTime.Now;
                         gL_CHARTOFACC.CA_CREATE_DT_HIJ = null;
                         gL_CHARTOFACC.CA_BGT_ENTRY_LVL = 1;
@@ -340,8 +340,7 @@ namespace alroRex.GL
                         rdoDetail.Checked = true;
                     }
                 }
-                // These codes differ from the ones Save writes: here 3 checks liability, 4 equity
-                // and 5 income, and 6 leaves the previous state.
+                // The codes are the ones Save writes; 6 (none) leaves the previous state.
                 switch (ds.Tables[0].Rows[0]["CA_NATURE"].ToString())
                 {
                     case "1":
@@ -352,7 +351,7 @@ namespace alroRex.GL
                         rdoIncome.Checked = false;
                         rdoNone.Checked = false;
                         break;
-                    case "2":
+                    case "4":
                         rdoAsset.Checked = false;
                         rdoExpense.Checked = true;
                         rdoLiability.Checked = false;
@@ -360,7 +359,7 @@ namespace alroRex.GL
                         rdoIncome.Checked = false;
                         rdoNone.Checked = false;
                         break;
-                    case "3":
+                    case "2":
                         rdoAsset.Checked = false;
                         rdoExpense.Checked = false;
                         rdoLiability.Checked = true;
@@ -368,7 +367,7 @@ namespace alroRex.GL
                         rdoIncome.Checked = false;
                         rdoNone.Checked = false;
                         break;
-                    case "4":
+                    case "5":
                         rdoAsset.Checked = false;
                         rdoExpense.Checked = false;
                         rdoLiability.Checked = false;
@@ -376,7 +375,7 @@ namespace alroRex.GL
                         rdoIncome.Checked = false;
                         rdoNone.Checked = false;
                         break;
-                    case "5":
+                    case "3":
                         rdoAsset.Checked = false;
                         rdoExpense.Checked = false;
                         rdoLiability.Checked = false;
@@ -385,8 +384,6 @@ namespace alroRex.GL
                         rdoNone.Checked = false;
                         break;
                 }
-                // Here "0" maps to normal, while Save writes "4" for normal, so a saved normal
-                // account matches no case.
                 switch (ds.Tables[0].Rows[0]["CA_ACCOUNT_TYPE"].ToString())
                 {
                     case "0":

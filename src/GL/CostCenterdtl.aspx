@@ -25,7 +25,7 @@
                 <cc:CustomAspRadioBtn ID="RadioButton1" runat="server" GroupName="cc_type" Text="Group" Checked="true" />
                 <cc:CustomAspRadioBtn ID="RadioButton2" runat="server" GroupName="cc_type" Text="Detail" />
                 <cc:CustomAspDropDownList ID="CustomAspDropDownList1" runat="server" />
-                <cc:CustomAspCheckBox ID="CustomAspCheckBox1" runat="server" Text="Active" Checked="true" />
+                <cc:CustomAspCheckBox ID="CustomAspCheckBox1" runat="server" Text="Active" />
             </asp:Panel>
         </ContentTemplate>
     </asp:UpdatePanel>
