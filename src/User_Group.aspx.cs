@@ -556,7 +556,7 @@ namespace alroRex
                     }
                     else
                     {
-                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", string.Format("<script>alert('Invalid Range of Accounts at row # {0}');</script>", count + 1), false);
+                        ScriptManager.RegisterStartupScript(this, typeof(Page), "InvalidRange" + count, string.Format("<script>alert('Invalid Range of Accounts at row # {0}');</script>", count + 1), false);
                     }
                 }
                 else

@@ -340,3 +340,12 @@ def test_user_ranges_refuse_a_reversed_account_range(admin, ranges):
     page = admin.post(page, {page.name_of("acc_code_grid$ctl03$acc_code_report"): "on"}, button=page.name_of("Top_Save"))
     assert "Invalid Range of Accounts at row # 1" in page.text
     assert account_ranges(group) == [[accounts[1], accounts[2], "0", "0", "1"]]
+
+    # a refused later row is named by its number; the rows before it are stored
+    page = admin.post(admin.get(RANGES), {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+    page = add_row(admin, page, "acc_code_grid")
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_from_checklist$RadGrid1", "CA_TITLE", title, 2)
+    page = pick(admin, page, "acc_code_grid", 1, "acc_code_to_checklist$RadGrid1", "CA_TITLE", title, 0)
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert "Invalid Range of Accounts at row # 2" in page.text
+    assert [r[:2] for r in account_ranges(group)] == [[accounts[1], accounts[2]]]
