@@ -295,6 +295,13 @@ def test_secondary_accounts_and_relations(browser):
     page = browser.post(page, {page.name_of("Seccoa_dtl"): "0", page.name_of("AccountCode"): code}, button=page.name_of("Top_Delete_Yes"))
     assert message(page, "lblMessage") == "it is mapped sec chart of account, record can not delete"
 
+    # Removing the account's last relation deletes it.
+    page = browser.get("GL/RelationSecondaryCOA.aspx?MnuCode=010121&AccountCode=%s&AccountTitle=Related" % acc)
+    remove = re.search(r"__doPostBack\('([^']*GridRelation[^']*)'", html.unescape(page.text)).group(1)
+    page = browser.post(page, target=remove)
+    assert message(browser.post(page, button=page.name_of("btnSave")), "lblMessage") == "Record Updated Successfully"
+    assert sql("SELECT SECDTL_CODE FROM GL_COARELATIONS WHERE COA_CODE = '%s'" % acc) == []
+
 
 def test_secondary_chart_variant(browser):
     code = "V" + uuid.uuid4().hex[:6].upper()

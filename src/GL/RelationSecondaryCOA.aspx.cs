@@ -39,8 +39,6 @@ namespace alroRex.GL
                 String ChartOfAccCode = "";
                 String ChartOfAccTitle="";
 
-                // This compares with "", not null, so if AccountCode is missing from the query
-                // string, ToString on the next line throws.
                 if (!string.IsNullOrEmpty(Request.QueryString["AccountCode"]))
                 {
                     ChartOfAccCode = Request.QueryString["AccountCode"].ToString();
@@ -330,6 +328,7 @@ namespace alroRex.GL
 
                  envelopMain.SetMaster(Add);
                  envelopMain.SetDetail(Remove);
+                 envelopMain.ID = Request.QueryString["AccountCode"];
                 int result = BL_Relation.SaveOperation(envelopMain, dt);
 
                 // Only a result of 1 counts as success; any other value shows nothing.

@@ -34,7 +34,8 @@ namespace GLSetup
 
         /// <summary>
         /// Saves the changes to an account's relations: the envelope's master lists the secondary
-        /// codes added and its detail those removed; the table holds the relations now shown.
+        /// codes added and its detail those removed, its ID the account; the table holds the
+        /// relations now shown.
         /// Returns 1 when saved.
         /// </summary>
         public int SaveOperation(Envelope envelope, DataTable relations)
@@ -45,11 +46,7 @@ namespace GLSetup
                 RelationCOADL objRelationDl = new RelationCOADL();
                 List<string> added = envelope.GetMaster() as List<string> ?? new List<string>();
                 List<string> removed = envelope.GetDetail() as List<string> ?? new List<string>();
-                string accountCode = string.Empty;
-                foreach (DataRow row in relations.Rows)
-                {
-                    accountCode = Utilities.GetRawCode(row["COA_CODE"].ToString());
-                }
+                string accountCode = Utilities.GetRawCode(Convert.ToString(envelope.ID));
                 foreach (string code in removed)
                 {
                     if (!string.IsNullOrEmpty(accountCode))
