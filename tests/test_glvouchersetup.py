@@ -65,7 +65,12 @@ def test_payment_sections_are_added_and_checked(admin):
         page = click(admin, page, "Top_Save", txtCode=code, txtSection="Section " + code, txtDescription="Services",
                      txtPaymentSectionCode="153(1)(b)", txtNature="Services", chkActive="on")
         assert message(page) == "Record Saved Successfully"
-    assert sql("SELECT PSC_NAME, PSC_ACTIVE FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Section " + codes[0], "1"]]
+    assert sql("SELECT PSC_NAME, PSC_ACTIVE, PSC_CREATEDBY FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Section " + codes[0], "1", "admin"]]
+    page = click(admin, page, "Filter_PSC_CODE", FilterTextBox_PSC_CODE=codes[0])
+    page = admin.post(page, {page.name_of("RadGrid1"): row_index(page, codes[0]), page.name_of("CodeValue"): codes[0]}, button=page.name_of("Top_Edit"))
+    page = click(admin, page, "Top_Save", txtNature="Goods")
+    assert message(page) == "Record Updated Successfully"
+    assert sql("SELECT PSC_PAY_NATURE, PSC_MODIFIEDBY FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Goods", "admin"]]
     page = click(admin, page, "Top_New")
     page = click(admin, page, "Top_Save", txtCode=codes[0], txtSection="Again", txtDescription="x",
                  txtPaymentSectionCode="1", txtNature="x")
@@ -150,8 +155,9 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     grid = page.name_of("CloseDateGrid")
     admin.post(page, {grid: str(index)}, button=page.name_of("Top_Delete"))
     assert sql("SELECT COUNT(*) FROM GL_CLOSEDDT WHERE CD_DATE = '%d-%d-03'" % (year, month)) == [["1"]]
-    printed = report(admin, click(admin, page, "Print"))
+    printed = report(admin, click(admin, page, "Print", RBLock="0"))
     assert "04/%02d/%d" % (month, year) in printed or "%02d/04/%d" % (month, year) in printed
+    assert "03/%02d/%d" % (month, year) not in printed and "%02d/03/%d" % (month, year) not in printed
 
 
 # 28. Voucher types
@@ -334,16 +340,20 @@ def test_vouchers_are_set_up_as_recurring_entries(admin):
         grid = page.name_of("grd_Vchrs")
         page = admin.post(page, {grid: ""}, button=page.name_of("NextBtn"))
         assert message(page) == "Select Row(s) for execute process"
-        for number in numbers:
-            page = admin.post(page, {grid: row_index(page, number)}, button=page.name_of("NextBtn"))
-        page = click(admin, page, "Top_Save")
+        page = admin.post(page, {grid: ",".join(row_index(page, n) for n in numbers)}, button=page.name_of("NextBtn"))
+        # The second voucher starts in August (period 2), the first in the period shown.
+        added = page.text[page.text.index("RecGrid"):]
+        start = re.search(r'%s.*?name="([^"]*ddlDisPeriod)"' % numbers[1], added, re.S).group(1)
+        page = admin.post(page, {start: "AUGUST"}, button=page.name_of("Top_Save"))
         assert message(page) == "Process execute successfully"
-        assert sql("SELECT REC_VCHRNO, REC_NVCHRNO FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' AND REC_VCHRNO IN ('%s', '%s') ORDER BY REC_VCHRNO" % tuple(numbers)) == \
-            [[n, "0"] for n in sorted(numbers)]
+        assert sql("SELECT REC_VCHRNO, REC_NVCHRNO, REC_STARTPERIOD FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' AND REC_VCHRNO IN ('%s', '%s') ORDER BY REC_VCHRNO" % tuple(numbers)) == \
+            sorted([[numbers[0], "0", "1"], [numbers[1], "0", "2"]])
         page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
         page = admin.post(page, {types: "JV"}, target=types)
         assert all(number in page.text for number in numbers)
         assert "JULY" in page.text and message(page) == ""
+        listed = page.text[page.text.index("RecGrid"):]
+        assert re.search(r'%s.*?ddlDisPeriod".*?<option selected="selected" value="(\w+)"' % numbers[1], listed, re.S).group(1) == "AUGUST"
     finally:
         sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHRNO IN ('%s', '%s')" % tuple(numbers))
         sql("DELETE FROM GL_VCHRMASTER WHERE VM_NO IN ('%s', '%s')" % tuple(numbers))

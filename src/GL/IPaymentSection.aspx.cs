@@ -250,7 +250,7 @@ namespace alroRex.GL
                             throw new Exception("Payment Section cannot be empty");
 
                         _tfs.PSC_ADDTAX = null;
-                        _tfs.PSC_CREATEDBY = "demo.user";
+                        _tfs.PSC_CREATEDBY = UXUtilities.User_ID;
                         _tfs.PSC_CREATEDWHEN = DateTime.Now;
                         _tfs.PSC_MODIFIEDBY = null;
                         _tfs.PSC_MODIFIEDWHEN = DateTime.Now.Date;
@@ -326,7 +326,7 @@ namespace alroRex.GL
                     else
                         throw new Exception("Payment Section cannot be empty");
                     _tfs.PSC_ADDTAX = null;
-                    _tfs.PSC_MODIFIEDBY = "demo.user";
+                    _tfs.PSC_MODIFIEDBY = UXUtilities.User_ID;
                     _tfs.PSC_MODIFIEDWHEN = DateTime.Now;
                     _tfs.PSC_ACTIVE = (chkActive.Checked) ? "1" : "0";
                     _tfs.PSC_CREATEDBY = UXUtilities.User;

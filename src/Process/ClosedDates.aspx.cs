@@ -291,7 +291,7 @@ namespace alroRex.Process
                             var date = Convert.ToDateTime(dr["CD_DATE"]);
                             _closeDate.CD_DATE = date;
                             _closeDate.CD_REMARKS = dr["CD_REMARKS"].ToString();
-                            _closeDate.CD_LOCK = dr["CD_LOCK"].ToString();
+                            _closeDate.CD_LOCK = dr["CD_LOCK"].ToString() == "1" ? "1" : "0";
                             _closeDate.CD_APPCODE = "00";
                             _closeDate.CD_CREATEDBY = UXUtilities.User_ID;
                             _closeDate.CD_CREATEDWHEN = DateTime.Now;

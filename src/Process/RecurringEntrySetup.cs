@@ -118,7 +118,7 @@ namespace alroRex.Process
                             vou_mast_Class.REC_PERIOD =Convert.ToDecimal(((GridEditableItem)item).GetDataKeyValue("REC_PERIOD").ToString());
                             vou_mast_Class.REC_VCHRNO = ((GridEditableItem)item).GetDataKeyValue("REC_VCHRNO").ToString();
                             vou_mast_Class.REC_STARTYEAR = ((GridEditableItem)item).GetDataKeyValue("REC_STARTYEAR").ToString(); ;
-                            vou_mast_Class.REC_STARTPERIOD = Convert.ToDecimal(((GridEditableItem)item).GetDataKeyValue("REC_STARTPERIOD").ToString());
+                            vou_mast_Class.REC_STARTPERIOD = ((DropDownList)item.FindControl("ddlDisPeriod")).SelectedIndex + 1;
                             vou_mast_Class.REC_PERIOD_DAY = Convert.ToDecimal(((GridEditableItem)item).GetDataKeyValue("REC_PERIOD_DAY").ToString());
 
                             CheckBox rec_cb = (CheckBox)item.FindControl("CBReverse") as CheckBox;
@@ -480,10 +480,7 @@ namespace alroRex.Process
                     lblper1.Text = perv.ToString();
 
                     string staperv = ds12.Tables[0].Rows[0]["CL_TITLE"].ToString();
-                    // This overwrites the text of whichever item is currently selected, normally
-                    // the first bound period, instead of selecting a matching item. That item's
-                    // value stays the same.
-                    ddlDisPeriod.SelectedItem.Text = staperv.ToString();
+                    ddlDisPeriod.SelectedValue = staperv.ToString();
 
                     if (((GridEditableItem)item).GetDataKeyValue("REC_PROCESSED").ToString() == "1")
                     {
@@ -546,10 +543,7 @@ namespace alroRex.Process
                 //insert the data to recuranttable
                 for (int i = 0; i < grd_Vchrs.SelectedItems.Count; i++)
                 {
-                    // SelectedValues holds one set of key values, so every pass of this loop reads
-                    // the same VM_NO. Selecting several rows therefore adds the same voucher
-                    // several times.
-                    string vouno = ((System.Collections.Hashtable)grd_Vchrs.SelectedValues)["VM_NO"].ToString();
+                    string vouno = ((GridDataItem)grd_Vchrs.SelectedItems[i]).GetDataKeyValue("VM_NO").ToString();
 
                     // If no voucher type has been bound, this view-state entry is null and the
                     // next access throws. The exception is reported as a DBError message.
@@ -628,8 +622,8 @@ namespace alroRex.Process
                     DataTable _dt = (DataTable)ViewState["_dsRecurringData"];
 
                     string voutype = ddlVchType.SelectedValue;
-                    // As in Next, the same selected key is read on each pass, so this loop repeats
-                    // work for the same voucher.
+                    // The same selected key is read on each pass, so this loop repeats work for
+                    // the same voucher.
                     string vouno = ((System.Collections.Hashtable)RecGrid.SelectedValues)["REC_VCHRNO"].ToString();
                     DataSet ds1 = (DataSet)vchr_BL.RecDataExist(voutype, CompanyCode, Year, vouno).GetMaster();
                     // Removal is allowed only when RecDataExist finds no saved row for this
