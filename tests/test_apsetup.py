@@ -230,6 +230,30 @@ def test_suppliers_and_customers(admin):
     assert sql("SELECT CST_TYPE, CST_TITLE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % first) == [["1", "Gamma Stores"]]
 
 
+def test_supplier_keeps_its_type_nature_and_group(admin):
+    """The type is stored by its code, the one the supplier-type screen looks for; a group picked
+    in the list opens as a group with its nature and type, and a title edit keeps them."""
+    url = "AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"
+    group = "7702" + RUN[-2:]
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE LIKE '%s%%'" % group)
+    sql("INSERT IGNORE INTO AP_CUSTSUP_NATURE (CSN_CO_CODE, CSN_CODE, CSN_DESC, CSN_ACTIVE) VALUES ('0001', '0{0}', 'Local', '1'), ('0001', 'Z{0}', 'Importers', '1')".format(RUN))
+    sql("INSERT IGNORE INTO AP_SUPPLIER_TYPE (SUP_CO_CODE, SP_TYPE_CODE, SP_TYPEDESC, SP_ACTIVE) VALUES ('0001', '0{0}', 'Agents', '1'), ('0001', 'Z{0}', 'Wholesalers', '1')".format(RUN))
+    page = click(admin, admin.get(url), "Top_New")
+    page = click(admin, page, "Top_Save", {"CST_CODE": group, "CST_TITLE": "Wholesale group", "CST_ACTIVE": "on", "GrpDtl": "group",
+                                           "CST_NATURE": "Z" + RUN, "CS_CSTTYPE_CODE": "Z" + RUN})
+    assert "Activity has been performed Successfully" in page.text
+    stored = "SELECT CST_TITLE, CS_CSTTYPE_CODE, CST_NATURE, CST_GRPDTL FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % group
+    assert sql(stored) == [["Wholesale group", "Z" + RUN, "Z" + RUN, "1"]]
+    page = admin.get(url)
+    page = click(admin, page, "Filter_CST_CODE", {"FilterTextBox_CST_CODE": group})
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("RadGrid1"), "__EVENTARGUMENT": "RowClick:0", page.name_of("RadGrid1"): "0"})
+    assert re.search(r'value="group" checked', page.text)
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "Top_Save", {"CST_TITLE": "Wholesalers"})
+    assert "Activity has been performed Successfully" in page.text
+    assert sql(stored) == [["Wholesalers", "Z" + RUN, "Z" + RUN, "1"]]
+
+
 # 98. AP cash and bank accounts
 
 def test_cash_bank_accounts(admin):

@@ -399,9 +399,10 @@ namespace alroRex.AP
                             CST_FURTHERTAX_RATE.Text = ds.Tables[0].DefaultView[0]["CST_FURTHERTAX_RATE"].ToString();
                             CST_FURTAX_ACC.Text = ds.Tables[0].DefaultView[0]["CST_FURTAX_ACC"].ToString();
                             CST_ADV_RATE.Text = ds.Tables[0].DefaultView[0]["CST_ADV_RATE"].ToString();
-                            string state = ds.Tables[0].DefaultView[0]["CST_NATURE"].ToString();
+                            string state = ds.Tables[0].DefaultView[0]["CST_GRPDTL"].ToString();
+                            CST_NATURE.SelectedValue = ds.Tables[0].DefaultView[0]["CST_NATURE"].ToString();
 
-                            // CST_NATURE "1" maps to a group record. Any other value, empty
+                            // CST_GRPDTL "1" maps to a group record. Any other value, empty
                             // included, is shown as a detail record.
                             if (state == "1")
                             {
@@ -720,7 +721,7 @@ namespace alroRex.AP
             AP_CUSTSUPPLIER cuSUPP = new AP_CUSTSUPPLIER();
             cuSUPP.CST_CO_CODE = UXUtilities.CompanyCode;
             cuSUPP.CST_CODE = code;
-            cuSUPP.CS_CSTTYPE_CODE = CS_CSTTYPE_CODE.Text;
+            cuSUPP.CS_CSTTYPE_CODE = CS_CSTTYPE_CODE.SelectedValue;
             cuSUPP.CST_SITE_CODE = UXUtilities.SiteCode;
             cuSUPP.CST_SEGCODE = (CST_SEGCODE.Text);
             cuSUPP.CST_LNKCODE = (CST_LNKCODE.Text); ;
