@@ -622,9 +622,7 @@ namespace alroRex.Process
                     DataTable _dt = (DataTable)ViewState["_dsRecurringData"];
 
                     string voutype = ddlVchType.SelectedValue;
-                    // The same selected key is read on each pass, so this loop repeats work for
-                    // the same voucher.
-                    string vouno = ((System.Collections.Hashtable)RecGrid.SelectedValues)["REC_VCHRNO"].ToString();
+                    string vouno = ((GridDataItem)RecGrid.SelectedItems[i]).GetDataKeyValue("REC_VCHRNO").ToString();
                     DataSet ds1 = (DataSet)vchr_BL.RecDataExist(voutype, CompanyCode, Year, vouno).GetMaster();
                     // Removal is allowed only when RecDataExist finds no saved row for this
                     // voucher, type, company and year. Rows that already exist are silently kept.
