@@ -31,20 +31,43 @@ def admin():
     return browser
 
 
+def disabled(page):
+    """The names of the fields and buttons the page shows disabled."""
+    return set(re.findall(r'<(?:input|select|textarea)\b(?=[^>]*\bdisabled\b)[^>]*\bname="([^"]+)"', page.text))
+
+
+def post(browser, page, values=None, button=None, target=None, argument=""):
+    """Posts the page back as a browser does: a disabled button is not clicked, and fields shown
+    disabled are not sent (nor what a test would type into them)."""
+    off = disabled(page)
+    assert not off & {button, target}, "disabled: %s" % (off & {button, target})
+    form = page.form_values()
+    if target is not None:
+        form["__EVENTTARGET"], form["__EVENTARGUMENT"] = target, argument
+    if button is not None:
+        form[button] = dict((n, v) for n, _, v, _ in page.fields).get(button, button)
+    form.update(values or {})
+    form = dict((k, v) for k, v in form.items() if k not in off)
+    return browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action or "")), urllib.parse.urlencode(form).encode(),
+                        {"Content-Type": "application/x-www-form-urlencoded"})
+
+
 def click(browser, page, button, values=None):
     """Posts the page back with a toolbar (or other) submit button whose ID ends in button."""
     name = page.name_of(button)
     return browser.post(page, dict((page.name_of(k), v) for k, v in (values or {}).items()), button=name)
 
 
+def press(browser, page, button, values=None):
+    """click as a browser does it: the button and the fields filled must be enabled ones."""
+    return post(browser, page, dict((page.name_of(k), v) for k, v in (values or {}).items()), button=page.name_of(button))
+
+
 def post_without(browser, page, button, unticked, values=None):
     """Posts the page back with button, leaving the check box unticked out of the form."""
-    form = page.form_values()
-    form.pop(page.name_of(unticked), None)
-    form.update(dict((page.name_of(k), v) for k, v in (values or {}).items()))
-    form[page.name_of(button)] = button
-    return browser.open(page.url, urllib.parse.urlencode(form).encode(),
-                        {"Content-Type": "application/x-www-form-urlencoded"})
+    form = dict((page.name_of(k), v) for k, v in (values or {}).items())
+    page.fields = [f for f in page.fields if f[0] != page.name_of(unticked)]
+    return post(browser, page, form, button=page.name_of(button))
 
 
 def delete(browser, page, values=None):
@@ -53,9 +76,9 @@ def delete(browser, page, values=None):
     return click(browser, page, "Top_Delete_Yes")
 
 
-def print_report(browser, page, button="btnPdf"):
+def print_report(browser, page, button="btnPdf", values=None):
     """Print: the screen keeps the report under a key and opens the report viewer on it."""
-    page = click(browser, page, button)
+    page = press(browser, page, button, values)
     key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
     return browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
 
@@ -71,15 +94,15 @@ def test_units_of_measure_add_edit_delete(admin):
     page = admin.get(url)
     assert page.status == 200
     for code, desc in (("K" + RUN, "Kilogram"), ("M" + RUN, "Metre")):
-        page = click(admin, page, "Top_New")
-        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc})
+        page = press(admin, admin.get(url), "Top_New")
+        page = press(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc})
         assert "Record Inserted Successfully" in page.text
         assert sql("SELECT MU_DESC FROM PKG_MEASUNIT WHERE MU_CODE = '%s'" % code) == [[desc]]
     # A duplicate code and an empty description are refused with the page's messages.
-    page = click(admin, page, "Top_New")
-    page = click(admin, page, "Top_Save", {"txtCode": "K" + RUN, "txtDescrip": "Again"})
+    page = press(admin, admin.get(url), "Top_New")
+    page = press(admin, page, "Top_Save", {"txtCode": "K" + RUN, "txtDescrip": "Again"})
     assert "Please Select different code." in page.text
-    page = click(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
+    page = press(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
     assert "You have not specified Description" in page.text
     assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'E%s'" % RUN) == [["0"]]
     report = print_report(admin, admin.get(url))
@@ -87,14 +110,16 @@ def test_units_of_measure_add_edit_delete(admin):
     # Edit the description of the first unit, then delete it.
     page = admin.get(url)
     grid = page.name_of("MeasurmentUnit")
-    page = admin.post(page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN},
+    page = post(admin, page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN},
                       button=page.name_of("Filter_MU_CODE"))
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
-    page = click(admin, page, "Top_Save", {"txtCode": "K" + RUN, "txtDescrip": "Kilo"})
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = press(admin, page, "Top_Save", {"txtDescrip": "Kilo"})
     assert "Record Updated Successfully" in page.text
     assert sql("SELECT MU_DESC FROM PKG_MEASUNIT WHERE MU_CODE = 'K%s'" % RUN) == [["Kilo"]]
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = admin.get(url)
+    page = post(admin, page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN}, button=page.name_of("Filter_MU_CODE"))
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'K%s'" % RUN) == [["0"]]
 
@@ -106,34 +131,34 @@ def test_customer_supplier_nature_add_edit_and_delete_rules(admin):
     page = admin.get(url)
     assert page.status == 200
     for code, desc in (("L" + RUN, "Local"), ("F" + RUN, "Foreign")):
-        page = click(admin, page, "Top_New")
-        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "CBActive": "on"})
+        page = press(admin, page, "Top_New")
+        page = press(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "CBActive": "on"})
         assert "Record Inserted Successfully" in page.text
     assert sql("SELECT CSN_CODE, CSN_DESC, CSN_ACTIVE FROM AP_CUSTSUP_NATURE WHERE CSN_CODE IN ('L%s', 'F%s') ORDER BY CSN_CODE" % (RUN, RUN)) == \
         [["F" + RUN, "Foreign", "1"], ["L" + RUN, "Local", "1"]]
-    page = click(admin, page, "Top_New")
-    page = click(admin, page, "Top_Save", {"txtCode": "", "txtDescrip": "No code"})
+    page = press(admin, page, "Top_New")
+    page = press(admin, page, "Top_Save", {"txtCode": "", "txtDescrip": "No code"})
     assert "You have not specified DR/Cr note code" in page.text
     report = print_report(admin, admin.get(url))
     assert "Foreign" in report.text and "F" + RUN in report.text
     # Edit: untick active and change the description.
     page = admin.get(url)
     grid = page.name_of("CustomerSupplier")
-    page = admin.post(page, {page.name_of("FilterTextBox_CSN_CODE"): "L" + RUN}, button=page.name_of("Filter_CSN_CODE"))
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = post(admin, page, {page.name_of("FilterTextBox_CSN_CODE"): "L" + RUN}, button=page.name_of("Filter_CSN_CODE"))
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Edit"))
     page = post_without(admin, page, "Top_Save", "CBActive", {"txtDescrip": "Local trade"})
     assert "Record Updated Successfully" in page.text
     assert sql("SELECT CSN_DESC, CSN_ACTIVE FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["Local trade", "0"]]
     # A nature a supplier has is not deleted; a free one is.
     sql("INSERT INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CST_NATURE) "
         "SELECT USR_CRNT_CO_CODE, '2', 'N%s', 'Nature user', 'L%s' FROM GI_USERS WHERE USR_ID = 'admin'" % (RUN, RUN))
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" not in page.text
     assert sql("SELECT COUNT(*) FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["1"]]
     sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = 'N%s'" % RUN)
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_CUSTSUP_NATURE WHERE CSN_CODE = 'L%s'" % RUN) == [["0"]]
 
@@ -269,28 +294,28 @@ def test_debit_credit_voucher_types(admin):
     page = admin.get(url)
     assert page.status == 200
     for code, desc in (("D" + RUN, "Debit note"), ("K" + RUN, "Credit note")):
-        page = click(admin, page, "Top_New")
-        page = click(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "TextBox1": "91-01"})
+        page = press(admin, admin.get(url), "Top_New")
+        page = press(admin, page, "Top_Save", {"txtCode": code, "txtDescrip": desc, "TextBox1": "91-01"})
         assert "Record Inserted Successfully" in page.text
     assert sql("SELECT DCN_CODE, DCN_DESC, DCN_GL_AC FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE IN ('D%s', 'K%s') ORDER BY 1" % (RUN, RUN)) == \
         [["D" + RUN, "Debit note", "9101"], ["K" + RUN, "Credit note", "9101"]]
-    page = click(admin, page, "Top_New")
-    page = click(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
+    page = press(admin, admin.get(url), "Top_New")
+    page = press(admin, page, "Top_Save", {"txtCode": "E" + RUN, "txtDescrip": ""})
     assert "You have not specified Description" in page.text
-    page = click(admin, page, "Top_Save", {"txtCode": "D" + RUN, "txtDescrip": "Twice"})
+    page = press(admin, page, "Top_Save", {"txtCode": "D" + RUN, "txtDescrip": "Twice"})
     assert "Please Select different code." in page.text
     report = print_report(admin, admin.get(url))
     assert "Credit note" in report.text and "K" + RUN in report.text
     # Edit, then delete, the type picked in the grid.
     page = admin.get(url)
     grid = page.name_of("VouchrType_Discrete")
-    page = admin.post(page, {page.name_of("FilterTextBox_DCN_CODE"): "D" + RUN}, button=page.name_of("Filter_DCN_CODE"))
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Edit"))
-    page = click(admin, page, "Top_Save", {"txtCode": "D" + RUN, "txtDescrip": "Debit note (AP)"})
+    page = post(admin, page, {page.name_of("FilterTextBox_DCN_CODE"): "D" + RUN}, button=page.name_of("Filter_DCN_CODE"))
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Edit"))
+    page = press(admin, page, "Top_Save", {"txtDescrip": "Debit note (AP)"})
     assert "Record Updated Successfully" in page.text
     assert sql("SELECT DCN_DESC FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE = 'D%s'" % RUN) == [["Debit note (AP)"]]
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_DRCRNOTE_TYPE WHERE DCN_CODE = 'D%s'" % RUN) == [["0"]]
 
@@ -304,37 +329,43 @@ def test_products(admin):
     sql("INSERT IGNORE INTO PKG_MEASUNIT (MU_CO_CODE, MU_CODE, MU_DESC) SELECT USR_CRNT_CO_CODE, 'U%s', 'Ream' FROM GI_USERS WHERE USR_ID = 'admin'" % RUN)
     page = admin.get(url)
     assert page.status == 200
-    for code, desc in ((group, "Stationery"), (group + "001", "Paper A4")):
-        page = click(admin, page, "Top_New")
-        page = click(admin, page, "Top_Save", {"CodeTb": code, "DescTb": desc, "Unitddl": "U" + RUN, "SaleTaxNumericTb": "17",
-                                               "DebPurChcklst$TextBox1": "91-01"})
+    for code, desc, rate in ((group, "Stationery", ""), (group + "001", "Paper A4", "12.5")):
+        page = press(admin, page, "Top_New")
+        page = press(admin, page, "Top_Save", {"CodeTb": code, "DescTb": desc, "Unitddl": "U" + RUN, "PurRateTb": rate,
+                                               "SaleTaxNumericTb": "17", "DebPurChcklst$TextBox1": "91-01"})
         assert "Product Added Successfully" in page.text
-    assert sql("SELECT PROD_CODE, PROD_DESC, PROD_LVL, PROD_BUY_UNIT_CODE, PROD_DEFSTX_RATE, PROD_INV_AC FROM AP_PRODUCT WHERE PROD_CODE LIKE '%s%%' ORDER BY 1" % group) == \
-        [[group, "Stationery", "1.0000", "U" + RUN, "17.0000", "9101"], [group + "001", "Paper A4", "2.0000", "U" + RUN, "17.0000", "9101"]]
+    assert sql("SELECT PROD_CODE, PROD_DESC, PROD_LVL, PROD_BUY_UNIT_CODE, PROD_DEFPUR_RATE, PROD_DEFSTX_RATE, PROD_INV_AC FROM AP_PRODUCT "
+               "WHERE PROD_CODE LIKE '%s%%' ORDER BY 1" % group) == \
+        [[group, "Stationery", "1.0000", "U" + RUN, "0.0000", "17.0000", "9101"], [group + "001", "Paper A4", "2.0000", "U" + RUN, "12.5000", "17.0000", "9101"]]
+    # The product picked in the list shows its purchase rate.
+    grid = page.name_of("ProductSetUpGrid")
+    page = post(admin, page, {page.name_of("FilterTextBox_PROD_DESC"): "Paper A4"}, button=page.name_of("Filter_PROD_DESC"))
+    page = post(admin, page, {grid: "0"}, target=grid, argument="RowClick:0")
+    assert re.search(r'name="%s"[^>]*value="12\.50*"' % re.escape(page.name_of("PurRateTb")), page.text)
     # A code taken already is refused.
-    page = click(admin, page, "Top_New")
-    page = click(admin, page, "Top_Save", {"CodeTb": group + "001", "DescTb": "Again"})
+    page = press(admin, page, "Top_New")
+    page = press(admin, page, "Top_Save", {"CodeTb": group + "001", "DescTb": "Again"})
     assert "Error while performing action on Product" in page.text
     # Generate Next after the first product gives the following code.
-    page = admin.get(url)
-    page = click(admin, page, "GenNextBtn", {"CodeTb": group + "001"})
+    page = press(admin, admin.get(url), "Top_New")
+    page = press(admin, page, "GenNextBtn", {"CodeTb": group + "001"})
     assert 'value="%s-002"' % group in page.text
-    page = click(admin, page, "Top_Save", {"DescTb": "Paper A3", "Unitddl": "U" + RUN})
+    page = press(admin, page, "Top_Save", {"DescTb": "Paper A3", "Unitddl": "U" + RUN})
     assert sql("SELECT PROD_DESC FROM AP_PRODUCT WHERE PROD_CODE = '%s002'" % group) == [["Paper A3"]]
     report = print_report(admin, admin.get(url))
     assert "Paper A3" in report.text and "Stationery" in report.text
     # The group with products under it is not deleted; the units it uses are not either.
     page = admin.get(url)
     grid = page.name_of("ProductSetUpGrid")
-    page = admin.post(page, {page.name_of("FilterTextBox_PROD_DESC"): "Stationery"}, button=page.name_of("Filter_PROD_DESC"))
-    page = admin.post(page, {grid: "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = post(admin, page, {page.name_of("FilterTextBox_PROD_DESC"): "Stationery"}, button=page.name_of("Filter_PROD_DESC"))
+    page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record can not be deleted" in page.text
     assert sql("SELECT COUNT(*) FROM AP_PRODUCT WHERE PROD_CODE = '%s'" % group) == [["1"]]
     page = admin.get("AP/MeasurmentUnits.aspx?MnuCode=020108")
-    page = admin.post(page, {page.name_of("FilterTextBox_MU_CODE"): "U" + RUN}, button=page.name_of("Filter_MU_CODE"))
-    page = admin.post(page, {page.name_of("MeasurmentUnit"): "0"}, button=page.name_of("Top_Delete"))
-    page = click(admin, page, "Top_Delete_Yes")
+    page = post(admin, page, {page.name_of("FilterTextBox_MU_CODE"): "U" + RUN}, button=page.name_of("Filter_MU_CODE"))
+    page = post(admin, page, {page.name_of("MeasurmentUnit"): "0"}, button=page.name_of("Top_Delete"))
+    page = press(admin, page, "Top_Delete_Yes")
     assert "Record Deleted Successfully" not in page.text
     assert sql("SELECT COUNT(*) FROM PKG_MEASUNIT WHERE MU_CODE = 'U%s'" % RUN) == [["1"]]
 
@@ -350,7 +381,7 @@ def test_document_setup(admin):
     def open_credit_notes():
         page = admin.get(url)
         grid = page.name_of("Grid_MasterDocs")
-        return admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:3", grid: "3"})
+        return post(admin, page, {grid: "3"}, target=grid, argument="RowClick:3")
 
     page = open_credit_notes()
     for name, mask, prefix in (("Credit note", "9999", "CN"), ("Credit note (import)", "99999", "CI")):
@@ -366,7 +397,7 @@ def test_document_setup(admin):
     # Edit the second type picked in the list, print the document's types.
     page = open_credit_notes()
     types = page.name_of("DocSetup_Grid")
-    page = admin.post(page, {"__EVENTTARGET": types, "__EVENTARGUMENT": "RowClick:1", types: "1"})
+    page = post(admin, page, {types: "1"}, target=types, argument="RowClick:1")
     page = click(admin, page, "Top_Edit")
     page = click(admin, page, "Top_Save", {"txt_Prefix": "CX"})
     assert "Document Updated Successfully" in page.text
@@ -375,13 +406,13 @@ def test_document_setup(admin):
     assert "Credit note (import)" in report.text
     # A verification level for the document, added in the list's last row.
     add = re.search(r"__doPostBack\('([^']*Gridview1[^']*lnkAdd)'", html.unescape(page.text)).group(1)
-    page = admin.post(page, {"__EVENTTARGET": add, "__EVENTARGUMENT": "", page.name_of("ddlUserid_Footer"): "admin",
-                             page.name_of("txtLevel_Footer"): "1", page.name_of("txtLevelDesc_Footer"): "Checked by"})
+    page = post(admin, page, {page.name_of("ddlUserid_Footer"): "admin", page.name_of("txtLevel_Footer"): "1",
+                              page.name_of("txtLevelDesc_Footer"): "Checked by"}, target=add)
     assert "Document Created Successfully" in page.text
     assert sql("SELECT DSV_USERID, DSV_VERLVL, DSV_DESC FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 4") == [["admin", "1", "Checked by"]]
     # Delete the first type picked in the list.
     page = open_credit_notes()
-    page = admin.post(page, {"__EVENTTARGET": types, "__EVENTARGUMENT": "RowClick:0", types: "0"})
+    page = post(admin, page, {types: "0"}, target=types, argument="RowClick:0")
     page = delete(admin, page)
     assert "Document Deleted Successfully" in page.text
     assert sql("SELECT DSD_TYPE_CODE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 4") == [["1"]]
@@ -392,36 +423,77 @@ def test_document_setup(admin):
 OPENING = "AP/SupplierOpeningBal.aspx?MnuCode=020201"
 
 
-def test_supplier_opening_bill(admin):
-    # A fresh period: the screen inserts only into an empty list of opening bills.
-    for table, tag in (("AP_BILLDTL", "BD_NO IN (SELECT BM_NO FROM AP_BILLMST WHERE BM_OPNBAL_TAG = 1)"),
-                       ("GL_VCHRTRACK", "VT_DOC_NO IN (SELECT BM_NO FROM AP_BILLMST WHERE BM_OPNBAL_TAG = 1)"),
-                       ("AP_BILLMST", "BM_OPNBAL_TAG = 1")):
-        sql("DELETE FROM %s WHERE %s" % (table, tag))
+def bill_rows(page):
+    """The rows of the opening bills grid: row name, supplier, invoice, gross, sales tax, discount, net, narration."""
+    rows = sorted(set(re.findall(r"SupplierGrid\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    return [[r] + [values.get(page.name_of("SupplierGrid$ctl00$%s$%s" % (r, box)), "") for box in
+                   ("SupplierCode$TextBox1", "InvSupp", "grossamtTb", "SalesTaxTb", "DiscountTb", "NetAmtTb", "NarrTb")] for r in rows]
+
+
+def fill_bill(browser, page, code, invoice, gross, tax, discount, narration):
+    """Fills the last row of the grid as a user does: the supplier double-clicked in its list, then
+    each box in turn, each posting back as it changes."""
+    row = bill_rows(page)[-1][0]
+    name = lambda box: page.name_of("SupplierGrid$ctl00$%s$%s" % (row, box))
+    page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    for box, value in (("InvSupp", invoice), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount), ("NarrTb", narration)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def report_rows(report, *columns):
+    """The rows of the report's table, the named columns of each."""
+    table = re.search(r"<table[^>]*>(.*?)</table>", report.text, re.S).group(1)
+    rows = [[html.unescape(c) for c in re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S)] for r in re.findall(r"<tr>(.*?)</tr>", table, re.S)]
+    return [[r[rows[0].index(c)] for c in columns] for r in rows[1:] if len(r) == len(rows[0])]
+
+
+def printed_bills(report):
+    """The printed opening bills: supplier (as masked by the print, dashes taken out), invoice and amounts."""
+    rows = report_rows(report, "BM_SUPP_CODE", "BD_SUPP_INV", "BD_GROSS_AMT", "BD_SALESTAX_AMT", "BD_DISC_AMT", "BD_NET_AMT")
+    return [[r[0].replace("-", "")] + r[1:] for r in rows]
+
+
+def test_supplier_opening_bills(admin):
     code = "96" + RUN[-4:] + "001"
     sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
         "VALUES ('0001', '2', '%s', '%s', 'Opening Supplier', 4, 'D')" % (code, code))
-    page = admin.get(OPENING)
-    page = click(admin, page, "Top_Edit")
-    page = click(admin, page, "InsertRowBtn")
-    # Each amount posts back on its own, as the screen's boxes do; the supplier is typed in.
-    for box, value in (("r0$grossamtTb", "1500"), ("r0$SalesTaxTb", "150")):
-        page = admin.post(page, {page.name_of(box): value}, target=page.name_of(box))
-    page = click(admin, page, "Top_Save", {"r0$SupplierCode$TextBox1": code})
+    # One bill, saved; then two more in one go while it is there.
+    page = press(admin, press(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = press(admin, fill_bill(admin, page, code, "INV-1", "1500", "150", "100", "First bill"), "Top_Save")
     assert "Record Saved" in page.text
-    assert sql("SELECT BM_SUPP_CODE, BM_NO, BD_SALESTAX_AMT FROM AP_BILLMST JOIN AP_BILLDTL ON BD_NO = BM_NO "
-               "WHERE BM_OPNBAL_TAG = 1") == [[code, "OB0000001", "150.0000"]]
+    page = press(admin, press(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = fill_bill(admin, page, code, "INV-2", "700", "70", "0", "Second bill")
+    page = press(admin, page, "InsertRowBtn")
+    assert [r[1] for r in bill_rows(page)[-2:]] == [code, ""]
+    page = press(admin, fill_bill(admin, page, code, "INV-3", "300", "0", "0", "Third bill"), "Top_Save")
+    assert "Record Saved" in page.text
+    bills = [["INV-1", "1500.0000", "150.0000", "100.0000", "1550.0000", "First bill"],
+             ["INV-2", "700.0000", "70.0000", "0.0000", "770.0000", "Second bill"],
+             ["INV-3", "300.0000", "0.0000", "0.0000", "300.0000", "Third bill"]]
+    assert sql("SELECT BD_SUPP_INV, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_DISC_AMT, BD_NET_AMT, BD_NARR FROM AP_BILLMST "
+               "JOIN AP_BILLDTL ON BD_CO_CODE = BM_CO_CODE AND BD_YEAR = BM_YEAR AND BD_NO = BM_NO "
+               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BM_NO" % code) == bills
+    # The bills load back on the screen and print, by range of suppliers and by suppliers ticked.
+    shown = [r[1:] for r in bill_rows(admin.get(OPENING)) if r[1] == code]
+    assert shown == [[code, b[0]] + ["%.2f" % float(v) for v in b[1:5]] + [b[5]] for b in bills]
+    printed = [[code] + b[:5] for b in bills]
     page = admin.get(OPENING)
-    assert 'value="%s"' % code in page.text and 'value="Opening Supplier"' in page.text
-    page = click(admin, page, "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
-    key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
-    report = admin.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
-    assert "SupplierBill" in report.text and "OB0000001" in report.text
+    report = print_report(admin, page, "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
+    assert printed_bills(report) == printed
+    page = post(admin, page, {page.name_of("SelectRange"): "1"}, target=page.name_of("SelectRange") + "$1")
+    page = post(admin, page, {page.name_of("RadgridsupplierGrid$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
+    report = print_report(admin, page, "Pdfbtnok", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on"})
+    assert printed_bills(report) == printed
 
 
 def test_supplier_opening_bill_needs_supplier(admin):
     page = admin.get(OPENING)
-    page = click(admin, page, "Top_Edit")
-    page = click(admin, page, "InsertRowBtn")
-    page = click(admin, page, "Top_Save")
+    page = press(admin, page, "Top_Edit")
+    page = press(admin, page, "InsertRowBtn")
+    page = press(admin, page, "Top_Save")
     assert "Select supplier code" in page.text

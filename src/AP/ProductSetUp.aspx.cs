@@ -165,6 +165,7 @@ namespace alroRex.AP
             MasterObj.PROD_DESC = DescTb.Text;
             MasterObj.PROD_CO_CODE = UXUtilities.CompanyCode;
             MasterObj.PROD_TYPE = ProTypRb.SelectedValue;
+            MasterObj.PROD_DEFPUR_RATE = !string.IsNullOrEmpty(PurRateTb.Text) ? Convert.ToDecimal(PurRateTb.Text) : 0;
             MasterObj.PROD_DEFSTX_RATE = Convert.ToDecimal(SaleTaxNumericTb.Value);
             MasterObj.PROD_DEFCED = !string.IsNullOrEmpty(ExDutyNTB.Text) ? Convert.ToDecimal(ExDutyNTB.Text) : 0;
             MasterObj.PROD_DEFDISC_RATE =  !string.IsNullOrEmpty(DiscountNTb.Text)? Convert.ToDecimal(DiscountNTb.Text):0;

@@ -99,8 +99,8 @@ namespace alroRex.AP
                     RadgridsupplierGrid.Enabled = true;
                 }
             }
-            // The tab index is read on every request, including postbacks. InsertRowBtn_Click and
-            // DelRowBtn_Click use it to decide which grid and which session table they work on.
+            // The tab index is read on every request, including postbacks. The grid edit handlers
+            // reuse the field for the row they edit, so Insert Row and Delete Row read the tab.
             index = RadTabStrip.SelectedIndex;
         }
 
@@ -296,11 +296,12 @@ namespace alroRex.AP
             {
                 foreach (DataRow row in dtInsert.Select("Status = 'InsertRow'"))
                 {
-                    // A new number is generated once per inserted row, and every grid item written
-                    // inside this loop shares that number.
+                    // A new number is generated once per inserted row, and the grid item of that
+                    // row is written with it.
                     string docno = CreateBillNumber("195");
                     foreach (GridDataItem item in SupplierGrid.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                         string pType = ((DropDownList)item.FindControl("VchrTypeddl")).SelectedValue;
                         GL_VCHRTRACK.VT_COCODE = UXUtilities.CompanyCode;
                         GL_VCHRTRACK.VT_DOC_NO = docno;
@@ -318,11 +319,11 @@ namespace alroRex.AP
 
 
                     // Each stage continues only if the last call of the previous stage returned 1.
-                    // The loops below go over the grid items, not the session row.
                     if ((update == 1))
                     {
                         foreach (GridDataItem item in SupplierGrid.MasterTableView.Items)
                         {
+                            if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                             DropDownList pType = (DropDownList)item.FindControl("VchrTypeddl");
                             TextBox VchrNum = (TextBox)item.FindControl("VchrNumTb");
                             UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item.FindControl("SupplierCode");
@@ -370,6 +371,7 @@ namespace alroRex.AP
                         {
                             foreach (GridDataItem item in SupplierGrid.MasterTableView.Items)
                             {
+                                if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                                 DropDownList pType = (DropDownList)item.FindControl("VchrTypeddl");
                                 DropDownList Aging = (DropDownList)item.FindControl("Agingddl");
                                 TextBox VchrNum = (TextBox)item.FindControl("VchrNumTb");
@@ -428,12 +430,6 @@ namespace alroRex.AP
                                 Dtl.BD_CUSTOMDUTY_AMT = 0;
                                 Dtl.BD_SETOFF_QTY = 0;
                                 Dtl.BD_SETOFF_TAG = row["BD_SETOFF_TAG"].ToString();
-                                // These assignments replace the gross, discount and net amounts
-                                // set from the grid above with 0. The sales tax amount taken from
-                                // the grid is kept.
-                                Dtl.BD_GROSS_AMT = 0;
-                                Dtl.BD_DISC_AMT = 0;
-                                Dtl.BD_NET_AMT = 0;
                                 Dtl.BD_GD_TRANSNO = 1;
                                 Dtl.BD_SALESTAX_RATE = 0;
                                 Dtl.BD_SALESTAX_AMT = Convert.ToDecimal(!string.IsNullOrWhiteSpace(salstax.Text) ? salstax.Text : null);
@@ -494,6 +490,7 @@ namespace alroRex.AP
                 {
                     foreach (GridDataItem item in SupplierGrid.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                         DropDownList pType = (DropDownList)item.FindControl("VchrTypeddl");
                         TextBox VchrNum = (TextBox)item.FindControl("VchrNumTb");
                         UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item.FindControl("SupplierCode");
@@ -541,6 +538,7 @@ namespace alroRex.AP
                     {
                         foreach (GridDataItem item in SupplierGrid.MasterTableView.Items)
                         {
+                            if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                             DropDownList pType = (DropDownList)item.FindControl("VchrTypeddl");
                             DropDownList Aging = (DropDownList)item.FindControl("Agingddl");
                             TextBox VchrNum = (TextBox)item.FindControl("VchrNumTb");
@@ -595,9 +593,6 @@ namespace alroRex.AP
                             Dtl.BD_CUSTOMDUTY_AMT = 0;
                             Dtl.BD_SETOFF_QTY = 0;
                             Dtl.BD_SETOFF_TAG = row["BD_SETOFF_TAG"].ToString();
-                            Dtl.BD_GROSS_AMT = 0;
-                            Dtl.BD_DISC_AMT = 0;
-                            Dtl.BD_NET_AMT =0;
                             Dtl.BD_GD_TRANSNO =1;
                             Dtl.BD_SALESTAX_RATE = 0;
                             Dtl.BD_SALESTAX_AMT = Convert.ToDecimal(!string.IsNullOrWhiteSpace(salstax.Text) ? salstax.Text : null);
@@ -1260,7 +1255,7 @@ namespace alroRex.AP
             lblMessage.Text = string.Empty;
             imgerror.Visible = false;
 
-            AddNewRowToGrid(this.index);
+            AddNewRowToGrid(RadTabStrip.SelectedIndex);
             UXUtilities.Enable_SaveTopControl(this.TopControl);
         }
 
@@ -1271,16 +1266,13 @@ namespace alroRex.AP
             {
                 lblMessage.Text = string.Empty;
                 imgerror.Visible = false;
-                // Chooses the table by the value held in index. Page_Load sets it from the
-                // selected tab, where 0 is the supplier tab and 1 is the debit-note tab. The grid
-                // edit handlers also assign it a row index later in the same request.
+                // Chooses the table by the selected tab, where 0 is the supplier tab and 1 is the
+                // debit-note tab.
                 if (index == 0)
                 {
                     dtCurrentTable = (DataTable)this.Session["Supplier"];
                     DataRow drCurrentRow = null;
                     DataRow drSelecteddtlRow = null;
-                    // This first NewRow is replaced inside the branch below. Only the row created
-                    // there is added to the table.
                     drCurrentRow = dtCurrentTable.NewRow();
                     drCurrentRow["Status"] = "InsertRow";
 
@@ -1292,7 +1284,6 @@ namespace alroRex.AP
                         // the new row gets lblRowNumber 4, which is what the grid item at
                         // ItemIndex 3 looks up.
                         int rowIndex = dtCurrentTable.Rows.Count;
-                        drCurrentRow = dtCurrentTable.NewRow();
                         drCurrentRow["lblRowNumber"] = rowIndex + 1;
 
                         drCurrentRow["BM_SUPP_CODE"] = string.Empty;
@@ -1322,6 +1313,7 @@ namespace alroRex.AP
                         drCurrentRow["BM_PERIOD"] = UXUtilities.Curr_Per.ToString();
                         drCurrentRow["BD_YEAR"] = UXUtilities.Curr_Year.ToString();
                         drCurrentRow["BM_YEAR"] = UXUtilities.Curr_Year.ToString();
+                        drCurrentRow["BM_DT"] = DateTime.Now;
 
                         dtCurrentTable.Rows.Add(drCurrentRow);
                         this.Session["Supplier"] = dtCurrentTable;
@@ -2295,7 +2287,7 @@ namespace alroRex.AP
                 else
                     sTotal = gross - disc;
 
-                NetAmt = (gross + salestax - (disc + gross));
+                NetAmt = (gross + salestax - (disc + STSP));
 
                 foreach (DataRow dr in dtTable.Select("lblRowNumber=" + rowIndex))
                 {
@@ -3157,7 +3149,7 @@ namespace alroRex.AP
         /// </summary>
         protected void DelRowBtn_Click(object sender, EventArgs e)
         {
-            if (index == 0)
+            if (RadTabStrip.SelectedIndex == 0)
             {
                 int update = 0;
                 DataTable dt = (DataTable)Session["Supplier"];
@@ -3707,7 +3699,7 @@ namespace alroRex.AP
             int PageSize1 = GrdMaster.PageSize;
 
 
-            PField = _bls.GetGridPopulationResult(NewPageIndex, PageSize1, val, val1, "1");
+            PField = _bls.GetGridPopulationResult(NewPageIndex, PageSize1, val, val1, "2");
             DataSet DS = (DataSet)PField.GetMaster();
             // GetDetail must return a boxed int, because the total row count is unboxed here.
             int vcount = (int)PField.GetDetail();

@@ -20,6 +20,7 @@ namespace iSherp_Core.Schema_Classes
         public string PROD_CSTOFGD_AC { get; set; }
         public decimal? PROD_DEFCED { get; set; }
         public decimal? PROD_DEFDISC_RATE { get; set; }
+        public decimal? PROD_DEFPUR_RATE { get; set; }
         public string PROD_DEFREF_VAL { get; set; }
         public decimal? PROD_DEFSTX_RATE { get; set; }
         public decimal? PROD_DEFWHT { get; set; }
