@@ -295,9 +295,16 @@ def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen
         page = click(admin, page, "Top_Delete_Yes")
     assert message(page) == "Record Deleted Successfull"
     assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[1]) == [["0"]]
-    sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
+    # The print lists the bank accounts, the one the items were entered on among them.
     pdf = page.name_of("PDFImageButton2")
-    assert "BanKAccount" in report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))
+    printed = report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))
+    table = re.search(r'<table[^>]*data-table="BanKAccount"[^>]*>(.*?)</table>', printed, re.S).group(1)
+    rows = [re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S) for r in re.findall(r"<tr>(.*?)</tr>", table, re.S)]
+    columns = [rows[0].index(c) for c in ("BA_GL_BANK_CODE", "CA_ACC_CODE_MASK", "CA_TITLE")]
+    banks = [[r[i] for i in columns] for r in rows[1:] if len(r) == len(rows[0])]
+    assert ["9101", "91-01", "Test Bank"] in banks
+    assert banks == sql("SELECT CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE FROM GL_CHARTOFACC WHERE CA_CO_CODE = '0001' AND CA_ACCOUNT_TYPE = '3' ORDER BY CA_ACC_CODE")
+    sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
 
 
 # 36. Budget
