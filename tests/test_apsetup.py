@@ -433,13 +433,13 @@ def bill_rows(page):
 
 def fill_bill(browser, page, code, invoice, gross, tax, discount, narration):
     """Fills the last row of the grid as a user does: the supplier double-clicked in its list, then
-    each box in turn, each posting back as it changes."""
+    each box in turn, each posting back as it changes (the amounts last: the net follows them)."""
     row = bill_rows(page)[-1][0]
     name = lambda box: page.name_of("SupplierGrid$ctl00$%s$%s" % (row, box))
     page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
                 button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
     page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
-    for box, value in (("InvSupp", invoice), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount), ("NarrTb", narration)):
+    for box, value in (("InvSupp", invoice), ("NarrTb", narration), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount)):
         page = post(browser, page, {name(box): value}, target=name(box))
     return page
 

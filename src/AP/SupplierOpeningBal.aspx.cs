@@ -926,7 +926,7 @@ namespace alroRex.AP
 
             // These two columns are added to the result set after loading. The row lookup and the
             // save selection both depend on them.
-            DS.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+            DS.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(int)));
             DS.Tables[0].Columns.Add(new DataColumn("Status", typeof(string)));
 
             foreach (DataRow dr in DS.Tables[0].Rows)
@@ -1472,7 +1472,7 @@ namespace alroRex.AP
             {
                 DataTable dtCurrentTable = new DataTable();
                 DataRow drCurrentRow = null;
-                dtCurrentTable.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+                dtCurrentTable.Columns.Add(new DataColumn("lblRowNumber", typeof(int)));
                 dtCurrentTable.Columns.Add(new DataColumn("Status", typeof(string)));
                 dtCurrentTable.Columns.Add(new DataColumn("BM_SUPP_CODE", typeof(string)));
                 dtCurrentTable.Columns.Add(new DataColumn("CST_TITLE", typeof(string)));
@@ -2293,7 +2293,6 @@ namespace alroRex.AP
                 {
                     dr["BD_NET_AMT"] = NetAmt;
                     dr["BD_GROSS_AMT"] = sTotal;
-                    dr.SetModified();
                     Session["Supplier"] = dtTable;
                     SupplierGrid.DataSource = dtTable;
                     SupplierGrid.DataBind();
@@ -2317,7 +2316,6 @@ namespace alroRex.AP
                 {
                     dr["BD_NET_AMT"] = NetAmt;
                     dr["BD_TAXABLE_AMT"] = sTotal;
-                    dr.SetModified();
                     Session["Supplier"] = dtTable;
                     SupplierGrid.DataSource = dtTable;
                     SupplierGrid.DataBind();
@@ -2338,7 +2336,6 @@ namespace alroRex.AP
                 {
                     dr["BD_GROSS_AMT"] = gross;
                     dr["BD_TAXABLE_AMT"] = sTotal;
-                    dr.SetModified();
                     Session["Supplier"] = dtTable;
                     SupplierGrid.DataSource = dtTable;
                     SupplierGrid.DataBind();
@@ -2361,7 +2358,6 @@ namespace alroRex.AP
                     dr["BD_NET_AMT"] = NetAmt;
                     dr["BD_TAXABLE_AMT"] = sTotal;
                     dr["BD_DISC_AMT"] = disc;
-                    dr.SetModified();
                     Session["Supplier"] = dtTable;
                     SupplierGrid.DataSource = dtTable;
                     SupplierGrid.DataBind();
@@ -2385,7 +2381,6 @@ namespace alroRex.AP
                 {
                     dr["BD_NET_AMT"] = NetAmt;
                     dr["BD_TAXABLE_AMT"] = sTotal;
-                    dr.SetModified();
                     Session["Supplier"] = dtTable;
                     SupplierGrid.DataSource = dtTable;
                     SupplierGrid.DataBind();
