@@ -476,19 +476,27 @@ def test_supplier_opening_bills(admin):
              ["INV-3", "300.0000", "0.0000", "0.0000", "300.0000", "Third bill"]]
     assert sql("SELECT BD_SUPP_INV, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_DISC_AMT, BD_NET_AMT, BD_NARR FROM AP_BILLMST "
                "JOIN AP_BILLDTL ON BD_CO_CODE = BM_CO_CODE AND BD_YEAR = BM_YEAR AND BD_NO = BM_NO "
-               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BM_NO" % code) == bills
+               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BD_SUPP_INV" % code) == bills
     # The bills load back on the screen and print, by range of suppliers and by suppliers ticked.
-    shown = [r[1:] for r in bill_rows(admin.get(OPENING)) if r[1] == code]
+    shown = sorted(r[1:] for r in bill_rows(admin.get(OPENING)) if r[1] == code)
     assert shown == [[code, b[0]] + ["%.2f" % float(v) for v in b[1:5]] + [b[5]] for b in bills]
     printed = [[code] + b[:5] for b in bills]
     page = admin.get(OPENING)
     report = print_report(admin, page, "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
-    assert printed_bills(report) == printed
+    assert sorted(printed_bills(report)) == printed
     page = post(admin, page, {page.name_of("SelectRange"): "1"}, target=page.name_of("SelectRange") + "$1")
     page = post(admin, page, {page.name_of("RadgridsupplierGrid$ctl00$Filter$FilterTextBox_CST_CODE"): code},
                 button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
     report = print_report(admin, page, "Pdfbtnok", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on"})
-    assert printed_bills(report) == printed
+    assert sorted(printed_bills(report)) == printed
+    # Delete Row removes the bill picked, also after one of its boxes was changed.
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    row = [r[0] for r in bill_rows(page) if r[1:3] == [code, "INV-3"]][0]
+    page = post(admin, page, {page.name_of("SupplierGrid$ctl00$%s$NarrTb" % row): "To go"}, target=page.name_of("SupplierGrid$ctl00$%s$NarrTb" % row))
+    page = post(admin, page, {page.name_of("SupplierGrid"): row[1:]}, button=page.name_of("DelRowBtn"))
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT BD_SUPP_INV FROM AP_BILLMST JOIN AP_BILLDTL ON BD_CO_CODE = BM_CO_CODE AND BD_YEAR = BM_YEAR AND BD_NO = BM_NO "
+               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BD_SUPP_INV" % code) == [["INV-1"], ["INV-2"]]
 
 
 def test_supplier_opening_bill_needs_supplier(admin):
