@@ -110,8 +110,7 @@ def test_units_of_measure_add_edit_delete(admin):
     # Edit the description of the first unit, then delete it.
     page = admin.get(url)
     grid = page.name_of("MeasurmentUnit")
-    page = post(admin, page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN},
-                      button=page.name_of("Filter_MU_CODE"))
+    page = post(admin, page, {page.name_of("FilterTextBox_MU_CODE"): "K" + RUN}, button=page.name_of("Filter_MU_CODE"))
     page = post(admin, page, {grid: "0"}, button=page.name_of("Top_Edit"))
     page = press(admin, page, "Top_Save", {"txtDescrip": "Kilo"})
     assert "Record Updated Successfully" in page.text
