@@ -11,8 +11,8 @@
     <script type="text/javascript">
         function RowClick(row, args) {
             document.getElementById('<%= AccountCode.ClientID %>').value = '<%= Request.QueryString["Code"] %>';
-            document.getElementById('<%= dtl_Acc_code.ClientID %>').value = row.cells[4].innerText;
-            document.getElementById('<%= dtl_lvl.ClientID %>').value = row.cells[5].innerText;
+            document.getElementById('<%= dtl_Acc_code.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= dtl_lvl.ClientID %>').value = row.cells[3].innerText;
         }
     </script>
 <form id="form1" runat="server">

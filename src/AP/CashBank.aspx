@@ -4,10 +4,11 @@
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript">
-        // A click on a row keeps its code for Edit.
+        // A click on a row keeps its code for Edit and Delete.
         function RowClick(row, args) {
             var cells = row.cells;
             document.getElementById('<%= cshbnk_code.ClientID %>').value = cells[cells.length - 3].innerText;
+            document.getElementById('<%= Bank_code.ClientID %>').value = cells[cells.length - 3].innerText;
         }
     </script>
     <asp:HiddenField ID="cshbnk_code" runat="server" />

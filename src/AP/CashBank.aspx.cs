@@ -322,11 +322,11 @@ namespace alroRex.AP
         {
             try
             {
-                // Delete acts on whatever code is in the code textbox and does nothing when it is
+                // Delete acts on the code of the row picked in the grid and does nothing when it is
                 // empty.
-                if (!string.IsNullOrEmpty(txt_Code.Text))
+                if (!string.IsNullOrEmpty(Bank_code.Value))
                 {
-                    string code = txt_Code.Text;
+                    string code = Bank_code.Value;
                     int c = CshBnk_BL.DeleteCshBnk(code);
                     // The delete result codes are 1 for deleted and 3 for refused. Code 3 is
                     // rethrown so the shared catch block shows the message. Any other value

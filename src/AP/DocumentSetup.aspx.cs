@@ -651,7 +651,7 @@ public partial class DocumentSetup : System.Web.UI.Page
         try
         {
             DataSet dsRptDocSetup = new DataSet();
-            dsRptDocSetup = (DataSet)rptDoc_BL.GetDocument(decimal.Parse(HF_DocType.Value.ToString())).GetMaster();
+            dsRptDocSetup = (DataSet)rptDoc_BL.GetDocument(decimal.Parse(HF_DocId.Value.ToString())).GetMaster();
             if (dsRptDocSetup != null && dsRptDocSetup.Tables.Count > 0)
             {
                 dsRptDocSetup.Tables[0].TableName = "DocumentSetup";

@@ -220,6 +220,10 @@ namespace alroRex.AP
             imgerror.Visible = false;
             imgsuccess.Visible = false;
             InsertOrUpdate.Text = "EDIT";
+            // The row picked in the grid is the one edited.
+            Txt_Code.Text = Convert.ToString(RadGrid1.SelectedValues["SP_TYPE_CODE"]);
+            Txt_description.Text = Convert.ToString(RadGrid1.SelectedValues["SP_TYPEDESC"]);
+            Act_tag.Checked = Convert.ToString(RadGrid1.SelectedValues["SP_ACTIVE"]) == "1";
             Act_tag.Enabled = true;
             
             lblMessage.Text = "";
@@ -241,7 +245,7 @@ namespace alroRex.AP
         public bool DelValidation()
         {
             bool click = true;
-            code = Txt_Code.Text;
+            code = Convert.ToString(RadGrid1.SelectedValues["SP_TYPE_CODE"]);
             IEnvelope getEnvelop = new Envelope();
             // The check asks how many other records still use this code. The count comes back in
             // the envelope's detail part.
@@ -274,7 +278,7 @@ namespace alroRex.AP
 
                 if (del == true)
                 {
-                    code = Txt_Code.Text;
+                    code = Convert.ToString(RadGrid1.SelectedValues["SP_TYPE_CODE"]);
                     if (!string.IsNullOrEmpty(code))
                     {
 

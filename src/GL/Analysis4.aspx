@@ -6,9 +6,9 @@
         // A row click keeps the row's code and shows its fields; Edit and Delete work on it.
         function RowClick(row, args) {
             var cells = row.cells;
-            document.getElementById('<%= analysis4_code.ClientID %>').value = cells[2].innerText;
-            document.getElementById('<%= analys4_code.ClientID %>').value = cells[2].innerText;
-            document.getElementById('<%= analys4_desc.ClientID %>').value = cells[3].innerText;
+            document.getElementById('<%= analysis4_code.ClientID %>').value = cells[0].innerText;
+            document.getElementById('<%= analys4_code.ClientID %>').value = cells[0].innerText;
+            document.getElementById('<%= analys4_desc.ClientID %>').value = cells[1].innerText;
         }
         function ClearValues() {
         }

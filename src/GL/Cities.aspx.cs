@@ -391,11 +391,11 @@ namespace alroRex.GL
         private void TopDelete_Click(object sender, System.EventArgs e)
         {
             try {
-                // Delete uses the code shown in the form. With an empty code, nothing happens.
-                if (!string.IsNullOrEmpty(txtCode.Text)) {
+                // Delete uses the code of the row picked in the grid. With an empty code, nothing happens.
+                if (!string.IsNullOrEmpty(CodeValue.Value)) {
                     IBLCities iblObj = new Cities();
                     String _Code;
-                    _Code = txtCode.Text;
+                    _Code = CodeValue.Value;
 
                     // DeleteByCode returns 1 when the record is deleted, 3 when this code may not
                     // be deleted, and 4 when the record is referenced by another table.
@@ -511,7 +511,7 @@ namespace alroRex.GL
                 RadGrid1.ClientSettings.AllowKeyboardNavigation = false;
                 // The record is reloaded from the store, so the form shows the saved values and
                 // not whatever the fields held before.
-                this.BindData(txtCode.Text);
+                this.BindData(CodeValue.Value);
                 GridDataItem item = RadGrid1.MasterTableView.FindItemByKeyValue("CC_CODE", txtCode.Text);
                 if (item != null) {
                     item.Selected = true;

@@ -5,7 +5,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript">
         function RowClick(row, args) {
-            document.getElementById('<%= AccountCode.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= AccountCode.ClientID %>').value = row.cells[0].innerText;
         }
     </script>
     <asp:HiddenField ID="AccountCode" runat="server" />

@@ -5,8 +5,8 @@
     <script type="text/javascript">
         // A row click keeps the row's code for Edit and Delete.
         function RowClick(row, args) {
-            document.getElementById('<%= AccCode.ClientID %>').value = row.cells[2].innerText;
-            document.getElementById('<%= AccountCode.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= AccCode.ClientID %>').value = row.cells[0].innerText;
+            document.getElementById('<%= AccountCode.ClientID %>').value = row.cells[0].innerText;
         }
         function ClearValues() {
         }

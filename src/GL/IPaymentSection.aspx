@@ -4,7 +4,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript">
         function RowClick(row, args) {
-            document.getElementById('<%= CodeValue.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= CodeValue.ClientID %>').value = row.cells[0].innerText;
         }
     </script>
     <asp:HiddenField ID="CodeValue" runat="server" />

@@ -453,9 +453,8 @@ namespace alroRex.GL
                 {
                     IEnvelope _optResult = new Envelope();
                     IBLPaymentSection _bla = new PaymentSection();
-                    // The key comes from the detail field, not from the grid item, so it depends
-                    // on BindData having loaded the selected row first.
-                    string code = txtCode.Text;
+                    // The key is the code of the row picked in the grid.
+                    string code = CodeValue.Value;
                     _optResult.SetDetail(code);
                     int result = _bla.Remove(_optResult);
                     if (result == 1)

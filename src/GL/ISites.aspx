@@ -4,7 +4,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript">
         function RowClick(row, args) {
-            document.getElementById('<%= site_code.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= site_code.ClientID %>').value = row.cells[0].innerText;
         }
     </script>
     <asp:HiddenField ID="site_code" runat="server" />

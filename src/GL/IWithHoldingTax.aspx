@@ -4,8 +4,8 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <script type="text/javascript">
         function RowClick(row, args) {
-            document.getElementById('<%= CodeValue.ClientID %>').value = row.cells[2].innerText;
-            document.getElementById('<%= DescriptionValue.ClientID %>').value = row.cells[3].innerText;
+            document.getElementById('<%= CodeValue.ClientID %>').value = row.cells[0].innerText;
+            document.getElementById('<%= DescriptionValue.ClientID %>').value = row.cells[1].innerText;
         }
     </script>
     <asp:HiddenField ID="CodeValue" runat="server" />

@@ -389,7 +389,7 @@ namespace alroRex.GL
             try
             {
 
-                if (!string.IsNullOrWhiteSpace(txtCode.Text))
+                if (!string.IsNullOrWhiteSpace(CodeValue.Value))
                 {
                     IEnvelope oCollection = new Envelope();
 
@@ -399,7 +399,7 @@ namespace alroRex.GL
 
                     string Code = CodeValue.Value.ToString();
 
-                    oCollection.SetDetail(txtCode.Text);
+                    oCollection.SetDetail(Code);
 
 
 
@@ -474,7 +474,7 @@ namespace alroRex.GL
                 RadGrid1.ClientSettings.AllowKeyboardNavigation = false;
                 RadGrid1.ClientSettings.ClientEvents.OnRowClick = "";
                 RadGrid1.SelectedItemStyle.CssClass = "";
-                BindData(txtCode.Text);
+                BindData(CodeValue.Value);
                 Utilities.SetMessage(lblMessage, "", MessageType.Success);
                 lblMessage.Visible = false;
                 imgsuccess.Visible = false;

@@ -13,7 +13,11 @@
     <asp:Label ID="lblMessage" runat="server" />
     <asp:Label ID="Message" runat="server" />
     <script type="text/javascript">
-        function RowClick(row, args) { }
+        // A row click keeps the row's account and title for Edit.
+        function RowClick(row, args) {
+            document.getElementById('<%= SUP_GL_CODE_HIDDEN.ClientID %>').value = row.cells[0].innerText;
+            document.getElementById('<%= CA_TITLE_HIDDEN.ClientID %>').value = row.cells[1].innerText;
+        }
     </script>
     <telerik:RadAjaxPanel ID="gridpnl" runat="server">
     <telerik:RadAjaxPanel ID="pnlList" runat="server">

@@ -8,7 +8,7 @@
     <script type="text/javascript">
         // A row click keeps the row's code for Edit and Delete.
         function RowClick(row, args) {
-            document.getElementById('<%= dept_code.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= dept_code.ClientID %>').value = row.cells[0].innerText;
         }
         function ClearValues() {
         }

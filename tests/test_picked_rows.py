@@ -1,0 +1,204 @@
+"""A row picked in a list is the row the screen acts on: with two or more rows listed, a later
+row is clicked (the grid's own row-click script run as the browser runs it: the selection field
+and the hidden fields it fills) and Edit, Delete or Print then works on that row."""
+import html
+import random
+import re
+import string
+import subprocess
+import time
+import urllib.parse
+
+import pytest
+
+from helpers import Browser, sign_in
+
+
+def sql(query):
+    """The rows of a query on the program's database, each a list of strings."""
+    out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
+                          "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
+    return [line.split("\t") for line in out.splitlines()]
+
+
+def unique(n=5):
+    return "".join(random.choice(string.ascii_uppercase) for _ in range(n))
+
+
+def message(page):
+    m = re.search(r'id="[^"]*_(?:lblMessage|lblmessage)"[^>]*>([^<]*)<', page.text)
+    return html.unescape(m.group(1)).strip() if m else ""
+
+
+def cell_text(td):
+    return html.unescape(re.sub(r"<[^>]+>", "", td)).replace("\xa0", " ").strip()
+
+
+class Screen:
+    """A signed-in browser on one screen. A row click fills what the grid's script fills; those
+    values go with the next post, as the browser sends them."""
+
+    def __init__(self, browser, url):
+        self.browser = browser
+        self.page = browser.get(url)
+        assert self.page.status == 200, self.page.text[:500]
+        self.filled = {}
+
+    def name_by_id(self, client_id):
+        for tag in re.findall(r"<(?:input|select|textarea)\s[^>]*>", self.page.text):
+            if 'id="%s"' % client_id in tag:
+                return html.unescape(re.search(r'name="([^"]*)"', tag).group(1))
+        raise KeyError(client_id)
+
+    def rows(self, grid_id):
+        """The grid's data rows: (tr attributes, [cell texts]) in page order."""
+        start = self.page.text.index('id="%s"' % self.grid_client_id(grid_id))
+        rows = re.findall(r'<tr([^>]*data-index="\d+"[^>]*)>(.*?)</tr>', self.page.text[start:], re.S)
+        return [(attrs, [cell_text(td) for td in re.findall(r"<td[^>]*>(.*?)</td>", body, re.S)]) for attrs, body in rows]
+
+    def grid_client_id(self, grid_id):
+        ids = re.findall(r'<div[^>]*id="([^"]*_%s|%s)"' % (grid_id, grid_id), self.page.text)
+        return ids[0]
+
+    def pick(self, grid_id, text):
+        """Clicks the first row of the grid showing text in one of its cells."""
+        attrs, cells = [(a, c) for a, c in self.rows(grid_id) if text in c][0]
+        onclick = html.unescape(re.search(r'onclick="([^"]*)"', attrs).group(1))
+        m = re.match(r"RadGrid_RowClick\(event,this,'([^']*)',(\d+),(true|false),(true|false),'([^']*)',(.*)\);$", onclick)
+        selection, index, select, _, script, postback = m.groups()
+        if select == "true":
+            self.filled[self.name_by_id(selection)] = index
+        if script:
+            body = re.search(r"function %s\(row, args\) \{(.*?)\n        \}" % script, self.page.text, re.S).group(1)
+            n = len(cells)
+            for target, expr in re.findall(r"getElementById\('([^']*)'\)\.value = ([^;]*);", body):
+                at = re.search(r"cells\[(.*?)\]", expr).group(1)
+                at = int(eval(at.replace("cells.length", "n"), {"n": n}))
+                self.filled[self.name_by_id(target)] = cells[at]
+        if postback != "null":
+            target = re.search(r"__doPostBack\('([^']*)','([^']*)'\)", postback)
+            self.post({"__EVENTTARGET": target.group(1), "__EVENTARGUMENT": target.group(2)})
+
+    def post(self, values, button=None):
+        form = dict(self.filled)
+        form.update(values)
+        self.filled = {}
+        self.page = self.browser.post(self.page, form, button=button)
+        return message(self.page)
+
+    def click(self, control_id, **values):
+        return self.post({self.page.name_of(k): v for k, v in values.items()}, self.page.name_of(control_id))
+
+    def filter(self, grid_id, column, value):
+        box = self.page.name_of("%s$ctl00$Filter$FilterTextBox_%s" % (grid_id, column))
+        self.post({box: value}, self.page.name_of("%s$ctl00$Filter$Filter_%s" % (grid_id, column)))
+
+    def field(self, control_id):
+        name = self.page.name_of(control_id)
+        return [v for n, _, v, _ in self.page.fields if n == name][0]
+
+    def report(self):
+        key = re.findall(r"showAlert\('([^']*)'\)", self.page.text)[-1]
+        return self.browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key)).text
+
+
+@pytest.fixture(scope="module")
+def admin():
+    for _ in range(3):
+        browser = Browser()
+        page = sign_in(browser, "admin", "admin123")
+        if page.url.endswith("/ISHerp_GL.aspx"):
+            return browser
+        time.sleep(5)
+    pytest.fail("sign-in failed")
+
+
+def two(prefix):
+    return prefix + "A", prefix + "B"
+
+
+# Item 1: the row-click scripts of the GL masters keep the picked row's code.
+
+def test_parties_edit_the_picked_party(admin):
+    a, b = two(unique(4))
+    for code in (a, b):
+        sql("INSERT INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC, PS_CNIC, PS_CITY, PS_ACTIVE) "
+            "VALUES ('0001', '0001', '%s', 'Party %s', '42101-%s', 'KHI', '1')" % (code, code, code))
+    try:
+        s = Screen(admin, "GL/Parties.aspx?MnuCode=010125")
+        s.filter("RadGrid1", "PS_PARTY_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Edit")
+        assert s.field("txtDescription") == "Party " + b
+        assert s.click("Top_Save", txtDescription="Changed " + b) == "Record Updated Successfully"
+        assert sql("SELECT PS_PARTY_CODE, PS_PARTY_DESC FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s') ORDER BY 1" % (a, b)) == \
+            [[a, "Party " + a], [b, "Changed " + b]]
+    finally:
+        sql("DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s')" % (a, b))
+
+
+def test_cities_edit_and_delete_the_picked_city(admin):
+    a, b = two(unique(4))
+    for code in (a, b):
+        sql("INSERT INTO GL_CITYCOUNTRY (CC_CO_CODE, CC_CODE, CC_CITY, CC_COUNTRY, CC_PROVINCE, CC_ACTIVE) "
+            "VALUES ('0001', '%s', 'City %s', 'Pakistan', 'Sindh', '1')" % (code, code))
+    try:
+        s = Screen(admin, "GL/Cities.aspx?MnuCode=010108")
+        s.filter("RadGrid1", "CC_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Edit")
+        assert s.field("txtDescription") == "City " + b
+        assert s.click("Top_Save", txtDescription="Changed " + b, txtCountry="Pakistan") == "Records Updated Successfully"
+        assert sql("SELECT CC_CITY FROM GL_CITYCOUNTRY WHERE CC_CODE IN ('%s', '%s') ORDER BY CC_CODE" % (a, b)) == [["City " + a], ["Changed " + b]]
+        s = Screen(admin, "GL/Cities.aspx?MnuCode=010108")
+        s.filter("RadGrid1", "CC_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Delete")
+        assert s.click("Top_Delete_Yes") == "Record Deleted Successfully"
+        assert sql("SELECT CC_CODE FROM GL_CITYCOUNTRY WHERE CC_CODE IN ('%s', '%s')" % (a, b)) == [[a]]
+    finally:
+        sql("DELETE FROM GL_CITYCOUNTRY WHERE CC_CODE IN ('%s', '%s')" % (a, b))
+
+
+def test_payment_sections_edit_and_delete_the_picked_section(admin):
+    a, b = two(unique(3))
+    for code in (a, b):
+        sql("INSERT INTO GL_PAYSECTION (PSC_CO_CODE, PSC_SITE_CODE, PSC_CODE, PSC_NAME, PSC_DESCRIPTION, PSC_PAY_SECTION, PSC_PAY_NATURE, PSC_ACTIVE) "
+            "VALUES ('0001', '0001', '%s', 'Section %s', 'Tax on goods', '153(1)', 'Goods', '1')" % (code, code))
+    try:
+        s = Screen(admin, "GL/IPaymentSection.aspx?MnuCode=010124")
+        s.filter("RadGrid1", "PSC_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Edit")
+        assert s.field("txtSection") == "Section " + b
+        assert s.click("Top_Save", txtSection="Changed " + b) == "Record Updated Successfully"
+        assert sql("SELECT PSC_NAME FROM GL_PAYSECTION WHERE PSC_CODE IN ('%s', '%s') ORDER BY PSC_CODE" % (a, b)) == [["Section " + a], ["Changed " + b]]
+        s = Screen(admin, "GL/IPaymentSection.aspx?MnuCode=010124")
+        s.filter("RadGrid1", "PSC_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT PSC_CODE FROM GL_PAYSECTION WHERE PSC_CODE IN ('%s', '%s')" % (a, b)) == [[a]]
+    finally:
+        sql("DELETE FROM GL_PAYSECTION WHERE PSC_CODE IN ('%s', '%s')" % (a, b))
+
+
+def test_withholding_tax_types_edit_and_delete_the_picked_type(admin):
+    a, b = two(unique(3))
+    for code in (a, b):
+        sql("INSERT INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_ACTIVE, ST_RENT) "
+            "VALUES ('0001', '0001', '%s', 'Tax %s', 5, 1000, '1', '0')" % (code, code))
+    try:
+        s = Screen(admin, "GL/IWithHoldingTax.aspx?MnuCode=010115")
+        s.filter("RadGrid1", "ST_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Edit")
+        assert s.field("txtCode") == b and "Tax " + b in s.page.text
+        s = Screen(admin, "GL/IWithHoldingTax.aspx?MnuCode=010115")
+        s.filter("RadGrid1", "ST_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT ST_CODE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b)) == [[a]]
+    finally:
+        sql("DELETE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b))
