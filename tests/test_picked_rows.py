@@ -202,3 +202,118 @@ def test_withholding_tax_types_edit_and_delete_the_picked_type(admin):
         assert sql("SELECT ST_CODE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b)) == [[a]]
     finally:
         sql("DELETE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b))
+
+
+def test_bank_accounts_edit_the_picked_account(admin):
+    codes = []
+    for _ in range(2):
+        while True:
+            a, b, c = random.randint(10, 99), random.randint(10, 99), random.randint(100, 999)
+            code = "%d%d%d" % (a, b, c)
+            if not sql("SELECT 1 FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code):
+                break
+        sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+            "VALUES ('0001', '0001', '%s', '%d-%d-%d', 'Bank %s', '2', 3, '3', '1')" % (code, a, b, c, code))
+        sql("INSERT INTO GL_BANKACC (BA_CO_CODE, BA_SITE_CODE, BA_GL_BANK_CODE, BA_NAME) VALUES ('0001', '0001', '%s', 'Bank of %s')" % (code, code))
+        codes.append(code)
+    try:
+        s = Screen(admin, "GL/IBankAccounts.aspx?MnuCode=010109")
+        later = max(codes, key=lambda c: [i for i, (_, cells) in enumerate(s.rows("Bnk_Accounts")) if "Bank of " + c in cells][0])
+        s.pick("Bnk_Accounts", "Bank of " + later)
+        s.click("Top_Edit")
+        assert s.field("bnk_name") == "Bank of " + later
+        assert s.click("Top_Save", bnk_name="Changed", bnk_accno="0042", bnk_lst_chq="1000") == "Bank-Account Updated Successfully"
+        assert sql("SELECT BA_GL_BANK_CODE, BA_NAME FROM GL_BANKACC WHERE BA_GL_BANK_CODE IN ('%s', '%s') ORDER BY BA_NAME" % tuple(codes)) == \
+            sorted([[c, "Changed" if c == later else "Bank of " + c] for c in codes], key=lambda r: r[1])
+    finally:
+        for code in codes:
+            sql("DELETE FROM GL_BANKACC WHERE BA_GL_BANK_CODE = '%s'" % code)
+            sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code)
+
+
+# Item 2: payables setup and the GL customers and suppliers.
+
+def test_supplier_types_edit_and_delete_the_picked_type(admin):
+    prefix = unique(4)
+    codes = [prefix + s for s in "ABC"]
+    for code in codes:
+        sql("INSERT INTO AP_SUPPLIER_TYPE (SUP_CO_CODE, SUP_SITE_CODE, SP_TYPE_CODE, SP_TYPEDESC, SP_ACTIVE) VALUES ('0001', '0001', '%s', 'Type %s', '1')" % (code, code))
+    try:
+        url = "AP/PL_Supp_TYp.aspx?app=AP&MnuCode=020111"
+        s = Screen(admin, url)
+        s.filter("RadGrid1", "SP_TYPE_CODE", prefix)
+        s.pick("RadGrid1", codes[1])
+        s.click("Top_Edit")
+        assert s.field("Txt_description") == "Type " + codes[1]
+        s.click("Top_Save", Txt_description="Changed", Act_tag="on")
+        assert sql("SELECT SP_TYPEDESC FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE LIKE '%s%%' ORDER BY 1" % prefix) == [["Changed"], ["Type " + codes[0]], ["Type " + codes[2]]]
+        s = Screen(admin, url)
+        s.filter("RadGrid1", "SP_TYPE_CODE", prefix)
+        s.pick("RadGrid1", codes[2])
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT SP_TYPE_CODE FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE LIKE '%s%%' ORDER BY 1" % prefix) == [[codes[0]], [codes[1]]]
+    finally:
+        sql("DELETE FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE LIKE '%s%%'" % prefix)
+
+
+def test_cash_bank_delete_the_picked_account(admin):
+    prefix = unique(4)
+    codes = [prefix + s for s in "AB"]
+    url = "AP/CashBank.aspx?MnuCode=020104"
+    s = Screen(admin, url)
+    for code in codes:
+        s.click("Top_New")
+        s.click("Top_Save", txt_Code=code, txtTitle="Cash " + code, bnk_name="First Bank", TextBox1="91-01", bnk_type="1", Actv="on")
+    try:
+        s = Screen(admin, url)
+        s.filter("CashBank_Grid", "BNK_CODE", prefix)
+        s.pick("CashBank_Grid", codes[1])
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT BNK_CODE FROM AP_BANK WHERE BNK_CODE LIKE '%s%%'" % prefix) == [[codes[0]]]
+    finally:
+        sql("DELETE FROM AP_BANK WHERE BNK_CODE LIKE '%s%%'" % prefix)
+
+
+@pytest.mark.parametrize("screen, kind", [("GL/Customer.aspx?MnuCode=010128", "1"), ("GL/Supplier.aspx?MnuCode=020102", "2")])
+def test_gl_customers_and_suppliers_edit_the_picked_account(admin, screen, kind):
+    prefix = "87" + "".join(random.choice(string.digits) for _ in range(5))
+    codes = [prefix + s for s in "12"]
+    for code in codes:
+        sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
+            "VALUES ('0001', '%s', '%s', 'Account %s', '2', 2, '%s', '1')" % (code, code, code, kind))
+    try:
+        s = Screen(admin, screen)
+        s.filter("grd", "CA_ACC_CODE_MASK", prefix)
+        s.pick("grd", codes[1])
+        s.click("Top_Edit")
+        assert s.field("SUP_GL_CODE") == codes[1]
+        assert s.click("Top_Save", SUP_PHONE="042-1234", SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000") == "Record Update Successfully"
+        assert sql("SELECT SUP_GL_CODE, SUP_PHONE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % prefix) == [[codes[1], "042-1234"]]
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % prefix)
+        sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE LIKE '%s%%'" % prefix)
+
+
+def test_document_setup_prints_and_lists_the_picked_document(admin):
+    sql("DELETE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID IN (2, 3)")
+    sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID IN (2, 3)")
+    for code, name in (("0", "Payment by cheque"), ("1", "Payment by transfer")):
+        sql("INSERT INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN) "
+            "VALUES ('0001', '0001', 2, '%s', '%s', '9999', 'SP', '1')" % (code, name))
+    sql("INSERT INTO PKG_DOCSETUP_VER (DSV_CO_CODE, DSV_SITE_CODE, DSV_PRGID, DSV_USERID, DSV_VERLVL, DSV_DESC) VALUES ('0001', '0001', 2, 'admin', 1, 'Approved by')")
+    try:
+        s = Screen(admin, "AP/DocumentSetup.aspx?app=AP&MnuCode=020106")
+        s.pick("Grid_MasterDocs", "Supplier Payment")
+        assert 'value="Approved by"' in s.page.text
+        s.pick("DocSetup_Grid", "Payment by transfer")
+        s.click("CustomButton1")
+        report = s.report()
+        assert "Payment by cheque" in report and "Payment by transfer" in report
+        # A document with no types of its own lists none of the previous document's levels.
+        s.pick("Grid_MasterDocs", "Debit Note")
+        assert 'value="Approved by"' not in s.page.text
+    finally:
+        sql("DELETE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 2")
+        sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 2")

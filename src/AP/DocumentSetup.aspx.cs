@@ -565,6 +565,7 @@ public partial class DocumentSetup : System.Web.UI.Page
         }
         else
         {
+            HF_DocType.Value = Doc_Type.ToString();
             txt_Type.Text = "";
             txt_Category.Text = "";
             txt_EditMask.Text = "";
