@@ -103,8 +103,8 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
     try:
         for code, expected in ((saved[0], "This withholding tax can not be deleted because child reference exist"),
                                (saved[1], "Record Deleted Successfully")):
-            page = click(admin, page, "Top_Delete", txtCode=code)
-            page = click(admin, page, "Top_Delete_Yes", txtCode=code)
+            page = click(admin, page, "Top_Delete", CodeValue=code)
+            page = click(admin, page, "Top_Delete_Yes", CodeValue=code)
             assert message(page) == expected
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '%s'" % supplier)

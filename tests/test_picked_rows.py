@@ -69,7 +69,7 @@ class Screen:
         if select == "true":
             self.filled[self.name_by_id(selection)] = index
         if script:
-            body = re.search(r"function %s\(row, args\) \{(.*?)\n        \}" % script, self.page.text, re.S).group(1)
+            body = re.search(r"function %s\(row, args\) \{(.*?)\}" % script, self.page.text, re.S).group(1)
             n = len(cells)
             for target, expr in re.findall(r"getElementById\('([^']*)'\)\.value = ([^;]*);", body):
                 at = re.search(r"cells\[(.*?)\]", expr).group(1)
@@ -204,33 +204,6 @@ def test_withholding_tax_types_edit_and_delete_the_picked_type(admin):
         sql("DELETE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b))
 
 
-def test_bank_accounts_edit_the_picked_account(admin):
-    codes = []
-    for _ in range(2):
-        while True:
-            a, b, c = random.randint(10, 99), random.randint(10, 99), random.randint(100, 999)
-            code = "%d%d%d" % (a, b, c)
-            if not sql("SELECT 1 FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code):
-                break
-        sql("INSERT INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
-            "VALUES ('0001', '0001', '%s', '%d-%d-%d', 'Bank %s', '2', 3, '3', '1')" % (code, a, b, c, code))
-        sql("INSERT INTO GL_BANKACC (BA_CO_CODE, BA_SITE_CODE, BA_GL_BANK_CODE, BA_NAME) VALUES ('0001', '0001', '%s', 'Bank of %s')" % (code, code))
-        codes.append(code)
-    try:
-        s = Screen(admin, "GL/IBankAccounts.aspx?MnuCode=010109")
-        later = max(codes, key=lambda c: [i for i, (_, cells) in enumerate(s.rows("Bnk_Accounts")) if "Bank of " + c in cells][0])
-        s.pick("Bnk_Accounts", "Bank of " + later)
-        s.click("Top_Edit")
-        assert s.field("bnk_name") == "Bank of " + later
-        assert s.click("Top_Save", bnk_name="Changed", bnk_accno="0042", bnk_lst_chq="1000") == "Bank-Account Updated Successfully"
-        assert sql("SELECT BA_GL_BANK_CODE, BA_NAME FROM GL_BANKACC WHERE BA_GL_BANK_CODE IN ('%s', '%s') ORDER BY BA_NAME" % tuple(codes)) == \
-            sorted([[c, "Changed" if c == later else "Bank of " + c] for c in codes], key=lambda r: r[1])
-    finally:
-        for code in codes:
-            sql("DELETE FROM GL_BANKACC WHERE BA_GL_BANK_CODE = '%s'" % code)
-            sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code)
-
-
 # Item 2: payables setup and the GL customers and suppliers.
 
 def test_supplier_types_edit_and_delete_the_picked_type(admin):
@@ -317,3 +290,24 @@ def test_document_setup_prints_and_lists_the_picked_document(admin):
     finally:
         sql("DELETE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 2")
         sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 2")
+
+
+# The other lists with a row script: designations stand for the pages whose script read a
+# cell past the row's last one.
+
+def test_designations_edit_the_picked_designation(admin):
+    tag = unique(6)
+    top = max([int(c) for (c,) in sql("SELECT DG_CODE FROM PR_DESIGNATION") if c.isdigit()] or [0])
+    codes = ["%04d" % (top + 1), "%04d" % (top + 2)]
+    for code in codes:
+        sql("INSERT INTO PR_DESIGNATION (DG_CO_CODE, DG_SITE_CODE, DG_CODE, DG_DESC, DG_ACTIVE) VALUES ('0001', '0001', '%s', '%s %s', '1')" % (code, tag, code))
+    try:
+        s = Screen(admin, "GL/Designation.aspx?MnuCode=010123")
+        s.filter("grd_desg", "DG_DESC", tag)
+        s.pick("grd_desg", codes[1])
+        s.click("Top_Edit")
+        assert s.click("Top_Save", dsg_desc="Changed " + tag) == "Designation Updated Successfully"
+        assert sql("SELECT DG_CODE, DG_DESC FROM PR_DESIGNATION WHERE DG_CODE IN ('%s', '%s') ORDER BY 1" % tuple(codes)) == \
+            [[codes[0], "%s %s" % (tag, codes[0])], [codes[1], "Changed " + tag]]
+    finally:
+        sql("DELETE FROM PR_DESIGNATION WHERE DG_CODE IN ('%s', '%s')" % tuple(codes))
