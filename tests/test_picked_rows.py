@@ -70,10 +70,11 @@ class Screen:
             self.filled[self.name_by_id(selection)] = index
         if script:
             body = re.search(r"function %s\(row, args\) \{(.*?)\}" % script, self.page.text, re.S).group(1)
-            n = len(cells)
+            # A cell counted from the end is written "cells.length - k" or "n - k". A script that
+            # reads a cell the row does not have stops there, as it does in the browser.
             for target, expr in re.findall(r"getElementById\('([^']*)'\)\.value = ([^;]*);", body):
-                at = re.search(r"cells\[(.*?)\]", expr).group(1)
-                at = int(eval(at.replace("cells.length", "n"), {"n": n}))
+                at = re.search(r"cells\[(?:(?:cells\.length|n) - )?(\d+)\]", expr)
+                at = int(at.group(1)) if "-" not in at.group(0) else len(cells) - int(at.group(1))
                 self.filled[self.name_by_id(target)] = cells[at]
         if postback != "null":
             target = re.search(r"__doPostBack\('([^']*)','([^']*)'\)", postback)
@@ -117,7 +118,7 @@ def two(prefix):
     return prefix + "A", prefix + "B"
 
 
-# Item 1: the row-click scripts of the GL masters keep the picked row's code.
+# GL masters: the row script keeps the picked row's code for Edit and Delete.
 
 def test_parties_edit_the_picked_party(admin):
     a, b = two(unique(4))
@@ -204,7 +205,7 @@ def test_withholding_tax_types_edit_and_delete_the_picked_type(admin):
         sql("DELETE FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % (a, b))
 
 
-# Item 2: payables setup and the GL customers and suppliers.
+# Payables setup, GL customers and suppliers, document numbering.
 
 def test_supplier_types_edit_and_delete_the_picked_type(admin):
     prefix = unique(4)
