@@ -285,10 +285,21 @@ def test_document_setup_prints_and_lists_the_picked_document(admin):
         s.click("CustomButton1")
         report = s.report()
         assert "Payment by cheque" in report and "Payment by transfer" in report
+        # A level added after picking a type is the document's; Delete removes the picked type.
+        add = re.search(r"__doPostBack\('([^']*Gridview1[^']*lnkAdd)'", html.unescape(s.page.text)).group(1)
+        s.post({"__EVENTTARGET": add, "__EVENTARGUMENT": "", s.page.name_of("ddlUserid_Footer"): "admin",
+                s.page.name_of("txtLevel_Footer"): "2", s.page.name_of("txtLevelDesc_Footer"): "Passed by"})
+        assert sql("SELECT DSV_PRGID, DSV_VERLVL FROM PKG_DOCSETUP_VER WHERE DSV_DESC = 'Passed by'") == [["2", "2"]]
+        s.pick("DocSetup_Grid", "Payment by transfer")
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT DSD_TYPE_CODE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 2") == [["0"]]
+        assert [cells[1] for _, cells in s.rows("DocSetup_Grid")] == ["Payment by cheque"]
         # A document with no types of its own lists none of the previous document's levels.
         s.pick("Grid_MasterDocs", "Debit Note")
         assert 'value="Approved by"' not in s.page.text
     finally:
+        sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_DESC = 'Passed by'")
         sql("DELETE FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 2")
         sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 2")
 

@@ -393,7 +393,7 @@ public partial class DocumentSetup : System.Web.UI.Page
                     if (Convert.ToBoolean(eventArgument))
                     {
                         
-                        int rtn = Doc_BL.DeleteDocument(decimal.Parse(HF_DocId.Value.ToString()), HF_DocName.Value.ToString(),HF_DocType.Value.ToString(),HF_VchrType.Value.ToString());
+                        int rtn = Doc_BL.DeleteDocument(decimal.Parse(HF_DocId.Value.ToString()), HF_DocName.Value.ToString(),DocSetup_Grid.SelectedValue.ToString(),HF_VchrType.Value.ToString());
 
                         if (rtn == 1)
                         {
@@ -652,7 +652,7 @@ public partial class DocumentSetup : System.Web.UI.Page
         try
         {
             DataSet dsRptDocSetup = new DataSet();
-            dsRptDocSetup = (DataSet)rptDoc_BL.GetDocument(decimal.Parse(HF_DocId.Value.ToString())).GetMaster();
+            dsRptDocSetup = (DataSet)rptDoc_BL.GetDocument(decimal.Parse(HF_DocType.Value.ToString())).GetMaster();
             if (dsRptDocSetup != null && dsRptDocSetup.Tables.Count > 0)
             {
                 dsRptDocSetup.Tables[0].TableName = "DocumentSetup";
@@ -776,7 +776,7 @@ public partial class DocumentSetup : System.Web.UI.Page
         }
         else if (!string.IsNullOrEmpty(HF_DocId.Value))
         {
-            int rtn = Doc_BL.DeleteDocument(decimal.Parse(HF_DocId.Value.ToString()), HF_DocTitle.Value.ToString(),HF_DocType.Value.ToString(),HF_VchrType.Value.ToString());
+            int rtn = Doc_BL.DeleteDocument(decimal.Parse(HF_DocId.Value.ToString()), HF_DocTitle.Value.ToString(),DocSetup_Grid.SelectedValue.ToString(),HF_VchrType.Value.ToString());
            
 
             if (rtn == 1)
@@ -1022,7 +1022,7 @@ public partial class DocumentSetup : System.Web.UI.Page
             txt_Document.Text = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_DOCNAME"].Text.Replace("&nbsp;", "");
             HF_DocName.Value = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_DOCNAME"].Text.Replace("&nbsp;", "");
             txt_Type.Text = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_TYPE_CODE"].Text.Replace("&nbsp;", "");
-            HF_DocType.Value = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_TYPE_CODE"].Text.Replace("&nbsp;", "");
+            HF_DocType.Value = HF_DocId.Value;
             txt_Category.Text = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_CATEGORY"].Text.Replace("&nbsp;", "");
             txt_EditMask.Text = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_MASK"].Text.Replace("&nbsp;", "");
             txt_Prefix.Text = ((GridDataItem)((Telerik.Web.UI.RadGrid)sender).SelectedItems[0])["DSD_PREFIX"].Text.Replace("&nbsp;", "");
