@@ -52,9 +52,10 @@ class Screen:
 
     def rows(self, grid_id):
         """The grid's data rows: (tr attributes, [cell texts]) in page order."""
-        start = self.page.text.index('id="%s"' % self.grid_client_id(grid_id))
-        rows = re.findall(r'<tr([^>]*data-index="\d+"[^>]*)>(.*?)</tr>', self.page.text[start:], re.S)
-        return [(attrs, [cell_text(td) for td in re.findall(r"<td[^>]*>(.*?)</td>", body, re.S)]) for attrs, body in rows]
+        client_id = self.grid_client_id(grid_id)
+        rows = re.findall(r'<tr([^>]*data-index="\d+"[^>]*)>(.*?)</tr>', self.page.text[self.page.text.index('id="%s"' % client_id):], re.S)
+        return [(attrs, [cell_text(td) for td in re.findall(r"<td[^>]*>(.*?)</td>", body, re.S)])
+                for attrs, body in rows if "'%s_sel'" % client_id in html.unescape(attrs)]
 
     def grid_client_id(self, grid_id):
         ids = re.findall(r'<div[^>]*id="([^"]*_%s|%s)"' % (grid_id, grid_id), self.page.text)
@@ -134,6 +135,11 @@ def test_parties_edit_the_picked_party(admin):
         assert s.click("Top_Save", txtDescription="Changed " + b) == "Record Updated Successfully"
         assert sql("SELECT PS_PARTY_CODE, PS_PARTY_DESC FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s') ORDER BY 1" % (a, b)) == \
             [[a, "Party " + a], [b, "Changed " + b]]
+        # New with the picked party's code adds nothing over it.
+        s.pick("RadGrid1", b)
+        s.click("Top_New")
+        assert s.click("Top_Save", txtCode=b, txtDescription="New " + b, txtCnic="42101-1111111-1", txtCityCode="KHI") != "Record Updated Successfully"
+        assert sql("SELECT PS_PARTY_DESC FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % b) == [["Changed " + b]]
     finally:
         sql("DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s')" % (a, b))
 

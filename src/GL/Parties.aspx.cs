@@ -214,6 +214,7 @@ namespace alroRex.GL
 
         private void TopNew_Click(object sender, EventArgs e)
         {
+            this.CodeValue.Value = "";
             this.txtCode.Enabled = true;
             this.pnlList.Visible = false;
             DetailSection.Visible = true;
