@@ -71,10 +71,14 @@ class Screen:
             self.filled[self.name_by_id(selection)] = index
         if script:
             body = re.search(r"function %s\(row, args\) \{(.*?)\}" % script, self.page.text, re.S).group(1)
-            # A cell counted from the end is written "cells.length - k" or "n - k". A script that
-            # reads a cell the row does not have stops there, as it does in the browser.
+            # A value is a quoted text or a cell; a cell counted from the end is written
+            # "cells.length - k" or "n - k". A script that reads a cell the row does not have
+            # stops there, as it does in the browser.
             for target, expr in re.findall(r"getElementById\('([^']*)'\)\.value = ([^;]*);", body):
                 at = re.search(r"cells\[(?:(?:cells\.length|n) - )?(\d+)\]", expr)
+                if at is None:
+                    self.filled[self.name_by_id(target)] = re.match(r"'([^']*)'$", expr).group(1)
+                    continue
                 at = int(at.group(1)) if "-" not in at.group(0) else len(cells) - int(at.group(1))
                 self.filled[self.name_by_id(target)] = cells[at]
         if postback != "null":
@@ -311,7 +315,7 @@ def test_document_setup_prints_and_lists_the_picked_document(admin):
 
 
 # The other lists with a row script: designations stand for the pages whose script read a
-# cell past the row's last one.
+# cell past the row's last one; secondary account details for one that read the wrong column.
 
 def test_designations_edit_the_picked_designation(admin):
     tag = unique(6)
@@ -329,3 +333,20 @@ def test_designations_edit_the_picked_designation(admin):
             [[codes[0], "%s %s" % (tag, codes[0])], [codes[1], "Changed " + tag]]
     finally:
         sql("DELETE FROM PR_DESIGNATION WHERE DG_CODE IN ('%s', '%s')" % tuple(codes))
+
+
+def test_secondary_account_details_delete_the_picked_account(admin):
+    code = "P" + unique(6)
+    sql("INSERT INTO GL_SECMASTER (SM_CO_CODE, SM_SITE_CODE, SM_SECCOA_CODE, SM_TITLE, SM_RPTTITLE) VALUES ('0001', '0001', '%s', 'Segment %s', 'Segments')" % (code, code))
+    for acc in ("01", "02"):
+        sql("INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
+            "VALUES ('0001', '0001', '%s', '%s', 'Group %s', 1, '1')" % (code, acc, acc))
+    try:
+        s = Screen(admin, "Secondary_COA_Detail.aspx?Code=" + code)
+        s.pick("Seccoa_dtl", "Group 02")
+        s.click("Top_Delete")
+        s.click("Top_Delete_Yes")
+        assert sql("SELECT SD_SECACC_CODE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % code) == [["01"]]
+    finally:
+        sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % code)
+        sql("DELETE FROM GL_SECMASTER WHERE SM_SECCOA_CODE = '%s'" % code)
