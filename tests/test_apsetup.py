@@ -60,6 +60,14 @@ def print_report(browser, page, button="btnPdf"):
     return browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
 
 
+def row_index(page, text):
+    """The data-index of the grid row showing text: what a click on the row selects."""
+    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S):
+        if ">%s<" % text in cells:
+            return index
+    raise AssertionError(text + " is not listed")
+
+
 def text(page):
     return re.sub(r"\s+", " ", re.sub(r"<[^>]+>", " ", re.sub(r"<script.*?</script>", "", page.text, flags=re.S)))
 
@@ -156,17 +164,18 @@ def test_supplier_types_add_edit_delete(admin):
     assert sql("SELECT SP_TYPEDESC FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["Agents"]]
     report = print_report(admin, admin.get(url))
     assert "Brokers" in report.text and "B" + RUN in report.text
-    # Edit the description, then delete: refused while a supplier has the type.
+    # Edit the description of the type picked in the list, then delete it: refused while a
+    # supplier has the type.
     page = admin.get(url)
-    page = click(admin, page, "Top_Edit")
-    page = click(admin, page, "Top_Save", {"Txt_Code": "A" + RUN, "Txt_description": "Sales agents", "Act_tag": "on"})
+    page = click(admin, page, "Top_Edit", {"RadGrid1": row_index(page, "A" + RUN)})
+    page = click(admin, page, "Top_Save", {"Txt_description": "Sales agents", "Act_tag": "on"})
     assert sql("SELECT SP_TYPEDESC FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["Sales agents"]]
     sql("INSERT INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CS_CSTTYPE_CODE) "
         "SELECT USR_CRNT_CO_CODE, '2', 'T%s', 'Type user', 'A%s' FROM GI_USERS WHERE USR_ID = 'admin'" % (RUN, RUN))
-    page = delete(admin, page, {"Txt_Code": "A" + RUN})
+    page = delete(admin, page, {"RadGrid1": row_index(page, "A" + RUN)})
     assert "It can not be deleted" in page.text
     sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = 'T%s'" % RUN)
-    page = delete(admin, page, {"Txt_Code": "A" + RUN})
+    page = delete(admin, page, {"RadGrid1": row_index(page, "A" + RUN)})
     assert "Record Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_SUPPLIER_TYPE WHERE SP_TYPE_CODE = 'A%s'" % RUN) == [["0"]]
 
@@ -257,7 +266,7 @@ def test_cash_bank_accounts(admin):
     assert sql("SELECT BNK_TITLE FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["Main current account"]]
     report = print_report(admin, admin.get(url))
     assert "Main current account" in report.text and "Petty cash" in report.text
-    page = delete(admin, admin.get(url), {"txt_Code": "B" + RUN})
+    page = delete(admin, admin.get(url), {"Bank_code": "B" + RUN})
     assert "Cash Bank Deleted Successfully" in page.text
     assert sql("SELECT COUNT(*) FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["0"]]
 
