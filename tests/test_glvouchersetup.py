@@ -245,7 +245,8 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
             grid = page.name_of("grd")
             page = admin.post(page, {grid: ""}, button=page.name_of("Top_Edit"))
             assert message(page) == "No Record Selected"
-            page = admin.post(page, {grid: row_index(page, account)}, button=page.name_of("Top_Edit"))
+            # The row click selects the row and its script keeps the row's account.
+            page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
             page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000")
             assert message(page) == "Record Update Successfully"
             assert sql("SELECT SUP_PHONE, SUP_CREDITLIMIT FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["042-" + account[-4:], "50000.0000"]]
