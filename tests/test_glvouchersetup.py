@@ -349,6 +349,10 @@ def test_vouchers_are_set_up_as_recurring_entries(admin):
         page = admin.post(page, {grid: ""}, button=page.name_of("NextBtn"))
         assert message(page) == "Select Row(s) for execute process"
         page = admin.post(page, {grid: ",".join(row_index(page, n) for n in numbers)}, button=page.name_of("NextBtn"))
+        # Prev takes both picked vouchers back before anything is saved.
+        page = admin.post(page, {grid: "", page.name_of("RecGrid"): "0,1"}, button=page.name_of("PrevBtn"))
+        assert not any(number in page.text[page.text.index("RecGrid"):] for number in numbers)
+        page = admin.post(page, {grid: ",".join(row_index(page, n) for n in numbers)}, button=page.name_of("NextBtn"))
         # The second voucher starts in August (period 2), the first in the period shown.
         added = page.text[page.text.index("RecGrid"):]
         start = re.search(r'%s.*?name="([^"]*ddlDisPeriod)"' % numbers[1], added, re.S).group(1)

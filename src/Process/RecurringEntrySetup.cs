@@ -10,6 +10,7 @@ using System.Transactions;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Configuration;
 using System.Drawing;
 using System.Web.UI;
@@ -616,13 +617,14 @@ namespace alroRex.Process
                     throw new Exception("Select Row(s) for execute process");
 
                 }
-                //delete the rows in the execution process
-                for (int i = 0; i < RecGrid.SelectedItems.Count; i++)
+                //delete the rows in the execution process; the picked vouchers are read first, as each rebind below clears the selection
+                List<string> picked = RecGrid.SelectedItems.Cast<GridDataItem>().Select(item => item.GetDataKeyValue("REC_VCHRNO").ToString()).ToList();
+                for (int i = 0; i < picked.Count; i++)
                 {
                     DataTable _dt = (DataTable)ViewState["_dsRecurringData"];
 
                     string voutype = ddlVchType.SelectedValue;
-                    string vouno = ((GridDataItem)RecGrid.SelectedItems[i]).GetDataKeyValue("REC_VCHRNO").ToString();
+                    string vouno = picked[i];
                     DataSet ds1 = (DataSet)vchr_BL.RecDataExist(voutype, CompanyCode, Year, vouno).GetMaster();
                     // Removal is allowed only when RecDataExist finds no saved row for this
                     // voucher, type, company and year. Rows that already exist are silently kept.
