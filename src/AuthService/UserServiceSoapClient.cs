@@ -6,7 +6,33 @@ namespace alroRex.AuthService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class UserServiceSoapClient : System.ServiceModel.ClientBase<UserServiceSoap>, UserServiceSoap {
         
-        public UserServiceSoapClient() {
+        // Clients made without arguments share one factory, and each thread uses one open channel
+        // for them, taken over from a thread that has ended where there is one: under Mono every
+        // new channel builds its message serializers as new assemblies, which are never freed, and
+        // two threads must not build one channel's serializers at once.
+        private static readonly System.ServiceModel.ChannelFactory<UserServiceSoap> sharedFactory = new System.ServiceModel.ChannelFactory<UserServiceSoap>("*");
+        private static readonly System.Collections.Generic.Dictionary<System.Threading.Thread, UserServiceSoap> threadChannels = new System.Collections.Generic.Dictionary<System.Threading.Thread, UserServiceSoap>();
+        
+        public UserServiceSoapClient() : 
+                base(sharedFactory.Endpoint) {
+        }
+        
+        protected override UserServiceSoap CreateChannel() {
+            if (this.Endpoint != sharedFactory.Endpoint)
+                return base.CreateChannel();
+            lock (threadChannels) {
+                UserServiceSoap channel;
+                if (!threadChannels.TryGetValue(System.Threading.Thread.CurrentThread, out channel)) {
+                    foreach (System.Threading.Thread thread in threadChannels.Keys)
+                        if (!thread.IsAlive) { channel = threadChannels[thread]; threadChannels.Remove(thread); break; }
+                }
+                if (channel == null || ((System.ServiceModel.ICommunicationObject)channel).State != System.ServiceModel.CommunicationState.Opened) {
+                    channel = sharedFactory.CreateChannel();
+                    ((System.ServiceModel.ICommunicationObject)channel).Open();
+                }
+                threadChannels[System.Threading.Thread.CurrentThread] = channel;
+                return channel;
+            }
         }
         
         public UserServiceSoapClient(string endpointConfigurationName) : 
