@@ -1,4 +1,3 @@
-using alroRex.Utilities;
 using iSherp_Core;
 using iSherp_Core.GL;
 using System;

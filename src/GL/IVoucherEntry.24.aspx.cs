@@ -328,7 +328,7 @@ namespace alroRex.GL
             GL_VCHRDETAIL.VD_FIN_EFFECT = "1";
             GL_VCHRDETAIL.VD_ISSUED = "0";
             GL_VCHRDETAIL.VD_ISSUED_DATE = DateTime.Now;
-            GL_VCHRDETAIL.VD_ISSUED_BY = alroRex.UX.UXUtilities.User_ID;
+            GL_VCHRDETAIL.VD_ISSUED_BY = UXUtilities.User_ID;
             GL_VCHRDETAIL.VD_ISSUED_WHEN = DateTime.Now;
             GL_VCHRDETAIL.VD_YEAREND_TAG = "";
             GL_VCHRDETAIL.VD_TEMP_SETOFF = 0;

@@ -61,20 +61,20 @@ namespace alroRex.GL
                         // The party, account and cost-centre lists are each fetched once before
                         // the loop and then filtered per line, instead of being queried again for
                         // every row.
-                        objParties = new alroRex.GLSetup.Parties();
+                        objParties = new GLSetup.Parties();
                         IEnvelope objEnv;
                         objEnv = new iSherp_Core.Envelope();
                         objEnv = objParties.getpicklist();
                         DataSet orec;
                         orec = (DataSet)objEnv.GetMaster();
-                        objCOA = new alroRex.GLSetup.ChartOfAccount();
+                        objCOA = new GLSetup.ChartOfAccount();
                         objEnv = new iSherp_Core.Envelope();
                         objEnv = objCOA.GetAll("", "");
                         oAccount = (DataSet)objEnv.GetMaster();
                         // The account view is filtered in place, so any filter left over from
                         // earlier use is cleared first.
                         oAccount.Tables[0].DefaultView.RowFilter = "";
-                        objCostCenters = new alroRex.GLSetup.CostCenters();
+                        objCostCenters = new GLSetup.CostCenters();
                         IEnvelope objEnv1;
                         objEnv1 = new iSherp_Core.Envelope();
                         objEnv1 = objCostCenters.GetAll();
@@ -158,7 +158,7 @@ namespace alroRex.GL
                                     DataSet OAccount;
                                     try
                                     {
-                                        objAnalysis = new alroRex.GLSetup.Analysis1_BL();
+                                        objAnalysis = new GLSetup.Analysis1_BL();
                                         // The analysis master list is fetched again for every line
                                         // that carries a code, so the cost grows with the number
                                         // of lines.
@@ -194,7 +194,7 @@ namespace alroRex.GL
                                     DataSet OAccount;
                                     try
                                     {
-                                        objAnalysis = new alroRex.GLSetup.Analysis2_BL();
+                                        objAnalysis = new GLSetup.Analysis2_BL();
                                         OAccount = (DataSet)objAnalysis.GetallAnalysis2().GetMaster();
                                         OAccount.Tables[0].DefaultView.RowFilter = "";
                                         OAccount.Tables[0].DefaultView.RowFilter = "AN2_CODE = '" + _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS2"] + "'";
@@ -222,7 +222,7 @@ namespace alroRex.GL
                                     DataSet OAccount;
                                     try
                                     {
-                                        objAnalysis = new alroRex.GLSetup.Analysis3_BL();
+                                        objAnalysis = new GLSetup.Analysis3_BL();
                                         OAccount = (DataSet)objAnalysis.GetallAnalysis3().GetMaster();
                                         OAccount.Tables[0].DefaultView.RowFilter = "";
                                         OAccount.Tables[0].DefaultView.RowFilter = "AN3_CODE = '" + _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS3"] + "'";
@@ -250,7 +250,7 @@ namespace alroRex.GL
                                     DataSet OAccount;
                                     try
                                     {
-                                        objAnalysis = new alroRex.GLSetup.Analysis4_BL();
+                                        objAnalysis = new GLSetup.Analysis4_BL();
                                         OAccount = (DataSet)objAnalysis.GetallAnalysis4().GetMaster();
                                         OAccount.Tables[0].DefaultView.RowFilter = "";
                                         OAccount.Tables[0].DefaultView.RowFilter = "AN4_CODE = '" + _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS4"] + "'";
@@ -278,7 +278,7 @@ namespace alroRex.GL
                                     DataSet OAccount;
                                     try
                                     {
-                                        objAnalysis = new alroRex.GLSetup.Analysis5_BL();
+                                        objAnalysis = new GLSetup.Analysis5_BL();
                                         OAccount = (DataSet)objAnalysis.GetallAnalysis5().GetMaster();
                                         OAccount.Tables[0].DefaultView.RowFilter = "";
                                         OAccount.Tables[0].DefaultView.RowFilter = "AN5_CODE = '" + _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ANALYSIS5"] + "'";

@@ -24,7 +24,6 @@ namespace alroRex.GL {
         /// page object. Values that must survive a postback are kept in ViewState instead, and
         /// clearViewStates resets those.
         /// </summary>
-        int count;
         string autono;
         private string selecteddate;
         DataSet _dsData = null;

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using alroRex.UserControls;
-using alroRex.Utilities;
 using System.Data;
 using iSherp_Core;
 using iSherp_Core.GL.Reports.Main_Reports;

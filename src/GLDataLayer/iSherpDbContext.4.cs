@@ -1,17 +1,34 @@
 using System;
+using System.Data;
+using System.Reflection;
 
 namespace GLDataLayer
 {
     public static partial class iSherpDbContext
     {
         /// <summary>
-        /// A new, empty schema object of the named table (iSherp_Core.Schema_Classes), or null
-        /// when the table has no schema class.
+        /// An empty table with the columns of the named table's schema class
+        /// (iSherp_Core.Schema_Classes), or null when the table has no schema class. The row the
+        /// context keeps for that table, if any, starts again empty.
         /// </summary>
-        public static object GetSchemaObject(string tableName)
+        public static DataTable GetSchemaObject(string tableName)
         {
             Type type = typeof(iSherpDbContext).Assembly.GetType("iSherp_Core.Schema_Classes." + tableName);
-            return type == null ? null : Activator.CreateInstance(type);
+            if (type == null)
+            {
+                return null;
+            }
+            PropertyInfo row = typeof(iSherpDbContext).GetProperty(tableName, BindingFlags.Public | BindingFlags.Static);
+            if (row != null && row.CanWrite)
+            {
+                row.SetValue(null, Activator.CreateInstance(type), null);
+            }
+            DataTable table = new DataTable(tableName);
+            foreach (PropertyInfo property in type.GetProperties())
+            {
+                table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+            }
+            return table;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace alroRex.UserControls
         private IDBVoucherEntry _VoucherEntry = new VoucherEntry();
         private IBLVoucher vchr_BL = new Voucher_BL();
         private IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
-        private IBLChartOfAccount _bl = new ChartOfAccount();
+        private IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         private IBLCostOfCenters CC = new CostCenters();
         private int LineNum;
         private string SearchExpression = string.Empty;

@@ -16,6 +16,10 @@ namespace iSherp_Core.GL
         IEnvelope YearBind();
         IEnvelope PeriodBind();
         IEnvelope PeriodName(int period);
+        IEnvelope GetPeriod(string year);
+        IEnvelope GridPopulationResult(int pageIndex, int pageSize, string code, string title, string userId, string companyCode);
+        IEnvelope CALevelBind();
+        IEnvelope RptVoucherExplorerData(bool debitEntries, bool groupLevel, string level, string year, int period, string voucherType, string where, object[] values);
     }
 }
 
