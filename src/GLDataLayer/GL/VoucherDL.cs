@@ -16,9 +16,11 @@ namespace GLDataLayer.GL
         {
             try
             {
-                return MasterTableDL.Select("SELECT M.*, IFNULL(M.VM_VERIFIED, '0') AS VERIFIED, IFNULL(M.VM_PST_TAG, '0') AS POSTED FROM GL_VCHRMASTER M " +
+                DataSet ds = MasterTableDL.Select("SELECT M.*, IFNULL(M.VM_VERIFIED, '0') AS VERIFIED, IFNULL(M.VM_PST_TAG, '0') AS POSTED FROM GL_VCHRMASTER M " +
                     "WHERE M.VM_VCHR_TYPE = @0 AND M.VM_CO_CODE = @1 AND M.VM_YEAR = @2 AND M.VM_PER = @3 AND M.VM_SITE_CODE BETWEEN @4 AND @5 " +
                     "AND IFNULL(M.VM_DELETED, '0') <> '1' ORDER BY M.VM_NO", voucherType, companyCode, year, period, siteFrom, siteTo);
+                ds.Tables[0].TableName = "GL_VCHRMASTER";
+                return ds;
             }
             catch (Exception ex)
             {
