@@ -452,7 +452,7 @@ namespace alroRex.GL
             {
                 // Any other failure sends the user back to the voucher list with istrue=3 and the
                 // voucher type held in ViewState under "PVchrType".
-                Response.Redirect("IVoucherList.aspx?istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+                Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
             }
         }
     }

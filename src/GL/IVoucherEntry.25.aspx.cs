@@ -11,7 +11,7 @@ namespace alroRex.GL
         /// </summary>
         private void TopDelete_Click(object sender, EventArgs e)
         {
-            Response.Redirect("IVoucherList.aspx?istrue=" + 4 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+            Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 4 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
         }
     }
 }

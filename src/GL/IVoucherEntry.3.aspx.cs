@@ -629,7 +629,7 @@ namespace alroRex.GL
                             {
                                 // Any failure while working out the last voucher number leaves the
                                 // page and returns to the list with istrue=3.
-                                Response.Redirect("IVoucherList.aspx?" + "istrue=" + 3 + " ");
+                                Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&" + "istrue=" + 3 + " ");
                             }
 
                             txtLastVchrNo.Enabled = false;

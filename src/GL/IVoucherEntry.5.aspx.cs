@@ -429,7 +429,7 @@ namespace alroRex.GL
             {
                 // Response.Redirect ends the response here. Its ThreadAbortException is raised
                 // outside this try block, so this catch does not catch it.
-                Response.Redirect("IVoucherList.aspx?istrue=" + 3 + " ");
+                Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + " ");
             }
         }
 

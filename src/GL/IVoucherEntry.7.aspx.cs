@@ -219,7 +219,7 @@ namespace alroRex.GL
                         // Any other failure sends the user back to the list with istrue=3 for the
                         // same voucher type; by then the master and some detail rows may already
                         // be written.
-                        Response.Redirect("IVoucherList.aspx?istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+                        Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
                     }
                 }
                 else
@@ -736,7 +736,7 @@ namespace alroRex.GL
                             {
                                 // Any failure while setting up the last number redirects to the
                                 // list with istrue=3 and no voucher type.
-                                Response.Redirect("IVoucherList.aspx?istrue=" + 3 + " ");
+                                Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + " ");
                             }
 
                             txtLastVchrNo.Enabled = false;

@@ -322,12 +322,12 @@ namespace alroRex.GL
                                         // ThreadAbortException, so clearViewStates after it does
                                         // not run. The empty catch below exists so that this abort
                                         // does not fall into the general handler.
-                                        Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
+                                        Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
                                          clearViewStates();
                                     }
                                     else
                                     {
-                                        Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
+                                        Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
                                          clearViewStates();
                                     }
                                 }
@@ -338,7 +338,7 @@ namespace alroRex.GL
                                   // After a failure in edit mode the user is still sent back with
                                   // istrue=1, the same flag used for success; re-post and new use
                                   // 3 instead.
-                                  Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+                                  Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
                                 }
                             }
                             else if (this.ViewState["PCase"].ToString() == "R")
@@ -379,7 +379,7 @@ namespace alroRex.GL
 
                                         if (Status > 0)
                                         {
-                                            Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + Request.QueryString["Vchrno"] + "");
+                                            Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + Request.QueryString["Vchrno"] + "");
                                              clearViewStates();
                                         }
                                     }
@@ -390,7 +390,7 @@ namespace alroRex.GL
                                 catch (System.Threading.ThreadAbortException TAE) { }
                                 catch (Exception ex)
                                 {
-                                    Response.Redirect("IVoucherList.aspx?istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+                                    Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
                                 }
 
                             }
@@ -473,13 +473,13 @@ namespace alroRex.GL
                                                 // stays without showing a message.
                                                 if (status == 1)
                                                 {
-                                                    Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
+                                                    Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
                                                      clearViewStates();
                                                 }
                                             }
                                             else
                                             {
-                                                Response.Redirect("IVoucherList.aspx?istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
+                                                Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
                                                  clearViewStates();
                                             }
                                         }
@@ -489,7 +489,7 @@ namespace alroRex.GL
                                 catch (System.Threading.ThreadAbortException TAE) { }
                                 catch (Exception ex)
                                 {
-                                    Response.Redirect("IVoucherList.aspx?istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+                                    Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
                                 }
                             }
                             else
@@ -509,7 +509,7 @@ namespace alroRex.GL
         {
             // The redirect ends the request here, so the view-state clearing below does not run on
             // this path.
-            Response.Redirect("IVoucherList.aspx?istrue=" + 4 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
+            Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 4 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
             ClearFields();
             this.ViewState["Action"] = -1;
             this.ViewState["PCase"] = null;

@@ -929,7 +929,7 @@ namespace alroRex.GL
                     // A calendar status of "1" means the period is closed.
                     if (UXUtilities.TagStatusCalendar != "1")
                     {
-                        Response.Redirect("IVoucherEntry.aspx?VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&case=N" + "&Vchrno=" + Vchr_No.Value.ToString());
+                        Response.Redirect("IVoucherEntry.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&case=N" + "&Vchrno=" + Vchr_No.Value.ToString());
                     }
                     else
                     {
@@ -978,7 +978,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        Response.Redirect("IVoucherEntry.aspx?VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=V");
+                        Response.Redirect("IVoucherEntry.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=V");
                     }
                 }
                 else
@@ -1033,12 +1033,12 @@ namespace alroRex.GL
                     }
                     else if (is_Deleted == 1)
                     {
-                        Response.Redirect("IVoucherEntry.aspx?VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=R");
+                        Response.Redirect("IVoucherEntry.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=R");
                     }
                     else if (grd_Vchrs.MasterTableView.Items.Count > 0)
                     {
 
-                        Response.Redirect("IVoucherEntry.aspx?VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=E");
+                        Response.Redirect("IVoucherEntry.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&VchrType=" + Vchr_code.Value.ToString() + "&title=" + Vchr_title.Value.ToString() + "&Vchrno=" + Vchr_No.Value.ToString() + "&case=E");
 
 
                     }

@@ -20,7 +20,7 @@ namespace GLDataLayer.GL
         private const string SelectDetail = "SELECT D.*, C.CA_TITLE AS acc_title, CC.CC_DESC AS ccentredesc, A1.AN1_DESC AS analysis1_desc, " +
             "A2.AN2_DESC AS analysis2_desc, A3.AN3_DESC AS analysis3_desc, A4.AN4_DESC AS analysis4_desc, A5.AN5_DESC AS analysis5_desc, " +
             "P.PS_PARTY_DESC AS party_desc, CAST('' AS CHAR(200)) AS vd_custsupp_desc, CAST('0' AS CHAR(1)) AS RowState, " +
-            "D.VD_EXCH_RATE AS exchrate_curr1, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr2, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr3, " +
+            "IFNULL(D.VD_EXCH_RATE, 1) AS exchrate_curr1, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr2, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr3, " +
             "CAST(1 AS DECIMAL(18,4)) AS exchrate_curr4, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr5 " +
             "FROM GL_VCHRDETAIL D " +
             "LEFT JOIN GL_CHARTOFACC C ON C.CA_CO_CODE = D.VD_CO_CODE AND C.CA_ACC_CODE = D.VD_ACC_CODE " +

@@ -29,7 +29,7 @@ namespace GLDataLayer.GL
         {
             try
             {
-                return MasterTableDL.Select("SELECT * FROM GL_VCHRTYPE WHERE VT_CO_CODE = @0 AND VT_CODE = @1", companyCode, code);
+                return new VoucherEntryDL().GetVoucherType(companyCode, code);
             }
             catch (Exception ex)
             {
