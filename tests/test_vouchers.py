@@ -53,10 +53,12 @@ def vouchers():
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'JV', 'admin', '1', '1', 1)")
     for no in ("1", "2"):
-        sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
-            "VM_CREATEDBY, VM_CREATEDWHEN, VM_MODIFIEDWHEN) VALUES ('0001', '0001', '2026', 1, 'JV', '%s', '2026-07-05', 'Rent %s', '0', '0', '0', 'admin', NOW(), NOW())" % (no, no))
+        sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_ACCRU_TAG, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
+            "VM_CREATEDBY, VM_CREATEDWHEN, VM_MODIFIEDWHEN) VALUES ('0001', '0001', '2026', 1, 'JV', '%s', '2026-07-05', 'Rent %s', '0', '0', '0', '0', 'admin', NOW(), NOW())" % (no, no))
         sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT) "
-            "VALUES ('0001', '0001', '2026', 1, 'JV', '%s', 1, '9101', 100, 0, '2026-07-05'), ('0001', '0001', '2026', 1, 'JV', '%s', 2, '91', 0, 100, '2026-07-05')" % (no, no))
+            "VALUES ('0001', '0001', '2026', 1, 'JV', '%s', 1, '9101', 100, 0, '2026-07-05'), ('0001', '0001', '2026', 1, 'JV', '%s', 2, '9102', 0, 100, '2026-07-05')" % (no, no))
+    sql("UPDATE GL_VCHRDETAIL SET VD_COSTCNTR_CODE = '88001', VD_CURR_CODE = '0001', VD_EXCH_RATE = 1, " +
+        ", ".join("VD_DR_REPCURR%d = VD_DR_AMT, VD_CR_REPCURR%d = VD_CR_AMT" % (n, n) for n in range(1, 6)) + " WHERE VD_VCHR_TYPE = 'JV'")
     sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '1' WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'")
 
 
@@ -98,10 +100,30 @@ def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl03$"
     page = admin.post(page, {prefix + "TXT_VD_CR_AMT": "250"}, target=prefix + "TXT_VD_CR_AMT")
     page = click(admin, page, "Top_Save", txtNarration="Office supplies")
-    assert "Voucher Saved Successfully Vocuher# is 3 " in alerts(page), (page.url, page.status, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:2000])
+    assert "Voucher Saved Successfully Vocuher# is 3 " in alerts(page)
     assert sql("SELECT VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '3'") == [["Office supplies", "0", "0"]]
     assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '3' ORDER BY VD_TRANS_NO") == [
         ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
+
+
+def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
+    assert page.status == 200 and "Rent 1" in page.text, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:1500]
+    for row, field in ((0, "TXT_VD_DR_AMT"), (1, "TXT_VD_CR_AMT")):
+        name = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$%s" % (row + 2, field)
+        page = admin.post(page, {name: "300"}, target=name)
+    sql("INSERT INTO GL_CLOSEDDT (CD_DATE, CD_APPCODE, CD_REMARKS, CD_LOCK) VALUES ('2026-07-05', '00', 'Audit', '1')")
+    try:
+        locked = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+        assert "Can not create voucher on closed Date" in alerts(locked)
+        assert sql("SELECT VD_DR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 1") == [["100.0000"]]
+    finally:
+        sql("DELETE FROM GL_CLOSEDDT WHERE CD_DATE = '2026-07-05'")
+    page = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+    assert "Voucher Saved Successfully Vocuher# is 1 " in alerts(page)
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["Rent 1 revised"]]
+    assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["1", "9101", "300.0000", "0.0000"], ["2", "9102", "0.0000", "300.0000"]]
 
 
 # 39. Browse the vouchers of a type
