@@ -429,16 +429,17 @@ CREATE TABLE IF NOT EXISTS GI_SCRIPTNO (
     SCR_NO INT NOT NULL
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Chart of accounts: one row per account code (raw digits, levels from GL_PARAMETERS).
+-- Chart of accounts: one row per account code (raw digits, levels from GL_PARAMETERS). The
+-- voucher verification screen reads the level as the fifth column.
 CREATE TABLE IF NOT EXISTS GL_CHARTOFACC (
     CA_CO_CODE VARCHAR(20) NOT NULL,
     CA_SITE_CODE VARCHAR(20),
     CA_ACC_CODE VARCHAR(50) NOT NULL,
     CA_ACC_CODE_MASK VARCHAR(200),
+    CA_LVL DECIMAL(5,0),
     CA_TITLE VARCHAR(200),
     CA_TITLE_ARB VARCHAR(200),
     CA_TYPE VARCHAR(1),
-    CA_LVL DECIMAL(5,0),
     CA_NATURE VARCHAR(1),
     CA_ACCOUNT_TYPE VARCHAR(1),
     CA_ACTIVE_TAG VARCHAR(1),
@@ -467,7 +468,8 @@ CREATE TABLE IF NOT EXISTS GL_CHARTOFACC (
     PRIMARY KEY (CA_CO_CODE, CA_ACC_CODE)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Cost centres: one row per cost-centre code (levels from GL_PARAMETERS).
+-- Cost centres: one row per cost-centre code (levels from GL_PARAMETERS). The voucher
+-- verification screen reads the level as the eighth column.
 CREATE TABLE IF NOT EXISTS GL_COSTCNTR (
     CC_CO_CODE VARCHAR(20) NOT NULL,
     CC_SITE_CODE VARCHAR(20),
@@ -475,8 +477,8 @@ CREATE TABLE IF NOT EXISTS GL_COSTCNTR (
     CC_COSTCNTR_CODE_MASK VARCHAR(200),
     CC_DESC VARCHAR(200),
     CC_DESC_ARB VARCHAR(200),
-    CC_LVL DECIMAL(5,0),
     CC_TYPE VARCHAR(1),
+    CC_LVL DECIMAL(5,0),
     CC_ACTIVE_TAG VARCHAR(1),
     CC_CRM_PPAFUNIT VARCHAR(100),
     CC_TRANSFERTAG VARCHAR(1),

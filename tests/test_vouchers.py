@@ -145,3 +145,46 @@ def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
     page = click(admin, page, "Top_Verify")
     assert "Voucher is already posted " in alerts(page)
     assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["0"]]
+
+
+def grid_rows(page, grid):
+    """The rows of a grid (from its selection field on), each as (data-index, row html)."""
+    table = page.text[page.text.index('name="%s"' % page.name_of(grid)):]
+    return [(int(m.group(1)), m.group(0)) for m in re.finditer(r'<tr[^>]*data-index="(\d+)"[^>]*>.*?</tr>', table, re.S)]
+
+
+# 43. Verify and unverify vouchers
+
+def test_verification_verifies_the_checked_vouchers_and_takes_it_off_again(admin):
+    page = admin.get("Process/Voucher_Verification.aspx?MnuCode=010401")
+    assert "Rent 2" not in page.text
+    row = next(row for _, row in grid_rows(page, "grd_vchrLst") if "Rent 1" in row)
+    box = re.search(r'name="([^"]*\$select)"', row).group(1)
+    page = admin.post(page, {box: "on"}, button=page.name_of("Top_Verify"))
+    assert "Voucher Verified Successfully" in alerts(page)
+    assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1"]]
+    page = admin.post(page, {page.name_of("verified"): "verifiy"}, target=page.name_of("verified").replace("verified", "verifiy"))
+    assert "Rent 1" in page.text
+    box = re.search(r'name="([^"]*\$select)"', grid_rows(page, "grd_vchrLst")[0][1]).group(1)
+    page = admin.post(page, {box: "on"}, button=page.name_of("Top_unVerify"))
+    assert "Voucher Unverified Successfully" in alerts(page)
+    assert sql("SELECT VM_VERIFIED, VD_VERIFIED FROM GL_VCHRMASTER JOIN GL_VCHRDETAIL ON VD_VCHR_TYPE = VM_VCHR_TYPE AND VD_VCHR_NO = VM_NO "
+               "WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1' AND VD_TRANS_NO = 1") == [["0", "0"]]
+
+
+# 44. Post vouchers
+
+def test_posting_posts_the_selected_vouchers_of_a_type(admin):
+    page = admin.get("Process/Voucher_Post.aspx?MnuCode=010402")
+    index = next(i for i, row in grid_rows(page, "RadGrid3") if ">JV<" in row)
+    page = admin.post(page, {page.name_of("RadGrid3"): str(index), "__EVENTARGUMENT": "RowClick:%d" % index,
+                             page.name_of("VT_CODE_HIDDEN_FILED"): "JV"}, target=page.name_of("RadGrid3"))
+    assert "Rent 1" in page.text and "Rent 2" not in page.text
+    page = click(admin, page, "Top_Post")
+    assert "Row(s) selection required" in alerts(page)
+    index = next(i for i, row in grid_rows(page, "RadGrid1") if "Rent 1" in row)
+    page = admin.post(page, {page.name_of("RadGrid1"): str(index)}, button=page.name_of("Top_Post"))
+    assert "Record is posted sucessfully " in alerts(page)
+    assert "Rent 1" not in page.text
+    assert sql("SELECT VM_PST_TAG, VM_POSTEDBY FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1", "admin"]]
+    assert sql("SELECT DISTINCT VD_PST_TAG FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1'") == [["1"]]

@@ -356,15 +356,15 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The preference value of a property of a program (0 when it is not set).
+        /// The preference value (a number) of a property of a program (0 when it is not set).
         /// </summary>
-        public object GetLastVchrConfigure(string propertyCode, string programCode)
+        public dynamic GetLastVchrConfigure(string propertyCode, string programCode)
         {
-            object result = null;
+            short result = 0;
             try
             {
                 object value = new VoucherEntryDL().GetPreference(Utilities.CompanyCode, Utilities.SiteCode, programCode, propertyCode);
-                result = value == null || Convert.ToString(value) == "" ? (object)0 : value;
+                result = value == null || Convert.ToString(value) == "" ? (short)0 : Convert.ToInt16(value);
             }
             catch (Exception exc)
             {
@@ -816,6 +816,47 @@ namespace GLSetup
                 ErrorLogger.AddError(exc);
             }
             return result;
+        }
+
+        #endregion
+        #region Voucher verification
+
+        /// <summary>
+        /// The unposted vouchers of a type ("All Vocuher": every type) in the current year and
+        /// period whose narration holds the filter: all ("2"), verified ("1") or unverified ("0").
+        /// </summary>
+        public IEnvelope GridPopulationResultMaster(int pageIndex, int pageSize, string voucherType, string description, string verifyTag)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = new VoucherEntryDL().GetVoucherHeaders(Utilities.CompanyCode, Utilities.Curr_Year, Utilities.Curr_Per,
+                    voucherType == "All Vocuher" ? null : voucherType, verifyTag == "2" ? null : verifyTag, true, description);
+                _response.SetMaster(ds);
+                _response.SetDetail(ds.Tables[0].Rows.Count);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The lines of a voucher of a type ("All Vocuher": any type) in a year and period.
+        /// </summary>
+        public IEnvelope GetVoucherMasterDetail(string voucherType, string voucherNo, string year, int period)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new VoucherEntryDL().GetVoucherLines(Utilities.CompanyCode, voucherType == "All Vocuher" ? null : voucherType, voucherNo, year, period));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
         }
 
         #endregion

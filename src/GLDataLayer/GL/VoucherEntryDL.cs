@@ -348,6 +348,42 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The vouchers of a type (every type for null) in a year and period that are not
+        /// deleted: all (verified null), only the verified ("1") or only the unverified ("0"), and
+        /// only the unposted ones when unpostedOnly; with a "serial" column for the grid.
+        /// </summary>
+        public DataSet GetVoucherHeaders(string companyCode, string year, int period, string voucherType, string verified, bool unpostedOnly, string description)
+        {
+            try
+            {
+                return Named("GL_VCHRMASTER", "SELECT M.*, CAST(0 AS SIGNED) AS serial FROM GL_VCHRMASTER M WHERE M.VM_CO_CODE = @0 AND M.VM_YEAR = @1 AND M.VM_PER = @2 " +
+                    "AND (@3 IS NULL OR M.VM_VCHR_TYPE = @3) AND (@4 IS NULL OR IFNULL(M.VM_VERIFIED, '0') = @4) AND (@5 = 0 OR IFNULL(M.VM_PST_TAG, '0') <> '1') " +
+                    "AND IFNULL(M.VM_DELETED, '0') <> '1' AND IFNULL(M.VM_DESC, '') LIKE @6 ORDER BY M.VM_VCHR_TYPE, M.VM_NO",
+                    companyCode, year, period, voucherType, verified, unpostedOnly ? 1 : 0, MasterTableDL.Like(description));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The lines of a voucher (of any type when voucherType is null) of a year and period.
+        /// </summary>
+        public DataSet GetVoucherLines(string companyCode, string voucherType, string voucherNo, string year, int period)
+        {
+            try
+            {
+                return Named("GL_VCHRDETAIL", SelectDetail + "WHERE D.VD_CO_CODE = @0 AND (@1 IS NULL OR D.VD_VCHR_TYPE = @1) AND D.VD_VCHR_NO = @2 AND D.VD_YEAR = @3 " +
+                    "AND D.VD_VCHR_PER = @4 ORDER BY D.VD_VCHR_TYPE, D.VD_TRANS_NO", companyCode, voucherType, voucherNo, year, period);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// One page of the active voucher types of the company, filtered on code and title.
         /// </summary>
         public DataSet GetVoucherTypePage(string companyCode, int pageIndex, int pageSize, string code, string title, out int total)

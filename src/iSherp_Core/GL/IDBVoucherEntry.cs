@@ -31,7 +31,7 @@ namespace iSherp_Core.GL
         IEnvelope GetGLConfigureCurrencies();
         IEnvelope GetExchangeRatePerWise(int period, string year);
         IEnvelope GetExchangeRateDateWise(DateTime date, string year);
-        object GetLastVchrConfigure(string propertyCode, string programCode);
+        dynamic GetLastVchrConfigure(string propertyCode, string programCode);
         IEnvelope GetPeriodInitialisationValue(string voucherType);
         object GetMaxVchrMasterYearWiseCode(string companyCode, string voucherType, string year);
         object GetMaxVchrMasterperiodWiseCode(string companyCode, string voucherType, string year, int period);
@@ -59,6 +59,11 @@ namespace iSherp_Core.GL
         int SaveMaster_Del(string voucherNo, string voucherType, IEnvelope entity);
         int SaveDetils_Del(string voucherNo, string voucherType, IEnvelope entity);
         int DeleteVocuher(string voucherNo, string voucherType, IEnvelope entity);
+        #endregion
+
+        #region Voucher verification
+        IEnvelope GridPopulationResultMaster(int pageIndex, int pageSize, string voucherType, string description, string verifyTag);
+        IEnvelope GetVoucherMasterDetail(string voucherType, string voucherNo, string year, int period);
         #endregion
     }
 }
