@@ -44,7 +44,7 @@ def admin():
 def vouchers():
     """Two journal vouchers of period 1 with two lines each (the second posted), and admin's right
     to verify them."""
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV'")
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('JV', 'CPV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('JV', 'CPV')")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) "
         "VALUES ('0001', '0001', '91', '91', 'Banks', '1', 1, '1', '3', '1', '1'), ('0001', '0001', '9101', '91-01', 'Test Bank', '2', 2, '1', '3', '1', '1'), "
         "('0001', '0001', '9102', '91-02', 'Petty Cash', '2', 2, '1', '3', '1', '1')")
@@ -188,3 +188,24 @@ def test_posting_posts_the_selected_vouchers_of_a_type(admin):
     assert "Rent 1" not in page.text
     assert sql("SELECT VM_PST_TAG, VM_POSTEDBY FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1", "admin"]]
     assert sql("SELECT DISTINCT VD_PST_TAG FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1'") == [["1"]]
+
+
+# 42. Copy a voucher
+
+def test_copy_gives_the_voucher_the_next_number_of_its_new_type(admin):
+    page = admin.get("GL/ICopyVoucher.aspx?MnuCode=010403")
+    index = next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row)
+    page = row_click(admin, page, "grd_vchrLst", index)
+    assert "Rent 2" in page.text
+    page = admin.post(page, button=page.name_of("btn_copy"))
+    assert "No Voucher Selected For Copying" in page.text
+    index = next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row)
+    page = admin.post(page, {page.name_of("grd_Vchrs"): str(index)}, button=page.name_of("btn_copy"))
+    page = admin.post(page, {page.name_of("ddlVchr_typ"): "CPV"}, target=page.name_of("ddlVchr_typ"))
+    for _ in range(2):
+        page = admin.post(page, {page.name_of("grd_Vchrs"): str(index), page.name_of("ddl_Period"): "1"}, button=page.name_of("btnOkay"))
+        assert "Voucher Copied Successfully" in page.text
+    assert sql("SELECT VM_NO, VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CPV' ORDER BY VM_NO") == [
+        ["1", "Rent 2", "0", "0"], ["2", "Rent 2", "0", "0"]]
+    assert sql("SELECT VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CPV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO") == \
+        sql("SELECT '2', VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO")

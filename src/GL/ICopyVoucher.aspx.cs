@@ -477,7 +477,7 @@ namespace alroRex.GL
                     string yearlyOrperiodic = ds.Tables[0].Rows[0]["VT_INIT_AT_PER_END"].ToString();
                     if (yearlyOrperiodic == "1")
                     {
-                        autonumber = UXUtilities.GetMaximumVoucherNoByPeriod(UXUtilities.CompanyCode, ddlVchr_typ.SelectedValue, Convert.ToString(period), UXUtilities.Curr_Per);
+                        autonumber = UXUtilities.GetMaximumVoucherNoByPeriod(UXUtilities.CompanyCode, ddlVchr_typ.SelectedValue, UXUtilities.Curr_Year, Convert.ToInt32(period));
                         VchrNo = ValidateVoucher(autonumber);
                     }
                     else if (yearlyOrperiodic == "0")

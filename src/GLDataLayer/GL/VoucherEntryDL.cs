@@ -384,6 +384,82 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The periods of a year of the company with their first and last days.
+        /// </summary>
+        public DataSet GetPeriods(string companyCode, string year)
+        {
+            try
+            {
+                return Named("GL_CALENDAR", "SELECT CL_PER, CL_TITLE, CL_ST_DT, CL_END_DT FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 ORDER BY CL_PER", companyCode, year);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        public DataSet GetCompanies()
+        {
+            try
+            {
+                return Named("GL_COINFO", "SELECT CI_CODE, CI_NAME FROM GL_COINFO ORDER BY CI_CODE");
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Copies the header of a voucher of a year and period (fromType, voucherNo) as voucher
+        /// toNo of toType in period toPeriod, dated date, with the posted and verified flags given.
+        /// </summary>
+        public int CopyMaster(string companyCode, string year, int period, string fromType, string voucherNo, string toType, string toNo, int toPeriod, DateTime? date,
+            string posted, string verified, string userId)
+        {
+            try
+            {
+                return MasterTableDL.Execute("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_ACCRU_TAG, " +
+                    "VM_CREATEDBY, VM_CREATEDWHEN, VM_CREDIT_PER, VM_DELETED, VM_DESC_ARB, VM_DT_HIJ, VM_DUALCURR_TAG, VM_FIN_EFFECT, VM_MODIFIEDBY, VM_MODIFIEDWHEN, " +
+                    "VM_PACKET_RECVD, VM_PACKET_SENT, VM_PAYEE, VM_PST_TAG, VM_TRANSFERTAG, VM_VERIFIED) " +
+                    "SELECT VM_CO_CODE, VM_SITE_CODE, VM_YEAR, @6, @5, @4, IFNULL(@7, VM_DT), VM_DESC, VM_ACCRU_TAG, @10, NOW(), VM_CREDIT_PER, '0', VM_DESC_ARB, VM_DT_HIJ, " +
+                    "VM_DUALCURR_TAG, VM_FIN_EFFECT, @10, NOW(), 0, 0, VM_PAYEE, @8, '0', @9 FROM GL_VCHRMASTER " +
+                    "WHERE VM_CO_CODE = @0 AND VM_YEAR = @1 AND VM_PER = @2 AND VM_VCHR_TYPE = @3 AND VM_NO = @11",
+                    companyCode, year, period, fromType, toNo, toType, toPeriod, date, posted, verified, userId, voucherNo);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Copies the lines of a voucher as CopyMaster copies its header.
+        /// </summary>
+        public int CopyLines(string companyCode, string year, int period, string fromType, string voucherNo, string toType, string toNo, int toPeriod, DateTime? date,
+            string posted, string verified, string userId)
+        {
+            try
+            {
+                return MasterTableDL.Execute("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_DT, " +
+                    "VD_ACC_CODE, VD_COSTCNTR_CODE, VD_ANALYSIS1, VD_ANALYSIS2, VD_ANALYSIS3, VD_ANALYSIS4, VD_ANALYSIS5, VD_PARTY_CODE, VD_CUSTSUPP_CODE, VD_CUSTSUPP_TYPE, " +
+                    "VD_DESC, VD_DESC_ARB, VD_REF, VD_CURR_CODE, VD_EXCH_RATE, VD_QUANTITY, VD_DR_AMT, VD_CR_AMT, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2, " +
+                    "VD_DR_REPCURR3, VD_CR_REPCURR3, VD_DR_REPCURR4, VD_CR_REPCURR4, VD_DR_REPCURR5, VD_CR_REPCURR5, VD_FCTRANS_TAG, VD_FIN_EFFECT, VD_PST_TAG, VD_VERIFIED, " +
+                    "VD_RECON_TAG, VD_CREATEDBY, VD_CREATEDWHEN, VD_MODIFIEDBY, VD_MODIFIEDWHEN) " +
+                    "SELECT VD_CO_CODE, VD_SITE_CODE, VD_YEAR, @6, @5, @4, VD_TRANS_NO, IFNULL(@7, VD_DT), VD_ACC_CODE, VD_COSTCNTR_CODE, VD_ANALYSIS1, VD_ANALYSIS2, " +
+                    "VD_ANALYSIS3, VD_ANALYSIS4, VD_ANALYSIS5, VD_PARTY_CODE, VD_CUSTSUPP_CODE, VD_CUSTSUPP_TYPE, VD_DESC, VD_DESC_ARB, VD_REF, VD_CURR_CODE, VD_EXCH_RATE, " +
+                    "VD_QUANTITY, VD_DR_AMT, VD_CR_AMT, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2, VD_DR_REPCURR3, VD_CR_REPCURR3, VD_DR_REPCURR4, " +
+                    "VD_CR_REPCURR4, VD_DR_REPCURR5, VD_CR_REPCURR5, VD_FCTRANS_TAG, VD_FIN_EFFECT, @8, @9, '0', @10, NOW(), @10, NOW() FROM GL_VCHRDETAIL " +
+                    "WHERE VD_CO_CODE = @0 AND VD_YEAR = @1 AND VD_VCHR_PER = @2 AND VD_VCHR_TYPE = @3 AND VD_VCHR_NO = @11",
+                    companyCode, year, period, fromType, toNo, toType, toPeriod, date, posted, verified, userId, voucherNo);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// One page of the active voucher types of the company, filtered on code and title.
         /// </summary>
         public DataSet GetVoucherTypePage(string companyCode, int pageIndex, int pageSize, string code, string title, out int total)

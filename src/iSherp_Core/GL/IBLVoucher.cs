@@ -19,6 +19,14 @@ namespace iSherp_Core.GL
         IEnvelope GetPeriod(string year);
         IEnvelope GridPopulationResult(int pageIndex, int pageSize, string code, string title, string userId, string companyCode);
         IEnvelope CALevelBind();
+        IEnvelope GetNotDltdVouchers(string voucherType, string companyCode, string year, int period, string siteFrom, string siteTo);
+        IEnvelope GetAllCompanies();
+        IEnvelope GetVoucherType(string userId, string companyCode, string voucherType);
+        bool CheckIfVoucherExist(string fromType, string toType, string voucherNo, string companyCode, string year, int period, string siteCode);
+        int CopyVouchers(string fromType, string toType, string voucherNo, string companyCode, string year, int period, string siteCode, string posted, string verified);
+        int CopyVouchersDetail(string fromType, string toType, string voucherNo, string companyCode, string year, int period, string siteCode, string posted, string verified);
+        int CopySingleVoucher(string fromType, string toType, string voucherNo, string toNo, string companyCode, string year, int period, int toPeriod, DateTime date, string siteCode, string posted, string verified);
+        int CopySingleVoucherDetail(string fromType, string toType, string voucherNo, string toNo, string companyCode, string year, int period, int toPeriod, DateTime date, string siteCode, string posted, string verified);
         IEnvelope RptVoucherExplorerData(bool debitEntries, bool groupLevel, string level, string year, int period, string voucherType, string where, object[] values);
     }
 }
