@@ -92,6 +92,9 @@ def add_row(browser, page):
 def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
     page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
     assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$"
+    page = admin.post(page, {prefix + "TXT_VD_DR_AMT": "250"}, target=prefix + "TXT_VD_DR_AMT")
+    assert "ChartOfAccount can not be empty at row1" in alerts(click(admin, page, "Top_Save", txtNarration="Office supplies"))
     page = line(admin, page, 0, "Test Bank", "250", "0")
     page = add_row(admin, page)
     page = line(admin, page, 1, "Petty Cash", "0", "200")
