@@ -10,7 +10,7 @@ namespace GLSetup
     /// <summary>
     /// Business layer of analysis code 1.
     /// </summary>
-    public partial class Analysis1_BL : IBLAnalysis1
+    public class Analysis1_BL : IBLAnalysis1
     {
         #region Methods
 
@@ -165,6 +165,24 @@ namespace GLSetup
                 ErrorLogger.AddError(exc);
             }
             return _response;
+        }
+
+        /// <summary>
+        /// The code of the next analysis-1 code of the current company: the largest number plus
+        /// one, four digits.
+        /// </summary>
+        public string GetMaxCode()
+        {
+            string result = "";
+            try
+            {
+                result = new AnalysisDL(1).NextNumber(Utilities.CompanyCode).ToString("0000");
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
         }
 
         #endregion

@@ -9,7 +9,7 @@ namespace GLSetup
     /// <summary>
     /// Business layer of the current company switch.
     /// </summary>
-    public partial class ChangeCompany_BL : IBLChangeCompany
+    public class ChangeCompany_BL : IBLChangeCompany
     {
         #region Methods
 
@@ -35,6 +35,51 @@ namespace GLSetup
                 ErrorLogger.AddError(exc);
             }
             return _response;
+        }
+
+        /// <summary>
+        /// All companies (GL_COINFO), in the master and in the detail.
+        /// </summary>
+        public IEnvelope GetAllData()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                UserCompanyDL objUserCompanyDl = new UserCompanyDL();
+                DataSet _data = objUserCompanyDl.GetAllCompanies();
+                _response.SetMaster(_data);
+                _response.SetDetail(_data);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// Makes the company in the envelope's ID the signed-in user's current company.
+        /// </summary>
+        public void Edit(IEnvelope envelope)
+        {
+            try
+            {
+                UserCompanyDL objUserCompanyDl = new UserCompanyDL();
+                objUserCompanyDl.UpdateCurrentCompany(Utilities.User, envelope.ID);
+                Utilities.CompanyCode = envelope.ID;
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+        }
+
+        /// <summary>
+        /// All companies (GL_COINFO), in the master and in the detail.
+        /// </summary>
+        public IEnvelope GetAll(IEnvelope envelope)
+        {
+            return GetAllData();
         }
 
         #endregion

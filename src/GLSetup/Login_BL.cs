@@ -10,7 +10,7 @@ namespace GLSetup
     /// Business layer of the login. Every method logs what fails and returns the envelope
     /// without a master set.
     /// </summary>
-    public partial class Login_BL : IBLLogin
+    public class Login_BL : IBLLogin
     {
         #region Methods
 
@@ -96,6 +96,14 @@ namespace GLSetup
                 ErrorLogger.AddError(exc);
             }
             return _response;
+        }
+
+        /// <summary>
+        /// The installation parameters (GL_PARAMETERS), as GetParameters gives them.
+        /// </summary>
+        public IEnvelope GetParaData()
+        {
+            return GetParameters();
         }
 
         #endregion

@@ -7,8 +7,18 @@ namespace iSherp_Core.GL
     /// <summary>
     /// Business layer of analysis code 1 (GL_ANALYSIS1).
     /// </summary>
-    public partial interface IBLAnalysis1
+    public interface IBLAnalysis1
     {
         IEnvelope GetallAnalysis1();
+
+        IEnvelope GetAnaly1ByCode(string code);
+        IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc);
+        int Insert(IEnvelope entity);
+        int Edit(IEnvelope entity);
+        int DeleteAnalysis1(string code);
+        IEnvelope GetParameters();
+        IEnvelope GetRptData(string companyCode);
+
+        string GetMaxCode();
     }
 }

@@ -7,8 +7,13 @@ namespace iSherp_Core.GL
     /// <summary>
     /// Business layer of the current company switch (GL_COINFO).
     /// </summary>
-    public partial interface IBLChangeCompany
+    public interface IBLChangeCompany
     {
         IEnvelope GetCoNameByCode(string companyCode);
+
+        IEnvelope GetAllData();
+        void Edit(IEnvelope envelope);
+
+        IEnvelope GetAll(IEnvelope envelope);
     }
 }

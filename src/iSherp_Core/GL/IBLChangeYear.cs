@@ -7,7 +7,10 @@ namespace iSherp_Core.GL
     /// <summary>
     /// Business layer of the current year and period switch.
     /// </summary>
-    public partial interface IBLChangeYear
+    public interface IBLChangeYear
     {
+        IEnvelope GetCalendarYear();
+        IEnvelope GetCalPerByUsrID(string userId);
+        IEnvelope GetUsers();
     }
 }

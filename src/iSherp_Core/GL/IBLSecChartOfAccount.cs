@@ -8,7 +8,7 @@ namespace iSherp_Core.GL
     /// Business layer of the secondary charts of accounts: masters (GL_SECMASTER) and their
     /// account codes (GL_SECDETAIL).
     /// </summary>
-    public partial interface IBLSecChartOfAccount
+    public interface IBLSecChartOfAccount
     {
         IEnvelope GetAll();
         IEnvelope GetByCode(string code);
@@ -25,5 +25,9 @@ namespace iSherp_Core.GL
         int EditDtl(IEnvelope envelope);
         int DeleteDtlByCode(string code);
         int DeleteDtlSecCOA(string code, string accountCode);
+
+        // The account codes of a secondary chart as the data-access ranges pick them.
+        IEnvelope GridPopulationResultDetail(int pageIndex, int pageSize, string filterCode, string filterTitle, string code);
+        IEnvelope GetAllSecDtlAccounts(string code);
     }
 }

@@ -8,7 +8,7 @@ namespace iSherp_Core.GL
     /// Business layer of the user setup (GI_USERS) and the periods a user may not post in
     /// (SI_ALLOW_PERIOD_USER).
     /// </summary>
-    public partial interface IBLUserSetup
+    public interface IBLUserSetup
     {
         IEnvelope UserSetupSelect();
         IEnvelope UserSetupSelectAll(string userId);
@@ -29,5 +29,26 @@ namespace iSherp_Core.GL
         int Update(IEnvelope envelope);
         int UserDelete(string userId);
         int ReInsert(IEnvelope envelope);
+
+        // The data-access ranges of a user group: accounts (GL_COAPRIVILEGE), secondary accounts
+        // (GL_SECCOAPRIVILEGE), cost centres (GL_CCPRIVILEGE) and analysis codes
+        // (GL_ANA1PRIVILEGE..GL_ANA5PRIVILEGE).
+        IEnvelope GIGroupGetGridPopulationResult(int pageIndex, int pageSize, string groupCodeFilter, string groupDescFilter);
+        IEnvelope GET_SEC_MASTER();
+        IEnvelope Record_GetSECCOA_Code(string groupCode);
+        IEnvelope Record_GetCOA_Code(string groupCode);
+        IEnvelope Record_GetCC_Code(string groupCode);
+        IEnvelope Record_GetANA1_CODE(string groupCode);
+        IEnvelope Record_GetANA2_CODE(string groupCode);
+        IEnvelope Record_GetANA3_CODE(string groupCode);
+        IEnvelope Record_GetANA4_CODE(string groupCode);
+        IEnvelope Record_GetANA5_CODE(string groupCode);
+        int Create_COA(IEnvelope envelope);
+        int Create_CC(IEnvelope envelope);
+        int Create_Ana1(IEnvelope envelope);
+        int Create_Ana2(IEnvelope envelope);
+        int Create_Ana3(IEnvelope envelope);
+        int Create_Ana4(IEnvelope envelope);
+        int Create_Ana5(IEnvelope envelope);
     }
 }
