@@ -23,6 +23,10 @@ mkdir "$WORK/check" && cp src/bin/*.dll "$WORK/check/"
 mcs -nologo -lib:"$WORK/check" -r:alroRex.dll -out:"$WORK/check/UtilitiesCheck.exe" tests/UtilitiesCheck.cs \
     || fail "UtilitiesCheck failed to build"
 export UTILITIES_CHECK="$WORK/check/UtilitiesCheck.exe"
+mcs -nologo -lib:"$WORK/check" -r:alroRex.dll -out:"$WORK/check/VoucherSetup.exe" tests/VoucherSetup.cs \
+    || fail "VoucherSetup failed to build"
+sed -n '1,/<\/connectionStrings>/p' src/Web.config > "$WORK/check/VoucherSetup.exe.config" && echo "</configuration>" >> "$WORK/check/VoucherSetup.exe.config"
+export VOUCHER_SETUP="$WORK/check/VoucherSetup.exe"
 
 bash start.sh "$WORK/web" || { bash start.sh stop; fail "start failed"; }
 

@@ -492,7 +492,7 @@ namespace alroRex.GL
 
                 COATitle.Text = "";
                 COATitle.Text = title;
-                IBLChartOfAccount _ibl = (IBLChartOfAccount)new ChartOfAccount();
+                IBLChartOfAccount _ibl = (IBLChartOfAccount)new GLSetup.ChartOfAccount();
                 int[] iread = new int[31];
                 iread = _ibl.GetCOALevelsWidth();
                 Session["LevelWidth"] = iread;
@@ -565,7 +565,7 @@ namespace alroRex.GL
 
                 COATitle.Text = "";
                 COATitle.Text = title;
-                IBLChartOfAccount _ibl = (IBLChartOfAccount)new ChartOfAccount();
+                IBLChartOfAccount _ibl = (IBLChartOfAccount)new GLSetup.ChartOfAccount();
                 int[] iread = new int[31];
                 iread = _ibl.GetCOALevelsWidth();
                 Session["LevelWidth"] = iread;

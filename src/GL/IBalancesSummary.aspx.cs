@@ -208,7 +208,7 @@ namespace alroRex.GL
                 string oAccount = "";
                 var connectionString = ConfigurationManager.ConnectionStrings["SYVEVIAEntities"]?.ConnectionString;
                 var connectionStringOracle = ConfigurationManager.ConnectionStrings["syveViaOracleEntities"]?.ConnectionString;
-                IBLChartOfAccount cAccount = new ChartOfAccount();
+                IBLChartOfAccount cAccount = new GLSetup.ChartOfAccount();
                 string level = "";
 
                 // Codes are masked after the page is fetched, so the grid shows formatted codes

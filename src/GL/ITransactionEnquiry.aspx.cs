@@ -29,7 +29,7 @@ namespace alroRex.GL
     {
         #region Variable
             IBLVoucher _vdetail = new Voucher_BL();
-            IBLCalendar _calendar = new Calendar();
+            IBLCalendar _calendar = new GLSetup.Calendar();
         #endregion
      
         
@@ -316,7 +316,7 @@ namespace alroRex.GL
 
                 string AccCode = "";
                 string AccCode1 = "";
-                iSherp_Core.GL.IBLChartOfAccount ibcoa = new ChartOfAccount();
+                iSherp_Core.GL.IBLChartOfAccount ibcoa = new GLSetup.ChartOfAccount();
                 // These arrays are replaced by the returned widths. The widths are also kept in
                 // Session, which is where GenerateMask reads them below.
                 int[] LevelWidth = new int[31];
@@ -324,7 +324,7 @@ namespace alroRex.GL
                 LevelWidth = ibcoa.GetCOALevelsWidth();
                 Session["LevelWidth"] = LevelWidth;
 
-                iSherp_Core.GL.IBLCostOfCenters iblcoc = new CostCenters();
+                iSherp_Core.GL.IBLCostOfCenters iblcoc = new GLSetup.CostCenters();
 
                 int[] LevelWidthCC = new int[31];
 

@@ -552,7 +552,7 @@ namespace Telerik.Web.UI
     /// controls of template cells) are made again and receive their posted values.
     /// </summary>
     [ParseChildren(true), PersistChildren(false)]
-    public class GridTableView : WebControl, INamingContainer
+    public partial class GridTableView : WebControl, INamingContainer
     {
         private readonly GridColumnCollection _columns = new GridColumnCollection();
         private readonly List<GridColumn> _autoColumns = new List<GridColumn>();
@@ -773,17 +773,17 @@ namespace Telerik.Web.UI
 
         public void ExportToExcel()
         {
-            throw new NotImplementedException();
+            Export(".xls", "application/vnd.ms-excel", false);
         }
 
         public void ExportToPdf()
         {
-            throw new NotImplementedException();
+            Export(".htm", "text/html", false);
         }
 
         public void ExportToCSV()
         {
-            throw new NotImplementedException();
+            Export(".csv", "text/csv", true);
         }
 
         #endregion

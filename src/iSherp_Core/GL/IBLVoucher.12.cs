@@ -1,0 +1,17 @@
+using System;
+
+namespace iSherp_Core.GL
+{
+    /// <summary>
+    /// Enquiries over the voucher lines: account summary, balance summary and transactions.
+    /// </summary>
+    public partial interface IBLVoucher
+    {
+        IEnvelope GetAccountSummary(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex, string year);
+        IEnvelope TopChartOfAccount();
+        IEnvelope CodeIncrement(string condition, object[] values);
+        IEnvelope CodeDecrement(string condition, object[] values);
+        IEnvelope GetBalanceSummary(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
+        IEnvelope GetVoucherDetail(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
+    }
+}

@@ -1,0 +1,3 @@
+// Namespaces the enquiry and report pages import that hold no type of their own.
+namespace iSherp_Core.CR { }
+namespace alroRex.DALogics { }
