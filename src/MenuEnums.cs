@@ -5,7 +5,10 @@ namespace alroRex
     /// </summary>
     public enum Menu
     {
-        Info = 0
+        Info = 0,
+        GL = 0,
+        Options = 0,
+        Edit = 4
     }
 
     /// <summary>

@@ -129,8 +129,8 @@ namespace alroRex.GL.MainReports
             HtmlGenericControl contentcolumn = (HtmlGenericControl)Master.FindControl("contentcolumn");
             contentcolumn.Visible = true;
 
-		UXUtilities.ShowMenus(Master, Menu.Options, Menu.Edit, Menu.Options);
-            UXUtilities.ShowGroups(Master, Menu.GL);
+		UXUtilities.ShowMenus(Master, (int)Menu.Options, (int)Menu.Edit, (int)Menu.Options);
+            UXUtilities.ShowGroups(Master, (int)Menu.GL);
 
             // The message and icons are cleared on every load, so an error shown by a previous
             // click does not persist.
