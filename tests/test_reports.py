@@ -1,8 +1,10 @@
 """GL reports: each criteria screen, opened by its menu code, prints the rows it computes from the
 vouchers the module puts in place, as the report viewer shows them."""
+import re
+
 import pytest
 
-from ledger import click, put_vouchers, report, signed_in
+from ledger import BANK, CASH, EXPENSE, SALES, click, put_vouchers, report, signed_in
 
 
 @pytest.fixture(scope="module")
@@ -38,3 +40,41 @@ def test_chart_of_accounts_refuses_a_reversed_range(admin):
     page = click(admin, page, "btnPdf", **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001",
                                           "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001"})
     assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text
+
+
+# 58. Trial balance
+
+def trial_balance_page(admin, period_range=False):
+    """The trial balance screen with the account range (and the period range) chosen."""
+    page = admin.get("GL/TrialBalance_Args.aspx?MnuCode=010601")
+    page = admin.post(page, {page.name_of("RBAccountCode"): "1"}, target=page.name_of("RBAccountCode"))
+    if period_range:
+        page = admin.post(page, {page.name_of("RBPeriod"): "1"}, target=page.name_of("RBPeriod"))
+    return page
+
+
+def trial_balance_rows(admin, page, **values):
+    """Prints the trial balance of the detail accounts 11-01-001-0001 to 51-01-001-0001 and returns
+    the report's rows of those accounts: code -> [opening, debit, credit, closing]."""
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "51-01-001-0001",
+                   "DetailandGroup": "2", "ddl_Currency11$0": "on"}, **values)
+    text = report(admin, click(admin, page, "btnPdf", **values))
+    assert "RptTrialBalance" in text
+    return dict((m[0], [float(v) for v in m[1:]]) for m in
+                re.findall(r"(\d{11})\s+\S+\s+[A-Za-z ]+?\s+4\s+2\s+\d\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)", text))
+
+
+def test_trial_balance_prints_debits_and_credits_that_balance(admin):
+    rows = trial_balance_rows(admin, trial_balance_page(admin))
+    assert rows == {CASH: [0, 1000, 800, 200], BANK: [0, 500, 200, 300], SALES: [0, 0, 1000, -1000], EXPENSE: [0, 500, 0, 500]}
+    assert sum(r[1] for r in rows.values()) == sum(r[2] for r in rows.values()) == 2000
+
+
+def test_trial_balance_of_a_period_brings_earlier_periods_forward_and_takes_posted_vouchers_only(admin):
+    rows = trial_balance_rows(admin, trial_balance_page(admin, True), ddl_PerFrom="2", ddl_PerTo="2", ddPost="1")
+    assert rows == {CASH: [1000, 0, 500, 500], BANK: [0, 500, 0, 500], SALES: [-1000, 0, 0, -1000]}
+
+
+def test_trial_balance_refuses_a_reversed_period_range(admin):
+    page = click(admin, trial_balance_page(admin, True), "btnPdf", ddl_PerFrom="3", ddl_PerTo="2", **{"ddl_Currency11$0": "on"})
+    assert "Invalid range of periods" in page.text and "showAlert(" not in page.text

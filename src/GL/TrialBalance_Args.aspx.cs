@@ -697,7 +697,7 @@ namespace alroRex.GL
 
         protected void GCOA_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            IBLChartOfAccount _bl = new ChartOfAccount();
+            IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
             GridPopulationCustomPaging("CA_ACC_CODE", "CA_TITLE", GCOA_Discrete, _bl);
         }
         #endregion :: COA ::
@@ -902,7 +902,7 @@ namespace alroRex.GL
         #region :: Discrete Cost Centers Sel Coding ::
         protected void DscrtCstCntr_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            IBLCostOfCenters _xcc = new CostCenters();
+            IBLCostOfCenters _xcc = new GLSetup.CostCenters();
             DscrtCstCntrGridPopulationCustomPaging("CC_COSTCNTR_CODE", "CC_DESC", RadGridDscrtCstCntr, _xcc);
         }
 

@@ -32,6 +32,44 @@ namespace GLSetup
             return _response;
         }
 
+        /// <summary>
+        /// The cost centres of a status ("02": any), in code order.
+        /// </summary>
+        public IEnvelope GetdataBySorting(string status)
+        {
+            return CostCentres(null, status);
+        }
+
+        /// <summary>
+        /// The cost centres of a status ("02": any).
+        /// </summary>
+        public IEnvelope GetdataByStatus(string status)
+        {
+            return CostCentres(null, status);
+        }
+
+        /// <summary>
+        /// The cost centres of a type ("02": any).
+        /// </summary>
+        public IEnvelope GetdataByType(string type)
+        {
+            return CostCentres(type, null);
+        }
+
+        private IEnvelope CostCentres(string type, string status)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(GLDataLayer.GL.MainReportsDL.GetCostCentreList(Utilities.CompanyCode, type, status));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

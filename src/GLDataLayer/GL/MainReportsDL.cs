@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace GLDataLayer.GL
@@ -29,6 +30,118 @@ namespace GLDataLayer.GL
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// The accounts of a company of a type and status, and whose column (when given) holds one
+        /// of the codes; "02", "00" or empty leaves a choice open.
+        /// </summary>
+        public static DataSet GetAccountList(string companyCode, string type, string status, string column, string[] codes)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode };
+                string sql = "SELECT CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0";
+                if (Chosen(type))
+                {
+                    sql += " AND CA_TYPE = @" + values.Count;
+                    values.Add(type);
+                }
+                if (Chosen(status))
+                {
+                    sql += " AND CA_ACTIVE_TAG = @" + values.Count;
+                    values.Add(status);
+                }
+                if (column != null && codes != null && codes.Length > 0 && Chosen(codes[0]))
+                {
+                    List<string> marks = new List<string>();
+                    foreach (string code in codes)
+                    {
+                        marks.Add("@" + values.Count);
+                        values.Add(code);
+                    }
+                    sql += " AND " + column + " IN (" + string.Join(", ", marks) + ")";
+                }
+                return MasterTableDL.Select(sql + " ORDER BY CA_ACC_CODE", values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cost centres of a company of a type and status ("02", "00" or empty: any).
+        /// </summary>
+        public static DataSet GetCostCentreList(string companyCode, string type, string status)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode };
+                string sql = "SELECT CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_TYPE, CC_LVL, CC_ACTIVE_TAG FROM GL_COSTCNTR WHERE CC_CO_CODE = @0";
+                if (Chosen(type))
+                {
+                    sql += " AND CC_TYPE = @" + values.Count;
+                    values.Add(type);
+                }
+                if (Chosen(status))
+                {
+                    sql += " AND CC_ACTIVE_TAG = @" + values.Count;
+                    values.Add(status);
+                }
+                return MasterTableDL.Select(sql + " ORDER BY CC_COSTCNTR_CODE", values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The trial balance rows (CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_LVL, CA_TYPE,
+        /// CA_NATURE, OPENING, DEBIT, CREDIT, CLOSING) of the accounts of a company with lines
+        /// meeting either condition; a group account adds up the lines of the accounts its code
+        /// begins. With secondary the rows are those of the secondary accounts related to the
+        /// accounts (GL_COARELATIONS). closingIsOpening: the opening condition already takes in
+        /// the period.
+        /// </summary>
+        public static DataSet GetTrialBalance(string companyCode, bool secondary, string movement, string opening, bool closingIsOpening, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                string m = string.IsNullOrWhiteSpace(movement) ? "1 = 1" : VoucherEnquiryDL.ToSql(movement);
+                string o = string.IsNullOrWhiteSpace(opening) ? "1 = 0" : VoucherEnquiryDL.ToSql(opening);
+                string from = secondary
+                    ? "FROM GL_SECDETAIL S JOIN GL_COARELATIONS R ON R.CO_CODE = S.SD_CO_CODE AND R.SEC_CODE = S.SD_SECCOA_CODE AND R.SECDTL_CODE = S.SD_SECACC_CODE " +
+                      "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = R.CO_CODE AND A.CA_ACC_CODE = R.COA_CODE " +
+                      "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE = A.CA_ACC_CODE WHERE S.SD_CO_CODE = @" + n
+                    : "FROM GL_CHARTOFACC A JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @" + n;
+                string key = secondary ? "S.SD_SECACC_CODE AS CA_ACC_CODE, S.SD_SECACC_CODE AS CA_ACC_CODE_MASK, MAX(S.SD_TITLE) AS CA_TITLE, MAX(S.SD_LVL) AS CA_LVL, MAX(S.SD_TYPE) AS CA_TYPE, '' AS CA_NATURE"
+                    : "A.CA_ACC_CODE, MAX(A.CA_ACC_CODE_MASK) AS CA_ACC_CODE_MASK, MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, MAX(A.CA_TYPE) AS CA_TYPE, MAX(A.CA_NATURE) AS CA_NATURE";
+                string group = secondary ? "S.SD_SECACC_CODE" : "A.CA_ACC_CODE";
+                DataSet ds = MasterTableDL.Select("SELECT " + key + ", " +
+                    "SUM(CASE WHEN " + o + " THEN IFNULL(D.VD_DR_AMT, 0) - IFNULL(D.VD_CR_AMT, 0) ELSE 0 END) AS OPENING, " +
+                    "SUM(CASE WHEN " + m + " THEN IFNULL(D.VD_DR_AMT, 0) ELSE 0 END) AS DEBIT, " +
+                    "SUM(CASE WHEN " + m + " THEN IFNULL(D.VD_CR_AMT, 0) ELSE 0 END) AS CREDIT, CAST(0 AS DECIMAL(18,4)) AS CLOSING " +
+                    from + " AND ((" + m + ") OR (" + o + ")) GROUP BY " + group + " ORDER BY " + group,
+                    VoucherEnquiryDL.With(values, companyCode));
+                foreach (DataRow row in ds.Tables[0].Rows)
+                {
+                    decimal openingBalance = Convert.ToDecimal(row["OPENING"]);
+                    row["CLOSING"] = closingIsOpening ? openingBalance : openingBalance + Convert.ToDecimal(row["DEBIT"]) - Convert.ToDecimal(row["CREDIT"]);
+                }
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private static bool Chosen(string value)
+        {
+            return !string.IsNullOrEmpty(value) && value != "02" && value != "00";
         }
 
         #endregion

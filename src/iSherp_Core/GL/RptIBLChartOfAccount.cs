@@ -10,5 +10,11 @@ namespace iSherp_Core.GL
     public partial interface RptIBLChartOfAccount
     {
         IEnvelope rptChartOfAccount(string whereCondition, object[] values);
+        IEnvelope GetdataByAccountTypeCOA(string type, string status, string accountType);
+        IEnvelope GetdataByNatureTypStatuseCOA(string type, string status, string nature);
+        IEnvelope GetIncomeExpeseByAccountTypeCOA(string type, string status, string nature1, string nature2);
+        IEnvelope GetdataByStatusCOA(string status);
+        IEnvelope GetdataByTypeCOA(string type);
+        IEnvelope GetdataByTypeCOA(string type, string status);
     }
 }

@@ -10,5 +10,8 @@ namespace iSherp_Core.GL
     public partial interface RptIBLCostOfCenters
     {
         IEnvelope rptListOfCC(string whereCondition, object[] values);
+        IEnvelope GetdataBySorting(string status);
+        IEnvelope GetdataByStatus(string status);
+        IEnvelope GetdataByType(string type);
     }
 }
