@@ -78,3 +78,33 @@ def test_trial_balance_of_a_period_brings_earlier_periods_forward_and_takes_post
 def test_trial_balance_refuses_a_reversed_period_range(admin):
     page = click(admin, trial_balance_page(admin, True), "btnPdf", ddl_PerFrom="3", ddl_PerTo="2", **{"ddl_Currency11$0": "on"})
     assert "Invalid range of periods" in page.text and "showAlert(" not in page.text
+
+
+# 59. General ledger
+
+def ledger_page(admin):
+    page = admin.get("GL/Ledger_Args.aspx?MnuCode=010602")
+    return admin.post(page, {page.name_of("rdbSorSel"): "1"}, target=page.name_of("rdbSorSel"))
+
+
+LEDGER_VALUES = {"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001",
+                 "ddl_Currency1$0": "on", "ddl_PerFrom": "2", "ddl_PerTo": "2"}
+
+
+def test_ledger_prints_the_balance_brought_forward_and_the_lines_of_the_periods(admin):
+    text = report(admin, click(admin, ledger_page(admin), "btnPdf", **LEDGER_VALUES))
+    assert "VIEW_RPT_LEDGER" in text
+    assert re.search(r"11010010001\s+11-01-001-0001\s+Cash in Hand\s+Opening Balance\s+700\.0000\s+0(\.0000)?\s+700\.0000", text), text
+    assert re.search(r"RJ\s+3\s+Cash to bank\s+01001\s+0\.0000\s+500\.0000\s+200\.0000", text)
+    assert "Bank charges" not in text and "Cash sale" not in text
+
+
+def test_ledger_exports_as_text(admin):
+    export = click(admin, ledger_page(admin), "btnTxt", **LEDGER_VALUES)
+    assert "Cash to bank" in export.text and "Opening Balance" in export.text and "<html" not in export.text[:200].lower()
+
+
+def test_ledger_refuses_a_reversed_account_range(admin):
+    values = dict(LEDGER_VALUES, **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001"})
+    page = click(admin, ledger_page(admin), "btnPdf", **values)
+    assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text

@@ -56,8 +56,8 @@ namespace alroRex.GL
         IBLVoucher vchr_BL = new Voucher_BL();
         IBLBankReconciliation BnkRecon_BL = new BankReconciliation_BL();
         IBLSecChartOfAccount Sec_BL = new SecChartOfAccount_BL();
-        IBLCostOfCenters _cst_cntr_bl = new CostCenters();
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLCostOfCenters _cst_cntr_bl = new GLSetup.CostCenters();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         IBLCalendar cl_bl = new GLSetup.Calendar();
         IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
         RptIBLCostOfCenters filter = new RptCostCenters();
@@ -182,7 +182,7 @@ namespace alroRex.GL
                 ISecCOACheckListFrom.modalEnabled(false);
                 ISecCOACheckListTo.modalEnabled(false);
 
-                IBLChartOfAccount coa_bl = new ChartOfAccount();
+                IBLChartOfAccount coa_bl = new GLSetup.ChartOfAccount();
                 // The level widths go into Session because item-bound handlers on later postbacks
                 // need them to build masked codes.
                 levelWidth = coa_bl.GetCOALevelsWidth();
@@ -268,7 +268,7 @@ namespace alroRex.GL
                 GVchrTypeGridPopulationCustomPaging("VT_CODE", "VT_TITLE", GVchrType, vchr_type_BL);
                 GVchrType.DataBind();
 
-                IBLCostOfCenters cc_bl = new CostCenters();
+                IBLCostOfCenters cc_bl = new GLSetup.CostCenters();
 
                 levelWidth_CC = cc_bl.GetCOCLevelsWidthCC();
                 Session["LevelWidth_CC"] = levelWidth_CC;
@@ -289,7 +289,7 @@ namespace alroRex.GL
                 RadGridDscrtCstCntr.DataSource = dscc;
                 RadGridDscrtCstCntr.DataBind();
 
-                IBLChartOfAccount chrt_blchart = new ChartOfAccount();
+                IBLChartOfAccount chrt_blchart = new GLSetup.ChartOfAccount();
                 // The secondary-chart mask uses the primary chart's level widths under its own
                 // session key.
                 levelWidth = chrt_blchart.GetCOALevelsWidth();
@@ -340,7 +340,7 @@ namespace alroRex.GL
 
         protected void GCOA_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            IBLChartOfAccount chrt_blls = new ChartOfAccount();
+            IBLChartOfAccount chrt_blls = new GLSetup.ChartOfAccount();
             GridPopulationCustomPaging("CA_ACC_CODE_MASK", "CA_TITLE", GCOA_Discrete, chrt_blls);
         }
 
@@ -387,7 +387,7 @@ namespace alroRex.GL
             String acc_code = AccCodeForBindPreviousData;
             if (!String.IsNullOrEmpty(acc_code))
             {
-                IBLChartOfAccount coa_bl = new ChartOfAccount();
+                IBLChartOfAccount coa_bl = new GLSetup.ChartOfAccount();
                 DataSet ds = (DataSet)coa_bl.GetByCode(acc_code).GetMaster();
             }
         }
@@ -662,7 +662,7 @@ namespace alroRex.GL
 
         protected void DscrtCstCntr_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            IBLCostOfCenters cc_blls = new CostCenters();
+            IBLCostOfCenters cc_blls = new GLSetup.CostCenters();
             DscrtCstCntrGridPopulationCustomPaging("CC_COSTCNTR_CODE", "CC_DESC", RadGridDscrtCstCntr, cc_blls, "");
 
         }

@@ -49,6 +49,14 @@ namespace GLSetup
         }
 
         /// <summary>
+        /// The cost centres of a status and type ("02": any).
+        /// </summary>
+        public IEnvelope GetdataByStatus(string status, string type)
+        {
+            return CostCentres(type, status);
+        }
+
+        /// <summary>
         /// The cost centres of a type ("02": any).
         /// </summary>
         public IEnvelope GetdataByType(string type)

@@ -139,6 +139,109 @@ namespace GLDataLayer.GL
             }
         }
 
+        /// <summary>
+        /// One page of the cost centres of a company of a status ("02", "00" or empty: any) whose
+        /// code and description contain the filters; total is the number of all of them.
+        /// </summary>
+        public static DataSet GetCostCentrePage(string companyCode, int pageIndex, int pageSize, string filterCode, string filterDescription, string status, out int total)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode, filterCode ?? "", filterDescription ?? "" };
+                string fromWhere = "FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT('%', @1, '%') AND IFNULL(CC_DESC, '') LIKE CONCAT('%', @2, '%')";
+                if (Chosen(status))
+                {
+                    fromWhere += " AND CC_ACTIVE_TAG = @3";
+                    values.Add(status);
+                }
+                return MasterTableDL.Page("CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_TYPE, CC_LVL, CC_ACTIVE_TAG", fromWhere, "CC_COSTCNTR_CODE", pageIndex, pageSize, out total, values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The ledger rows (CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, VD_DT, VD_VCHR_TYPE,
+        /// VD_VCHR_NO, VD_DESC, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT, BALANCE) of the accounts
+        /// of a company: when an opening condition is given, first each account's balance
+        /// brought forward from its lines meeting it, then its lines meeting the condition in
+        /// date order, with the running balance. With secondary the accounts are the secondary
+        /// accounts related to the accounts of the lines (GL_COARELATIONS).
+        /// </summary>
+        public static DataSet GetLedger(string companyCode, bool secondary, string movement, string opening, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                string key = secondary ? "S.SD_SECACC_CODE" : "A.CA_ACC_CODE";
+                string columns = secondary ? "S.SD_SECACC_CODE AS CA_ACC_CODE, S.SD_SECACC_CODE AS CA_ACC_CODE_MASK, S.SD_TITLE AS CA_TITLE"
+                    : "A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE";
+                string from = secondary
+                    ? "FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                      "JOIN GL_COARELATIONS R ON R.CO_CODE = A.CA_CO_CODE AND R.COA_CODE = A.CA_ACC_CODE " +
+                      "JOIN GL_SECDETAIL S ON S.SD_CO_CODE = R.CO_CODE AND S.SD_SECCOA_CODE = R.SEC_CODE AND S.SD_SECACC_CODE = R.SECDTL_CODE WHERE D.VD_CO_CODE = @" + n
+                    : "FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" + n;
+                object[] all = VoucherEnquiryDL.With(values, companyCode);
+                DataTable lines = MasterTableDL.Select("SELECT " + columns + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT, CAST(0 AS DECIMAL(18,4)) AS BALANCE " + from +
+                    VoucherEnquiryDL.And(movement) + " ORDER BY " + key + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", all).Tables[0];
+                DataTable ledger = lines.Clone();
+                ledger.TableName = "VIEW_RPT_LEDGER";
+                ledger.Columns["VD_DESC"].MaxLength = -1;
+                Dictionary<string, decimal> balances = new Dictionary<string, decimal>();
+                if (opening != null)
+                {
+                    foreach (DataRow row in MasterTableDL.Select("SELECT " + columns + ", SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " + from +
+                        VoucherEnquiryDL.And(opening) + " GROUP BY " + (secondary ? "S.SD_SECACC_CODE, S.SD_TITLE" : "A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE"), all).Tables[0].Rows)
+                    {
+                        balances[row["CA_ACC_CODE"].ToString()] = Convert.ToDecimal(row["OPENING"]);
+                    }
+                }
+                List<string> accounts = new List<string>(balances.Keys);
+                foreach (DataRow row in lines.Rows)
+                {
+                    if (!accounts.Contains(row["CA_ACC_CODE"].ToString())) accounts.Add(row["CA_ACC_CODE"].ToString());
+                }
+                accounts.Sort(StringComparer.Ordinal);
+                foreach (string account in accounts)
+                {
+                    decimal balance = 0;
+                    if (balances.ContainsKey(account))
+                    {
+                        balance = balances[account];
+                        DataRow first = ledger.NewRow();
+                        first["CA_ACC_CODE"] = account;
+                        DataRow[] same = lines.Select("CA_ACC_CODE = '" + account.Replace("'", "''") + "'");
+                        if (same.Length > 0)
+                        {
+                            first["CA_ACC_CODE_MASK"] = same[0]["CA_ACC_CODE_MASK"];
+                            first["CA_TITLE"] = same[0]["CA_TITLE"];
+                        }
+                        first["VD_DESC"] = "Opening Balance";
+                        first["VD_DR_AMT"] = balance > 0 ? balance : 0;
+                        first["VD_CR_AMT"] = balance < 0 ? -balance : 0;
+                        first["BALANCE"] = balance;
+                        ledger.Rows.Add(first);
+                    }
+                    foreach (DataRow row in lines.Select("CA_ACC_CODE = '" + account.Replace("'", "''") + "'"))
+                    {
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        row["BALANCE"] = balance;
+                        ledger.ImportRow(row);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(ledger);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         private static bool Chosen(string value)
         {
             return !string.IsNullOrEmpty(value) && value != "02" && value != "00";

@@ -13,5 +13,6 @@ namespace iSherp_Core.GL
         IEnvelope GetdataBySorting(string status);
         IEnvelope GetdataByStatus(string status);
         IEnvelope GetdataByType(string type);
+        IEnvelope GetdataByStatus(string status, string type);
     }
 }
