@@ -8,16 +8,16 @@ import subprocess
 
 from helpers import Browser, sign_in
 
-ACCOUNTS = [  # code, mask, title, type (1 group, 2 detail), level, nature (1 asset, 2 expense, 3 income)
-    ("11", "11", "Current Assets", "1", 1, "1"),
-    ("1101", "11-01", "Cash and Bank", "1", 2, "1"),
-    ("1101001", "11-01-001", "Cash and Bank Accounts", "1", 3, "1"),
-    ("11010010001", "11-01-001-0001", "Cash in Hand", "2", 4, "1"),
-    ("11010010002", "11-01-001-0002", "Bank Current Account", "2", 4, "1"),
-    ("41", "41", "Revenue", "1", 1, "3"),
-    ("41010010001", "41-01-001-0001", "Sales Revenue", "2", 4, "3"),
-    ("51", "51", "Expenses", "1", 1, "2"),
-    ("51010010001", "51-01-001-0001", "Office Expense", "2", 4, "2"),
+ACCOUNTS = [  # code, mask, title, type (1 group, 2 detail), level, nature (1 asset, 2 expense, 3 income), account type (3 cash/bank)
+    ("11", "11", "Current Assets", "1", 1, "1", "0"),
+    ("1101", "11-01", "Cash and Bank", "1", 2, "1", "0"),
+    ("1101001", "11-01-001", "Cash and Bank Accounts", "1", 3, "1", "0"),
+    ("11010010001", "11-01-001-0001", "Cash in Hand", "2", 4, "1", "3"),
+    ("11010010002", "11-01-001-0002", "Bank Current Account", "2", 4, "1", "3"),
+    ("41", "41", "Revenue", "1", 1, "3", "0"),
+    ("41010010001", "41-01-001-0001", "Sales Revenue", "2", 4, "3", "0"),
+    ("51", "51", "Expenses", "1", 1, "2", "0"),
+    ("51010010001", "51-01-001-0001", "Office Expense", "2", 4, "2", "0"),
 ]
 CASH, BANK, SALES, EXPENSE = "11010010001", "11010010002", "41010010001", "51010010001"
 
@@ -39,10 +39,10 @@ def sql(query):
 
 def put_vouchers():
     """The accounts, cost centres and voucher type, then the four RJ vouchers (stored anew)."""
-    for code, mask, title, typ, lvl, nature in ACCOUNTS:
+    for code, mask, title, typ, lvl, nature, acctype in ACCOUNTS:
         sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, "
-            "CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_AC_LVL1, CA_AC_LVL2, CA_AC_LVL3, CA_CREATE_DT) VALUES ('0001', '0001', '%s', '%s', '%s', '%s', %d, '%s', '1', '1', "
-            "'%s', '%s', '%s', '2026-07-01')" % (code, mask, title, typ, lvl, nature, code[:2], code[:4], code[:7]))
+            "CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_AC_LVL1, CA_AC_LVL2, CA_AC_LVL3, CA_CREATE_DT) VALUES ('0001', '0001', '%s', '%s', '%s', '%s', %d, '%s', '%s', '1', "
+            "'%s', '%s', '%s', '2026-07-01')" % (code, mask, title, typ, lvl, nature, acctype, code[:2], code[:4], code[:7]))
     sql("REPLACE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) VALUES "
         "('0001', '0001', '01', '01', 'Head Office', 1, 'G', '1'), ('0001', '0001', '01001', '01-001', 'Sales Department', 2, 'D', '1'), "
         "('0001', '0001', '01002', '01-002', 'Admin Department', 2, 'D', '1')")

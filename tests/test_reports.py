@@ -108,3 +108,25 @@ def test_ledger_refuses_a_reversed_account_range(admin):
     values = dict(LEDGER_VALUES, **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001"})
     page = click(admin, ledger_page(admin), "btnPdf", **values)
     assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text
+
+
+# 61. Cash/bank position
+
+def cash_position(admin, **values):
+    page = admin.get("GL/RptCashPosition.aspx?MnuCode=010604")
+    values = dict({"FromCOACode$TextBox1": "11-01-001-0001", "ToCOde$TextBox1": "11-01-001-0002",
+                   "FromDate$dateInput": "2026-08-01", "ToDate$dateInput": "2026-08-31"}, **values)
+    return click(admin, page, "PrintButton", **values)
+
+
+def test_cash_position_prints_each_account_and_cost_centre_from_opening_to_closing(admin):
+    text = report(admin, cash_position(admin))
+    assert "RptCashPosition" in text and "CashPosition" in text
+    rows = re.findall(r"(\d{11})\s+[A-Za-z ]+?\s+(\d{5})\s+[A-Za-z ]+?\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)", text)
+    assert [(a, c) + tuple(float(v) for v in r) for a, c, *r in rows] == [
+        (CASH, "01001", 1000, 0, 500, 500), (CASH, "01002", -300, 0, 0, -300), (BANK, "01001", 0, 500, 200, 300)]
+
+
+def test_cash_position_asks_for_the_accounts(admin):
+    page = cash_position(admin, **{"ToCOde$TextBox1": ""})
+    assert "Please select Acount Code!" in page.text and "showAlert(" not in page.text

@@ -77,10 +77,10 @@ namespace alroRex.GL
         IDBVoucherEntry _VoucherEntry = new VoucherEntry();
         IBLCashBank CB = new CashBank_BL();
         IBLCalendar _calendar = new GLSetup.Calendar();
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         IBLWithHoldingTax _TCBL = new WithHoldingTax();
        
-        IBLCostOfCenters CC = new CostCenters();
+        IBLCostOfCenters CC = new GLSetup.CostCenters();
         IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
        
      

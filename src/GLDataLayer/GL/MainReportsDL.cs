@@ -242,6 +242,92 @@ namespace GLDataLayer.GL
             }
         }
 
+        /// <summary>
+        /// The cash/bank accounts (CA_ACCOUNT_TYPE 3) of a company (CA_ACC_CODE, CA_TITLE), in
+        /// code order or, with last, in reverse code order.
+        /// </summary>
+        public static DataSet GetBankAccounts(string companyCode, bool last)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT CA_ACC_CODE, CA_TITLE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACCOUNT_TYPE = @1 ORDER BY CA_ACC_CODE" +
+                    (last ? " DESC" : ""), companyCode, "3");
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cash position rows (VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, CC_DESC, OPENING,
+        /// RECEIPTS, PAYMENTS, CLOSING) of each account and cost centre of a company with lines
+        /// meeting either condition; each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetCashPosition(string companyCode, string movement, object[] values, string opening, object[] openingValues)
+        {
+            try
+            {
+                string select = "SELECT D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, IFNULL(D.VD_COSTCNTR_CODE, '') AS VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DR, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CR FROM GL_VCHRDETAIL D " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE WHERE D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_ACC_CODE, IFNULL(D.VD_COSTCNTR_CODE, '')";
+                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(movement) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(opening) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable position = new DataTable("CashPosition");
+                position.Columns.Add("VD_ACC_CODE", typeof(string));
+                position.Columns.Add("CA_TITLE", typeof(string));
+                position.Columns.Add("VD_COSTCNTR_CODE", typeof(string));
+                position.Columns.Add("CC_DESC", typeof(string));
+                position.Columns.Add("OPENING", typeof(decimal));
+                position.Columns.Add("RECEIPTS", typeof(decimal));
+                position.Columns.Add("PAYMENTS", typeof(decimal));
+                position.Columns.Add("CLOSING", typeof(decimal));
+                position.PrimaryKey = new DataColumn[] { position.Columns["VD_ACC_CODE"], position.Columns["VD_COSTCNTR_CODE"] };
+                foreach (DataRow row in before.Rows)
+                {
+                    Row(position, row)["OPENING"] = Convert.ToDecimal(row["DR"]) - Convert.ToDecimal(row["CR"]);
+                }
+                foreach (DataRow row in moved.Rows)
+                {
+                    DataRow target = Row(position, row);
+                    target["RECEIPTS"] = Convert.ToDecimal(row["DR"]);
+                    target["PAYMENTS"] = Convert.ToDecimal(row["CR"]);
+                }
+                foreach (DataRow row in position.Rows)
+                {
+                    row["CLOSING"] = (decimal)row["OPENING"] + (decimal)row["RECEIPTS"] - (decimal)row["PAYMENTS"];
+                }
+                DataView sorted = new DataView(position, "", "VD_ACC_CODE, VD_COSTCNTR_CODE", DataViewRowState.CurrentRows);
+                DataSet ds = new DataSet();
+                ds.Tables.Add(sorted.ToTable("CashPosition"));
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private static DataRow Row(DataTable position, DataRow source)
+        {
+            DataRow row = position.Rows.Find(new object[] { source["VD_ACC_CODE"], source["VD_COSTCNTR_CODE"] });
+            if (row == null)
+            {
+                row = position.NewRow();
+                row["VD_ACC_CODE"] = source["VD_ACC_CODE"];
+                row["CA_TITLE"] = source["CA_TITLE"];
+                row["VD_COSTCNTR_CODE"] = source["VD_COSTCNTR_CODE"];
+                row["CC_DESC"] = source["CC_DESC"];
+                row["OPENING"] = 0m;
+                row["RECEIPTS"] = 0m;
+                row["PAYMENTS"] = 0m;
+                position.Rows.Add(row);
+            }
+            return row;
+        }
+
         private static bool Chosen(string value)
         {
             return !string.IsNullOrEmpty(value) && value != "02" && value != "00";
