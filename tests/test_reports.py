@@ -4,7 +4,7 @@ import re
 
 import pytest
 
-from ledger import BANK, CASH, EXPENSE, SALES, click, put_vouchers, report, signed_in
+from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
 
 
 @pytest.fixture(scope="module")
@@ -130,3 +130,45 @@ def test_cash_position_prints_each_account_and_cost_centre_from_opening_to_closi
 def test_cash_position_asks_for_the_accounts(admin):
     page = cash_position(admin, **{"ToCOde$TextBox1": ""})
     assert "Please select Acount Code!" in page.text and "showAlert(" not in page.text
+
+
+# 77. Unused voucher numbers
+
+def unused_vouchers(admin, **values):
+    """The list of unused vouchers with the RJ type chosen (its row clicked)."""
+    page = admin.get("GL/ListOfUnusedVouchers.aspx?MnuCode=010628")
+    types = [r[0] for r in grid_rows(page, "VchrTypeGrid")]
+    grid = page.name_of("VchrTypeGrid")
+    index = types.index("RJ")
+    page = admin.post(page, {grid: str(index), "__EVENTARGUMENT": "RowClick:%d" % index}, target=grid)
+    return page
+
+
+def test_unused_vouchers_lists_the_numbers_of_a_range_not_used_in_the_period(admin):
+    page = unused_vouchers(admin)
+    fields = dict((name, value) for name, _, value, _ in page.fields)
+    assert (fields[page.name_of("txtFrom")], fields[page.name_of("txtTo")]) == ("1", "2")
+    text = report(admin, click(admin, page, "btnPdf", txtTo="5"))
+    assert "ListOfUnusedVchrs" in text and "RptListofunusedVouchers" in text
+    assert re.findall(r"VM_NUM\s+((?:\d+\s+)+)row\(s\)", text)[0].split() == ["3", "4", "5", "3"]
+
+
+def test_unused_vouchers_asks_for_the_range(admin):
+    page = click(admin, unused_vouchers(admin), "btnPdf", txtFrom="")
+    assert "Invalid Voucher range has been specified" in page.text and "showAlert(" not in page.text
+
+
+# 79. Period-end status
+
+def test_period_end_status_prints_each_period_of_the_year_and_its_status(admin):
+    page = admin.get("GL/PeriodEndStatus.aspx?MnuCode=010630")
+    text = report(admin, click(admin, page, "Previewbtn"))
+    assert "PeriodEndRpt" in text and "PeriodStatus" in text and "2026-27" in text
+    assert re.search(r"2026\s+1\s+JULY\s+\S+\s+\S+\s+0\s+Open", text) and len(re.findall(r"\s(Open|Temporarily Closed|Permanently Closed)\s", text)) == 12
+
+
+def test_period_end_status_asks_for_the_year(admin):
+    page = admin.get("GL/PeriodEndStatus.aspx?MnuCode=010630")
+    page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
+    page = click(admin, page, "Previewbtn")
+    assert "Enter Year!" in page.text and "showAlert(" not in page.text

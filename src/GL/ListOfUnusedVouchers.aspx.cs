@@ -37,7 +37,6 @@ namespace alroRex.GL
 			UXUtilities.ShowMenus(Master, 0, 5, 4);
 			UXUtilities.ShowGroups(Master, 0);
 			Utilities.SetMessage(lblMessage, "", MessageType.Info);
-			ValidationSettings.UnobtrusiveValidationMode = UnobtrusiveValidationMode.None;
 			if (!IsPostBack)
 			{
 				IBLVoucher VE =new Voucher_BL(); 

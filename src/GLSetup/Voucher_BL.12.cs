@@ -121,6 +121,42 @@ namespace GLSetup
             return _response;
         }
 
+        /// <summary>
+        /// The numbers of the vouchers of the current year meeting the condition (over VM_VCHR_TYPE
+        /// and VM_PER), saved ones with VM_DELETED 0 and deleted ones (GL_DELVCHRMST) with 1.
+        /// </summary>
+        public IEnvelope rptListOfUnusedVchrs(string condition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(VoucherEnquiryDL.GetVoucherNumbers(condition, values, Utilities.CompanyCode, Utilities.Curr_Year));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The saved vouchers of a type in a period of the current year, in number order.
+        /// </summary>
+        public IEnvelope GetVchrs(string voucherType, int period)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(VoucherEnquiryDL.GetVoucherNumbers("(VM_VCHR_TYPE = @0) and (VM_PER = @1) and (VM_DELETED = @2)", new object[] { voucherType, period, "0" },
+                    Utilities.CompanyCode, Utilities.Curr_Year));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

@@ -328,6 +328,23 @@ namespace GLDataLayer.GL
             return row;
         }
 
+        /// <summary>
+        /// The periods of a year of a company (CL_YEAR, CL_PER, CL_TITLE, CL_ST_DT, CL_END_DT,
+        /// CL_CLOSED) with their status: Open, Temporarily Closed or Permanently Closed.
+        /// </summary>
+        public static DataSet GetPeriodStatus(string companyCode, string year)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT CL_YEAR, CL_PER, CL_TITLE, CL_ST_DT, CL_END_DT, CL_CLOSED, CASE IFNULL(CL_CLOSED, '0') WHEN '1' THEN @2 WHEN '2' THEN @3 ELSE @4 END AS STATUS " +
+                    "FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 ORDER BY CL_PER", companyCode, year, "Temporarily Closed", "Permanently Closed", "Open");
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         private static bool Chosen(string value)
         {
             return !string.IsNullOrEmpty(value) && value != "02" && value != "00";

@@ -151,6 +151,27 @@ namespace GLDataLayer.GL
             }
         }
 
+        /// <summary>
+        /// The voucher numbers of a year of a company meeting the condition (over VM_VCHR_TYPE,
+        /// VM_PER, VM_NO and VM_DELETED): the saved vouchers with VM_DELETED as stored (0 when
+        /// empty) and the deleted ones (GL_DELVCHRMST) with 1, in number order.
+        /// </summary>
+        public static DataSet GetVoucherNumbers(string condition, object[] values, string companyCode, string year)
+        {
+            try
+            {
+                int n = values.Length;
+                return MasterTableDL.Select("SELECT VM_VCHR_TYPE, VM_PER, VM_NO, VM_DELETED FROM (" +
+                    "SELECT VM_CO_CODE, VM_YEAR, VM_VCHR_TYPE, VM_PER, VM_NO, IFNULL(NULLIF(VM_DELETED, ''), '0') AS VM_DELETED FROM GL_VCHRMASTER UNION ALL " +
+                    "SELECT DVM_CO_CODE, DVM_YEAR, DVM_VCHR_TYPE, DVM_PER, DVM_NO, '1' FROM GL_DELVCHRMST) V " +
+                    "WHERE VM_CO_CODE = @" + n + " AND VM_YEAR = @" + (n + 1) + And(condition) + " ORDER BY LENGTH(VM_NO), VM_NO", With(values, companyCode, year));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         #endregion
 
         #region Pages

@@ -3,7 +3,8 @@ using System;
 namespace iSherp_Core.GL
 {
     /// <summary>
-    /// Enquiries over the voucher lines: account summary, balance summary and transactions.
+    /// Enquiries over the voucher lines (account summary, balance summary and transactions) and
+    /// the voucher numbers of the list of unused vouchers.
     /// </summary>
     public partial interface IBLVoucher
     {
@@ -13,5 +14,7 @@ namespace iSherp_Core.GL
         IEnvelope CodeDecrement(string condition, object[] values);
         IEnvelope GetBalanceSummary(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
         IEnvelope GetVoucherDetail(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
+        IEnvelope rptListOfUnusedVchrs(string condition, object[] values);
+        IEnvelope GetVchrs(string voucherType, int period);
     }
 }
