@@ -7,7 +7,7 @@ namespace iSherp_Core.GL
     /// <summary>
     /// Business layer of the cost centres (GL_COSTCNTR).
     /// </summary>
-    public interface IBLCostOfCenters
+    public partial interface IBLCostOfCenters
     {
         IEnvelope GetAll();
         IEnvelope GetAll(IEnvelope envelope);
@@ -29,5 +29,8 @@ namespace iSherp_Core.GL
         int Insert(IEnvelope envelope);
         int Edit(IEnvelope envelope);
         int DeleteByCode(string code);
+
+        IEnvelope GridPopulationResultPaging(int pageIndex, int pageSize, string filterCode, string filterDescription, string status);
+    
     }
 }

@@ -1,0 +1,355 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace GLDataLayer.GL
+{
+    /// <summary>
+    /// Statements of the GL reports. The conditions the pages build go through
+    /// VoucherEnquiryDL.And over their values @0..@n; the statement's own values follow them.
+    /// Each method rethrows what it catches.
+    /// </summary>
+    public static class MainReportsDL
+    {
+        #region Chart of accounts
+
+        /// <summary>
+        /// The accounts of a company meeting the condition, with the cost centre each names
+        /// (CC_COSTCNTR_CODE, CC_DESC), in code order.
+        /// </summary>
+        public static DataSet GetChartOfAccounts(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                return MasterTableDL.Select("SELECT A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_TYPE, A.CA_LVL, A.CA_NATURE, A.CA_ACTIVE_TAG, A.CA_CREATE_DT, " +
+                    "C.CC_COSTCNTR_CODE, C.CC_DESC FROM GL_CHARTOFACC A LEFT JOIN GL_COSTCNTR C ON C.CC_CO_CODE = A.CA_CO_CODE AND C.CC_COSTCNTR_CODE = A.CA_COSTCNTR " +
+                    "WHERE A.CA_CO_CODE = @" + n + VoucherEnquiryDL.And(condition) + " ORDER BY A.CA_ACC_CODE", VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The accounts of a company of a type and status, and whose column (when given) holds one
+        /// of the codes; "02", "00" or empty leaves a choice open.
+        /// </summary>
+        public static DataSet GetAccountList(string companyCode, string type, string status, string column, string[] codes)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode };
+                string sql = "SELECT CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0";
+                if (Chosen(type))
+                {
+                    sql += " AND CA_TYPE = @" + values.Count;
+                    values.Add(type);
+                }
+                if (Chosen(status))
+                {
+                    sql += " AND CA_ACTIVE_TAG = @" + values.Count;
+                    values.Add(status);
+                }
+                if (column != null && codes != null && codes.Length > 0 && Chosen(codes[0]))
+                {
+                    List<string> marks = new List<string>();
+                    foreach (string code in codes)
+                    {
+                        marks.Add("@" + values.Count);
+                        values.Add(code);
+                    }
+                    sql += " AND " + column + " IN (" + string.Join(", ", marks) + ")";
+                }
+                return MasterTableDL.Select(sql + " ORDER BY CA_ACC_CODE", values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cost centres of a company of a type and status ("02", "00" or empty: any).
+        /// </summary>
+        public static DataSet GetCostCentreList(string companyCode, string type, string status)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode };
+                string sql = "SELECT CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_TYPE, CC_LVL, CC_ACTIVE_TAG FROM GL_COSTCNTR WHERE CC_CO_CODE = @0";
+                if (Chosen(type))
+                {
+                    sql += " AND CC_TYPE = @" + values.Count;
+                    values.Add(type);
+                }
+                if (Chosen(status))
+                {
+                    sql += " AND CC_ACTIVE_TAG = @" + values.Count;
+                    values.Add(status);
+                }
+                return MasterTableDL.Select(sql + " ORDER BY CC_COSTCNTR_CODE", values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The trial balance rows (CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_LVL, CA_TYPE,
+        /// CA_NATURE, OPENING, DEBIT, CREDIT, CLOSING) of the accounts of a company with lines
+        /// meeting either condition; a group account adds up the lines of the accounts its code
+        /// begins. With secondary the rows are those of the secondary accounts related to the
+        /// accounts (GL_COARELATIONS). closingIsOpening: the opening condition already takes in
+        /// the period.
+        /// </summary>
+        public static DataSet GetTrialBalance(string companyCode, bool secondary, string movement, string opening, bool closingIsOpening, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                string m = string.IsNullOrWhiteSpace(movement) ? "1 = 1" : VoucherEnquiryDL.ToSql(movement);
+                string o = string.IsNullOrWhiteSpace(opening) ? "1 = 0" : VoucherEnquiryDL.ToSql(opening);
+                string from = secondary
+                    ? "FROM GL_SECDETAIL S JOIN GL_COARELATIONS R ON R.CO_CODE = S.SD_CO_CODE AND R.SEC_CODE = S.SD_SECCOA_CODE AND R.SECDTL_CODE = S.SD_SECACC_CODE " +
+                      "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = R.CO_CODE AND A.CA_ACC_CODE = R.COA_CODE " +
+                      "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE = A.CA_ACC_CODE WHERE S.SD_CO_CODE = @" + n
+                    : "FROM GL_CHARTOFACC A JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @" + n;
+                string key = secondary ? "S.SD_SECACC_CODE AS CA_ACC_CODE, S.SD_SECACC_CODE AS CA_ACC_CODE_MASK, MAX(S.SD_TITLE) AS CA_TITLE, MAX(S.SD_LVL) AS CA_LVL, MAX(S.SD_TYPE) AS CA_TYPE, '' AS CA_NATURE"
+                    : "A.CA_ACC_CODE, MAX(A.CA_ACC_CODE_MASK) AS CA_ACC_CODE_MASK, MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, MAX(A.CA_TYPE) AS CA_TYPE, MAX(A.CA_NATURE) AS CA_NATURE";
+                string group = secondary ? "S.SD_SECACC_CODE" : "A.CA_ACC_CODE";
+                DataSet ds = MasterTableDL.Select("SELECT " + key + ", " +
+                    "SUM(CASE WHEN " + o + " THEN IFNULL(D.VD_DR_AMT, 0) - IFNULL(D.VD_CR_AMT, 0) ELSE 0 END) AS OPENING, " +
+                    "SUM(CASE WHEN " + m + " THEN IFNULL(D.VD_DR_AMT, 0) ELSE 0 END) AS DEBIT, " +
+                    "SUM(CASE WHEN " + m + " THEN IFNULL(D.VD_CR_AMT, 0) ELSE 0 END) AS CREDIT, CAST(0 AS DECIMAL(18,4)) AS CLOSING " +
+                    from + " AND ((" + m + ") OR (" + o + ")) GROUP BY " + group + " ORDER BY " + group,
+                    VoucherEnquiryDL.With(values, companyCode));
+                foreach (DataRow row in ds.Tables[0].Rows)
+                {
+                    decimal openingBalance = Convert.ToDecimal(row["OPENING"]);
+                    row["CLOSING"] = closingIsOpening ? openingBalance : openingBalance + Convert.ToDecimal(row["DEBIT"]) - Convert.ToDecimal(row["CREDIT"]);
+                }
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// One page of the cost centres of a company of a status ("02", "00" or empty: any) whose
+        /// code and description contain the filters; total is the number of all of them.
+        /// </summary>
+        public static DataSet GetCostCentrePage(string companyCode, int pageIndex, int pageSize, string filterCode, string filterDescription, string status, out int total)
+        {
+            try
+            {
+                List<object> values = new List<object> { companyCode, filterCode ?? "", filterDescription ?? "" };
+                string fromWhere = "FROM GL_COSTCNTR WHERE CC_CO_CODE = @0 AND CC_COSTCNTR_CODE LIKE CONCAT('%', @1, '%') AND IFNULL(CC_DESC, '') LIKE CONCAT('%', @2, '%')";
+                if (Chosen(status))
+                {
+                    fromWhere += " AND CC_ACTIVE_TAG = @3";
+                    values.Add(status);
+                }
+                return MasterTableDL.Page("CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_TYPE, CC_LVL, CC_ACTIVE_TAG", fromWhere, "CC_COSTCNTR_CODE", pageIndex, pageSize, out total, values.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The ledger rows (CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, VD_DT, VD_VCHR_TYPE,
+        /// VD_VCHR_NO, VD_DESC, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT, BALANCE) of the accounts
+        /// of a company: when an opening condition is given, first each account's balance
+        /// brought forward from its lines meeting it, then its lines meeting the condition in
+        /// date order, with the running balance. With secondary the accounts are the secondary
+        /// accounts related to the accounts of the lines (GL_COARELATIONS).
+        /// </summary>
+        public static DataSet GetLedger(string companyCode, bool secondary, string movement, string opening, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                string key = secondary ? "S.SD_SECACC_CODE" : "A.CA_ACC_CODE";
+                string columns = secondary ? "S.SD_SECACC_CODE AS CA_ACC_CODE, S.SD_SECACC_CODE AS CA_ACC_CODE_MASK, S.SD_TITLE AS CA_TITLE"
+                    : "A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE";
+                string from = secondary
+                    ? "FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                      "JOIN GL_COARELATIONS R ON R.CO_CODE = A.CA_CO_CODE AND R.COA_CODE = A.CA_ACC_CODE " +
+                      "JOIN GL_SECDETAIL S ON S.SD_CO_CODE = R.CO_CODE AND S.SD_SECCOA_CODE = R.SEC_CODE AND S.SD_SECACC_CODE = R.SECDTL_CODE WHERE D.VD_CO_CODE = @" + n
+                    : "FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" + n;
+                object[] all = VoucherEnquiryDL.With(values, companyCode);
+                DataTable lines = MasterTableDL.Select("SELECT " + columns + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT, CAST(0 AS DECIMAL(18,4)) AS BALANCE " + from +
+                    VoucherEnquiryDL.And(movement) + " ORDER BY " + key + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", all).Tables[0];
+                DataTable ledger = lines.Clone();
+                ledger.TableName = "VIEW_RPT_LEDGER";
+                ledger.Columns["VD_DESC"].MaxLength = -1;
+                Dictionary<string, decimal> balances = new Dictionary<string, decimal>();
+                if (opening != null)
+                {
+                    foreach (DataRow row in MasterTableDL.Select("SELECT " + columns + ", SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " + from +
+                        VoucherEnquiryDL.And(opening) + " GROUP BY " + (secondary ? "S.SD_SECACC_CODE, S.SD_TITLE" : "A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE"), all).Tables[0].Rows)
+                    {
+                        balances[row["CA_ACC_CODE"].ToString()] = Convert.ToDecimal(row["OPENING"]);
+                    }
+                }
+                List<string> accounts = new List<string>(balances.Keys);
+                foreach (DataRow row in lines.Rows)
+                {
+                    if (!accounts.Contains(row["CA_ACC_CODE"].ToString())) accounts.Add(row["CA_ACC_CODE"].ToString());
+                }
+                accounts.Sort(StringComparer.Ordinal);
+                foreach (string account in accounts)
+                {
+                    decimal balance = 0;
+                    if (balances.ContainsKey(account))
+                    {
+                        balance = balances[account];
+                        DataRow first = ledger.NewRow();
+                        first["CA_ACC_CODE"] = account;
+                        DataRow[] same = lines.Select("CA_ACC_CODE = '" + account.Replace("'", "''") + "'");
+                        if (same.Length > 0)
+                        {
+                            first["CA_ACC_CODE_MASK"] = same[0]["CA_ACC_CODE_MASK"];
+                            first["CA_TITLE"] = same[0]["CA_TITLE"];
+                        }
+                        first["VD_DESC"] = "Opening Balance";
+                        first["VD_DR_AMT"] = balance > 0 ? balance : 0;
+                        first["VD_CR_AMT"] = balance < 0 ? -balance : 0;
+                        first["BALANCE"] = balance;
+                        ledger.Rows.Add(first);
+                    }
+                    foreach (DataRow row in lines.Select("CA_ACC_CODE = '" + account.Replace("'", "''") + "'"))
+                    {
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        row["BALANCE"] = balance;
+                        ledger.ImportRow(row);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(ledger);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cash/bank accounts (CA_ACCOUNT_TYPE 3) of a company (CA_ACC_CODE, CA_TITLE), in
+        /// code order or, with last, in reverse code order.
+        /// </summary>
+        public static DataSet GetBankAccounts(string companyCode, bool last)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT CA_ACC_CODE, CA_TITLE FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACCOUNT_TYPE = @1 ORDER BY CA_ACC_CODE" +
+                    (last ? " DESC" : ""), companyCode, "3");
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cash position rows (VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, CC_DESC, OPENING,
+        /// RECEIPTS, PAYMENTS, CLOSING) of each account and cost centre of a company with lines
+        /// meeting either condition; each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetCashPosition(string companyCode, string movement, object[] values, string opening, object[] openingValues)
+        {
+            try
+            {
+                string select = "SELECT D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, IFNULL(D.VD_COSTCNTR_CODE, '') AS VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DR, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CR FROM GL_VCHRDETAIL D " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE WHERE D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_ACC_CODE, IFNULL(D.VD_COSTCNTR_CODE, '')";
+                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(movement) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(opening) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable position = new DataTable("CashPosition");
+                position.Columns.Add("VD_ACC_CODE", typeof(string));
+                position.Columns.Add("CA_TITLE", typeof(string));
+                position.Columns.Add("VD_COSTCNTR_CODE", typeof(string));
+                position.Columns.Add("CC_DESC", typeof(string));
+                position.Columns.Add("OPENING", typeof(decimal));
+                position.Columns.Add("RECEIPTS", typeof(decimal));
+                position.Columns.Add("PAYMENTS", typeof(decimal));
+                position.Columns.Add("CLOSING", typeof(decimal));
+                position.PrimaryKey = new DataColumn[] { position.Columns["VD_ACC_CODE"], position.Columns["VD_COSTCNTR_CODE"] };
+                foreach (DataRow row in before.Rows)
+                {
+                    Row(position, row)["OPENING"] = Convert.ToDecimal(row["DR"]) - Convert.ToDecimal(row["CR"]);
+                }
+                foreach (DataRow row in moved.Rows)
+                {
+                    DataRow target = Row(position, row);
+                    target["RECEIPTS"] = Convert.ToDecimal(row["DR"]);
+                    target["PAYMENTS"] = Convert.ToDecimal(row["CR"]);
+                }
+                foreach (DataRow row in position.Rows)
+                {
+                    row["CLOSING"] = (decimal)row["OPENING"] + (decimal)row["RECEIPTS"] - (decimal)row["PAYMENTS"];
+                }
+                DataView sorted = new DataView(position, "", "VD_ACC_CODE, VD_COSTCNTR_CODE", DataViewRowState.CurrentRows);
+                DataSet ds = new DataSet();
+                ds.Tables.Add(sorted.ToTable("CashPosition"));
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private static DataRow Row(DataTable position, DataRow source)
+        {
+            DataRow row = position.Rows.Find(new object[] { source["VD_ACC_CODE"], source["VD_COSTCNTR_CODE"] });
+            if (row == null)
+            {
+                row = position.NewRow();
+                row["VD_ACC_CODE"] = source["VD_ACC_CODE"];
+                row["CA_TITLE"] = source["CA_TITLE"];
+                row["VD_COSTCNTR_CODE"] = source["VD_COSTCNTR_CODE"];
+                row["CC_DESC"] = source["CC_DESC"];
+                row["OPENING"] = 0m;
+                row["RECEIPTS"] = 0m;
+                row["PAYMENTS"] = 0m;
+                position.Rows.Add(row);
+            }
+            return row;
+        }
+
+        /// <summary>
+        /// The periods of a year of a company (CL_YEAR, CL_PER, CL_TITLE, CL_ST_DT, CL_END_DT,
+        /// CL_CLOSED) with their status: Open, Temporarily Closed or Permanently Closed.
+        /// </summary>
+        public static DataSet GetPeriodStatus(string companyCode, string year)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT CL_YEAR, CL_PER, CL_TITLE, CL_ST_DT, CL_END_DT, CL_CLOSED, CASE IFNULL(CL_CLOSED, '0') WHEN '1' THEN @2 WHEN '2' THEN @3 ELSE @4 END AS STATUS " +
+                    "FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 ORDER BY CL_PER", companyCode, year, "Temporarily Closed", "Permanently Closed", "Open");
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private static bool Chosen(string value)
+        {
+            return !string.IsNullOrEmpty(value) && value != "02" && value != "00";
+        }
+
+        #endregion
+    }
+}

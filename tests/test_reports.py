@@ -1,0 +1,174 @@
+"""GL reports: each criteria screen, opened by its menu code, prints the rows it computes from the
+vouchers the module puts in place, as the report viewer shows them."""
+import re
+
+import pytest
+
+from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
+
+
+@pytest.fixture(scope="module")
+def admin():
+    put_vouchers()
+    return signed_in()
+
+
+# 62. Chart of accounts
+
+def test_chart_of_accounts_prints_the_accounts_of_a_range(admin):
+    page = admin.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
+    page = admin.post(page, {page.name_of("RBAccountCode"): "1"}, target=page.name_of("RBAccountCode"))
+    page = click(admin, page, "btnPdf", **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001",
+                                          "ChartOfAccountCheckListTo$TextBox1": "41-01-001-0001"})
+    text = report(admin, page)
+    assert "RptChartOfAccount" in text and "dtChartofAccount" in text
+    assert "Cash in Hand" in text and "Bank Current Account" in text and "Sales Revenue" in text
+    assert "Office Expense" not in text and "Current Assets" not in text
+
+
+def test_chart_of_accounts_prints_the_detail_accounts_of_a_nature(admin):
+    page = admin.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
+    page = click(admin, page, "btnPdf", Rb1NatureOfAccount="2", RbType="2")
+    text = report(admin, page)
+    assert "Office Expense" in text and "Expenses" not in text.replace("Office Expense", "") and "Cash in Hand" not in text
+    assert "Type = Detail" in text and "Nature Of account = Liability" in text
+
+
+def test_chart_of_accounts_refuses_a_reversed_range(admin):
+    page = admin.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
+    page = admin.post(page, {page.name_of("RBAccountCode"): "1"}, target=page.name_of("RBAccountCode"))
+    page = click(admin, page, "btnPdf", **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001",
+                                          "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001"})
+    assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text
+
+
+# 58. Trial balance
+
+def trial_balance_page(admin, period_range=False):
+    """The trial balance screen with the account range (and the period range) chosen."""
+    page = admin.get("GL/TrialBalance_Args.aspx?MnuCode=010601")
+    page = admin.post(page, {page.name_of("RBAccountCode"): "1"}, target=page.name_of("RBAccountCode"))
+    if period_range:
+        page = admin.post(page, {page.name_of("RBPeriod"): "1"}, target=page.name_of("RBPeriod"))
+    return page
+
+
+def trial_balance_rows(admin, page, **values):
+    """Prints the trial balance of the detail accounts 11-01-001-0001 to 51-01-001-0001 and returns
+    the report's rows of those accounts: code -> [opening, debit, credit, closing]."""
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "51-01-001-0001",
+                   "DetailandGroup": "2", "ddl_Currency11$0": "on"}, **values)
+    text = report(admin, click(admin, page, "btnPdf", **values))
+    assert "RptTrialBalance" in text
+    return dict((m[0], [float(v) for v in m[1:]]) for m in
+                re.findall(r"(\d{11})\s+\S+\s+[A-Za-z ]+?\s+4\s+2\s+\d\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)", text))
+
+
+def test_trial_balance_prints_debits_and_credits_that_balance(admin):
+    rows = trial_balance_rows(admin, trial_balance_page(admin))
+    assert rows == {CASH: [0, 1000, 800, 200], BANK: [0, 500, 200, 300], SALES: [0, 0, 1000, -1000], EXPENSE: [0, 500, 0, 500]}
+    assert sum(r[1] for r in rows.values()) == sum(r[2] for r in rows.values()) == 2000
+
+
+def test_trial_balance_of_a_period_brings_earlier_periods_forward_and_takes_posted_vouchers_only(admin):
+    rows = trial_balance_rows(admin, trial_balance_page(admin, True), ddl_PerFrom="2", ddl_PerTo="2", ddPost="1")
+    assert rows == {CASH: [1000, 0, 500, 500], BANK: [0, 500, 0, 500], SALES: [-1000, 0, 0, -1000]}
+
+
+def test_trial_balance_refuses_a_reversed_period_range(admin):
+    page = click(admin, trial_balance_page(admin, True), "btnPdf", ddl_PerFrom="3", ddl_PerTo="2", **{"ddl_Currency11$0": "on"})
+    assert "Invalid range of periods" in page.text and "showAlert(" not in page.text
+
+
+# 59. General ledger
+
+def ledger_page(admin):
+    page = admin.get("GL/Ledger_Args.aspx?MnuCode=010602")
+    return admin.post(page, {page.name_of("rdbSorSel"): "1"}, target=page.name_of("rdbSorSel"))
+
+
+LEDGER_VALUES = {"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001",
+                 "ddl_Currency1$0": "on", "ddl_PerFrom": "2", "ddl_PerTo": "2"}
+
+
+def test_ledger_prints_the_balance_brought_forward_and_the_lines_of_the_periods(admin):
+    text = report(admin, click(admin, ledger_page(admin), "btnPdf", **LEDGER_VALUES))
+    assert "VIEW_RPT_LEDGER" in text
+    assert re.search(r"11010010001\s+11-01-001-0001\s+Cash in Hand\s+Opening Balance\s+700\.0000\s+0(\.0000)?\s+700\.0000", text), text
+    assert re.search(r"RJ\s+3\s+Cash to bank\s+01001\s+0\.0000\s+500\.0000\s+200\.0000", text)
+    assert "Bank charges" not in text and "Cash sale" not in text
+
+
+def test_ledger_exports_as_text(admin):
+    export = click(admin, ledger_page(admin), "btnTxt", **LEDGER_VALUES)
+    assert "Cash to bank" in export.text and "Opening Balance" in export.text and "<html" not in export.text[:200].lower()
+
+
+def test_ledger_refuses_a_reversed_account_range(admin):
+    values = dict(LEDGER_VALUES, **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001"})
+    page = click(admin, ledger_page(admin), "btnPdf", **values)
+    assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text
+
+
+# 61. Cash/bank position
+
+def cash_position(admin, **values):
+    page = admin.get("GL/RptCashPosition.aspx?MnuCode=010604")
+    values = dict({"FromCOACode$TextBox1": "11-01-001-0001", "ToCOde$TextBox1": "11-01-001-0002",
+                   "FromDate$dateInput": "2026-08-01", "ToDate$dateInput": "2026-08-31"}, **values)
+    return click(admin, page, "PrintButton", **values)
+
+
+def test_cash_position_prints_each_account_and_cost_centre_from_opening_to_closing(admin):
+    text = report(admin, cash_position(admin))
+    assert "RptCashPosition" in text and "CashPosition" in text
+    rows = re.findall(r"(\d{11})\s+[A-Za-z ]+?\s+(\d{5})\s+[A-Za-z ]+?\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)", text)
+    assert [(a, c) + tuple(float(v) for v in r) for a, c, *r in rows] == [
+        (CASH, "01001", 1000, 0, 500, 500), (CASH, "01002", -300, 0, 0, -300), (BANK, "01001", 0, 500, 200, 300)]
+
+
+def test_cash_position_asks_for_the_accounts(admin):
+    page = cash_position(admin, **{"ToCOde$TextBox1": ""})
+    assert "Please select Acount Code!" in page.text and "showAlert(" not in page.text
+
+
+# 77. Unused voucher numbers
+
+def unused_vouchers(admin, **values):
+    """The list of unused vouchers with the RJ type chosen (its row clicked)."""
+    page = admin.get("GL/ListOfUnusedVouchers.aspx?MnuCode=010628")
+    types = [r[0] for r in grid_rows(page, "VchrTypeGrid")]
+    grid = page.name_of("VchrTypeGrid")
+    index = types.index("RJ")
+    page = admin.post(page, {grid: str(index), "__EVENTARGUMENT": "RowClick:%d" % index}, target=grid)
+    return page
+
+
+def test_unused_vouchers_lists_the_numbers_of_a_range_not_used_in_the_period(admin):
+    page = unused_vouchers(admin)
+    fields = dict((name, value) for name, _, value, _ in page.fields)
+    assert (fields[page.name_of("txtFrom")], fields[page.name_of("txtTo")]) == ("1", "2")
+    text = report(admin, click(admin, page, "btnPdf", txtTo="5"))
+    assert "ListOfUnusedVchrs" in text and "RptListofunusedVouchers" in text
+    assert re.findall(r"VM_NUM\s+((?:\d+\s+)+)row\(s\)", text)[0].split() == ["3", "4", "5", "3"]
+
+
+def test_unused_vouchers_asks_for_the_range(admin):
+    page = click(admin, unused_vouchers(admin), "btnPdf", txtFrom="")
+    assert "Invalid Voucher range has been specified" in page.text and "showAlert(" not in page.text
+
+
+# 79. Period-end status
+
+def test_period_end_status_prints_each_period_of_the_year_and_its_status(admin):
+    page = admin.get("GL/PeriodEndStatus.aspx?MnuCode=010630")
+    text = report(admin, click(admin, page, "Previewbtn"))
+    assert "PeriodEndRpt" in text and "PeriodStatus" in text and "2026-27" in text
+    assert re.search(r"2026\s+1\s+JULY\s+\S+\s+\S+\s+0\s+Open", text) and len(re.findall(r"\s(Open|Temporarily Closed|Permanently Closed)\s", text)) == 12
+
+
+def test_period_end_status_asks_for_the_year(admin):
+    page = admin.get("GL/PeriodEndStatus.aspx?MnuCode=010630")
+    page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
+    page = click(admin, page, "Previewbtn")
+    assert "Enter Year!" in page.text and "showAlert(" not in page.text
