@@ -37,6 +37,7 @@ def admin():
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    browser.menu = page
     return browser
 
 
@@ -90,7 +91,8 @@ def add_row(browser, page):
 # 38. Enter and edit a journal voucher
 
 def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
-    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
+    link = re.search(r'href="(GL/IVoucherEntry\.aspx\?MnuCode=010302[^"]*)"', admin.menu.text).group(1)
+    page = admin.get(html.unescape(link))
     assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$"
     page = admin.post(page, {prefix + "TXT_VD_DR_AMT": "250"}, target=prefix + "TXT_VD_DR_AMT")
