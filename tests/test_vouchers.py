@@ -214,3 +214,26 @@ def test_copy_gives_the_voucher_the_next_number_of_its_new_type(admin):
         ["1", "Rent 2", "0", "0"], ["2", "Rent 2", "0", "0"]]
     assert sql("SELECT VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CPV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO") == \
         sql("SELECT '2', VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO")
+
+
+# 45. Explore and print vouchers
+
+def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
+    page = admin.get("GL/VoucherExplorer.aspx?MnuCode=010504")
+    assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    index = next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row)
+    page = row_click(admin, page, "grd_vchrLst", index)
+    page = admin.post(page, {page.name_of("VerifyLvlList"): "-1"}, target=page.name_of("VerifyLvlList"))
+    index = next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row)
+    page = row_click(admin, page, "grd_Vchrs", index)
+    lines = page.text[page.text.index("gl_vchrDetail"):]
+    assert "Test Bank" in lines and "Petty Cash" in lines
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    assert [float(values[page.name_of(box)]) for box in ("debit", "credit", "difference")] == [100, 100, 0]
+    page = admin.post(page, {page.name_of("CurrCheckBox"): "on"}, target=page.name_of("CurrCheckBox"))
+    page = click(admin, page, "Printbutton", **{"CurrencyList$0": "As Entered by User"})
+    key = re.search(r"showAlert\('([^']+)'\)", page.text)
+    assert key, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    report = html.unescape(admin.get("ReportViewer.aspx?key=" + key.group(1)).text)
+    assert "Rent 2" in report and "9101" in report and "9102" in report
+    assert "Rent 1" not in report

@@ -254,7 +254,16 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void CopyFrom(PrinterSettings printer, PageSettings page)
         {
-            Landscape = page != null && page.Landscape;
+            // On a server with no printer Mono's page settings refuse to answer; the report is
+            // then kept upright.
+            try
+            {
+                Landscape = page != null && page.Landscape;
+            }
+            catch (InvalidPrinterException)
+            {
+                Landscape = false;
+            }
         }
     }
 

@@ -122,5 +122,60 @@ namespace GLDataLayer.GL
                 throw ex;
             }
         }
+
+        /// <summary>
+        /// The verification levels the users of a voucher type are given.
+        /// </summary>
+        public DataSet GetVerifyLevels(string voucherType, string companyCode)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT DISTINCT VTU_VERLVL, VTU_VERLVL_DESC FROM GL_VCHRTYPEUSER WHERE VTU_CODE = @0 AND VTU_CO_CODE = @1 " +
+                    "AND VTU_VERLVL IS NOT NULL ORDER BY VTU_VERLVL", voucherType, companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The vouchers of a type in a period, deleted ones too, for the sites from siteFrom to
+        /// siteTo, that meet the further condition whose values are @0, @1, ...
+        /// </summary>
+        public DataSet GetVouchers(string where, object[] values, string voucherType, string companyCode, string year, int period, string siteFrom, string siteTo)
+        {
+            try
+            {
+                int n = values.Length;
+                object[] all = new object[n + 6];
+                Array.Copy(values, all, n);
+                all[n] = voucherType; all[n + 1] = companyCode; all[n + 2] = year; all[n + 3] = period; all[n + 4] = siteFrom; all[n + 5] = siteTo;
+                DataSet ds = MasterTableDL.Select("SELECT M.*, IFNULL(M.VM_VERIFIED, '0') AS VERIFIED, IFNULL(M.VM_PST_TAG, '0') AS POSTED FROM GL_VCHRMASTER M " +
+                    "WHERE M.VM_VCHR_TYPE = @" + n + " AND M.VM_CO_CODE = @" + (n + 1) + " AND M.VM_YEAR = @" + (n + 2) + " AND M.VM_PER = @" + (n + 3) +
+                    " AND M.VM_SITE_CODE BETWEEN @" + (n + 4) + " AND @" + (n + 5) + (string.IsNullOrWhiteSpace(where) ? "" : " AND " + where) + " ORDER BY M.VM_NO", all);
+                ds.Tables[0].TableName = "GL_VCHRMASTER";
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The recurring entries of a company.
+        /// </summary>
+        public DataSet GetRecurring(string companyCode)
+        {
+            try
+            {
+                return MasterTableDL.Select(SelectRecurring + "WHERE REC_CO_CODE = @0 ORDER BY REC_VCHR_TYPE, REC_YEAR, REC_VCHRNO", companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
     }
 }
