@@ -237,3 +237,20 @@ def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
     report = html.unescape(admin.get("ReportViewer.aspx?key=" + key.group(1)).text)
     assert "Rent 2" in report and "9101" in report and "9102" in report
     assert "Rent 1" not in report
+
+
+# 47. Generate recurring vouchers
+
+def test_recurring_process_refuses_an_entry_of_a_manually_numbered_type_without_a_number(admin):
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, VT_INIT_AT_PER_END) "
+        "VALUES ('0001', 'RJV', 'Recurring Journal', 'RJV', '1', '1', '0001', '0', '1')")
+    sql("INSERT INTO GL_RECURRINGENT (REC_CO_CODE, REC_SITE_CODE, REC_VCHR_TYPE, REC_YEAR, REC_PERIOD, REC_VCHRNO, REC_STARTYEAR, REC_STARTPERIOD, "
+        "REC_PERIOD_DAY, REC_REVERSE, REC_RECURRENCE, REC_PROCESSED, REC_ACTIVE) VALUES ('0001', '0001', 'RJV', '2026', 1, '', '2026', 1, 5, '0', '1', '0', '1')")
+    try:
+        page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+        assert ">RJV<" in page.text
+        assert "Voucher number is not mentioned" in alerts(click(admin, page, "Top_Process"))
+    finally:
+        sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'RJV'")
+    page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+    assert "There is no record for process" in alerts(click(admin, page, "Top_Process"))

@@ -56,7 +56,7 @@ namespace alroRex.Process
                 // The auto/manual flag is matched on the exact text of the ID from autonumber, and
                 // any other text falls through both branches and returns "". The manual branch
                 // below uses the same exact matching.
-                if (autono == "{ VT_AUTO_NO = 1 }")
+                if (autono == "1")
                 {
                     //Voucher number generation based on period wise reset     
                     string autovalue = ds.Tables[0].Rows[0]["VT_INIT_AT_PER_END"].ToString();
@@ -85,7 +85,7 @@ namespace alroRex.Process
 
 
                 }
-                else if (autono == "{ VT_AUTO_NO = 0 }")
+                else if (autono == "0")
                 {
                     //Manual
                     string vno = vocuherno;
@@ -247,14 +247,14 @@ namespace alroRex.Process
                     // The auto/manual flag is looked up again for every row, because each row can
                     // carry a different voucher type. CreateVoucherNumber reads it through the
                     // autono field.
-                    autono = vocuherentry.autonumber(Request.QueryString[vouchertype], UXUtilities.CompanyCode, UXUtilities.SiteCode).ID;
+                    autono = vocuherentry.autonumber(vouchertype, UXUtilities.CompanyCode, UXUtilities.SiteCode).ID;
                     string vochernumber = CreateVoucherNumber(vouchertype, vouchunumber);
                     DateTime stardate = UXUtilities.ActiveMonthStartDate;
                     DateTime enddate = UXUtilities.ActiveMonthEndDate;
                     // This check runs after CreateVoucherNumber has already been called for the
                     // row. Returning here stops the whole batch, so rows after the first manual
                     // row with no number are not reached.
-                    if (autono == "{ VT_AUTO_NO = 0 }" && vouchunumber == "")
+                    if (autono == "0" && vouchunumber == "")
                     {
                         ScriptManager.RegisterStartupScript(this.Page, typeof(Page), "Alert", "<script>alert('Voucher number is not mentioned');</script>", false);
                         return;
