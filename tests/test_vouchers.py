@@ -37,6 +37,7 @@ def admin():
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    browser.menu = page
     return browser
 
 
@@ -90,7 +91,8 @@ def add_row(browser, page):
 # 38. Enter and edit a journal voucher
 
 def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
-    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
+    link = re.search(r'href="(GL/IVoucherEntry\.aspx\?MnuCode=010302[^"]*)"', admin.menu.text).group(1)
+    page = admin.get(html.unescape(link))
     assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$"
     page = admin.post(page, {prefix + "TXT_VD_DR_AMT": "250"}, target=prefix + "TXT_VD_DR_AMT")
@@ -212,3 +214,43 @@ def test_copy_gives_the_voucher_the_next_number_of_its_new_type(admin):
         ["1", "Rent 2", "0", "0"], ["2", "Rent 2", "0", "0"]]
     assert sql("SELECT VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CPV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO") == \
         sql("SELECT '2', VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO")
+
+
+# 45. Explore and print vouchers
+
+def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
+    page = admin.get("GL/VoucherExplorer.aspx?MnuCode=010504")
+    assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    index = next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row)
+    page = row_click(admin, page, "grd_vchrLst", index)
+    page = admin.post(page, {page.name_of("VerifyLvlList"): "-1"}, target=page.name_of("VerifyLvlList"))
+    index = next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row)
+    page = row_click(admin, page, "grd_Vchrs", index)
+    lines = page.text[page.text.index("gl_vchrDetail"):]
+    assert "Test Bank" in lines and "Petty Cash" in lines
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    assert [float(values[page.name_of(box)]) for box in ("debit", "credit", "difference")] == [100, 100, 0]
+    page = admin.post(page, {page.name_of("CurrCheckBox"): "on"}, target=page.name_of("CurrCheckBox"))
+    page = click(admin, page, "Printbutton", **{"CurrencyList$0": "As Entered by User"})
+    key = re.search(r"showAlert\('([^']+)'\)", page.text)
+    assert key, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    report = html.unescape(admin.get("ReportViewer.aspx?key=" + key.group(1)).text)
+    assert "Rent 2" in report and "9101" in report and "9102" in report
+    assert "Rent 1" not in report
+
+
+# 47. Generate recurring vouchers
+
+def test_recurring_process_refuses_an_entry_of_a_manually_numbered_type_without_a_number(admin):
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, VT_INIT_AT_PER_END) "
+        "VALUES ('0001', 'RJV', 'Recurring Journal', 'RJV', '1', '1', '0001', '0', '1')")
+    sql("INSERT INTO GL_RECURRINGENT (REC_CO_CODE, REC_SITE_CODE, REC_VCHR_TYPE, REC_YEAR, REC_PERIOD, REC_VCHRNO, REC_STARTYEAR, REC_STARTPERIOD, "
+        "REC_PERIOD_DAY, REC_REVERSE, REC_RECURRENCE, REC_PROCESSED, REC_ACTIVE) VALUES ('0001', '0001', 'RJV', '2026', 1, '', '2026', 1, 5, '0', '1', '0', '1')")
+    try:
+        page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+        assert ">RJV<" in page.text
+        assert "Voucher number is not mentioned" in alerts(click(admin, page, "Top_Process"))
+    finally:
+        sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'RJV'")
+    page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+    assert "There is no record for process" in alerts(click(admin, page, "Top_Process"))
