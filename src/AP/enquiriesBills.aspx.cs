@@ -167,9 +167,10 @@ namespace alroRex.AP
                 ls_FrVerified = "0";
                 ls_ToVerified = "0";
             }
-            // dateTo is passed before dateFrom. The result is stored in ds but is not bound to the
-            // grid here.
+            // dateTo is passed before dateFrom.
             ds = (DataSet)bil.GetSelectRecord(ls_FrVerified, ls_ToVerified, ls_FrPosted, ls_ToPosted, dateTo, dateFrom).GetMaster();
+            grd_listing.DataSource = ds.Tables[0];
+            grd_listing.DataBind();
 
         }
 

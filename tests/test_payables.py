@@ -1,0 +1,64 @@
+"""Payables transactions and enquiries: the bills of two suppliers, entered through the supplier
+opening balances screen, as the bills enquiry shows them."""
+import re
+import time
+
+import pytest
+
+from helpers import Browser, sign_in
+from test_apsetup import OPENING, fill_bill, post, press, sql, text
+
+RUN = str(int(time.time()))[-5:]
+
+
+@pytest.fixture(scope="module")
+def bills():
+    """Two suppliers with a bill each, entered on the opening balances screen; the browser that
+    entered them, the supplier codes and the bill numbers (each supplier's, in that order)."""
+    sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    codes = ["97" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
+    for n, code in enumerate(codes):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+            "VALUES ('0001', '2', '%s', '%s', 'Payables Supplier %d', 4, 'D')" % (code, code, n + 1))
+    for code, invoice, gross in ((codes[0], "PB-A", "1000"), (codes[1], "PB-B", "400")):
+        page = press(browser, press(browser, browser.get(OPENING), "Top_Edit"), "InsertRowBtn")
+        page = press(browser, fill_bill(browser, page, code, invoice + RUN, gross, "0", "0", "Payables"), "Top_Save")
+        assert "Record Saved" in page.text
+    numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
+    return browser, codes, numbers
+
+
+# 105. Bills enquiry
+
+ENQUIRY = "AP/enquiriesBills.aspx?MnuCode=020401"
+
+
+def listed(page, numbers):
+    """The enquiry grid's rows of the bills numbered: bill, supplier, invoice, amount, paid, balance."""
+    rows = re.findall(r"<tr[^>]*>(.*?)</tr>", page.text, re.S)
+    cells = [[re.sub(r"<[^>]+>", "", c).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", r, re.S)] for r in rows]
+    return sorted([c[0], c[2], c[4], c[5], c[6], c[8]] for c in cells if len(c) == 11 and c[0] in numbers)
+
+
+def test_bills_enquiry(bills):
+    browser, codes, numbers = bills
+    page = browser.get(ENQUIRY)
+    assert page.status == 200, text(page)[:500]
+    assert listed(page, numbers) == sorted([[numbers[0], codes[0], "PB-A" + RUN, "1000.0000", "0.00", "1000.00"],
+                                            [numbers[1], codes[1], "PB-B" + RUN, "400.0000", "0.00", "400.00"]])
+
+
+def test_bills_enquiry_by_status_and_dates(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(ENQUIRY)
+    refresh = lambda verified, posted, start, end: press(browser, page, "Top_Refresh", {
+        "dropFilterVerifi": verified, "dropFilterPost": posted, "rdpDateFrom$dateInput": start, "rdpDateTo$dateInput": end})
+    # The bills are unverified and unposted, dated the day the opening balances gave them.
+    assert [r[0] for r in listed(refresh("0", "0", day, day), numbers)] == sorted(numbers)
+    assert listed(refresh("1", "2", day, day), numbers) == []
+    assert listed(refresh("2", "1", "", ""), numbers) == []
+    assert listed(refresh("2", "2", "2001-01-01", "2001-12-31"), numbers) == []
