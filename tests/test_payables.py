@@ -1,12 +1,13 @@
 """Payables transactions and enquiries: the bills of two suppliers, entered through the supplier
 opening balances screen, as the bills enquiry shows them."""
+import html
 import re
 import time
 
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, fill_bill, post, press, sql, text
+from test_apsetup import OPENING, fill_bill, post, press, print_report, sql, text
 
 RUN = str(int(time.time()))[-5:]
 
@@ -29,6 +30,13 @@ def bills():
         assert "Record Saved" in page.text
     numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
     return browser, codes, numbers
+
+
+def report_rows(report, table, *columns):
+    """The rows of the report's table of that name, the named columns of each."""
+    body = re.search(r'<table class="report-table" data-table="%s">(.*?)</table>' % table, report.text, re.S).group(1)
+    rows = [[html.unescape(c) for c in re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S)] for r in re.findall(r"<tr>(.*?)</tr>", body, re.S)]
+    return [[r[rows[0].index(c)] for c in columns] for r in rows[1:]]
 
 
 # 105. Bills enquiry
@@ -62,3 +70,30 @@ def test_bills_enquiry_by_status_and_dates(bills):
     assert listed(refresh("1", "2", day, day), numbers) == []
     assert listed(refresh("2", "1", "", ""), numbers) == []
     assert listed(refresh("2", "2", "2001-01-01", "2001-12-31"), numbers) == []
+
+
+# 111. Supplier ledger
+
+LEDGER = "AP/SupplierLedger.aspx?MnuCode=020501"
+
+
+def test_supplier_ledger(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(LEDGER)
+    page = post(browser, page, {page.name_of("SupRadioButtonList"): "1"}, target=page.name_of("SupRadioButtonList") + "$1")
+    report = print_report(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1],
+                                                     "fromDate$dateInput": day, "toDate$dateInput": day})
+    assert report_rows(report, "SupplierLedger", "SUP_CODE", "DOC_TYPE", "DOC_NO", "REF_NO", "CREDIT", "DEBIT") == [
+        [codes[0], "Bill", numbers[0], "PB-A" + RUN, "1000.0000", "0.0000"],
+        [codes[1], "Bill", numbers[1], "PB-B" + RUN, "400.0000", "0.0000"]]
+
+
+def test_supplier_ledger_needs_dates_and_records(bills):
+    browser, codes, numbers = bills
+    page = browser.get(LEDGER)
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "", "toDate$dateInput": ""})
+    assert "Date field can not be empty" in text(page)
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-01-31"})
+    assert "No record Found for the given criteria" in text(page)
+    assert "showAlert('" not in page.text

@@ -580,7 +580,7 @@ namespace alroRex.AP
                             // This parameter takes the next index after the two DOC_DATE bounds.
                             // The @ numbers in strWhere1 therefore continue the sequence of
                             // SupCode instead of restarting at 0.
-                            strWhere1 = strWhere1 + " and (DOC_DATE >@" + intArgCount++ + ")";
+                            strWhere1 = strWhere1 + " and (DOC_DATE <@" + intArgCount++ + ")";
 
                             arWhere1.Add(Convert.ToDateTime(string.Format("{0:dd/MM/yyyy}", (fromDate.SelectedDate).ToString())));
                         }

@@ -254,7 +254,16 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void CopyFrom(PrinterSettings printer, PageSettings page)
         {
-            Landscape = page != null && page.Landscape;
+            // On a server with no printer the page settings cannot be read (the printer is
+            // asked); the report then keeps its own layout.
+            try
+            {
+                Landscape = page != null && page.Landscape;
+            }
+            catch (InvalidPrinterException)
+            {
+                Landscape = false;
+            }
         }
     }
 
