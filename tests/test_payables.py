@@ -10,12 +10,22 @@ from helpers import Browser, sign_in
 from test_apsetup import OPENING, fill_bill, post, press, print_report, sql, text
 
 RUN = str(int(time.time()))[-5:]
+CC = "77" + RUN[-3:]
+
+
+def pick(browser, page, checklist, code, column="CST_CODE"):
+    """Picks the code in the check list as a user does: the list filtered on the code, then its
+    row double-clicked."""
+    page = post(browser, page, {page.name_of(checklist + "$RadGrid1$ctl00$Filter$FilterTextBox_" + column): code},
+                button=page.name_of(checklist + "$RadGrid1$ctl00$Filter$Filter_" + column))
+    return post(browser, page, target=page.name_of(checklist + "$RadGrid1"), argument="FireCommand:DoubleClick:0")
 
 
 @pytest.fixture(scope="module")
 def bills():
-    """Two suppliers with a bill each, entered on the opening balances screen; the browser that
-    entered them, the supplier codes and the bill numbers (each supplier's, in that order)."""
+    """Two suppliers with a bill each, entered on the opening balances screen with cost centre
+    CC; the browser that entered them, the supplier codes and the bill numbers (each supplier's,
+    in that order)."""
     sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
@@ -24,9 +34,14 @@ def bills():
     for n, code in enumerate(codes):
         sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
             "VALUES ('0001', '2', '%s', '%s', 'Payables Supplier %d', 4, 'D')" % (code, code, n + 1))
+    sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '%s', '%s', 'Payables Office', 1, '2', '1')" % (CC, CC))
     for code, invoice, gross in ((codes[0], "PB-A", "1000"), (codes[1], "PB-B", "400")):
         page = press(browser, press(browser, browser.get(OPENING), "Top_Edit"), "InsertRowBtn")
-        page = press(browser, fill_bill(browser, page, code, invoice + RUN, gross, "0", "0", "Payables"), "Top_Save")
+        page = fill_bill(browser, page, code, invoice + RUN, gross, "0", "0", "Payables")
+        row = re.findall(r"SupplierGrid\$ctl00\$(r\d+)\$CostCenterCode\$TextBox1", page.text)[-1]
+        page = pick(browser, page, "SupplierGrid$ctl00$%s$CostCenterCode" % row, CC, "CC_COSTCNTR_CODE_MASK")
+        page = press(browser, page, "Top_Save")
         assert "Record Saved" in page.text
     numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
     return browser, codes, numbers
@@ -97,3 +112,24 @@ def test_supplier_ledger_needs_dates_and_records(bills):
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-01-31"})
     assert "No record Found for the given criteria" in text(page)
     assert "showAlert('" not in page.text
+
+
+# 112. Supplier age analysis
+
+
+AGES = "AP/SupplierAgeAnalysis.aspx?MnuCode=020503"
+
+
+def test_supplier_age_analysis(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%d/%%m/%%Y') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    later = sql("SELECT DATE_FORMAT(BM_DT + INTERVAL 45 DAY, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(AGES)
+    # Both ends of the supplier range are picked from their lists, which fills their titles.
+    page = press(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1]})
+    assert "Supplier field can not be empty" in text(page)
+    page = pick(browser, pick(browser, page, "SupplierCheckListFrom", codes[0]), "SupplierCheckListTo", codes[1])
+    page = pick(browser, pick(browser, page, "CostOfCenterCheckListFrom", CC, "CC_COSTCNTR_CODE_MASK"), "CostOfCenterCheckListTo", CC, "CC_COSTCNTR_CODE_MASK")
+    report = print_report(browser, page, "btnPdf", {"Date$dateInput": later})
+    assert report_rows(report, "SupplierAgeAnalysis", "SUP_CODE", "DOC_NO", "AGING_DATE", "DAYS", "BALANCE") == [
+        [codes[0], numbers[0], day, "45", "1000.0000"], [codes[1], numbers[1], day, "45", "400.0000"]]
