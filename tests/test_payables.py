@@ -133,3 +133,32 @@ def test_supplier_age_analysis(bills):
     report = print_report(browser, page, "btnPdf", {"Date$dateInput": later})
     assert report_rows(report, "SupplierAgeAnalysis", "SUP_CODE", "DOC_NO", "AGING_DATE", "DAYS", "BALANCE") == [
         [codes[0], numbers[0], day, "45", "1000.0000"], [codes[1], numbers[1], day, "45", "400.0000"]]
+
+
+# 113. Supplier balance / knock-off
+
+KNOCKOFF = "AP/SupplierBalanceKnockoffReport.aspx?MnuCode=020504"
+
+
+def test_supplier_balance_knockoff(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(KNOCKOFF)
+    report = print_report(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0], "ToCode$TextBox1": codes[1], "AsOnDate$dateInput": day})
+    assert report_rows(report, "SupplierKnockOff", "SUP_CODE", "SUPBM_NO", "SUPBM_AMOUNT", "KNOCKOFF_AMOUNT", "BALANCE") == [
+        [codes[0], numbers[0], "1000.0000", "0.0000", "1000.0000"], [codes[1], numbers[1], "400.0000", "0.0000", "400.0000"]]
+
+
+def test_supplier_balance_knockoff_selection(bills):
+    browser, codes, numbers = bills
+    page = browser.get(KNOCKOFF)
+    page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0]})
+    assert "Please select Supplier code" in text(page)
+    # Discrete: only the supplier ticked in the list.
+    page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
+    page = press(browser, page, "btnPdf")
+    assert "Please select Discrete Account(s) to view Report" in text(page)
+    page = post(browser, page, {page.name_of("RadgridsupplierGrid$ctl00$Filter$FilterTextBox_CST_CODE"): codes[1]},
+                button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
+    report = print_report(browser, page, "btnPdf", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on", "AsOnDate$dateInput": "2030-01-01"})
+    assert report_rows(report, "SupplierKnockOff", "SUP_CODE", "SUPBM_NO", "BALANCE") == [[codes[1], numbers[1], "400.0000"]]

@@ -518,7 +518,7 @@ namespace alroRex.AP
         /// <summary>
         /// Fills the supplier grid one page at a time from the business layer. VirtualItemCount
         /// comes from the envelope detail, so the pager shows the full count while only the current
-        /// page is loaded. The last argument "1" is passed through unchanged.
+        /// page is loaded. The last argument "2" lists the suppliers.
         /// </summary>
         private void GridPopulationCustomPaging(string v1, string v2, RadGrid supplierGrid, IBLSupplier_Setup _bls)
         {
@@ -535,7 +535,7 @@ namespace alroRex.AP
             int PageSize = grid.PageSize;
             string Creby = UXUtilities.User_ID;
 
-            _envelope = _bls.GetGridPopulationResult(PageIndex, PageSize, Code, Description, "1");
+            _envelope = _bls.GetGridPopulationResult(PageIndex, PageSize, Code, Description, "2");
             DataSet ds1 = (DataSet)_envelope.GetMaster();
             int VirtualCount = (int)_envelope.GetDetail();
             grid.VirtualItemCount = VirtualCount;

@@ -29,7 +29,7 @@ namespace alroRex.AP
 
         #region Variables
 
-        private IBLCustomerSupplierNature cs = new CustomerSupplierNature();
+        private IBLCustomerSupplierNature cs = new GLSetup.AP.Reports.Setup_Reports.CustomerSupplierNature();
         private IBLSupplier_Setup _bls = new GLSetup.AP.SupplierSetup_BL();
         string[] getvalue;
         string value = "";
@@ -326,6 +326,7 @@ namespace alroRex.AP
                 FromTitle.Enabled = true;
                 ToTitle.Enabled = true;
                 RadgridsupplierGrid.Visible = true;
+                RadgridsupplierGrid.Enabled = true;
             }
         }
         #region DiscreteSelection
@@ -356,7 +357,7 @@ namespace alroRex.AP
             var _pageSize = _grid.PageSize;
             var _userId = UXUtilities.User_ID;
 
-            _env = _bls.GetGridPopulationResult(_currentpageIndex, _pageSize, _uniqueIdValue, _descValue, "1");
+            _env = _bls.GetGridPopulationResult(_currentpageIndex, _pageSize, _uniqueIdValue, _descValue, "2");
 
             DataSet _ds = _env.GetMaster() as DataSet;
             // GetDetail is cast to int, so it must hold the total row count as a boxed int.
