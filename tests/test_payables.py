@@ -1,0 +1,164 @@
+"""Payables transactions and enquiries: the bills of two suppliers, entered through the supplier
+opening balances screen, as the bills enquiry shows them."""
+import html
+import re
+import time
+
+import pytest
+
+from helpers import Browser, sign_in
+from test_apsetup import OPENING, fill_bill, post, press, print_report, sql, text
+
+RUN = str(int(time.time()))[-5:]
+CC = "77" + RUN[-3:]
+
+
+def pick(browser, page, checklist, code, column="CST_CODE"):
+    """Picks the code in the check list as a user does: the list filtered on the code, then its
+    row double-clicked."""
+    page = post(browser, page, {page.name_of(checklist + "$RadGrid1$ctl00$Filter$FilterTextBox_" + column): code},
+                button=page.name_of(checklist + "$RadGrid1$ctl00$Filter$Filter_" + column))
+    return post(browser, page, target=page.name_of(checklist + "$RadGrid1"), argument="FireCommand:DoubleClick:0")
+
+
+@pytest.fixture(scope="module")
+def bills():
+    """Two suppliers with a bill each, entered on the opening balances screen with cost centre
+    CC; the browser that entered them, the supplier codes and the bill numbers (each supplier's,
+    in that order)."""
+    sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    codes = ["97" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
+    for n, code in enumerate(codes):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+            "VALUES ('0001', '2', '%s', '%s', 'Payables Supplier %d', 4, 'D')" % (code, code, n + 1))
+    sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '%s', '%s', 'Payables Office', 1, '2', '1')" % (CC, CC))
+    for code, invoice, gross in ((codes[0], "PB-A", "1000"), (codes[1], "PB-B", "400")):
+        page = press(browser, press(browser, browser.get(OPENING), "Top_Edit"), "InsertRowBtn")
+        page = fill_bill(browser, page, code, invoice + RUN, gross, "0", "0", "Payables")
+        row = re.findall(r"SupplierGrid\$ctl00\$(r\d+)\$CostCenterCode\$TextBox1", page.text)[-1]
+        page = pick(browser, page, "SupplierGrid$ctl00$%s$CostCenterCode" % row, CC, "CC_COSTCNTR_CODE_MASK")
+        page = press(browser, page, "Top_Save")
+        assert "Record Saved" in page.text
+    numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
+    return browser, codes, numbers
+
+
+def report_rows(report, table, *columns):
+    """The rows of the report's table of that name, the named columns of each."""
+    body = re.search(r'<table class="report-table" data-table="%s">(.*?)</table>' % table, report.text, re.S).group(1)
+    rows = [[html.unescape(c) for c in re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S)] for r in re.findall(r"<tr>(.*?)</tr>", body, re.S)]
+    return [[r[rows[0].index(c)] for c in columns] for r in rows[1:]]
+
+
+# 105. Bills enquiry
+
+ENQUIRY = "AP/enquiriesBills.aspx?MnuCode=020401"
+
+
+def listed(page, numbers):
+    """The enquiry grid's rows of the bills numbered: bill, supplier, invoice, amount, paid, balance."""
+    rows = re.findall(r"<tr[^>]*>(.*?)</tr>", page.text, re.S)
+    cells = [[re.sub(r"<[^>]+>", "", c).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", r, re.S)] for r in rows]
+    return sorted([c[0], c[2], c[4], c[5], c[6], c[8]] for c in cells if len(c) == 11 and c[0] in numbers)
+
+
+def test_bills_enquiry(bills):
+    browser, codes, numbers = bills
+    page = browser.get(ENQUIRY)
+    assert page.status == 200, text(page)[:500]
+    assert listed(page, numbers) == sorted([[numbers[0], codes[0], "PB-A" + RUN, "1000.0000", "0.00", "1000.00"],
+                                            [numbers[1], codes[1], "PB-B" + RUN, "400.0000", "0.00", "400.00"]])
+
+
+def test_bills_enquiry_by_status_and_dates(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(ENQUIRY)
+    refresh = lambda verified, posted, start, end: press(browser, page, "Top_Refresh", {
+        "dropFilterVerifi": verified, "dropFilterPost": posted, "rdpDateFrom$dateInput": start, "rdpDateTo$dateInput": end})
+    # The bills are unverified and unposted, dated the day the opening balances gave them.
+    assert [r[0] for r in listed(refresh("0", "0", day, day), numbers)] == sorted(numbers)
+    assert listed(refresh("1", "2", day, day), numbers) == []
+    assert listed(refresh("2", "1", "", ""), numbers) == []
+    assert listed(refresh("2", "2", "2001-01-01", "2001-12-31"), numbers) == []
+
+
+# 111. Supplier ledger
+
+LEDGER = "AP/SupplierLedger.aspx?MnuCode=020501"
+
+
+def test_supplier_ledger(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(LEDGER)
+    page = post(browser, page, {page.name_of("SupRadioButtonList"): "1"}, target=page.name_of("SupRadioButtonList") + "$1")
+    report = print_report(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1],
+                                                     "fromDate$dateInput": day, "toDate$dateInput": day})
+    assert report_rows(report, "SupplierLedger", "SUP_CODE", "DOC_TYPE", "DOC_NO", "REF_NO", "CREDIT", "DEBIT") == [
+        [codes[0], "Bill", numbers[0], "PB-A" + RUN, "1000.0000", "0.0000"],
+        [codes[1], "Bill", numbers[1], "PB-B" + RUN, "400.0000", "0.0000"]]
+
+
+def test_supplier_ledger_needs_dates_and_records(bills):
+    browser, codes, numbers = bills
+    page = browser.get(LEDGER)
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "", "toDate$dateInput": ""})
+    assert "Date field can not be empty" in text(page)
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-01-31"})
+    assert "No record Found for the given criteria" in text(page)
+    assert "showAlert('" not in page.text
+
+
+# 112. Supplier age analysis
+
+
+AGES = "AP/SupplierAgeAnalysis.aspx?MnuCode=020503"
+
+
+def test_supplier_age_analysis(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%d/%%m/%%Y') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    later = sql("SELECT DATE_FORMAT(BM_DT + INTERVAL 45 DAY, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(AGES)
+    # Both ends of the supplier range are picked from their lists, which fills their titles.
+    page = press(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1]})
+    assert "Supplier field can not be empty" in text(page)
+    page = pick(browser, pick(browser, page, "SupplierCheckListFrom", codes[0]), "SupplierCheckListTo", codes[1])
+    page = pick(browser, pick(browser, page, "CostOfCenterCheckListFrom", CC, "CC_COSTCNTR_CODE_MASK"), "CostOfCenterCheckListTo", CC, "CC_COSTCNTR_CODE_MASK")
+    report = print_report(browser, page, "btnPdf", {"Date$dateInput": later})
+    assert report_rows(report, "SupplierAgeAnalysis", "SUP_CODE", "DOC_NO", "AGING_DATE", "DAYS", "BALANCE") == [
+        [codes[0], numbers[0], day, "45", "1000.0000"], [codes[1], numbers[1], day, "45", "400.0000"]]
+
+
+# 113. Supplier balance / knock-off
+
+KNOCKOFF = "AP/SupplierBalanceKnockoffReport.aspx?MnuCode=020504"
+
+
+def test_supplier_balance_knockoff(bills):
+    browser, codes, numbers = bills
+    day = sql("SELECT DATE_FORMAT(BM_DT, '%%Y-%%m-%%d') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0])[0][0]
+    page = browser.get(KNOCKOFF)
+    report = print_report(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0], "ToCode$TextBox1": codes[1], "AsOnDate$dateInput": day})
+    assert report_rows(report, "SupplierKnockOff", "SUP_CODE", "SUPBM_NO", "SUPBM_AMOUNT", "KNOCKOFF_AMOUNT", "BALANCE") == [
+        [codes[0], numbers[0], "1000.0000", "0.0000", "1000.0000"], [codes[1], numbers[1], "400.0000", "0.0000", "400.0000"]]
+
+
+def test_supplier_balance_knockoff_selection(bills):
+    browser, codes, numbers = bills
+    page = browser.get(KNOCKOFF)
+    page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0]})
+    assert "Please select Supplier code" in text(page)
+    # Discrete: only the supplier ticked in the list.
+    page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
+    page = press(browser, page, "btnPdf")
+    assert "Please select Discrete Account(s) to view Report" in text(page)
+    page = post(browser, page, {page.name_of("RadgridsupplierGrid$ctl00$Filter$FilterTextBox_CST_CODE"): codes[1]},
+                button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
+    report = print_report(browser, page, "btnPdf", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on", "AsOnDate$dateInput": "2030-01-01"})
+    assert report_rows(report, "SupplierKnockOff", "SUP_CODE", "SUPBM_NO", "BALANCE") == [[codes[1], numbers[1], "400.0000"]]
