@@ -65,7 +65,12 @@ def test_payment_sections_are_added_and_checked(admin):
         page = click(admin, page, "Top_Save", txtCode=code, txtSection="Section " + code, txtDescription="Services",
                      txtPaymentSectionCode="153(1)(b)", txtNature="Services", chkActive="on")
         assert message(page) == "Record Saved Successfully"
-    assert sql("SELECT PSC_NAME, PSC_ACTIVE FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Section " + codes[0], "1"]]
+    assert sql("SELECT PSC_NAME, PSC_ACTIVE, PSC_CREATEDBY FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Section " + codes[0], "1", "admin"]]
+    page = click(admin, page, "Filter_PSC_CODE", FilterTextBox_PSC_CODE=codes[0])
+    page = admin.post(page, {page.name_of("RadGrid1"): row_index(page, codes[0]), page.name_of("CodeValue"): codes[0]}, button=page.name_of("Top_Edit"))
+    page = click(admin, page, "Top_Save", txtNature="Goods")
+    assert message(page) == "Record Updated Successfully"
+    assert sql("SELECT PSC_PAY_NATURE, PSC_MODIFIEDBY FROM GL_PAYSECTION WHERE PSC_CODE = '%s'" % codes[0]) == [["Goods", "admin"]]
     page = click(admin, page, "Top_New")
     page = click(admin, page, "Top_Save", txtCode=codes[0], txtSection="Again", txtDescription="x",
                  txtPaymentSectionCode="1", txtNature="x")
@@ -103,8 +108,8 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
     try:
         for code, expected in ((saved[0], "This withholding tax can not be deleted because child reference exist"),
                                (saved[1], "Record Deleted Successfully")):
-            page = click(admin, page, "Top_Delete", txtCode=code)
-            page = click(admin, page, "Top_Delete_Yes", txtCode=code)
+            page = click(admin, page, "Top_Delete", CodeValue=code)
+            page = click(admin, page, "Top_Delete_Yes", CodeValue=code)
             assert message(page) == expected
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '%s'" % supplier)
@@ -150,8 +155,9 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     grid = page.name_of("CloseDateGrid")
     admin.post(page, {grid: str(index)}, button=page.name_of("Top_Delete"))
     assert sql("SELECT COUNT(*) FROM GL_CLOSEDDT WHERE CD_DATE = '%d-%d-03'" % (year, month)) == [["1"]]
-    printed = report(admin, click(admin, page, "Print"))
+    printed = report(admin, click(admin, page, "Print", RBLock="0"))
     assert "04/%02d/%d" % (month, year) in printed or "%02d/04/%d" % (month, year) in printed
+    assert "03/%02d/%d" % (month, year) not in printed and "%02d/03/%d" % (month, year) not in printed
 
 
 # 28. Voucher types
@@ -245,7 +251,8 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
             grid = page.name_of("grd")
             page = admin.post(page, {grid: ""}, button=page.name_of("Top_Edit"))
             assert message(page) == "No Record Selected"
-            page = admin.post(page, {grid: row_index(page, account)}, button=page.name_of("Top_Edit"))
+            # The row click selects the row and its script keeps the row's account.
+            page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
             page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000")
             assert message(page) == "Record Update Successfully"
             assert sql("SELECT SUP_PHONE, SUP_CREDITLIMIT FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["042-" + account[-4:], "50000.0000"]]
@@ -295,9 +302,16 @@ def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen
         page = click(admin, page, "Top_Delete_Yes")
     assert message(page) == "Record Deleted Successfull"
     assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[1]) == [["0"]]
-    sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
+    # The print lists the bank accounts, the one the items were entered on among them.
     pdf = page.name_of("PDFImageButton2")
-    assert "BanKAccount" in report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))
+    printed = report(admin, admin.post(page, {pdf + ".x": "1", pdf + ".y": "1"}))
+    table = re.search(r'<table[^>]*data-table="BanKAccount"[^>]*>(.*?)</table>', printed, re.S).group(1)
+    rows = [re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S) for r in re.findall(r"<tr>(.*?)</tr>", table, re.S)]
+    columns = [rows[0].index(c) for c in ("BA_GL_BANK_CODE", "CA_ACC_CODE_MASK", "CA_TITLE")]
+    banks = [[r[i] for i in columns] for r in rows[1:] if len(r) == len(rows[0])]
+    assert ["9101", "91-01", "Test Bank"] in banks
+    assert banks == sql("SELECT CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE FROM GL_CHARTOFACC WHERE CA_CO_CODE = '0001' AND CA_ACCOUNT_TYPE = '3' ORDER BY CA_ACC_CODE")
+    sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
 
 
 # 36. Budget
@@ -334,16 +348,24 @@ def test_vouchers_are_set_up_as_recurring_entries(admin):
         grid = page.name_of("grd_Vchrs")
         page = admin.post(page, {grid: ""}, button=page.name_of("NextBtn"))
         assert message(page) == "Select Row(s) for execute process"
-        for number in numbers:
-            page = admin.post(page, {grid: row_index(page, number)}, button=page.name_of("NextBtn"))
-        page = click(admin, page, "Top_Save")
+        page = admin.post(page, {grid: ",".join(row_index(page, n) for n in numbers)}, button=page.name_of("NextBtn"))
+        # Prev takes both picked vouchers back before anything is saved.
+        page = admin.post(page, {grid: "", page.name_of("RecGrid"): "0,1"}, button=page.name_of("PrevBtn"))
+        assert not any(number in page.text[page.text.index("RecGrid"):] for number in numbers)
+        page = admin.post(page, {grid: ",".join(row_index(page, n) for n in numbers)}, button=page.name_of("NextBtn"))
+        # The second voucher starts in August (period 2), the first in the period shown.
+        added = page.text[page.text.index("RecGrid"):]
+        start = re.search(r'%s.*?name="([^"]*ddlDisPeriod)"' % numbers[1], added, re.S).group(1)
+        page = admin.post(page, {start: "AUGUST"}, button=page.name_of("Top_Save"))
         assert message(page) == "Process execute successfully"
-        assert sql("SELECT REC_VCHRNO, REC_NVCHRNO FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' AND REC_VCHRNO IN ('%s', '%s') ORDER BY REC_VCHRNO" % tuple(numbers)) == \
-            [[n, "0"] for n in sorted(numbers)]
+        assert sql("SELECT REC_VCHRNO, REC_NVCHRNO, REC_STARTPERIOD FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' AND REC_VCHRNO IN ('%s', '%s') ORDER BY REC_VCHRNO" % tuple(numbers)) == \
+            sorted([[numbers[0], "0", "1"], [numbers[1], "0", "2"]])
         page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
         page = admin.post(page, {types: "JV"}, target=types)
         assert all(number in page.text for number in numbers)
         assert "JULY" in page.text and message(page) == ""
+        listed = page.text[page.text.index("RecGrid"):]
+        assert re.search(r'%s.*?ddlDisPeriod".*?<option selected="selected" value="(\w+)"' % numbers[1], listed, re.S).group(1) == "AUGUST"
     finally:
         sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHRNO IN ('%s', '%s')" % tuple(numbers))
         sql("DELETE FROM GL_VCHRMASTER WHERE VM_NO IN ('%s', '%s')" % tuple(numbers))
