@@ -1918,3 +1918,21 @@ CREATE TABLE IF NOT EXISTS GL_VCHRREFDOC (
     VRD_YEAR VARCHAR(20),
     KEY IX_GL_VCHRREFDOC (VRD_CO_CODE, VRD_VCHR_TYPE, VRD_YEAR, VRD_PER, VRD_VCHRNO)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- ---------------------------------------------------------------------------------------------
+-- Receivables: customer types, customer opening balances, invoices and receipts.
+-- ---------------------------------------------------------------------------------------------
+
+-- Customer types (AR.CustomerTypeAR); AP_CUSTSUPPLIER.CS_CSTTYPE_CODE holds the code.
+CREATE TABLE IF NOT EXISTS AP_CUSTOMER_TYPE (
+    CP_CO_CODE VARCHAR(100) NOT NULL,
+    CP_SITE_CODE VARCHAR(100),
+    CP_TYPE_CODE VARCHAR(100) NOT NULL,
+    CP_TYPEDESC VARCHAR(100),
+    CP_ACTIVE VARCHAR(100),
+    CP_CREATEDBY VARCHAR(100),
+    CP_CREATEDWHEN DATETIME,
+    CP_MODIFIEDBY VARCHAR(100),
+    CP_MODIFIEDWHEN DATETIME,
+    PRIMARY KEY (CP_CO_CODE, CP_TYPE_CODE)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;

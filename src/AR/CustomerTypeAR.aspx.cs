@@ -8,7 +8,7 @@ using iSherp_Core;
 using iSherp_Core.Schema_Classes;
 using iSherp_Core.AR;
 using System.IO;
-using UXUtilities = alroRex.Classes.UXUtilities;
+using UXUtilities = alroRex.UXUtilities;
 using GLSetup.AR;
 using System.Web.UI.HtmlControls;
 using iSherp_Core.Custom_Classes.GL;
