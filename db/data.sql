@@ -135,3 +135,11 @@ INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_
 -- The base currency the parameters name (PAR_BASE_CURR_CODE), reporting currency 1.
 INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_FRAC_NAME, CR_REP_CURRNO, CR_EXCH_RATE, CR_CREATEDWHEN) VALUES
     ('0001', '0001', '0001', 'Rupee', 'Rs', 'Paisa', 1, 1, NOW());
+
+-- Customer opening invoices (206) and opening credit vouchers (203): numbered automatically per year.
+INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES
+    ('0001', '0001', 206, 'Customer Opening Invoice', '1', '0', '1'),
+    ('0001', '0001', 203, 'Customer Opening Credit Voucher', '1', '0', '1');
+INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) VALUES
+    ('0001', '0001', 206, '1', 'Opening Invoice', '99999999', 'OI', '1', '0'),
+    ('0001', '0001', 203, '1', 'Opening Credit Voucher', '99999999', 'OC', '1', '0');

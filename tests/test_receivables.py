@@ -121,3 +121,71 @@ def test_customer_type_rules(admin):
     assert sql("SELECT COUNT(*) FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'U%s'" % RUN) == [["1"]]
     exported = click(admin, admin.get(url), "Export")
     assert "U" + RUN in exported.text and "In use" in exported.text
+
+
+# 117. Customer opening balances
+
+OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"
+
+
+def invoice_rows(page):
+    """The rows of the opening invoices grid: row name, customer, gross, sales tax, discount, net, narration."""
+    rows = sorted(set(re.findall(r"GridCustomerBill\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    return [[r] + [values.get(page.name_of("GridCustomerBill$ctl00$%s$%s" % (r, box)), "") for box in
+                   ("SupplierCode$TextBox1", "grossamtTb", "SalesTaxTb", "DiscountTb", "NetAmtTb", "NarrTb")] for r in rows]
+
+
+def fill_invoice(browser, page, code, gross, tax, discount, narration):
+    """Fills the last row of the grid as a user does: the customer double-clicked in its list, then
+    each box in turn, each posting back as it changes."""
+    row = invoice_rows(page)[-1][0]
+    name = lambda box: page.name_of("GridCustomerBill$ctl00$%s$%s" % (row, box))
+    page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    open("/tmp/ar117b.html", "w").write(page.text)
+    page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    open("/tmp/ar117c.html", "w").write(page.text)
+    for box, value in (("NarrTb", narration), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def report_rows(report, *columns):
+    """The rows of the report's table, the named columns of each."""
+    table = re.search(r"<table[^>]*>(.*?)</table>", report.text, re.S).group(1)
+    rows = [[html.unescape(c) for c in re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S)] for r in re.findall(r"<tr>(.*?)</tr>", table, re.S)]
+    return [[r[rows[0].index(c)] for c in columns] for r in rows[1:] if len(r) == len(rows[0])]
+
+
+def test_customer_opening_invoices(admin):
+    code = "97" + RUN[-4:] + "001"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '1', '%s', '%s', 'Opening Customer', 4, 'D')" % (code, code))
+    # One invoice, saved; then two more in one go while it is there.
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = click(admin, fill_invoice(admin, page, code, "1500", "150", "100", "First invoice"), "Top_Save")
+    assert "Customer Bill Record Saved" in page.text
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = fill_invoice(admin, page, code, "700", "70", "0", "Second invoice")
+    page = click(admin, page, "InsertRowBtn")
+    page = click(admin, fill_invoice(admin, page, code, "300", "30", "0", "Third invoice"), "Top_Save")
+    assert "Customer Bill Record Saved" in page.text
+    invoices = [["1500.0000", "150.0000", "100.0000", "1550.0000", "First invoice"],
+                ["700.0000", "70.0000", "0.0000", "770.0000", "Second invoice"],
+                ["300.0000", "30.0000", "0.0000", "330.0000", "Third invoice"]]
+    assert sql("SELECT ID_GROSSAMT, ID_SALESTAX_AMT, ID_DISC_AMT, ID_NETAMT, ID_NARR FROM ACR_INVMST "
+               "JOIN ACR_INVDTL ON ID_CO_CODE = IM_CO_CODE AND ID_YEAR = IM_YEAR AND ID_NO = IM_NO "
+               "WHERE IM_OPENBAL_TAG = 1 AND IM_CUST_CODE = '%s' ORDER BY IM_NO" % code) == invoices
+    # They load back on the screen and print for the customer.
+    shown = [r[1:] for r in invoice_rows(admin.get(OPENING)) if r[1] == code]
+    assert shown == [[code] + ["%.2f" % float(v) for v in i[:4]] + [i[4]] for i in invoices]
+    report = print_report(admin, admin.get(OPENING), "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
+    assert sorted(r[1:] for r in report_rows(report, "IM_CUST_CODE", "ID_GROSSAMT", "ID_NETAMT")) == \
+        sorted(["%s" % i[0], i[3]] for i in invoices)
+
+
+def test_customer_opening_invoice_needs_customer(admin):
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = click(admin, page, "Top_Save")
+    assert "Select Customer code" in page.text

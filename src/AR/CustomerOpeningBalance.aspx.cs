@@ -86,6 +86,7 @@ namespace alroRex.AR
             if (!IsPostBack)
             {
                 ((AlroRex)this.Master).populateCCList = true;
+                ((AlroRex)this.Master).populateMasterPageIsCustomer = true;
                 DropdownBind();
                 GridWork();
                 Disable();
@@ -325,6 +326,7 @@ namespace alroRex.AR
                     string autoGenno = CreateBillNumber("206");
                     foreach (GridDataItem item in GridCustomerBill.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtBillList.Rows.IndexOf(dr)) continue;
                         DropDownList VchrTypeddl = (DropDownList)item.FindControl("VchrTypeddl");
                         SupplierCheckList SupplierCode = (SupplierCheckList)item.FindControl("SupplierCode");
                         CostOfCenterCheckList CostCenterCode = (CostOfCenterCheckList)item.FindControl("CostCenterCode");
@@ -365,6 +367,7 @@ namespace alroRex.AR
                     {
                         foreach (GridDataItem item1 in GridCustomerBill.MasterTableView.Items)
                         {
+                            if (item1.ItemIndex != dtBillList.Rows.IndexOf(dr)) continue;
                             DropDownList VchrTypeddl = (DropDownList)item1.FindControl("VchrTypeddl");
                             DropDownList Agingddl = (DropDownList)item1.FindControl("Agingddl");
                             TextBox VchrNumTb = (TextBox)item1.FindControl("VchrNumTb");
@@ -395,9 +398,6 @@ namespace alroRex.AR
                             Dtl.ID_DISC_RATE = 0;
                             Dtl.ID_CUSTOMDUTY_RATE = 0;
                             Dtl.ID_CUSTOMDUTY_AMT = 0;
-                            Dtl.ID_GROSSAMT = 0;
-                            Dtl.ID_DISC_AMT = 0;
-                            Dtl.ID_NETAMT = 0;
                             Dtl.ID_SALESTAX_RATE = 0;
                             Dtl.ID_SALESTAX_AMT = Convert.ToDecimal(!string.IsNullOrWhiteSpace(SalesTaxTb.Text) ? SalesTaxTb.Text : null);
                             Dtl.ID_COSTCNTR_CODE = CostCenterCode.Text;
@@ -431,6 +431,7 @@ namespace alroRex.AR
                 {
                     foreach (GridDataItem item in GridCustomerBill.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtBillList.Rows.IndexOf(dr)) continue;
                         DropDownList VchrTypeddl = (DropDownList)item.FindControl("VchrTypeddl");
                         TextBox VchrNumTb = (TextBox)item.FindControl("VchrNumTb");
                         SupplierCheckList SupplierCode = (SupplierCheckList)item.FindControl("SupplierCode");
@@ -463,7 +464,7 @@ namespace alroRex.AR
                         Mst.IM_DOCTYPE = "0";
                         Mst.IM_OPENBAL_TAG = 1;
                         SetBillMaster.SetMaster(Mst);
-                        result = Supp.UpdateSupplierMaster(SetBillMaster);
+                        result = Supp.UpdateCustomerMaster(SetBillMaster);
                     }
 
 
@@ -471,6 +472,7 @@ namespace alroRex.AR
                     {
                         foreach (GridDataItem item7 in GridCustomerBill.MasterTableView.Items)
                         {
+                            if (item7.ItemIndex != dtBillList.Rows.IndexOf(dr)) continue;
                             DropDownList VchrTypeddl1 = (DropDownList)item7.FindControl("VchrTypeddl");
                             DropDownList Agingddl = (DropDownList)item7.FindControl("Agingddl");
                             TextBox VchrNumTb = (TextBox)item7.FindControl("VchrNumTb");
@@ -500,9 +502,6 @@ namespace alroRex.AR
                             Dtl.ID_DISC_RATE = 0;
                             Dtl.ID_CUSTOMDUTY_RATE = 0;
                             Dtl.ID_CUSTOMDUTY_AMT = 0;
-                            Dtl.ID_GROSSAMT = 0;
-                            Dtl.ID_DISC_AMT = 0;
-                            Dtl.ID_NETAMT = 0;
                             Dtl.ID_SALESTAX_RATE = 0;
                             Dtl.ID_SALESTAX_AMT = Convert.ToDecimal(!string.IsNullOrWhiteSpace(SalesTaxTb.Text) ? SalesTaxTb.Text : null);
                             Dtl.ID_COSTCNTR_CODE = CostCenterCode.Text;
@@ -523,7 +522,7 @@ namespace alroRex.AR
                             Dtl.ID_SED_RULE = string.Empty;
 
                             SetBillDetail.SetMaster(Dtl);
-                            result = Supp.UpdateSupplierDetail(SetBillDetail);
+                            result = Supp.UpdateCustomerDetail(SetBillDetail);
                         }
                     }
 
@@ -548,6 +547,7 @@ namespace alroRex.AR
                     string autoGenno = CreateBillNumber("203");
                     foreach (GridDataItem item in GridCreditVchr.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtCreditList.Rows.IndexOf(dr)) continue;
                         DropDownList VchrTypeddl = (DropDownList)item.FindControl("VchrTypeddl");
                         SupplierCheckList SupplierCode = (SupplierCheckList)item.FindControl("SupplierCode");
                         CostOfCenterCheckList CostCenterCode = (CostOfCenterCheckList)item.FindControl("CostCenterCode");
@@ -583,6 +583,7 @@ namespace alroRex.AR
                     {
                         foreach (GridDataItem item1 in GridCreditVchr.MasterTableView.Items)
                         {
+                            if (item1.ItemIndex != dtCreditList.Rows.IndexOf(dr)) continue;
                             DropDownList VchrTypeddl = (DropDownList)item1.FindControl("VchrTypeddl");
                             SupplierCheckList SupplierCode = (SupplierCheckList)item1.FindControl("SupplierCode");
                             CostOfCenterCheckList CostCenterCode = (CostOfCenterCheckList)item1.FindControl("CostCenterCode");
@@ -626,6 +627,7 @@ namespace alroRex.AR
 
                     foreach (GridDataItem item in GridCreditVchr.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtCreditList.Rows.IndexOf(dr)) continue;
                         DropDownList VchrTypeddl = (DropDownList)item.FindControl("VchrTypeddl");
                         SupplierCheckList SupplierCode = (SupplierCheckList)item.FindControl("SupplierCode");
                         CostOfCenterCheckList CostCenterCode = (CostOfCenterCheckList)item.FindControl("CostCenterCode");
@@ -650,13 +652,14 @@ namespace alroRex.AR
                         NoteMst.DNM_DOCTYPE = "0";
                         NoteMst.DNM_OPNBAL_TAG = 1;
                         SetDRNOTEMST.SetMaster(NoteMst);
-                        result = Supp.UpdateDebitMaster(SetDRNOTEMST);
+                        result = Supp.UpdateCustomerVchrMaster(SetDRNOTEMST);
                     }
 
                     if (result == 1)
                     {
                         foreach (GridDataItem item1 in GridCreditVchr.MasterTableView.Items)
                         {
+                            if (item1.ItemIndex != dtCreditList.Rows.IndexOf(dr)) continue;
                             DropDownList VchrTypeddl = (DropDownList)item1.FindControl("VchrTypeddl");
                             SupplierCheckList SupplierCode = (SupplierCheckList)item1.FindControl("SupplierCode");
                             CostOfCenterCheckList CostCenterCode = (CostOfCenterCheckList)item1.FindControl("CostCenterCode");
@@ -684,7 +687,7 @@ namespace alroRex.AR
                             NoteDtl.DND_STAX_TYPE = "0";
 
                             SetDRNOTEDTL.SetMaster(NoteDtl);
-                            result = Supp.UpdateDebitDetail(SetDRNOTEDTL);
+                            result = Supp.UpdateCustomerVchrDetail(SetDRNOTEDTL);
 
                         }
                     }
@@ -774,7 +777,7 @@ namespace alroRex.AR
             // lblRowNumber is 1-based and follows grid order. Edit handlers find a row with
             // "lblRowNumber = ItemIndex + 1". For example, the third visible row (ItemIndex 2) is
             // lblRowNumber 3.
-            dsBill.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+            dsBill.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(int)));
             dsBill.Tables[0].Columns.Add(new DataColumn("Status", typeof(string)));
             foreach (DataRow dataRow1 in dsBill.Tables[0].Rows)
             {
@@ -793,7 +796,7 @@ namespace alroRex.AR
 
             DataSet dsvchr = (DataSet)Supp.GetCreditVchr(CompanyCode, SiteCode,year, per, Type).GetMaster();
             index = 0;
-            dsvchr.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+            dsvchr.Tables[0].Columns.Add(new DataColumn("lblRowNumber", typeof(int)));
             dsvchr.Tables[0].Columns.Add(new DataColumn("Status", typeof(string)));
             foreach (DataRow dataRow1 in dsvchr.Tables[0].Rows)
             {
@@ -1088,7 +1091,6 @@ namespace alroRex.AR
                     if (dtCurrentTable != null && dtCurrentTable.Rows.Count > 0)
                     {
                         int rowcount = dtCurrentTable.Rows.Count;
-                        drCurrentRow = dtCurrentTable.NewRow();
                         drCurrentRow["lblRowNumber"] = rowcount + 1;
                         drCurrentRow["IM_CUST_CODE"] = string.Empty;
                         drCurrentRow["CST_TITLE"] = string.Empty;
@@ -1378,8 +1380,10 @@ namespace alroRex.AR
             {
                 DataTable dt = new DataTable();
                 DataRow drcurrent = null;
-                dt.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+                dt.Columns.Add(new DataColumn("lblRowNumber", typeof(int)));
                 dt.Columns.Add(new DataColumn("Status", typeof(string)));
+                dt.Columns.Add(new DataColumn("BD_STSP_AMT", typeof(decimal)));
+                dt.Columns.Add(new DataColumn("BD_TAXABLE_AMT", typeof(decimal)));
                 dt.Columns.Add(new DataColumn("IM_CUST_CODE", typeof(string)));
                 dt.Columns.Add(new DataColumn("CST_TITLE", typeof(string)));
                 dt.Columns.Add(new DataColumn("IM_VCHR_TYPE", typeof(string)));
@@ -2067,7 +2071,6 @@ namespace alroRex.AR
                 {
                     dr["ID_NETAMT"] = ll_graandosttotal;
                     dr["ID_GROSSAMT"] = taxableAmt;                    
-                    dr.SetModified();
                     Session["CustomerBill"] = dtTable;
                     GridCustomerBill.DataSource = dtTable;
                     GridCustomerBill.DataBind();
@@ -2086,7 +2089,6 @@ namespace alroRex.AR
                 {
                     dr["ID_NETAMT"] = ll_graandosttotal;
                     dr["BD_TAXABLE_AMT"] = taxableAmt;
-                    dr.SetModified();
                     Session["CustomerBill"] = dtTable;
                     GridCustomerBill.DataSource = dtTable;
                     GridCustomerBill.DataBind();
@@ -2104,7 +2106,6 @@ namespace alroRex.AR
                 {
                     dr["ID_GROSSAMT"] = GrossAmt;
                     dr["BD_TAXABLE_AMT"] = taxableAmt;
-                    dr.SetModified();
                     Session["CustomerBill"] = dtTable;
                     GridCustomerBill.DataSource = dtTable;
                     GridCustomerBill.DataBind();
@@ -2124,7 +2125,6 @@ namespace alroRex.AR
                     dr["ID_NETAMT"] = ll_graandosttotal;
                     dr["BD_TAXABLE_AMT"] = taxableAmt;
                     dr["ID_DISC_AMT"] = discamt;
-                    dr.SetModified();
                     Session["CustomerBill"] = dtTable;
                     GridCustomerBill.DataSource = dtTable;
                     GridCustomerBill.DataBind();
@@ -2145,7 +2145,6 @@ namespace alroRex.AR
                 {
                     dr["ID_NETAMT"] = ll_graandosttotal;
                     dr["BD_TAXABLE_AMT"] = taxableAmt;
-                    dr.SetModified();
                     Session["CustomerBill"] = dtTable;
                     GridCustomerBill.DataSource = dtTable;
                     GridCustomerBill.DataBind();
@@ -2896,14 +2895,14 @@ namespace alroRex.AR
                     if (result == 1)
                     {
                         string BdYear = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["ID_YEAR"].ToString();
-                        string BDno = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["BD_NO"].ToString();
-                        result = Supp.DelSuppDetail(BDno, BdYear);
+                        string BDno = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["ID_NO"].ToString();
+                        result = Supp.DelCustomerDetail(BDno, BdYear);
                     }
                     if (result == 1)
                     {
                         string BmYear = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["IM_YEAR"].ToString();
-                        string BMno = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["BM_NO"].ToString();
-                        result = Supp.DelSuppMaster(BMno, BmYear);
+                        string BMno = GridCustomerBill.MasterTableView.DataKeyValues[item.ItemIndex]["IM_NO"].ToString();
+                        result = Supp.DelCustomerMaster(BMno, BmYear);
                     }
 
                 }
@@ -2931,14 +2930,14 @@ namespace alroRex.AR
                         string YEAR = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DND_YEAR"].ToString();
                         string VchrTyp = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DND_NO"].ToString();
                         SetDRNOTEDTL.SetMaster(NoteDtl);
-                        result = Supp.DelDebitDetail(VchrTyp, YEAR);
+                        result = Supp.DelCustomerVchrDetail(VchrTyp, YEAR);
                     }
                     if (result == 1)
                     {
                         string Year1 = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DNM_YEAR"].ToString();
                         string VchrTyp = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DNM_NO"].ToString();
                         SetDRNOTEMST.SetMaster(NoteMst);
-                        result = Supp.DelDebitMaster(VchrTyp, Year1);
+                        result = Supp.DelCustomerVchrMaster(VchrTyp, Year1);
                     }
 
                 }
@@ -3085,7 +3084,7 @@ namespace alroRex.AR
             #endregion
 
 
-            DataSet SuppBill = (DataSet)Supp.GetBillData(cond, parameters.ToArray()).GetMaster();
+            DataSet SuppBill = (DataSet)Supp.GetCustomerBillData(cond, parameters.ToArray()).GetMaster();
             if (SuppBill != null && SuppBill.Tables[0].Rows.Count > 0)
             {
 
@@ -3252,7 +3251,7 @@ namespace alroRex.AR
             #endregion
 
 
-            DataSet SuppDebit = (DataSet)Supp.GetDebitRpt(cond, parameters.ToArray()).GetMaster();
+            DataSet SuppDebit = (DataSet)Supp.GetCreditVchrRpt(cond, parameters.ToArray()).GetMaster();
             if (SuppDebit != null && SuppDebit.Tables[0].Rows.Count > 0)
             {
 
@@ -3439,7 +3438,7 @@ namespace alroRex.AR
             int PageIndex = grdPopulation.CurrentPageIndex;
             int PageSize = grdPopulation.PageSize;
             string user = UXUtilities.User_ID;
-            result = _bls.GetGridPopulationResult(PageIndex, PageSize, filter1, filter2, "2");
+            result = _bls.GetGridPopulationResult(PageIndex, PageSize, filter1, filter2, "1");
             DataSet dBound = (DataSet)result.GetMaster();
             // GetDetail carries the total row count, not just the size of this page.
             int virtualItemCount = (int)result.GetDetail();
