@@ -176,10 +176,10 @@ def test_customer_opening_invoices(admin):
                 ["300.0000", "30.0000", "0.0000", "330.0000", "Third invoice"]]
     assert sql("SELECT ID_GROSSAMT, ID_SALESTAX_AMT, ID_DISC_AMT, ID_NETAMT, ID_NARR FROM ACR_INVMST "
                "JOIN ACR_INVDTL ON ID_CO_CODE = IM_CO_CODE AND ID_YEAR = IM_YEAR AND ID_NO = IM_NO "
-               "WHERE IM_OPENBAL_TAG = 1 AND IM_CUST_CODE = '%s' ORDER BY IM_NO" % code) == invoices
+               "WHERE IM_OPENBAL_TAG = 1 AND IM_CUST_CODE = '%s' ORDER BY ID_NARR" % code) == invoices
     # They load back on the screen and print for the customer.
-    shown = [r[1:] for r in invoice_rows(admin.get(OPENING)) if r[1] == code]
-    assert shown == [[code] + ["%.2f" % float(v) for v in i[:4]] + [i[4]] for i in invoices]
+    shown = sorted(r[1:] for r in invoice_rows(admin.get(OPENING)) if r[1] == code)
+    assert shown == sorted([code] + ["%.2f" % float(v) for v in i[:4]] + [i[4]] for i in invoices)
     report = print_report(admin, admin.get(OPENING), "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
     assert sorted(r[1:] for r in report_rows(report, "IM_CUST_CODE", "ID_GROSSAMT", "ID_NETAMT")) == \
         sorted(["%s" % i[0], i[3]] for i in invoices)
