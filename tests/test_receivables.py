@@ -1,0 +1,191 @@
+"""Receivables: customer types, customer opening balances, sales invoices and receipts, each
+driven from its menu screen."""
+import html
+import re
+import subprocess
+import time
+import urllib.parse
+
+import pytest
+
+from helpers import Browser, sign_in
+
+RUN = str(int(time.time()))[-5:]
+
+
+def sql(query):
+    """The rows of a query on the program's database, each a list of strings."""
+    out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
+                          "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
+    return [line.split("\t") for line in out.splitlines()]
+
+
+@pytest.fixture(scope="module")
+def admin():
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    return browser
+
+
+def disabled(page):
+    """The names of the fields and buttons the page shows disabled."""
+    return set(re.findall(r'<(?:input|select|textarea)\b(?=[^>]*\bdisabled\b)[^>]*\bname="([^"]+)"', page.text))
+
+
+def post(browser, page, values=None, button=None, target=None, argument=""):
+    """Posts the page back as a browser does: a disabled button is not clicked, and fields shown
+    disabled are not sent (nor what a test would type into them)."""
+    off = disabled(page)
+    assert not off & {button, target}, "disabled: %s" % (off & {button, target})
+    form = page.form_values()
+    if target is not None:
+        form["__EVENTTARGET"], form["__EVENTARGUMENT"] = target, argument
+    if button is not None:
+        form[button] = dict((n, v) for n, _, v, _ in page.fields).get(button, button)
+    form.update(values or {})
+    form = dict((k, v) for k, v in form.items() if k not in off)
+    return browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action or "")), urllib.parse.urlencode(form).encode(),
+                        {"Content-Type": "application/x-www-form-urlencoded"})
+
+
+
+
+def click(browser, page, button, values=None):
+    """Posts the page back with the button whose ID ends in button, as a browser does it."""
+    return post(browser, page, dict((page.name_of(k), v) for k, v in (values or {}).items()), button=page.name_of(button))
+
+
+def delete(browser, page, values=None):
+    """Delete on the toolbar, then Yes on its confirmation."""
+    page = click(browser, page, "Top_Delete", values)
+    return click(browser, page, "Top_Delete_Yes")
+
+
+def print_report(browser, page, button="btnPdf", values=None):
+    """Print: the screen keeps the report under a key and opens the report viewer on it."""
+    page = click(browser, page, button, values)
+    key = re.search(r"showAlert\('([^']+)'\)", page.text).group(1)
+    return browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(key))
+
+
+def row_index(page, text):
+    """The data-index of the grid row showing text: what a click on the row selects."""
+    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S):
+        if ">%s<" % text in cells:
+            return index
+    raise AssertionError(text + " is not listed")
+
+
+# 116. Customer types
+
+def test_customer_types_add_edit_print_delete(admin):
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    page = admin.get(url)
+    assert page.status == 200
+    for code, desc in (("R" + RUN, "Retail"), ("W" + RUN, "Wholesale")):
+        page = click(admin, page, "Top_New")
+        page = click(admin, page, "Top_Save", {"Txt_Code": code, "Txt_description": desc, "Act_tag": "on"})
+        assert "Customer Type Added Successfully" in page.text
+    assert sql("SELECT CP_TYPE_CODE, CP_TYPEDESC, CP_ACTIVE FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE IN ('R%s', 'W%s') ORDER BY 1" % (RUN, RUN)) == \
+        [["R" + RUN, "Retail", "1"], ["W" + RUN, "Wholesale", "1"]]
+    report = print_report(admin, admin.get(url))
+    assert "Wholesale" in report.text and "W" + RUN in report.text
+    page = admin.get(url)
+    page = click(admin, page, "Top_Edit", {"RadGrid1": row_index(page, "R" + RUN)})
+    page = click(admin, page, "Top_Save", {"Txt_description": "Retail shops", "Act_tag": "on"})
+    assert "Customer Type Updated Successfully" in page.text
+    assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'R%s'" % RUN) == [["Retail shops"]]
+    page = delete(admin, page, {"RadGrid1": row_index(page, "W" + RUN)})
+    assert "Record Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'W%s'" % RUN) == [["0"]]
+
+
+def test_customer_type_rules(admin):
+    """A code twice, or no description, is refused; a type a customer has is not deleted;
+    export lists the types."""
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    sql("INSERT INTO AP_CUSTOMER_TYPE (CP_CO_CODE, CP_TYPE_CODE, CP_TYPEDESC, CP_ACTIVE) VALUES ('0001', 'U%s', 'In use', '1')" % RUN)
+    page = admin.get(url)
+    page = click(admin, page, "Top_New")
+    page = click(admin, page, "Top_Save", {"Txt_Code": "U" + RUN, "Txt_description": "Twice"})
+    assert "PLease enter uniqe code." in page.text
+    page = click(admin, page, "Top_Save", {"Txt_Code": "V" + RUN, "Txt_description": ""})
+    assert "Please enter the Description" in page.text
+    assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE IN ('U%s', 'V%s')" % (RUN, RUN)) == [["In use"]]
+    sql("INSERT INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CS_CSTTYPE_CODE) "
+        "VALUES ('0001', '1', 'U%s', 'Type user', 'U%s')" % (RUN, RUN))
+    page = admin.get(url)
+    page = delete(admin, page, {"RadGrid1": row_index(page, "U" + RUN)})
+    assert "It can not be deleted" in page.text
+    assert sql("SELECT COUNT(*) FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'U%s'" % RUN) == [["1"]]
+    exported = click(admin, admin.get(url), "Export")
+    assert "U" + RUN in exported.text and "In use" in exported.text
+
+
+# 117. Customer opening balances
+
+OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"
+
+
+def invoice_rows(page):
+    """The rows of the opening invoices grid: row name, customer, gross, sales tax, discount, net, narration."""
+    rows = sorted(set(re.findall(r"GridCustomerBill\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    return [[r] + [values.get(page.name_of("GridCustomerBill$ctl00$%s$%s" % (r, box)), "") for box in
+                   ("SupplierCode$TextBox1", "grossamtTb", "SalesTaxTb", "DiscountTb", "NetAmtTb", "NarrTb")] for r in rows]
+
+
+def fill_invoice(browser, page, code, gross, tax, discount, narration):
+    """Fills the last row of the grid as a user does: the customer double-clicked in its list, then
+    each box in turn, each posting back as it changes."""
+    row = invoice_rows(page)[-1][0]
+    name = lambda box: page.name_of("GridCustomerBill$ctl00$%s$%s" % (row, box))
+    page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    open("/tmp/ar117b.html", "w").write(page.text)
+    page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    open("/tmp/ar117c.html", "w").write(page.text)
+    for box, value in (("NarrTb", narration), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def report_rows(report, *columns):
+    """The rows of the report's table, the named columns of each."""
+    table = re.search(r"<table[^>]*>(.*?)</table>", report.text, re.S).group(1)
+    rows = [[html.unescape(c) for c in re.findall(r"<t[hd][^>]*>(.*?)</t[hd]>", r, re.S)] for r in re.findall(r"<tr>(.*?)</tr>", table, re.S)]
+    return [[r[rows[0].index(c)] for c in columns] for r in rows[1:] if len(r) == len(rows[0])]
+
+
+def test_customer_opening_invoices(admin):
+    code = "97" + RUN[-4:] + "001"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '1', '%s', '%s', 'Opening Customer', 4, 'D')" % (code, code))
+    # One invoice, saved; then two more in one go while it is there.
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = click(admin, fill_invoice(admin, page, code, "1500", "150", "100", "First invoice"), "Top_Save")
+    assert "Customer Bill Record Saved" in page.text
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = fill_invoice(admin, page, code, "700", "70", "0", "Second invoice")
+    page = click(admin, page, "InsertRowBtn")
+    page = click(admin, fill_invoice(admin, page, code, "300", "30", "0", "Third invoice"), "Top_Save")
+    assert "Customer Bill Record Saved" in page.text
+    invoices = [["1500.0000", "150.0000", "100.0000", "1550.0000", "First invoice"],
+                ["700.0000", "70.0000", "0.0000", "770.0000", "Second invoice"],
+                ["300.0000", "30.0000", "0.0000", "330.0000", "Third invoice"]]
+    assert sql("SELECT ID_GROSSAMT, ID_SALESTAX_AMT, ID_DISC_AMT, ID_NETAMT, ID_NARR FROM ACR_INVMST "
+               "JOIN ACR_INVDTL ON ID_CO_CODE = IM_CO_CODE AND ID_YEAR = IM_YEAR AND ID_NO = IM_NO "
+               "WHERE IM_OPENBAL_TAG = 1 AND IM_CUST_CODE = '%s' ORDER BY ID_NARR" % code) == invoices
+    # They load back on the screen and print for the customer.
+    shown = sorted(r[1:] for r in invoice_rows(admin.get(OPENING)) if r[1] == code)
+    assert shown == sorted([code] + ["%.2f" % float(v) for v in i[:4]] + [i[4]] for i in invoices)
+    report = print_report(admin, admin.get(OPENING), "Pdfbtnok", {"FromCode$TextBox1": code, "ToCode$TextBox1": code})
+    assert sorted(r[1:] for r in report_rows(report, "IM_CUST_CODE", "ID_GROSSAMT", "ID_NETAMT")) == \
+        sorted(["%s" % i[0], i[3]] for i in invoices)
+
+
+def test_customer_opening_invoice_needs_customer(admin):
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = click(admin, page, "Top_Save")
+    assert "Select Customer code" in page.text
