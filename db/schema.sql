@@ -1957,6 +1957,7 @@ CREATE TABLE IF NOT EXISTS AP_PAYMENTDTL (
     PAYDTL_PD_NO VARCHAR(200),
     KEY IX_AP_PAYMENTDTL (PAYDTL_CO_CODE, PAYDTL_YEAR, PAYDTL_NO),
     KEY IX_AP_PAYMENTDTL_BILL (PAYDTL_PD_CO_CODE, PAYDTL_PD_YEAR, PAYDTL_PD_NO)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- ---------------------------------------------------------------------------------------------
 -- Receivables: customer types, customer opening balances, invoices and receipts.
