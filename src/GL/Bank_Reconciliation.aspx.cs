@@ -158,7 +158,7 @@ namespace alroRex.GL
 
                 IDBVoucherEntry vchr_config = new VoucherEntry();
                 // The select-all button is shown only when this configuration lookup returns 1.
-                int x = vchr_config.GetLastVchrConfigure("0000000900", "BNRC");
+                int x = Convert.ToInt32(vchr_config.GetLastVchrConfigure("0000000900", "BNRC"));
                 if (x != 1)
                 {
                     btn_sellectall.Visible = false;
@@ -185,7 +185,7 @@ namespace alroRex.GL
                     dt_frm.SelectedDate = st_dt;
                     dt_to.SelectedDate = end_dt;
                 }
-                IBLChartOfAccount chrt = new ChartOfAccount();
+                IBLChartOfAccount chrt = new GLSetup.ChartOfAccount();
                 // The account level widths are kept in Session because Bnk_Accounts_ItemDataBound
                 // reads them on every bind, including postbacks.
                 levelWidth = chrt.GetCOALevelsWidth();
@@ -213,7 +213,7 @@ namespace alroRex.GL
                     ddl_Currency.DataTextField = "CR_TITLE";
                     ddl_Currency.DataBind();
                 }
-                IBLCostOfCenters obj1 = new CostCenters();
+                IBLCostOfCenters obj1 = new GLSetup.CostCenters();
                 DataSet ds3 = obj1.GetAll().GetMaster() as DataSet;
                 GetPeriodUserValidation();
 

@@ -15,7 +15,7 @@ namespace GLDataLayer.GL
         private const string Banks = "FROM GL_CHARTOFACC A LEFT JOIN GL_BANKACC B ON B.BA_CO_CODE = A.CA_CO_CODE AND B.BA_GL_BANK_CODE = A.CA_ACC_CODE " +
             "WHERE A.CA_CO_CODE = @0 AND A.CA_ACCOUNT_TYPE = '3'";
 
-        private const string Columns = "A.CA_ACC_CODE AS BA_GL_BANK_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE, B.BA_NAME, B.BA_BANK_ACC_NO, B.BA_CONT_PERSON, " +
+        private const string Columns = "A.CA_ACC_CODE AS BA_GL_BANK_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, B.BA_NAME, B.BA_BANK_ACC_NO, B.BA_CONT_PERSON, " +
             "B.BA_ADD, B.BA_PHONE, B.BA_FAX, B.BA_LAST_CHQ_NO, B.BA_DW_NAME, B.BA_ZOOM, B.BA_ORIENTATION";
 
         public DataSet GetAll(string companyCode)
