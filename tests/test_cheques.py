@@ -105,3 +105,24 @@ def test_bank_reconciliation_reconciles_a_cheque_and_reverses_it(admin, bank_vou
     page = click(admin, page, "btn_proceed")
     rows = grid_text(page, "grd_VchrsRecon")
     assert "Customer receipt" in rows and "Office rent" in rows
+
+
+def test_bank_reconciliation_marks_a_cheque_issued_without_reconciling_it(admin, bank_vouchers):
+    page = admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404")
+    page = click(admin, page, "btn_proceed")
+    issued = [n for n, _, _, _ in page.fields if "grd_VchrsRecon" in n and n.endswith("chk_issued")][0]
+    page = tick(admin, page, issued)
+    page = click(admin, page, "btnOkay")
+    assert message(page) == "Vouchers Marked as Issued"
+    today = datetime.date.today().isoformat()
+    assert sql("SELECT VD_VCHR_TYPE, VD_ISSUED, VD_ISSUED_BY, DATE(VD_ISSUED_DATE), VD_RECON_TAG FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s' "
+               "ORDER BY VD_VCHR_TYPE" % BANK) == [["CP", "1", "admin", today, "0"], ["RV", "0", "", "NULL", "0"]]
+    # Issued but not reconciled: the cheque stays in the list.
+    page = click(admin, page, "btn_proceed")
+    assert "Office rent" in grid_text(page, "grd_VchrsRecon")
+
+
+def test_bank_reconciliation_finds_nothing_in_a_period_without_vouchers(admin, bank_vouchers):
+    page = admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404")
+    page = click(admin, page, "btn_proceed", ddl_period="2")
+    assert message(page) == "No Record Found"
