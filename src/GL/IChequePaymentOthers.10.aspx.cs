@@ -633,7 +633,7 @@ namespace alroRex.GL
                             oGL_GLVCHRDETAIL.VD_TRANS_NO = TransNo;
                             // Keeps the transaction number given to the sales-tax line. With
                             // several sales-tax rows it ends up holding the last one written.
-                            stsp_transno = oGL_GLVCHRDETAIL.VD_TRANS_NO;
+                            stsp_transno = (decimal)oGL_GLVCHRDETAIL.VD_TRANS_NO;
                             oGL_GLVCHRDETAIL.VD_ACC_CODE = Regex.Replace(COAST_CODE.Text, @"[-]", string.Empty);
                             oGL_GLVCHRDETAIL.VD_DT_HIJ = null;
                             oGL_GLVCHRDETAIL.VD_DESC = txtNarrst.Text;

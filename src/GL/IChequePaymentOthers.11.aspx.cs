@@ -105,7 +105,7 @@ namespace alroRex.GL {
                     }
                     string desc = _dsWht.Tables[0].Rows[0]["ST_DESC"].ToString();
                     string code = _dsWht.Tables[0].Rows[0]["ST_CODE"].ToString();
-                    foreach (GridDataItem item in (GridItemCollection)this.gv_WHT.MasterTableView.Items) {
+                    foreach (GridDataItem item in this.gv_WHT.MasterTableView.Items) {
                         // rowNum is reset for every grid item, so each item is matched against the
                         // table rows whose RowNum is 1.
                         int rowNum = 1;

@@ -19,15 +19,6 @@ namespace alroRex.GL
 {
     public partial class IChequePaymentOthers : System.Web.UI.Page
     {
-        private int index;
-        IBLChequePaymentOthers vchr;
-        private string company;
-        private string year;
-        private int period;
-        private string site;
-        public DataSet _dsPreference { get; set; }
-        private DataSet _dsGetRecords;
-        private string User;
         protected void txtInvoiceno_TextChanged(object sender, EventArgs e)
         {
             try

@@ -8,6 +8,7 @@ using Telerik.Web.UI;
 
 using iSherp_Core.GL;
 using GLSetup;
+using GLSetup.Processes;
 using iSherp_Core.GL.Processes;
 using System.Data;
 using System.Web.UI;
@@ -29,8 +30,8 @@ namespace alroRex.GL
         private int[] levelWidth2 = new int[31];
 
         IBLVoucher vchr_BL = new Voucher_BL();
-        IBLCostOfCenters _cst_cntr_bl = new CostCenters();
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLCostOfCenters _cst_cntr_bl = new GLSetup.CostCenters();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         IEnvelope _Envelope = new Envelope();
         IBLChequePaymentOthers vchr = new ChequePaymentOthers();
         IBLBankAccounts bnk = new BankAccounts_BL();
@@ -40,8 +41,8 @@ namespace alroRex.GL
         IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
         IBLPeriodWise _bpw = new BLForeignCurrRatePeriodWise();
         IBLDateWise _bdw = new BLForeignCurrRateDateWise();
-        IBLChartOfAccount _bl1 = new ChartOfAccount();
-        IBLCostOfCenters _bl2 = new CostCenters();
+        IBLChartOfAccount _bl1 = new GLSetup.ChartOfAccount();
+        IBLCostOfCenters _bl2 = new GLSetup.CostCenters();
         IBLVoucher _getvch = new Voucher_BL();
         private iSherp_Core.GL.IBLForeignCurrencyType Currencies = new GLSetup.ForeginCurrencyType();
         IBLReplace_Activity_Accounts _RAA = new Replace_Acitivty_Account_BL();

@@ -210,7 +210,7 @@ namespace alroRex.GL
                 _textbox.Text = _title;
                 // DataSetIndex is the row's position in the bound data, not on the visible page,
                 // so the update reaches the right record when the grid is paged.
-                int Identify_Row = uc.BindingContainer.DataSetIndex;
+                int Identify_Row = ((GridDataItem)uc.BindingContainer).DataSetIndex;
                 UpdateGridChequeCOA(_code, _title, Identify_Row);
             }
             catch (Exception ex)
@@ -235,7 +235,7 @@ namespace alroRex.GL
                 GridDataItem _gridedititem = (GridDataItem)uc1.NamingContainer;
                 TextBox _textbox = (TextBox)_gridedititem.FindControl("txtSLedgerDesc");
                 _textbox.Text = _title;
-                int Identify_Row = uc1.BindingContainer.DataSetIndex;
+                int Identify_Row = ((GridDataItem)uc1.BindingContainer).DataSetIndex;
                 UpdateGridChequeSL(_code, _title, Identify_Row);
             }
             catch (Exception ex)
@@ -260,7 +260,7 @@ namespace alroRex.GL
                 GridDataItem _gridedititem = (GridDataItem)uc2.NamingContainer;
                 TextBox _textbox = (TextBox)_gridedititem.FindControl("txtCCDesc");
                 _textbox.Text = _title;
-                int Identify_Row = uc2.BindingContainer.DataSetIndex;
+                int Identify_Row = ((GridDataItem)uc2.BindingContainer).DataSetIndex;
                 UpdateGridChequeCC(_code, _title, Identify_Row);
             }
             catch (Exception ex)
@@ -285,7 +285,7 @@ namespace alroRex.GL
                 GridDataItem _gridedititem = (GridDataItem)uc3.NamingContainer;
                 TextBox _textbox = (TextBox)_gridedititem.FindControl("txtAnDesc");
                 _textbox.Text = _title;
-                int Identify_Row = uc3.BindingContainer.DataSetIndex;
+                int Identify_Row = ((GridDataItem)uc3.BindingContainer).DataSetIndex;
                 UpdateGridChequeAN(_code, _title, Identify_Row);
             }
             catch (Exception ex)

@@ -17,38 +17,6 @@ namespace alroRex.GL
 {
     public partial class IChequePaymentOthers : System.Web.UI.Page
     {
-        int index;
-        protected Telerik.Web.UI.RadGrid gv_Ref;
-        #region WebControl Members
-        protected System.Web.UI.WebControls.Image imgerror;
-        protected System.Web.UI.WebControls.Image imgsuccess;
-        protected System.Web.UI.WebControls.Label lblMessage;
-        protected System.Web.UI.WebControls.Label lblError;
-        protected RadDatePicker dtDate;
-        protected COA_BankCheckList COAB_CODE;
-        protected ChartOfAccountCheckList COAP_CODE;
-        protected TextBox txtDebDesc;
-        protected CustomNumericAmountTxtBox txtDbtAmt;
-        protected CheckBox chkIswHT;
-        protected RadGrid gv_Cheque;
-        #endregion
-
-        protected ChartOfAccountCheckList COACR_CODE;
-        protected CheckBox chkRoundWht;
-        protected RadGrid gv_WHT;
-        protected RadGrid gv_STSP;
-        protected CheckBox chk_roundst;
-        protected RadNumericTextBox txtStspAmt;
-        /// <summary>
-        /// All database reads and deletes for this page go through this business-layer object.
-        /// </summary>
-        private IBLChequePaymentOthers vchr = new BLChequePaymentOthers();
-        private string company=string.Empty;
-        /// <summary>
-        /// Holds the sales-tax rate from the last party lookup. It is a page field and is not kept
-        /// in ViewState, so it resets on each postback.
-        /// </summary>
-        private decimal stsp_saltaxrate = 0;
 
         /// <summary>
         /// Removes one row from the grid picked by index: 0 is cheque lines, 2 is withholding tax,

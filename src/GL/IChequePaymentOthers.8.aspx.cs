@@ -13,6 +13,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Schema_Classes = iSherp_Core.Schema_Classes;
 using Telerik.Web.UI;
 
 namespace alroRex.GL

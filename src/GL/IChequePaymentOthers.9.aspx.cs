@@ -457,7 +457,7 @@ namespace alroRex.GL
                             objIntent.VD_TRANS_NO = NewTransNo;
                             // Keeps the transaction number just given to a stamp duty line. Once
                             // the loop ends it holds the number of the last line inserted.
-                            newstsp_transno = objIntent.VD_TRANS_NO;
+                            newstsp_transno = (decimal)objIntent.VD_TRANS_NO;
                             objIntent.VD_ACC_CODE = System.Text.RegularExpressions.Regex.Replace(COAST_CODE.Text, "[-]", string.Empty);
                             objIntent.VD_DT_HIJ = null;
                             objIntent.VD_DESC = txtNarrst.Text;

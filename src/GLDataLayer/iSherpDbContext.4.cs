@@ -11,7 +11,7 @@ namespace GLDataLayer
         /// (iSherp_Core.Schema_Classes), or null when the table has no schema class. The row the
         /// context keeps for that table, if any, starts again empty.
         /// </summary>
-        public static DataTable GetSchemaObject(string tableName)
+        public static iSherpTable GetSchemaObject(string tableName)
         {
             Type type = typeof(iSherpDbContext).Assembly.GetType("iSherp_Core.Schema_Classes." + tableName);
             if (type == null)
@@ -21,9 +21,9 @@ namespace GLDataLayer
             PropertyInfo row = typeof(iSherpDbContext).GetProperty(tableName, BindingFlags.Public | BindingFlags.Static);
             if (row != null && row.CanWrite)
             {
-                row.SetValue(null, Activator.CreateInstance(type), null);
+                row.SetValue(null, Activator.CreateInstance(row.PropertyType), null);
             }
-            DataTable table = new DataTable(tableName);
+            iSherpTable table = new iSherpTable(tableName);
             foreach (PropertyInfo property in type.GetProperties())
             {
                 table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);

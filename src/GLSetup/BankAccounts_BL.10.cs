@@ -28,6 +28,23 @@ namespace GLSetup
             return _response;
         }
 
+        /// <summary>
+        /// One bank account of the company with its bank details (BA_GL_BANK_CODE, BA_LAST_CHQ_NO).
+        /// </summary>
+        public IEnvelope GetSpecificBank(string companyCode, string code)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new BankAccountsDL().GetByCode(companyCode, code));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

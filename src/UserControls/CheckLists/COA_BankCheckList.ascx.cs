@@ -88,7 +88,7 @@ namespace alroRex.UserControls.CheckLists
         #endregion
         #region BL
 
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
 
         #endregion
 
@@ -114,7 +114,7 @@ namespace alroRex.UserControls.CheckLists
                         naturedropdown.SelectedValue = "33";
                         naturedropdown.Enabled = false;
                         coa.Text = "Bank Account Codes";
-                        IBLChartOfAccount _bls = new ChartOfAccount();
+                        IBLChartOfAccount _bls = new GLSetup.ChartOfAccount();
                         GridPopulationCustomPaging("CA_ACC_CODE_MASKED", "CA_TITLE", RadGrid1, _bls);
                         RadGrid1.DataBind();
                         if (RadGrid1.Items.Count > 0)
@@ -199,7 +199,7 @@ namespace alroRex.UserControls.CheckLists
         {
             if (initflag)
             {
-                IBLChartOfAccount _bls = new ChartOfAccount();
+                IBLChartOfAccount _bls = new GLSetup.ChartOfAccount();
 
                 GridPopulationCustomPaging("CA_ACC_CODE_MASKED", "CA_TITLE", RadGrid1, _bls);
                 if (RadGrid1.Items.Count > 0)
@@ -605,7 +605,7 @@ namespace alroRex.UserControls.CheckLists
 
 
 
-            IBLChartOfAccount _bl2 = new ChartOfAccount();
+            IBLChartOfAccount _bl2 = new GLSetup.ChartOfAccount();
             IEnvelope _env = new Envelope();
             // All bank records are fetched, not one page, and the filter is applied in memory.
             _env = _bl2.GetallBankRecords();

@@ -5,5 +5,6 @@ namespace iSherp_Core.GL
     public partial interface IBLBankAccounts
     {
         IEnvelope GetPeriodUser();
+        IEnvelope GetSpecificBank(string companyCode, string code);
     }
 }
