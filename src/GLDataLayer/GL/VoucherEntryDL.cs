@@ -20,7 +20,7 @@ namespace GLDataLayer.GL
         private const string SelectDetail = "SELECT D.*, C.CA_TITLE AS acc_title, CC.CC_DESC AS ccentredesc, A1.AN1_DESC AS analysis1_desc, " +
             "A2.AN2_DESC AS analysis2_desc, A3.AN3_DESC AS analysis3_desc, A4.AN4_DESC AS analysis4_desc, A5.AN5_DESC AS analysis5_desc, " +
             "P.PS_PARTY_DESC AS party_desc, CAST('' AS CHAR(200)) AS vd_custsupp_desc, CAST('0' AS CHAR(1)) AS RowState, " +
-            "D.VD_EXCH_RATE AS exchrate_curr1, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr2, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr3, " +
+            "IFNULL(D.VD_EXCH_RATE, 1) AS exchrate_curr1, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr2, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr3, " +
             "CAST(1 AS DECIMAL(18,4)) AS exchrate_curr4, CAST(1 AS DECIMAL(18,4)) AS exchrate_curr5 " +
             "FROM GL_VCHRDETAIL D " +
             "LEFT JOIN GL_CHARTOFACC C ON C.CA_CO_CODE = D.VD_CO_CODE AND C.CA_ACC_CODE = D.VD_ACC_CODE " +
@@ -340,6 +340,42 @@ namespace GLDataLayer.GL
                 object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand("SELECT IFNULL(SUM(IFNULL(VD_DR_AMT, 0) - IFNULL(VD_CR_AMT, 0)), 0) FROM GL_VCHRDETAIL " +
                     "WHERE VD_CO_CODE = @0 AND VD_ACC_CODE = @1", companyCode, accountCode));
                 return Convert.ToDecimal(result);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The vouchers of a type (every type for null) in a year and period that are not
+        /// deleted: all (verified null), only the verified ("1") or only the unverified ("0"), and
+        /// only the unposted ones when unpostedOnly; with a "serial" column for the grid.
+        /// </summary>
+        public DataSet GetVoucherHeaders(string companyCode, string year, int period, string voucherType, string verified, bool unpostedOnly, string description)
+        {
+            try
+            {
+                return Named("GL_VCHRMASTER", "SELECT M.*, CAST(0 AS SIGNED) AS serial FROM GL_VCHRMASTER M WHERE M.VM_CO_CODE = @0 AND M.VM_YEAR = @1 AND M.VM_PER = @2 " +
+                    "AND (@3 IS NULL OR M.VM_VCHR_TYPE = @3) AND (@4 IS NULL OR IFNULL(M.VM_VERIFIED, '0') = @4) AND (@5 = 0 OR IFNULL(M.VM_PST_TAG, '0') <> '1') " +
+                    "AND IFNULL(M.VM_DELETED, '0') <> '1' AND IFNULL(M.VM_DESC, '') LIKE @6 ORDER BY M.VM_VCHR_TYPE, M.VM_NO",
+                    companyCode, year, period, voucherType, verified, unpostedOnly ? 1 : 0, MasterTableDL.Like(description));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The lines of a voucher (of any type when voucherType is null) of a year and period.
+        /// </summary>
+        public DataSet GetVoucherLines(string companyCode, string voucherType, string voucherNo, string year, int period)
+        {
+            try
+            {
+                return Named("GL_VCHRDETAIL", SelectDetail + "WHERE D.VD_CO_CODE = @0 AND (@1 IS NULL OR D.VD_VCHR_TYPE = @1) AND D.VD_VCHR_NO = @2 AND D.VD_YEAR = @3 " +
+                    "AND D.VD_VCHR_PER = @4 ORDER BY D.VD_VCHR_TYPE, D.VD_TRANS_NO", companyCode, voucherType, voucherNo, year, period);
             }
             catch (Exception ex)
             {

@@ -37,7 +37,6 @@ namespace iSherp_Core.Schema_Classes
         public decimal? CHQ_TAXAMT { get; set; }
         public decimal? CHQ_TOTAL_COST { get; set; }
         public string CHQ_TRANSFERTAG { get; set; }
-        public string CHQ_TRANSFERTAG { get; set; }
         public string CHQ_TYPE { get; set; }
         public string CHQ_VCHR_NO { get; set; }
         public int? CHQ_VCHR_PER { get; set; }
