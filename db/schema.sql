@@ -2072,3 +2072,13 @@ CREATE TABLE IF NOT EXISTS GL_SUPP_WHT (
     SW_YEAR VARCHAR(20) NOT NULL,
     PRIMARY KEY (SW_CO_CODE, SW_GL_CODE, SW_YEAR, SW_WHT_TYPE)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+-- The cheque payment's preferences (program GLCP): voucher and cheque numbers shown, a bank's
+-- cheque numbers unique, cheques due on the 22nd or the next month's 7th.
+INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
+    ('0001', '0001', 'GL', 'GLCP', 'Cheque Payment (Others)'),
+    ('0001', '0001', '00', 'GLCP', 'Cheque Payment (Others)');
+INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
+    ('0001', '0001', 'GL', 'GLCP', '0000002900', 'Show the voucher number', 'C', '1'),
+    ('0001', '0001', 'GL', 'GLCP', '0000003600', 'Show the cheque number', 'C', '1'),
+    ('0001', '0001', 'GL', 'GLCP', '0000000400', 'Duplicate cheque numbers: 0 refused, 1 allowed', 'C', '0'),
+    ('0001', '0001', '00', 'GLCP', '0000001300', 'Due date: 0 the 22nd or the next 7th, 1 a number of days', 'C', '0');

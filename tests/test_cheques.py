@@ -47,6 +47,97 @@ def admin():
     return browser
 
 
+# 40. Enter a cheque payment (others)
+
+def pick(browser, page, checklist, column, title):
+    """Filters a check list on a column and double-clicks the row showing title."""
+    grid = "ctl00$ContentPlaceHolder1$%s$RadGrid1" % checklist
+    box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_" + column))
+    page = browser.post(page, {box: title}, button=box.replace("FilterTextBox_", "Filter_"))
+    table = page.text[page.text.index('name="%s"' % grid):]
+    index = next(re.search(r'data-index="(\d+)"', row).group(1) for row in re.findall(r"<tr[^>]*>.*?</tr>", table, re.S)
+                 if re.search(r">\s*%s\s*<" % re.escape(title), row))
+    return browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "FireCommand:DoubleClick:" + index})
+
+
+def alert(page):
+    """The text of the saved-voucher alert."""
+    m = re.search(r'lblAlert"[^>]*>([^<]*)<', page.text)
+    return html.unescape(m.group(1)) if m else ""
+
+
+@pytest.fixture(scope="module")
+def cheque_setup():
+    """A bank account paid from by voucher type CP, an expense account, and a cleaning contractor
+    (a party of withholding tax type S1 at 10%, credited to a tax account)."""
+    sql("DELETE FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_CHQWHTDETAIL WHERE CWD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0501'; "
+        "DELETE FROM GL_CHEQUEDETAIL WHERE CD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
+        "('0001', '0001', '0200', '02-00', 'Cheque Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0500', '05-00', 'Office Rent', '2', 1, '5', '0', '1', '1'), "
+        "('0001', '0001', '0501', '05-01', 'Cleaning Services', '2', 1, '5', '0', '1', '1'), ('0001', '0001', '0300', '03-00', 'Tax Payable', '2', 1, '2', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
+        "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_DFLT_ACCOUNT, VT_CURR_CODE) "
+        "VALUES ('0001', 'CP', 'Cheque Payment', 'CP', '2', '2', '1', '0001', '1', '1', '1', '0', '0200', '0001')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'CP', 'admin', '1', '1', 1)")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES ('0001', '0001', 'S1', 'Services tax', 10, 0, '0')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0501', 'S1', '0300')")
+
+
+def new_cheque(browser, payee, amount, cheque_no, narration=""):
+    """Opens a new CP cheque and fills it in: payee picked by title, amount, cheque number."""
+    page = browser.get("GL/IChequePaymentOthers.aspx?MnuCode=010303")
+    assert page.status == 200
+    page = browser.post(page, button=page.name_of("Top_New"))
+    page = browser.post(page, {page.name_of("ddlVchType"): "CP"}, target=page.name_of("ddlVchType"))
+    page = pick(browser, page, "COAP_CODE", "CA_TITLE", payee)
+    return browser.post(page, {page.name_of("txtDbtAmt"): amount, page.name_of("_txt_Cheque"): cheque_no, page.name_of("txtVchrNarr"): narration},
+                        target=page.name_of("txtDbtAmt"))
+
+
+def test_cheque_payment_pays_a_party_from_the_bank(admin, cheque_setup):
+    page = new_cheque(admin, "Office Rent", "1000", "5001", "July rent")
+    assert [v for n, _, v, _ in page.fields if n.endswith("COAB_CODE$TextBox1")] == ["02-00"]
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number 1 created.", message(page)
+    assert sql("SELECT CHQ_GL_BANK_CODE, CHQ_PAID_TO, CHQ_BANKCHQUENO, CHQ_TOTAL_COST, DATE(CHQ_DUEDATE) FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '1'") == [
+        ["0200", "0500", "5001", "1000.0000", "2026-07-22"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP' AND VM_NO = '1'") == [["July rent"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["0200", "0.0000", "1000.0000"], ["0500", "1000.0000", "0.0000"]]
+
+
+def test_cheque_payment_withholds_the_party_tax_type_rate(admin, cheque_setup):
+    page = new_cheque(admin, "Cleaning Services", "2000", "5002")
+    rate = [v for n, _, v, _ in page.fields if n.endswith("txtWHTRate")]
+    assert rate == ["10.0000"]
+    # The tax has to be credited to an account.
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "Error: WHT Tax Credit A/c cannot be Empty"
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT CWD_CHQ_BANK_ACC, CWD_WHT_TYPE, CWD_WHT_RATE, CWD_TAXABLE_AMT, CWD_WHT_AMT, CWD_NET_AMT, CWD_WHT_ACC FROM GL_CHQWHTDETAIL "
+               "WHERE CWD_CHQ_VCHR_TYPE = 'CP'") == [["0200", "S1", "10.0000", "2000.0000", "200.0000", "1800.0000", "0300"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "1800.0000"], ["0501", "2000.0000", "0.0000"], ["0300", "0.0000", "200.0000"]]
+    assert sql("SELECT SW_WHT_TYPE, SW_WHT_AMT FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0501'") == [["S1", "2000.0000"]]
+
+
+def test_cheque_payment_refuses_a_cheque_without_its_number_or_twice_the_same(admin, cheque_setup):
+    count = sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'")
+    page = new_cheque(admin, "Office Rent", "300", "")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "Error: Cheque Number Cannot Be Empty"
+    page = admin.post(page, {page.name_of("_txt_Cheque"): "7001"}, button=page.name_of("Top_Save"))
+    assert alert(page).startswith("Voucher number"), message(page)
+    page = new_cheque(admin, "Office Rent", "300", "7001")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "Error: Duplicate Cheque Not Allowed, Select Unique Cheque no."
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == [[str(int(count[0][0]) + 1)]]
+
+
 # 46. Reconcile a bank account
 
 BANK = "0100"
@@ -54,18 +145,18 @@ BANK = "0100"
 
 @pytest.fixture()
 def bank_vouchers():
-    """A bank account with a cheque paid out (CP 1, 500) and a receipt paid in (RV 1, 300) in
+    """A bank account with a cheque paid out (BP 1, 500) and a receipt paid in (BR 1, 300) in
     period 1, neither reconciled."""
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('CP', 'RV') AND VM_NO = '1'" % BANK)
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('BP', 'BR') AND VM_NO = '1'" % BANK)
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG) "
         "VALUES ('0001', '0001', '%s', '%s', 'Reconcile Bank', '2', 1, '3', '1')" % (BANK, BANK))
-    for kind, payee, dr, cr in (("CP", "Office rent", 0, 500), ("RV", "Customer receipt", 300, 0)):
+    for kind, payee, dr, cr in (("BP", "Office rent", 0, 500), ("BR", "Customer receipt", 300, 0)):
         sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_PAYEE, VM_PST_TAG, VM_VERIFIED) "
             "VALUES ('0001', '0001', '2026', 1, '%s', '1', '2026-07-05', '%s', '%s', '0', '0')" % (kind, payee, payee))
         sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, VD_DESC) "
             "VALUES ('0001', '0001', '2026', 1, '%s', '1', 1, '%s', %d, %d, '2026-07-05', '%s')" % (kind, BANK, dr, cr, payee))
     yield
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('CP', 'RV') AND VM_NO = '1'" % BANK)
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('BP', 'BR') AND VM_NO = '1'" % BANK)
 
 
 def recon_checkbox(page, grid, row):
@@ -87,7 +178,7 @@ def test_bank_reconciliation_reconciles_a_cheque_and_reverses_it(admin, bank_vou
     assert message(page) == "Vouchers Reconciled"
     today = datetime.date.today().isoformat()
     assert sql("SELECT VD_VCHR_TYPE, VD_RECON_TAG, DATE(VD_RECON_DT) FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s' ORDER BY VD_VCHR_TYPE" % BANK) == \
-        [["CP", "1", today], ["RV", "0", "NULL"]]
+        [["BP", "1", today], ["BR", "0", "NULL"]]
     # The reconciled cheque drops out of the list.
     page = click(admin, page, "btn_proceed")
     rows = grid_text(page, "grd_VchrsRecon")
@@ -101,7 +192,7 @@ def test_bank_reconciliation_reconciles_a_cheque_and_reverses_it(admin, bank_vou
     page = tick(admin, page, recon_checkbox(page, "grd_rev", 0), checked=False)
     page = click(admin, page, "btn_RevOK")
     assert message(page) == "Vouchers Reversed"
-    assert sql("SELECT VD_RECON_TAG, VD_RECON_DT FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s' AND VD_VCHR_TYPE = 'CP'" % BANK) == [["0", "NULL"]]
+    assert sql("SELECT VD_RECON_TAG, VD_RECON_DT FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s' AND VD_VCHR_TYPE = 'BP'" % BANK) == [["0", "NULL"]]
     page = click(admin, page, "btn_proceed")
     rows = grid_text(page, "grd_VchrsRecon")
     assert "Customer receipt" in rows and "Office rent" in rows
@@ -116,7 +207,7 @@ def test_bank_reconciliation_marks_a_cheque_issued_without_reconciling_it(admin,
     assert message(page) == "Vouchers Marked as Issued"
     today = datetime.date.today().isoformat()
     assert sql("SELECT VD_VCHR_TYPE, VD_ISSUED, VD_ISSUED_BY, DATE(VD_ISSUED_DATE), VD_RECON_TAG FROM GL_VCHRDETAIL WHERE VD_ACC_CODE = '%s' "
-               "ORDER BY VD_VCHR_TYPE" % BANK) == [["CP", "1", "admin", today, "0"], ["RV", "0", "", "NULL", "0"]]
+               "ORDER BY VD_VCHR_TYPE" % BANK) == [["BP", "1", "admin", today, "0"], ["BR", "0", "", "NULL", "0"]]
     # Issued but not reconciled: the cheque stays in the list.
     page = click(admin, page, "btn_proceed")
     assert "Office rent" in grid_text(page, "grd_VchrsRecon")

@@ -181,12 +181,12 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The party's sales-tax flags: sales taxable and sales tax withheld (STSP).
+        /// The party with its NTN and sales-tax flags: sales taxable, sales tax withheld (STSP) and
+        /// its rate.
         /// </summary>
         public IEnvelope IsSTSP(string company, string accountCode)
         {
-            return Select("SELECT IFNULL(SUP_SAL_TAXABLE, '0') AS SUP_SAL_TAXABLE, IFNULL(SUP_STAX_STSP, 0) AS SUP_STAX_STSP FROM GL_SUPPLIER WHERE SUP_CO_CODE = @0 AND SUP_CODE = @1",
-                company, accountCode);
+            return Select("SELECT * FROM GL_SUPPLIER WHERE SUP_CO_CODE = @0 AND SUP_CODE = @1", company, accountCode);
         }
 
         /// <summary>
@@ -198,13 +198,12 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The withholding tax account of the party's tax type.
+        /// The party's withholding tax type and the account its tax is credited to
+        /// (SUP_TAX_CR_ACC).
         /// </summary>
         public IEnvelope GetCreditAccountWHT(string accountCode, string company)
         {
-            return Select("SELECT S.SUP_CODE, S.SUP_WHTTYPE, A.CA_ACC_CODE, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL FROM GL_SUPPLIER S " +
-                "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = S.SUP_CO_CODE AND A.CA_ACC_CODE = S.SUP_WHT_ACC " +
-                "WHERE S.SUP_CO_CODE = @0 AND S.SUP_CODE = @1", company, accountCode);
+            return Select("SELECT * FROM GL_SUPPLIER WHERE SUP_CO_CODE = @0 AND SUP_CODE = @1", company, accountCode);
         }
 
         /// <summary>
@@ -225,11 +224,12 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// One withholding tax type with its rate and limit.
+        /// One withholding tax type, by code or by name, with its rate and limit.
         /// </summary>
         public IEnvelope GetSupplierWhtRateLimit(string whtType)
         {
-            return Select("SELECT ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT FROM GL_SUPPTYPE WHERE ST_CO_CODE = @0 AND ST_CODE = @1", Utilities.CompanyCode, whtType);
+            return Select("SELECT ST_CODE, ST_DESC, ST_WHT_RATE, IFNULL(ST_WHT_LIMIT, 0) AS ST_WHT_LIMIT, IFNULL(ST_RENT, '0') AS ST_RENT FROM GL_SUPPTYPE WHERE ST_CO_CODE = @0 AND (ST_CODE = @1 OR ST_DESC = @1)",
+                Utilities.CompanyCode, whtType);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetSupplierRent(string whtType)
         {
-            return Select("SELECT IFNULL(ST_RENT, '0') AS ST_RENT FROM GL_SUPPTYPE WHERE ST_CO_CODE = @0 AND ST_CODE = @1", Utilities.CompanyCode, whtType);
+            return Select("SELECT IFNULL(ST_RENT, '0') AS ST_RENT FROM GL_SUPPTYPE WHERE ST_CO_CODE = @0 AND (ST_CODE = @1 OR ST_DESC = @1)", Utilities.CompanyCode, whtType);
         }
 
         /// <summary>
@@ -318,11 +318,11 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The next cheque serial of the company's year.
+        /// The highest cheque serial of the company's year (0 when it has none).
         /// </summary>
         public decimal CreateMaxChq(string company, string year)
         {
-            return Amount("SELECT IFNULL(MAX(CHQ_NO), 0) + 1 FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1", company, year);
+            return Amount("SELECT IFNULL(MAX(CHQ_NO), 0) FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1", company, year);
         }
 
         /// <summary>
