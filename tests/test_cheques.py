@@ -138,6 +138,52 @@ def test_cheque_payment_refuses_a_cheque_without_its_number_or_twice_the_same(ad
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == [[str(int(count[0][0]) + 1)]]
 
 
+# 41. Enter a receipt voucher
+
+@pytest.fixture(scope="module")
+def receipt_setup():
+    """A bank account received into by voucher type RV and a customer account."""
+    sql("DELETE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
+        "('0001', '0001', '0210', '02-10', 'Receipt Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0410', '04-10', 'Sales Customer', '2', 1, '4', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
+        "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_DFLT_ACCOUNT, VT_CURR_CODE) "
+        "VALUES ('0001', 'RV', 'Receipt Voucher', 'RV', '3', '3', '1', '0001', '1', '1', '1', '0', '0210', '0001')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'RV', 'admin', '1', '1', 1)")
+
+
+def new_receipt(browser, payer, amount, receipt_no, narration=""):
+    """Opens a new RV receipt and fills it in: payer picked by title, amount, receipt number."""
+    page = browser.get("GL/IReviseReceipt.aspx?MnuCode=010304")
+    assert page.status == 200
+    page = browser.post(page, button=page.name_of("Top_New"))
+    page = browser.post(page, {page.name_of("ddlVchType"): "RV"}, target=page.name_of("ddlVchType"))
+    page = pick(browser, page, "COAP_CODE", "CA_TITLE", payer)
+    return browser.post(page, {page.name_of("txtcdtAmt"): amount, page.name_of("_txt_Cheque"): receipt_no, page.name_of("txtVchrNarr"): narration},
+                        target=page.name_of("txtcdtAmt"))
+
+
+def test_receipt_voucher_records_a_receipt_into_the_bank(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "1500", "R-01", "Invoice 12")
+    assert [v for n, _, v, _ in page.fields if n.endswith("COAB_CODE$TextBox1")] == ["02-10"]
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number 1 created.", message(page)
+    assert sql("SELECT RE_GL_DEBIT_CODE, RE_RECEIVED_FROM, RE_RECEIPT_NO, RE_AMOUNT, RE_VCHR_NO FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'") == [
+        ["0210", "0410", "R-01", "1500.0000", "1"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '1'") == [["Invoice 12"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["0210", "1500.0000", "0.0000"], ["0410", "0.0000", "1500.0000"]]
+
+
+def test_receipt_voucher_refuses_a_receipt_of_nothing(admin, receipt_setup):
+    count = sql("SELECT COUNT(*) FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'")
+    page = new_receipt(admin, "Sales Customer", "0", "R-02")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "You have specified an invalid amount."
+    assert sql("SELECT COUNT(*) FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'") == count
+
+
 # 46. Reconcile a bank account
 
 BANK = "0100"

@@ -154,11 +154,11 @@ namespace alroRex.GL
                         dtChracount.Rows.Add(_drChracount); c++;
                     }
 
-                    ((BaseDataBoundControl)gv_lstReceipt).DataSource = dtChracount;
+                    gv_lstReceipt.DataSource = dtChracount;
                 }
                 else
                 {
-                    ((BaseDataBoundControl)gv_lstReceipt).DataSource = string.Empty;
+                    gv_lstReceipt.DataSource = string.Empty;
                     // An empty page clears the grid and shows a message instead of an empty table.
                     lblError.Visible = true; lblError.ForeColor = Color.Red;
                     lblError.Text = "No Record Found";
@@ -267,7 +267,7 @@ namespace alroRex.GL
                     dtChracount.Rows.Add(_drChracount); c++;
                 }
 
-                ((BaseDataBoundControl)gv_lstReceipt).DataSource = dtChracount;
+                gv_lstReceipt.DataSource = dtChracount;
             }
             catch (Exception ex)
             {

@@ -110,11 +110,13 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// 1 when the installation has more than one site, 0 otherwise.
+        /// The number of the company's other sites a site administrator works in besides the
+        /// current one; 0 for a user who works in his own site only.
         /// </summary>
         public int GetIsMultiSite(string user)
         {
-            return Number("SELECT CASE WHEN IFNULL(MAX(PAR_NO_OF_SITES), 1) > 1 THEN 1 ELSE 0 END FROM GL_PARAMETERS") > 0 ? 1 : 0;
+            return Number("SELECT COUNT(*) FROM GL_SITES S JOIN GI_USERS U ON U.USR_ID = @0 WHERE S.SI_CO_CODE = @1 AND S.SI_CODE <> @2 AND IFNULL(U.USR_SITE_ADMIN, '0') = '1'",
+                user, Utilities.CompanyCode, Utilities.SiteCode);
         }
 
         /// <summary>

@@ -24,7 +24,9 @@ namespace GLSetup
             IEnvelope _response = new Envelope();
             try
             {
-                _response.SetMaster(_dl.GetAll(Utilities.CompanyCode));
+                DataSet ds = _dl.GetAll(Utilities.CompanyCode);
+                ds.Tables[0].TableName = "GL_CURRRATE";
+                _response.SetMaster(ds);
             }
             catch (Exception exc)
             {

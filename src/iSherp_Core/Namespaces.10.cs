@@ -38,3 +38,10 @@ namespace iSHerp_DataService { }
 namespace iSherpAsp.MasterPages.Form { }
 namespace iSherp_App_Core { }
 namespace syveVia_Reports { }
+namespace GLDataLayer.BLL { }
+namespace GLDataLayer.DAL { }
+namespace MyAccounts.DataLayer.DAL { }
+namespace alroRex.UserControls.SearchBoxes { }
+namespace alroRex.BaseClasses { }
+namespace alroRex.GL.BaseClasses { }
+namespace GLSetup.PersistenceLayer.DTO { }
