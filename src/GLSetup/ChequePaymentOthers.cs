@@ -14,8 +14,7 @@ namespace GLSetup
         #region Methods
 
         /// <summary>
-        /// The voucher type (GL_VCHRTYPE) of the current company, with its numbering
-        /// (VT_AUTO_NO, VT_INIT_AT_PER_END).
+        /// The voucher type of the current company (GL_VCHRTYPE).
         /// </summary>
         public IEnvelope GetVoucherTypeByCode(string voucherType)
         {
@@ -32,7 +31,7 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The type's last voucher number in the period ("0" when it has none).
+        /// The highest voucher number of a type in a period ("0" when it has none).
         /// </summary>
         public string GetMaximumVoucherNoByPeriod(string company, string voucherType, string year, int period)
         {
@@ -49,7 +48,7 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The type's last voucher number in the year ("0" when it has none).
+        /// The highest voucher number of a type in a year ("0" when it has none).
         /// </summary>
         public string GetMaximumVoucherNoByYear(string company, string voucherType, string year)
         {
@@ -66,14 +65,14 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The type's last voucher number on the date ("0" when it has none).
+        /// The highest voucher number of a type on a date of a period ("0" when it has none).
         /// </summary>
         public string GetMaximumVoucherNoByDate(string company, string voucherType, string year, int period, DateTime? date)
         {
             string result = "0";
             try
             {
-                result = new VoucherEntryDL().GetMaxVoucherNo(company, voucherType, year, period, date ?? DateTime.Today).ToString();
+                result = new VoucherEntryDL().GetMaxVoucherNo(company, voucherType, year, period, date ?? DateTime.Now).ToString();
             }
             catch (Exception exc)
             {
