@@ -2113,9 +2113,6 @@ CREATE TABLE IF NOT EXISTS GL_RECEIPTS (
 
 -- The cheque payment's preferences (program GLCP): voucher and cheque numbers shown, a bank's
 -- cheque numbers unique, cheques due on the 22nd or the next month's 7th.
-INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
-    ('0001', '0001', 'GL', 'GLCP', 'Cheque Payment (Others)'),
-    ('0001', '0001', '00', 'GLCP', 'Cheque Payment (Others)');
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', 'GL', 'GLCP', '0000002900', 'Show the voucher number', 'C', '1'),
     ('0001', '0001', 'GL', 'GLCP', '0000003600', 'Show the cheque number', 'C', '1'),
@@ -2123,8 +2120,6 @@ INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCO
     ('0001', '0001', '00', 'GLCP', '0000001300', 'Due date: 0 the 22nd or the next 7th, 1 a number of days', 'C', '0');
 
 -- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown.
-INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
-    ('0001', '0001', 'GL', 'GLRV', 'Receipt Voucher');
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', 'GL', 'GLRV', '0000002900', 'Show the voucher number', 'C', '1'),
     ('0001', '0001', 'GL', 'GLRV', '0000003600', 'Show the receipt number', 'C', '1');
