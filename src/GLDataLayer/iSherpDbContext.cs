@@ -9,7 +9,7 @@ namespace GLDataLayer
     /// <summary>
     /// Access to the database context and to the schema objects the voucher screens fill in.
     /// </summary>
-    public static class iSherpDbContext
+    public static partial class iSherpDbContext
     {
         /// <summary>
         /// A new context over the ISHERPEntities database; the caller disposes it.
@@ -24,7 +24,7 @@ namespace GLDataLayer
         /// (iSherp_Core.Schema_Classes), or null when the table has no schema class. The row the
         /// context keeps for that table, if any, starts again empty.
         /// </summary>
-        public static DataTable GetSchemaObject(string tableName)
+        public static iSherpTable GetSchemaObject(string tableName)
         {
             Type type = typeof(iSherpDbContext).Assembly.GetType("iSherp_Core.Schema_Classes." + tableName);
             if (type == null)
@@ -34,9 +34,9 @@ namespace GLDataLayer
             PropertyInfo row = typeof(iSherpDbContext).GetProperty(tableName, BindingFlags.Public | BindingFlags.Static);
             if (row != null && row.CanWrite)
             {
-                row.SetValue(null, Activator.CreateInstance(type), null);
+                row.SetValue(null, Activator.CreateInstance(row.PropertyType), null);
             }
-            DataTable table = new DataTable(tableName);
+            iSherpTable table = new iSherpTable(tableName);
             foreach (PropertyInfo property in type.GetProperties())
             {
                 table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
@@ -95,5 +95,17 @@ namespace GLDataLayer
             get { return _voucherDocument ?? (_voucherDocument = new GL_VCHRREFDOC()); }
             set { _voucherDocument = value; }
         }
+
+        private static iSherpDataSql.GL_SUPP_WHT _supplierWht;
+
+        /// <summary>
+        /// The party's withholding tax of a year the cheque payment fills in before inserting it.
+        /// </summary>
+        public static iSherpDataSql.GL_SUPP_WHT GL_SUPP_WHT
+        {
+            get { return _supplierWht ?? (_supplierWht = new iSherpDataSql.GL_SUPP_WHT()); }
+            set { _supplierWht = value; }
+        }
+    
     }
 }

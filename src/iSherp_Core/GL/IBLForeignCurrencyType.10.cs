@@ -6,4 +6,9 @@ namespace iSherp_Core.GL
     {
         IEnvelope GetGLRptConfigureCurrencies();
     }
+
+    public partial interface IBLDateWise
+    {
+        IEnvelope GetFcRateDateWise(string currencyCode, DateTime? date, string companyCode);
+    }
 }
