@@ -1,0 +1,129 @@
+"""GL processes: replacing an account or a cost centre in the vouchers, closing a period, the
+year end, the re-calculation of reporting-currency amounts, the currency gain/loss voucher and
+the suppliers' withholding-tax limits, each through its menu screen."""
+import html
+import re
+import subprocess
+
+import pytest
+
+from helpers import Browser, sign_in
+
+
+def sql(query):
+    """The rows of a query on the program's database, each a list of strings."""
+    out = subprocess.run(["mysql", "-h", "127.0.0.1", "-u", "alrorex", "-palrorex", "alrorex",
+                          "-N", "-B", "-e", query], capture_output=True, text=True, check=True).stdout
+    return [line.split("\t") for line in out.splitlines()]
+
+
+def message(page):
+    """The text of the screen's message label."""
+    m = re.search(r'id="[^"]*lblMessage"[^>]*>(.*?)</span>', page.text, re.S)
+    return html.unescape(m.group(1)).strip() if m else ""
+
+
+def click(browser, page, button, **values):
+    """Posts the form with the given control values by clicking a button."""
+    return browser.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of(button))
+
+
+def voucher(vtype, no, period, date, lines):
+    """A voucher of the year 2026 as the voucher entry stores it: lines of (account, cost centre,
+    debit, credit)."""
+    sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
+        "VM_CREATEDBY, VM_CREATEDWHEN) VALUES ('0001', '0001', '2026', %d, '%s', '%s', '%s', 'Process test', '0', '0', '0', 'admin', NOW())" % (period, vtype, no, date))
+    for n, (acc, cc, dr, cr) in enumerate(lines, 1):
+        sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_COSTCNTR_CODE, "
+            "VD_DR_AMT, VD_CR_AMT, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_CURR_CODE, VD_EXCH_RATE, VD_AMT_SETOFF, VD_DT, VD_PST_TAG, VD_VERIFIED) "
+            "VALUES ('0001', '0001', '2026', %d, '%s', '%s', %d, '%s', '%s', %s, %s, %s, %s, '0001', 1, 0, '%s', '0', '0')"
+            % (period, vtype, no, n, acc, cc, dr, cr, dr, cr, date))
+
+
+def lines(where):
+    """Account and cost centre of the test vouchers' lines a condition picks, by voucher and line."""
+    return sql("SELECT VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_COSTCNTR_CODE FROM GL_VCHRDETAIL "
+               "WHERE VD_VCHR_TYPE IN ('PJV', 'PCV') AND " + where + " ORDER BY VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO")
+
+
+@pytest.fixture(scope="module")
+def admin():
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    return browser
+
+
+@pytest.fixture(scope="module", autouse=True)
+def books():
+    """Accounts 95-01..95-04 (95-04 inactive), cost centres 95-001..95-003 (95-003 inactive), the
+    voucher types PJV and PCV, and their vouchers in July and August 2026."""
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('PJV', 'PCV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('PJV', 'PCV')")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
+        "('0001', '0001', '95', '95', 'Process accounts', '1', 1, '1', '1'), ('0001', '0001', '9501', '95-01', 'Old office', '2', 2, '1', '1'), "
+        "('0001', '0001', '9502', '95-02', 'New office', '2', 2, '1', '1'), ('0001', '0001', '9503', '95-03', 'Payables', '2', 2, '2', '1'), "
+        "('0001', '0001', '9504', '95-04', 'Closed office', '2', 2, '1', '0')")
+    sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) VALUES "
+        "('0001', '0001', '95', '95', 'Process centres', 1, '1', '1'), ('0001', '0001', '95001', '95-001', 'Old branch', 2, '2', '1'), "
+        "('0001', '0001', '95002', '95-002', 'New branch', 2, '2', '1'), ('0001', '0001', '95003', '95-003', 'Closed branch', 2, '2', '0')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO) VALUES "
+        "('0001', 'PJV', 'Process Journal', 'PJV', '1', '1', '0001', '1'), ('0001', 'PCV', 'Process Cash', 'PCV', '1', '1', '0001', '1')")
+    voucher("PJV", "1", 1, "2026-07-05", [("9501", "95001", 100, 0), ("9503", "95001", 0, 100)])
+    voucher("PJV", "2", 2, "2026-08-05", [("9501", "95001", 50, 0), ("9503", "95001", 0, 50)])
+    voucher("PCV", "1", 1, "2026-07-06", [("9501", "95001", 70, 0), ("9503", "95001", 0, 70)])
+
+
+# 52. Replace an account in vouchers
+
+def test_replace_account_in_the_vouchers_of_a_type_then_of_all_types(admin):
+    page = admin.get("Process/Replace_Activity_Accounts.aspx?MnuCode=010412")
+    assert "PJV" in page.text and "All Voucher Types" in page.text
+    july = {"fromDate$dateInput": "2026-07-01", "toDate$dateInput": "2026-07-31"}
+    page = click(admin, page, "Ok", ddlVchType="PJV", **{"COAO_CODE$TextBox1": "95-01", "COAN_CODE$TextBox1": "95-02"}, **july)
+    assert message(page) == "Record Saved Successfully"
+    assert lines("VD_ACC_CODE IN ('9501', '9502')") == [
+        ["PCV", "1", "1", "9501", "95001"], ["PJV", "1", "1", "9502", "95001"], ["PJV", "2", "1", "9501", "95001"]]
+    page = admin.get("Process/Replace_Activity_Accounts.aspx?MnuCode=010412")
+    page = click(admin, page, "Ok", ddlVchType="All Voucher Types", **{"COAO_CODE$TextBox1": "9501", "COAN_CODE$TextBox1": "9502",
+                 "fromDate$dateInput": "2026-07-01", "toDate$dateInput": "2026-08-31"})
+    assert message(page) == "Record Saved Successfully"
+    assert lines("VD_ACC_CODE = '9501'") == []
+    assert len(lines("VD_ACC_CODE = '9502'")) == 3
+
+
+def test_replace_account_refuses_a_bad_new_account_and_finds_nothing_out_of_range(admin):
+    page = admin.get("Process/Replace_Activity_Accounts.aspx?MnuCode=010412")
+    dates = {"fromDate$dateInput": "2026-07-01", "toDate$dateInput": "2026-08-31"}
+    page = click(admin, page, "Ok", **{"COAO_CODE$TextBox1": "95-03", "COAN_CODE$TextBox1": "95-04"}, **dates)
+    assert message(page) == "You have specified an invalid New A/c!"
+    page = click(admin, page, "Ok", **{"COAO_CODE$TextBox1": "95-03", "COAN_CODE$TextBox1": "9503"}, **dates)
+    assert message(page) == "Old A/c' & 'New A/c' cannot be same.!"
+    page = click(admin, page, "Ok", ddlVchType="PCV", **{"COAO_CODE$TextBox1": "95-03", "COAN_CODE$TextBox1": "95-02",
+                 "fromDate$dateInput": "2026-08-01", "toDate$dateInput": "2026-08-31"})
+    assert message(page) == "No Record Found on Selected Criteria"
+    assert len(lines("VD_ACC_CODE = '9503'")) == 3
+
+
+# 53. Replace a cost centre in vouchers
+
+def test_replace_cost_centre_in_the_lines_of_an_account_range(admin):
+    page = admin.get("Process/Replace_CostCenters.aspx?MnuCode=010413")
+    page = admin.post(page, {page.name_of("rdbAccSel"): "1"}, target=page.name_of("rdbAccSel"))
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95-002",
+                 "txtAccountCodeFrom$TextBox1": "95-03", "txtAccountCodeTo$TextBox1": "95-03",
+                 "fromDate$dateInput": "2026-07-01", "toDate$dateInput": "2026-07-31"})
+    assert message(page) == "Record Saved Successfully"
+    assert lines("VD_COSTCNTR_CODE = '95002'") == [["PCV", "1", "2", "9503", "95002"], ["PJV", "1", "2", "9503", "95002"]]
+    assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
+
+
+def test_replace_cost_centre_refuses_a_group_or_inactive_centre_and_reports_no_change(admin):
+    page = admin.get("Process/Replace_CostCenters.aspx?MnuCode=010413")
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95-003"})
+    assert message(page) == "You have specified an inActive New A/c!"
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95"})
+    assert message(page) == "You have specified an invalid New 95 code"
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95-002",
+                 "fromDate$dateInput": "2026-09-01", "toDate$dateInput": "2026-09-30"})
+    assert message(page) == "Record Saved Unsuccessful"
+    assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
