@@ -127,3 +127,72 @@ def test_replace_cost_centre_refuses_a_group_or_inactive_centre_and_reports_no_c
                  "fromDate$dateInput": "2026-09-01", "toDate$dateInput": "2026-09-30"})
     assert message(page) == "Record Saved Unsuccessful"
     assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
+
+
+# 48. Close a period
+
+def label(page, name):
+    """The text of a label of the page."""
+    m = re.search(r'id="[^"]*_%s"[^>]*>(.*?)</span>' % name, page.text, re.S)
+    return " ".join(html.unescape(m.group(1)).split()) if m else ""
+
+
+def period_end(browser, choice):
+    """Chooses temporary (0), permanent (1) or cancel (2) on the period end screen and clicks OK."""
+    page = browser.get("GL/PeriodEnd.aspx?MnuCode=010408")
+    return click(browser, page, "btnok", RbPeriodEnd=choice)
+
+
+def status(period):
+    return sql("SELECT CL_CLOSED FROM GL_CALENDAR WHERE CL_CO_CODE = '0001' AND CL_YEAR = '2026' AND CL_PER = %d" % period)[0][0]
+
+
+@pytest.fixture
+def calendar():
+    """Every period of 2026 open and admin in period 1 again afterwards."""
+    yield
+    sql("UPDATE GL_CALENDAR SET CL_CLOSED = '0' WHERE CL_YEAR = '2026'; UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+    sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '0' WHERE VM_VCHR_TYPE IN ('PJV', 'PCV')")
+
+
+def test_period_is_closed_temporarily_cancelled_and_closed_permanently(calendar):
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = period_end(browser, "0")
+    assert label(page, "lblAlert1") == "Do you want to start period end process" and "Alert1();" in page.text
+    page = click(browser, page, "btnYes")
+    assert label(page, "lblAlert") == "Period JULY 2026 has been closed"
+    assert status(1) == "2" and status(2) == "0"
+    assert label(period_end(browser, "0"), "lblAlert1") == "Do you want to start period end process"
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = period_end(browser, "0")
+    assert label(page, "lblAlert") == "Current period is already temporary closed" and "Alert1();" not in page.text
+    page = period_end(browser, "2")
+    assert label(page, "lblAlert1") == "Do you want to cancel temporary period end processing?"
+    page = click(browser, page, "btnYes")
+    assert "has been canceled" in label(page, "lblAlert")
+    assert status(1) == "0"
+    page = period_end(browser, "1")
+    assert label(page, "lblAlert") == "Unposted vouchers exists for the current period" and "Alert1();" not in page.text
+    assert status(1) == "0"
+    sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '1' WHERE VM_VCHR_TYPE IN ('PJV', 'PCV')")
+    page = period_end(browser, "1")
+    assert label(page, "lblAlert1") == "Do you want to start period end process?"
+    page = click(browser, page, "btnYes")
+    assert label(page, "lblAlert") == "Period JULY 2026 has been closed"
+    assert status(1) == "1"
+    assert sql("SELECT USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'") == [["2"]]
+    page = period_end(browser, "2")
+    assert label(page, "lblAlert") == "Period is already opened"
+
+
+def test_period_end_keeps_the_order_of_periods(calendar):
+    sql("UPDATE GI_USERS SET USR_CRNT_PER = 3 WHERE USR_ID = 'admin'")
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = period_end(browser, "1")
+    assert label(page, "lblAlert") == "Previous period is not closed" and "Alert1();" not in page.text
+    page = period_end(browser, "2")
+    assert label(page, "lblAlert") == "Period is already opened"
+    assert status(3) == "0"

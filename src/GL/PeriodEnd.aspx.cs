@@ -668,7 +668,7 @@ namespace alroRex.GL
                 // Both calls register the key "redirect" for the same type. ScriptManager keeps
                 // only the first script registered under a key, so the second call adds nothing.
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../ISHerp_GL.aspx';", true);
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '~GL/PeriodEnd.aspx';", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "redirect", "window.parent.location.href = '../GL/PeriodEnd.aspx';", true);
             }
 
             #endregion
