@@ -196,3 +196,52 @@ def test_period_end_keeps_the_order_of_periods(calendar):
     page = period_end(browser, "2")
     assert label(page, "lblAlert") == "Period is already opened"
     assert status(3) == "0"
+
+
+# 49. Run the year end
+
+@pytest.fixture
+def year_end():
+    """Admin in June 2026 (period 12), the company's default voucher type PJV, sales 95-06 and rent
+    95-07 with 2026 vouchers, retained earnings 95-05 named by the preference GLSY 0000001200, and
+    a second currency; all put back afterwards."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
+        "('0001', '0001', '9505', '95-05', 'Retained earnings', '2', 2, '5', '1'), ('0001', '0001', '9506', '95-06', 'Sales', '2', 2, '3', '1'), "
+        "('0001', '0001', '9507', '95-07', 'Rent', '2', 2, '4', '1')")
+    sql("INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) "
+        "VALUES ('0001', '0001', 'GL', 'GLSY', '0000001200', 'Retained earnings account', 'T', '9505')")
+    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
+    sql("UPDATE GL_COINFO SET CI_VT_CODE = 'PJV' WHERE CI_CODE = '0001'; UPDATE GI_USERS SET USR_CRNT_PER = 12 WHERE USR_ID = 'admin'")
+    voucher("PJV", "3", 3, "2026-09-10", [("9501", "", 500, 0), ("9506", "", 0, 500)])
+    voucher("PJV", "4", 7, "2027-01-10", [("9507", "95001", 200, 0), ("9503", "", 0, 200)])
+    yield
+    sql("DELETE FROM GL_CALENDAR WHERE CL_YEAR = '2027'; DELETE FROM GL_YEAREND WHERE YR_YEAR = '2027'; UPDATE GL_YEAREND SET YR_EXECUTED = '0' WHERE YR_YEAR = '2026'")
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO IN ('3', '4') OR VD_YEAREND_TAG = '1'; "
+        "DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND (VM_NO IN ('3', '4') OR VM_PER = 12); DELETE FROM GL_TRACKPROCESS")
+    sql("DELETE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLSY'; DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'; UPDATE GL_COINFO SET CI_VT_CODE = NULL")
+    sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
+def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
+    page = click(browser, page, "btn_start")
+    assert message(page) == "Please Select Year Close Type"
+    page = browser.post(page, {page.name_of("YearClose"): "_rdoTemporaryEnd"}, button=page.name_of("btn_start"))
+    assert message(page) == ""
+    page = browser.post(page, {page.name_of("chk_year_end_vouchr"): "on"}, button=page.name_of("btn_ok"))
+    assert message(page) == "Calendar Has Been Generated"
+    assert sql("SELECT COUNT(*), MIN(CL_ST_DT), MAX(CL_END_DT) FROM GL_CALENDAR WHERE CL_CO_CODE = '0001' AND CL_YEAR = '2027'") == [
+        ["13", "2027-07-01 00:00:00", "2028-06-30 00:00:00"]]
+    assert sql("SELECT YR_YEAR, YR_EXECUTED FROM GL_YEAREND WHERE YR_CO_CODE = '0001' ORDER BY YR_YEAR") == [["2026", "1"], ["2027", "0"]]
+    assert sql("SELECT USR_CRNT_YEAR, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'") == [["2027", "1"]]
+    page = click(browser, page, "Ok")
+    assert message(page) == "Vouchers Has Been Generated"
+    assert sql("SELECT VM_YEAR, VM_PER, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_PER = 12") == [["2026", "12", "1"]]
+    assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT, VD_CURR_CODE FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1' "
+               "AND VD_ACC_CODE LIKE '95%' ORDER BY VD_ACC_CODE") == [
+        ["9505", "", "0.0000", "300.0000", "0001"], ["9506", "", "500.0000", "0.0000", "0001"], ["9507", "95001", "0.0000", "200.0000", "0001"]]
+    page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
+    page = browser.post(page, {page.name_of("YearClose"): "_rdoPermanentEnd"}, button=page.name_of("btn_start"))
+    assert message(page) == "Please Goto Last Period Before Executing Year End"

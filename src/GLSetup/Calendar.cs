@@ -32,7 +32,8 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// One period of a year: its title, dates and status.
+        /// One period of a year: its title, dates and status; the detail holds every period of the
+        /// year, the opening period 0 included.
         /// </summary>
         public IEnvelope GetCalenderInfoYearAndPerWise(string year, int period)
         {
@@ -41,6 +42,7 @@ namespace GLSetup
             {
                 CalendarDL objCalendarDl = new CalendarDL();
                 _response.SetMaster(objCalendarDl.GetByYearAndPeriod(Utilities.CompanyCode, year, period));
+                _response.SetDetail(new YearEndDL().GetCalendar(Utilities.CompanyCode, year));
             }
             catch (Exception exc)
             {

@@ -863,12 +863,12 @@ namespace alroRex.Process
 
                                         if (_GL_VCHRDETAIL.VD_DR_AMT < 0)
                                         {
-                                            _GL_VCHRDETAIL.VD_DR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT);
+                                            _GL_VCHRDETAIL.VD_DR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT.Value);
                                             _GL_VCHRDETAIL.VD_CR_AMT = 0;
                                         }
                                         else
                                         {
-                                            _GL_VCHRDETAIL.VD_CR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT);
+                                            _GL_VCHRDETAIL.VD_CR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT.Value);
                                             _GL_VCHRDETAIL.VD_DR_AMT = 0;
                                         }
 
@@ -1081,12 +1081,12 @@ namespace alroRex.Process
 
                                         if (_GL_VCHRDETAIL.VD_DR_AMT < 0)
                                         {
-                                            _GL_VCHRDETAIL.VD_DR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT);
+                                            _GL_VCHRDETAIL.VD_DR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT.Value);
                                             _GL_VCHRDETAIL.VD_CR_AMT = 0;
                                         }
                                         else
                                         {
-                                            _GL_VCHRDETAIL.VD_CR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT);
+                                            _GL_VCHRDETAIL.VD_CR_AMT = Math.Abs(_GL_VCHRDETAIL.VD_DR_AMT.Value);
                                             _GL_VCHRDETAIL.VD_DR_AMT = 0;
                                         }
 
