@@ -4,6 +4,7 @@ the suppliers' withholding-tax limits, each through its menu screen."""
 import html
 import re
 import subprocess
+import urllib.parse
 
 import pytest
 
@@ -17,6 +18,11 @@ def sql(query):
     return [line.split("\t") for line in out.splitlines()]
 
 
+def alerts(page):
+    """The texts of the alerts the page opens."""
+    return [html.unescape(a) for a in re.findall(r"alert\('([^']*)'\)", page.text)]
+
+
 def message(page):
     """The text of the screen's message label."""
     m = re.search(r'id="[^"]*lblMessage"[^>]*>(.*?)</span>', page.text, re.S)
@@ -28,16 +34,16 @@ def click(browser, page, button, **values):
     return browser.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of(button))
 
 
-def voucher(vtype, no, period, date, lines):
+def voucher(vtype, no, period, date, lines, currency="0001"):
     """A voucher of the year 2026 as the voucher entry stores it: lines of (account, cost centre,
-    debit, credit)."""
+    debit, credit) in a currency, their reporting amounts the same."""
     sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
         "VM_CREATEDBY, VM_CREATEDWHEN) VALUES ('0001', '0001', '2026', %d, '%s', '%s', '%s', 'Process test', '0', '0', '0', 'admin', NOW())" % (period, vtype, no, date))
     for n, (acc, cc, dr, cr) in enumerate(lines, 1):
         sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_COSTCNTR_CODE, "
             "VD_DR_AMT, VD_CR_AMT, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_CURR_CODE, VD_EXCH_RATE, VD_AMT_SETOFF, VD_DT, VD_PST_TAG, VD_VERIFIED) "
-            "VALUES ('0001', '0001', '2026', %d, '%s', '%s', %d, '%s', '%s', %s, %s, %s, %s, '0001', 1, 0, '%s', '0', '0')"
-            % (period, vtype, no, n, acc, cc, dr, cr, dr, cr, date))
+            "VALUES ('0001', '0001', '2026', %d, '%s', '%s', %d, '%s', '%s', %s, %s, %s, %s, '%s', 1, 0, '%s', '0', '0')"
+            % (period, vtype, no, n, acc, cc, dr, cr, dr, cr, currency, date))
 
 
 def lines(where):
@@ -245,3 +251,43 @@ def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
     page = browser.post(page, {page.name_of("YearClose"): "_rdoPermanentEnd"}, button=page.name_of("btn_start"))
     assert message(page) == "Please Goto Last Period Before Executing Year End"
+
+
+# 51. Re-calculate reporting-currency amounts
+
+@pytest.fixture
+def dollar_vouchers():
+    """A second currency (dollar, reporting currency 2), the rates of July 2026 and two dollar
+    vouchers, the first unposted, the second posted."""
+    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
+    sql("INSERT IGNORE INTO GL_CURRPERIODWISE (CP_CO_CODE, CP_SITE_CODE, CP_CURR_CODE, CP_YEAR, CP_PER, CP_EXCH_RATEREP1, CP_EXCH_RATEREP2) VALUES "
+        "('0001', '0001', '0001', '2026', 1, 280, 0.0036), ('0001', '0001', '0002', '2026', 1, 2.5, 1)")
+    voucher("PJV", "5", 1, "2026-07-20", [("9501", "", 10, 0), ("9503", "", 0, 10)], "0002")
+    voucher("PJV", "6", 2, "2026-08-20", [("9501", "", 20, 0), ("9503", "", 0, 20)], "0002")
+    sql("UPDATE GL_VCHRDETAIL SET VD_PST_TAG = '1' WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '6'")
+    yield
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO IN ('5', '6'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_NO IN ('5', '6')")
+    sql("DELETE FROM GL_CURRPERIODWISE WHERE CP_YEAR = '2026' AND CP_PER = 1; DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'")
+
+
+def reporting_amounts(no):
+    return sql("SELECT VD_TRANS_NO, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2 FROM GL_VCHRDETAIL "
+               "WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no)
+
+
+def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(dollar_vouchers):
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = browser.get("Process/Re-Calculate.aspx?MnuCode=010411")
+    form = {k: v for k, v in page.form_values().items() if "ddl_Currency1" not in k}
+    form[page.name_of("Top_Clear")] = "Clear"
+    page = browser.open(page.url, urllib.parse.urlencode(form).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
+    assert alerts(page) == ["Select at least one currency "]
+    assert reporting_amounts("5") == [["1", "10.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "10.0000", "NULL", "NULL"]]
+    group = page.name_of("Posting")
+    page = browser.post(page, {group: "unpost"}, target=group.rsplit("$", 1)[0] + "$unpost")
+    page = click(browser, page, "Top_Clear", currency_dropdown="0002", **{"ddl_Currency1$1": "Dollar"})
+    assert alerts(page) == ["Process has been completed successfully"]
+    assert reporting_amounts("5") == [["1", "2800.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "2800.0000", "0.0000", "10.0000"]]
+    assert reporting_amounts("6") == [["1", "20.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "20.0000", "NULL", "NULL"]]
+    browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")

@@ -27,7 +27,7 @@ namespace alroRex.Process
         #region User Defined Class
         private Boolean StatusCheck = false;
         private IBLVoucher vchr_BL = new Voucher_BL();
-        private IBLChartOfAccount COA_BL = new ChartOfAccount();
+        private IBLChartOfAccount COA_BL = new GLSetup.ChartOfAccount();
         private IDBVoucherEntry VoucherEntry_BL = new VoucherEntry();
         private IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
 
@@ -243,10 +243,10 @@ namespace alroRex.Process
                             DataRow[] curr_rate = ds_exrate.Tables[1].Select("CP_CURR_CODE ='" + obj_cur.ToString() + "'");
 
 
-                            // Column 4 of the currency row, compared as text "1" to "5", picks
+                            // The reporting number of the currency, compared as text "1" to "5", picks
                             // which reporting slot (REPCURR1 to REPCURR5) this currency fills. Any
                             // other value leaves the rows untouched.
-                            var curr_chk = curr_no[0][4].ToString();
+                            var curr_chk = curr_no[0]["CR_REP_CURRNO"].ToString();
                             // Columns 3 to 7 of the rate row hold the rates for slots 1 to 5, in
                             // that order.
                             var Calc_curr1 = curr_rate[0][3].ToString();
@@ -431,7 +431,7 @@ namespace alroRex.Process
                             DataRow[] curr_rate = ds_exrate.Tables[1].Select("CP_CURR_CODE ='" + obj_cur.ToString() + "'");
 
 
-                            var curr_chk = curr_no[0][4].ToString();
+                            var curr_chk = curr_no[0]["CR_REP_CURRNO"].ToString();
                             var Calc_curr1 = curr_rate[0][3].ToString();
                             var Calc_curr2 = curr_rate[0][4].ToString();
                             var Calc_curr3 = curr_rate[0][5].ToString();
@@ -666,7 +666,7 @@ namespace alroRex.Process
 
 
 
-                IBLChartOfAccount COA = new ChartOfAccount();
+                IBLChartOfAccount COA = new GLSetup.ChartOfAccount();
 
                 levelWidth = COA.GetCOALevelsWidth();
                 Session["LevelWidth"] = levelWidth;

@@ -1,0 +1,11 @@
+using System;
+
+namespace iSherp_Core.GL
+{
+    /// <summary>
+    /// Business layer of the knock-off of voucher amounts; the process screens hold one.
+    /// </summary>
+    public partial interface IBLKNOCKOFF
+    {
+    }
+}

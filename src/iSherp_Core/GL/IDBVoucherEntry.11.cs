@@ -1,0 +1,9 @@
+using System;
+
+namespace iSherp_Core.GL
+{
+    public partial interface IDBVoucherEntry
+    {
+        object GetParExchRateBase();
+    }
+}
