@@ -291,3 +291,54 @@ def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(d
     assert reporting_amounts("5") == [["1", "2800.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "2800.0000", "0.0000", "10.0000"]]
     assert reporting_amounts("6") == [["1", "20.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "20.0000", "NULL", "NULL"]]
     browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")
+
+
+# 50. Post the foreign-currency gain/loss
+
+@pytest.fixture
+def dollar_bank():
+    """A dollar bank account 95-08 holding $100 booked at 280, the company's exchange gain (95-09)
+    and loss (95-10) accounts for reporting currency 2, the dollar and its rate of 25 July 2026."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
+        "('0001', '0001', '9508', '95-08', 'Dollar bank', '2', 2, '1', '1'), ('0001', '0001', '9509', '95-09', 'Exchange gain', '2', 2, '3', '1'), "
+        "('0001', '0001', '9510', '95-10', 'Exchange loss', '2', 2, '4', '1')")
+    sql("UPDATE GL_COINFO SET CI_GAINLOSS_CR2 = '9509', CI_GAINLOSS_DR2 = '9510' WHERE CI_CODE = '0001'")
+    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
+    sql("INSERT IGNORE INTO GL_CURRDATEWISE (CD_CO_CODE, CD_SITE_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_YEAR, CD_DATE, CD_EXCH_RATEREP1, CD_EXCH_RATEREP2) "
+        "VALUES ('0001', '0001', '0002', '1', '2026', '2026-07-25', 300, 1)")
+    voucher("PJV", "8", 1, "2026-07-10", [("9508", "", 100, 0), ("9503", "", 0, 100)], "0002")
+    sql("UPDATE GL_VCHRDETAIL SET VD_DR_REPCURR1 = VD_DR_AMT * 280, VD_CR_REPCURR1 = VD_CR_AMT * 280, VD_EXCH_RATE = 280, VD_PST_TAG = '1' "
+        "WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '8'")
+    yield
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND (VD_VCHR_NO = '8' OR VD_DESC = 'Gain And Loss'); "
+        "DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND (VM_NO = '8' OR VM_DESC = 'Gain And Loss')")
+    sql("DELETE FROM GL_CURRDATEWISE WHERE CD_DATE = '2026-07-25'; DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'")
+
+
+def test_gain_loss_voucher_revalues_the_dollar_bank_and_is_deleted_again(dollar_bank):
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = browser.get("Process/Foregion_Currency_Gain_Loss.aspx?MnuCode=010410")
+    choice = {"ChartOfAccountCheckList$TextBox1": "95-08", "ChartOfAccountCheckList1$TextBox1": "95-08",
+              "currency_dropdown": "0002", "vouchertype": "PJV"}
+    page = click(browser, page, "Top_Process", **choice, **{"_SelctedDateTime$dateInput": "2026-07-25"})
+    assert alerts(page) == ["Account nature required "]
+    page = click(browser, page, "Top_Process", asset_id="on", **choice, **{"_SelctedDateTime$dateInput": "2026-08-25"})
+    assert alerts(page) == ["Voucher Date must be in current period "]
+    page = click(browser, page, "Top_Process", asset_id="on", **choice, **{"_SelctedDateTime$dateInput": "2026-07-24"})
+    assert alerts(page) == ["Exchange Rate for the Selected date is not found"]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_DESC = 'Gain And Loss'") == [["0"]]
+    page = click(browser, page, "Top_Process", asset_id="on", **choice, **{"_SelctedDateTime$dateInput": "2026-07-25"})
+    assert alerts(page) == []
+    vouchers = sql("SELECT VM_VCHR_TYPE, VM_NO, VM_YEAR, VM_PER FROM GL_VCHRMASTER WHERE VM_DESC = 'Gain And Loss'")
+    assert len(vouchers) == 1 and vouchers[0][0] == "PJV" and vouchers[0][2:] == ["2026", "1"]
+    no = vouchers[0][1]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_CURR_CODE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '%s' "
+               "AND VD_VCHR_PER = 1 ORDER BY VD_TRANS_NO" % no) == [["9508", "2000.0000", "0.0000", "0002"], ["9509", "0.0000", "2000.0000", "0002"]]
+    page = click(browser, click(browser, page, "TopControl1$Top_Delete"), "TopControl1$Top_Delete_Yes")
+    assert "Gain And Loss" in page.text
+    page = browser.post(page, {page.name_of("VCHRTYPE_H"): "PJV", page.name_of("VCHRNO_H"): no}, button=page.name_of("TopControl2$Top_Delete"))
+    page = click(browser, page, "TopControl2$Top_Delete_Yes")
+    assert alerts(page) == ["Selected Vocuher has been Delete."]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_DESC = 'Gain And Loss'") == [["0"]]

@@ -432,9 +432,9 @@ namespace alroRex.Process
                                         foreach (DataRow row in dsData.Tables[0].Select())
                                         {
                                             sch_Voucher_Detail.VD_CO_CODE = UXUtilities.CompanyCode;
-                                            sch_Voucher_Detail.VD_VCHR_TYPE = "";
+                                            sch_Voucher_Detail.VD_VCHR_TYPE = SchVouchars.VM_VCHR_TYPE;
                                             sch_Voucher_Detail.VD_YEAR = SchVouchars.VM_YEAR;
-                                            sch_Voucher_Detail.VD_VCHR_PER = 12;
+                                            sch_Voucher_Detail.VD_VCHR_PER = SchVouchars.VM_PER;
                                             sch_Voucher_Detail.VD_VCHR_NO = SchVouchars.VM_NO;
                                             sch_Voucher_Detail.VD_TRANS_NO = Convert.ToDecimal(sr);
                                             sch_Voucher_Detail.VD_ACC_CODE = row["VD_ACC_CODE"].ToString();
@@ -444,12 +444,12 @@ namespace alroRex.Process
                                             sch_Voucher_Detail.VD_DR_AMT = Convert.ToDecimal(row["SUM"].ToString());
                                             if (sch_Voucher_Detail.VD_DR_AMT < 0)
                                             {
-                                                sch_Voucher_Detail.VD_DR_AMT = Math.Abs(sch_Voucher_Detail.VD_DR_AMT);
+                                                sch_Voucher_Detail.VD_DR_AMT = Math.Abs(sch_Voucher_Detail.VD_DR_AMT.Value);
                                                 sch_Voucher_Detail.VD_CR_AMT = 0;
                                             }
                                             else
                                             {
-                                                sch_Voucher_Detail.VD_CR_AMT = Math.Abs(sch_Voucher_Detail.VD_DR_AMT);
+                                                sch_Voucher_Detail.VD_CR_AMT = Math.Abs(sch_Voucher_Detail.VD_DR_AMT.Value);
                                                 sch_Voucher_Detail.VD_DR_AMT = 0;
                                             }
                                             sch_Voucher_Detail.VD_REF = "";
@@ -678,7 +678,7 @@ namespace alroRex.Process
             {
                 UXUtilities.GLParameters();
                 string FC_Parentment=iSherp_Core.Parameters.PAR_CCW_FC;
-                short payment_Type=   _VoucherEntry.GetLastVchrConfigure("0000001700","RPRT");
+                short payment_Type=   Convert.ToInt16(_VoucherEntry.GetLastVchrConfigure("0000001700","RPRT"));
                 if (FC_Parentment =="1")
             {
                     if (payment_Type == 1)
