@@ -342,3 +342,19 @@ def test_gain_loss_voucher_revalues_the_dollar_bank_and_is_deleted_again(dollar_
     assert alerts(page) == ["Selected Vocuher has been Delete."]
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_DESC = 'Gain And Loss'") == [["0"]]
+
+
+# 54. Initialise the supplier withholding-tax limits of the current year
+
+def test_wht_limits_of_the_current_year_start_again_from_nil():
+    sql("DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE LIKE '95%'")
+    sql("INSERT INTO GL_SUPP_WHT (SW_CO_CODE, SW_GL_CODE, SW_YEAR, SW_WHT_TYPE, SW_WHT_AMT) VALUES "
+        "('0001', '9503', '2026', '01', 500), ('0001', '9503', '2026', '02', 700), ('0001', '9503', '2025', '01', 300)")
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = browser.get("Process/WHT_Limit.aspx?MnuCode=010414")
+    page = click(browser, page, "ok_btn")
+    assert alerts(page) == ["Supplier WHT limits for current year have been initialized"]
+    assert sql("SELECT SW_YEAR, SW_WHT_TYPE, SW_WHT_AMT FROM GL_SUPP_WHT WHERE SW_GL_CODE = '9503' ORDER BY SW_YEAR, SW_WHT_TYPE") == [
+        ["2025", "01", "300.0000"], ["2026", "01", "0.0000"], ["2026", "02", "0.0000"]]
+    sql("DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE LIKE '95%'")
