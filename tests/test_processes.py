@@ -168,7 +168,7 @@ def test_period_is_closed_temporarily_cancelled_and_closed_permanently(calendar)
     assert label(page, "lblAlert1") == "Do you want to start period end process" and "Alert1();" in page.text
     page = click(browser, page, "btnYes")
     assert label(page, "lblAlert") == "Period JULY 2026 has been closed"
-    assert status(1) == "2" and status(2) == "0"
+    assert status(1) == "1" and status(2) == "0"
     assert label(period_end(browser, "0"), "lblAlert1") == "Do you want to start period end process"
     browser = Browser()
     sign_in(browser, "admin", "admin123")
@@ -187,7 +187,7 @@ def test_period_is_closed_temporarily_cancelled_and_closed_permanently(calendar)
     assert label(page, "lblAlert1") == "Do you want to start period end process?"
     page = click(browser, page, "btnYes")
     assert label(page, "lblAlert") == "Period JULY 2026 has been closed"
-    assert status(1) == "1"
+    assert status(1) == "2"
     assert sql("SELECT USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'") == [["2"]]
     page = period_end(browser, "2")
     assert label(page, "lblAlert") == "Period is already opened"
@@ -203,6 +203,42 @@ def test_period_end_keeps_the_order_of_periods(calendar):
     assert label(page, "lblAlert") == "Period is already opened"
     assert status(3) == "0"
 
+
+
+def pick(browser, page, row, checklist, column, title):
+    """Filters a check list of a voucher line on a column and double-clicks the row showing title."""
+    grid = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$%s$RadGrid1" % (row + 2, checklist)
+    box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_" + column))
+    page = browser.post(page, {box: title}, button=box.replace("FilterTextBox_", "Filter_"))
+    table = page.text[page.text.index('name="%s"' % grid):]
+    index = next(re.search(r'data-index="(\d+)"', tr).group(1) for tr in re.findall(r"<tr[^>]*>.*?</tr>", table, re.S)
+                 if re.search(r">\s*%s\s*<" % re.escape(title), tr))
+    return browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "FireCommand:DoubleClick:" + index})
+
+
+def line(browser, page, row, title, debit, credit):
+    """Fills a voucher line: its account (picked by title), cost centre, debit and credit."""
+    page = pick(browser, page, row, "ChartOfAccountCheckList", "CA_TITLE", title)
+    page = pick(browser, page, row, "CostOfCenterCheckList", "CC_DESC", "Old branch")
+    prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$" % (row + 2)
+    page = browser.post(page, {prefix + "TXT_VD_DR_AMT": debit}, target=prefix + "TXT_VD_DR_AMT")
+    return browser.post(page, {prefix + "TXT_VD_CR_AMT": credit}, target=prefix + "TXT_VD_CR_AMT")
+
+
+def test_temporarily_closed_period_refuses_a_new_voucher(calendar):
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    click(browser, period_end(browser, "0"), "btnYes")
+    assert status(1) == "1"
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = browser.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=PJV&title=Process%20Journal&case=N")
+    page = line(browser, page, 0, "Old office", "75", "0")
+    page = browser.post(page, target=page.postback_target("lnkAddRow"))
+    page = line(browser, page, 1, "Payables", "0", "75")
+    page = click(browser, page, "Top_Save", txtNarration="Late entry")
+    assert "Period is temporarily closed" in alerts(page)
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_DESC = 'Late entry'") == [["0"]]
 
 # 49. Run the year end
 

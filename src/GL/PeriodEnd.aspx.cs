@@ -147,8 +147,8 @@ namespace alroRex.GL
             }
 
             /// <summary>
-            /// The calendar status codes used across this page are "0" = open, "2" = temporarily
-            /// closed, "1" = permanently closed. Confirmation is offered only for an open period.
+            /// The calendar status codes used across this page are "0" = open, "1" = temporarily
+            /// closed, "2" = permanently closed. Confirmation is offered only for an open period.
             /// </summary>
             private void RBTemporary()
             {
@@ -158,12 +158,12 @@ namespace alroRex.GL
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     Status = ds.Tables[0].Rows[0]["CL_CLOSED"].ToString();
-                    if (Status == "1")
+                    if (Status == "2")
                     {
                         lblAlert.Text = "Current period is already permanently closed";
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
                     }
-                    if (Status == "2")
+                    if (Status == "1")
                     {
                         lblAlert.Text = "Current period is already temporary closed";
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
@@ -525,7 +525,7 @@ namespace alroRex.GL
             }
 
             /// <summary>
-            /// Only a temporarily closed period ("2") can be cancelled, so only that status opens
+            /// Only a temporarily closed period ("1") can be cancelled, so only that status opens
             /// the confirmation dialog.
             /// </summary>
             private void RBCancel()
@@ -535,12 +535,12 @@ namespace alroRex.GL
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     Status = ds.Tables[0].Rows[0]["CL_CLOSED"].ToString();
-                    if (Status == "1")
+                    if (Status == "2")
                     {
                         lblAlert.Text = "You cannot cancel a permanently closed period";
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
                     }
-                    if (Status == "2")
+                    if (Status == "1")
                     {
                         lblAlert1.Text = "Do you want to cancel temporary period end processing?";
                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "Alert1", "Alert1();", true);
@@ -560,7 +560,7 @@ namespace alroRex.GL
 
             /// <summary>
             /// Checks that must pass before a permanent close is confirmed. The current period must
-            /// not already be "1". For period 2 and later, the previous period must not still be
+            /// not already be "2". For period 2 and later, the previous period must not still be
             /// "0". For period 1, there must be no unposted vouchers, and the old
             /// transaction-processing rows are cleared.
             /// </summary>
@@ -583,7 +583,7 @@ namespace alroRex.GL
                             lblAlert.Text = "Calender table corrupted";
                             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
                         }
-                        if (Status == "1")
+                        if (Status == "2")
                         {
                             lblAlert.Text = "Current period is already closed";
                             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);

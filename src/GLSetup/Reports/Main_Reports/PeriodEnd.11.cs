@@ -11,8 +11,8 @@ namespace GLSetup.Reports.Main_Reports
         /// The period statuses (CL_CLOSED) as the period end screen reads them.
         /// </summary>
         private const string Open = "0";
-        private const string Permanently = "1";
-        private const string Temporary = "2";
+        private const string Temporary = "1";
+        private const string Permanently = "2";
 
         #region Period end
 
@@ -52,7 +52,7 @@ namespace GLSetup.Reports.Main_Reports
         }
 
         /// <summary>
-        /// Closes a period of the current company temporarily (CL_CLOSED "2"): 1 when closed.
+        /// Closes a period of the current company temporarily (CL_CLOSED "1"): 1 when closed.
         /// </summary>
         public int PrefUpdate(string year, int period)
         {
@@ -192,7 +192,7 @@ namespace GLSetup.Reports.Main_Reports
         }
 
         /// <summary>
-        /// Closes a period permanently (CL_CLOSED "1"): 1 when closed.
+        /// Closes a period permanently (CL_CLOSED "2"): 1 when closed.
         /// </summary>
         public int UpdateSecondFunctionb(string year, int period, string userId, string companyCode)
         {
