@@ -44,7 +44,7 @@ def admin():
 def vouchers():
     """Two journal vouchers of period 1 with two lines each (the second posted), and admin's right
     to verify them."""
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV'")
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('JV', 'CPV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('JV', 'CPV')")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) "
         "VALUES ('0001', '0001', '91', '91', 'Banks', '1', 1, '1', '3', '1', '1'), ('0001', '0001', '9101', '91-01', 'Test Bank', '2', 2, '1', '3', '1', '1'), "
         "('0001', '0001', '9102', '91-02', 'Petty Cash', '2', 2, '1', '3', '1', '1')")
@@ -53,10 +53,12 @@ def vouchers():
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'JV', 'admin', '1', '1', 1)")
     for no in ("1", "2"):
-        sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
-            "VM_CREATEDBY, VM_CREATEDWHEN, VM_MODIFIEDWHEN) VALUES ('0001', '0001', '2026', 1, 'JV', '%s', '2026-07-05', 'Rent %s', '0', '0', '0', 'admin', NOW(), NOW())" % (no, no))
+        sql("INSERT INTO GL_VCHRMASTER (VM_CO_CODE, VM_SITE_CODE, VM_YEAR, VM_PER, VM_VCHR_TYPE, VM_NO, VM_DT, VM_DESC, VM_ACCRU_TAG, VM_PST_TAG, VM_VERIFIED, VM_DELETED, "
+            "VM_CREATEDBY, VM_CREATEDWHEN, VM_MODIFIEDWHEN) VALUES ('0001', '0001', '2026', 1, 'JV', '%s', '2026-07-05', 'Rent %s', '0', '0', '0', '0', 'admin', NOW(), NOW())" % (no, no))
         sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT) "
-            "VALUES ('0001', '0001', '2026', 1, 'JV', '%s', 1, '9101', 100, 0, '2026-07-05'), ('0001', '0001', '2026', 1, 'JV', '%s', 2, '91', 0, 100, '2026-07-05')" % (no, no))
+            "VALUES ('0001', '0001', '2026', 1, 'JV', '%s', 1, '9101', 100, 0, '2026-07-05'), ('0001', '0001', '2026', 1, 'JV', '%s', 2, '9102', 0, 100, '2026-07-05')" % (no, no))
+    sql("UPDATE GL_VCHRDETAIL SET VD_COSTCNTR_CODE = '88001', VD_CURR_CODE = '0001', VD_EXCH_RATE = 1, " +
+        ", ".join("VD_DR_REPCURR%d = VD_DR_AMT, VD_CR_REPCURR%d = VD_CR_AMT" % (n, n) for n in range(1, 6)) + " WHERE VD_VCHR_TYPE = 'JV'")
     sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '1' WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'")
 
 
@@ -90,6 +92,9 @@ def add_row(browser, page):
 def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
     page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
     assert page.status == 200, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:3000]
+    prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$"
+    page = admin.post(page, {prefix + "TXT_VD_DR_AMT": "250"}, target=prefix + "TXT_VD_DR_AMT")
+    assert "ChartOfAccount can not be empty at row1" in alerts(click(admin, page, "Top_Save", txtNarration="Office supplies"))
     page = line(admin, page, 0, "Test Bank", "250", "0")
     page = add_row(admin, page)
     page = line(admin, page, 1, "Petty Cash", "0", "200")
@@ -98,10 +103,30 @@ def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl03$"
     page = admin.post(page, {prefix + "TXT_VD_CR_AMT": "250"}, target=prefix + "TXT_VD_CR_AMT")
     page = click(admin, page, "Top_Save", txtNarration="Office supplies")
-    assert "Voucher Saved Successfully Vocuher# is 3 " in alerts(page), (page.url, page.status, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:2000])
+    assert "Voucher Saved Successfully Vocuher# is 3 " in alerts(page)
     assert sql("SELECT VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '3'") == [["Office supplies", "0", "0"]]
     assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '3' ORDER BY VD_TRANS_NO") == [
         ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
+
+
+def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
+    assert page.status == 200 and "Rent 1" in page.text, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:1500]
+    for row, field in ((0, "TXT_VD_DR_AMT"), (1, "TXT_VD_CR_AMT")):
+        name = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$%s" % (row + 2, field)
+        page = admin.post(page, {name: "300"}, target=name)
+    sql("INSERT INTO GL_CLOSEDDT (CD_DATE, CD_APPCODE, CD_REMARKS, CD_LOCK) VALUES ('2026-07-05', '00', 'Audit', '1')")
+    try:
+        locked = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+        assert "Can not create voucher on closed Date" in alerts(locked)
+        assert sql("SELECT VD_DR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 1") == [["100.0000"]]
+    finally:
+        sql("DELETE FROM GL_CLOSEDDT WHERE CD_DATE = '2026-07-05'")
+    page = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+    assert "Voucher Saved Successfully Vocuher# is 1 " in alerts(page)
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["Rent 1 revised"]]
+    assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["1", "9101", "300.0000", "0.0000"], ["2", "9102", "0.0000", "300.0000"]]
 
 
 # 39. Browse the vouchers of a type
@@ -123,3 +148,67 @@ def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
     page = click(admin, page, "Top_Verify")
     assert "Voucher is already posted " in alerts(page)
     assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["0"]]
+
+
+def grid_rows(page, grid):
+    """The rows of a grid (from its selection field on), each as (data-index, row html)."""
+    table = page.text[page.text.index('name="%s"' % page.name_of(grid)):]
+    return [(int(m.group(1)), m.group(0)) for m in re.finditer(r'<tr[^>]*data-index="(\d+)"[^>]*>.*?</tr>', table, re.S)]
+
+
+# 43. Verify and unverify vouchers
+
+def test_verification_verifies_the_checked_vouchers_and_takes_it_off_again(admin):
+    page = admin.get("Process/Voucher_Verification.aspx?MnuCode=010401")
+    assert "Rent 2" not in page.text
+    row = next(row for _, row in grid_rows(page, "grd_vchrLst") if "Rent 1" in row)
+    box = re.search(r'name="([^"]*\$select)"', row).group(1)
+    page = admin.post(page, {box: "on"}, button=page.name_of("Top_Verify"))
+    assert "Voucher Verified Successfully" in alerts(page)
+    assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1"]]
+    page = admin.post(page, {page.name_of("verified"): "verifiy"}, target=page.name_of("verified").replace("verified", "verifiy"))
+    assert "Rent 1" in page.text
+    box = re.search(r'name="([^"]*\$select)"', grid_rows(page, "grd_vchrLst")[0][1]).group(1)
+    page = admin.post(page, {box: "on"}, button=page.name_of("Top_unVerify"))
+    assert "Voucher Unverified Successfully" in alerts(page)
+    assert sql("SELECT VM_VERIFIED, VD_VERIFIED FROM GL_VCHRMASTER JOIN GL_VCHRDETAIL ON VD_VCHR_TYPE = VM_VCHR_TYPE AND VD_VCHR_NO = VM_NO "
+               "WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1' AND VD_TRANS_NO = 1") == [["0", "0"]]
+
+
+# 44. Post vouchers
+
+def test_posting_posts_the_selected_vouchers_of_a_type(admin):
+    page = admin.get("Process/Voucher_Post.aspx?MnuCode=010402")
+    index = next(i for i, row in grid_rows(page, "RadGrid3") if ">JV<" in row)
+    page = admin.post(page, {page.name_of("RadGrid3"): str(index), "__EVENTARGUMENT": "RowClick:%d" % index,
+                             page.name_of("VT_CODE_HIDDEN_FILED"): "JV"}, target=page.name_of("RadGrid3"))
+    assert "Rent 1" in page.text and "Rent 2" not in page.text
+    page = click(admin, page, "Top_Post")
+    assert "Row(s) selection required" in alerts(page)
+    index = next(i for i, row in grid_rows(page, "RadGrid1") if "Rent 1" in row)
+    page = admin.post(page, {page.name_of("RadGrid1"): str(index)}, button=page.name_of("Top_Post"))
+    assert "Record is posted sucessfully " in alerts(page)
+    assert "Rent 1" not in page.text
+    assert sql("SELECT VM_PST_TAG, VM_POSTEDBY FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1", "admin"]]
+    assert sql("SELECT DISTINCT VD_PST_TAG FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1'") == [["1"]]
+
+
+# 42. Copy a voucher
+
+def test_copy_gives_the_voucher_the_next_number_of_its_new_type(admin):
+    page = admin.get("GL/ICopyVoucher.aspx?MnuCode=010403")
+    index = next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row)
+    page = row_click(admin, page, "grd_vchrLst", index)
+    assert "Rent 2" in page.text
+    page = admin.post(page, button=page.name_of("btn_copy"))
+    assert "No Voucher Selected For Copying" in page.text
+    index = next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row)
+    page = admin.post(page, {page.name_of("grd_Vchrs"): str(index)}, button=page.name_of("btn_copy"))
+    page = admin.post(page, {page.name_of("ddlVchr_typ"): "CPV"}, target=page.name_of("ddlVchr_typ"))
+    for _ in range(2):
+        page = admin.post(page, {page.name_of("grd_Vchrs"): str(index), page.name_of("ddl_Period"): "1"}, button=page.name_of("btnOkay"))
+        assert "Voucher Copied Successfully" in page.text
+    assert sql("SELECT VM_NO, VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CPV' ORDER BY VM_NO") == [
+        ["1", "Rent 2", "0", "0"], ["2", "Rent 2", "0", "0"]]
+    assert sql("SELECT VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CPV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO") == \
+        sql("SELECT '2', VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO")
