@@ -155,10 +155,13 @@ def status(period):
 
 @pytest.fixture
 def calendar():
-    """Every period of 2026 open and admin in period 1 again afterwards."""
+    """Every period of 2026 open, admin in period 1 and the vouchers of July unposted again
+    afterwards."""
+    unposted = sql("SELECT VM_VCHR_TYPE, VM_NO FROM GL_VCHRMASTER WHERE VM_YEAR = '2026' AND VM_PER = 1 AND IFNULL(VM_PST_TAG, '0') <> '1'")
     yield
     sql("UPDATE GL_CALENDAR SET CL_CLOSED = '0' WHERE CL_YEAR = '2026'; UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
-    sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '0' WHERE VM_VCHR_TYPE IN ('PJV', 'PCV')")
+    for vtype, no in unposted:
+        sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '0' WHERE VM_YEAR = '2026' AND VM_PER = 1 AND VM_VCHR_TYPE = '%s' AND VM_NO = '%s'" % (vtype, no))
 
 
 def test_period_is_closed_temporarily_cancelled_and_closed_permanently(calendar):
@@ -182,7 +185,7 @@ def test_period_is_closed_temporarily_cancelled_and_closed_permanently(calendar)
     page = period_end(browser, "1")
     assert label(page, "lblAlert") == "Unposted vouchers exists for the current period" and "Alert1();" not in page.text
     assert status(1) == "0"
-    sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '1' WHERE VM_VCHR_TYPE IN ('PJV', 'PCV')")
+    sql("UPDATE GL_VCHRMASTER SET VM_PST_TAG = '1' WHERE VM_YEAR = '2026' AND VM_PER = 1")
     page = period_end(browser, "1")
     assert label(page, "lblAlert1") == "Do you want to start period end process?"
     page = click(browser, page, "btnYes")
