@@ -247,9 +247,9 @@ def test_temporarily_closed_period_refuses_a_new_voucher(calendar):
 
 @pytest.fixture
 def year_end():
-    """Admin in June 2026 (period 12), the company's default voucher type PJV, sales 95-06 and rent
-    95-07 with 2026 vouchers, retained earnings 95-05 named by the preference GLSY 0000001200, and
-    a second currency; all put back afterwards."""
+    """Admin in June 2026 (period 12) with no calendar of 2027 yet, the company's default voucher
+    type PJV, sales 95-06 and rent 95-07 with 2026 vouchers, retained earnings 95-05 named by the
+    preference GLSY 0000001200, and a second currency; all put back afterwards."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
         "('0001', '0001', '9505', '95-05', 'Retained earnings', '2', 2, '5', '1'), ('0001', '0001', '9506', '95-06', 'Sales', '2', 2, '3', '1'), "
         "('0001', '0001', '9507', '95-07', 'Rent', '2', 2, '4', '1')")
@@ -257,6 +257,7 @@ def year_end():
         "VALUES ('0001', '0001', 'GL', 'GLSY', '0000001200', 'Retained earnings account', 'T', '9505')")
     sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
     sql("UPDATE GL_COINFO SET CI_VT_CODE = 'PJV' WHERE CI_CODE = '0001'; UPDATE GI_USERS SET USR_CRNT_PER = 12 WHERE USR_ID = 'admin'")
+    sql("DELETE FROM GL_CALENDAR WHERE CL_CO_CODE = '0001' AND CL_YEAR = '2027'")
     voucher("PJV", "3", 3, "2026-09-10", [("9501", "", 500, 0), ("9506", "", 0, 500)])
     voucher("PJV", "4", 7, "2027-01-10", [("9507", "95001", 200, 0), ("9503", "", 0, 200)])
     yield
