@@ -2320,3 +2320,40 @@ INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCO
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', 'GL', 'GLRV', '0000002900', 'Show the voucher number', 'C', '1'),
     ('0001', '0001', 'GL', 'GLRV', '0000003600', 'Show the receipt number', 'C', '1');
+
+-- ---------------------------------------------------------------------------------------------
+-- Tables of the GL processes (period end, year end, currency gain/loss, re-calculation,
+-- replacement of accounts and cost centres, supplier withholding-tax limits). GL_RECEIPTS and
+-- GL_SUPP_WHT, which they also change, are above with the cheque payments and receipts.
+-- Vouchers a process generated for a period; cancelling the period's temporary close removes them.
+CREATE TABLE IF NOT EXISTS GL_TRACKPROCESS (
+    TP_CO_CODE VARCHAR(20),
+    TP_SITE_CODE VARCHAR(20),
+    TP_YEAR VARCHAR(20),
+    TP_PERIOD VARCHAR(20),
+    TP_VCHRTYPE VARCHAR(20),
+    TP_VCHRNO VARCHAR(20),
+    TP_PROCESS VARCHAR(200),
+    TP_CREATEDBY VARCHAR(20),
+    TP_CREATEDWHEN DATETIME,
+    KEY IX_GL_TRACKPROCESS (TP_CO_CODE, TP_YEAR, TP_PERIOD)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Year ends: one row per company and year; YR_EXECUTED 0 not run, 1 run, 2 permanently closed.
+CREATE TABLE IF NOT EXISTS GL_YEAREND (
+    YR_CO_CODE VARCHAR(20) NOT NULL,
+    YR_YEAR VARCHAR(20) NOT NULL,
+    YR_DESC VARCHAR(200),
+    YR_DESC_ARB VARCHAR(200),
+    YR_STATUS VARCHAR(1),
+    YR_EXECUTED VARCHAR(1),
+    YR_CLOSED_PKG VARCHAR(1),
+    YR_NO_OF_PER DECIMAL(5,0),
+    YR_YEARFORMAT VARCHAR(20),
+    YR_CREATEDBY VARCHAR(20),
+    YR_CREATEDWHEN DATETIME,
+    YR_MODIFIEDBY VARCHAR(20),
+    YR_MODIFIEDWHEN DATETIME,
+    PRIMARY KEY (YR_CO_CODE, YR_YEAR)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+

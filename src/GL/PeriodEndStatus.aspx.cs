@@ -82,7 +82,7 @@ namespace alroRex.GL
                     {
                         FYear = YearTb.Text;
                     }
-                    IBLPeriodEnd PEnd = new PeriodEnd();
+                    IBLPeriodEnd PEnd = new GLSetup.Reports.Main_Reports.PeriodEnd();
                     ds = (DataSet)PEnd.RptPeriodEnd(User, Footer, FYear).GetMaster();
 
                     // FYear is "" only when RBCC has neither value selected, and then

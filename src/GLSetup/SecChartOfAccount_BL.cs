@@ -4,6 +4,7 @@ using iSherp_Core;
 using iSherp_Core.GL;
 using iSherp_Core.Schema_Classes;
 using GLDataLayer;
+using GLDataLayer.GL;
 
 namespace GLSetup
 {
@@ -11,7 +12,7 @@ namespace GLSetup
     /// Business layer of the secondary charts of accounts of the current company: masters and
     /// their account codes, whose levels follow the chart of accounts.
     /// </summary>
-    public class SecChartOfAccount_BL : IBLSecChartOfAccount
+    public partial class SecChartOfAccount_BL : IBLSecChartOfAccount
     {
         #region Fields
 
@@ -378,6 +379,28 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Companies
+
+        /// <summary>
+        /// Every company (CI_CODE, CI_NAME).
+        /// </summary>
+        public IEnvelope GetallSiteCode()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new PeriodEndDL().GetCompanies());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
     }
 
     /// <summary>

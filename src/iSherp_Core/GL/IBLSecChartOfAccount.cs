@@ -8,7 +8,7 @@ namespace iSherp_Core.GL
     /// Business layer of the secondary charts of accounts: masters (GL_SECMASTER) and their
     /// account codes (GL_SECDETAIL).
     /// </summary>
-    public interface IBLSecChartOfAccount
+    public partial interface IBLSecChartOfAccount
     {
         IEnvelope GetAll();
         IEnvelope GetByCode(string code);
@@ -29,5 +29,8 @@ namespace iSherp_Core.GL
         // The account codes of a secondary chart as the data-access ranges pick them.
         IEnvelope GridPopulationResultDetail(int pageIndex, int pageSize, string filterCode, string filterTitle, string code);
         IEnvelope GetAllSecDtlAccounts(string code);
+
+        IEnvelope GetallSiteCode();
+    
     }
 }

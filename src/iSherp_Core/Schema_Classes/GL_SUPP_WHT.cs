@@ -10,8 +10,8 @@ namespace iSherp_Core.Schema_Classes
     {
         public string SW_CO_CODE { get; set; }
         public string SW_GL_CODE { get; set; }
-        public decimal? SW_WHT_AMT { get; set; }
-        public string SW_WHT_TYPE { get; set; }
         public string SW_YEAR { get; set; }
+        public string SW_WHT_TYPE { get; set; }
+        public decimal? SW_WHT_AMT { get; set; }
     }
 }
