@@ -75,5 +75,27 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// The currencies of the current company (CR_CODE, CR_TITLE).
+        /// </summary>
+        public IEnvelope GetCurrency()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new GLDataLayer.ChartOfAccount().GetCurrencies(Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
     }
 }

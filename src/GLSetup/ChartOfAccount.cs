@@ -4,6 +4,8 @@ using System.Text;
 using iSherp_Core;
 using iSherp_Core.GL;
 using iSherp_Core.Schema_Classes;
+using GLDataLayer.AP;
+using GLDataLayer.GL;
 
 namespace GLSetup
 {
@@ -362,5 +364,130 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Bank accounts
+
+        /// <summary>
+        /// One page of the current company's bank accounts filtered on code and title; the detail
+        /// holds the number of matching accounts.
+        /// </summary>
+        public IEnvelope GetGridPopulationResult_Bank(int pageIndex, int pageSize, string filterCode, string filterTitle)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = new GLDataLayer.ChartOfAccount().GetBankPage(Utilities.CompanyCode, pageIndex, pageSize <= 0 ? 10 : pageSize, filterCode, filterTitle);
+                int count = Convert.ToInt32(ds.Tables[1].Rows[0][0]);
+                ds.Tables.RemoveAt(1);
+                _response.SetMaster(ds);
+                _response.SetDetail(count);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// Every bank account of the current company.
+        /// </summary>
+        public IEnvelope GetallBankRecords()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new GLDataLayer.ChartOfAccount().GetAllBanks(Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
+
+        #region Methods
+
+        /// <summary>
+        /// One page of accounts for a grid with custom paging: the page in the master, the count
+        /// of all matching rows in the detail.
+        /// </summary>
+        public IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterTitle)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = new GLDataLayer.ChartOfAccount().GetPage(Utilities.CompanyCode, pageIndex, pageSize <= 0 ? 10 : pageSize, filterCode, filterTitle);
+                int count = Convert.ToInt32(ds.Tables[1].Rows[0][0]);
+                ds.Tables.RemoveAt(1);
+                _response.SetMaster(ds);
+                _response.SetDetail(count);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
+
+        #region Methods
+
+        /// <summary>
+        /// The widths of the levels of the supplier and customer codes, read from the code mask of
+        /// the parameters (PAR_CUSTSUP_MSK_ACP): one level per run of mask characters between the
+        /// separators, widths indexed by level (index 0 unused).
+        /// </summary>
+        public int[] GetSUPLevelsWidth()
+        {
+            int[] levelWidth = new int[31];
+            try
+            {
+                DataSet ds = SchemaSql.Select("SELECT PAR_CUSTSUP_MSK_ACP FROM GL_PARAMETERS LIMIT 1");
+                string mask = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0][0].ToString() : "";
+                string[] levels = mask.Split(new[] { Utilities.LevelSeparator }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < levels.Length && i < 30; i++)
+                {
+                    levelWidth[i + 1] = levels[i].Length;
+                }
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return levelWidth;
+        }
+
+        #endregion
+    
+
+        #region Vouchers
+
+        /// <summary>
+        /// True when the account (raw code) asks for a cost centre on its voucher lines
+        /// (CA_COSTCNTR "1").
+        /// </summary>
+        public bool checking_type(string code)
+        {
+            bool result = false;
+            try
+            {
+                result = MasterTableDL.Count("SELECT COUNT(*) FROM GL_CHARTOFACC WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1 AND CA_COSTCNTR = '1'",
+                    Utilities.CompanyCode, code) > 0;
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        #endregion
+    
     }
 }

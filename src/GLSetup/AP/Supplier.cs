@@ -150,5 +150,387 @@ namespace GLSetup.AP
         }
 
         #endregion
+
+        #region Variables
+
+        private readonly SupplierOpeningDL _openingDl = new SupplierOpeningDL();
+
+        /// <summary>Document (PKG_DOCSETUP) of the supplier opening bills.</summary>
+        private const string OpeningBillDoc = "195";
+
+        /// <summary>Ordinal at which the print reads the supplier level.</summary>
+        private const int LevelOrdinal = 47;
+
+        #endregion
+
+        #region Lists
+
+        /// <summary>
+        /// The voucher types of the company.
+        /// </summary>
+        public IEnvelope GetVoucherType(string userId, string companyCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(SchemaSql.Select("SELECT VT_CODE, VT_TITLE FROM GL_VCHRTYPE WHERE VT_CO_CODE = @0 ORDER BY VT_CODE", companyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The document types set up for the supplier opening bills.
+        /// </summary>
+        public IEnvelope GetDocType(string companyCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(SchemaSql.Select("SELECT DSD_TYPE_CODE, DSD_DOCNAME FROM PKG_DOCSETUP_DTL WHERE DSD_CO_CODE = @0 AND DSD_DOCID = @1 ORDER BY DSD_TYPE_CODE", companyCode, OpeningBillDoc));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The currencies of the company.
+        /// </summary>
+        public IEnvelope GetAllCurr(string companyCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(SchemaSql.Select("SELECT CR_CODE, CR_TITLE FROM GL_CURRRATE WHERE CR_CO_CODE = @0 ORDER BY CR_CODE", companyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The debit and credit note types of the current company.
+        /// </summary>
+        public IEnvelope SearchbyCode()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(SchemaSql.Select("SELECT DCN_CODE, DCN_DESC FROM AP_DRCRNOTE_TYPE WHERE DCN_CO_CODE = @0 ORDER BY DCN_CODE", Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The opening bills of the company and site for the year and period, one row per bill
+        /// line.
+        /// </summary>
+        public IEnvelope GetSupplier(string companyCode, string siteCode, string year, int period)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(_openingDl.GetOpeningBills(companyCode, siteCode, year, period));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The debit notes of the company and site for the year and period with the opening tag,
+        /// one row per note line.
+        /// </summary>
+        public IEnvelope GetDebitData(string companyCode, string siteCode, string year, int period, string openingTag)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(_openingDl.GetOpeningDebitNotes(companyCode, siteCode, year, period, openingTag));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The opening bills matching the filter, for the print; the supplier level stands at the
+        /// ordinal the print reads.
+        /// </summary>
+        public IEnvelope GetBillData(string where, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = _openingDl.GetBillReport(where, values);
+                ds.Tables[0].Columns["CST_LEVEL"].SetOrdinal(LevelOrdinal);
+                _response.SetMaster(ds);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The opening debit notes matching the filter, for the print; the supplier level stands
+        /// at the ordinal the print reads.
+        /// </summary>
+        public IEnvelope GetDebitRpt(string where, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = _openingDl.GetDebitReport(where, values);
+                ds.Tables[0].Columns["CST_LEVEL"].SetOrdinal(LevelOrdinal);
+                _response.SetMaster(ds);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+
+        #region Insert / Update
+
+        /// <summary>
+        /// Inserts the voucher track (GL_VCHRTRACK) the envelope holds; returns the rows inserted.
+        /// </summary>
+        public int InsertVchrTrack(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Insert((GL_VCHRTRACK)envelope.GetMaster());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Inserts the bill master (AP_BILLMST) the envelope holds; returns the rows inserted.
+        /// </summary>
+        public int InsertSupplierMaster(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Insert((AP_BILLMST)envelope.GetMaster());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Inserts the bill line (AP_BILLDTL) the envelope holds; returns the rows inserted.
+        /// </summary>
+        public int InsertSupplierDetail(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Insert((AP_BILLDTL)envelope.GetMaster());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the bill master the envelope holds, found by company, year and number; returns
+        /// the rows updated.
+        /// </summary>
+        public int UpdateSupplierMaster(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Update((AP_BILLMST)envelope.GetMaster(), new[] { "BM_CO_CODE", "BM_YEAR", "BM_NO" });
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the bill line the envelope holds, found by company, year, number and line;
+        /// returns the rows updated.
+        /// </summary>
+        public int UpdateSupplierDetail(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Update((AP_BILLDTL)envelope.GetMaster(), new[] { "BD_CO_CODE", "BD_YEAR", "BD_NO", "BD_TRANSNO" });
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Inserts the debit note master (AP_DRCRNOTE_MST) the envelope holds; returns the rows
+        /// inserted.
+        /// </summary>
+        public int InsertDebitMaster(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Insert((AP_DRCRNOTE_MST)envelope.GetMaster());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Inserts the debit note line (AP_DRCRNOTE_DTL) the envelope holds; returns the rows
+        /// inserted.
+        /// </summary>
+        public int InsertDebitDetail(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Insert((AP_DRCRNOTE_DTL)envelope.GetMaster());
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the debit note master the envelope holds, found by company, year and number;
+        /// returns the rows updated.
+        /// </summary>
+        public int UpdateDebitMaster(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Update((AP_DRCRNOTE_MST)envelope.GetMaster(), new[] { "DNM_CO_CODE", "DNM_YEAR", "DNM_NO" });
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the debit note line the envelope holds, found by company, year, number and line;
+        /// returns the rows updated.
+        /// </summary>
+        public int UpdateDebitDetail(IEnvelope envelope)
+        {
+            int result = 0;
+            try
+            {
+                result = SchemaSql.Update((AP_DRCRNOTE_DTL)envelope.GetMaster(), new[] { "DND_CO_CODE", "DND_YEAR", "DND_NO", "DND_TRANSNO" });
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Delete
+
+        /// <summary>
+        /// Deletes the voucher track of the document; returns the rows deleted.
+        /// </summary>
+        public int DelDebitVchrTrack(string docNo, string year)
+        {
+            return DeleteRows("GL_VCHRTRACK", "VT_DOC_NO", "VT_YEAR", "VT_COCODE", docNo, year);
+        }
+
+        /// <summary>
+        /// Deletes the lines of the bill; returns the rows deleted.
+        /// </summary>
+        public int DelSuppDetail(string billNo, string year)
+        {
+            return DeleteRows("AP_BILLDTL", "BD_NO", "BD_YEAR", "BD_CO_CODE", billNo, year);
+        }
+
+        /// <summary>
+        /// Deletes the bill master; returns the rows deleted.
+        /// </summary>
+        public int DelSuppMaster(string billNo, string year)
+        {
+            return DeleteRows("AP_BILLMST", "BM_NO", "BM_YEAR", "BM_CO_CODE", billNo, year);
+        }
+
+        /// <summary>
+        /// Deletes the lines of the debit note; returns the rows deleted.
+        /// </summary>
+        public int DelDebitDetail(string noteNo, string year)
+        {
+            return DeleteRows("AP_DRCRNOTE_DTL", "DND_NO", "DND_YEAR", "DND_CO_CODE", noteNo, year);
+        }
+
+        /// <summary>
+        /// Deletes the debit note master; returns the rows deleted.
+        /// </summary>
+        public int DelDebitMaster(string noteNo, string year)
+        {
+            return DeleteRows("AP_DRCRNOTE_MST", "DNM_NO", "DNM_YEAR", "DNM_CO_CODE", noteNo, year);
+        }
+
+        private int DeleteRows(string table, string noColumn, string yearColumn, string companyColumn, string no, string year)
+        {
+            int result = 0;
+            try
+            {
+                result = _openingDl.Delete(table, noColumn, yearColumn, companyColumn, Utilities.CompanyCode, no, year);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
+        }
+
+        #endregion
+    
     }
 }

@@ -13,5 +13,9 @@ namespace iSherp_Core.GL
         IEnvelope BanSelectAll(string code);
         int UpdateBankAccount(IEnvelope entity);
         IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc);
+
+        IEnvelope GetPeriodUser();
+        IEnvelope GetSpecificBank(string companyCode, string code);
+    
     }
 }

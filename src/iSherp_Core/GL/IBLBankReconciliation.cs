@@ -15,5 +15,8 @@ namespace iSherp_Core.GL
             string reconStatus, DateTime reconDate, string issuedStatus, DateTime issuedDate, string issuedBy);
         int BankRecociliationReverse(string issued, string reconciled, string companyCode, string year, int period, string accountCode, string voucherType, string voucherNo,
             string reconStatus, DateTime reconDate, string issuedStatus, DateTime issuedDate, string issuedBy);
+
+        IEnvelope GetCurrency();
+    
     }
 }

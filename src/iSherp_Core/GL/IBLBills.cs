@@ -16,5 +16,10 @@ namespace iSherp_Core.GL
         string GetMaximumDocNoPrefix(string companyCode, string siteCode, string year, string docType);
         bool CountMasterBillPeriod(string companyCode, string siteCode, string year, int period, string billNo);
         bool CountMasterBillYear(string companyCode, string siteCode, string year, string billNo);
+
+        IEnvelope GetAll(IEnvelope envelope);
+        decimal getbillinfo(string companyCode, string siteCode, string year, int period, string billNo);
+        IEnvelope GetSelectRecord(string frVerified, string toVerified, string frPosted, string toPosted, string dateTo, string dateFrom);
+    
     }
 }

@@ -12,5 +12,8 @@ namespace iSherp_Core.GL
         IEnvelope GetAllFcRateDateWiseById(string currencyCode);
         IEnvelope GetAllFcRateDateWise();
         int Insert(IEnvelope entity);
+
+        IEnvelope GetFcRateDateWise(string currencyCode, DateTime? date, string companyCode);
+    
     }
 }

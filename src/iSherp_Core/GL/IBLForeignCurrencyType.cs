@@ -20,5 +20,8 @@ namespace iSherp_Core.GL
         int checkRepCurrEditMode(decimal repCurrNo, string code);
         IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterDesc);
         IEnvelope GetGridCURRDATEWISE(string rateType, string currencyCode, string companyCode, string siteCode, string year);
+
+        IEnvelope GetGLRptConfigureCurrencies();
+    
     }
 }

@@ -28,6 +28,22 @@ namespace iSherp_Core.GL
         int CopySingleVoucher(string fromType, string toType, string voucherNo, string toNo, string companyCode, string year, int period, int toPeriod, DateTime date, string siteCode, string posted, string verified);
         int CopySingleVoucherDetail(string fromType, string toType, string voucherNo, string toNo, string companyCode, string year, int period, int toPeriod, DateTime date, string siteCode, string posted, string verified);
         IEnvelope RptVoucherExplorerData(bool debitEntries, bool groupLevel, string level, string year, int period, string voucherType, string where, object[] values);
+
+        IEnvelope GetAccountSummary(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex, string year);
+        IEnvelope TopChartOfAccount();
+        IEnvelope CodeIncrement(string condition, object[] values);
+        IEnvelope CodeDecrement(string condition, object[] values);
+        IEnvelope GetBalanceSummary(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
+        IEnvelope GetVoucherDetail(string condition, object[] values, string companyCode, string siteCode, int pageSize, int pageIndex);
+        IEnvelope rptListOfUnusedVchrs(string condition, object[] values);
+        IEnvelope GetVchrs(string voucherType, int period);
+    
+
+        IEnvelope GetVerifyLvl(string voucherType);
+        IEnvelope GetVoucherMaster(string where, object[] values, string voucherType, string companyCode, string year, int period, string siteFrom, string siteTo);
+        IEnvelope GetVoucherMaster(string voucherType, string voucherNo, string year, int period);
+        IEnvelope GetVoucherMasterDetail(string voucherType, string voucherNo, string year, int period);
+    
     }
 }
 

@@ -65,5 +65,8 @@ namespace iSherp_Core.GL
         IEnvelope GridPopulationResultMaster(int pageIndex, int pageSize, string voucherType, string description, string verifyTag);
         IEnvelope GetVoucherMasterDetail(string voucherType, string voucherNo, string year, int period);
         #endregion
+
+        object GetParExchRateBase();
+    
     }
 }

@@ -139,5 +139,29 @@ namespace GLSetup.AP.Reports.Setup_Reports
         }
 
         #endregion
+
+        #region Knock-off
+
+        /// <summary>
+        /// The bills the filter selects (it names SUPBM_COCODE, SUP_CODE, USR_ID and
+        /// SUPBM_VCHRDATE with @0..@n placeholders), each with its amount, what payments knocked
+        /// off of it and its balance.
+        /// </summary>
+        public IEnvelope RptKnockOff(string expression, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new SupplierKnockOffDL().GetKnockOff(Utilities.User, expression, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
     }
 }

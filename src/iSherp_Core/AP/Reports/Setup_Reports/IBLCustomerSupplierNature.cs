@@ -16,5 +16,8 @@ namespace iSherp_Core.AP.Reports.Setup_Reports
         int CreateDRCR(IEnvelope envelope);
         int SaveDRCR(IEnvelope envelope);
         int Deleterecord(string code);
+
+        IEnvelope RptKnockOff(string expression, object[] values);
+    
     }
 }
