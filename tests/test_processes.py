@@ -285,9 +285,12 @@ def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     page = click(browser, page, "Ok")
     assert message(page) == "Vouchers Has Been Generated"
     assert sql("SELECT VM_YEAR, VM_PER, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_PER = 12") == [["2026", "12", "1"]]
+    # Income and expense of the year go to retained earnings, which takes the net of every closed
+    # account (other tests' vouchers of the year too), so the voucher balances.
     assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT, VD_CURR_CODE FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1' "
-               "AND VD_ACC_CODE LIKE '95%' ORDER BY VD_ACC_CODE") == [
-        ["9505", "", "0.0000", "300.0000", "0001"], ["9506", "", "500.0000", "0.0000", "0001"], ["9507", "95001", "0.0000", "200.0000", "0001"]]
+               "AND VD_ACC_CODE IN ('9506', '9507') ORDER BY VD_ACC_CODE") == [
+        ["9506", "", "500.0000", "0.0000", "0001"], ["9507", "95001", "0.0000", "200.0000", "0001"]]
+    assert sql("SELECT SUM(VD_DR_AMT) - SUM(VD_CR_AMT), SUM(VD_ACC_CODE = '9505') FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1'") == [["0.0000", "1"]]
     page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
     page = browser.post(page, {page.name_of("YearClose"): "_rdoPermanentEnd"}, button=page.name_of("btn_start"))
     assert message(page) == "Please Goto Last Period Before Executing Year End"

@@ -136,7 +136,8 @@ def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin
 def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
     page = admin.get("GL/IVoucherList.aspx?MnuCode=010301")
     assert "Journal Voucher" in page.text and "Rent 1" not in page.text
-    page = row_click(admin, page, "grd_vchrLst", 1)
+    journal = next(index for index, row in grid_rows(page, "grd_vchrLst") if re.search(r">\s*JV\s*<", row))
+    page = row_click(admin, page, "grd_vchrLst", journal)
     assert "Rent 1" in page.text and "Rent 2" in page.text
     page = row_click(admin, page, "grd_Vchrs", 0)
     page = click(admin, page, "Top_Verify")
