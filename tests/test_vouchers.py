@@ -171,7 +171,8 @@ def test_verification_verifies_the_checked_vouchers_and_takes_it_off_again(admin
     assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["1"]]
     page = admin.post(page, {page.name_of("verified"): "verifiy"}, target=page.name_of("verified").replace("verified", "verifiy"))
     assert "Rent 1" in page.text
-    box = re.search(r'name="([^"]*\$select)"', grid_rows(page, "grd_vchrLst")[0][1]).group(1)
+    row = next(row for _, row in grid_rows(page, "grd_vchrLst") if "Rent 1" in row)
+    box = re.search(r'name="([^"]*\$select)"', row).group(1)
     page = admin.post(page, {box: "on"}, button=page.name_of("Top_unVerify"))
     assert "Voucher Unverified Successfully" in alerts(page)
     assert sql("SELECT VM_VERIFIED, VD_VERIFIED FROM GL_VCHRMASTER JOIN GL_VCHRDETAIL ON VD_VCHR_TYPE = VM_VCHR_TYPE AND VD_VCHR_NO = VM_NO "
