@@ -14,7 +14,6 @@ using iSherp_Core;
 using iSherp_Core.GL;
 using AjaxControlToolkit;
 using System.Data.SqlClient;
-using iSherp_Core.Common;
 using System.ServiceModel;
 using alroRex.UserControls.CheckLists;
 using GLSetup;
