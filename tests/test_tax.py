@@ -36,3 +36,15 @@ def test_wht_report_prints_the_tax_withheld_on_a_cheque(admin):
     text = report(admin, page)
     assert "RptWHTReport" in text and "Cleaning Services" in text and "Services tax" in text
     assert "7001" in text and "2000" in text and "200" in text
+
+
+# 83. List of challans due
+
+def test_list_of_challans_prints_the_tax_not_yet_deposited(admin):
+    page = admin.get("GL/ListofChallan.aspx?MnuCode=010634")
+    year = datetime.date.today().year
+    page = admin.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year},
+                      button=page.name_of("btnPdf"))
+    text = report(admin, page)
+    assert "RptListofChallan" in text and "Cleaning Services" in text and "Services tax" in text
+    assert "7001" in text and "200" in text

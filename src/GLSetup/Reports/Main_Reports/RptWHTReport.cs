@@ -31,6 +31,24 @@ namespace GLSetup.Reports.Main_Reports
             return _response;
         }
 
+        /// <summary>
+        /// The tax withheld on each cheque of the condition that no challan has been deposited
+        /// for yet. The condition's values are @0..@n; a null value compares with null.
+        /// </summary>
+        public IEnvelope RptListofChallan(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetChallansDue(Utilities.CompanyCode, whereCondition, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

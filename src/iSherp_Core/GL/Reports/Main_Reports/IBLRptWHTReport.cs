@@ -10,5 +10,6 @@ namespace iSherp_Core.GL.Reports.Main_Reports
     public partial interface IBLRptWHTReport
     {
         IEnvelope RptWHT(string whereCondition, object[] values);
+        IEnvelope RptListofChallan(string whereCondition, object[] values);
     }
 }
