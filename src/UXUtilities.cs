@@ -1679,5 +1679,10 @@ namespace alroRex
         // For Analysis Wise Ledger report.
         private static int AnalysisWiseLedger_;
 
+        // Module, group and link indexes of the menus.
+        public enum DataFilesMenuIndex { GeneralLedger = 0 }
+        public enum UserGroupIndex { GLReports = 5 }
+        public enum GLReportMenuIndex { CashBankBook = 25 }
+
     }
 }

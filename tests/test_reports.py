@@ -110,6 +110,21 @@ def test_ledger_refuses_a_reversed_account_range(admin):
     assert "You have inserted wrong range of chart of account" in page.text and "showAlert(" not in page.text
 
 
+# 60. Cash/bank book
+
+def test_cash_book_prints_each_line_of_the_accounts_with_its_running_balance(admin):
+    page = admin.get("GL/CashBook.aspx?MnuCode=010603")
+    page = click(admin, page, "PrintButton", **{"FromCOACode$TextBox1": "11-01-001-0001", "ToCOde$TextBox1": "11-01-001-0002",
+                                               "FromDate$dateInput": "2026-08-01", "ToDate$dateInput": "2026-08-31"})
+    text = report(admin, page)
+    assert "RptCashBook" in text and "CashBook" in text
+    rows = re.findall(r"(\d{11})\s+(?:Cash in Hand|Bank Current Account)\s+(?:2026-08-\d\d\s+RJ\s+\d+\s+)?"
+                      r"(Opening Balance|Cash to bank|Bank charges)\s+(-?[\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)", text)
+    assert [(a, d) + tuple(float(v) for v in r) for a, d, *r in rows] == [
+        (CASH, "Opening Balance", 0, 0, 700), (CASH, "Cash to bank", 0, 500, 200),
+        (BANK, "Opening Balance", 0, 0, 0), (BANK, "Cash to bank", 500, 0, 500), (BANK, "Bank charges", 0, 200, 300)]
+
+
 # 61. Cash/bank position
 
 def cash_position(admin, **values):

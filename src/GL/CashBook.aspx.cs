@@ -22,7 +22,7 @@ using iSherp_Core.GL.Reports.Main_Reports;
 
 using CrystalDecisions.CrystalReports.Engine;
 
-using alroRex.Utilities;
+using Utilities = alroRex;
 using Telerik.Web.UI;
 
 namespace alroRex.GL

@@ -310,6 +310,67 @@ namespace GLDataLayer.GL
             }
         }
 
+        /// <summary>
+        /// The cash book rows (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_PARTY_CODE, DR, CR, BALANCE) of a company: for each account, the balance brought
+        /// forward from the lines of the opening condition, then each line of the condition with
+        /// the running balance. With onlyActive, accounts without lines in the condition are left
+        /// out; each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetCashBook(string companyCode, string movement, object[] values, string opening, object[] openingValues, bool onlyActive)
+        {
+            try
+            {
+                DataTable lines = MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_PARTY_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS DR, IFNULL(D.VD_CR_AMT, 0) AS CR FROM GL_VCHRDETAIL D " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" +
+                    values.Length + VoucherEnquiryDL.And(movement) + " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO",
+                    VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select("SELECT D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " +
+                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" +
+                    openingValues.Length + VoucherEnquiryDL.And(opening) + " GROUP BY D.VD_ACC_CODE", VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable book = new DataTable("CashBook");
+                foreach (string name in new string[] { "VD_ACC_CODE", "CA_TITLE", "VD_DT", "VD_VCHR_TYPE", "VD_VCHR_NO", "VD_DESC", "VD_PARTY_CODE" })
+                {
+                    book.Columns.Add(name, typeof(string));
+                }
+                book.Columns.Add("DR", typeof(decimal));
+                book.Columns.Add("CR", typeof(decimal));
+                book.Columns.Add("BALANCE", typeof(decimal));
+                SortedDictionary<string, string> accounts = new SortedDictionary<string, string>();
+                foreach (DataRow row in lines.Rows)
+                {
+                    accounts[row["VD_ACC_CODE"].ToString()] = row["CA_TITLE"].ToString();
+                }
+                if (!onlyActive)
+                {
+                    foreach (DataRow row in before.Rows)
+                    {
+                        accounts[row["VD_ACC_CODE"].ToString()] = row["CA_TITLE"].ToString();
+                    }
+                }
+                foreach (KeyValuePair<string, string> account in accounts)
+                {
+                    DataRow[] brought = before.Select("VD_ACC_CODE = '" + account.Key.Replace("'", "''") + "'");
+                    decimal balance = brought.Length > 0 ? Convert.ToDecimal(brought[0]["OPENING"]) : 0m;
+                    book.Rows.Add(account.Key, account.Value, "", "", "", "Opening Balance", "", 0m, 0m, balance);
+                    foreach (DataRow row in lines.Select("VD_ACC_CODE = '" + account.Key.Replace("'", "''") + "'", ""))
+                    {
+                        balance += Convert.ToDecimal(row["DR"]) - Convert.ToDecimal(row["CR"]);
+                        book.Rows.Add(account.Key, account.Value, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"), row["VD_VCHR_TYPE"], row["VD_VCHR_NO"],
+                            row["VD_DESC"], row["VD_PARTY_CODE"], row["DR"], row["CR"], balance);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(book);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         private static DataRow Row(DataTable position, DataRow source)
         {
             DataRow row = position.Rows.Find(new object[] { source["VD_ACC_CODE"], source["VD_COSTCNTR_CODE"] });

@@ -68,6 +68,42 @@ namespace GLSetup.Reports.Main_Reports
             return _response;
         }
 
+        /// <summary>
+        /// The cash book of each account with lines in the condition: its balance brought forward
+        /// from the lines of the opening condition, then each line with its running balance.
+        /// </summary>
+        public IEnvelope RptCashBook(string whereCondition, object[] values, string openingCondition, object[] openingValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(MainReportsDL.GetCashBook(Utilities.CompanyCode, whereCondition, values, openingCondition, openingValues, true));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The cash book as above, also listing the accounts with a balance brought forward but
+        /// no lines in the condition.
+        /// </summary>
+        public IEnvelope RptCashBookWithoutActivity(string whereCondition, object[] values, string openingCondition, object[] openingValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(MainReportsDL.GetCashBook(Utilities.CompanyCode, whereCondition, values, openingCondition, openingValues, false));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

@@ -12,5 +12,7 @@ namespace iSherp_Core.GL.Reports.Main_Reports
         IEnvelope FromBankCode();
         IEnvelope ToBankCode();
         IEnvelope RptCashPosition(string whereCondition, object[] values, string openingCondition, object[] openingValues);
+        IEnvelope RptCashBook(string whereCondition, object[] values, string openingCondition, object[] openingValues);
+        IEnvelope RptCashBookWithoutActivity(string whereCondition, object[] values, string openingCondition, object[] openingValues);
     }
 }
