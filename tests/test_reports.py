@@ -5,6 +5,7 @@ import re
 import pytest
 
 from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
+from test_cheques import alert, cheque_setup, new_cheque  # noqa: F401
 
 
 @pytest.fixture(scope="module")
@@ -145,6 +146,22 @@ def test_cash_position_prints_each_account_and_cost_centre_from_opening_to_closi
 def test_cash_position_asks_for_the_accounts(admin):
     page = cash_position(admin, **{"ToCOde$TextBox1": ""})
     assert "Please select Acount Code!" in page.text and "showAlert(" not in page.text
+
+
+# 74. List of cheques
+
+def test_list_of_cheques_prints_the_cheques_of_a_bank_range(admin, cheque_setup):
+    for payee, amount, number in (("Office Rent", "700", "6001"), ("Office Rent", "1000", "6002")):
+        page = new_cheque(admin, payee, amount, number)
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        assert "created" in alert(page), re.findall(r'_lblMessage"[^>]*>([^<]*)<', page.text)
+    page = admin.get("GL/ListOfCheques.aspx?MnuCode=010625")
+    page = click(admin, page, "btnPdf", CBPayee="on", **{"ChartOfAccountCheckListFrom$TextBox1": "02-00", "ChartOfAccountCheckListTo$TextBox1": "02-00",
+                                                       "fromDate$dateInput": "2026-01-01", "ToDate$dateInput": "2026-12-31"})
+    text = report(admin, page)
+    assert "ListOfCheques" in text and "RptCheq" in text
+    assert re.findall(r"0200\s+CP\s+\d+\s+(\d+)\s+\S+\s+0500\s+Office Rent\s+Office Rent\s+([\d.]+)\s+0\.0000\s+02-00", text) == [
+        ("6001", "700.0000"), ("6002", "1000.0000")]
 
 
 # 77. Unused voucher numbers

@@ -2,7 +2,6 @@ using GLSetup;
 using GLSetup.Reports.Main_Reports;
 using iSherp_Core;
 using iSherp_Core.GL;
-using iSherp_Core.ReportDialog;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -24,7 +23,7 @@ namespace alroRex.GL
         #region Variables
 
         private string siteCode = UXUtilities.SiteCode;
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         int[] levelWidth = new int[31];
         ReportDocument rd = new ReportDocument();
         string acc_code = "";

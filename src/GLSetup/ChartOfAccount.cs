@@ -406,6 +406,24 @@ namespace GLSetup
             return _response;
         }
 
+        /// <summary>
+        /// The bank accounts of the company in code order, with their masked codes
+        /// (CA_ACC_CODE_MASK).
+        /// </summary>
+        public IEnvelope GetResultBank()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new GLDataLayer.ChartOfAccount().GetAllBanks(Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace GLDataLayer.GL
 {
@@ -369,6 +370,48 @@ namespace GLDataLayer.GL
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// The cheque rows (CHQ_GL_BANK_CODE, CHQ_VCHR_TYPE, CHQ_VCHR_NO, CHQ_BANKCHQUENO, CHQ_DT,
+        /// CHQ_PAID_TO, CA_TITLE, CHQ_PAYEE, CHQ_TOTAL_COST, CD_WHT_AMOUNT, CHQ_STATUS) of a company
+        /// meeting the condition, with values @0..@n.
+        /// </summary>
+        public static DataSet GetCheques(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT C.CHQ_GL_BANK_CODE, C.CHQ_VCHR_TYPE, C.CHQ_VCHR_NO, C.CHQ_BANKCHQUENO, C.CHQ_DT, C.CHQ_PAID_TO, A.CA_TITLE, " +
+                    "C.CHQ_PAYEE, C.CHQ_TOTAL_COST, IFNULL(D.CD_WHT_AMOUNT, 0) AS CD_WHT_AMOUNT, C.CHQ_STATUS FROM GL_CHEQUES C " +
+                    "LEFT JOIN GL_CHEQUEDETAIL D ON D.CD_CO_CODE = C.CHQ_CO_CODE AND D.CD_YEAR = C.CHQ_YEAR AND D.CD_GL_BANK_CODE = C.CHQ_GL_BANK_CODE " +
+                    "AND D.CD_CHQ_VCHR_TYPE = C.CHQ_VCHR_TYPE AND D.CD_CHQ_NO = C.CHQ_NO " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = C.CHQ_CO_CODE AND A.CA_ACC_CODE = C.CHQ_PAID_TO " +
+                    "LEFT JOIN GL_VCHRTYPE T ON T.VT_CO_CODE = C.CHQ_CO_CODE AND T.VT_CODE = C.CHQ_VCHR_TYPE " +
+                    "LEFT JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = C.CHQ_CO_CODE AND M.VM_VCHR_TYPE = C.CHQ_VCHR_TYPE AND M.VM_NO = C.CHQ_VCHR_NO " +
+                    "WHERE C.CHQ_CO_CODE = @" + values.Length + VoucherEnquiryDL.And(ChequeCondition(condition, values)) + " ORDER BY C.CHQ_GL_BANK_CODE, C.CHQ_DT, C.CHQ_BANKCHQUENO",
+                    VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cheque list's condition as SQL: "Convert.ToInt32(X)" as a cast and "X =@n" with a
+        /// null value as "X IS NULL".
+        /// </summary>
+        private static string ChequeCondition(string condition, object[] values)
+        {
+            string sql = Regex.Replace(condition ?? "", @"Convert\.ToInt32\((\w+)\)", "CAST($1 AS SIGNED)");
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] == null)
+                {
+                    sql = Regex.Replace(sql, @"(\w+)\s*=\s*@" + i + @"\b", "$1 IS NULL");
+                }
+            }
+            return sql;
         }
 
         private static DataRow Row(DataTable position, DataRow source)

@@ -14,6 +14,7 @@ namespace iSherp_Core.GL
 
         IEnvelope GetGridPopulationResult_Bank(int pageIndex, int pageSize, string filterCode, string filterTitle);
         IEnvelope GetallBankRecords();
+        IEnvelope GetResultBank();
     
 
         IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterCode, string filterTitle);

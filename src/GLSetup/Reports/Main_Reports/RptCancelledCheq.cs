@@ -1,0 +1,37 @@
+using System;
+using System.Data;
+using iSherp_Core;
+using iSherp_Core.GL.Reports.Main_Reports;
+using GLDataLayer.GL;
+
+namespace GLSetup.Reports.Main_Reports
+{
+    /// <summary>
+    /// Business layer of the cheque lists: issued and cancelled cheques.
+    /// </summary>
+    public partial class RptCancelledCheq : RptIBLCancelledCheq
+    {
+        #region Methods
+
+        /// <summary>
+        /// The cheques of the company meeting the condition (values @0..@n), each with its
+        /// voucher, payee, amount and withholding tax; the approval choice is already in the
+        /// condition.
+        /// </summary>
+        public IEnvelope RptGetCheq(string whereCondition, object[] values, string approved)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(MainReportsDL.GetCheques(Utilities.CompanyCode, whereCondition, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    }
+}

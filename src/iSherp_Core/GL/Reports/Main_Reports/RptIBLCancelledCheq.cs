@@ -1,0 +1,14 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL.Reports.Main_Reports
+{
+    /// <summary>
+    /// Business layer of the cheque lists: issued and cancelled cheques.
+    /// </summary>
+    public partial interface RptIBLCancelledCheq
+    {
+        IEnvelope RptGetCheq(string whereCondition, object[] values, string approved);
+    }
+}
