@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace GLDataLayer.GL
 {
@@ -308,6 +309,109 @@ namespace GLDataLayer.GL
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// The cash book rows (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_PARTY_CODE, DR, CR, BALANCE) of a company: for each account, the balance brought
+        /// forward from the lines of the opening condition, then each line of the condition with
+        /// the running balance. With onlyActive, accounts without lines in the condition are left
+        /// out; each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetCashBook(string companyCode, string movement, object[] values, string opening, object[] openingValues, bool onlyActive)
+        {
+            try
+            {
+                DataTable lines = MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_PARTY_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS DR, IFNULL(D.VD_CR_AMT, 0) AS CR FROM GL_VCHRDETAIL D " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" +
+                    values.Length + VoucherEnquiryDL.And(movement) + " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO",
+                    VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select("SELECT D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " +
+                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @" +
+                    openingValues.Length + VoucherEnquiryDL.And(opening) + " GROUP BY D.VD_ACC_CODE", VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable book = new DataTable("CashBook");
+                foreach (string name in new string[] { "VD_ACC_CODE", "CA_TITLE", "VD_DT", "VD_VCHR_TYPE", "VD_VCHR_NO", "VD_DESC", "VD_PARTY_CODE" })
+                {
+                    book.Columns.Add(name, typeof(string));
+                }
+                book.Columns.Add("DR", typeof(decimal));
+                book.Columns.Add("CR", typeof(decimal));
+                book.Columns.Add("BALANCE", typeof(decimal));
+                SortedDictionary<string, string> accounts = new SortedDictionary<string, string>();
+                foreach (DataRow row in lines.Rows)
+                {
+                    accounts[row["VD_ACC_CODE"].ToString()] = row["CA_TITLE"].ToString();
+                }
+                if (!onlyActive)
+                {
+                    foreach (DataRow row in before.Rows)
+                    {
+                        accounts[row["VD_ACC_CODE"].ToString()] = row["CA_TITLE"].ToString();
+                    }
+                }
+                foreach (KeyValuePair<string, string> account in accounts)
+                {
+                    DataRow[] brought = before.Select("VD_ACC_CODE = '" + account.Key.Replace("'", "''") + "'");
+                    decimal balance = brought.Length > 0 ? Convert.ToDecimal(brought[0]["OPENING"]) : 0m;
+                    book.Rows.Add(account.Key, account.Value, "", "", "", "Opening Balance", "", 0m, 0m, balance);
+                    foreach (DataRow row in lines.Select("VD_ACC_CODE = '" + account.Key.Replace("'", "''") + "'", ""))
+                    {
+                        balance += Convert.ToDecimal(row["DR"]) - Convert.ToDecimal(row["CR"]);
+                        book.Rows.Add(account.Key, account.Value, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"), row["VD_VCHR_TYPE"], row["VD_VCHR_NO"],
+                            row["VD_DESC"], row["VD_PARTY_CODE"], row["DR"], row["CR"], balance);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(book);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cheque rows (CHQ_GL_BANK_CODE, CHQ_VCHR_TYPE, CHQ_VCHR_NO, CHQ_BANKCHQUENO, CHQ_DT,
+        /// CHQ_PAID_TO, CA_TITLE, CHQ_PAYEE, CHQ_TOTAL_COST, CD_WHT_AMOUNT, CHQ_STATUS) of a company
+        /// meeting the condition, with values @0..@n.
+        /// </summary>
+        public static DataSet GetCheques(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT C.CHQ_GL_BANK_CODE, C.CHQ_VCHR_TYPE, C.CHQ_VCHR_NO, C.CHQ_BANKCHQUENO, C.CHQ_DT, C.CHQ_PAID_TO, A.CA_TITLE, " +
+                    "C.CHQ_PAYEE, C.CHQ_TOTAL_COST, IFNULL(D.CD_WHT_AMOUNT, 0) AS CD_WHT_AMOUNT, C.CHQ_STATUS FROM GL_CHEQUES C " +
+                    "LEFT JOIN GL_CHEQUEDETAIL D ON D.CD_CO_CODE = C.CHQ_CO_CODE AND D.CD_YEAR = C.CHQ_YEAR AND D.CD_GL_BANK_CODE = C.CHQ_GL_BANK_CODE " +
+                    "AND D.CD_CHQ_VCHR_TYPE = C.CHQ_VCHR_TYPE AND D.CD_CHQ_NO = C.CHQ_NO " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = C.CHQ_CO_CODE AND A.CA_ACC_CODE = C.CHQ_PAID_TO " +
+                    "LEFT JOIN GL_VCHRTYPE T ON T.VT_CO_CODE = C.CHQ_CO_CODE AND T.VT_CODE = C.CHQ_VCHR_TYPE " +
+                    "LEFT JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = C.CHQ_CO_CODE AND M.VM_VCHR_TYPE = C.CHQ_VCHR_TYPE AND M.VM_NO = C.CHQ_VCHR_NO " +
+                    "WHERE C.CHQ_CO_CODE = @" + values.Length + VoucherEnquiryDL.And(ChequeCondition(condition, values)) + " ORDER BY C.CHQ_GL_BANK_CODE, C.CHQ_DT, C.CHQ_BANKCHQUENO",
+                    VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The cheque list's condition as SQL: "Convert.ToInt32(X)" as a cast and "X =@n" with a
+        /// null value as "X IS NULL".
+        /// </summary>
+        private static string ChequeCondition(string condition, object[] values)
+        {
+            string sql = Regex.Replace(condition ?? "", @"Convert\.ToInt32\((\w+)\)", "CAST($1 AS SIGNED)");
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] == null)
+                {
+                    sql = Regex.Replace(sql, @"(\w+)\s*=\s*@" + i + @"\b", "$1 IS NULL");
+                }
+            }
+            return sql;
         }
 
         private static DataRow Row(DataTable position, DataRow source)
