@@ -31,6 +31,28 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The year-end rows (GL_YEAREND) of a company a filter on YR_YEAR with values @0..@n picks
+        /// (all years when it is empty), each with its status (Closed once the year end has run,
+        /// else Open) and the user and footer the report prints.
+        /// </summary>
+        public DataSet GetYearEndStatus(string companyCode, string user, string footer, string filters, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                List<object> all = new List<object>(values);
+                all.Add(companyCode); all.Add(user); all.Add(footer); all.Add("Closed"); all.Add("Open");
+                return MasterTableDL.Select("SELECT YR_YEAR, YR_DESC, YR_NO_OF_PER, YR_EXECUTED, CASE IFNULL(YR_EXECUTED, '0') WHEN '1' THEN @" + (n + 3) + " ELSE @" + (n + 4) + " END AS STATUS, " +
+                    "@" + (n + 1) + " AS RPT_USER, @" + (n + 2) + " AS RPT_FOOTER FROM GL_YEAREND WHERE YR_CO_CODE = @" + n +
+                    (string.IsNullOrEmpty(filters) ? "" : " AND " + filters) + " ORDER BY YR_YEAR", all.ToArray());
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// Every period of a company's year, the opening period 0 included.
         /// </summary>
         public DataSet GetCalendar(string companyCode, string year)

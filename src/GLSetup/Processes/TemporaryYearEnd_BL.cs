@@ -168,6 +168,23 @@ namespace GLSetup.Processes
         }
 
         /// <summary>
+        /// The year-end status of the current company's years the filter picks, for the report.
+        /// </summary>
+        public IEnvelope GetYearEndStatus(string user, string footer, string filters, object[] filterValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new YearEndDL().GetYearEndStatus(Utilities.CompanyCode, user, footer, filters, filterValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
         /// Marks the year end of the current year as run (YR_EXECUTED "1") and adds the
         /// year-end row of the year it opens (GL_YEAREND in the master): 1 when done.
         /// </summary>

@@ -21,6 +21,7 @@ namespace iSherp_Core.GL.Processes
         int CreateVoucherMaster(IEnvelope entity);
         int CreateVoucher(IEnvelope entity);
         IEnvelope YearlyVoucherSumReturn(string companyCode, string siteCode, string yearEndTag, string nature1, string nature2, string year, string currencyCode);
+        IEnvelope GetYearEndStatus(string user, string footer, string filters, object[] filterValues);
         int RemoveMaster(string voucherNo, string companyCode, string year, string voucherType, string period, string siteCode);
     }
 }

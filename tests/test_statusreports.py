@@ -1,0 +1,33 @@
+"""GL status reports: each screen, opened by its menu code, prints the rows it reads, as the
+report viewer shows them."""
+import re
+
+import pytest
+
+from ledger import click, report, signed_in, sql
+
+
+@pytest.fixture(scope="module")
+def admin():
+    sql("INSERT IGNORE INTO GL_YEAREND (YR_CO_CODE, YR_YEAR, YR_DESC, YR_STATUS, YR_EXECUTED, YR_CLOSED_PKG, YR_NO_OF_PER, YR_YEARFORMAT, YR_CREATEDBY, YR_CREATEDWHEN) "
+        "VALUES ('0001', '2024', '', '0', '1', '0', 12, '####-##', 'admin', NOW())")
+    return signed_in()
+
+
+# 80. Year-end status
+
+def test_year_end_status_prints_the_years_of_a_range_and_their_status(admin):
+    page = admin.get("GL/YearEndStatus.aspx?MnuCode=010631")
+    page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
+    text = report(admin, click(admin, page, "Previewbtn", Fromtb="2024", Totextb="2025"))
+    assert "YearEndStatusRpt" in text and "YearEndStatus" in text
+    assert re.search(r"\s2024\s+12\s+1\s+Closed\s", text) and not re.search(r"\s2026\s", text)
+    page = click(admin, admin.get("GL/YearEndStatus.aspx?MnuCode=010631"), "Previewbtn")
+    assert re.search(r"\s2026\s+12\s+[01]\s+(Open|Closed)\s", report(admin, page))
+
+
+def test_year_end_status_refuses_a_reversed_range(admin):
+    page = admin.get("GL/YearEndStatus.aspx?MnuCode=010631")
+    page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
+    page = click(admin, page, "Previewbtn", Fromtb="2026", Totextb="2024")
+    assert "Invalid Year Range!" in page.text and "showAlert(" not in page.text
