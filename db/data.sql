@@ -83,13 +83,13 @@ INSERT IGNORE INTO GL_TAXCERTTEXT (DO_SER_NO, DO_DESC, DO_TEXT, DO_PRNDATE, DO_R
 
 -- Preferences of the demo company.
 INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
-('0001', '0001', 'GL', 'VOUCHER', 'Voucher Entry'),
-('0001', '0001', 'GL', 'REPORTS', 'Reports');
+('0001', '0001', '00', 'VOUCHER', 'Voucher Entry'),
+('0001', '0001', '00', 'REPORTS', 'Reports');
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
-('0001', '0001', 'GL', 'VOUCHER', 'AUTOPOST', 'Post vouchers when saved', 'C', '0'),
-('0001', '0001', 'GL', 'VOUCHER', 'NARRATION', 'Default narration', 'T', ''),
-('0001', '0001', 'GL', 'REPORTS', 'SHOWZERO', 'Show accounts with zero balance', 'C', '1'),
-('0001', '0001', 'GL', 'REPORTS', 'FOOTER', 'Report footer text', 'T', 'Computer generated report');
+('0001', '0001', '00', 'VOUCHER', 'AUTOPOST', 'Post vouchers when saved', 'C', '0'),
+('0001', '0001', '00', 'VOUCHER', 'NARRATION', 'Default narration', 'T', ''),
+('0001', '0001', '00', 'REPORTS', 'SHOWZERO', 'Show accounts with zero balance', 'C', '1'),
+('0001', '0001', '00', 'REPORTS', 'FOOTER', 'Report footer text', 'T', 'Computer generated report');
 
 -- Analyses 1 to 4 switched on, each with a four-character code mask.
 UPDATE GL_PARAMETERS SET PAR_ISANALYSIS1 = '1', PAR_ISANALYSIS2 = '1', PAR_ISANALYSIS3 = '1', PAR_ISANALYSIS4 = '1',

@@ -31,3 +31,13 @@ def test_year_end_status_refuses_a_reversed_range(admin):
     page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
     page = click(admin, page, "Previewbtn", Fromtb="2026", Totextb="2024")
     assert "Invalid Year Range!" in page.text and "showAlert(" not in page.text
+
+
+# 81. Preferences
+
+def test_preference_report_prints_the_properties_of_all_programs(admin):
+    page = admin.get("GL/PreferenceReport.aspx?MnuCode=010632")
+    text = report(admin, click(admin, page, "btnPdf"))
+    assert "PreferenceReport" in text and "RptPreferenceReport" in text
+    assert re.search(r"00\s+REPORTS\s+Reports\s+FOOTER\s+Report footer text\s+T\s+Computer generated report", text)
+    assert "Post vouchers when saved" in text and "Show accounts with zero balance" in text

@@ -85,6 +85,54 @@ namespace GLSetup
             return result;
         }
 
+        /// <summary>
+        /// The preference programs (GL_PREFMASTER) the report can be limited to.
+        /// </summary>
+        public IEnvelope GetGridPref()
+        {
+            return GetPrefMaster();
+        }
+
+        /// <summary>
+        /// One page of the programs whose description and code contain the filters. The master is
+        /// the page's rows; the detail is the number of matching rows (int).
+        /// </summary>
+        public IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterDesc, string filterCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = new PreferencesDL().GetPrefPage(Utilities.CompanyCode, Utilities.SiteCode, pageIndex, pageSize <= 0 ? 10 : pageSize, filterDesc, filterCode);
+                int count = Convert.ToInt32(ds.Tables[1].Rows[0][0]);
+                ds.Tables.RemoveAt(1);
+                _response.SetMaster(ds);
+                _response.SetDetail(count);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The properties of the current company and site the filter picks, with their program's
+        /// description, for the preference report.
+        /// </summary>
+        public IEnvelope RptPreferenceReport(string filters, object[] filterValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new PreferencesDL().GetPrefReport(Utilities.CompanyCode, Utilities.SiteCode, filters, filterValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

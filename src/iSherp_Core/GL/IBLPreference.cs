@@ -14,5 +14,10 @@ namespace iSherp_Core.GL
         IEnvelope GetprefDetail(string prgCode);
         IEnvelope GetDetailById(string propertyCode, string prgCode);
         int Save(string value, string propertyCode, string prgCode);
+
+        // The programs as the preference report lists them, and the report's rows.
+        IEnvelope GetGridPref();
+        IEnvelope GridPopulationResult(int pageIndex, int pageSize, string filterDesc, string filterCode);
+        IEnvelope RptPreferenceReport(string filters, object[] filterValues);
     }
 }
