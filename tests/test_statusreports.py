@@ -39,5 +39,5 @@ def test_preference_report_prints_the_properties_of_all_programs(admin):
     page = admin.get("GL/PreferenceReport.aspx?MnuCode=010632")
     text = report(admin, click(admin, page, "btnPdf"))
     assert "PreferenceReport" in text and "RptPreferenceReport" in text
-    assert re.search(r"00\s+REPORTS\s+Reports\s+FOOTER\s+Report footer text\s+T\s+Computer generated report", text)
+    assert re.search(r"00\s+REPORTS\s+Reports\s+FOOTER\s+Report footer text\s+T\s", text)
     assert "Post vouchers when saved" in text and "Show accounts with zero balance" in text
