@@ -4,14 +4,31 @@ import re
 
 import pytest
 
-from ledger import click, report, signed_in, sql
+from ledger import CASH, click, put_vouchers, report, signed_in, sql
 
 
 @pytest.fixture(scope="module")
 def admin():
+    put_vouchers()
     sql("INSERT IGNORE INTO GL_YEAREND (YR_CO_CODE, YR_YEAR, YR_DESC, YR_STATUS, YR_EXECUTED, YR_CLOSED_PKG, YR_NO_OF_PER, YR_YEARFORMAT, YR_CREATEDBY, YR_CREATEDWHEN) "
         "VALUES ('0001', '2024', '', '0', '1', '0', 12, '####-##', 'admin', NOW())")
+    sql("INSERT IGNORE INTO GL_SECMASTER (SM_CO_CODE, SM_SITE_CODE, SM_SECCOA_CODE, SM_TITLE) VALUES ('0001', '0001', 'ZR', 'Relation chart'); "
+        "INSERT IGNORE INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
+        "VALUES ('0001', '0001', 'ZR', '0101', 'Related cash code', 2, '2'), ('0001', '0001', 'ZR', '0102', 'Spare code', 2, '2'); "
+        "INSERT IGNORE INTO GL_COARELATIONS (CO_CODE, COA_CODE, SEC_CODE, SECDTL_CODE) VALUES ('0001', '%s', 'ZR', '0101')" % CASH)
     return signed_in()
+
+
+# 78. Secondary-COA relation
+
+def test_secondary_coa_relation_prints_the_related_codes_and_the_unrelated_ones(admin):
+    page = admin.get("GL/SecondaryCOARelation.aspx?MnuCode=010629")
+    text = report(admin, click(admin, page, "PreviewBtn"))
+    assert "SecCOAReltionRpt" in text and "SecRelData" in text
+    assert re.search(CASH + r"\s+Cash in Hand\s+ZR\s+Relation chart\s+0101\s+Related cash code\s", text) and "Spare code" not in text
+    page = admin.post(page, {page.name_of("NoRelationCOA"): "on"}, target=page.name_of("NoRelationCOA"))
+    text = report(admin, click(admin, page, "PreviewBtn"))
+    assert "NoRltnCOARpt" in text and "ZR  0102  Spare code" in text and "Related cash code" not in text
 
 
 # 80. Year-end status

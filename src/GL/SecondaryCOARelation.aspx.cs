@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using UXUtilities = alroRex.UserControls.UXUtilities;
+using UXUtilities = alroRex.UXUtilities;
 
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
@@ -21,7 +21,7 @@ namespace alroRex.GL
     public partial class SecondaryCOARelation : Page
     {
         IBLSecChartOfAccount SecAcc = new SecChartOfAccount_BL();
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         DataSet GetData = new DataSet();
         string CompanyCode = UXUtilities.CompanyCode;
         protected void Page_Load(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using iSherp_Core;
@@ -266,6 +267,81 @@ namespace GLDataLayer
             {
                 return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand("DELETE FROM GL_SECDETAIL WHERE SD_CO_CODE = @0 AND (@1 = '' OR SD_SECCOA_CODE = @1) AND (@2 = '' OR SD_SECACC_CODE = @2)",
                     companyCode, code ?? "", accountCode ?? ""));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        #endregion
+        #region Relations report
+
+        /// <summary>
+        /// Adds the company code after the filter's values @0..@n-1 and a WHERE on it (@n) with the
+        /// filter, if any.
+        /// </summary>
+        private static string Where(string column, string filters, object[] values, string companyCode, out object[] all)
+        {
+            List<object> list = new List<object>(values);
+            list.Add(companyCode);
+            all = list.ToArray();
+            return " WHERE " + column + " = @" + values.Length + (string.IsNullOrEmpty(filters) ? "" : " AND " + filters);
+        }
+
+        /// <summary>
+        /// The secondary account codes related to accounts (CR_ACC_CODE, CA_TITLE, SD_SECCOA_CODE,
+        /// SM_TITLE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) a filter on CR_ACC_CODE and
+        /// SD_SECACC_CODE with values @0..@n picks.
+        /// </summary>
+        public DataSet GetRelations(string companyCode, string filters, object[] values)
+        {
+            try
+            {
+                object[] all;
+                string where = Where("CO_CODE", filters, values, companyCode, out all);
+                return Query("GL_COARELATIONS", "SELECT * FROM (SELECT r.CO_CODE, r.COA_CODE AS CR_ACC_CODE, c.CA_TITLE, s.SD_SECCOA_CODE, m.SM_TITLE, s.SD_SECACC_CODE, s.SD_TITLE, s.SD_LVL, s.SD_TYPE " +
+                    "FROM GL_COARELATIONS r JOIN GL_SECDETAIL s ON s.SD_CO_CODE = r.CO_CODE AND s.SD_SECCOA_CODE = r.SEC_CODE AND s.SD_SECACC_CODE = r.SECDTL_CODE " +
+                    "LEFT JOIN GL_SECMASTER m ON m.SM_CO_CODE = r.CO_CODE AND m.SM_SECCOA_CODE = r.SEC_CODE " +
+                    "LEFT JOIN GL_CHARTOFACC c ON c.CA_CO_CODE = r.CO_CODE AND c.CA_ACC_CODE = r.COA_CODE) t" + where + " ORDER BY CR_ACC_CODE, SD_SECCOA_CODE, SD_SECACC_CODE", all);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The accounts (CA_ACC_CODE, CA_TITLE, CA_LVL) no secondary account code is related to,
+        /// a filter on CA_ACC_CODE with values @0..@n picks.
+        /// </summary>
+        public DataSet GetAccountsWithoutRelation(string companyCode, string filters, object[] values)
+        {
+            try
+            {
+                object[] all;
+                string where = Where("CA_CO_CODE", filters, values, companyCode, out all);
+                return Query("GL_CHARTOFACC", "SELECT CA_ACC_CODE, CA_TITLE, CA_LVL FROM GL_CHARTOFACC" + where +
+                    " AND NOT EXISTS (SELECT 1 FROM GL_COARELATIONS r WHERE r.CO_CODE = CA_CO_CODE AND r.COA_CODE = CA_ACC_CODE) ORDER BY CA_ACC_CODE", all);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The secondary account codes (SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE)
+        /// related to no account, a filter on SD_SECACC_CODE with values @0..@n picks.
+        /// </summary>
+        public DataSet GetSecAccountsWithoutRelation(string companyCode, string filters, object[] values)
+        {
+            try
+            {
+                object[] all;
+                string where = Where("SD_CO_CODE", filters, values, companyCode, out all);
+                return Query("GL_SECDETAIL", "SELECT SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE FROM GL_SECDETAIL" + where +
+                    " AND NOT EXISTS (SELECT 1 FROM GL_COARELATIONS r WHERE r.CO_CODE = SD_CO_CODE AND r.SEC_CODE = SD_SECCOA_CODE AND r.SECDTL_CODE = SD_SECACC_CODE) ORDER BY SD_SECCOA_CODE, SD_SECACC_CODE", all);
             }
             catch (Exception ex)
             {

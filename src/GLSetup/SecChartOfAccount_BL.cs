@@ -380,6 +380,64 @@ namespace GLSetup
 
         #endregion
 
+        #region Relations report
+
+        /// <summary>
+        /// The secondary account codes related to accounts of the current company the filter on
+        /// CR_ACC_CODE and SD_SECACC_CODE picks.
+        /// </summary>
+        public IEnvelope GetSecDetail(string filters, object[] filterValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new SecChartOfAccount_DL().GetRelations(Utilities.CompanyCode, filters, filterValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The accounts of a company no secondary account code is related to, the filter on
+        /// CA_ACC_CODE picks.
+        /// </summary>
+        public IEnvelope NoRelSecCOA(string filters, object[] filterValues, string companyCode)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new SecChartOfAccount_DL().GetAccountsWithoutRelation(companyCode, filters, filterValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The secondary account codes of the current company related to no account, the filter
+        /// on SD_SECACC_CODE picks.
+        /// </summary>
+        public IEnvelope NoRelCOA(string filters, object[] filterValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new SecChartOfAccount_DL().GetSecAccountsWithoutRelation(Utilities.CompanyCode, filters, filterValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+
         #region Companies
 
         /// <summary>

@@ -141,3 +141,6 @@ namespace GLSetup.PersistenceLayer.DTO { }
 
 // Namespaces the voucher type page imports that hold no type of its own.
 namespace iSherp_Core.UtilCls { }
+
+// Namespace the secondary-COA relation report imports that holds no type of its own.
+namespace iSherp_Core.Common { }

@@ -31,6 +31,11 @@ namespace iSherp_Core.GL
         IEnvelope GetAllSecDtlAccounts(string code);
 
         IEnvelope GetallSiteCode();
+
+        // The relations report: related codes, accounts without a relation, secondary codes without one.
+        IEnvelope GetSecDetail(string filters, object[] filterValues);
+        IEnvelope NoRelSecCOA(string filters, object[] filterValues, string companyCode);
+        IEnvelope NoRelCOA(string filters, object[] filterValues);
     
     }
 }
