@@ -16,7 +16,8 @@ def admin():
         "INSERT IGNORE INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
         "VALUES ('0001', '0001', 'ZR', '0101', 'Related cash code', 2, '2'), ('0001', '0001', 'ZR', '0102', 'Spare code', 2, '2'); "
         "INSERT IGNORE INTO GL_COARELATIONS (CO_CODE, COA_CODE, SEC_CODE, SECDTL_CODE) VALUES ('0001', '%s', 'ZR', '0101')" % CASH)
-    return signed_in()
+    yield signed_in()
+    sql("DELETE FROM GL_YEAREND WHERE YR_CO_CODE = '0001' AND YR_YEAR = '2024'")
 
 
 # 78. Secondary-COA relation
