@@ -583,27 +583,32 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The cheque (GL_CHEQUES) with its voucher's period, for revising it.
+        /// The cheque (GL_CHEQUES) picked from the list, for revising it. The list hands over the
+        /// company in compRights, the year in verified and the voucher type in voucherNo.
         /// </summary>
         public IEnvelope GetEditChequeDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_GL_BANK_CODE = @1 AND CHQ_NO = @2 AND CHQ_VCHR_NO = @3", Utilities.CompanyCode, bankCode, chequeNo, voucherNo);
+            return Named("GL_CHEQUES", "SELECT * FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_NO = @3 AND CHQ_VCHR_TYPE = @4",
+                compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditReferenceDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHQADVICE WHERE CAD_CO_CODE = @0 AND CAD_GL_BANK_CODE = @1 AND CAD_CHQNO = @2 ORDER BY CAD_SERIAL_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQADVICE", "SELECT * FROM GL_CHQADVICE WHERE CAD_CO_CODE = @0 AND CAD_YEAR = @1 AND CAD_GL_BANK_CODE = @2 AND CAD_CHQNO = @3 AND CAD_CHQ_VCHR_TYPE = @4 " +
+                "ORDER BY CAD_SERIAL_NO", compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditWHTDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT W.*, T.ST_DESC FROM GL_CHQWHTDETAIL W LEFT JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = W.CWD_CHQ_CO_CODE AND T.ST_CODE = W.CWD_WHT_TYPE " +
-                "WHERE W.CWD_CHQ_CO_CODE = @0 AND W.CWD_CHQ_BANK_ACC = @1 AND W.CWD_CHQ_NO = @2 ORDER BY W.CWD_SER_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQWHTDETAIL", "SELECT W.*, T.ST_DESC FROM GL_CHQWHTDETAIL W LEFT JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = W.CWD_CHQ_CO_CODE AND T.ST_CODE = W.CWD_WHT_TYPE " +
+                "WHERE W.CWD_CHQ_CO_CODE = @0 AND W.CWD_CHQ_YEAR = @1 AND W.CWD_CHQ_BANK_ACC = @2 AND W.CWD_CHQ_NO = @3 AND W.CWD_CHQ_VCHR_TYPE = @4 ORDER BY W.CWD_SER_NO",
+                compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditSTSPDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHQSTSP WHERE CST_CHQ_CO_CODE = @0 AND CST_CHQ_BANK_ACC = @1 AND CST_CHQ_NO = @2 ORDER BY CST_SER_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQSTSP", "SELECT * FROM GL_CHQSTSP WHERE CST_CHQ_CO_CODE = @0 AND CST_CHQ_YEAR = @1 AND CST_CHQ_BANK_ACC = @2 AND CST_CHQ_NO = @3 AND CST_VCHR_TYPE = @4 " +
+                "ORDER BY CST_SER_NO", compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         /// <summary>
@@ -612,22 +617,22 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetEditBankCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_GL_BANK_CODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSUB", "C.CHQ_GL_BANK_CODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditPayeeCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_PAID_TO", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSUP", "C.CHQ_PAID_TO", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditWHTCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_WHT_ACC_CODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCWHT", "C.CHQ_WHT_ACC_CODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditStspCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_STSP_ACCCODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSTSP", "C.CHQ_STSP_ACCCODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         #endregion
@@ -768,8 +773,10 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetAccSumForCancel(string company, string voucherType, string voucherNo, string year, int period)
         {
-            return Select("SELECT VD_ACC_CODE, SUM(IFNULL(VD_DR_AMT, 0)) AS VD_DR_AMT, SUM(IFNULL(VD_CR_AMT, 0)) AS VD_CR_AMT FROM GL_VCHRDETAIL " +
-                "WHERE VD_CO_CODE = @0 AND VD_VCHR_TYPE = @1 AND VD_VCHR_NO = @2 AND VD_YEAR = @3 AND VD_VCHR_PER = @4 GROUP BY VD_ACC_CODE", company, voucherType, voucherNo, year, period);
+            return Select("SELECT D.VD_ACC_CODE, A.CA_NATURE, A.CA_ISNEGATIVE, SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
+                "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                "WHERE D.VD_CO_CODE = @0 AND D.VD_VCHR_TYPE = @1 AND D.VD_VCHR_NO = @2 AND D.VD_YEAR = @3 AND D.VD_VCHR_PER = @4 GROUP BY D.VD_ACC_CODE, A.CA_NATURE, A.CA_ISNEGATIVE",
+                company, voucherType, voucherNo, year, period);
         }
 
         /// <summary>
@@ -795,7 +802,7 @@ namespace GLSetup
         /// </summary>
         public int UpdateChequeStatusForCancel(string company, string year, string bankCode, string voucherType, decimal chequeNo)
         {
-            return Run("UPDATE GL_CHEQUES SET CHQ_STATUS = 'C', CHQ_MODIFIEDWHEN = NOW() WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_VCHR_TYPE = @3 AND CHQ_NO = @4",
+            return Run("UPDATE GL_CHEQUES SET CHQ_STATUS = 'Cancelled', CHQ_MODIFIEDWHEN = NOW() WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_VCHR_TYPE = @3 AND CHQ_NO = @4",
                 company, year, bankCode, voucherType, chequeNo);
         }
 
@@ -856,17 +863,45 @@ namespace GLSetup
 
         /// <summary>
         /// The voucher lines of the cheque's voucher on the account the cheque names in the
-        /// column given, with the account, cost centre and party titles.
+        /// column given, with the voucher's narration and the account, cost centre, party and
+        /// analysis titles, as a table of the name given.
         /// </summary>
-        private IEnvelope VoucherLines(string accountColumn, decimal voucherPeriod, decimal chequeNo, string voucherNo)
+        private IEnvelope VoucherLines(string tableName, string accountColumn, string company, string year, decimal voucherPeriod, decimal chequeNo, string voucherType)
         {
-            return Select("SELECT D.*, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC FROM GL_CHEQUES C " +
+            return Named(tableName, "SELECT D.*, M.VM_NO, M.VM_DESC, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC, PS.PS_PARTY_DESC, " +
+                "N1.AN1_DESC, N2.AN2_DESC, N3.AN3_DESC, N4.AN4_DESC, N5.AN5_DESC FROM GL_CHEQUES C " +
                 "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = C.CHQ_CO_CODE AND D.VD_YEAR = C.CHQ_YEAR AND D.VD_VCHR_PER = C.CHQ_VCHR_PER AND D.VD_VCHR_TYPE = C.CHQ_VCHR_TYPE " +
                 "AND D.VD_VCHR_NO = C.CHQ_VCHR_NO AND D.VD_ACC_CODE = " + accountColumn + " " +
+                "JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = D.VD_CO_CODE AND M.VM_YEAR = D.VD_YEAR AND M.VM_PER = D.VD_VCHR_PER AND M.VM_VCHR_TYPE = D.VD_VCHR_TYPE AND M.VM_NO = D.VD_VCHR_NO " +
                 "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
                 "LEFT JOIN GL_COSTCNTR CC ON CC.CC_CO_CODE = D.VD_CO_CODE AND CC.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE " +
-                "WHERE C.CHQ_CO_CODE = @0 AND C.CHQ_VCHR_PER = @1 AND C.CHQ_NO = @2 AND C.CHQ_VCHR_NO = @3 ORDER BY D.VD_TRANS_NO",
-                Utilities.CompanyCode, voucherPeriod, chequeNo, voucherNo);
+                "LEFT JOIN GL_PARTYSTP PS ON PS.PS_CO_CODE = D.VD_CO_CODE AND PS.PS_PARTY_CODE = D.VD_PARTY_CODE " +
+                "LEFT JOIN GL_ANALYSIS1 N1 ON N1.AN1_CO_CODE = D.VD_CO_CODE AND N1.AN1_CODE = D.VD_ANALYSIS1 " +
+                "LEFT JOIN GL_ANALYSIS2 N2 ON N2.AN2_CO_CODE = D.VD_CO_CODE AND N2.AN2_CODE = D.VD_ANALYSIS2 " +
+                "LEFT JOIN GL_ANALYSIS3 N3 ON N3.AN3_CO_CODE = D.VD_CO_CODE AND N3.AN3_CODE = D.VD_ANALYSIS3 " +
+                "LEFT JOIN GL_ANALYSIS4 N4 ON N4.AN4_CO_CODE = D.VD_CO_CODE AND N4.AN4_CODE = D.VD_ANALYSIS4 " +
+                "LEFT JOIN GL_ANALYSIS5 N5 ON N5.AN5_CO_CODE = D.VD_CO_CODE AND N5.AN5_CODE = D.VD_ANALYSIS5 " +
+                "WHERE C.CHQ_CO_CODE = @0 AND C.CHQ_YEAR = @1 AND C.CHQ_VCHR_PER = @2 AND C.CHQ_NO = @3 AND C.CHQ_VCHR_TYPE = @4 ORDER BY D.VD_TRANS_NO",
+                company, year, voucherPeriod, chequeNo, voucherType);
+        }
+
+        /// <summary>
+        /// The rows of a statement as a table of the name the page looks it up by.
+        /// </summary>
+        private IEnvelope Named(string tableName, string sql, params object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = MasterTableDL.Select(sql, values);
+                ds.Tables[0].TableName = tableName;
+                _response.SetMaster(ds);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
         }
 
         private IEnvelope Select(string sql, params object[] values)
