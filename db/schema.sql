@@ -2309,12 +2309,13 @@ CREATE TABLE IF NOT EXISTS GL_RECEIPTS (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- The cheque payment's preferences (program GLCP): voucher and cheque numbers shown, a bank's
--- cheque numbers unique, reconciled cheques not revised, cheques due on the 22nd or the next month's 7th.
+-- cheque numbers unique, reconciled cheques not revised, open bills knocked off, cheques due on the 22nd or the next month's 7th.
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', '00', 'GLCP', '0000002900', 'Show the voucher number', 'C', '1'),
     ('0001', '0001', '00', 'GLCP', '0000003600', 'Show the cheque number', 'C', '1'),
     ('0001', '0001', '00', 'GLCP', '0000000400', 'Duplicate cheque numbers: 0 refused, 1 allowed', 'C', '0'),
     ('0001', '0001', '00', 'GLCP', '0000000700', 'Reconciled cheques: 0 may be revised, 1 refused', 'C', '1'),
+    ('0001', '0001', '00', 'GLCP', '0000000900', 'Knock-off of open bills: 0 hidden, 1 shown', 'C', '1'),
     ('0001', '0001', '00', 'GLCP', '0000001300', 'Due date: 0 the 22nd or the next 7th, 1 a number of days', 'C', '0');
 
 -- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown.

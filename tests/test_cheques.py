@@ -138,6 +138,63 @@ def test_cheque_payment_refuses_a_cheque_without_its_number_or_twice_the_same(ad
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == [[str(int(count[0][0]) + 1)]]
 
 
+def open_latest_cheque(browser, button):
+    """Opens the cheque list, selects its first row (the latest cheque) and clicks a top button."""
+    page = browser.get("GL/IChequePaymentOthers.aspx?MnuCode=010303")
+    return browser.post(page, {page.name_of("gv_lstPayment"): "0"}, button=page.name_of(button))
+
+
+def test_cheque_payment_revises_a_saved_cheque(admin, cheque_setup):
+    page = new_cheque(admin, "Office Rent", "1000", "5101", "August rent")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_cheque(admin, "Top_Edit")
+    assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtDbtAmt", "txtVchrNarr"))] == ["August rent", "5101", "1000.00"], message(page)
+    page = admin.post(page, {page.name_of("txtDbtAmt"): "1200"}, target=page.name_of("txtDbtAmt"))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number %s updated." % no, message(page)
+    assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1200.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "1200.0000"], ["0500", "1200.0000", "0.0000"]]
+
+
+def test_cheque_payment_cancels_a_cheque_which_then_cannot_be_revised(admin, cheque_setup):
+    page = new_cheque(admin, "Office Rent", "400", "5102")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_cheque(admin, "Top_Cancel")
+    chq = sql("SELECT CHQ_NO FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no)[0][0]
+    assert message(page) == "Information, Chq No. %s has been cancelled.!" % chq
+    assert sql("SELECT CHQ_STATUS FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["Cancelled"]]
+    assert sql("SELECT VM_FIN_EFFECT FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP' AND VM_NO = '%s'" % no) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
+    page = open_latest_cheque(admin, "Top_Edit")
+    assert message(page) == "This cheque has been cancelled and cannot be revised."
+    page = open_latest_cheque(admin, "Top_Cancel")
+    assert message(page) == "This cheque has been cancelled and cannot be revised."
+
+
+def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup):
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '901'; DELETE FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'CP'")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '901', 1, '0501', 0, 800, '2026-07-03', 'Cleaning bill', 'B-77', '0001')")
+    page = new_cheque(admin, "Cleaning Services", "0", "5103")
+    assert re.search(r">B-77<.*?>800\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
+    page = tick(admin, page, page.name_of("selectcdt"))
+    page = admin.post(page, {page.name_of("txtCreditAmtKO"): "500"}, target=page.name_of("txtCreditAmtKO"))
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["500.00"]
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT VD_AMT_SETOFF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '901'") == [["500.0000"]]
+    assert sql("SELECT TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_AMOUNT FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'CP'") == [
+        ["JV", "901", "CP", no, "500.0000"]]
+    # The bill stays open for the rest only.
+    page = new_cheque(admin, "Cleaning Services", "0", "5104")
+    assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
+
+
 # 41. Enter a receipt voucher
 
 @pytest.fixture(scope="module")

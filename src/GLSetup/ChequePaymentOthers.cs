@@ -501,12 +501,13 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// Adds the knocked-off amount to a credit item's set-off.
+        /// Adds the knocked-off amount to a credit item's set-off. The pages hand over the
+        /// currency of the knock-off (the item's line is the one in that currency).
         /// </summary>
-        public int UpdateCreditSetOff(string year, int period, string company, string site, string voucherType, string voucherNo, decimal transNo, string accountCode, decimal knockOff, decimal amountSetOff)
+        public int UpdateCreditSetOff(string year, int period, string company, string site, string voucherType, string voucherNo, decimal transNo, string currency, decimal knockOff, decimal amountSetOff)
         {
             return Run("UPDATE GL_VCHRDETAIL SET VD_AMT_SETOFF = IFNULL(VD_AMT_SETOFF, 0) + @0 WHERE VD_YEAR = @1 AND VD_VCHR_PER = @2 AND VD_CO_CODE = @3 AND VD_SITE_CODE = @4 " +
-                "AND VD_VCHR_TYPE = @5 AND VD_VCHR_NO = @6 AND VD_TRANS_NO = @7 AND VD_ACC_CODE = @8", knockOff, year, period, company, site, voucherType, voucherNo, transNo, accountCode);
+                "AND VD_VCHR_TYPE = @5 AND VD_VCHR_NO = @6 AND VD_TRANS_NO = @7 AND IFNULL(VD_CURR_CODE, @8) = @8", knockOff, year, period, company, site, voucherType, voucherNo, transNo, currency);
         }
 
         /// <summary>
