@@ -71,6 +71,7 @@ def cheque_setup():
     """A bank account paid from by voucher type CP, an expense account, and a cleaning contractor
     (a party of withholding tax type S1 at 10%, credited to a tax account)."""
     sql("DELETE FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_CHQWHTDETAIL WHERE CWD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0501'; "
+        "DELETE FROM GL_CHQSTSP WHERE CST_VCHR_TYPE = 'CP'; "
         "DELETE FROM GL_CHEQUEDETAIL WHERE CD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0200', '02-00', 'Cheque Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0500', '05-00', 'Office Rent', '2', 1, '5', '0', '1', '1'), "
@@ -193,6 +194,30 @@ def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup
     # The bill stays open for the rest only.
     page = new_cheque(admin, "Cleaning Services", "0", "5104")
     assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
+
+
+def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
+    """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0502', '05-02', 'Printing Supplies', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_SAL_TAXABLE, SUP_STAX_STSP, SUP_STSP_RATE, SUP_SALESTAXREGNO) "
+        "VALUES ('0001', '0502', 'S1', '0300', '1', 17, 20, 'ST-9')")
+    page = new_cheque(admin, "Printing Supplies", "1170", "5105")
+    page = admin.post(page, {page.name_of("rdStrip"): "6"}, button=page.name_of("TopAddNewThis"))
+    assert [v for n, _, v, _ in page.fields if n.endswith(("txtSalesTaxAmt", "txtStspRate"))] == ["170.00", "20.0000"]
+    ddl = page.name_of("ddl_STSPType")
+    page = admin.post(page, {ddl: "2"}, target=ddl)
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtStspAmt") and "gv_STSP" in n] == ["34.00"]
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "Error: STSP A/c cannot be Empty"
+    page = pick(admin, page, "COAST_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT CST_STSP_TYPE, CST_SALESTAX_AMT, CST_STSP_RATE, CST_STSP_AMT FROM GL_CHQSTSP WHERE CST_VCHR_TYPE = 'CP'") == [["2", "170.0000", "20.0000", "34.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "1019.0000"], ["0502", "1170.0000", "0.0000"], ["0300", "0.0000", "117.0000"], ["0300", "0.0000", "34.0000"]]
 
 
 # 41. Enter a receipt voucher

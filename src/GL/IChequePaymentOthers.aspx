@@ -407,8 +407,8 @@
                                 </Columns>
                             </MasterTableView>
                         </telerik:RadGrid>
-                        <asp:Button ID="TopAddNewThis" runat="server" Text="Add sales tax" />
-                        <asp:Button ID="TopDeleteThis" runat="server" Text="Delete sales tax" />
+                        <asp:Button ID="TopAddNewThis" runat="server" Text="Add sales tax" OnClick="TopAddNewCheque_Click" />
+                        <asp:Button ID="TopDeleteThis" runat="server" Text="Delete sales tax" OnClick="TopDeleteCheque_Click" />
                     </ContentTemplate>
                 </asp:UpdatePanel>
             </telerik:RadPageView>

@@ -313,6 +313,8 @@ namespace alroRex.GL
             // Set on every request, not only the first. Anything that depends on this flag must
             // read it after Page_Load has run.
             COAB_CODE.initpro = true;
+            // The add, copy and delete buttons work on the grid of the tab shown.
+            index = rdStrip.SelectedIndex;
             System.Web.UI.HtmlControls.HtmlGenericControl contentcolumn =
             (System.Web.UI.HtmlControls.HtmlGenericControl)Master.FindControl("contentcolumn");
             contentcolumn.Visible = true;

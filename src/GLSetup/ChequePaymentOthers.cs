@@ -282,11 +282,12 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The tax type marked on the party, with its rate and limit.
+        /// The tax type marked on the party, with its rate and limit, and the party's rate of
+        /// sales tax withheld.
         /// </summary>
         public IEnvelope GetMarkedWhtRate(string supplier)
         {
-            return Select("SELECT T.ST_CODE, T.ST_DESC, T.ST_WHT_RATE, T.ST_WHT_LIMIT, T.ST_RENT FROM GL_SUPPLIER S JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = S.SUP_CO_CODE AND T.ST_CODE = S.SUP_WHTTYPE " +
+            return Select("SELECT T.ST_CODE, T.ST_DESC, T.ST_WHT_RATE, T.ST_WHT_LIMIT, T.ST_RENT, IFNULL(S.SUP_STSP_RATE, 0) AS SUP_STSP_RATE FROM GL_SUPPLIER S JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = S.SUP_CO_CODE AND T.ST_CODE = S.SUP_WHTTYPE " +
                 "WHERE S.SUP_CO_CODE = @0 AND S.SUP_CODE = @1", Utilities.CompanyCode, supplier);
         }
 
