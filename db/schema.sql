@@ -2359,3 +2359,9 @@ CREATE TABLE IF NOT EXISTS GL_YEAREND (
     PRIMARY KEY (YR_CO_CODE, YR_YEAR)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+
+-- The bank account a supplier payment is drawn on and its status, which the list of cancelled
+-- cheques reads.
+ALTER TABLE AP_PAYMENTMST
+    ADD COLUMN IF NOT EXISTS PAY_BNKACC VARCHAR(100),
+    ADD COLUMN IF NOT EXISTS PAY_STATUS VARCHAR(100);

@@ -3,6 +3,7 @@ import datetime
 import html
 import re
 import subprocess
+import urllib.parse
 
 import pytest
 
@@ -345,3 +346,45 @@ def test_bank_reconciliation_finds_nothing_in_a_period_without_vouchers(admin, b
     page = admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404")
     page = click(admin, page, "btn_proceed", ddl_period="2")
     assert message(page) == "No Record Found"
+
+
+# 75. Cancelled cheques
+
+def printed(browser, page):
+    """The text of the report the page opened through showAlert(key), as the viewer shows it."""
+    keys = re.findall(r"showAlert\('([^']*)'\)", page.text)
+    assert keys, message(page)
+    return html.unescape(re.sub(r"<[^>]+>", " ", browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(keys[-1])).text))
+
+
+def test_cancelled_cheques_lists_the_cancelled_cheques_of_a_bank(admin, cheque_setup):
+    for number in ("6101", "6102"):
+        page = new_cheque(admin, "Office Rent", "650", number)
+        page = admin.post(page, button=page.name_of("Top_Save"))
+    page = open_latest_cheque(admin, "Top_Cancel")
+    assert "has been cancelled" in message(page)
+    page = admin.get("GL/ListOfCancelledCheques.aspx?MnuCode=010626")
+    dates = {"fromDate$dateInput": "2026-01-01", "ToDate$dateInput": "2026-12-31"}
+    text = printed(admin, click(admin, page, "btnPdf", **dict(dates, **{"ChartOfAccountCheckListFrom$TextBox1": "02-00", "ChartOfAccountCheckListTo$TextBox1": "02-00"})))
+    assert "ListOfCancelledCheques" in text and "RptCancelledCheq" in text
+    rows = re.findall(r"0200\s+Cheque Bank\s+CP\s+\d+\s+(\d+)\s+\S+\s+0500\s+Office Rent\s+Office Rent\s+([\d.]+)\s+Cancelled", text)
+    assert ("6102", "650.0000") in rows and "6101" not in [number for number, _ in rows]
+    page = click(admin, page, "btnPdf", **dates)
+    assert message(page) == "You have specified an invalid 'From' bank code" and "showAlert(" not in page.text
+
+
+def test_cancelled_supplier_cheques_lists_the_payments_not_in_force(admin, cheque_setup):
+    sql("DELETE FROM AP_PAYMENTMST WHERE PAY_NO IN ('P-91', 'P-92')")
+    sql("INSERT INTO AP_PAYMENTMST (PAY_COCODE, PAY_SITECODE, PAY_YEAR, PAY_NO, PAY_DT, PAY_SUPPCODE, PAY_CHEQUEAMT, PAY_CHQNO, PAY_BNKACC, PAY_STATUS) VALUES "
+        "('0001', '0001', '2026', 'P-91', '2026-07-10', '0501', 300, '7701', '0200', 'C'), ('0001', '0001', '2026', 'P-92', '2026-07-11', '0501', 400, '7702', '0200', '1')")
+    page = admin.get("AP/ListOfCancelledCheques.aspx?MnuCode=020507")
+    values = {"frmBankChekList$TextBox1": "02-00", "toBankChekList$TextBox1": "02-00", "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2026-12-31"}
+    text = printed(admin, click(admin, page, "btnPdf", **values))
+    assert "rptListOfCancelledCheques" in text and "AP_PAYMENTMST" in text
+    assert re.findall(r"(P-\d+)\s+\S+\s+0200\s+Cheque Bank\s+(\d+)\s+0501\s+([\d.]+)", text) == [("P-91", "7701", "300.0000")]
+    # A supplier range leaves out the other suppliers' payments.
+    page = admin.post(page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport"))
+    page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0502", "toSupplierChkList$TextBox1": "0502"}))
+    assert message(page) == "No record found for the given criteria."
+    page = click(admin, page, "btnPdf", **dict(values, **{"toBankChekList$TextBox1": ""}))
+    assert message(page) == "You have selected an invalid Bank code" and "showAlert(" not in page.text

@@ -33,5 +33,27 @@ namespace GLSetup.Reports.Main_Reports
         }
 
         #endregion
+
+        #region The list of cancelled cheques
+
+        /// <summary>
+        /// The cheques of the company meeting the condition (values @0..@n): the list of
+        /// cancelled cheques asks for the status "Cancelled" in it.
+        /// </summary>
+        public IEnvelope RptGetCancelledCheq(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(CancelledChequesDL.GetCancelledCheques(Utilities.CompanyCode, whereCondition, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
     }
 }

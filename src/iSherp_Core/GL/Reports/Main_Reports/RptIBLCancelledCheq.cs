@@ -10,5 +10,9 @@ namespace iSherp_Core.GL.Reports.Main_Reports
     public partial interface RptIBLCancelledCheq
     {
         IEnvelope RptGetCheq(string whereCondition, object[] values, string approved);
+
+        #region The list of cancelled cheques
+        IEnvelope RptGetCancelledCheq(string whereCondition, object[] values);
+        #endregion
     }
 }
