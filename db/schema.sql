@@ -2318,9 +2318,12 @@ INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCO
     ('0001', '0001', '00', 'GLCP', '0000000900', 'Knock-off of open bills: 0 hidden, 1 shown', 'C', '1'),
     ('0001', '0001', '00', 'GLCP', '0000001300', 'Due date: 0 the 22nd or the next 7th, 1 a number of days', 'C', '0');
 
--- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown.
+-- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown, open
+-- items knocked off, receipts with reconciled entries not cancelled.
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', '00', 'GLRV', '0000002900', 'Show the voucher number', 'C', '1'),
+    ('0001', '0001', '00', 'GLRV', '0000000900', 'Knock-off of open items: 0 hidden, 1 shown', 'C', '1'),
+    ('0001', '0001', '00', 'GLRV', '0000001700', 'Reconciled receipts: 0 may be cancelled, 1 refused', 'C', '1'),
     ('0001', '0001', '00', 'GLRV', '0000003600', 'Show the receipt number', 'C', '1');
 
 -- ---------------------------------------------------------------------------------------------

@@ -237,14 +237,15 @@ def receipt_setup():
 
 
 def new_receipt(browser, payer, amount, receipt_no, narration=""):
-    """Opens a new RV receipt and fills it in: payer picked by title, amount, receipt number."""
+    """Opens a new RV receipt and fills it in: payer picked by title, amount, receipt number and
+    the date of the payer's cheque."""
     page = browser.get("GL/IReviseReceipt.aspx?MnuCode=010304")
     assert page.status == 200
     page = browser.post(page, button=page.name_of("Top_New"))
     page = browser.post(page, {page.name_of("ddlVchType"): "RV"}, target=page.name_of("ddlVchType"))
     page = pick(browser, page, "COAP_CODE", "CA_TITLE", payer)
-    return browser.post(page, {page.name_of("txtcdtAmt"): amount, page.name_of("_txt_Cheque"): receipt_no, page.name_of("txtVchrNarr"): narration},
-                        target=page.name_of("txtcdtAmt"))
+    return browser.post(page, {page.name_of("txtcdtAmt"): amount, page.name_of("_txt_Cheque"): receipt_no, page.name_of("txtVchrNarr"): narration,
+                               page.name_of("rdchqdate$dateInput"): "2026-07-05"}, target=page.name_of("txtcdtAmt"))
 
 
 def test_receipt_voucher_records_a_receipt_into_the_bank(admin, receipt_setup):
@@ -265,6 +266,35 @@ def test_receipt_voucher_refuses_a_receipt_of_nothing(admin, receipt_setup):
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert message(page) == "You have specified an invalid amount."
     assert sql("SELECT COUNT(*) FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'") == count
+
+
+def open_latest_receipt(browser, button):
+    """Opens the receipt list, selects its first row (the latest receipt) and clicks a top button."""
+    page = browser.get("GL/IReviseReceipt.aspx?MnuCode=010304")
+    return browser.post(page, {page.name_of("gv_lstReceipt"): "0"}, button=page.name_of(button))
+
+
+def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "900", "1101", "Invoice 20")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_receipt(admin, "Top_Edit")
+    assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtcdtAmt"))] == ["1101", "900.00"], message(page)
+    page = admin.post(page, {page.name_of("txtcdtAmt"): "950"}, target=page.name_of("txtcdtAmt"))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number %s updated." % no, message(page)
+    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["950.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "950.0000", "0.0000"], ["0410", "0.0000", "950.0000"]]
+
+    page = open_latest_receipt(admin, "Top_CancelConfirm")
+    page = admin.post(page, {page.name_of("gv_lstReceipt"): "0"}, button=page.name_of("Top_Cancel_Yes"))
+    assert message(page) == "Information, Receipt No. 1101 has been cancelled.!"
+    assert sql("SELECT RE_STATUS FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["Cancelled"]]
+    assert sql("SELECT VM_FIN_EFFECT FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '%s'" % no) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
+    page = open_latest_receipt(admin, "Top_Edit")
+    assert message(page) == "This receipt has been cancelled and cannot be revised."
 
 
 # 46. Reconcile a bank account

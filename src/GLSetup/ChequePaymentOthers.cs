@@ -764,10 +764,29 @@ namespace GLSetup
             return Select("SELECT * FROM GL_VCHRMASTER WHERE VM_CO_CODE = @0 AND VM_VCHR_TYPE = @1 AND VM_NO = @2 AND VM_YEAR = @3 AND VM_PER = @4", company, voucherType, voucherNo, year, period);
         }
 
+        /// <summary>
+        /// The voucher's lines, to be kept among the deleted vouchers; an amount or rate a line
+        /// was saved without reads as 0.
+        /// </summary>
         public IEnvelope GetVoucherDetailForCancel(string company, string voucherType, string voucherNo, string year, int period)
         {
-            return Select("SELECT * FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_VCHR_TYPE = @1 AND VD_VCHR_NO = @2 AND VD_YEAR = @3 AND VD_VCHR_PER = @4 ORDER BY VD_TRANS_NO",
+            IEnvelope _response = Select("SELECT * FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @0 AND VD_VCHR_TYPE = @1 AND VD_VCHR_NO = @2 AND VD_YEAR = @3 AND VD_VCHR_PER = @4 ORDER BY VD_TRANS_NO",
                 company, voucherType, voucherNo, year, period);
+            DataSet ds = _response.GetMaster() as DataSet;
+            if (ds != null && ds.Tables.Count > 0)
+            {
+                foreach (DataColumn column in ds.Tables[0].Columns)
+                {
+                    if (column.DataType != typeof(decimal))
+                        continue;
+                    foreach (DataRow row in ds.Tables[0].Rows)
+                    {
+                        if (row[column] == DBNull.Value)
+                            row[column] = 0m;
+                    }
+                }
+            }
+            return _response;
         }
 
         /// <summary>

@@ -173,8 +173,8 @@ namespace GLSetup
         #region The list of receipts and a receipt to revise
 
         /// <summary>
-        /// The receipts of the year filtered on the list's columns, with the bank account's title;
-        /// the detail holds how many there are.
+        /// The receipts of the year filtered on the list's columns, with the titles of the bank
+        /// account and of the account received from; the detail holds how many there are.
         /// </summary>
         public IEnvelope GetReviseDetails(string debitTitle, string receiptNo, string receiptDate, string receivedFrom, string amount, string voucherType, string voucherPeriod,
             string voucherNo, string siteCode, string status, string whtType, string company, string year, int period, string user, string siteFrom, string siteTo, string showBankBalance)
@@ -182,7 +182,9 @@ namespace GLSetup
             IEnvelope _response = new Envelope();
             try
             {
-                DataSet ds = MasterTableDL.Select("SELECT R.*, A.CA_TITLE AS RE_GL_DEBIT_TITLE FROM GL_RECEIPTS R LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = R.RE_CO_CODE AND A.CA_ACC_CODE = R.RE_GL_DEBIT_CODE " +
+                DataSet ds = MasterTableDL.Select("SELECT R.*, A.CA_TITLE AS BA_TITLE, P.CA_TITLE AS CA_TITLE, R.RE_RECEIVED_FROM AS RECEIVEDFROM_CODE FROM GL_RECEIPTS R " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = R.RE_CO_CODE AND A.CA_ACC_CODE = R.RE_GL_DEBIT_CODE " +
+                    "LEFT JOIN GL_CHARTOFACC P ON P.CA_CO_CODE = R.RE_CO_CODE AND P.CA_ACC_CODE = R.RE_RECEIVED_FROM " +
                     "WHERE R.RE_CO_CODE = @0 AND R.RE_YEAR = @1 AND R.RE_SITECODE BETWEEN @2 AND @3 AND IFNULL(A.CA_TITLE, '') LIKE @4 AND IFNULL(R.RE_RECEIPT_NO, '') LIKE @5 " +
                     "AND IFNULL(DATE_FORMAT(R.RE_DT, '%d/%m/%Y'), '') LIKE @6 AND IFNULL(R.RE_RECEIVED_FROM, '') LIKE @7 AND IFNULL(R.RE_AMOUNT, '') LIKE @8 AND IFNULL(R.RE_VCHR_TYPE, '') LIKE @9 " +
                     "AND IFNULL(R.RE_VCHR_PER, '') LIKE @10 AND IFNULL(R.RE_VCHR_NO, '') LIKE @11 AND IFNULL(R.RE_SITECODE, '') LIKE @12 AND IFNULL(R.RE_STATUS, '') LIKE @13 " +
@@ -202,8 +204,8 @@ namespace GLSetup
 
         public IEnvelope GetEditReceiptDetails(string company, string year, decimal period, string bankCode, string serialNo, string voucherType)
         {
-            return Select("SELECT * FROM GL_RECEIPTS WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_PERIOD = @2 AND RE_GL_DEBIT_CODE = @3 AND RE_SER_NO = @4 AND RE_VCHR_TYPE = @5",
-                company, year, period, bankCode, serialNo, voucherType);
+            return Named(Select("SELECT * FROM GL_RECEIPTS WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_PERIOD = @2 AND RE_GL_DEBIT_CODE = @3 AND RE_SER_NO = @4 AND RE_VCHR_TYPE = @5",
+                company, year, period, bankCode, serialNo, voucherType), "GL_RECEIPTS");
         }
 
         /// <summary>
@@ -211,7 +213,7 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetEditPayeeCOA_CC_SUB_ANADetails(string company, string year, decimal period, string voucherNo, string voucherType)
         {
-            return VoucherLines("R.RE_RECEIVED_FROM", company, year, period, voucherNo, voucherType);
+            return VoucherLines("GL_CCSUP", "R.RE_RECEIVED_FROM", company, year, period, voucherNo, voucherType);
         }
 
         /// <summary>
@@ -219,7 +221,7 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetEditBankCOA_CC_SUB_ANADetails(string company, string year, decimal period, string voucherNo, string voucherType)
         {
-            return VoucherLines("R.RE_GL_DEBIT_CODE", company, year, period, voucherNo, voucherType);
+            return VoucherLines("GL_CCSUB", "R.RE_GL_DEBIT_CODE", company, year, period, voucherNo, voucherType);
         }
 
         /// <summary>
@@ -227,7 +229,7 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetEditWHTCOA_CC_SUB_ANADetails(string company, string year, decimal period, string voucherNo, string voucherType)
         {
-            return VoucherLines("R.RE_WHT_ACC_CODE", company, year, period, voucherNo, voucherType);
+            return VoucherLines("GL_CCWHT", "R.RE_WHT_ACC_CODE", company, year, period, voucherNo, voucherType);
         }
 
         #endregion
@@ -248,18 +250,21 @@ namespace GLSetup
             return result;
         }
 
-        public int DeleteReceipt(string company, string year, string bankCode, string voucherType, decimal serialNo)
+        /// <summary>
+        /// Removes a receipt, found by its receipt number as the page hands it over.
+        /// </summary>
+        public int DeleteReceipt(string company, string year, string bankCode, string voucherType, decimal receiptNo)
         {
-            return Run("DELETE FROM GL_RECEIPTS WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_GL_DEBIT_CODE = @2 AND RE_VCHR_TYPE = @3 AND RE_SER_NO = @4",
-                company, year, bankCode, voucherType, serialNo);
+            return Run("DELETE FROM GL_RECEIPTS WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_GL_DEBIT_CODE = @2 AND RE_VCHR_TYPE = @3 AND RE_RECEIPT_NO = @4",
+                company, year, bankCode, voucherType, receiptNo);
         }
 
         /// <summary>
-        /// Marks the receipt cancelled ("C") as of today.
+        /// Marks the receipt cancelled as of today.
         /// </summary>
         public int UpdateReceiptStatusForCancel(string company, string year, string bankCode, string voucherType, decimal serialNo)
         {
-            return Run("UPDATE GL_RECEIPTS SET RE_STATUS = 'C', RE_CANCEL_DATE = NOW() WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_GL_DEBIT_CODE = @2 AND RE_VCHR_TYPE = @3 AND RE_SER_NO = @4",
+            return Run("UPDATE GL_RECEIPTS SET RE_STATUS = 'Cancelled', RE_CANCEL_DATE = NOW() WHERE RE_CO_CODE = @0 AND RE_YEAR = @1 AND RE_GL_DEBIT_CODE = @2 AND RE_VCHR_TYPE = @3 AND RE_SER_NO = @4",
                 company, year, bankCode, voucherType, serialNo);
         }
 
@@ -267,15 +272,40 @@ namespace GLSetup
 
         #region Statements
 
-        private IEnvelope VoucherLines(string accountColumn, string company, string year, decimal period, string voucherNo, string voucherType)
+        /// <summary>
+        /// The receipt voucher's lines on the account the receipt names in the column given, with
+        /// the voucher's narration and the account, cost centre, party and analysis titles, as a
+        /// table of the name given.
+        /// </summary>
+        private IEnvelope VoucherLines(string tableName, string accountColumn, string company, string year, decimal period, string voucherNo, string voucherType)
         {
-            return Select("SELECT DISTINCT D.*, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC FROM GL_RECEIPTS R " +
+            IEnvelope _response = Select("SELECT DISTINCT D.*, M.VM_NO, M.VM_DESC, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC, PS.PS_PARTY_DESC, " +
+                "N1.AN1_DESC, N2.AN2_DESC, N3.AN3_DESC, N4.AN4_DESC, N5.AN5_DESC FROM GL_RECEIPTS R " +
                 "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = R.RE_CO_CODE AND D.VD_YEAR = R.RE_YEAR AND D.VD_VCHR_PER = R.RE_VCHR_PER AND D.VD_VCHR_TYPE = R.RE_VCHR_TYPE " +
                 "AND D.VD_VCHR_NO = R.RE_VCHR_NO AND D.VD_ACC_CODE = " + accountColumn + " " +
+                "JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = D.VD_CO_CODE AND M.VM_YEAR = D.VD_YEAR AND M.VM_PER = D.VD_VCHR_PER AND M.VM_VCHR_TYPE = D.VD_VCHR_TYPE AND M.VM_NO = D.VD_VCHR_NO " +
                 "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
                 "LEFT JOIN GL_COSTCNTR CC ON CC.CC_CO_CODE = D.VD_CO_CODE AND CC.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE " +
-                "WHERE R.RE_CO_CODE = @0 AND R.RE_YEAR = @1 AND R.RE_VCHR_PER = @2 AND R.RE_VCHR_NO = @3 AND R.RE_VCHR_TYPE = @4 ORDER BY D.VD_TRANS_NO",
+                "LEFT JOIN GL_PARTYSTP PS ON PS.PS_CO_CODE = D.VD_CO_CODE AND PS.PS_PARTY_CODE = D.VD_PARTY_CODE " +
+                "LEFT JOIN GL_ANALYSIS1 N1 ON N1.AN1_CO_CODE = D.VD_CO_CODE AND N1.AN1_CODE = D.VD_ANALYSIS1 " +
+                "LEFT JOIN GL_ANALYSIS2 N2 ON N2.AN2_CO_CODE = D.VD_CO_CODE AND N2.AN2_CODE = D.VD_ANALYSIS2 " +
+                "LEFT JOIN GL_ANALYSIS3 N3 ON N3.AN3_CO_CODE = D.VD_CO_CODE AND N3.AN3_CODE = D.VD_ANALYSIS3 " +
+                "LEFT JOIN GL_ANALYSIS4 N4 ON N4.AN4_CO_CODE = D.VD_CO_CODE AND N4.AN4_CODE = D.VD_ANALYSIS4 " +
+                "LEFT JOIN GL_ANALYSIS5 N5 ON N5.AN5_CO_CODE = D.VD_CO_CODE AND N5.AN5_CODE = D.VD_ANALYSIS5 " +
+                "WHERE R.RE_CO_CODE = @0 AND R.RE_YEAR = @1 AND R.RE_PERIOD = @2 AND R.RE_VCHR_NO = @3 AND R.RE_VCHR_TYPE = @4 ORDER BY D.VD_TRANS_NO",
                 company, year, period, voucherNo, voucherType);
+            return Named(_response, tableName);
+        }
+
+        /// <summary>
+        /// Names the statement's table as the page looks it up.
+        /// </summary>
+        private IEnvelope Named(IEnvelope response, string tableName)
+        {
+            DataSet ds = response.GetMaster() as DataSet;
+            if (ds != null && ds.Tables.Count > 0)
+                ds.Tables[0].TableName = tableName;
+            return response;
         }
 
         private IEnvelope Select(string sql, params object[] values)
