@@ -226,7 +226,8 @@ def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setu
 @pytest.fixture(scope="module")
 def receipt_setup():
     """A bank account received into by voucher type RV and a customer account."""
-    sql("DELETE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV'")
+    sql("DELETE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV'; "
+        "DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0210', '02-10', 'Receipt Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0410', '04-10', 'Sales Customer', '2', 1, '4', '0', '1', '1')")
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
@@ -295,6 +296,57 @@ def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
     page = open_latest_receipt(admin, "Top_Edit")
     assert message(page) == "This receipt has been cancelled and cannot be revised."
+
+
+def test_receipt_voucher_records_the_tax_deducted_by_the_payer(admin, receipt_setup, cheque_setup):
+    page = new_receipt(admin, "Sales Customer", "1000", "1201")
+    page = tick(admin, page, page.name_of("chkTax"))
+    page = admin.post(page, {page.name_of("ddl_WHTType"): "S1", page.name_of("txtTaxAmt"): "100"}, button=page.name_of("Top_Save"))
+    assert message(page) == "You have specified an invalid tax debit A/c."
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT RE_WHT_TYPE, RE_TAX_AMT, RE_AMOUNT, RE_WHT_ACC_CODE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1201'") == [
+        ["S1", "100.0000", "1000.0000", "0300"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "900.0000", "0.0000"], ["0410", "0.0000", "1000.0000"], ["0300", "100.0000", "0.0000"]]
+
+
+def test_receipt_voucher_records_a_post_dated_cheque(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "500", "1202")
+    page = tick(admin, page, page.name_of("chkpostdt"))
+    page = admin.post(page, {page.name_of("rdposted$dateInput"): "2026-08-15"}, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT VM_POSTDCHQ, DATE(VM_POSTDCHQ_DATE) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '%s'" % no) == [["1", "2026-08-15"]]
+
+
+def test_receipt_voucher_knocks_off_an_open_invoice_of_the_party(admin, receipt_setup, cheque_setup):
+    """The customer is a party (with tax deducted at 10%) whose invoice of 700 is open."""
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '902'; DELETE FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'RV'")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '902', 1, '0410', 700, 0, '2026-07-03', 'Sales invoice', 'S-12', '0001')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE) VALUES ('0001', '0410')")
+    try:
+        page = new_receipt(admin, "Sales Customer", "0", "1203")
+        assert re.search(r">S-12<.*?>700\.0000<", grid_text(page, "gv_Knockdbt"), re.S)
+        page = tick(admin, page, page.name_of("select"))
+        page = admin.post(page, {page.name_of("txtDebitAmtKO"): "400"}, target=page.name_of("txtDebitAmtKO"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtcdtAmt")] == ["400.00"]
+        page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+        page = admin.post(page, {page.name_of("ddl_WHTType"): "S1"}, button=page.name_of("Top_Save"))
+        assert message(page) == "You have not specified valid tax amount."
+        page = admin.post(page, {page.name_of("txtTaxAmt"): "40"}, button=page.name_of("Top_Save"))
+        no = alert(page).split()[2]
+        assert alert(page) == "Voucher number %s created." % no, message(page)
+        assert sql("SELECT VD_AMT_SETOFF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '902'") == [["400.0000"]]
+        assert sql("SELECT TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_AMOUNT FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'RV'") == [
+            ["JV", "902", "RV", no, "400.0000"]]
+        page = new_receipt(admin, "Sales Customer", "0", "1204")
+        assert re.search(r">S-12<.*?>300\.0000<", grid_text(page, "gv_Knockdbt"), re.S)
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'")
 
 
 # 46. Reconcile a bank account

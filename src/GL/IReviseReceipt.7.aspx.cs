@@ -199,7 +199,8 @@ namespace alroRex.GL
                             vchrm.VM_VERLVL_HIST = null;
                             vchrm.VM_VERUSR_HIST = null;
                             vchrm.VM_CREDIT_PER = 0;
-                            vchrm.VM_POSTDCHQ = "";
+                            vchrm.VM_POSTDCHQ = chkpostdt.Checked ? "1" : "0";
+                            vchrm.VM_POSTDCHQ_DATE = last4pdchq;
                             vchrm.VM_PAYEE = ls_narr;
                             vchrm.VM_FIN_EFFECT = "1";
                             vchrm.VM_PERMNT_CREATD = "0";
