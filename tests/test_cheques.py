@@ -197,6 +197,29 @@ def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup
     assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
 
 
+def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_setup):
+    """With cost-centre transactions on, a cheque pays several lines, each credited to the bank."""
+    sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
+    try:
+        page = new_cheque(admin, "Office Rent", "0", "5106")
+        page = tick(admin, page, page.name_of("chkIswHT"))
+        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
+        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Office Rent")
+        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtAccountTitle")] == ["Office Rent", "Office Rent"]
+        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["1000.00"]
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        no = alert(page).split()[2]
+        assert alert(page) == "Voucher number %s created." % no, message(page)
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = NULL")
+    assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1000.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "700.0000"], ["0200", "0.0000", "300.0000"], ["0500", "700.0000", "0.0000"], ["0500", "300.0000", "0.0000"]]
+
+
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
     """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
