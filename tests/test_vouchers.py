@@ -3,6 +3,7 @@ deleting the vouchers of a type, each through its menu screen."""
 import html
 import re
 import subprocess
+import urllib.parse
 
 import pytest
 
@@ -242,6 +243,35 @@ def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
 
 
 # 47. Generate recurring vouchers
+
+def test_recurring_process_writes_each_entrys_voucher_in_the_active_period_reversed_when_asked(admin):
+    before = [r[0] for r in sql("SELECT VM_NO FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV'")]
+    page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
+    page = admin.post(page, {page.name_of("ddlVchType"): "JV"}, target=page.name_of("ddlVchType"))
+    picked = ",".join(str(next(i for i, row in grid_rows(page, "grd_Vchrs") if re.search(r">\s*%s\s*<" % no, row))) for no in ("1", "2"))
+    page = admin.post(page, {page.name_of("grd_Vchrs"): picked}, button=page.name_of("NextBtn"))
+    # Voucher 1 recurs as it is, voucher 2 (reverse ticked, as Next adds it) reversed.
+    added = page.text[page.text.index("RecGrid"):]
+    normal = re.search(r'>\s*1\s*<.*?name="([^"]*CBReverse)"', added, re.S).group(1)
+    values = dict(page.form_values(), **{page.name_of("Top_Save"): "Save"})
+    del values[normal]
+    admin.open(page.url, urllib.parse.urlencode(values).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
+    try:
+        assert sql("SELECT REC_VCHRNO, REC_REVERSE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' ORDER BY REC_VCHRNO") == [["1", "0"], ["2", "1"]]
+        page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+        assert "Recurring Process Completed" in alerts(click(admin, page, "Top_Process"))
+        made = sql("SELECT VM_NO, VM_YEAR, VM_PER, DATE(VM_DT), VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO NOT IN (%s) "
+                   "ORDER BY VM_NO + 0" % ",".join("'%s'" % n for n in before))
+        source = dict(sql("SELECT VM_NO, VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO IN ('1', '2')"))
+        assert [m[1:] for m in made] == [["2026", "1", "2026-07-01", source["1"], "0", "0"], ["2026", "1", "2026-07-01", source["2"], "0", "0"]]
+        assert int(made[0][0]) == max(int(n) for n in before) + 1 and int(made[1][0]) == int(made[0][0]) + 1
+        lines = "SELECT VD_TRANS_NO, VD_ACC_CODE, VD_COSTCNTR_CODE, %s, %s, VD_PST_TAG FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO"
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_AMT", made[0][0])) == [r[:5] + ["0"] for r in sql(lines % ("VD_DR_AMT", "VD_CR_AMT", "1"))]
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_REPCURR1", made[1][0])) == [r[:5] + ["0"] for r in sql(lines % ("VD_CR_AMT", "VD_DR_REPCURR1", "2"))]
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_AMT", made[1][0]))[0][3:5] == ["0.0000", "100.0000"]
+    finally:
+        sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV'")
+
 
 def test_recurring_process_refuses_an_entry_of_a_manually_numbered_type_without_a_number(admin):
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, VT_INIT_AT_PER_END) "

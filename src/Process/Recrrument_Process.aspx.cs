@@ -8,6 +8,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data;
+using System.Reflection;
+using iSherp_Core.Schema_Classes;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Telerik.Web.UI;
 using GLSetup.Processes;
@@ -189,6 +191,82 @@ namespace alroRex.Process
             return sampleOutput_;
         }
 
+        /// <summary>
+        /// Writes the voucher read into entry as voucher vochernumber of the active period, dated
+        /// vchrdate, unposted and unverified, through the voucher entry business layer; reverse
+        /// takes each debit from the line's credit and each credit from its debit. Returns 1 when
+        /// the header and every line are written, 0 when the number is empty or nothing is read.
+        /// </summary>
+        private int SaveVoucher(IEnvelope entry, string vochernumber, DateTime vchrdate, bool reverse)
+        {
+            int result = 0;
+            try
+            {
+                if (string.IsNullOrEmpty(vochernumber))
+                {
+                    return 0;
+                }
+                IEnvelope env = new Envelope();
+                GL_VCHRMASTER master = (GL_VCHRMASTER)FromRow(((DataSet)entry.GetMaster()).Tables[0].Rows[0], new GL_VCHRMASTER(), false);
+                master.VM_YEAR = UXUtilities.Curr_Year;
+                master.VM_PER = UXUtilities.Curr_Per;
+                master.VM_NO = vochernumber;
+                master.VM_DT = vchrdate;
+                master.VM_PST_TAG = "0";
+                master.VM_VERIFIED = "0";
+                master.VM_DELETED = "0";
+                master.VM_POSTEDBY = null;
+                master.VM_POSTEDWHEN = null;
+                master.VM_VERUSR_HIST = "";
+                master.VM_CREATEDBY = UXUtilities.User_ID;
+                master.VM_MODIFIEDBY = UXUtilities.User_ID;
+                master.VM_CREATEDWHEN = DateTime.Now;
+                master.VM_MODIFIEDWHEN = DateTime.Now;
+                env.SetMaster(master);
+                result = vocuherentry.Create(env);
+                foreach (DataRow row in ((DataSet)entry.GetDetail()).Tables[0].Rows)
+                {
+                    GL_VCHRDETAIL line = (GL_VCHRDETAIL)FromRow(row, new GL_VCHRDETAIL(), reverse);
+                    line.VD_YEAR = UXUtilities.Curr_Year;
+                    line.VD_VCHR_PER = UXUtilities.Curr_Per;
+                    line.VD_VCHR_NO = vochernumber;
+                    line.VD_DT = vchrdate;
+                    line.VD_PST_TAG = "0";
+                    line.VD_VERIFIED = "0";
+                    line.VD_RECON_TAG = "0";
+                    line.VD_CREATEDBY = UXUtilities.User_ID;
+                    line.VD_MODIFIEDBY = UXUtilities.User_ID;
+                    line.VD_CREATEDWHEN = DateTime.Now;
+                    line.VD_MODIFIEDWHEN = DateTime.Now;
+                    env.SetMaster(line);
+                    result = result == 1 ? vocuherentry.CreateVoucher(env) : 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLogger.AddError(ex);
+                result = 0;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Fills the properties of a voucher row object from the columns of the same name; with
+        /// reverse, a _DR_ property takes the _CR_ column and a _CR_ property the _DR_ column.
+        /// </summary>
+        private object FromRow(DataRow row, object item, bool reverse)
+        {
+            foreach (PropertyInfo property in item.GetType().GetProperties())
+            {
+                string column = reverse ? property.Name.Replace("_DR_", "_XX_").Replace("_CR_", "_DR_").Replace("_XX_", "_CR_") : property.Name;
+                if (row.Table.Columns.Contains(column) && row[column] != DBNull.Value)
+                {
+                    property.SetValue(item, Convert.ChangeType(row[column], Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType), null);
+                }
+            }
+            return item;
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             //Title
@@ -261,25 +339,25 @@ namespace alroRex.Process
                     }
                     #endregion
 
+                    // The entry's voucher, as stored in the entry's year and period, gives the new
+                    // voucher its header and lines; it falls on the entry's day of the active period.
+                    IEnvelope entry = vocuherentry.GetDetailsAndMaster(vouchertype, vouchunumber, UXUtilities.CompanyCode, UXUtilities.SiteCode, year, Convert.ToInt32(Convert.ToDecimal(period)));
+                    DateTime vchrdate = stardate.AddDays(Convert.ToDouble(recper) - 1) > enddate ? enddate : stardate.AddDays(Convert.ToDouble(recper) - 1);
                     if (rev=="1")
-                    {//reversal                            
-                      
-
+                    {//reversal: the lines are written with their debit and credit swapped
+                        count = SaveVoucher(entry, vochernumber, vchrdate, true);
                     }
                     else
                     {
                         //Normal process
-
-
-
+                        count = SaveVoucher(entry, vochernumber, vchrdate, false);
                     }
 
 
 
                 }
 
-                // The completion alert appears only when count equals 1, and the loop above never
-                // changes count.
+                // The completion alert appears when the voucher of the last entry was written.
                 if (count == 1)
                 {
                     ScriptManager.RegisterStartupScript(this.Page, typeof(Page), "Alert", "<script>alert('Recurring Process Completed');</script>", false);
