@@ -47,6 +47,7 @@ def vouchers():
     """Two journal vouchers of period 1 with two lines each (the second posted), and admin's right
     to verify them."""
     sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('JV', 'CPV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('JV', 'CPV')")
+    sql("DELETE FROM GL_DELVCHRDTL WHERE DVD_VCHR_TYPE = 'JV'; DELETE FROM GL_DELVCHRMST WHERE DVM_VCHR_TYPE = 'JV'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) "
         "VALUES ('0001', '0001', '91', '91', 'Banks', '1', 1, '1', '3', '1', '1'), ('0001', '0001', '9101', '91-01', 'Test Bank', '2', 2, '1', '3', '1', '1'), "
         "('0001', '0001', '9102', '91-02', 'Petty Cash', '2', 2, '1', '3', '1', '1')")
@@ -132,6 +133,19 @@ def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin
         ["1", "9101", "300.0000", "0.0000"], ["2", "9102", "0.0000", "300.0000"]]
 
 
+def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
+    amount = dict((n, v) for n, _, v, _ in page.fields)["ctl00$ContentPlaceHolder1$glVchDetail$ctl02$TXT_VD_DR_AMT"]
+    page = line(admin, add_row(admin, page), 2, "Petty Cash", "0", amount)
+    page = admin.post(page, target=page.postback_target("ctl03$lnkDeleteRow"))
+    assert [n for n, _, _, _ in page.fields if n.endswith("TXT_VD_CR_AMT")] == ["ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$TXT_VD_CR_AMT" % r for r in (2, 3)]
+    page = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+    assert "Voucher Saved Successfully Vocuher# is 1 " in alerts(page)
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["9101", "%.4f" % float(amount), "0.0000"], ["9102", "0.0000", "%.4f" % float(amount)]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 2") == [["0"]]
+
+
 # 39. Browse the vouchers of a type
 
 def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
@@ -152,6 +166,26 @@ def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
     page = click(admin, page, "Top_Verify")
     assert "Voucher is already posted " in alerts(page)
     assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["0"]]
+
+
+def test_voucher_list_deletes_an_unposted_voucher_and_keeps_its_copy_as_deleted(admin):
+    page = admin.get("GL/IVoucherList.aspx?MnuCode=010301")
+    page = row_click(admin, page, "grd_vchrLst", next(i for i, row in grid_rows(page, "grd_vchrLst") if re.search(r">\s*JV\s*<", row)))
+    page = row_click(admin, page, "grd_Vchrs", next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row))
+    page = click(admin, page, "Top_Delete")
+    assert "Are You Sure You Want To Delete?" in page.text
+    assert "Voucher is posted or verified. You cannot delete this voucher." in alerts(click(admin, page, "Top_Delete_Yes"))
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["1"]]
+    page = row_click(admin, page, "grd_Vchrs", next(i for i, row in grid_rows(page, "grd_Vchrs") if "Office supplies" in row))
+    page = click(admin, click(admin, page, "Top_Delete"), "Top_Delete_Yes")
+    assert "Delete Successfully" in alerts(page)
+    assert "Office supplies" not in page.text[page.text.index("grd_Vchrs"):]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '3'") == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '3'") == [["0"]]
+    serial = sql("SELECT DVM_SERNO, DVM_YEAR, DVM_PER, DVM_DESC FROM GL_DELVCHRMST WHERE DVM_VCHR_TYPE = 'JV' AND DVM_NO = '3'")
+    assert [r[1:] for r in serial] == [["2026", "1", "Office supplies"]]
+    assert sql("SELECT DVD_TRANS_NO, DVD_ACC_CODE, DVD_DR_AMT, DVD_CR_AMT FROM GL_DELVCHRDTL WHERE DVD_SERNO = %s ORDER BY DVD_TRANS_NO" % serial[0][0]) == [
+        ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
 
 
 def grid_rows(page, grid):

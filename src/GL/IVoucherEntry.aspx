@@ -116,6 +116,7 @@
                         <asp:TemplateField HeaderText="">
                             <ItemTemplate>
                                 <asp:LinkButton ID="lnkAddRow" runat="server" Text="Add" CommandName="AddNew" />
+                                <asp:LinkButton ID="lnkDeleteRow" runat="server" Text="Delete" CommandName="Delete" CommandArgument='<%# Container.DataItemIndex %>' OnCommand="DeleteRow_Command" />
                             </ItemTemplate>
                         </asp:TemplateField>
                         <asp:TemplateField HeaderText="No">

@@ -108,7 +108,7 @@ namespace alroRex.GL
                 TopControl.TopSaveEnabled = false;
                 TopControl.TopUndoEnabled = false;
                 TopControl.TopNewEnabled = true;
-                TopControl.TopDeleteVisible = false;
+                TopControl.TopDeleteEnabled = false;
                 TopControl.TopEditEnabled = true;
                 TopControl.saveEnabled = false;
                 #endregion
