@@ -8,6 +8,7 @@ import urllib.parse
 import pytest
 
 from helpers import Browser, sign_in
+from ledger import report
 
 
 def sql(query):
@@ -31,6 +32,14 @@ def row_click(browser, page, grid, index):
 def click(browser, page, button, **values):
     """Posts the form with the given control values by clicking a button (a TopControl one too)."""
     return browser.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of(button))
+
+
+def unticked(browser, page, button, *boxes):
+    """Posts the form by clicking a button with the named check boxes unticked."""
+    values = dict(page.form_values(), **{page.name_of(button): button})
+    for box in boxes:
+        values.pop(box, None)
+    return browser.open(page.url, urllib.parse.urlencode(values).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
 
 
 @pytest.fixture(scope="module")
@@ -188,6 +197,21 @@ def test_voucher_list_deletes_an_unposted_voucher_and_keeps_its_copy_as_deleted(
         ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
 
 
+# 76. Deleted vouchers
+
+def test_list_of_deleted_vouchers_prints_the_lines_of_the_deleted_vouchers_of_a_type(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    refused = unticked(admin, page, "btnPdf", *[n for n, kind, _, _ in page.fields if kind == "checkbox" and "ddl_Currency11" in n])
+    assert "Atleast one currency must be selected" in refused.text and "showAlert(" not in refused.text
+    types = dict((re.search(r"<td>([^<]*)</td>", row).group(1), str(i)) for i, row in grid_rows(page, "VchrTypeGrid"))
+    text = report(admin, click(admin, page, "btnPdf", VchrTypeGrid=types["JV"]))
+    assert "ListOfDeletedVchr" in text and "RptDeletedVchr" in text and "Voucher Type : JV" in text
+    assert re.findall(r"\bJV\s+2026\s+1\s+3\s+\S+\s+Office supplies\s.*?\bJV\s+3\s+1\s+(\d)\s+(\d+)\s+[\w ]+?\s+88001\s+Voucher Office\s+0001\s+([\d.]+)\s+([\d.]+)", text) == [
+        ("1", "9101", "250.0000", "0.0000"), ("2", "9102", "0.0000", "250.0000")]
+    page = click(admin, page, "btnPdf", VchrTypeGrid=types["CPV"])
+    assert "No record found" in page.text and "showAlert(" not in page.text
+
+
 def grid_rows(page, grid):
     """The rows of a grid (from its selection field on), each as (data-index, row html)."""
     table = page.text[page.text.index('name="%s"' % page.name_of(grid)):]
@@ -287,9 +311,7 @@ def test_recurring_process_writes_each_entrys_voucher_in_the_active_period_rever
     # Voucher 1 recurs as it is, voucher 2 (reverse ticked, as Next adds it) reversed.
     added = page.text[page.text.index("RecGrid"):]
     normal = re.search(r'>\s*1\s*<.*?name="([^"]*CBReverse)"', added, re.S).group(1)
-    values = dict(page.form_values(), **{page.name_of("Top_Save"): "Save"})
-    del values[normal]
-    admin.open(page.url, urllib.parse.urlencode(values).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
+    unticked(admin, page, "Top_Save", normal)
     try:
         assert sql("SELECT REC_VCHRNO, REC_REVERSE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' ORDER BY REC_VCHRNO") == [["1", "0"], ["2", "1"]]
         page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")

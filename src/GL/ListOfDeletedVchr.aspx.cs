@@ -25,7 +25,7 @@ namespace alroRex.GL
         private string value = "";
         private string getCode = "";
         private IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
-        private IBLChartOfAccount _bl = new ChartOfAccount();
+        private IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         private int[] levelWidth = new int[31];
         private string siteCode = UXUtilities.SiteCode;
         private string User = UXUtilities.User;

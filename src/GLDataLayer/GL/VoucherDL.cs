@@ -4,8 +4,8 @@ using System.Data;
 namespace GLDataLayer.GL
 {
     /// <summary>
-    /// Data access for the vouchers (GL_VCHRMASTER) and the recurring entries (GL_RECURRINGENT)
-    /// of a company. Each method rethrows what it catches.
+    /// Data access for the vouchers (GL_VCHRMASTER), the recurring entries (GL_RECURRINGENT) and
+    /// the deleted vouchers (GL_DELVCHRMST, GL_DELVCHRDTL) of a company. Each method rethrows what it catches.
     /// </summary>
     public class VoucherDL
     {
@@ -171,6 +171,32 @@ namespace GLDataLayer.GL
             try
             {
                 return MasterTableDL.Select(SelectRecurring + "WHERE REC_CO_CODE = @0 ORDER BY REC_VCHR_TYPE, REC_YEAR, REC_VCHRNO", companyCode);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The lines of the deleted vouchers of a company (GL_DELVCHRDTL with the header of their
+        /// deletion, GL_DELVCHRMST) meeting the condition, whose values are @0..@n; an empty
+        /// condition gives them all.
+        /// </summary>
+        public DataSet GetDeletedVouchers(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT M.DVM_SERNO, M.DVM_VCHR_TYPE, M.DVM_YEAR, M.DVM_PER, M.DVM_NO, M.DVM_DT, M.DVM_DESC, M.DVM_PST_TAG, M.DVM_VERIFIED, " +
+                    "M.DVM_CREATEDBY, M.DVM_CREATEDWHEN, M.DVM_MODIFIEDBY, M.DVM_MODIFIEDWHEN, D.DVD_VCHR_TYPE, D.DVD_VCHR_NO, D.DVD_VCHR_PER, D.DVD_TRANS_NO, D.DVD_ACC_CODE, " +
+                    "A.CA_TITLE, D.DVD_COSTCNTR_CODE, C.CC_DESC, D.DVD_DESC, D.DVD_REF, D.DVD_CURR_CODE, D.DVD_DR_AMT, D.DVD_CR_AMT, D.DVD_DR_REPCURR1, D.DVD_CR_REPCURR1, " +
+                    "D.DVD_DR_REPCURR2, D.DVD_CR_REPCURR2, D.DVD_DR_REPCURR3, D.DVD_CR_REPCURR3, D.DVD_DR_REPCURR4, D.DVD_CR_REPCURR4, D.DVD_DR_REPCURR5, D.DVD_CR_REPCURR5, " +
+                    "D.DVD_QUANTITY, D.DVD_ANALYSIS1, D.DVD_ANALYSIS2, D.DVD_ANALYSIS3, D.DVD_ANALYSIS4, D.DVD_ANALYSIS5, D.DVD_PARTY_CODE, D.DVD_CUSTSUPP_CODE " +
+                    "FROM GL_DELVCHRMST M JOIN GL_DELVCHRDTL D ON D.DVD_CO_CODE = M.DVM_CO_CODE AND D.DVD_SERNO = M.DVM_SERNO " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.DVD_CO_CODE AND A.CA_ACC_CODE = D.DVD_ACC_CODE " +
+                    "LEFT JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.DVD_CO_CODE AND C.CC_COSTCNTR_CODE = D.DVD_COSTCNTR_CODE " +
+                    "WHERE M.DVM_CO_CODE = @" + values.Length + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY M.DVM_VCHR_TYPE, M.DVM_YEAR, M.DVM_PER, M.DVM_NO, M.DVM_SERNO, D.DVD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode));
             }
             catch (Exception ex)
             {

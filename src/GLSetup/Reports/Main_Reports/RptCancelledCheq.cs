@@ -7,10 +7,50 @@ using GLDataLayer.GL;
 namespace GLSetup.Reports.Main_Reports
 {
     /// <summary>
-    /// Business layer of the cheque lists: issued and cancelled cheques.
+    /// Business layer of the cheque lists (issued and cancelled cheques) and of the list of deleted
+    /// vouchers.
     /// </summary>
     public partial class RptCancelledCheq : RptIBLCancelledCheq
     {
+        #region Deleted vouchers
+
+        /// <summary>
+        /// The lines of the company's deleted vouchers meeting the condition (values @0..@n), with
+        /// the header each was deleted with.
+        /// </summary>
+        public IEnvelope RptListOfDeletedVchr(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new VoucherDL().GetDeletedVouchers(Utilities.CompanyCode, whereCondition, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The lines of all the company's deleted vouchers.
+        /// </summary>
+        public IEnvelope RptListOfDeletedVchrWithoutSE()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new VoucherDL().GetDeletedVouchers(Utilities.CompanyCode, "", new object[0]));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

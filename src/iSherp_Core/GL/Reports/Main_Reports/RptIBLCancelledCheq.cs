@@ -5,10 +5,13 @@ using iSherp_Core;
 namespace iSherp_Core.GL.Reports.Main_Reports
 {
     /// <summary>
-    /// Business layer of the cheque lists: issued and cancelled cheques.
+    /// Business layer of the cheque lists (issued and cancelled cheques) and of the list of deleted
+    /// vouchers.
     /// </summary>
     public partial interface RptIBLCancelledCheq
     {
+        IEnvelope RptListOfDeletedVchr(string whereCondition, object[] values);
+        IEnvelope RptListOfDeletedVchrWithoutSE();
         IEnvelope RptGetCheq(string whereCondition, object[] values, string approved);
     }
 }
