@@ -13,5 +13,9 @@ namespace iSherp_Core.GL.Reports.Main_Reports
         IEnvelope RptListOfDeletedVchr(string whereCondition, object[] values);
         IEnvelope RptListOfDeletedVchrWithoutSE();
         IEnvelope RptGetCheq(string whereCondition, object[] values, string approved);
+
+        #region The list of cancelled cheques
+        IEnvelope RptGetCancelledCheq(string whereCondition, object[] values);
+        #endregion
     }
 }
