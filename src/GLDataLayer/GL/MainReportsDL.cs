@@ -455,5 +455,93 @@ namespace GLDataLayer.GL
         }
 
         #endregion
+
+        #region Cost centres and analysis codes
+
+        /// <summary>
+        /// The cost-centre-wise rows (VD_COSTCNTR_CODE, CC_DESC, CC_LVL, CA_ACC_CODE, CA_TITLE,
+        /// CA_LVL, CA_NATURE, DEBIT, CREDIT, AMOUNT, BUDGET, LAST_YEAR) of a company: the debits,
+        /// credits and balance of the lines of each cost centre and account meeting the
+        /// condition; with a budget condition the budget (GL_BUDGET) of each, with a last-year
+        /// condition the balance of its lines meeting that one. Each condition has its own values
+        /// @0..@n.
+        /// </summary>
+        public static DataSet GetCostCentreWise(string companyCode, string condition, object[] values, string budgetCondition, object[] budgetValues, string lastYearCondition, object[] lastYearValues)
+        {
+            try
+            {
+                string from = " FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE WHERE D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE ORDER BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE";
+                DataTable rows = MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, MAX(C.CC_LVL) AS CC_LVL, D.VD_ACC_CODE AS CA_ACC_CODE, " +
+                    "MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, MAX(A.CA_NATURE) AS CA_NATURE, SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT, CAST(0 AS DECIMAL(18,4)) AS BUDGET, CAST(0 AS DECIMAL(18,4)) AS LAST_YEAR" +
+                    from + values.Length + VoucherEnquiryDL.And(NullsAsSql(condition, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                rows.TableName = "CostCentreWise";
+                if (!string.IsNullOrWhiteSpace(budgetCondition))
+                {
+                    foreach (DataRow budget in MasterTableDL.Select("SELECT BGT_COSTCNTR_CODE, BGT_ACC_CODE, SUM(IFNULL(BGT_ACTUAL_AMT, 0)) AS BUDGET FROM GL_BUDGET WHERE " +
+                        VoucherEnquiryDL.ToSql(budgetCondition) + " GROUP BY BGT_COSTCNTR_CODE, BGT_ACC_CODE", budgetValues).Tables[0].Rows)
+                    {
+                        foreach (DataRow row in rows.Select("VD_COSTCNTR_CODE = '" + budget["BGT_COSTCNTR_CODE"].ToString().Replace("'", "''") + "' AND CA_ACC_CODE = '" + budget["BGT_ACC_CODE"].ToString().Replace("'", "''") + "'"))
+                        {
+                            row["BUDGET"] = budget["BUDGET"];
+                        }
+                    }
+                }
+                if (!string.IsNullOrWhiteSpace(lastYearCondition))
+                {
+                    foreach (DataRow last in MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, D.VD_ACC_CODE, SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS LAST_YEAR" +
+                        from + lastYearValues.Length + VoucherEnquiryDL.And(lastYearCondition) + group, VoucherEnquiryDL.With(lastYearValues, companyCode)).Tables[0].Rows)
+                    {
+                        foreach (DataRow row in rows.Select("VD_COSTCNTR_CODE = '" + last["VD_COSTCNTR_CODE"].ToString().Replace("'", "''") + "' AND CA_ACC_CODE = '" + last["VD_ACC_CODE"].ToString().Replace("'", "''") + "'"))
+                        {
+                            row["LAST_YEAR"] = last["LAST_YEAR"];
+                        }
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(rows.Copy());
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The highest (or, with lowest, the lowest) site code of a company.
+        /// </summary>
+        public static string GetSiteCode(string companyCode, bool lowest)
+        {
+            try
+            {
+                DataTable sites = MasterTableDL.Select("SELECT " + (lowest ? "MIN" : "MAX") + "(SI_CODE) FROM GL_SITES WHERE SI_CO_CODE = @0", companyCode).Tables[0];
+                return sites.Rows.Count > 0 ? Convert.ToString(sites.Rows[0][0]) : "";
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// A page's condition as SQL with each comparison with a null value as a test for null.
+        /// </summary>
+        private static string NullsAsSql(string condition, object[] values)
+        {
+            return Regex.Replace(condition ?? "", @"(\w+)\s*(!=|=)\s*@(\d+)\b", m =>
+            {
+                int n = int.Parse(m.Groups[3].Value);
+                if (n < values.Length && values[n] == null)
+                {
+                    return m.Groups[1].Value + (m.Groups[2].Value == "=" ? " IS NULL" : " IS NOT NULL");
+                }
+                return m.Value;
+            });
+        }
+
+        #endregion
     }
 }

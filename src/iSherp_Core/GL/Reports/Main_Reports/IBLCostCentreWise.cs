@@ -10,5 +10,8 @@ namespace iSherp_Core.GL.Reports.Main_Reports
     public partial interface IBLCostCentreWise
     {
         IEnvelope GetYear(string currentYear);
+        string GetSiteCode();
+        string GetMinSiteCode();
+        IEnvelope GetCostCentre(string whereCondition, object[] values, string reportType, string budgetCondition, object[] budgetValues, bool uptoMonth, bool lastYear, string lastYearCondition, object[] lastYearValues);
     }
 }
