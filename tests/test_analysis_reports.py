@@ -35,3 +35,51 @@ def test_cost_centre_wise_refuses_a_reversed_date_range(admin):
     page = admin.get("FinancialStatement.aspx?MnuCode=010606")
     page = click(admin, page, "btnPdf", **{"fromDate$dateInput": "2026-08-31", "toDate$dateInput": "2026-08-01"})
     assert "Please enter valid date range" in page.text and "showAlert(" not in page.text
+
+
+# 64. Comparative cost-centre-wise
+
+def test_comparative_cost_centre_wise_prints_each_account_of_the_cost_centres_side_by_side(admin):
+    page = admin.get("GL/ComparativeCostCentreWise.aspx?MnuCode=010607")
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{
+        "CostOfCenterCheckListFrom$TextBox1": "01-001", "CostOfCenterCheckListTo$TextBox1": "01-002",
+        "ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "51-01-001-0001"}))
+    assert "CompCostCentreHistorySelection" in text and "Period : From   JULY  2026  To  AUGUST  2026" in text
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+[\d-]+", text)
+    assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [
+        ("01001", CASH, 1000, 500, 500), ("01001", BANK, 500, 200, 300), ("01001", SALES, 0, 1000, -1000), ("01001", EXPENSE, 200, 0, 200),
+        ("01002", CASH, 0, 300, -300), ("01002", EXPENSE, 300, 0, 300)]
+
+
+def test_comparative_cost_centre_wise_refuses_a_reversed_period_range(admin):
+    page = admin.get("GL/ComparativeCostCentreWise.aspx?MnuCode=010607")
+    page = click(admin, page, "btnPdf", ddlFrom="2", ddlTo="1")
+    assert "TO period should be greater than FROM period" in page.text and "showAlert(" not in page.text
+
+
+# 65. Cost-centre history
+
+def pick(browser, page, checklist, title, column):
+    """Picks a row in a check list as a user does: the list filtered on its title, then the row
+    double-clicked."""
+    page = browser.post(page, {page.name_of(checklist + "$RadGrid1$ctl00$Filter$FilterTextBox_" + column): title},
+                        button=page.name_of(checklist + "$RadGrid1$ctl00$Filter$Filter_" + column))
+    return browser.post(page, {"__EVENTTARGET": page.name_of(checklist + "$RadGrid1"), "__EVENTARGUMENT": "FireCommand:DoubleClick:0"})
+
+
+def test_cost_centre_history_prints_each_period_of_the_cost_centres_and_accounts(admin):
+    page = admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608")
+    for checklist, title, column in (("CostOfCenterCheckListFrom", "Sales Department", "CC_DESC"), ("CostOfCenterCheckListTo", "Sales Department", "CC_DESC"),
+                                     ("ChartOfAccountCheckListFrom", "Cash in Hand", "CA_TITLE"), ("ChartOfAccountCheckListTo", "Bank Current Account", "CA_TITLE")):
+        page = pick(admin, page, checklist, title, column)
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2"))
+    assert "CostCentreHistorySelection" in text
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+(\d+)\s+([A-Z]+)\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text)
+    assert [(c, a, p, t) + tuple(float(v) for v in r) for c, a, p, t, *r in rows] == [
+        ("01001", CASH, "1", "JULY", 1000, 0, 1000), ("01001", CASH, "2", "AUGUST", 0, 500, -500), ("01001", BANK, "2", "AUGUST", 500, 200, 300)]
+
+
+def test_cost_centre_history_asks_for_the_cost_centres(admin):
+    page = admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608")
+    page = click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001"})
+    assert "Cost Centre code can not be empty" in page.text and "showAlert(" not in page.text

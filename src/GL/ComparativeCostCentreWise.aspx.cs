@@ -569,7 +569,7 @@ namespace alroRex.GL
                             // The connection string present decides how CA_LVL is read. With both
                             // present, the Oracle read at 498 runs last and wins. Either way LVL
                             // must parse as an integer at 500, or the loop ends in the catch.
-                            string ConVal = System.Configuration.ConfigurationManager.ConnectionStrings["SYVEVIAEntitiesCurr"]?.ConnectionString;
+                            string ConVal = System.Configuration.ConfigurationManager.ConnectionStrings["SYVEVIAEntities"]?.ConnectionString;
                             string ConValOracle = System.Configuration.ConfigurationManager.ConnectionStrings["syveViaOracleEntities"]?.ConnectionString;
                             if (ConVal != null)
                             {

@@ -19,7 +19,7 @@ namespace alroRex.GL
     {
         IEnvelope _Envelope = new Envelope();
        
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         IBLVoucher vchr_BL = new Voucher_BL();
         IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
 
@@ -216,7 +216,7 @@ namespace alroRex.GL
             protected void GCOA_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
             {
 
-                IBLChartOfAccount _bl = new ChartOfAccount();
+                IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
                 GridPopulationCustomPaging("CA_ACC_CODE", "CA_TITLE", GCOA_Discrete, _bl);
 
             }

@@ -511,6 +511,32 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The debits, credits and balance (DEBIT, CREDIT, AMOUNT) of the lines of a company
+        /// meeting the condition for each cost centre and account (VD_COSTCNTR_CODE, CC_DESC,
+        /// VD_ACC_CODE, CA_TITLE) and, with byPeriod, for each period of theirs as well
+        /// (VD_VCHR_PER, CL_TITLE).
+        /// </summary>
+        public static DataSet GetCostCentreHistory(string companyCode, string condition, object[] values, bool byPeriod)
+        {
+            try
+            {
+                string period = byPeriod ? ", D.VD_VCHR_PER" : "";
+                return MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE" + period +
+                    (byPeriod ? ", MAX(L.CL_TITLE) AS CL_TITLE" : "") + ", SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE " +
+                    "LEFT JOIN GL_CALENDAR L ON L.CL_CO_CODE = D.VD_CO_CODE AND L.CL_YEAR = D.VD_YEAR AND L.CL_PER = D.VD_VCHR_PER WHERE D.VD_CO_CODE = @" + values.Length +
+                    VoucherEnquiryDL.And(NullsAsSql(condition, values)) + " GROUP BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE" + period +
+                    " ORDER BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE" + period, VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The highest (or, with lowest, the lowest) site code of a company.
         /// </summary>
         public static string GetSiteCode(string companyCode, bool lowest)
