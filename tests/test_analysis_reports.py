@@ -4,7 +4,7 @@ import re
 
 import pytest
 
-from ledger import BANK, CASH, EXPENSE, SALES, click, put_vouchers, report, signed_in
+from ledger import BANK, CASH, EXPENSE, SALES, click, put_vouchers, report, signed_in, sql
 
 
 @pytest.fixture(scope="module")
@@ -83,3 +83,28 @@ def test_cost_centre_history_asks_for_the_cost_centres(admin):
     page = admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608")
     page = click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001"})
     assert "Cost Centre code can not be empty" in page.text and "showAlert(" not in page.text
+
+
+# 66. GL age analysis
+
+@pytest.fixture
+def open_items(admin):
+    """The cash and bank accounts marked as open-item accounts, as the chart of accounts marks them."""
+    sql("UPDATE GL_CHARTOFACC SET CA_OPENITEM = '1' WHERE CA_CO_CODE = '0001' AND CA_ACC_CODE IN ('%s', '%s')" % (CASH, BANK))
+    yield
+    sql("UPDATE GL_CHARTOFACC SET CA_OPENITEM = '0' WHERE CA_CO_CODE = '0001' AND CA_ACC_CODE IN ('%s', '%s')" % (CASH, BANK))
+
+
+def test_age_analysis_prints_each_line_of_the_open_item_accounts_with_its_age(admin, open_items):
+    page = admin.get("GL/AgeAnalysis_990001.aspx?MnuCode=010609")
+    text = report(admin, click(admin, page, "btnPdf", **{"Date$dateInput": "2026-08-12"}))
+    assert "AgeAnalysis_Args" in text and "Age Analysis Detail As At  12/08/2026" in text and "Grp2  60" in text
+    rows = re.findall(r"(\d{11})\s+\d{11}\s+[A-Za-z ]+?\s+(0100[12])\s+RJ\s+(\d)\s+\S+\s+[A-Za-z ]+?\s+\d\s+(-?[\d.]+)\s+(\d+)\s", text)
+    assert [(a, c, n, float(v), int(d)) for a, c, n, v, d in rows] == [
+        (CASH, "01001", "1", 1000, 38), (CASH, "01002", "2", -300, 23), (CASH, "01001", "3", -500, 2), (BANK, "01001", "3", 500, 2)]
+
+
+def test_age_analysis_asks_for_the_date(admin):
+    page = admin.get("GL/AgeAnalysis_990001.aspx?MnuCode=010609")
+    page = click(admin, page, "btnPdf", **{"Date$dateInput": ""})
+    assert "Date field can not be empty" in page.text and "showAlert(" not in page.text

@@ -537,6 +537,56 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The age analysis rows of the lines of a company meeting the condition over the lines
+        /// with their account (compute1 the debit, compute2 the credit as a negative amount):
+        /// CA_ACC_CODE, VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, VD_VCHR_TYPE, VD_VCHR_NO, VD_DT,
+        /// VD_DESC, VD_VCHR_PER, AMOUNT and DAYS, the days from the line's date to asOn (none
+        /// without it). With byPeriod the amounts add up by account, cost centre and period
+        /// (VD_VCHR_PER) and the lines of the earlier condition under period 0.
+        /// </summary>
+        public static DataSet GetAgeAnalysis(string companyCode, string condition, object[] values, DateTime? asOn, bool byPeriod, string earlierCondition, object[] earlierValues)
+        {
+            try
+            {
+                string source = "FROM (SELECT D.VD_CO_CODE, D.VD_ACC_CODE, D.VD_COSTCNTR_CODE, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DT, D.VD_DESC, D.VD_YEAR, D.VD_VCHR_PER, " +
+                    "D.VD_CURR_CODE, D.VD_PST_TAG, D.VD_VERIFIED, D.VD_DR_AMT, D.VD_CR_AMT, D.VD_ANALYSIS1, D.VD_ANALYSIS2, D.VD_ANALYSIS3, D.VD_ANALYSIS4, D.VD_ANALYSIS5, " +
+                    "A.CA_ACC_CODE, A.CA_TITLE, A.CA_OPENITEM, A.CA_ACCOUNT_TYPE, IFNULL(D.VD_DR_AMT, 0) AS compute1, -IFNULL(D.VD_CR_AMT, 0) AS compute2 FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE) X WHERE X.VD_CO_CODE = @";
+                DataSet ds;
+                if (!byPeriod)
+                {
+                    List<object> all = new List<object>(VoucherEnquiryDL.With(values, companyCode));
+                    all.Add(asOn.HasValue ? (object)asOn.Value.Date : null);
+                    ds = MasterTableDL.Select("SELECT CA_ACC_CODE, VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, VD_VCHR_TYPE, VD_VCHR_NO, VD_DT, VD_DESC, VD_VCHR_PER, " +
+                        "compute1 + compute2 AS AMOUNT, DATEDIFF(@" + (values.Length + 1) + ", VD_DT) AS DAYS " + source + values.Length + VoucherEnquiryDL.And(NullsAsSql(condition, values)) +
+                        " ORDER BY CA_ACC_CODE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO", all.ToArray());
+                }
+                else
+                {
+                    string group = " GROUP BY CA_ACC_CODE, VD_COSTCNTR_CODE";
+                    string select = "SELECT CA_ACC_CODE, MAX(VD_ACC_CODE) AS VD_ACC_CODE, MAX(CA_TITLE) AS CA_TITLE, VD_COSTCNTR_CODE, ";
+                    ds = MasterTableDL.Select(select + "VD_VCHR_PER, SUM(compute1 + compute2) AS AMOUNT " + source + values.Length +
+                        VoucherEnquiryDL.And(NullsAsSql(condition, values)) + group + ", VD_VCHR_PER ORDER BY CA_ACC_CODE, VD_COSTCNTR_CODE, VD_VCHR_PER", VoucherEnquiryDL.With(values, companyCode));
+                    DataTable earlier = MasterTableDL.Select(select + "0 AS VD_VCHR_PER, SUM(compute1 + compute2) AS AMOUNT " + source + earlierValues.Length +
+                        VoucherEnquiryDL.And(NullsAsSql(earlierCondition, earlierValues)) + group, VoucherEnquiryDL.With(earlierValues, companyCode)).Tables[0];
+                    foreach (DataRow row in earlier.Rows)
+                    {
+                        ds.Tables[0].ImportRow(row);
+                    }
+                    DataView sorted = new DataView(ds.Tables[0], "", "CA_ACC_CODE, VD_COSTCNTR_CODE, VD_VCHR_PER", DataViewRowState.CurrentRows);
+                    ds = new DataSet();
+                    ds.Tables.Add(sorted.ToTable());
+                }
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The highest (or, with lowest, the lowest) site code of a company.
         /// </summary>
         public static string GetSiteCode(string companyCode, bool lowest)
