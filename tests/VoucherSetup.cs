@@ -2,7 +2,7 @@
 // layer (VoucherEntry.Create for each header, CreateVoucher for each line), as the voucher entry
 // screen saves them. Tab-separated lines:
 //   V company site type number year period date(yyyy-MM-dd) posted(0/1) verified(0/1) description
-//   L account costcentre debit credit currency analysis1 party description
+//   L account costcentre debit credit currency analysis1 party description [analysis2 analysis3 analysis4 analysis5]
 // Each L line is a line of the voucher of the V line before it. Prints the number of rows stored.
 using System;
 using System.Globalization;
@@ -46,7 +46,8 @@ namespace alroRex.Tests
                         VD_ACC_CODE = f[1], VD_COSTCNTR_CODE = f[2], VD_DR_AMT = decimal.Parse(f[3], CultureInfo.InvariantCulture),
                         VD_CR_AMT = decimal.Parse(f[4], CultureInfo.InvariantCulture), VD_CURR_CODE = f[5], VD_EXCH_RATE = 1,
                         VD_DR_REPCURR1 = decimal.Parse(f[3], CultureInfo.InvariantCulture), VD_CR_REPCURR1 = decimal.Parse(f[4], CultureInfo.InvariantCulture),
-                        VD_ANALYSIS1 = f[6].Length > 0 ? f[6] : null, VD_PARTY_CODE = f[7].Length > 0 ? f[7] : null, VD_DESC = f[8],
+                        VD_ANALYSIS1 = f[6].Length > 0 ? f[6] : null, VD_ANALYSIS2 = Optional(f, 9), VD_ANALYSIS3 = Optional(f, 10),
+                        VD_ANALYSIS4 = Optional(f, 11), VD_ANALYSIS5 = Optional(f, 12), VD_PARTY_CODE = f[7].Length > 0 ? f[7] : null, VD_DESC = f[8],
                         VD_PST_TAG = master.VM_PST_TAG, VD_VERIFIED = master.VM_VERIFIED, VD_CREATEDBY = "admin", VD_CREATEDWHEN = DateTime.Now
                     };
                     IEnvelope env = new Envelope();
@@ -55,6 +56,11 @@ namespace alroRex.Tests
                 }
             }
             Console.WriteLine(stored);
+        }
+
+        private static string Optional(string[] f, int i)
+        {
+            return f.Length > i && f[i].Length > 0 ? f[i] : null;
         }
     }
 }

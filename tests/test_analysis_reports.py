@@ -1,6 +1,8 @@
 """GL cost-centre and analysis-wise reports: each criteria screen, opened by its menu code, prints
 the rows it computes from the vouchers the module puts in place, as the report viewer shows them."""
+import os
 import re
+import subprocess
 
 import pytest
 
@@ -108,3 +110,65 @@ def test_age_analysis_asks_for_the_date(admin):
     page = admin.get("GL/AgeAnalysis_990001.aspx?MnuCode=010609")
     page = click(admin, page, "btnPdf", **{"Date$dateInput": ""})
     assert "Date field can not be empty" in page.text and "showAlert(" not in page.text
+
+
+# 67. Analysis-wise ledgers
+
+# number, period, date, description, lines (account, cost centre, debit, credit, analysis code of each of analyses 1-5)
+ANALYSIS_VOUCHERS = [
+    ("1", 1, "2026-07-10", "Project stationery", [(EXPENSE, "01001", 400, 0, "AP1"), (CASH, "01001", 0, 400, "AP1")]),
+    ("2", 2, "2026-08-05", "Project travel", [(EXPENSE, "01002", 250, 0, "AP2"), (BANK, "01002", 0, 250, "AP2")]),
+    ("3", 2, "2026-08-20", "Project printing", [(EXPENSE, "01001", 100, 0, "AP1"), (CASH, "01001", 0, 100, "AP1")]),
+]
+
+
+@pytest.fixture(scope="module")
+def analysis_vouchers(admin):
+    """Analysis codes AP1 and AP2 in each of the five analyses and three vouchers of type AL whose
+    lines carry them, stored through the voucher entry business layer; taken away afterwards."""
+    for n in range(1, 6):
+        sql("REPLACE INTO GL_ANALYSIS%d (AN%d_CO_CODE, AN%d_SITE_CODE, AN%d_CODE, AN%d_DESC, AN%d_ACTIVE_TAG) VALUES "
+            "('0001', '0001', 'AP1', 'Project One', '1'), ('0001', '0001', 'AP2', 'Project Two', '1')" % ((n,) * 6))
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO) VALUES ('0001', '0001', 'AL', 'Analysis Journal', '1')")
+    lines = []
+    for no, per, date, desc, rows in ANALYSIS_VOUCHERS:
+        lines.append("\t".join(["V", "0001", "0001", "AL", no, "2026", str(per), date, "1", "1", desc]))
+        for acc, cc, dr, cr, code in rows:
+            lines.append("\t".join(["L", acc, cc, str(dr), str(cr), "0001", code, "", desc, code, code, code, code]))
+    subprocess.run(["mono", os.environ["VOUCHER_SETUP"]], input="\n".join(lines) + "\n", capture_output=True, text=True, check=True)
+    yield
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'AL'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'AL'")
+
+
+def analysis_ledger(admin, n, **values):
+    """Prints the ledger of analysis n of the codes AP1 to AP2 (the range chosen), periods 1 to 2."""
+    page = admin.get("GL/Analysis%d_Ledger.aspx?MnuCode=0106%02d" % (n, 9 + n))
+    radio = page.name_of("Analysis_Ledger$Ana%dRadioButtonList" % n)
+    page = admin.post(page, {radio: "1"}, target=radio)
+    checklist = "Analysis_Ledger$Anayalist%sCheckList" % ("" if n == 1 else n)
+    values = dict({checklist + "From$TextBox1": "AP1", checklist + "To$TextBox1": "AP2", "Analysis_Ledger$ddl_PerFrom": "1",
+                   "Analysis_Ledger$ddl_PerTo": "2"}, **values)
+    return admin.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of("Analysis_Ledger$btnPdf"))
+
+
+def test_analysis_ledger_prints_each_code_and_account_with_the_balance_brought_forward(admin, analysis_vouchers):
+    text = report(admin, analysis_ledger(admin, 1, **{"Analysis_Ledger$ddl_PerFrom": "2", "Analysis_Ledger$chkOpngBlnc": "on"}))
+    assert "Analysis_Ledger" in text and "( From Analysis AP1 to AP2)" in text
+    rows = re.findall(r"(AP[12])\s+Project (?:One|Two)\s+(\d{11})\s+[A-Za-z ]+?\s+(?:\S+\s+AL\s+\d\s+)?([A-Z][a-z]+ [A-Za-z]+)\s+(?:0100[12]\s+)?"
+                      r"([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text)
+    assert [(c, a, d) + tuple(float(v) for v in r) for c, a, d, *r in rows] == [
+        ("AP1", CASH, "Opening Balance", 0, 400, -400), ("AP1", CASH, "Project printing", 0, 100, -500),
+        ("AP1", EXPENSE, "Opening Balance", 400, 0, 400), ("AP1", EXPENSE, "Project printing", 100, 0, 500),
+        ("AP2", BANK, "Project travel", 0, 250, -250), ("AP2", EXPENSE, "Project travel", 250, 0, 250)]
+
+
+@pytest.mark.parametrize("n", [2, 3, 4, 5])
+def test_each_other_analysis_ledger_prints_the_lines_of_its_codes(admin, analysis_vouchers, n):
+    text = report(admin, analysis_ledger(admin, n))
+    assert "Analysis_Ledger" in text and "6 row(s)" in text
+    assert re.search(r"AP1\s+Project One\s+11010010001\s+Cash in Hand\s+10/07/2026\s+AL\s+1\s+Project stationery", text)
+
+
+def test_analysis_ledger_refuses_a_reversed_period_range(admin, analysis_vouchers):
+    page = analysis_ledger(admin, 1, **{"Analysis_Ledger$ddl_PerFrom": "2", "Analysis_Ledger$ddl_PerTo": "1"})
+    assert "Please enter valid range of periods" in page.text and "showAlert(" not in page.text

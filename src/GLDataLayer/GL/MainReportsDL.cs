@@ -587,6 +587,82 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The ledger of the codes of an analysis (1 to 5) of a company: for each code and account
+        /// (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE), when an opening condition is
+        /// given first the balance brought forward from its lines meeting it, then its lines
+        /// meeting the condition in date order (VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_COSTCNTR_CODE, VD_PARTY_CODE, VD_DR_AMT, VD_CR_AMT) with the running balance
+        /// (BALANCE). Lines without a code of the analysis are left out; both conditions take the
+        /// values @0..@n.
+        /// </summary>
+        public static DataSet GetAnalysisLedger(string companyCode, int analysis, string movement, string opening, object[] values)
+        {
+            try
+            {
+                string n = analysis.ToString();
+                string from = " FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
+                    " WHERE D.VD_CO_CODE = @" + values.Length + " AND IFNULL(D.VD_ANALYSIS" + n + ", '') <> ''";
+                string key = "D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, N.AN" + n + "_DESC AS ANALYSIS_DESC, A.CA_ACC_CODE, A.CA_TITLE";
+                object[] all = VoucherEnquiryDL.With(values, companyCode);
+                DataTable lines = MasterTableDL.Select("SELECT " + key + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_PARTY_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT, CAST(0 AS DECIMAL(18,4)) AS BALANCE" + from +
+                    VoucherEnquiryDL.And(NullsAsSql(movement, values)) + " ORDER BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", all).Tables[0];
+                DataTable ledger = lines.Clone();
+                ledger.Columns["VD_DESC"].MaxLength = -1;
+                SortedDictionary<string, DataRow> keys = new SortedDictionary<string, DataRow>(StringComparer.Ordinal);
+                Dictionary<string, decimal> balances = new Dictionary<string, decimal>();
+                if (opening != null)
+                {
+                    foreach (DataRow row in MasterTableDL.Select("SELECT " + key + ", SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING" + from +
+                        VoucherEnquiryDL.And(NullsAsSql(opening, values)) + " GROUP BY D.VD_ANALYSIS" + n + ", N.AN" + n + "_DESC, A.CA_ACC_CODE, A.CA_TITLE", all).Tables[0].Rows)
+                    {
+                        string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                        keys[k] = row;
+                        balances[k] = Convert.ToDecimal(row["OPENING"]);
+                    }
+                }
+                foreach (DataRow row in lines.Rows)
+                {
+                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                    if (!keys.ContainsKey(k)) keys[k] = row;
+                }
+                foreach (KeyValuePair<string, DataRow> pair in keys)
+                {
+                    decimal balance = 0;
+                    if (balances.ContainsKey(pair.Key))
+                    {
+                        balance = balances[pair.Key];
+                        DataRow first = ledger.NewRow();
+                        foreach (string column in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
+                        {
+                            first[column] = pair.Value[column];
+                        }
+                        first["VD_DESC"] = "Opening Balance";
+                        first["VD_DR_AMT"] = balance > 0 ? balance : 0;
+                        first["VD_CR_AMT"] = balance < 0 ? -balance : 0;
+                        first["BALANCE"] = balance;
+                        ledger.Rows.Add(first);
+                    }
+                    foreach (DataRow row in lines.Rows)
+                    {
+                        if (row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"] != pair.Key) continue;
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        row["BALANCE"] = balance;
+                        ledger.ImportRow(row);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(ledger);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The highest (or, with lowest, the lowest) site code of a company.
         /// </summary>
         public static string GetSiteCode(string companyCode, bool lowest)

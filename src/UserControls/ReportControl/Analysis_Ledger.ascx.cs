@@ -144,7 +144,7 @@ namespace alroRex.UserControls.ReportControl
         /// This placeholder is replaced by GetCOALevelsWidth before any mask is built.
         /// </summary>
         private int[] levelWidth = new int[31];
-        IBLChartOfAccount _bl = new ChartOfAccount();
+        IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         /// <summary>
         /// These ViewState-backed properties return null until first set. Anything stored in them
         /// is serialised into the page.
@@ -603,6 +603,7 @@ namespace alroRex.UserControls.ReportControl
                         iSherp_Core.Utilities.SetMessage(lblMessage, " Please enter valid range of periods", MessageType.Error);
                         lblMessage.Visible = true;
                         imgerror.Visible = true;
+                        return;
                     }
 
                 }
