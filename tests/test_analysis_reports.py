@@ -172,3 +172,43 @@ def test_each_other_analysis_ledger_prints_the_lines_of_its_codes(admin, analysi
 def test_analysis_ledger_refuses_a_reversed_period_range(admin, analysis_vouchers):
     page = analysis_ledger(admin, 1, **{"Analysis_Ledger$ddl_PerFrom": "2", "Analysis_Ledger$ddl_PerTo": "1"})
     assert "Please enter valid range of periods" in page.text and "showAlert(" not in page.text
+
+
+# 68. Analysis-wise reports
+
+def analysis_wise(admin, n, pick_range=True, **values):
+    """Prints the analysis-wise report of analysis n for August, with the codes AP1 to AP2 picked
+    in the analysis's check lists when pick_range."""
+    page = admin.get("GL/AnalysisWiseReport_%d.aspx?MnuCode=0106%02d" % (n, 14 + n))
+    if pick_range:
+        radio = page.name_of("AnalysisWiseReports$Ana%dRadioButtonList" % n)
+        page = admin.post(page, {radio: "1"}, target=radio)
+        for end, code in (("From", "AP1"), ("To", "AP2")):
+            checklist = "AnalysisWiseReports$Anayalist%sCheckList%s$grd_analy%d" % ("" if n == 1 else n, end, n)
+            page = admin.post(page, {page.name_of(checklist + "$ctl00$Filter$FilterTextBox_AN%d_CODE" % n): code},
+                              button=page.name_of(checklist + "$ctl00$Filter$Filter_AN%d_CODE" % n))
+            page = admin.post(page, {"__EVENTTARGET": page.name_of(checklist), "__EVENTARGUMENT": "FireCommand:DoubleClick:0"})
+    values = dict({"AnalysisWiseReports$dt_from$dateInput": "2026-08-01", "AnalysisWiseReports$dt_To$dateInput": "2026-08-31"}, **values)
+    return admin.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of("AnalysisWiseReports$btnPreview"))
+
+
+def test_analysis_wise_report_prints_each_code_and_account_from_opening_to_closing(admin, analysis_vouchers):
+    text = report(admin, analysis_wise(admin, 1))
+    assert "AnalysisWiseReport" in text and ",From Analysis AP1 To AP2)" in text and "(From Date 01-Aug-2026 To 31-Aug-2026)" in text
+    rows = re.findall(r"(AP[12])\s+Project (?:One|Two)\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
+    assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [
+        ("AP1", CASH, 0, 100, -500, -400), ("AP1", EXPENSE, 100, 0, 500, 400), ("AP2", BANK, 0, 250, -250, 0), ("AP2", EXPENSE, 250, 0, 250, 0)]
+
+
+@pytest.mark.parametrize("n", [2, 3, 4, 5])
+def test_each_other_analysis_wise_report_prints_the_codes_of_its_analysis(admin, analysis_vouchers, n):
+    text = report(admin, analysis_wise(admin, n, pick_range=False))
+    assert "AnalysisWiseReport" in text and ",All Analysis)" in text
+    assert re.search(r"AP2\s+Project Two\s+11010010002\s+Bank Current Account\s+0\.0000\s+250\.0000\s+-250\.0000\s+0\s", text)
+
+
+def test_analysis_wise_report_asks_for_the_codes_of_a_range(admin, analysis_vouchers):
+    page = admin.get("GL/AnalysisWiseReport_1.aspx?MnuCode=010615")
+    radio = page.name_of("AnalysisWiseReports$Ana1RadioButtonList")
+    page = admin.post(admin.post(page, {radio: "1"}, target=radio), button=page.name_of("AnalysisWiseReports$btnPreview"))
+    assert "Please Select Analysis code." in page.text and "showAlert(" not in page.text

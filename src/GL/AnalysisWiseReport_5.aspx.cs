@@ -20,7 +20,7 @@ namespace alroRex.GL
     public class AnalysisWiseReport_5 : System.Web.UI.Page
     {
         #region Objects
-        private IBLChartOfAccount _bl = new ChartOfAccount();
+        private IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         #endregion
         #region "Arguements"
 

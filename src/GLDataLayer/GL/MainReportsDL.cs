@@ -663,6 +663,68 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The analysis-wise report of the codes of an analysis (1 to 5) of a company, as two
+        /// tables in the same row order, one row for each code and account with lines meeting
+        /// either condition: the first (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE,
+        /// DEBIT, CREDIT, CLOSING) with the debits and credits of the lines of the condition and
+        /// the closing balance, the second (OPENING) with the balance of the lines of the opening
+        /// condition. Lines without a code of the analysis are left out; each condition has its
+        /// own values @0..@n.
+        /// </summary>
+        public static DataSet GetAnalysisWise(string companyCode, int analysis, string movement, object[] values, string opening, object[] openingValues)
+        {
+            try
+            {
+                string n = analysis.ToString();
+                string select = "SELECT D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, MAX(N.AN" + n + "_DESC) AS ANALYSIS_DESC, A.CA_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
+                    " WHERE IFNULL(D.VD_ANALYSIS" + n + ", '') <> '' AND D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE";
+                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(NullsAsSql(movement, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(NullsAsSql(opening, openingValues)) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable report = new DataTable("AnalysisWise");
+                foreach (string name in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
+                {
+                    report.Columns.Add(name, typeof(string));
+                }
+                report.Columns.Add("DEBIT", typeof(decimal));
+                report.Columns.Add("CREDIT", typeof(decimal));
+                report.Columns.Add("CLOSING", typeof(decimal));
+                DataTable balances = new DataTable("AnalysisWiseBalances");
+                balances.Columns.Add("OPENING", typeof(decimal));
+                SortedDictionary<string, DataRow[]> keys = new SortedDictionary<string, DataRow[]>(StringComparer.Ordinal);
+                foreach (DataRow row in moved.Rows)
+                {
+                    keys[row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"]] = new DataRow[] { row, null };
+                }
+                foreach (DataRow row in before.Rows)
+                {
+                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                    keys[k] = new DataRow[] { keys.ContainsKey(k) ? keys[k][0] : null, row };
+                }
+                foreach (DataRow[] pair in keys.Values)
+                {
+                    DataRow named = pair[0] ?? pair[1];
+                    decimal debit = pair[0] != null ? Convert.ToDecimal(pair[0]["DEBIT"]) : 0m;
+                    decimal credit = pair[0] != null ? Convert.ToDecimal(pair[0]["CREDIT"]) : 0m;
+                    decimal openingBalance = pair[1] != null ? Convert.ToDecimal(pair[1]["DEBIT"]) - Convert.ToDecimal(pair[1]["CREDIT"]) : 0m;
+                    report.Rows.Add(named["ANALYSIS_CODE"], named["ANALYSIS_DESC"], named["CA_ACC_CODE"], named["CA_TITLE"], debit, credit, openingBalance + debit - credit);
+                    balances.Rows.Add(openingBalance);
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(report);
+                ds.Tables.Add(balances);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The highest (or, with lowest, the lowest) site code of a company.
         /// </summary>
         public static string GetSiteCode(string companyCode, bool lowest)
