@@ -5,7 +5,7 @@ import re
 import pytest
 
 from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
-from test_cheques import alert, cheque_setup, new_cheque  # noqa: F401
+from test_cheques import alert, cheque_setup, new_cheque, new_receipt, receipt_setup  # noqa: F401
 
 
 @pytest.fixture(scope="module")
@@ -204,3 +204,27 @@ def test_period_end_status_asks_for_the_year(admin):
     page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
     page = click(admin, page, "Previewbtn")
     assert "Enter Year!" in page.text and "showAlert(" not in page.text
+
+
+# 73. Bank deposits
+
+def bank_deposits(admin, **values):
+    page = admin.get("GL/BankDeposits.aspx?MnuCode=010624")
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "02-10", "ChartOfAccountCheckListTo$TextBox1": "02-10",
+                   "RDDateFrom$dateInput": "2026-07-01", "RDDateTo$dateInput": "2027-06-30"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_bank_deposits_prints_the_receipts_into_a_bank_range(admin, receipt_setup):
+    for amount, number in (("400", "R-11"), ("250", "R-12")):
+        page = new_receipt(admin, "Sales Customer", amount, number)
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        assert "created" in alert(page), re.findall(r'_lblMessage"[^>]*>([^<]*)<', page.text)
+    text = report(admin, bank_deposits(admin))
+    assert "RptBankDeposits" in text and "From Date 01/07/2026  To 30/06/2027" in text
+    assert re.findall(r"0210\s+Receipt Bank\s+\S+\s+RV\s+(\d+)\s+0001\s+([\d.]+)\s+02-10", text) == [("1", "400.0000"), ("2", "250.0000")]
+
+
+def test_bank_deposits_asks_for_the_bank_range(admin):
+    page = bank_deposits(admin, **{"ChartOfAccountCheckListTo$TextBox1": ""})
+    assert "You have specified an invalid Account code" in page.text and "showAlert(" not in page.text

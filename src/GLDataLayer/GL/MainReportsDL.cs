@@ -455,5 +455,29 @@ namespace GLDataLayer.GL
         }
 
         #endregion
+
+        #region Bank deposits, knock-off tracking, party-wise activity, budget variance and fund utilization
+
+        /// <summary>
+        /// The deposits into the accounts of a company meeting the condition, with values @0..@n:
+        /// their debit lines (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_COSTCNTR_CODE, VD_CURR_CODE, VD_DR_AMT), by account and date.
+        /// </summary>
+        public static DataSet GetBankDeposits(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_CURR_CODE, D.VD_DR_AMT " +
+                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "WHERE D.VD_CO_CODE = @" + values.Length + " AND D.VD_DR_AMT > 0" + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        #endregion
     }
 }

@@ -1,0 +1,14 @@
+using System;
+
+using iSherp_Core;
+
+namespace iSherp_Core.GL.Reports.Main_Reports
+{
+    /// <summary>
+    /// Business layer of the party-wise activity report and the bank deposits report.
+    /// </summary>
+    public partial interface IBLPartywiseActivity
+    {
+        IEnvelope RptBankDeposits(string whereCondition, object[] values);
+    }
+}
