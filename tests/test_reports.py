@@ -4,7 +4,7 @@ import re
 
 import pytest
 
-from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
+from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in, sql
 from test_cheques import alert, cheque_setup, new_cheque, new_receipt, receipt_setup  # noqa: F401
 
 
@@ -228,3 +228,40 @@ def test_bank_deposits_prints_the_receipts_into_a_bank_range(admin, receipt_setu
 def test_bank_deposits_asks_for_the_bank_range(admin):
     page = bank_deposits(admin, **{"ChartOfAccountCheckListTo$TextBox1": ""})
     assert "You have specified an invalid Account code" in page.text and "showAlert(" not in page.text
+
+
+# 72. Knock-off tracking
+
+@pytest.fixture()
+def knock_offs():
+    """The cash sale (RJ 1) settled on the cash account by the office rent (RJ 2, 300, period 1)
+    and by the cash taken to the bank (RJ 3, 500, period 2)."""
+    sql("DELETE FROM GL_TRACKKNOCKOFF WHERE TK_VCHRTYPE_SRC = 'RJ'")
+    for no, per, amount, serial in (("2", 1, 300, 1), ("3", 2, 500, 2)):
+        sql("INSERT INTO GL_TRACKKNOCKOFF (TK_CO_CODE, TK_YEAR_SRC, TK_PERIOD_SRC, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_TRANSNO_SRC, TK_YEAR_TGT, "
+            "TK_PERIOD_TGT, TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_TRANSNO_TGT, TK_SER_NO, TK_AMOUNT, TK_ACC_CODE, TK_TYPE) "
+            "VALUES ('0001', '2026', %d, 'RJ', '%s', 2, '2026', 1, 'RJ', '1', 1, %d, %d, '%s', 'C')" % (per, no, serial, amount, CASH))
+    yield
+    sql("DELETE FROM GL_TRACKKNOCKOFF WHERE TK_VCHRTYPE_SRC = 'RJ'")
+
+
+def knock_off_tracking(admin, **values):
+    page = admin.get("GL/KnockOffAmountTracking.aspx?MnuCode=010623")
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001",
+                   "ddl_PerFrom": "1", "ddl_PerTo": "2"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_knock_off_tracking_prints_each_knock_off_beside_the_item_it_settles(admin, knock_offs):
+    text = report(admin, knock_off_tracking(admin))
+    assert "KnockOffAmountTracking" in text and "Voucher Type : All From JULY 2026 To AUGUST 2026" in text
+    assert re.findall(r"11010010001\s+Cash in Hand\s+RJ\s+(\d)\s+(\d)\s+\S+\s+([A-Za-z ]+?)\s+([\d.]+)\s+RJ\s+1\s+1\s+\S+\s+Cash sale\s+1000\.0000", text) == [
+        ("2", "1", "Office rent", "300.0000"), ("3", "2", "Cash to bank", "500.0000")]
+    # Period 1 alone leaves out the knock-off of period 2.
+    text = report(admin, knock_off_tracking(admin, ddl_PerTo="1"))
+    assert "Office rent" in text and "Cash to bank" not in text
+
+
+def test_knock_off_tracking_finds_nothing_in_a_reversed_period_range(admin, knock_offs):
+    page = knock_off_tracking(admin, ddl_PerFrom="2", ddl_PerTo="1")
+    assert "No record found on selected criteria." in page.text and "showAlert(" not in page.text

@@ -358,14 +358,12 @@ namespace alroRex.GL
                 }
 
                 // The "****" row means all voucher types, so no voucher type filter is added.
-                // Parameter @2 is then never added, and the account bounds in the list sit at
-                // positions 2 and 3 while the clause still names them @3 and @4.
                 if (vchrType != "****")
                 {
                     whereClause += " and (TK_VCHRTYPE_SRC =@2)";
                     parms.Add(vchrType);
                 }
-                whereClause += " and (TK_ACC_CODE >= @3 and TK_ACC_CODE <= @4 )";
+                whereClause += " and (TK_ACC_CODE >= @" + parms.Count + " and TK_ACC_CODE <= @" + (parms.Count + 1) + " )";
                 // Stored account codes carry no separators, so the dashes from the masked
                 // checklist text are removed before the range comparison. For example,
                 // "01-002-0003" becomes "010020003". The range compares strings, so both codes

@@ -411,7 +411,7 @@ namespace GLSetup
             try
             {
                 int total;
-                _response.SetMaster(new VoucherEntryDL().GetVoucherTypePage(companyCode, pageIndex, pageSize, code, title, out total));
+                _response.SetMaster(new VoucherEntryDL().GetVoucherTypePage(companyCode, pageIndex, pageSize, code, title, userId, out total));
                 _response.SetDetail(total);
             }
             catch (Exception exc)

@@ -478,6 +478,42 @@ namespace GLDataLayer.GL
             }
         }
 
+
+        /// <summary>
+        /// The knock-offs of a company and year meeting the condition, with values @0..@n, in two
+        /// tables of the same rows: KnockOffSource (TK_ACC_CODE, CA_TITLE, TK_VCHRTYPE_SRC,
+        /// TK_VCHRNO_SRC, TK_PERIOD_SRC, SRC_DT, SRC_DESC, TK_AMOUNT) and KnockOffTarget
+        /// (TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_PERIOD_TGT, TGT_DT, TGT_DESC, TGT_REF, TGT_AMOUNT:
+        /// the settled line's amount).
+        /// </summary>
+        public static DataSet GetKnockOffTracking(string companyCode, string year, string condition, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                DataTable rows = MasterTableDL.Select("SELECT T.TK_ACC_CODE, A.CA_TITLE, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_PERIOD_SRC, S.VM_DT AS SRC_DT, S.VM_DESC AS SRC_DESC, " +
+                    "T.TK_AMOUNT, T.TK_VCHRTYPE_TGT, T.TK_VCHRNO_TGT, T.TK_PERIOD_TGT, G.VM_DT AS TGT_DT, G.VM_DESC AS TGT_DESC, L.VD_REF AS TGT_REF, " +
+                    "IFNULL(L.VD_DR_AMT, 0) + IFNULL(L.VD_CR_AMT, 0) AS TGT_AMOUNT FROM GL_TRACKKNOCKOFF T " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = T.TK_CO_CODE AND A.CA_ACC_CODE = T.TK_ACC_CODE " +
+                    "LEFT JOIN GL_VCHRMASTER S ON S.VM_CO_CODE = T.TK_CO_CODE AND S.VM_YEAR = T.TK_YEAR_SRC AND S.VM_PER = T.TK_PERIOD_SRC " +
+                    "AND S.VM_VCHR_TYPE = T.TK_VCHRTYPE_SRC AND S.VM_NO = T.TK_VCHRNO_SRC " +
+                    "LEFT JOIN GL_VCHRMASTER G ON G.VM_CO_CODE = T.TK_CO_CODE AND G.VM_YEAR = T.TK_YEAR_TGT AND G.VM_PER = T.TK_PERIOD_TGT " +
+                    "AND G.VM_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND G.VM_NO = T.TK_VCHRNO_TGT " +
+                    "LEFT JOIN GL_VCHRDETAIL L ON L.VD_CO_CODE = T.TK_CO_CODE AND L.VD_YEAR = T.TK_YEAR_TGT AND L.VD_VCHR_PER = T.TK_PERIOD_TGT " +
+                    "AND L.VD_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND L.VD_VCHR_NO = T.TK_VCHRNO_TGT AND L.VD_TRANS_NO = T.TK_TRANSNO_TGT " +
+                    "WHERE T.TK_CO_CODE = @" + n + " AND T.TK_YEAR_SRC = @" + (n + 1) + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY T.TK_ACC_CODE, T.TK_PERIOD_SRC, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_SER_NO", VoucherEnquiryDL.With(values, companyCode, year)).Tables[0];
+                DataSet ds = new DataSet();
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffSource", false, "TK_ACC_CODE", "CA_TITLE", "TK_VCHRTYPE_SRC", "TK_VCHRNO_SRC", "TK_PERIOD_SRC", "SRC_DT", "SRC_DESC", "TK_AMOUNT"));
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffTarget", false, "TK_VCHRTYPE_TGT", "TK_VCHRNO_TGT", "TK_PERIOD_TGT", "TGT_DT", "TGT_DESC", "TGT_REF", "TGT_AMOUNT"));
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         #endregion
     }
 }

@@ -460,14 +460,18 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
-        /// One page of the active voucher types of the company, filtered on code and title.
+        /// One page of the active voucher types of the company, filtered on code and title, as
+        /// table GL_VCHRTYPE with the user's verification level (VTU_VERLVL, VTU_USRID).
         /// </summary>
-        public DataSet GetVoucherTypePage(string companyCode, int pageIndex, int pageSize, string code, string title, out int total)
+        public DataSet GetVoucherTypePage(string companyCode, int pageIndex, int pageSize, string code, string title, string userId, out int total)
         {
             try
             {
-                return MasterTableDL.Page("*", "FROM GL_VCHRTYPE WHERE VT_CO_CODE = @0 AND IFNULL(VT_ACTIVE, '1') = '1' AND VT_CODE LIKE @1 AND IFNULL(VT_TITLE, '') LIKE @2",
-                    "VT_CODE", pageIndex, pageSize, out total, companyCode, MasterTableDL.Like(code), MasterTableDL.Like(title));
+                DataSet ds = MasterTableDL.Page("T.*, U.VTU_VERLVL, U.VTU_USRID", "FROM GL_VCHRTYPE T LEFT JOIN GL_VCHRTYPEUSER U ON U.VTU_CO_CODE = T.VT_CO_CODE AND U.VTU_CODE = T.VT_CODE AND U.VTU_USRID = @3 " +
+                    "WHERE T.VT_CO_CODE = @0 AND IFNULL(T.VT_ACTIVE, '1') = '1' AND T.VT_CODE LIKE @1 AND IFNULL(T.VT_TITLE, '') LIKE @2",
+                    "T.VT_CODE", pageIndex, pageSize, out total, companyCode, MasterTableDL.Like(code), MasterTableDL.Like(title), userId);
+                ds.Tables[0].TableName = "GL_VCHRTYPE";
+                return ds;
             }
             catch (Exception ex)
             {

@@ -7,5 +7,6 @@ namespace iSherp_Core.GL
     /// </summary>
     public partial interface IBLKNOCKOFF
     {
+        IEnvelope KnockOffAmountTracking(string whereCondition, object[] values);
     }
 }
