@@ -1,6 +1,8 @@
 """GL reports: each criteria screen, opened by its menu code, prints the rows it computes from the
 vouchers the module puts in place, as the report viewer shows them."""
+import os
 import re
+import subprocess
 
 import pytest
 
@@ -265,3 +267,53 @@ def test_knock_off_tracking_prints_each_knock_off_beside_the_item_it_settles(adm
 def test_knock_off_tracking_finds_nothing_in_a_reversed_period_range(admin, knock_offs):
     page = knock_off_tracking(admin, ddl_PerFrom="2", ddl_PerTo="1")
     assert "No record found on selected criteria." in page.text and "showAlert(" not in page.text
+
+
+# 69. Party-wise activity
+
+@pytest.fixture()
+def party_vouchers(receipt_setup):
+    """Two parties of the customer account 04-10: invoices of 700 (P001, July) and 400 (P002,
+    August) and a receipt of 300 from P001 in August, stored as PJ vouchers."""
+    sql("REPLACE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES "
+        "('0001', '0001', 'P001', 'Alpha Traders'), ('0001', '0001', 'P002', 'Beta Stores')")
+    vouchers = [("1", 1, "2026-07-10", "Invoice alpha", [("0410", "P001", 700, 0), (SALES, "", 0, 700)]),
+                ("2", 2, "2026-08-12", "Invoice beta", [("0410", "P002", 400, 0), (SALES, "", 0, 400)]),
+                ("3", 2, "2026-08-20", "Receipt alpha", [(CASH, "", 300, 0), ("0410", "P001", 0, 300)])]
+    lines = []
+    for no, per, date, desc, rows in vouchers:
+        lines.append("\t".join(["V", "0001", "0001", "PJ", no, "2026", str(per), date, "1", "1", desc]))
+        lines += ["\t".join(["L", acc, "01001", str(dr), str(cr), "0001", "", party, desc]) for acc, party, dr, cr in rows]
+    subprocess.run(["mono", os.environ["VOUCHER_SETUP"]], input="\n".join(lines) + "\n", capture_output=True, text=True, check=True)
+    yield
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJ'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJ'")
+
+
+def party_wise(admin, page=None, **values):
+    page = page or admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    values = dict({"SubLedgerCheckListFrom$TextBox1": "P001", "SubLedgerCheckListTo$TextBox1": "P002",
+                   "RDDateFrom$dateInput": "2026-07-01", "RDDateTo$dateInput": "2026-08-31"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_party_wise_activity_prints_each_party_s_lines_and_balances(admin, party_vouchers):
+    text = report(admin, party_wise(admin))
+    assert "RptPartywiseActivity" in text and "Sub-Ledger wise Activity- Detail" in text
+    rows = r"(P00\d)\s+[A-Za-z ]+?\s+0410\s+Sales Customer\s+(?:\S+\s+PJ\s+\d\s+)?([A-Za-z ]+?)\s+([\d.]+)\s+([\d.]+)\s+([\d.]+)\s"
+    assert re.findall(rows, text) == [("P001", "Invoice alpha", "700.0000", "0.0000", "700.0000"),
+                                      ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
+                                      ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+    # The summary of August brings July forward as each party's opening balance.
+    page = admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    page = admin.post(page, {page.name_of("RbReport"): "0"}, target=page.name_of("RbReport"))
+    text = report(admin, party_wise(admin, page, **{"RDDateFrom$dateInput": "2026-08-01"}))
+    assert "RptPartywiseSummary" in text
+    assert re.findall(rows, text) == [("P001", "Opening Balance", "0", "0", "700.0000"),
+                                      ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
+                                      ("P002", "Opening Balance", "0", "0", "0"),
+                                      ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+
+
+def test_party_wise_activity_asks_for_the_sub_ledger_range(admin):
+    page = party_wise(admin, **{"SubLedgerCheckListTo$TextBox1": ""})
+    assert "You have specified an invalid SubLedger code" in page.text and "showAlert(" not in page.text

@@ -23,8 +23,8 @@ namespace alroRex.GL
     {
         ReportDocument rd = new ReportDocument();
 
-        private IBLChartOfAccount _bl = new ChartOfAccount();
-        private IBLChartOfAccount _bls = new ChartOfAccount();
+        private IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
+        private IBLChartOfAccount _bls = new GLSetup.ChartOfAccount();
         IEnvelope _Envelope = new Envelope();
         IBLForeignCurrencyType _blFC = new ForeginCurrencyType();
         private IBLPartywiseActivity PW = new RptPartywiseactivity();

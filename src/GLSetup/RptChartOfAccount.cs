@@ -79,6 +79,30 @@ namespace GLSetup
             return Accounts(type, status, null);
         }
 
+        /// <summary>
+        /// The accounts of a nature.
+        /// </summary>
+        public IEnvelope GetdataByNatureCOA(string nature)
+        {
+            return Accounts(null, null, "CA_NATURE", nature);
+        }
+
+        /// <summary>
+        /// The accounts of an account type.
+        /// </summary>
+        public IEnvelope GetdataByAccountTypeCOA(string accountType)
+        {
+            return Accounts(null, null, "CA_ACCOUNT_TYPE", accountType);
+        }
+
+        /// <summary>
+        /// The accounts kept as open items ("1") or not.
+        /// </summary>
+        public IEnvelope GetdataByOpenItemCOA(string openItem)
+        {
+            return Accounts(null, null, "CA_OPENITEM", openItem);
+        }
+
         private IEnvelope Accounts(string type, string status, string column, params string[] codes)
         {
             IEnvelope _response = new Envelope();

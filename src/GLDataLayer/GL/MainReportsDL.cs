@@ -514,6 +514,75 @@ namespace GLDataLayer.GL
             }
         }
 
+
+        /// <summary>
+        /// The party-wise activity of a company (RptPartywise: PS_PARTY_CODE, PS_PARTY_DESC,
+        /// VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC, VD_DR_AMT, VD_CR_AMT,
+        /// BALANCE): for each party and account, when opening is set the balance brought forward
+        /// from its lines meeting the opening condition, then its lines meeting the condition with
+        /// the running balance. Each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetPartyWise(string companyCode, string condition, object[] values, bool opening, string openingCondition, object[] openingValues)
+        {
+            try
+            {
+                string from = "FROM GL_VCHRDETAIL D JOIN GL_PARTYSTP P ON P.PS_CO_CODE = D.VD_CO_CODE AND P.PS_PARTY_CODE = D.VD_PARTY_CODE " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @";
+                DataTable lines = MasterTableDL.Select("SELECT P.PS_PARTY_CODE, P.PS_PARTY_DESC, D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT " + from + values.Length + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY P.PS_PARTY_CODE, D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = new DataTable();
+                if (opening)
+                {
+                    before = MasterTableDL.Select("SELECT P.PS_PARTY_CODE, MAX(P.PS_PARTY_DESC) AS PS_PARTY_DESC, D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
+                        "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " + from + openingValues.Length + VoucherEnquiryDL.And(openingCondition) +
+                        " GROUP BY P.PS_PARTY_CODE, D.VD_ACC_CODE", VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                }
+                DataTable activity = new DataTable("RptPartywise");
+                foreach (string name in new string[] { "PS_PARTY_CODE", "PS_PARTY_DESC", "VD_ACC_CODE", "CA_TITLE", "VD_DT", "VD_VCHR_TYPE", "VD_VCHR_NO", "VD_DESC" })
+                {
+                    activity.Columns.Add(name, typeof(string));
+                }
+                activity.Columns.Add("VD_DR_AMT", typeof(decimal));
+                activity.Columns.Add("VD_CR_AMT", typeof(decimal));
+                activity.Columns.Add("BALANCE", typeof(decimal));
+                SortedDictionary<string, DataRow> keys = new SortedDictionary<string, DataRow>(StringComparer.Ordinal);
+                foreach (DataRow row in before.Rows)
+                {
+                    keys[row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"]] = row;
+                }
+                foreach (DataRow row in lines.Rows)
+                {
+                    if (!keys.ContainsKey(row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"])) keys[row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"]] = row;
+                }
+                foreach (KeyValuePair<string, DataRow> key in keys)
+                {
+                    DataRow first = key.Value;
+                    string filter = "PS_PARTY_CODE = '" + first["PS_PARTY_CODE"].ToString().Replace("'", "''") + "' AND VD_ACC_CODE = '" + first["VD_ACC_CODE"].ToString().Replace("'", "''") + "'";
+                    decimal balance = 0;
+                    if (opening)
+                    {
+                        DataRow[] brought = before.Select(filter);
+                        balance = brought.Length > 0 ? Convert.ToDecimal(brought[0]["OPENING"]) : 0m;
+                        activity.Rows.Add(first["PS_PARTY_CODE"], first["PS_PARTY_DESC"], first["VD_ACC_CODE"], first["CA_TITLE"], "", "", "", "Opening Balance", 0m, 0m, balance);
+                    }
+                    foreach (DataRow row in lines.Select(filter, ""))
+                    {
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        activity.Rows.Add(row["PS_PARTY_CODE"], row["PS_PARTY_DESC"], row["VD_ACC_CODE"], row["CA_TITLE"], Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"),
+                            row["VD_VCHR_TYPE"], row["VD_VCHR_NO"], row["VD_DESC"], row["VD_DR_AMT"], row["VD_CR_AMT"], balance);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(activity);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
         #endregion
     }
 }

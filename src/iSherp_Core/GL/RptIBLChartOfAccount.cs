@@ -16,5 +16,8 @@ namespace iSherp_Core.GL
         IEnvelope GetdataByStatusCOA(string status);
         IEnvelope GetdataByTypeCOA(string type);
         IEnvelope GetdataByTypeCOA(string type, string status);
+        IEnvelope GetdataByNatureCOA(string nature);
+        IEnvelope GetdataByAccountTypeCOA(string accountType);
+        IEnvelope GetdataByOpenItemCOA(string openItem);
     }
 }

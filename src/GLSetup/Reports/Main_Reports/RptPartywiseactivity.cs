@@ -31,6 +31,25 @@ namespace GLSetup.Reports.Main_Reports
             return _response;
         }
 
+        /// <summary>
+        /// The lines of each party (GL_PARTYSTP) and account meeting the condition (values
+        /// @0..@n) with their running balance; with closingBalance each party and account starts
+        /// from its balance brought forward from the lines of the opening condition.
+        /// </summary>
+        public IEnvelope RptPartyWise(string whereCondition, object[] values, bool closingBalance, string openingCondition, object[] openingValues)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(MainReportsDL.GetPartyWise(Utilities.CompanyCode, whereCondition, values, closingBalance, openingCondition, openingValues));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

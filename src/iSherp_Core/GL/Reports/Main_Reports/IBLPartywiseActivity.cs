@@ -10,5 +10,6 @@ namespace iSherp_Core.GL.Reports.Main_Reports
     public partial interface IBLPartywiseActivity
     {
         IEnvelope RptBankDeposits(string whereCondition, object[] values);
+        IEnvelope RptPartyWise(string whereCondition, object[] values, bool closingBalance, string openingCondition, object[] openingValues);
     }
 }
