@@ -317,3 +317,40 @@ def test_party_wise_activity_prints_each_party_s_lines_and_balances(admin, party
 def test_party_wise_activity_asks_for_the_sub_ledger_range(admin):
     page = party_wise(admin, **{"SubLedgerCheckListTo$TextBox1": ""})
     assert "You have specified an invalid SubLedger code" in page.text and "showAlert(" not in page.text
+
+
+# 70. Budget variance
+
+@pytest.fixture()
+def budgets():
+    """Budgets of the year: 250 a period for the office expense, 600 for the cash in period 2."""
+    sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO BETWEEN 9001 AND 9003")
+    for seq, per, acc, amount in ((9001, 1, EXPENSE, 250), (9002, 2, EXPENSE, 250), (9003, 2, CASH, 600)):
+        sql("INSERT INTO GL_BUDGET (BGT_CO_CODE, BGT_SITECODE, BGT_YEAR, BGT_PER, BGT_SEQNO, BGT_ACC_CODE, BGT_COSTCNTR_CODE, BGT_ALLOC_AMT) "
+            "VALUES ('0001', '0001', '2026', %d, %d, '%s', '01001', %d)" % (per, seq, acc, amount))
+    yield
+    sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO BETWEEN 9001 AND 9003")
+
+
+def budget_variance(admin, columns=("selectquery1", "selectquery5")):
+    """Prints the budget variance of the accounts 11-01-001-0001 to 51-01-001-0001 over periods 1
+    and 2 with the columns ticked."""
+    page = admin.get("GL/BudgetVariance.aspx?MnuCode=010621")
+    page = admin.post(page, {page.name_of("RBAccCode"): "1"}, target=page.name_of("RBAccCode"))
+    page = admin.post(page, {page.name_of("RbPeriod"): "1"}, target=page.name_of("RbPeriod"))
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "51-01-001-0001",
+                   "ddl_PerFrom": "1", "ddl_PerTo": "2"}, **dict((c, "on") for c in columns))
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_budget_variance_prints_each_account_s_budget_against_its_activity(admin, budgets):
+    text = report(admin, budget_variance(admin))
+    assert "RptBudgetVarianceReport" in text and "DisplayColumns  true,false,false,false,true,false,false" in text
+    rows = re.findall(r"(\d+)\s+[\d-]+\s+[A-Za-z ]+?\s+\d\s+\d\s+\d\s+(-?[\d.]+)\s+-?[\d.]+\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
+    assert [(a,) + tuple(float(v) for v in r) for a, *r in rows] == [
+        (CASH, 600, 200, 400), (BANK, 0, 300, -300), ("41", 0, -1000, 1000), (SALES, 0, -1000, 1000), ("51", 500, 500, 0), (EXPENSE, 500, 500, 0)]
+
+
+def test_budget_variance_asks_for_two_columns(admin):
+    page = budget_variance(admin, columns=("selectquery1",))
+    assert "You must select atleast two checkboxes" in page.text and "showAlert(" not in page.text

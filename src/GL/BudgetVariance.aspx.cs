@@ -22,7 +22,7 @@ namespace alroRex.GL
         {
         }
         private IBLVoucher vchr_BL = new Voucher_BL();
-        private IBLChartOfAccount _bl = new ChartOfAccount();
+        private IBLChartOfAccount _bl = new GLSetup.ChartOfAccount();
         private readonly ReportDocument rd = new ReportDocument();
         /// <summary>
         /// year and per are captured when the page object is built, once per request. per feeds the

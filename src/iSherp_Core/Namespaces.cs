@@ -144,7 +144,3 @@ namespace iSherp_Core.UtilCls { }
 
 // Namespace the secondary-COA relation report imports that holds no type of its own.
 namespace iSherp_Core.Common { }
-
-// Namespaces the knock-off tracking report imports that hold no type of their own.
-namespace iSherp_Core.PO { }
-namespace iSherp_Core.Helpers { }

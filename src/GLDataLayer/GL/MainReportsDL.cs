@@ -583,6 +583,83 @@ namespace GLDataLayer.GL
             }
         }
 
+
+        /// <summary>
+        /// The budget variance of the accounts of a company and year (RptBudgetVarianceReport:
+        /// CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_LVL, CA_TYPE, CA_NATURE, BUDGET,
+        /// CUMULATIVE_BUDGET, ACTUAL, VARIANCE, VARIANCE_PERCENT): a group account adds up the
+        /// budgets (GL_BUDGET.BGT_ALLOC_AMT) and lines of the accounts its code begins. BUDGET
+        /// meets the budget condition, CUMULATIVE_BUDGET the cumulative one, ACTUAL (debit less
+        /// credit) the activity one, each with its own values @0..@n; VARIANCE is BUDGET less
+        /// ACTUAL. With activityOnly only the accounts with activity are listed.
+        /// </summary>
+        public static DataSet GetBudgetVariance(string companyCode, string year, bool activityOnly, string budgetCondition, object[] budgetValues,
+            string cumulativeCondition, object[] cumulativeValues, string activityCondition, object[] activityValues)
+        {
+            try
+            {
+                string account = "SELECT A.CA_ACC_CODE, MAX(A.CA_ACC_CODE_MASK) AS CA_ACC_CODE_MASK, MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, " +
+                    "MAX(A.CA_TYPE) AS CA_TYPE, MAX(A.CA_NATURE) AS CA_NATURE, ";
+                string budget = "SUM(IFNULL(B.BGT_ALLOC_AMT, 0)) AS AMOUNT FROM GL_CHARTOFACC A JOIN GL_BUDGET B ON B.BGT_CO_CODE = A.CA_CO_CODE " +
+                    "AND B.BGT_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @";
+                DataTable budgets = MasterTableDL.Select(account + budget + budgetValues.Length + " AND B.BGT_YEAR = @" + (budgetValues.Length + 1) +
+                    VoucherEnquiryDL.And(budgetCondition) + " GROUP BY A.CA_ACC_CODE", VoucherEnquiryDL.With(budgetValues, companyCode, year)).Tables[0];
+                DataTable cumulative = MasterTableDL.Select(account + budget + cumulativeValues.Length + " AND B.BGT_YEAR = @" + (cumulativeValues.Length + 1) +
+                    VoucherEnquiryDL.And(cumulativeCondition) + " GROUP BY A.CA_ACC_CODE", VoucherEnquiryDL.With(cumulativeValues, companyCode, year)).Tables[0];
+                DataTable actual = MasterTableDL.Select(account + "SUM(IFNULL(D.VD_DR_AMT, 0) - IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT FROM GL_CHARTOFACC A " +
+                    "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @" + activityValues.Length +
+                    " AND D.VD_YEAR = @" + (activityValues.Length + 1) + VoucherEnquiryDL.And(activityCondition) + " GROUP BY A.CA_ACC_CODE",
+                    VoucherEnquiryDL.With(activityValues, companyCode, year)).Tables[0];
+                DataTable variance = new DataTable("RptBudgetVarianceReport");
+                foreach (string name in new string[] { "CA_ACC_CODE", "CA_ACC_CODE_MASK", "CA_TITLE" })
+                {
+                    variance.Columns.Add(name, typeof(string));
+                }
+                variance.Columns.Add("CA_LVL", typeof(int));
+                variance.Columns.Add("CA_TYPE", typeof(string));
+                variance.Columns.Add("CA_NATURE", typeof(string));
+                foreach (string name in new string[] { "BUDGET", "CUMULATIVE_BUDGET", "ACTUAL", "VARIANCE", "VARIANCE_PERCENT" })
+                {
+                    variance.Columns.Add(name, typeof(decimal));
+                }
+                variance.PrimaryKey = new DataColumn[] { variance.Columns["CA_ACC_CODE"] };
+                foreach (DataTable amounts in activityOnly ? new DataTable[] { actual } : new DataTable[] { budgets, cumulative, actual })
+                {
+                    foreach (DataRow row in amounts.Rows)
+                    {
+                        if (variance.Rows.Find(row["CA_ACC_CODE"]) == null)
+                        {
+                            variance.Rows.Add(row["CA_ACC_CODE"], row["CA_ACC_CODE_MASK"], row["CA_TITLE"], row["CA_LVL"], row["CA_TYPE"], row["CA_NATURE"], 0m, 0m, 0m, 0m, 0m);
+                        }
+                    }
+                }
+                foreach (DataRow row in variance.Rows)
+                {
+                    row["BUDGET"] = Amount(budgets, row["CA_ACC_CODE"]);
+                    row["CUMULATIVE_BUDGET"] = Amount(cumulative, row["CA_ACC_CODE"]);
+                    row["ACTUAL"] = Amount(actual, row["CA_ACC_CODE"]);
+                    row["VARIANCE"] = (decimal)row["BUDGET"] - (decimal)row["ACTUAL"];
+                    row["VARIANCE_PERCENT"] = (decimal)row["BUDGET"] == 0 ? 0m : Math.Round((decimal)row["VARIANCE"] * 100 / (decimal)row["BUDGET"], 2);
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(new DataView(variance, "", "CA_ACC_CODE", DataViewRowState.CurrentRows).ToTable("RptBudgetVarianceReport"));
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The AMOUNT of an account's row of a grouped table (0 when it has none).
+        /// </summary>
+        private static decimal Amount(DataTable amounts, object accountCode)
+        {
+            DataRow[] rows = amounts.Select("CA_ACC_CODE = '" + accountCode.ToString().Replace("'", "''") + "'");
+            return rows.Length > 0 ? Convert.ToDecimal(rows[0]["AMOUNT"]) : 0m;
+        }
+
         #endregion
     }
 }
