@@ -502,6 +502,57 @@ namespace GLDataLayer.GL
                 }
                 DataSet ds = new DataSet();
                 ds.Tables.Add(rows.Copy());
+
+        #region Bank deposits, knock-off tracking, party-wise activity, budget variance and fund utilization
+
+        /// <summary>
+        /// The deposits into the accounts of a company meeting the condition, with values @0..@n:
+        /// their debit lines (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_COSTCNTR_CODE, VD_CURR_CODE, VD_DR_AMT), by account and date.
+        /// </summary>
+        public static DataSet GetBankDeposits(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_CURR_CODE, D.VD_DR_AMT " +
+                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "WHERE D.VD_CO_CODE = @" + values.Length + " AND D.VD_DR_AMT > 0" + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+
+        /// <summary>
+        /// The knock-offs of a company and year meeting the condition, with values @0..@n, in two
+        /// tables of the same rows: KnockOffSource (TK_ACC_CODE, CA_TITLE, TK_VCHRTYPE_SRC,
+        /// TK_VCHRNO_SRC, TK_PERIOD_SRC, SRC_DT, SRC_DESC, TK_AMOUNT) and KnockOffTarget
+        /// (TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_PERIOD_TGT, TGT_DT, TGT_DESC, TGT_REF, TGT_AMOUNT:
+        /// the settled line's amount).
+        /// </summary>
+        public static DataSet GetKnockOffTracking(string companyCode, string year, string condition, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                DataTable rows = MasterTableDL.Select("SELECT T.TK_ACC_CODE, A.CA_TITLE, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_PERIOD_SRC, S.VM_DT AS SRC_DT, S.VM_DESC AS SRC_DESC, " +
+                    "T.TK_AMOUNT, T.TK_VCHRTYPE_TGT, T.TK_VCHRNO_TGT, T.TK_PERIOD_TGT, G.VM_DT AS TGT_DT, G.VM_DESC AS TGT_DESC, L.VD_REF AS TGT_REF, " +
+                    "IFNULL(L.VD_DR_AMT, 0) + IFNULL(L.VD_CR_AMT, 0) AS TGT_AMOUNT FROM GL_TRACKKNOCKOFF T " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = T.TK_CO_CODE AND A.CA_ACC_CODE = T.TK_ACC_CODE " +
+                    "LEFT JOIN GL_VCHRMASTER S ON S.VM_CO_CODE = T.TK_CO_CODE AND S.VM_YEAR = T.TK_YEAR_SRC AND S.VM_PER = T.TK_PERIOD_SRC " +
+                    "AND S.VM_VCHR_TYPE = T.TK_VCHRTYPE_SRC AND S.VM_NO = T.TK_VCHRNO_SRC " +
+                    "LEFT JOIN GL_VCHRMASTER G ON G.VM_CO_CODE = T.TK_CO_CODE AND G.VM_YEAR = T.TK_YEAR_TGT AND G.VM_PER = T.TK_PERIOD_TGT " +
+                    "AND G.VM_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND G.VM_NO = T.TK_VCHRNO_TGT " +
+                    "LEFT JOIN GL_VCHRDETAIL L ON L.VD_CO_CODE = T.TK_CO_CODE AND L.VD_YEAR = T.TK_YEAR_TGT AND L.VD_VCHR_PER = T.TK_PERIOD_TGT " +
+                    "AND L.VD_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND L.VD_VCHR_NO = T.TK_VCHRNO_TGT AND L.VD_TRANS_NO = T.TK_TRANSNO_TGT " +
+                    "WHERE T.TK_CO_CODE = @" + n + " AND T.TK_YEAR_SRC = @" + (n + 1) + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY T.TK_ACC_CODE, T.TK_PERIOD_SRC, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_SER_NO", VoucherEnquiryDL.With(values, companyCode, year)).Tables[0];
+                DataSet ds = new DataSet();
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffSource", false, "TK_ACC_CODE", "CA_TITLE", "TK_VCHRTYPE_SRC", "TK_VCHRNO_SRC", "TK_PERIOD_SRC", "SRC_DT", "SRC_DESC", "TK_AMOUNT"));
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffTarget", false, "TK_VCHRTYPE_TGT", "TK_VCHRNO_TGT", "TK_PERIOD_TGT", "TGT_DT", "TGT_DESC", "TGT_REF", "TGT_AMOUNT"));
                 return ds;
             }
             catch (Exception ex)
@@ -654,6 +705,67 @@ namespace GLDataLayer.GL
                 }
                 DataSet ds = new DataSet();
                 ds.Tables.Add(ledger);
+
+        /// <summary>
+        /// The party-wise activity of a company (RptPartywise: PS_PARTY_CODE, PS_PARTY_DESC,
+        /// VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC, VD_DR_AMT, VD_CR_AMT,
+        /// BALANCE): for each party and account, when opening is set the balance brought forward
+        /// from its lines meeting the opening condition, then its lines meeting the condition with
+        /// the running balance. Each condition has its own values @0..@n.
+        /// </summary>
+        public static DataSet GetPartyWise(string companyCode, string condition, object[] values, bool opening, string openingCondition, object[] openingValues)
+        {
+            try
+            {
+                string from = "FROM GL_VCHRDETAIL D JOIN GL_PARTYSTP P ON P.PS_CO_CODE = D.VD_CO_CODE AND P.PS_PARTY_CODE = D.VD_PARTY_CODE " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE WHERE D.VD_CO_CODE = @";
+                DataTable lines = MasterTableDL.Select("SELECT P.PS_PARTY_CODE, P.PS_PARTY_DESC, D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT " + from + values.Length + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY P.PS_PARTY_CODE, D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = new DataTable();
+                if (opening)
+                {
+                    before = MasterTableDL.Select("SELECT P.PS_PARTY_CODE, MAX(P.PS_PARTY_DESC) AS PS_PARTY_DESC, D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
+                        "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING " + from + openingValues.Length + VoucherEnquiryDL.And(openingCondition) +
+                        " GROUP BY P.PS_PARTY_CODE, D.VD_ACC_CODE", VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                }
+                DataTable activity = new DataTable("RptPartywise");
+                foreach (string name in new string[] { "PS_PARTY_CODE", "PS_PARTY_DESC", "VD_ACC_CODE", "CA_TITLE", "VD_DT", "VD_VCHR_TYPE", "VD_VCHR_NO", "VD_DESC" })
+                {
+                    activity.Columns.Add(name, typeof(string));
+                }
+                activity.Columns.Add("VD_DR_AMT", typeof(decimal));
+                activity.Columns.Add("VD_CR_AMT", typeof(decimal));
+                activity.Columns.Add("BALANCE", typeof(decimal));
+                SortedDictionary<string, DataRow> keys = new SortedDictionary<string, DataRow>(StringComparer.Ordinal);
+                foreach (DataRow row in before.Rows)
+                {
+                    keys[row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"]] = row;
+                }
+                foreach (DataRow row in lines.Rows)
+                {
+                    if (!keys.ContainsKey(row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"])) keys[row["PS_PARTY_CODE"] + "\t" + row["VD_ACC_CODE"]] = row;
+                }
+                foreach (KeyValuePair<string, DataRow> key in keys)
+                {
+                    DataRow first = key.Value;
+                    string filter = "PS_PARTY_CODE = '" + first["PS_PARTY_CODE"].ToString().Replace("'", "''") + "' AND VD_ACC_CODE = '" + first["VD_ACC_CODE"].ToString().Replace("'", "''") + "'";
+                    decimal balance = 0;
+                    if (opening)
+                    {
+                        DataRow[] brought = before.Select(filter);
+                        balance = brought.Length > 0 ? Convert.ToDecimal(brought[0]["OPENING"]) : 0m;
+                        activity.Rows.Add(first["PS_PARTY_CODE"], first["PS_PARTY_DESC"], first["VD_ACC_CODE"], first["CA_TITLE"], "", "", "", "Opening Balance", 0m, 0m, balance);
+                    }
+                    foreach (DataRow row in lines.Select(filter, ""))
+                    {
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        activity.Rows.Add(row["PS_PARTY_CODE"], row["PS_PARTY_DESC"], row["VD_ACC_CODE"], row["CA_TITLE"], Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"),
+                            row["VD_VCHR_TYPE"], row["VD_VCHR_NO"], row["VD_DESC"], row["VD_DR_AMT"], row["VD_CR_AMT"], balance);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(activity);
                 return ds;
             }
             catch (Exception ex)
@@ -716,6 +828,66 @@ namespace GLDataLayer.GL
                 DataSet ds = new DataSet();
                 ds.Tables.Add(report);
                 ds.Tables.Add(balances);
+
+        /// <summary>
+        /// The budget variance of the accounts of a company and year (RptBudgetVarianceReport:
+        /// CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_LVL, CA_TYPE, CA_NATURE, BUDGET,
+        /// CUMULATIVE_BUDGET, ACTUAL, VARIANCE, VARIANCE_PERCENT): a group account adds up the
+        /// budgets (GL_BUDGET.BGT_ALLOC_AMT) and lines of the accounts its code begins. BUDGET
+        /// meets the budget condition, CUMULATIVE_BUDGET the cumulative one, ACTUAL (debit less
+        /// credit) the activity one, each with its own values @0..@n; VARIANCE is BUDGET less
+        /// ACTUAL. With activityOnly only the accounts with activity are listed.
+        /// </summary>
+        public static DataSet GetBudgetVariance(string companyCode, string year, bool activityOnly, string budgetCondition, object[] budgetValues,
+            string cumulativeCondition, object[] cumulativeValues, string activityCondition, object[] activityValues)
+        {
+            try
+            {
+                string account = "SELECT A.CA_ACC_CODE, MAX(A.CA_ACC_CODE_MASK) AS CA_ACC_CODE_MASK, MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, " +
+                    "MAX(A.CA_TYPE) AS CA_TYPE, MAX(A.CA_NATURE) AS CA_NATURE, ";
+                string budget = "SUM(IFNULL(B.BGT_ALLOC_AMT, 0)) AS AMOUNT FROM GL_CHARTOFACC A JOIN GL_BUDGET B ON B.BGT_CO_CODE = A.CA_CO_CODE " +
+                    "AND B.BGT_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @";
+                DataTable budgets = MasterTableDL.Select(account + budget + budgetValues.Length + " AND B.BGT_YEAR = @" + (budgetValues.Length + 1) +
+                    VoucherEnquiryDL.And(budgetCondition) + " GROUP BY A.CA_ACC_CODE", VoucherEnquiryDL.With(budgetValues, companyCode, year)).Tables[0];
+                DataTable cumulative = MasterTableDL.Select(account + budget + cumulativeValues.Length + " AND B.BGT_YEAR = @" + (cumulativeValues.Length + 1) +
+                    VoucherEnquiryDL.And(cumulativeCondition) + " GROUP BY A.CA_ACC_CODE", VoucherEnquiryDL.With(cumulativeValues, companyCode, year)).Tables[0];
+                DataTable actual = MasterTableDL.Select(account + "SUM(IFNULL(D.VD_DR_AMT, 0) - IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT FROM GL_CHARTOFACC A " +
+                    "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = A.CA_CO_CODE AND D.VD_ACC_CODE LIKE CONCAT(A.CA_ACC_CODE, '%') WHERE A.CA_CO_CODE = @" + activityValues.Length +
+                    " AND D.VD_YEAR = @" + (activityValues.Length + 1) + VoucherEnquiryDL.And(activityCondition) + " GROUP BY A.CA_ACC_CODE",
+                    VoucherEnquiryDL.With(activityValues, companyCode, year)).Tables[0];
+                DataTable variance = new DataTable("RptBudgetVarianceReport");
+                foreach (string name in new string[] { "CA_ACC_CODE", "CA_ACC_CODE_MASK", "CA_TITLE" })
+                {
+                    variance.Columns.Add(name, typeof(string));
+                }
+                variance.Columns.Add("CA_LVL", typeof(int));
+                variance.Columns.Add("CA_TYPE", typeof(string));
+                variance.Columns.Add("CA_NATURE", typeof(string));
+                foreach (string name in new string[] { "BUDGET", "CUMULATIVE_BUDGET", "ACTUAL", "VARIANCE", "VARIANCE_PERCENT" })
+                {
+                    variance.Columns.Add(name, typeof(decimal));
+                }
+                variance.PrimaryKey = new DataColumn[] { variance.Columns["CA_ACC_CODE"] };
+                foreach (DataTable amounts in activityOnly ? new DataTable[] { actual } : new DataTable[] { budgets, cumulative, actual })
+                {
+                    foreach (DataRow row in amounts.Rows)
+                    {
+                        if (variance.Rows.Find(row["CA_ACC_CODE"]) == null)
+                        {
+                            variance.Rows.Add(row["CA_ACC_CODE"], row["CA_ACC_CODE_MASK"], row["CA_TITLE"], row["CA_LVL"], row["CA_TYPE"], row["CA_NATURE"], 0m, 0m, 0m, 0m, 0m);
+                        }
+                    }
+                }
+                foreach (DataRow row in variance.Rows)
+                {
+                    row["BUDGET"] = Amount(budgets, row["CA_ACC_CODE"]);
+                    row["CUMULATIVE_BUDGET"] = Amount(cumulative, row["CA_ACC_CODE"]);
+                    row["ACTUAL"] = Amount(actual, row["CA_ACC_CODE"]);
+                    row["VARIANCE"] = (decimal)row["BUDGET"] - (decimal)row["ACTUAL"];
+                    row["VARIANCE_PERCENT"] = (decimal)row["BUDGET"] == 0 ? 0m : Math.Round((decimal)row["VARIANCE"] * 100 / (decimal)row["BUDGET"], 2);
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(new DataView(variance, "", "CA_ACC_CODE", DataViewRowState.CurrentRows).ToTable("RptBudgetVarianceReport"));
                 return ds;
             }
             catch (Exception ex)
@@ -754,6 +926,13 @@ namespace GLDataLayer.GL
                 }
                 return m.Value;
             });
+
+        /// The AMOUNT of an account's row of a grouped table (0 when it has none).
+        /// </summary>
+        private static decimal Amount(DataTable amounts, object accountCode)
+        {
+            DataRow[] rows = amounts.Select("CA_ACC_CODE = '" + accountCode.ToString().Replace("'", "''") + "'");
+            return rows.Length > 0 ? Convert.ToDecimal(rows[0]["AMOUNT"]) : 0m;
         }
 
         #endregion
