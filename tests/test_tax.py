@@ -48,3 +48,62 @@ def test_list_of_challans_prints_the_tax_not_yet_deposited(admin):
     text = report(admin, page)
     assert "RptListofChallan" in text and "Cleaning Services" in text and "Services tax" in text
     assert "7001" in text and "200" in text
+
+
+# Two suppliers and two tax types: the cleaning contractor (S1, 10%) and a security contractor
+# (S2, 5%) paid by cheque; both types in one payment section. Supplier payments of the payables
+# module withholding the same two types, one of them already deposited with a challan.
+
+from ledger import sql  # noqa: E402
+
+
+@pytest.fixture(scope="module")
+def taxed(admin):
+    """Cheque 7002 of 3000 to the security contractor withholding 5% (150), beside the fixture's
+    2000/200 to the cleaning contractor; payables payments TX1 (1000, 100 tax) and TX2 (600, 30)
+    due for challans, TX3 (800, 80) deposited already."""
+    sql("INSERT IGNORE INTO GL_PAYSECTION (PSC_CO_CODE, PSC_SITE_CODE, PSC_CODE, PSC_NAME, PSC_ACTIVE) VALUES ('0001', '0001', 'X42', 'Contracts', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES ('0001', '0001', 'S2', 'Security tax', 5, 0, '0')")
+    sql("UPDATE GL_SUPPTYPE SET ST_SECTION = 'X42' WHERE ST_CO_CODE = '0001' AND ST_CODE IN ('S1', 'S2')")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
+        "('0001', '0001', '0502', '05-02', 'Security Services', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_NTN) VALUES ('0001', '0502', 'S2', '0300', '7654321')")
+    page = new_cheque(admin, "Security Services", "3000", "7002")
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page).endswith("created."), message(page)
+    sql("DELETE FROM AP_PAYMENTDTL WHERE PAYDTL_NO LIKE 'TX%'; DELETE FROM AP_PAYMENTMST WHERE PAY_NO LIKE 'TX%'")
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CST_NTN) VALUES "
+        "('0001', '2', 'TX01', 'Clean Co', '1112223'), ('0001', '2', 'TX02', 'Guard Co', '4445556')")
+    year = datetime.date.today().year
+    for no, sup, acc, typ, rate, amount, tax, challan in [("TX1", "TX01", "0501", "S1", 10, 1000, 100, ""), ("TX2", "TX02", "0502", "S2", 5, 600, 30, ""),
+                                                          ("TX3", "TX01", "0501", "S1", 10, 800, 80, "CH-1")]:
+        sql("INSERT INTO AP_PAYMENTMST (PAY_COCODE, PAY_SITECODE, PAY_YEAR, PAY_NO, PAY_DT, PAY_SUPPCODE, PAY_SUPPACC, PAY_CHEQUEAMT, PAY_CHQNO, PAY_CURRENCY, PAY_STATUS, "
+            "PAY_CHALLANDUEDT) VALUES ('0001', '0001', '%d', '%s', '%d-07-10', '%s', '%s', %d, '9%s', '0001', '1', '%d-08-15')" % (year, no, year, sup, acc, amount - tax, no[2:], year))
+        sql("INSERT INTO AP_PAYMENTDTL (PAYDTL_CO_CODE, PAYDTL_SITE_CODE, PAYDTL_YEAR, PAYDTL_NO, PAYDTL_TRANNO, PAYDTL_WHTTYPE, PAYDTL_WHTRATE, PAYDTL_TXABLEAMT, "
+            "PAYDTL_WHTAMT, PAYDTL_CHALANNO) VALUES ('0001', '0001', '%d', '%s', 1, '%s', %d, %d, %d, '%s')" % (year, no, typ, rate, amount, tax, challan))
+    return admin
+
+
+def row(text, *cells):
+    """Whether a row of the report text holds all these cells."""
+    return any(all(c in line.split() for c in cells) for line in text.splitlines())
+
+
+# 83. List of challans due, payables variant
+
+def test_payables_challans_due_list_the_payments_tax_without_a_challan(taxed):
+    page = taxed.get("AP/ListofChallans_Due_.aspx?MnuCode=020508")
+    year = datetime.date.today().year
+    # A supplier range needs its codes.
+    page = taxed.post(page, {page.name_of("RBSupplier"): "1"}, target=page.name_of("RBSupplier"))
+    page = taxed.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year},
+                      button=page.name_of("btnPdf"))
+    assert message(page) == "You have specified an invalid Supplier code"
+    page = taxed.post(page, {page.name_of("RBSupplier"): "0"}, target=page.name_of("RBSupplier"))
+    page = taxed.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year},
+                      button=page.name_of("btnPdf"))
+    text = report(taxed, page)
+    assert "ListofChallans(Due)" in text and "Clean Co" in text and "Guard Co" in text
+    assert row(text, "TX1", "TX01", "S1", "1000.0000", "100.0000") and row(text, "TX2", "TX02", "S2", "600.0000", "30.0000")
+    assert "TX3" not in text

@@ -49,6 +49,23 @@ namespace GLSetup.Reports.Main_Reports
             return _response;
         }
 
+        /// <summary>
+        /// The tax withheld on each supplier payment of the condition that no challan has been deposited for yet. The condition's values are @0..@n; a null value compares with null.
+        /// </summary>
+        public IEnvelope RptListofChallanDue(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetPaymentChallansDue(Utilities.CompanyCode, whereCondition, values));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

@@ -11,5 +11,6 @@ namespace iSherp_Core.GL.Reports.Main_Reports
     {
         IEnvelope RptWHT(string whereCondition, object[] values);
         IEnvelope RptListofChallan(string whereCondition, object[] values);
+        IEnvelope RptListofChallanDue(string whereCondition, object[] values);
     }
 }
