@@ -107,3 +107,43 @@ def test_payables_challans_due_list_the_payments_tax_without_a_challan(taxed):
     assert "ListofChallans(Due)" in text and "Clean Co" in text and "Guard Co" in text
     assert row(text, "TX1", "TX01", "S1", "1000.0000", "100.0000") and row(text, "TX2", "TX02", "S2", "600.0000", "30.0000")
     assert "TX3" not in text
+
+
+def tick_types(page, grid, box, codes):
+    """Ticks the check box of the grid rows showing these tax type codes."""
+    import re
+    names = []
+    for tr in re.findall(r"<tr[^>]*>.*?</tr>", page.text, re.S):
+        m = re.search(r'name="([^"]*%s\$[^"]*\$%s)"' % (grid, box), tr)
+        if m and any(re.search(r">\s*%s\s*<" % c, tr) for c in codes):
+            names.append(m.group(1))
+    assert len(names) == len(codes), names
+    page.fields = [(n, k, v, True if n in names else c) for n, k, v, c in page.fields]
+    return page
+
+
+def year_dates(page, start, end):
+    year = datetime.date.today().year
+    return {page.name_of(start + "$dateInput"): "%d-01-01" % year, page.name_of(end + "$dateInput"): "%d-12-31" % year}
+
+
+# 84. Monthly statement 44(2) Part X: print and export; the payables variant prints its payments
+
+def test_monthly_statement_prints_and_exports_each_months_tax_by_supplier_and_type(taxed):
+    page = taxed.get("GL/Montlhy_Statement_44_2_PartX.aspx?MnuCode=010635")
+    # No tax type ticked.
+    page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
+    assert message(page) == "You have not selected any WHT Type"
+    page = tick_types(page, "SuppliyTypeGrid", "chkH", ["S1", "S2"])
+    page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
+    text = report(taxed, page)
+    assert "MontlhyStatement44(2)PartX" in text and "765432-1" in text
+    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    export = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnExport"))
+    assert "<table" in export.text and "RptMontlhy_StatementPartX" in export.text and "150.0000" in export.text
+
+    page = taxed.get("AP/AP_MontlhyStatement44_2_PartX.aspx?MnuCode=020509")
+    page = tick_types(page, "SuppliyTypeGrid", "chkH", ["S1", "S2"])
+    page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
+    text = report(taxed, page)
+    assert row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000") and "111222-3" in text

@@ -302,7 +302,7 @@ namespace alroRex.AP
 
 
 
-                // Each ticked row adds one CHQ_PAID_TO placeholder now, but its ST_CODE is only
+                // Each ticked row adds one PAYDTL_WHTTYPE placeholder now, but its ST_CODE is only
                 // added to list later, through AddRange. This keeps the placeholder order and the
                 // value order the same. For example, three base clauses use @0–@2, two ticked
                 // types use @3 and @4, the dates use @5 and @6, and a currency uses @7.
@@ -313,7 +313,7 @@ namespace alroRex.AP
                     {
 
                         strUserId = ((GridEditableItem)item).GetDataKeyValue("ST_CODE").ToString();
-                        vwstrConditionWHT += " CHQ_PAID_TO =@" + count++ + "".Trim() + " OR ";
+                        vwstrConditionWHT += " PAYDTL_WHTTYPE =@" + count++ + "".Trim() + " OR ";
                         HoldTAXTYPE += strUserId + ",";
                         // This is rebuilt on every ticked row, so after the loop it holds all
                         // ST_CODEs joined by commas, with the trailing comma removed.
@@ -325,7 +325,7 @@ namespace alroRex.AP
                 // is only used when vwSelWHT is not empty.
                 whtnew = checklist.Split(',');
                 // Each fragment ends with " OR ". Removing the last 3 characters drops the final
-                // "OR " and leaves one trailing space, e.g. " CHQ_PAID_TO =@3 OR  CHQ_PAID_TO =@4
+                // "OR " and leaves one trailing space, e.g. " PAYDTL_WHTTYPE =@3 OR  PAYDTL_WHTTYPE =@4
                 // ".
                 vwSelWHT = vwstrConditionWHT.Length > 0 ? vwstrConditionWHT.Remove(vwstrConditionWHT.Length - 3, 3) : string.Empty;
                 if (vwSelWHT != "")

@@ -1,0 +1,2 @@
+// Namespaces the tax statement pages import that hold no type of their own.
+namespace iSherp_Core.GL.Expense { }
