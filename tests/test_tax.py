@@ -147,3 +147,32 @@ def test_monthly_statement_prints_and_exports_each_months_tax_by_supplier_and_ty
     page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
     text = report(taxed, page)
     assert row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000") and "111222-3" in text
+
+
+# 85. Tax certificate 42, with the certificate texts; the payables variant certifies its payments
+
+def test_tax_certificate_certifies_the_tax_of_a_sections_types_with_its_texts(taxed):
+    page = taxed.get("GL/TaxCertificate_42.aspx?MnuCode=010636")
+    page = taxed.post(page, {page.name_of("Paymentdd"): "X42 - Contracts"}, target=page.name_of("Paymentdd"))
+    dates = year_dates(page, "FromDate", "ToDate")
+    dates[page.name_of("Sertb")] = "C-77"
+    # No tax type ticked.
+    page = taxed.post(page, dates, button=page.name_of("PrintButton"))
+    assert message(page) == "Select WHT Type."
+    page = tick_types(page, "Grd_TaxType", "CheckBox1", ["S1", "S2"])
+    page = taxed.post(page, dates, button=page.name_of("PrintButton"))
+    text = report(taxed, page)
+    assert "RptTaxCertificate42" in text and "C-77" in text and "Contracts" in text
+    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    assert "Nested_Data" in text and row(text, "7002", "S2", "150.0000")
+    assert "Certified that the sum shown has been deducted as income tax and paid to the treasury." in text
+
+    page = taxed.get("AP/AP_TaxCertificate42.aspx?MnuCode=020510")
+    page = taxed.post(page, {page.name_of("Paymentdd"): "X42 - Contracts"}, target=page.name_of("Paymentdd"))
+    page = tick_types(page, "Grd_TaxType", "CheckBox1", ["S1", "S2"])
+    page = taxed.post(page, year_dates(page, "FromDate", "ToDate"), button=page.name_of("PrintButton"))
+    # The viewer's key holds the report's name, spaces and all, as the browser sends it encoded.
+    page.text = page.text.replace("-Tax Certificate 42'", "-Tax%20Certificate%2042'")
+    text = report(taxed, page)
+    assert "AP_TaxCertificate42" in text and row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000")
+    assert "AP_Nested_Data" in text and "Certified that the sum shown" in text

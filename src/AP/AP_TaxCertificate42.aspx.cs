@@ -357,6 +357,7 @@ namespace alroRex.AP
                         }
                     }
 
+                    vSrchExp = ""; value = "";
                     foreach (GridDataItem dataItem in Grd_TaxType.MasterTableView.Items)
                     {
                         CheckBox checkBox = dataItem.FindControl("CheckBox1") as CheckBox;

@@ -170,6 +170,61 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Tax certificate
+
+        /// <summary>
+        /// The withholding-tax types of a payment section (ST_SECTION).
+        /// </summary>
+        public IEnvelope SupplierType(string section)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetSectionTypes(Utilities.CompanyCode, section));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// Each tax row of the cheques of the condition (values @0..@n).
+        /// </summary>
+        public IEnvelope NestedQueryTax(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetCertificateRows(Utilities.CompanyCode, whereCondition, values, false));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The tax withheld on the cheques of the condition, by supplier and tax type, with the certificate texts.
+        /// </summary>
+        public IEnvelope TaxCrtRpt(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetCertificate(Utilities.CompanyCode, whereCondition, values, false));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
     }
 
     /// <summary>

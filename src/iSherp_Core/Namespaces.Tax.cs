@@ -1,2 +1,3 @@
 // Namespaces the tax statement pages import that hold no type of their own.
 namespace iSherp_Core.GL.Expense { }
+namespace iSherp_Core.DL { }

@@ -233,12 +233,20 @@ namespace Telerik.Web.UI
             get
             {
                 RadComboBoxItem item = SelectedItem;
+                // Text set to no item's text beside a selection stands while that selection does.
+                if (item != null && ViewState["CustomText"] != null && (int)ViewState["CustomTextIndex"] == _items.IndexOf(item)) return (string)ViewState["CustomText"];
                 return item != null ? item.Text : (string)ViewState["Text"] ?? "";
             }
             set
             {
                 RadComboBoxItem item = _items.FindItemByText(value ?? "");
+                ViewState["CustomText"] = null;
                 if (item != null) item.Selected = true;
+                else if (!string.IsNullOrEmpty(value) && SelectedIndex >= 0)
+                {
+                    ViewState["CustomText"] = value;
+                    ViewState["CustomTextIndex"] = SelectedIndex;
+                }
                 else
                 {
                     SelectedIndex = -1;

@@ -242,13 +242,13 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
-        /// The company's payment sections, each as "code-name" (GL_PAYSECTION), by code.
+        /// The company's payment sections, each as "code - name" (GL_PAYSECTION), by code.
         /// </summary>
         public static DataSet GetPaymentSections(string companyCode)
         {
             try
             {
-                return MasterTableDL.Select("SELECT CONCAT(PSC_CODE, '-', IFNULL(PSC_NAME, '')) AS GL_PAYSECTION, PSC_CODE, PSC_NAME FROM GL_PAYSECTION WHERE PSC_CO_CODE = @0 ORDER BY PSC_CODE", companyCode);
+                return MasterTableDL.Select("SELECT CONCAT(PSC_CODE, ' - ', IFNULL(PSC_NAME, '')) AS GL_PAYSECTION, PSC_CODE, PSC_NAME FROM GL_PAYSECTION WHERE PSC_CO_CODE = @0 ORDER BY PSC_CODE", companyCode);
             }
             catch (Exception ex)
             {

@@ -15,6 +15,9 @@ namespace iSherp_Core.GL
         int Edit(IEnvelope entity);
         int Remove(IEnvelope entity);
         IEnvelope DocumentGridData();
+        IEnvelope SupplierType(string section);
+        IEnvelope NestedQueryTax(string whereCondition, object[] values);
+        IEnvelope TaxCrtRpt(string whereCondition, object[] values);
     }
 
     /// <summary>
