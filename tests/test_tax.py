@@ -176,3 +176,71 @@ def test_tax_certificate_certifies_the_tax_of_a_sections_types_with_its_texts(ta
     text = report(taxed, page)
     assert "AP_TaxCertificate42" in text and row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000")
     assert "AP_Nested_Data" in text and "Certified that the sum shown" in text
+
+
+def statement(browser, url, types, **values):
+    """Opens a statement, ticks the tax types, sets this year's dates (and the given values) and
+    prints it; the page printed on."""
+    page = browser.get(url)
+    page = tick_types(page, "WTH_Grid", "chkH", types)
+    fields = year_dates(page, "fromDate", "toDate")
+    fields.update({page.name_of(k): v for k, v in values.items()})
+    return browser.post(page, fields, button=page.name_of("btnPdf"))
+
+
+# 86. Annual statements 141, 142 and 143 (141 also to Excel)
+
+def test_annual_statements_print_each_years_tax_by_supplier_and_type(taxed):
+    page = taxed.get("GL/AnnualStatement_141.aspx?MnuCode=010637")
+    page = taxed.post(page, dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"}), button=page.name_of("btnPdf"))
+    assert message(page) == "You have not selected any WHT type"
+    page = tick_types(page, "WTH_Grid", "chkH", ["S1", "S2"])
+    page = taxed.post(page, dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"}), button=page.name_of("btnPdf"))
+    text = report(taxed, page)
+    year = str(datetime.date.today().year)
+    assert "AnnualStatement_141" in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0502", "S2", "3000.0000", "150.0000")
+    excel = taxed.post(page, dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"}), button=page.name_of("btnExcel"))
+    assert "<table" in excel.text and "AnnualStatement141" in excel.text and "150.0000" in excel.text
+
+    for url, name in [("GL/AnnualStatement_142.aspx?MnuCode=010638", "AnnualStatement_142"), ("GL/AnnualStatement_143.aspx?MnuCode=010639", "AnnualStatement_143")]:
+        text = report(taxed, statement(taxed, url, ["S1", "S2"], ddl_Currency="0001"))
+        assert name in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0502", "S2", "3000.0000", "150.0000"), name
+
+
+# 87. Statements 152, 153, 155 and 233
+
+def test_statement_152_prints_each_suppliers_payments_and_the_tax_of_the_ticked_types(taxed):
+    page = taxed.get("GL/Rpt_Statement_152.aspx?MnuCode=010640")
+    page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
+    year = datetime.date.today().year
+    # The range runs backwards.
+    page = taxed.post(page, {page.name_of("fromDate$dateInput"): "%d-12-31" % year, page.name_of("toDate$dateInput"): "%d-01-01" % year}, button=page.name_of("btnPdf"))
+    assert message(page) == "Please enter valid date range"
+    page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
+    text = report(taxed, taxed.post(page, year_dates(page, "fromDate", "toDate"), button=page.name_of("btnPdf")))
+    assert "Statement_152" in text and row(text, "0502", "3000.0000", "S2", "150.0000") and not row(text, "0501")
+    # Suppliers without tax of the ticked types come in with nil tax when asked for.
+    page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
+    page.fields = [(n, k, v, True if n.endswith("$IncldZero") else c) for n, k, v, c in page.fields]
+    text = report(taxed, taxed.post(page, year_dates(page, "fromDate", "toDate"), button=page.name_of("btnPdf")))
+    assert row(text, "0501", "2000.0000", "0.0000") and row(text, "0502", "3000.0000", "S2", "150.0000")
+
+    for url, name in [("GL/Statement_153.aspx?MnuCode=010641", "Statement_153"), ("GL/Statement_155-2020.aspx?MnuCode=010642", "Statement_155"),
+                      ("GL/Statement_233.aspx?MnuCode=010643", "Statement_233")]:
+        text = report(taxed, statement(taxed, url, ["S1", "S2"]))
+        assert name in text and row(text, "0501", "2000.0000", "S1", "200.0000") and row(text, "0502", "3000.0000", "S2", "150.0000"), name
+
+
+# 88. Statement 50(3) and (3A): print and Excel
+
+def test_statement_50_3_prints_and_exports_the_tax_by_supplier_and_type(taxed):
+    page = taxed.get("GL/Statement50_3___3A_.aspx?MnuCode=010644")
+    page = tick_types(page, "WTH_Grid", "chkH", ["S1", "S2"])
+    page = taxed.post(page, {page.name_of("fromDate$dateInput"): "", page.name_of("ddl_Currency"): "0001"}, button=page.name_of("btnPdf"))
+    assert message(page) == "Date field can not be empty"
+    page = tick_types(page, "WTH_Grid", "chkH", ["S1", "S2"])
+    values = dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"})
+    text = report(taxed, taxed.post(page, values, button=page.name_of("btnPdf")))
+    assert "Statement50(3)(3A)" in text and row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    excel = taxed.post(page, values, button=page.name_of("btnExcel"))
+    assert "<table" in excel.text and "Statement50(3)(3A)" in excel.text and "200.0000" in excel.text

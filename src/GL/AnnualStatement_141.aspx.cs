@@ -163,7 +163,22 @@ namespace alroRex.GL
 
         protected void btnExcel_Click(object sender, EventArgs e)
         {
-
+            // The rows of the print go to a workbook under the report's name.
+            DataSet ds = SeaExpStatement();
+            if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+            {
+                ds.Tables[0].TableName = "AnnualStatement141";
+                ReportDocument rdExcel = new ReportDocument();
+                rdExcel.Load(Server.MapPath("~/Reports/MainReports/AnnualStatement_141.rpt"));
+                rdExcel.SetDataSource(ds);
+                rdExcel.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.ExcelRecord, Response, true, "Annual Statement 141");
+            }
+            else
+            {
+                Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+            }
         }
 
         protected void btnPdf_Click(object sender, EventArgs e)

@@ -14,6 +14,7 @@ using System.Web.UI.HtmlControls;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Collections.Generic;
 using Telerik.Web.UI;
+using iSherp_Core;
 using iSherp_Core.GL;
 using GLSetup;
 using iSherp_Core.GL.Reports.Main_Reports;

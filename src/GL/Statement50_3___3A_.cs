@@ -162,6 +162,22 @@ namespace alroRex.GL
         #region Events
         protected void btnExcel_Click(object sender, EventArgs e)
         {
+            // The rows of the print go to a workbook under the report's name.
+            DataSet ds = SeaExpStatement();
+            if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
+            {
+                ds.Tables[0].TableName = "Statement50(3)(3A)";
+                ReportDocument rdExcel = new ReportDocument();
+                rdExcel.Load(Server.MapPath("~/Reports/MainReports/Statement50(3)(3A).rpt"));
+                rdExcel.SetDataSource(ds);
+                rdExcel.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.ExcelRecord, Response, true, "Statement 50(3) and (3A)");
+            }
+            else
+            {
+                Utilities.SetMessage(lblMessage, "No record Found for the given criteria ", MessageType.Info);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+            }
         }
         protected void btnPdf_Click(object sender, EventArgs e)
         {
