@@ -82,7 +82,10 @@ def taxed(admin):
             "PAY_CHALLANDUEDT) VALUES ('0001', '0001', '%d', '%s', '%d-07-10', '%s', '%s', %d, '9%s', '0001', '1', '%d-08-15')" % (year, no, year, sup, acc, amount - tax, no[2:], year))
         sql("INSERT INTO AP_PAYMENTDTL (PAYDTL_CO_CODE, PAYDTL_SITE_CODE, PAYDTL_YEAR, PAYDTL_NO, PAYDTL_TRANNO, PAYDTL_WHTTYPE, PAYDTL_WHTRATE, PAYDTL_TXABLEAMT, "
             "PAYDTL_WHTAMT, PAYDTL_CHALANNO) VALUES ('0001', '0001', '%d', '%s', 1, '%s', %d, %d, %d, '%s')" % (year, no, typ, rate, amount, tax, challan))
-    return admin
+    yield admin
+    # The payments and the cleaning tax type's section are taken back for the tests that follow.
+    sql("DELETE FROM AP_PAYMENTDTL WHERE PAYDTL_NO LIKE 'TX%'; DELETE FROM AP_PAYMENTMST WHERE PAY_NO LIKE 'TX%'")
+    sql("UPDATE GL_SUPPTYPE SET ST_SECTION = NULL WHERE ST_CO_CODE = '0001' AND ST_CODE = 'S1'")
 
 
 def row(text, *cells):
