@@ -50,7 +50,7 @@ namespace alroRex.AP
         /// Set only when the date option RbDate is "1". Otherwise it keeps default(DateTime) and is
         /// passed to tp.GetGridBind as is.
         /// </summary>
-        private System.DateTime fromdate;
+        private System.DateTime dueByDate;
 
         /// <summary>
         /// The first load sets up the toolbar, the dropdowns, the grid and which print layout is
@@ -161,7 +161,7 @@ namespace alroRex.AP
             string RBDTClick = RbDate.SelectedValue.ToString();
             if (RBDTClick == "1")
             {
-                fromdate = Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", DuedateTxt.SelectedDate.ToString()));
+                dueByDate = Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", DuedateTxt.SelectedDate.ToString()));
             }
             string TCLClick = RbShow.SelectedValue.ToString();
             if (ddlSection.SelectedValue.ToString() != "")
@@ -186,7 +186,7 @@ namespace alroRex.AP
             }
             // The tax type is passed as the dropdown index, not its value. Index 0 is the "All"
             // entry.
-            DataSet ds = tp.GetGridBind(detects, ddlWHT.SelectedIndex.ToString(), RBDTClick, TCLClick, fromdate).GetMaster() as DataSet;
+            DataSet ds = tp.GetGridBind(detects, ddlWHT.SelectedIndex.ToString(), RBDTClick, TCLClick, dueByDate).GetMaster() as DataSet;
             GridTaxReceipt.DataSource = ds;
             GridTaxReceipt.DataBind();
             foreach (GridDataItem item in GridTaxReceipt.MasterTableView.Items)
@@ -368,6 +368,11 @@ namespace alroRex.AP
         private void addEventHandlers()
         {
             this.TopControl.TopSaveClicked += new EventHandler(this.TopSave_Click);
+        }
+
+        private void TopSave_Click(object sender, EventArgs e)
+        {
+            SaveRecord();
         }
 
         protected void ddlSection_SelectedIndexChanged1(object sender, RadComboBoxSelectedIndexChangedEventArgs e)

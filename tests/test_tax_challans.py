@@ -1,0 +1,108 @@
+"""Payables tax challans and sales-tax prints, each opened by its menu code, over the tax that
+cheque payments withhold from two suppliers of two tax types."""
+import datetime
+import re
+
+import pytest
+
+from helpers import Browser, sign_in
+from ledger import report
+from test_cheques import alert, cheque_setup, message, new_cheque, pick, sql
+from test_tax import admin
+
+
+@pytest.fixture(scope="module")
+def taxes(admin):
+    """The cleaning contractor's cheque (2000, 10% Services tax: 200) and a security company's
+    of 3000 withholding 5% Security tax (150), made on the cheque screen."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
+        "CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES ('0001', '0001', '0502', '05-02', 'Security Company', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_PAYSECTION (PSC_CO_CODE, PSC_SITE_CODE, PSC_CODE, PSC_NAME, PSC_ACTIVE) VALUES ('0001', '0001', '153', 'Services', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_SECTION, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) "
+        "VALUES ('0001', '0001', 'S2', 'Security tax', '153', 5, 0, '0')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0502', 'S2', '0300')")
+    page = new_cheque(admin, "Security Company", "3000", "7002")
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page).endswith("created."), message(page)
+    return admin
+
+
+# 89. Tax payment receipt challans
+
+CHALLANS = "AP/TaxPaymentReceiptChallan.aspx?MnuCode=020207"
+
+
+def value(page, control):
+    return next(v for n, _, v, _ in page.fields if n == page.name_of(control))
+
+
+def listed(page):
+    """The challan grid's rows: printed, payment, supplier, tax type, tax, challan."""
+    rows = re.findall(r"<tr[^>]*>(.*?)</tr>", page.text[page.text.index("GridTaxReceipt"):], re.S)
+    out = []
+    for row in rows:
+        cells = [re.sub(r"<[^>]+>", "", c).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", row, re.S)]
+        if len(cells) == 9 and cells[0] == "Select":
+            out.append(["checked" in re.search(r"<input[^>]*CheckBox1[^>]*>", row).group(0)] + [cells[i] for i in (3, 5, 6, 7, 8)])
+    return out
+
+
+def test_tax_payment_challan_is_saved_printed_and_listed(taxes):
+    layout(taxes, "1")
+    page = taxes.get(CHALLANS)
+    assert listed(page) == [[False, "1", "Cleaning Services", "Services tax", "200.00", "&nbsp;"],
+                            [False, "2", "Security Company", "Security tax", "150.00", "&nbsp;"]]
+    assert (value(page, "txtWHTAmt"), value(page, "txtWHTTotal")) == ("200.0000", "350.0000")
+    page = taxes.post(page, target=page.postback_target("GridTaxReceipt$ctl00$r1$ctl00"))
+    assert value(page, "txtWHTAmt") == "150.0000"
+    page = taxes.post(page, {page.name_of("DuedateTxt$dateInput"): "2026-07-15", page.name_of("ChallanNoTxt"): "CH-77", page.name_of("BnkNamTxt"): "State Bank",
+                             page.name_of("BrnchTxt"): "Mall Road", page.name_of("ChqIssueTxt"): "990", page.name_of("TaxDateTxt$dateInput"): "2026-07-14",
+                             page.name_of("CPRMTxt"): "CPR-5"}, button=page.name_of("Pdfbtnok"))
+    assert sql("SELECT CWD_CHQ_NO, CWD_CHALANNO, CWD_CRPMNO, CWD_BANKTAX, CWD_BANKBRANCH, CWD_CHEQUETAX, DATE(CWD_DATETAX), CWD_CHQ_PRINTED FROM GL_CHQWHTDETAIL "
+               "WHERE CWD_CHQ_VCHR_TYPE = 'CP' AND CWD_CHALANNO <> '' ") == [["2.0000", "CH-77", "CPR-5", "State Bank", "Mall Road", "990", "2026-07-14", "1"]]
+    text = report(taxes, page)
+    assert "TaxPaymentReceiptChallan" in text and "Security Company" in text and "CH-77" in text and "150" in text
+    assert "Cleaning Services" not in text
+    # Listed again with its challan, printed; of its tax type, none is left to print.
+    page = taxes.get(CHALLANS)
+    assert listed(page)[1] == [True, "2", "Security Company", "Security tax", "150.00", "CH-77"]
+    page = taxes.post(page, {page.name_of("ddlWHT"): "S2"}, target=page.name_of("ddlWHT"))
+    assert [r[1] for r in listed(page)] == ["2"]
+    page = taxes.post(page, {page.name_of("RbShow"): "1"}, target=page.name_of("RbShow") + "$1")
+    page = taxes.post(page, {page.name_of("ddlWHT"): "S1"}, target=page.name_of("ddlWHT"))
+    assert [r[1] for r in listed(page)] == ["1"]
+    page = taxes.post(page, {page.name_of("ddlWHT"): "S2"}, target=page.name_of("ddlWHT"))
+    assert listed(page) == [] and "There is no record to print" in message(page)
+
+
+def test_tax_payment_challan_cancelled_saves_nothing(taxes):
+    layout(taxes, "1")
+    page = taxes.get(CHALLANS)
+    page = taxes.post(page, {page.name_of("ChallanNoTxt"): "CH-00", page.name_of("CPRMTxt"): "CPR-0"}, button=page.name_of("btnCancel"))
+    assert "showAlert(" not in page.text
+    assert sql("SELECT CWD_CHQ_NO FROM GL_CHQWHTDETAIL WHERE CWD_CHQ_VCHR_TYPE = 'CP' AND CWD_CHALANNO = 'CH-00'") == []
+
+
+def format_2(browser, first, last, tax_type):
+    layout(browser, "0")
+    page = browser.get(CHALLANS)
+    assert page.name_of("PrntFormate2") and "GridTaxReceipt" not in page.text
+    return browser.post(page, {page.name_of("FromDocNo"): first, page.name_of("ToDocNo"): last, page.name_of("ddlWHttype"): tax_type},
+                        button=page.name_of("OkFrmt2"))
+
+
+def test_tax_payment_challan_format_2_prints_the_payments_of_a_tax_type(taxes):
+    text = report(taxes, format_2(taxes, "1", "2", "S1"))
+    assert "TaxPaymntReceiptFrmt2" in text and "Cleaning Services" in text and "200" in text
+    assert "Security Company" not in text
+
+
+def test_tax_payment_challan_format_2_finds_no_payment_outside_the_range(taxes):
+    page = format_2(taxes, "5", "6", "--All WHT--")
+    assert "showAlert(" not in page.text and message(page) == "No record Found for the given criteria"
+
+
+def layout(browser, value):
+    sql("REPLACE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_USERVALUE) "
+        "VALUES ('0001', '0001', '06', 'TPRC', '0000000100', '%s')" % value)
