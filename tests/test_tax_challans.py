@@ -1,12 +1,12 @@
 """Payables tax challans and sales-tax prints, each opened by its menu code, over the tax that
 cheque payments withhold from two suppliers of two tax types."""
-import datetime
 import re
+import time
 
 import pytest
 
-from helpers import Browser, sign_in
 from ledger import report
+from test_apsetup import OPENING, bill_rows, fill_bill, post, press
 from test_cheques import alert, cheque_setup, message, new_cheque, pick, sql
 from test_tax import admin
 
@@ -106,3 +106,68 @@ def test_tax_payment_challan_format_2_finds_no_payment_outside_the_range(taxes):
 def layout(browser, value):
     sql("REPLACE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_USERVALUE) "
         "VALUES ('0001', '0001', '06', 'TPRC', '0000000100', '%s')" % value)
+
+
+# 90. Tax challans' receiving status
+
+RUN = str(int(time.time()))[-5:]
+
+
+@pytest.fixture(scope="module")
+def bills(admin):
+    """Two suppliers (the second with an NTN), each with an opening bill carrying sales tax and
+    sales tax withheld, entered on the opening balances screen; their codes and bill numbers."""
+    codes = ["95" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
+    for n, (code, ntn) in enumerate(zip(codes, ("", "NTN-" + RUN))):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL, CST_NTN) "
+            "VALUES ('0001', '2', '%s', '%s', 'Tax Supplier %d', 4, 'D', '%s')" % (code, code, n + 1, ntn))
+    for code, invoice, gross, tax, stsp in ((codes[0], "ST-A", "1000", "170", "34"), (codes[1], "ST-B", "500", "85", "17")):
+        page = press(admin, press(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+        page = fill_bill(admin, page, code, invoice + RUN, gross, tax, "0", "Taxed bill")
+        row = bill_rows(page)[-1][0]
+        page = post(admin, page, {page.name_of("SupplierGrid$ctl00$%s$STSPTb" % row): stsp}, target=page.name_of("SupplierGrid$ctl00$%s$STSPTb" % row))
+        page = press(admin, page, "Top_Save")
+        assert "Record Saved" in page.text
+    numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
+    return codes, numbers
+
+
+RECEIVING = "AP/ExpenseVoucher.aspx?MnuCode=020208"
+
+
+def receiving_rows(page, numbers):
+    """The receiving grid's rows of the bills numbered: row name, ticked, bill, supplier, sales tax, withheld."""
+    out = []
+    for row in re.findall(r"<tr[^>]*>(.*?)</tr>", page.text, re.S):
+        cells = [re.sub(r"<[^>]+>", "", c).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", row, re.S)]
+        box = re.search(r'<input[^>]*name="([^"]*chkH)"[^>]*>', row)
+        if box and len(cells) == 8 and cells[1] in numbers:
+            out.append([box.group(1), "checked" in box.group(0), cells[1], cells[3], cells[6], cells[7]])
+    return out
+
+
+def test_tax_challan_receiving_marks_a_bill_received(admin, bills):
+    codes, numbers = bills
+    page = suppliers_bills(admin, codes[0][:6])
+    rows = receiving_rows(page, numbers)
+    assert [r[1:] for r in rows] == [[False, numbers[0], codes[0], "170.00", "34.00"], [False, numbers[1], codes[1], "85.00", "17.00"]]
+    page = press(admin, page, "Top_Edit")
+    page = post(admin, page, {rows[1][0]: "on"}, button=page.name_of("Top_Save"))
+    assert message(page) == "Updated Successfully"
+    assert sql("SELECT BM_NO, IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO IN ('%s', '%s') ORDER BY BM_NO" % tuple(numbers)) == [[numbers[0], ""], [numbers[1], "1"]]
+    assert [r[1] for r in receiving_rows(suppliers_bills(admin, codes[0][:6]), numbers)] == [False, True]
+
+
+def test_tax_challan_receiving_saved_without_a_tick_says_so(admin, bills):
+    codes, numbers = bills
+    page = press(admin, suppliers_bills(admin, codes[0]), "Top_Edit")
+    page = press(admin, page, "Top_Save")
+    assert message(page) == "You have not checked any receiving"
+    assert sql("SELECT IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0]) == [[""]]
+
+
+def suppliers_bills(browser, code):
+    """The receiving screen, its bills filtered on the supplier code."""
+    page = browser.get(RECEIVING)
+    return post(browser, page, {page.name_of("TaxChlnRcvng_Grid$ctl00$Filter$FilterTextBox_BM_SUPP_CODE"): code},
+                button=page.name_of("TaxChlnRcvng_Grid$ctl00$Filter$Filter_BM_SUPP_CODE"))

@@ -106,6 +106,19 @@ namespace GLDataLayer
             get { return _supplierWht ?? (_supplierWht = new iSherpDataSql.GL_SUPP_WHT()); }
             set { _supplierWht = value; }
         }
+
+        #region Envelopes
+
+        /// <summary>
+        /// Sets the envelope up for the named table: its master is the table's empty schema
+        /// object (see GetSchemaObject) until a row is put in its place.
+        /// </summary>
+        public static void SetSchemaObject(iSherp_Core.IEnvelope entity, string tableName)
+        {
+            entity.SetMaster(GetSchemaObject(tableName));
+        }
+
+        #endregion
     
     }
 }

@@ -62,7 +62,7 @@ namespace iSherp_Core.Schema_Classes
         public string BM_SUPP_CODE { get; set; }
         public string BM_SUPP_INV { get; set; }
         public string BM_SUPP_TYPE { get; set; }
-        public string BM_TAX_CHLN_RECVD { get; set; }
+        public decimal? BM_TAX_CHLN_RECVD { get; set; }
         public string BM_TRANS_TAG { get; set; }
         public string BM_TYPE { get; set; }
         public string BM_USR_HIST { get; set; }
