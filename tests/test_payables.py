@@ -162,3 +162,64 @@ def test_supplier_balance_knockoff_selection(bills):
                 button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
     report = print_report(browser, page, "btnPdf", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on", "AsOnDate$dateInput": "2030-01-01"})
     assert report_rows(report, "SupplierKnockOff", "SUP_CODE", "SUPBM_NO", "BALANCE") == [[codes[1], numbers[1], "400.0000"]]
+
+
+# 106. Supplier payments
+
+PAYMENT = "AP/CashPayment.aspx?MnuCode=020203"
+
+
+@pytest.fixture(scope="module")
+def payment_setup(bills):
+    """A bank account, voucher type SP (numbered automatically per period) that admin may use,
+    withholding tax types W8 and W9 (10%) without a yearly limit, and the suppliers' sales tax rates
+    (none) as their setup screen keeps them."""
+    sql("UPDATE AP_CUSTSUPPLIER SET CST_STSP_RATE = 0, CST_STAX_STSP = 0 WHERE CST_CODE IN ('%s')" % "', '".join(bills[1]))
+    bank = "PB" + RUN
+    sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
+        "VALUES ('0001', '%s', 'Payables Bank', 'Payables Bank', '0200', '0', '1')" % bank)
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
+        "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS) VALUES ('0001', 'SP', 'Supplier Payment', 'SP', '2', '2', '1', '0001', '1', '1', '1', '0')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'SP', 'admin', '1', '1', 1)")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES "
+        "('0001', '0001', 'W8', 'Services tax 8', 8, 0, '0'), ('0001', '0001', 'W9', 'Supplies tax', 10, 0, '0')")
+    return bank
+
+
+def alert(page, label="lblAlert"):
+    m = re.search(r'id="[^"]*%s"[^>]*>([^<]*)<' % label, page.text)
+    return html.unescape(m.group(1)) if m else ""
+
+
+def period_day():
+    """The first day of admin's current period."""
+    return sql("SELECT DATE_FORMAT(CL_ST_DT, '%Y-%m-%d') FROM GL_CALENDAR JOIN GI_USERS ON USR_ID = 'admin' "
+               "AND CL_CO_CODE = USR_CRNT_CO_CODE AND CL_YEAR = USR_CRNT_YEAR AND CL_PER = USR_CRNT_PER")[0][0]
+
+
+def test_supplier_payment(bills, payment_setup):
+    browser, codes, numbers = bills
+    day = period_day()
+    page = press(browser, browser.get(PAYMENT), "Top_New")
+    page = pick(browser, page, "COAB_CODEBANK", payment_setup, "BNK_CODE")
+    page = pick(browser, page, "COA_AccCheckList1", codes[0])
+    page = post(browser, page, {page.name_of("ddlVoucher"): "SP"}, target=page.name_of("ddlVoucher"))
+    page = press(browser, page, "TopAddNewCash")
+    line = lambda box: page.name_of("gv_Cash$ctl00$r0$" + box)
+    page = post(browser, page, {line("txtchqamt"): "600"}, target=line("txtchqamt"))
+    page = post(browser, page, {line("ddl_WHTType"): "Supplies tax"}, target=line("ddl_WHTType"))
+    values = {"txtbm_no": "PY" + RUN, "txtVchrNarr": "Part of " + numbers[0], "gv_Cash$ctl00$r0$txttxamt": "600"}
+    # A date outside the current period is refused.
+    page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": "2001-01-01"}))
+    assert "Error: Voucher Date Must Be Between Current Year & Period" in text(page)
+    assert sql("SELECT COUNT(*) FROM AP_PAYMENTMST WHERE PAY_NO = 'PY%s'" % RUN) == [["0"]]
+    page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": day}))
+    assert alert(page, "lblAlert1") == "New number PY%s created." % RUN, text(page)[:500]
+    voucher = alert(page).split()[2]
+    assert sql("SELECT PAY_SUPPCODE, PAY_BNKCODE, PAY_BNKACC, DATE_FORMAT(PAY_DT, '%%Y-%%m-%%d'), PAY_VCHRTYPE, PAY_VCHRNO, PAY_CHEQUEAMT FROM AP_PAYMENTMST "
+               "WHERE PAY_NO = 'PY%s'" % RUN) == [[codes[0], payment_setup, "0200", day, "SP", voucher, "540.0000"]]
+    assert sql("SELECT PAYDTL_CHQAMT, PAYDTL_TXABLEAMT, PAYDTL_WHTTYPE, PAYDTL_WHTRATE, PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL "
+               "WHERE PAYDTL_NO = 'PY%s'" % RUN) == [["600.0000", "600.0000", "W9", "10.0000", "60.0000", "540.0000"]]
+    assert sql("SELECT ASW_WHT_TYPE, ASW_WHT_AMT FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[0]) == [["W9", "600.0000"]]
+    assert sql("SELECT VM_DESC, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SP' AND VM_NO = '%s'" % voucher) == [["Part of " + numbers[0], "0"]]

@@ -187,7 +187,7 @@ namespace alroRex.AP
                                     // save. PAY_SUPPTYPE is set the same way.
                                     _SuppWht.ASW_CUST_TYPE = "2";
                                     _SuppWht.ASW_WHT_TYPE = wht_st_code;
-                                    _SuppWht.ASW_WHT_AMT = Convert.ToDecimal(_iTxtTXAmt);
+                                    _SuppWht.ASW_WHT_AMT = suppwhatamt = Convert.ToDecimal(_iTxtTXAmt);
                                     _SuppWht.ASW_CREATEDBY = null;
                                     _SuppWht.ASW_CREATEDWHEN = System.DateTime.Now;
                                     _SuppWht.ASW_MODIFIEDBY = null;
@@ -198,6 +198,7 @@ namespace alroRex.AP
                                     // A first-time row starts the supplier's yearly total at this
                                     // line's taxable amount.
                                     _iApply1 = _cp.InsertSuppWHT(_oEnvelope);
+                                    ds_stspmstr1 = (DataSet)vchr.GetSupplierWithHolding(wht_st_code, year, SuppCode, COcode).GetMaster();
                                 }
                                 // withholding calculation
                                 if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) < Convert.ToDecimal(wht_amt))
@@ -421,9 +422,9 @@ namespace alroRex.AP
                         // STSP. Example: 10,000 − 500 − 200 = 9,300. It is saved on the master and
                         // on every detail row.
                         decimal ichqamt = _iChqAmt - iTaxAmt - _iStspAmt;
-                        // The cash account comes from the first row of "_dsCash". That table must
-                        // have at least one row with a CashAcCode column.
-                        var setacc = dtCash.Rows[0]["CashAcCode"].ToString();
+                        // The cash account comes from the first row of "_dsCash", the bank account
+                        // from that of "_dsBank"; the table must have at least one row.
+                        var setacc = screenparameter == "1" ? dtCash.Rows[0]["CashAcCode"].ToString() : dtNar.Rows[0]["AccCode"].ToString();
                         _CashMst.PAY_BNKACC = setacc;
                         _CashMst.PAY_BNKNARRATION = s;
                         _CashMst.PAY_CHQNO = "";
@@ -832,7 +833,7 @@ namespace alroRex.AP
                                 _SuppWht.ASW_CUST_CODE = SuppCode;
                                 _SuppWht.ASW_CUST_TYPE = "2";
                                 _SuppWht.ASW_WHT_TYPE = wht_st_code;
-                                _SuppWht.ASW_WHT_AMT = Convert.ToDecimal(_iTxtTXAmt);
+                                _SuppWht.ASW_WHT_AMT = suppwhatamt = Convert.ToDecimal(_iTxtTXAmt);
                                 _SuppWht.ASW_CREATEDBY = null;
                                 _SuppWht.ASW_CREATEDWHEN = System.DateTime.Now;
                                 _SuppWht.ASW_MODIFIEDBY = null;
@@ -841,6 +842,7 @@ namespace alroRex.AP
                                 _SuppWht.ASW_YEAR = year;
                                 _oEnvelope.SetMaster(_SuppWht);
                                 _iApply1 = _cp.InsertSuppWHT(_oEnvelope);
+                                ds_stspmstr1 = (DataSet)vchr.GetSupplierWithHolding(wht_st_code, year, SuppCode, COcode).GetMaster();
                             }
                             // withholding calculation
                             if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) < Convert.ToDecimal(wht_amt))

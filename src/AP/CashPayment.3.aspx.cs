@@ -14,7 +14,7 @@ using iSherp_Core.Template;
 using iSherp_Core.Template.Voucher;
 using iSherp_Core.Template.Voucher.Entry;
 using alroRex.UserControls.CustomDrivedControls;
-using UXUtilities = iSherp_Core.UXUtilities;
+using UXUtilities = iSherp_Core.Utilities;
 
 namespace alroRex.AP
 {

@@ -16,9 +16,6 @@ namespace alroRex.AP
     {
         int index;
         string screenparameter;
-        IBLChequePaymentOthers vchr;
-        IBLBills bil;
-        string Cash;
         string type;
         DataSet _dsData;
         #region "Events"
@@ -80,7 +77,7 @@ namespace alroRex.AP
             // Query value "case" selects the mode. "1" shows cash controls and hides bank
             // controls. "0" and any other value, including a missing parameter, show bank
             // controls.
-            screenparameter = Request.QueryString["case"];
+            screenparameter = Request.QueryString["case"] ?? "0";
 
             if (!IsPostBack)
             {
@@ -293,7 +290,7 @@ namespace alroRex.AP
                         dr["PAYDTL_CONTNO"] = _txtContNo;
 
                         TextBox txtGainLoss = (TextBox)item.FindControl("txtGainLoss");
-                        string _txtGainLoss = !(string.IsNullOrEmpty(txtGainLoss.Text)) ? txtGainLoss.Text : "";
+                        string _txtGainLoss = !(string.IsNullOrEmpty(txtGainLoss.Text)) ? txtGainLoss.Text : "0";
                         dr["PAYDTL_GAINLOSS"] = _txtGainLoss;
 
                         #endregion

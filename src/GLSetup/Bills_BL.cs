@@ -172,5 +172,27 @@ namespace GLSetup
 
         #endregion
     
+
+        #region Verification
+
+        /// <summary>
+        /// The verification levels (DSV_VERLVL) of the program in the document setup of the
+        /// current company.
+        /// </summary>
+        public IEnvelope GetBillLvl(int programId)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new BillsDL().GetVerifyLevels(Utilities.CompanyCode, programId));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
     }
 }

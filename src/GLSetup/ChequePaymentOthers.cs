@@ -1074,5 +1074,52 @@ namespace GLSetup
 
         #endregion
     
+
+        #region Supplier payment
+
+        /// <summary>
+        /// The supplier's withholding-tax total of the year for the tax type (table
+        /// "AP_SUPP_WHT"); no row while nothing has been paid to it.
+        /// </summary>
+        public IEnvelope GetSupplierWithHolding(string whtType, string year, string supplier, string company)
+        {
+            IEnvelope _response = Select("SELECT ASW_CO_CODE, ASW_CUST_CODE, ASW_CUST_TYPE, ASW_WHT_TYPE, ASW_YEAR, ASW_WHT_AMT FROM AP_SUPP_WHT " +
+                "WHERE ASW_CO_CODE = @0 AND ASW_CUST_CODE = @1 AND ASW_WHT_TYPE = @2 AND ASW_YEAR = @3", company, supplier, whtType, year);
+            DataSet ds = (DataSet)_response.GetMaster();
+            if (ds != null && ds.Tables.Count > 0)
+                ds.Tables[0].TableName = "AP_SUPP_WHT";
+            return _response;
+        }
+
+        /// <summary>
+        /// The date of the last supplier payment of the period; the period's first day while it
+        /// has none.
+        /// </summary>
+        public string GetChequeLastDate(string company, string year, int period)
+        {
+            return Text("SELECT COALESCE((SELECT MAX(PAY_DT) FROM AP_PAYMENTMST WHERE PAY_COCODE = @0 AND PAY_YEAR = @1 AND PAY_PERIOD = @2), " +
+                "(SELECT CL_ST_DT FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER = @2))", company, year, period);
+        }
+
+        /// <summary>
+        /// The date of the last cheque of the period; the period's first day while it has none.
+        /// </summary>
+        public string GetChequeDate(string company, string year, int period)
+        {
+            return Text("SELECT COALESCE((SELECT MAX(CHQ_DT) FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_VCHR_PER = @2), " +
+                "(SELECT CL_ST_DT FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER = @2))", company, year, period);
+        }
+
+        /// <summary>
+        /// The voucher types of the company the user may use: those given to the user, or all
+        /// while none is given to the user.
+        /// </summary>
+        public IEnvelope GetVoucherTypeUserWise(string user, string company)
+        {
+            return Select("SELECT T.* FROM GL_VCHRTYPE T WHERE T.VT_CO_CODE = @0 AND (T.VT_CODE IN (SELECT VTU_CODE FROM GL_VCHRTYPEUSER WHERE VTU_CO_CODE = @0 AND VTU_USRID = @1) " +
+                "OR NOT EXISTS (SELECT 1 FROM GL_VCHRTYPEUSER WHERE VTU_CO_CODE = @0 AND VTU_USRID = @1)) ORDER BY T.VT_CODE", company, user);
+        }
+
+        #endregion
     }
 }

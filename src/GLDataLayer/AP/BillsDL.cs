@@ -121,5 +121,20 @@ namespace GLDataLayer.AP
                 throw ex;
             }
         }
+
+        /// <summary>
+        /// The distinct verification levels of the program in the document setup of the company.
+        /// </summary>
+        public DataSet GetVerifyLevels(string companyCode, int programId)
+        {
+            try
+            {
+                return SchemaSql.Select("SELECT DISTINCT DSV_VERLVL FROM PKG_DOCSETUP_VER WHERE DSV_CO_CODE = @0 AND DSV_PRGID = @1 ORDER BY DSV_VERLVL", companyCode, programId);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
     }
 }

@@ -50,7 +50,7 @@ namespace alroRex.UserControls.CheckLists
         public string cstsup_selectd_row = "-1";
         private int[] levelWidth = new int[31];
         private DataTable dt;
-        private IBLChartOfAccount COA_BL = new ChartOfAccount();
+        private IBLChartOfAccount COA_BL = new GLSetup.ChartOfAccount();
         private IBLCashBank CshBnk_BL = new CashBank_BL();
         private IEnvelope _Envelope = new Envelope();
 

@@ -21,5 +21,7 @@ namespace iSherp_Core.GL
         decimal getbillinfo(string companyCode, string siteCode, string year, int period, string billNo);
         IEnvelope GetSelectRecord(string frVerified, string toVerified, string frPosted, string toPosted, string dateTo, string dateFrom);
     
+
+        IEnvelope GetBillLvl(int programId);
     }
 }

@@ -119,5 +119,10 @@ namespace iSherp_Core.GL
 
         string GetPrefPerm(string appCode, string prgCode, string propertyCode);
     
+
+        IEnvelope GetSupplierWithHolding(string whtType, string year, string supplier, string company);
+        string GetChequeLastDate(string company, string year, int period);
+        string GetChequeDate(string company, string year, int period);
+        IEnvelope GetVoucherTypeUserWise(string user, string company);
     }
 }
