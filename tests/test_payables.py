@@ -223,3 +223,63 @@ def test_supplier_payment(bills, payment_setup):
                "WHERE PAYDTL_NO = 'PY%s'" % RUN) == [["600.0000", "600.0000", "W9", "10.0000", "60.0000", "540.0000"]]
     assert sql("SELECT ASW_WHT_TYPE, ASW_WHT_AMT FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[0]) == [["W9", "600.0000"]]
     assert sql("SELECT VM_DESC, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SP' AND VM_NO = '%s'" % voucher) == [["Part of " + numbers[0], "0"]]
+    # The list of the period's payments shows it.
+    assert "PY" + RUN in text(browser.get(PAYMENT))
+
+
+# 107, 108. Supplier debit and credit vouchers
+
+@pytest.fixture(scope="module")
+def note_setup(bills):
+    """Voucher type SN in rupees, numbering of the debit (204) and credit (205) vouchers of type
+    code 2 with prefixes DV / CV and voucher type SN, a purchase returns account, and the
+    suppliers' payables account (their link to the chart of accounts)."""
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
+        "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_CURR_CODE) VALUES ('0001', 'SN', 'Supplier Notes', 'SN', '1', '1', '1', '0001', '1', '1', '1', '0', '0001')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'SN', 'admin', '1', '1', 1)")
+    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES "
+        "('0001', '0001', 205, 'Supplier Credit Voucher', '1', '0', '1')")
+    sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, "
+        "DSD_VCHRTYPE, DSD_SHOWNUMBER, DSD_USESAMEVCHRNO) VALUES ('0001', '0001', 204, '2', 'Debit Voucher', '99999', 'DV', '1', '0', 'SN', '1', '0'), "
+        "('0001', '0001', 205, '2', 'Credit Voucher', '99999', 'CV', '1', '0', 'SN', '1', '0')")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
+        "('0001', '0001', '0610', '06-10', 'Purchase Returns', '2', 1, '4', '0', '1', '1'), ('0001', '0001', '0620', '06-20', 'Trade Payables', '2', 1, '2', '0', '1', '1')")
+    sql("UPDATE AP_CUSTSUPPLIER SET CST_LNKCODE = '0620' WHERE CST_CODE IN ('%s')" % "', '".join(bills[1]))
+
+
+def new_note(browser, url, supplier, amount, account, net):
+    """Opens a new voucher of document type 2 and fills it in: the supplier, its amount, and one
+    line on the account with that net amount."""
+    page = browser.get(url)
+    assert page.status == 200
+    page = post(browser, page, {page.name_of("doc_type"): "2"}, target=page.name_of("doc_type"))
+    page = press(browser, page, "Top_New")
+    page = pick(browser, page, "SupplierCheckList", supplier)
+    page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList", account, "CA_ACC_CODE")
+    return post(browser, page, {page.name_of("AMOUNT_TXT"): amount, page.name_of("NARATION_TXT"): "Returned goods",
+                                page.name_of("glVchDetail$ctl02$TXT_gross_amt"): net, page.name_of("glVchDetail$ctl02$TXT_net_amt"): net,
+                                page.name_of("glVchDetail$ctl02$TXT_desc"): "Damaged"}, target=page.name_of("AMOUNT_TXT"))
+
+
+def message(page):
+    m = re.search(r'id="[^"]*lblMessage"[^>]*>([^<]*)<', page.text)
+    return html.unescape(m.group(1)).strip() if m else ""
+
+
+def test_supplier_debit_voucher(bills, note_setup):
+    browser, codes, numbers = bills
+    page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "250", "0610", "150")
+    # The lines must add up to the voucher's amount.
+    page = press(browser, page, "Top_Save")
+    assert "You have specified different amount in debit and credit" in message(page)
+    page = press(browser, page, "Top_Save", {"AMOUNT_TXT": "150"})
+    assert message(page) == "Voucher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1' AND DNM_DOCTYPE = '2'" % codes[1])[0]
+    assert note.startswith("DV")
+    assert sql("SELECT DNM_AMOUNT, DNM_VCHR_TYPE, DNM_DESC FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["150.0000", "SN", "Returned goods"]]
+    assert sql("SELECT DND_DCN_GL_ACC_CODE, DND_GROSSAMT, DND_NET_AMT, DND_DESC FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'" % note) == [["0610", "150.0000", "150.0000", "Damaged"]]
+    # The voucher debits the supplier's payables account and credits the line's account (its
+    # sales tax and excise lines are nil).
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
+               "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "150.0000", "0.0000"], ["0610", "0.0000", "150.0000"]]

@@ -54,7 +54,7 @@ namespace alroRex.AP
                         _dsAccounts.Tables[0].DefaultView.RowFilter = "";
                         DataSet _dsCostCenter;
 
-                        _blCostCenter = new CostCenters(); _dsCostCenter = (DataSet)_blCostCenter.GetAll().GetMaster();
+                        _blCostCenter = new GLSetup.CostCenters(); _dsCostCenter = (DataSet)_blCostCenter.GetAll().GetMaster();
                         for (int i = 0; i < _dsData.Tables["GL_VCHRDETAIL"].Rows.Count; ++i)
                         {
                             _dsAccounts.Tables[0].DefaultView.RowFilter = "";

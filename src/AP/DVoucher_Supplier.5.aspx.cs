@@ -15,13 +15,6 @@ namespace alroRex.AP
 {
     public partial class DVoucher_Supplier : System.Web.UI.Page
     {
-        #region "Fields"
-        IDBVoucherEntry _VoucherEntry;
-        IBLVoucherType _VocuherType;
-        IBLVoucher _voucher;
-        IEnvelope evn;
-        DataSet _dsData;
-        #endregion
 
         private void TopUndo_Click(object sender, EventArgs e)
         {

@@ -107,5 +107,26 @@ namespace GLDataLayer
             set { _supplierWht = value; }
         }
     
+
+        private static AP_DRCRNOTE_MST _supplierNote;
+        private static AP_DRCRNOTE_DTL _supplierNoteLine;
+
+        /// <summary>
+        /// The supplier debit or credit voucher the voucher screens fill in before saving it.
+        /// </summary>
+        public static AP_DRCRNOTE_MST AP_DRCRNOTE_MST
+        {
+            get { return _supplierNote ?? (_supplierNote = new AP_DRCRNOTE_MST()); }
+            set { _supplierNote = value; }
+        }
+
+        /// <summary>
+        /// A line of the supplier debit or credit voucher.
+        /// </summary>
+        public static AP_DRCRNOTE_DTL AP_DRCRNOTE_DTL
+        {
+            get { return _supplierNoteLine ?? (_supplierNoteLine = new AP_DRCRNOTE_DTL()); }
+            set { _supplierNoteLine = value; }
+        }
     }
 }
