@@ -143,9 +143,7 @@ def fill_invoice(browser, page, code, gross, tax, discount, narration):
     name = lambda box: page.name_of("GridCustomerBill$ctl00$%s$%s" % (row, box))
     page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
                 button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
-    open("/tmp/ar117b.html", "w").write(page.text)
     page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
-    open("/tmp/ar117c.html", "w").write(page.text)
     for box, value in (("NarrTb", narration), ("grossamtTb", gross), ("SalesTaxTb", tax), ("DiscountTb", discount)):
         page = post(browser, page, {name(box): value}, target=name(box))
     return page
@@ -189,3 +187,86 @@ def test_customer_opening_invoice_needs_customer(admin):
     page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
     page = click(admin, page, "Top_Save")
     assert "Select Customer code" in page.text
+
+
+# 118. Sales invoices
+
+INVOICES = "AR/Invoice.aspx?MnuCode=030202"
+# Receivable, sales, sales tax payable and discount accounts; two customers and a product.
+DEBTORS, SALES, STAX, DISCOUNT = "12010010001", "41010010002", "22010010001", "51010010002"
+CUSTOMERS = ["96" + RUN[-4:] + "001", "96" + RUN[-4:] + "002"]
+PRODUCT = "P" + RUN
+
+
+@pytest.fixture(scope="module")
+def sales():
+    """The accounts, customers and product the invoices use, and the invoice numbering of the
+    document setup (document 206 numbered SI00001 on, making vouchers of type SI); no invoices
+    of earlier runs."""
+    for code, title, nature in ((DEBTORS, "Trade Debtors", "1"), (SALES, "Product Sales", "3"), (STAX, "Sales Tax Payable", "1"), (DISCOUNT, "Discount Allowed", "2")):
+        sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
+            "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '2', 4, '%s', '0', '1')" % (code, code, title, nature))
+    for code, title in zip(CUSTOMERS, ("Alpha Traders", "Beta Stores")):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL, CST_LNKCODE, CST_TAXREGISTRATION, CST_STSP_RATE, CST_STAX_STSP) "
+            "VALUES ('0001', '1', '%s', '%s', '%s', 4, 'D', '%s', 'R-%s', 0, 0)" % (code, code, title, DEBTORS, code))
+    sql("INSERT IGNORE INTO AP_PRODUCT (PROD_CO_CODE, PROD_CODE, PROD_DESC, PROD_LVL, PROD_INV_AC, PROD_DISCDR_AC, PROD_STPAY_ACC) "
+        "VALUES ('0001', '%s', 'Widget', 2, '%s', '%s', '%s')" % (PRODUCT, SALES, DISCOUNT, STAX))
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'SI', 'Sales Invoice', '1', '0')")
+    sql("DELETE FROM ACR_INVDTL WHERE ID_NO IN (SELECT IM_NO FROM ACR_INVMST WHERE IFNULL(IM_OPENBAL_TAG, 0) <> 1); "
+        "DELETE FROM ACR_INVMST WHERE IFNULL(IM_OPENBAL_TAG, 0) <> 1; DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206")
+    before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")[0]
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'SI', DSD_MASK = 'SI00000', DSD_VCHRTYPE = 'SI' WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")
+    yield
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'" % tuple(before))
+
+
+def new_invoice(browser, customer, qty, rate, discount, tax, narration):
+    """New, then the customer double-clicked in its list and one line filled in as the screen's
+    script totals it; the page as it is before Save."""
+    page = click(browser, browser.get(INVOICES), "Top_New")
+    name = lambda box: page.name_of("txt_SupplierCheckList$" + box)
+    page = post(browser, page, {name("RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): customer}, button=name("RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    page = post(browser, page, target=page.name_of("txt_SupplierCheckList$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    amount = qty * rate
+    net = amount - discount + tax
+    values = {"datePicker_DateMst$dateInput": "2026-07-20", "dropDown_Currency": "0001", "dropDown_VoucherType": "SI",
+              "txt_Narration": narration, "txt_ProductList$TextBox1": PRODUCT, "txt_qty": str(qty), "txt_rate": str(rate), "txt_amt": str(amount),
+              "txt_discountAmt": str(discount), "txt_salesTaxAmt": str(tax), "txt_netAmt": str(net), "txt_narration": narration,
+              "txt_netTotal": str(net), "txt_salesTax": str(tax), "txt_totalDiscount": str(discount)}
+    return page, dict((page.name_of(k), v) for k, v in values.items())
+
+
+def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, sales):
+    for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
+        page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)
+        page = post(admin, page, values, button=page.name_of("Top_Save"))
+        assert "Operation Performed Successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    invoices = sql("SELECT IM_NO, IM_CUST_CODE, IM_DT, IM_VCHR_TYPE, IM_TOTAL_AMT, IM_NARR FROM ACR_INVMST WHERE IM_CUST_CODE IN ('%s', '%s') ORDER BY IM_NO" % tuple(CUSTOMERS))
+    assert [i[1:] for i in invoices] == [[CUSTOMERS[0], "2026-07-20 00:00:00", "SI", "1120.0000", "Ten widgets"],
+                                          [CUSTOMERS[1], "2026-07-20 00:00:00", "SI", "1100.0000", "Four widgets"]]
+    assert re.fullmatch(r"SI\d{5}", invoices[0][0]) and int(invoices[1][0][2:]) == int(invoices[0][0][2:]) + 1
+    assert sql("SELECT ID_PRD_CODE, ID_QTY, ID_RATE, ID_GROSSAMT, ID_DISC_AMT, ID_SALESTAX_AMT, ID_NETAMT FROM ACR_INVDTL WHERE ID_NO = '%s'" % invoices[0][0]) == \
+        [[PRODUCT, "10.0000", "100.0000", "1000.0000", "50.0000", "170.0000", "1120.0000"]]
+    # The voucher of the first invoice: sales and tax credited, discount and the customer debited.
+    voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO = '%s'" % invoices[0][0])
+    assert len(voucher) == 1 and voucher[0][0] == "SI"
+    assert sql("SELECT VM_DT, VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SI' AND VM_NO = '%s'" % voucher[0][1]) == [["2026-07-20 00:00:00", "Ten widgets"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_REF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SI' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[SALES, "0.0000", "1000.0000", invoices[0][0]], [DISCOUNT, "50.0000", "0.0000", invoices[0][0]],
+         [STAX, "0.0000", "170.0000", invoices[0][0]], [DEBTORS, "1120.0000", "0.0000", invoices[0][0]]]
+    # Verify, then post, the first invoice from the list.
+    page = admin.get(INVOICES)
+    page = click(admin, page, "Top_Verify", {"RadGridInvoice": row_index(page, invoices[0][0])})
+    assert "Invoice marked verified successfully." in page.text
+    page = click(admin, page, "Top_Post", {"RadGridInvoice": row_index(page, invoices[0][0])})
+    assert "Invoice marked posted successfully." in page.text
+    assert sql("SELECT IM_NO, IM_VER_TAG, IM_PST_TAG FROM ACR_INVMST WHERE IM_CUST_CODE IN ('%s', '%s') ORDER BY IM_NO" % tuple(CUSTOMERS)) == \
+        [[invoices[0][0], "1", "1"], [invoices[1][0], "0", "0"]]
+
+
+def test_sales_invoice_needs_a_quantity(admin, sales):
+    count = sql("SELECT COUNT(*) FROM ACR_INVMST")
+    page, values = new_invoice(admin, CUSTOMERS[0], 0, 100, 0, 0, "No quantity")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Please enter valid qty." in page.text
+    assert sql("SELECT COUNT(*) FROM ACR_INVMST") == count

@@ -144,6 +144,7 @@ namespace alroRex.AR
                 TopControl.TopRefreshVisible = false;
                 TopControl.TopClearVisible = false;
                 TopControl.TopAddNewVisible = false;
+                ((AlroRex)this.Master).populateMasterPageIsCustomer = true;
                 pnl_invoice.Visible = true;
                 pnl_invoiceDetail.Visible = false;
                 // _ds caches this user's tables in session across postbacks. Grid rebinds and row
@@ -1605,7 +1606,9 @@ namespace alroRex.AR
                                     this.ViewState["Vchrno"] = txt_VoucherNo.Text;
                                     if (docPosted == false)
                                     {
-                                        int deleteVoucherMaster = voucherEntry.DeleteVocuher(txt_VoucherNo.Text, dropDown_VoucherType.SelectedItem.Text);
+                                        IEnvelope envDelete = new Envelope();
+                                        envDelete.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = UXUtilities.CompanyCode, DVM_YEAR = UXUtilities.Curr_Year, DVM_PER = UXUtilities.Curr_Per });
+                                        int deleteVoucherMaster = voucherEntry.DeleteVocuher(txt_VoucherNo.Text, dropDown_VoucherType.SelectedItem.Text, envDelete);
                                         docPosted = true;
                                     }
                                 }

@@ -60,6 +60,14 @@ namespace GLSetup.AP
         }
 
         /// <summary>
+        /// The numbering types of a document, with the voucher type each makes.
+        /// </summary>
+        public IEnvelope GetDocument(string docId)
+        {
+            return Fetch(() => new DocumentSetupDL().GetTypes(Utilities.CompanyCode, Convert.ToDecimal(docId)));
+        }
+
+        /// <summary>
         /// The voucher types of the company of a system type (3 payables, 2 receivables).
         /// </summary>
         public IEnvelope GetVoucherType(string sysType)

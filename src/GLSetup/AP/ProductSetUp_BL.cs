@@ -134,6 +134,23 @@ namespace GLSetup.AP
             return next;
         }
 
+        /// <summary>
+        /// Every product, for the product lists of the invoice lines.
+        /// </summary>
+        public IEnvelope getProductPickList()
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(new ProductSetUpDL().GetAll(Utilities.CompanyCode));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
         #endregion
     }
 }

@@ -29,5 +29,6 @@ namespace iSherp_Core.AP
         int CreateAuthorities(IEnvelope envelope);
         int UpdateAuthorities(IEnvelope envelope);
         int DeleteAuthorities(decimal docId, string typeCode, string userId, string access);
+        IEnvelope GetDocument(string docId);
     }
 }

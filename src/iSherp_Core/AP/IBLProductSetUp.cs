@@ -15,5 +15,6 @@ namespace iSherp_Core.AP
         int Edit(IEnvelope envelope);
         int DeleteByCode(string code);
         string GetNextCode(int level, string parentCode, string code);
+        IEnvelope getProductPickList();
     }
 }

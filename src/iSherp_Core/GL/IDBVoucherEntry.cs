@@ -7,7 +7,7 @@ namespace iSherp_Core.GL
     /// <summary>
     /// Voucher entry operations (GL_VCHRMASTER, GL_VCHRDETAIL).
     /// </summary>
-    public partial interface IDBVoucherEntry
+    public partial interface IDBVoucherEntry : ICRUDOperations
     {
         string GetMaxCode();
 

@@ -39,5 +39,21 @@ namespace iSherp_Core.Schema_Classes
         public decimal? ID_TRANSNO { get; set; }
         public decimal? ID_VAL_EXCLUD_STAX { get; set; }
         public string ID_YEAR { get; set; }
+        public string ID_PRD_CODE { get; set; }
+        public string ID_UNIT_CODE { get; set; }
+        public decimal? ID_RATE { get; set; }
+        public decimal? ID_QTY { get; set; }
+        public decimal? ID_FURTHERTAX_RATE { get; set; }
+        public decimal? ID_FURTHERTAX_AMT { get; set; }
+        public decimal? ID_EXCISEDUTYRATE { get; set; }
+        public decimal? ID_EXCISEDUTYAMT { get; set; }
+        public decimal? ID_WHTRATE { get; set; }
+        public decimal? ID_WHTAMT { get; set; }
+        public string ID_PARTY_CODE { get; set; }
+        public string ID_STSP_TYPE { get; set; }
+        public decimal? ID_STSP_RATE { get; set; }
+        public decimal? ID_STSP_AMT { get; set; }
+        public string ID_STSP_ACC { get; set; }
+        public string ID_ANALYSIS1 { get; set; }
     }
 }

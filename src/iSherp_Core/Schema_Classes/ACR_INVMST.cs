@@ -30,5 +30,22 @@ namespace iSherp_Core.Schema_Classes
         public string IM_VCHR_TYPE { get; set; }
         public string IM_VER_TAG { get; set; }
         public string IM_YEAR { get; set; }
+        public decimal? IM_CREDITDAYS { get; set; }
+        public string IM_CUST_TYPE { get; set; }
+        public string IM_PARTY_CODE { get; set; }
+        public string IM_NARR { get; set; }
+        public string IM_CUSTORD_REF { get; set; }
+        public DateTime? IM_CUSTORD_DT { get; set; }
+        public decimal? IM_LOAD_CHRG { get; set; }
+        public decimal? IM_SRVC_CHRG { get; set; }
+        public decimal? IM_PACK_CHRG { get; set; }
+        public decimal? IM_TOTAL_AMT { get; set; }
+        public string IM_ANALYSIS1 { get; set; }
+        public string IM_ANALYSIS2 { get; set; }
+        public string IM_ANALYSIS3 { get; set; }
+        public string IM_ANALYSIS4 { get; set; }
+        public string IM_ANALYSIS5 { get; set; }
+        public decimal? IM_EXCHRT_REPCURR2 { get; set; }
+        public decimal? IM_EXCHRT_REPCURR3 { get; set; }
     }
 }
