@@ -189,6 +189,36 @@ def test_customer_opening_invoice_needs_customer(admin):
     assert "Select Customer code" in page.text
 
 
+def fill_credit(browser, page, code, gross, narration):
+    """Fills the last row of the credit voucher grid: the customer double-clicked in its list, then
+    the amount and narration, each posting back as it changes."""
+    rows = sorted(set(re.findall(r"GridCreditVchr\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    name = lambda box: page.name_of("GridCreditVchr$ctl00$%s$%s" % (rows[-1], box))
+    page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    for box, value in (("NarrTb", narration), ("grossamtTb", gross)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def test_customer_opening_credit_vouchers_added_together_are_all_saved(admin):
+    """A second credit voucher row added while the first is on the grid is saved as a new voucher
+    too, not taken for an edit of a stored one."""
+    code = "97" + RUN[-4:] + "002"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '1', '%s', '%s', 'Credit Customer', 4, 'D')" % (code, code))
+    page = click(admin, admin.get(OPENING), "Top_Edit")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+    page = fill_credit(admin, page, code, "400", "First credit")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+    page = click(admin, fill_credit(admin, page, code, "250", "Second credit"), "Top_Save")
+    assert "Credit Voucher Record Saved" in page.text
+    assert sql("SELECT DND_GROSSAMT, DND_DESC FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR "
+               "AND DND_NO = DNM_NO WHERE DNM_OPNBAL_TAG = 1 AND DND_CUST_CODE = '%s' ORDER BY DND_DESC" % code) == \
+        [["400.0000", "First credit"], ["250.0000", "Second credit"]]
+
+
 # 118. Sales invoices
 
 INVOICES = "AR/Invoice.aspx?MnuCode=030202"

@@ -1178,7 +1178,7 @@ namespace alroRex.AR
 
                     if (dt != null && dt.Rows.Count > 0)
                     {
-                        drcurrent["Status"] = "Edit_Row";
+                        drcurrent["Status"] = "InsertRow";
                         drcurrent["lblRowNumber"] = rowcount + 1;
                         drcurrent["DND_CUST_CODE"] = string.Empty;
                         drcurrent["CST_TITLE"] = string.Empty;
