@@ -300,3 +300,61 @@ def test_sales_invoice_needs_a_quantity(admin, sales):
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "Please enter valid qty." in page.text
     assert sql("SELECT COUNT(*) FROM ACR_INVMST") == count
+
+
+# 120. Customer debit vouchers
+
+DEBIT_VOUCHERS = "AR/DVoucherCustomer.aspx?MnuCode=030204"
+OTHER_INCOME = "42010010001"
+
+
+@pytest.fixture(scope="module")
+def customer_vouchers(sales):
+    """Debit vouchers (document 202) numbered DV00001 on, making GL vouchers of type DV that
+    admin may enter, and the income account their lines credit."""
+    sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
+        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, OTHER_INCOME))
+    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'DV', 'admin', '1', '1', 1)")
+    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 202, 'Customer Debit Voucher', '1', '0', '1')")
+    sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, DSD_VCHRTYPE) "
+        "VALUES ('0001', '0001', 202, '1', 'Debit Voucher', 'DV00000', 'DV', '1', '0', 'DV')")
+
+
+def pick(browser, page, control, column, code):
+    """Filters a pick list grid by the code and double-clicks the first row, as a user does."""
+    name = lambda box: page.name_of(control + "$" + box)
+    page = post(browser, page, {name("RadGrid1$ctl00$Filter$FilterTextBox_" + column): code}, button=name("RadGrid1$ctl00$Filter$Filter_" + column))
+    return post(browser, page, target=page.name_of(control + "$RadGrid1"), argument="FireCommand:DoubleClick:0")
+
+
+def new_debit_voucher(browser, customer, amount, line_amount, narration):
+    """New, the customer and the line's account picked, the amounts typed; the page before Save."""
+    page = click(browser, browser.get(DEBIT_VOUCHERS), "Top_New")
+    page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
+    page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", OTHER_INCOME)
+    values = {"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}
+    return page, dict((page.name_of(k), v) for k, v in values.items())
+
+
+def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
+    page, values = new_debit_voucher(admin, CUSTOMERS[1], "500", "500", "Late payment charge")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    notes = sql("SELECT DNM_NO, DNM_TYPE, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
+                "ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR AND DND_NO = DNM_NO WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1'" % CUSTOMERS[1])
+    assert [n[1:] for n in notes] == [["1", "500.0000", "DV", OTHER_INCOME, "500.0000"]] and re.fullmatch(r"DV\d{5}", notes[0][0])
+    voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 202 AND VT_DOC_NO = '%s'" % notes[0][0])
+    assert len(voucher) == 1 and voucher[0][0] == "DV"
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[DEBTORS, "500.0000", "0.0000"], [OTHER_INCOME, "0.0000", "500.0000"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
+
+
+def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):
+    count = sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST")
+    page, values = new_debit_voucher(admin, CUSTOMERS[0], "400", "500", "Mismatch")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "You have specified different amount in debit and credit" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count

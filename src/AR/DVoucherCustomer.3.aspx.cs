@@ -17,7 +17,6 @@ namespace alroRex.AR
 {
     public partial class DVoucherCustomer : System.Web.UI.Page
     {
-        private iSherp_Core.AR.IBLDVocuherCustomer _voucher;
 
         /// <summary>
         /// Only case "C" does any work, and only when the detail table has rows.

@@ -395,9 +395,9 @@ namespace alroRex.AR
                                 }
                                 #region Create Child
                                 // A sales tax line follows the row's gross line whenever
-                                // DND_STAX_RATE holds any text, including "0". It credits
+                                // DND_STAX_RATE is above 0. It credits its amount to
                                 // DND_STAX_ACC.
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]) > 0)
                                 {
                                     // The tax line numbers straight after the row's gross line, or
                                     // after the previous row's lines when this row has no gross
@@ -411,7 +411,7 @@ namespace alroRex.AR
                                     iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Trans_no;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -469,10 +469,10 @@ namespace alroRex.AR
                                     evn.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                     vchrResult = _VoucherEntry.CreateVoucher(evn);
                                 }
-                                // An SED line follows in the same way whenever DND_SED_RATE holds
-                                // any text, crediting DND_SED_ACC. It takes the next number after
+                                // An SED line follows in the same way when DND_SED_RATE is above 0,
+                                // crediting its amount to DND_SED_ACC. It takes the next number after
                                 // the tax line, or after the gross line when there is no tax line.
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]) > 0)
                                 {
                                     Trans_no++;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_CO_CODE = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CO_CODE"].ToString();
@@ -483,7 +483,7 @@ namespace alroRex.AR
                                     iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Trans_no;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"]);
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -691,11 +691,10 @@ namespace alroRex.AR
                             grd_Vchrs.DataSource = dsList.Tables["AR_DRCRNOTE_MST"];
                             grd_Vchrs.DataBind();
                             // DataTableCollection.Remove by name throws ArgumentException when the
-                            // table is absent. Both AR_DRCRNOTE_MST and GL_VCHRTRACK must
-                            // therefore be present in the cached dataset at this point.
+                            // table is absent, and a new voucher has neither table cached yet.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];
-                            _dsData.Tables.Remove("AR_DRCRNOTE_MST");
-                            _dsData.Tables.Remove("GL_VCHRTRACK");
+                            if (_dsData.Tables.Contains("AR_DRCRNOTE_MST")) _dsData.Tables.Remove("AR_DRCRNOTE_MST");
+                            if (_dsData.Tables.Contains("GL_VCHRTRACK")) _dsData.Tables.Remove("GL_VCHRTRACK");
                         }
                     }
                     // This is a separate if rather than an else. Nothing in this method changes

@@ -7,3 +7,4 @@ namespace iSherp_Core.Database_Layer { }
 namespace iSherp_Core.InputValidations { }
 namespace SYVEVIA_SERVICE { }
 namespace alroRex.Models { }
+namespace iSherp_Core.Localization.UI { }

@@ -27,5 +27,20 @@ namespace iSherp_Core.Schema_Classes
         public string DND_TYPE { get; set; }
         public decimal? DND_VAL_EXCLUD_STAX { get; set; }
         public string DND_YEAR { get; set; }
+        public string DND_ANALYSIS1 { get; set; }
+        public string DND_ANALYSIS2 { get; set; }
+        public string DND_ANALYSIS3 { get; set; }
+        public string DND_ANALYSIS4 { get; set; }
+        public string DND_ANALYSIS5 { get; set; }
+        public string DND_CC_CODE { get; set; }
+        public string DND_CUST_TYPE { get; set; }
+        public string DND_DCN_GL_ACC_CODE { get; set; }
+        public string DND_PARTY_CODE { get; set; }
+        public string DND_SED_ACC { get; set; }
+        public decimal? DND_SETOFF_AMT { get; set; }
+        public string DND_SETOFF_TAG { get; set; }
+        public string DND_STAX_ACC { get; set; }
+        public decimal? DND_STAX_AMT { get; set; }
+        public decimal? DND_STAX_RATE { get; set; }
     }
 }

@@ -27,5 +27,27 @@ namespace iSherp_Core.Schema_Classes
         public string DNM_VCHR_TYPE { get; set; }
         public string DNM_VER_TAG { get; set; }
         public string DNM_YEAR { get; set; }
+        public string DNM_ANALYSIS1 { get; set; }
+        public string DNM_ANALYSIS2 { get; set; }
+        public string DNM_ANALYSIS3 { get; set; }
+        public string DNM_ANALYSIS4 { get; set; }
+        public string DNM_ANALYSIS5 { get; set; }
+        public string DNM_CC_CODE { get; set; }
+        public string DNM_CREATEDBY { get; set; }
+        public DateTime? DNM_CREATEDWHEN { get; set; }
+        public string DNM_DESC { get; set; }
+        public decimal? DNM_EXCHRT_REPCURR1 { get; set; }
+        public decimal? DNM_EXCHRT_REPCURR2 { get; set; }
+        public decimal? DNM_EXCHRT_REPCURR3 { get; set; }
+        public decimal? DNM_EXCHRT_REPCURR4 { get; set; }
+        public decimal? DNM_EXCHRT_REPCURR5 { get; set; }
+        public string DNM_MODIFIEDBY { get; set; }
+        public DateTime? DNM_MODIFIEDWHEN { get; set; }
+        public string DNM_REF { get; set; }
+        public string DNM_SALMAN_CODE { get; set; }
+        public decimal? DNM_SETOFF_AMT { get; set; }
+        public decimal? DNM_SETOFF_TAG { get; set; }
+        public string DNM_USR_HIST { get; set; }
+        public string DNM_VER_LVL_HIST { get; set; }
     }
 }
