@@ -502,57 +502,6 @@ namespace GLDataLayer.GL
                 }
                 DataSet ds = new DataSet();
                 ds.Tables.Add(rows.Copy());
-
-        #region Bank deposits, knock-off tracking, party-wise activity, budget variance and fund utilization
-
-        /// <summary>
-        /// The deposits into the accounts of a company meeting the condition, with values @0..@n:
-        /// their debit lines (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
-        /// VD_COSTCNTR_CODE, VD_CURR_CODE, VD_DR_AMT), by account and date.
-        /// </summary>
-        public static DataSet GetBankDeposits(string companyCode, string condition, object[] values)
-        {
-            try
-            {
-                return MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_CURR_CODE, D.VD_DR_AMT " +
-                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
-                    "WHERE D.VD_CO_CODE = @" + values.Length + " AND D.VD_DR_AMT > 0" + VoucherEnquiryDL.And(condition) +
-                    " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode));
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-
-        /// <summary>
-        /// The knock-offs of a company and year meeting the condition, with values @0..@n, in two
-        /// tables of the same rows: KnockOffSource (TK_ACC_CODE, CA_TITLE, TK_VCHRTYPE_SRC,
-        /// TK_VCHRNO_SRC, TK_PERIOD_SRC, SRC_DT, SRC_DESC, TK_AMOUNT) and KnockOffTarget
-        /// (TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_PERIOD_TGT, TGT_DT, TGT_DESC, TGT_REF, TGT_AMOUNT:
-        /// the settled line's amount).
-        /// </summary>
-        public static DataSet GetKnockOffTracking(string companyCode, string year, string condition, object[] values)
-        {
-            try
-            {
-                int n = values.Length;
-                DataTable rows = MasterTableDL.Select("SELECT T.TK_ACC_CODE, A.CA_TITLE, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_PERIOD_SRC, S.VM_DT AS SRC_DT, S.VM_DESC AS SRC_DESC, " +
-                    "T.TK_AMOUNT, T.TK_VCHRTYPE_TGT, T.TK_VCHRNO_TGT, T.TK_PERIOD_TGT, G.VM_DT AS TGT_DT, G.VM_DESC AS TGT_DESC, L.VD_REF AS TGT_REF, " +
-                    "IFNULL(L.VD_DR_AMT, 0) + IFNULL(L.VD_CR_AMT, 0) AS TGT_AMOUNT FROM GL_TRACKKNOCKOFF T " +
-                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = T.TK_CO_CODE AND A.CA_ACC_CODE = T.TK_ACC_CODE " +
-                    "LEFT JOIN GL_VCHRMASTER S ON S.VM_CO_CODE = T.TK_CO_CODE AND S.VM_YEAR = T.TK_YEAR_SRC AND S.VM_PER = T.TK_PERIOD_SRC " +
-                    "AND S.VM_VCHR_TYPE = T.TK_VCHRTYPE_SRC AND S.VM_NO = T.TK_VCHRNO_SRC " +
-                    "LEFT JOIN GL_VCHRMASTER G ON G.VM_CO_CODE = T.TK_CO_CODE AND G.VM_YEAR = T.TK_YEAR_TGT AND G.VM_PER = T.TK_PERIOD_TGT " +
-                    "AND G.VM_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND G.VM_NO = T.TK_VCHRNO_TGT " +
-                    "LEFT JOIN GL_VCHRDETAIL L ON L.VD_CO_CODE = T.TK_CO_CODE AND L.VD_YEAR = T.TK_YEAR_TGT AND L.VD_VCHR_PER = T.TK_PERIOD_TGT " +
-                    "AND L.VD_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND L.VD_VCHR_NO = T.TK_VCHRNO_TGT AND L.VD_TRANS_NO = T.TK_TRANSNO_TGT " +
-                    "WHERE T.TK_CO_CODE = @" + n + " AND T.TK_YEAR_SRC = @" + (n + 1) + VoucherEnquiryDL.And(condition) +
-                    " ORDER BY T.TK_ACC_CODE, T.TK_PERIOD_SRC, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_SER_NO", VoucherEnquiryDL.With(values, companyCode, year)).Tables[0];
-                DataSet ds = new DataSet();
-                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffSource", false, "TK_ACC_CODE", "CA_TITLE", "TK_VCHRTYPE_SRC", "TK_VCHRNO_SRC", "TK_PERIOD_SRC", "SRC_DT", "SRC_DESC", "TK_AMOUNT"));
-                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffTarget", false, "TK_VCHRTYPE_TGT", "TK_VCHRNO_TGT", "TK_PERIOD_TGT", "TGT_DT", "TGT_DESC", "TGT_REF", "TGT_AMOUNT"));
                 return ds;
             }
             catch (Exception ex)
@@ -705,6 +654,168 @@ namespace GLDataLayer.GL
                 }
                 DataSet ds = new DataSet();
                 ds.Tables.Add(ledger);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The analysis-wise report of the codes of an analysis (1 to 5) of a company, as two
+        /// tables in the same row order, one row for each code and account with lines meeting
+        /// either condition: the first (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE,
+        /// DEBIT, CREDIT, CLOSING) with the debits and credits of the lines of the condition and
+        /// the closing balance, the second (OPENING) with the balance of the lines of the opening
+        /// condition. Lines without a code of the analysis are left out; each condition has its
+        /// own values @0..@n.
+        /// </summary>
+        public static DataSet GetAnalysisWise(string companyCode, int analysis, string movement, object[] values, string opening, object[] openingValues)
+        {
+            try
+            {
+                string n = analysis.ToString();
+                string select = "SELECT D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, MAX(N.AN" + n + "_DESC) AS ANALYSIS_DESC, A.CA_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
+                    " WHERE IFNULL(D.VD_ANALYSIS" + n + ", '') <> '' AND D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE";
+                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(NullsAsSql(movement, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(NullsAsSql(opening, openingValues)) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable report = new DataTable("AnalysisWise");
+                foreach (string name in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
+                {
+                    report.Columns.Add(name, typeof(string));
+                }
+                report.Columns.Add("DEBIT", typeof(decimal));
+                report.Columns.Add("CREDIT", typeof(decimal));
+                report.Columns.Add("CLOSING", typeof(decimal));
+                DataTable balances = new DataTable("AnalysisWiseBalances");
+                balances.Columns.Add("OPENING", typeof(decimal));
+                SortedDictionary<string, DataRow[]> keys = new SortedDictionary<string, DataRow[]>(StringComparer.Ordinal);
+                foreach (DataRow row in moved.Rows)
+                {
+                    keys[row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"]] = new DataRow[] { row, null };
+                }
+                foreach (DataRow row in before.Rows)
+                {
+                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                    keys[k] = new DataRow[] { keys.ContainsKey(k) ? keys[k][0] : null, row };
+                }
+                foreach (DataRow[] pair in keys.Values)
+                {
+                    DataRow named = pair[0] ?? pair[1];
+                    decimal debit = pair[0] != null ? Convert.ToDecimal(pair[0]["DEBIT"]) : 0m;
+                    decimal credit = pair[0] != null ? Convert.ToDecimal(pair[0]["CREDIT"]) : 0m;
+                    decimal openingBalance = pair[1] != null ? Convert.ToDecimal(pair[1]["DEBIT"]) - Convert.ToDecimal(pair[1]["CREDIT"]) : 0m;
+                    report.Rows.Add(named["ANALYSIS_CODE"], named["ANALYSIS_DESC"], named["CA_ACC_CODE"], named["CA_TITLE"], debit, credit, openingBalance + debit - credit);
+                    balances.Rows.Add(openingBalance);
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(report);
+                ds.Tables.Add(balances);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The highest (or, with lowest, the lowest) site code of a company.
+        /// </summary>
+        public static string GetSiteCode(string companyCode, bool lowest)
+        {
+            try
+            {
+                DataTable sites = MasterTableDL.Select("SELECT " + (lowest ? "MIN" : "MAX") + "(SI_CODE) FROM GL_SITES WHERE SI_CO_CODE = @0", companyCode).Tables[0];
+                return sites.Rows.Count > 0 ? Convert.ToString(sites.Rows[0][0]) : "";
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// A page's condition as SQL with each comparison with a null value as a test for null.
+        /// </summary>
+        private static string NullsAsSql(string condition, object[] values)
+        {
+            return Regex.Replace(condition ?? "", @"(\w+)\s*(!=|=)\s*@(\d+)\b", m =>
+            {
+                int n = int.Parse(m.Groups[3].Value);
+                if (n < values.Length && values[n] == null)
+                {
+                    return m.Groups[1].Value + (m.Groups[2].Value == "=" ? " IS NULL" : " IS NOT NULL");
+                }
+                return m.Value;
+            });
+        }
+
+        #endregion
+
+        #region Bank deposits, knock-off tracking, party-wise activity, budget variance and fund utilization
+
+        /// <summary>
+        /// The deposits into the accounts of a company meeting the condition, with values @0..@n:
+        /// their debit lines (VD_ACC_CODE, CA_TITLE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_COSTCNTR_CODE, VD_CURR_CODE, VD_DR_AMT), by account and date.
+        /// </summary>
+        public static DataSet GetBankDeposits(string companyCode, string condition, object[] values)
+        {
+            try
+            {
+                return MasterTableDL.Select("SELECT D.VD_ACC_CODE, A.CA_TITLE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_CURR_CODE, D.VD_DR_AMT " +
+                    "FROM GL_VCHRDETAIL D LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "WHERE D.VD_CO_CODE = @" + values.Length + " AND D.VD_DR_AMT > 0" + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+
+        /// <summary>
+        /// The knock-offs of a company and year meeting the condition, with values @0..@n, in two
+        /// tables of the same rows: KnockOffSource (TK_ACC_CODE, CA_TITLE, TK_VCHRTYPE_SRC,
+        /// TK_VCHRNO_SRC, TK_PERIOD_SRC, SRC_DT, SRC_DESC, TK_AMOUNT) and KnockOffTarget
+        /// (TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_PERIOD_TGT, TGT_DT, TGT_DESC, TGT_REF, TGT_AMOUNT:
+        /// the settled line's amount).
+        /// </summary>
+        public static DataSet GetKnockOffTracking(string companyCode, string year, string condition, object[] values)
+        {
+            try
+            {
+                int n = values.Length;
+                DataTable rows = MasterTableDL.Select("SELECT T.TK_ACC_CODE, A.CA_TITLE, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_PERIOD_SRC, S.VM_DT AS SRC_DT, S.VM_DESC AS SRC_DESC, " +
+                    "T.TK_AMOUNT, T.TK_VCHRTYPE_TGT, T.TK_VCHRNO_TGT, T.TK_PERIOD_TGT, G.VM_DT AS TGT_DT, G.VM_DESC AS TGT_DESC, L.VD_REF AS TGT_REF, " +
+                    "IFNULL(L.VD_DR_AMT, 0) + IFNULL(L.VD_CR_AMT, 0) AS TGT_AMOUNT FROM GL_TRACKKNOCKOFF T " +
+                    "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = T.TK_CO_CODE AND A.CA_ACC_CODE = T.TK_ACC_CODE " +
+                    "LEFT JOIN GL_VCHRMASTER S ON S.VM_CO_CODE = T.TK_CO_CODE AND S.VM_YEAR = T.TK_YEAR_SRC AND S.VM_PER = T.TK_PERIOD_SRC " +
+                    "AND S.VM_VCHR_TYPE = T.TK_VCHRTYPE_SRC AND S.VM_NO = T.TK_VCHRNO_SRC " +
+                    "LEFT JOIN GL_VCHRMASTER G ON G.VM_CO_CODE = T.TK_CO_CODE AND G.VM_YEAR = T.TK_YEAR_TGT AND G.VM_PER = T.TK_PERIOD_TGT " +
+                    "AND G.VM_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND G.VM_NO = T.TK_VCHRNO_TGT " +
+                    "LEFT JOIN GL_VCHRDETAIL L ON L.VD_CO_CODE = T.TK_CO_CODE AND L.VD_YEAR = T.TK_YEAR_TGT AND L.VD_VCHR_PER = T.TK_PERIOD_TGT " +
+                    "AND L.VD_VCHR_TYPE = T.TK_VCHRTYPE_TGT AND L.VD_VCHR_NO = T.TK_VCHRNO_TGT AND L.VD_TRANS_NO = T.TK_TRANSNO_TGT " +
+                    "WHERE T.TK_CO_CODE = @" + n + " AND T.TK_YEAR_SRC = @" + (n + 1) + VoucherEnquiryDL.And(condition) +
+                    " ORDER BY T.TK_ACC_CODE, T.TK_PERIOD_SRC, T.TK_VCHRTYPE_SRC, T.TK_VCHRNO_SRC, T.TK_SER_NO", VoucherEnquiryDL.With(values, companyCode, year)).Tables[0];
+                DataSet ds = new DataSet();
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffSource", false, "TK_ACC_CODE", "CA_TITLE", "TK_VCHRTYPE_SRC", "TK_VCHRNO_SRC", "TK_PERIOD_SRC", "SRC_DT", "SRC_DESC", "TK_AMOUNT"));
+                ds.Tables.Add(rows.DefaultView.ToTable("KnockOffTarget", false, "TK_VCHRTYPE_TGT", "TK_VCHRNO_TGT", "TK_PERIOD_TGT", "TGT_DT", "TGT_DESC", "TGT_REF", "TGT_AMOUNT"));
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
 
         /// <summary>
         /// The party-wise activity of a company (RptPartywise: PS_PARTY_CODE, PS_PARTY_DESC,
@@ -774,60 +885,6 @@ namespace GLDataLayer.GL
             }
         }
 
-        /// <summary>
-        /// The analysis-wise report of the codes of an analysis (1 to 5) of a company, as two
-        /// tables in the same row order, one row for each code and account with lines meeting
-        /// either condition: the first (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE,
-        /// DEBIT, CREDIT, CLOSING) with the debits and credits of the lines of the condition and
-        /// the closing balance, the second (OPENING) with the balance of the lines of the opening
-        /// condition. Lines without a code of the analysis are left out; each condition has its
-        /// own values @0..@n.
-        /// </summary>
-        public static DataSet GetAnalysisWise(string companyCode, int analysis, string movement, object[] values, string opening, object[] openingValues)
-        {
-            try
-            {
-                string n = analysis.ToString();
-                string select = "SELECT D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, MAX(N.AN" + n + "_DESC) AS ANALYSIS_DESC, A.CA_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
-                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
-                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
-                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
-                    " WHERE IFNULL(D.VD_ANALYSIS" + n + ", '') <> '' AND D.VD_CO_CODE = @";
-                string group = " GROUP BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE";
-                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(NullsAsSql(movement, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
-                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(NullsAsSql(opening, openingValues)) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
-                DataTable report = new DataTable("AnalysisWise");
-                foreach (string name in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
-                {
-                    report.Columns.Add(name, typeof(string));
-                }
-                report.Columns.Add("DEBIT", typeof(decimal));
-                report.Columns.Add("CREDIT", typeof(decimal));
-                report.Columns.Add("CLOSING", typeof(decimal));
-                DataTable balances = new DataTable("AnalysisWiseBalances");
-                balances.Columns.Add("OPENING", typeof(decimal));
-                SortedDictionary<string, DataRow[]> keys = new SortedDictionary<string, DataRow[]>(StringComparer.Ordinal);
-                foreach (DataRow row in moved.Rows)
-                {
-                    keys[row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"]] = new DataRow[] { row, null };
-                }
-                foreach (DataRow row in before.Rows)
-                {
-                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
-                    keys[k] = new DataRow[] { keys.ContainsKey(k) ? keys[k][0] : null, row };
-                }
-                foreach (DataRow[] pair in keys.Values)
-                {
-                    DataRow named = pair[0] ?? pair[1];
-                    decimal debit = pair[0] != null ? Convert.ToDecimal(pair[0]["DEBIT"]) : 0m;
-                    decimal credit = pair[0] != null ? Convert.ToDecimal(pair[0]["CREDIT"]) : 0m;
-                    decimal openingBalance = pair[1] != null ? Convert.ToDecimal(pair[1]["DEBIT"]) - Convert.ToDecimal(pair[1]["CREDIT"]) : 0m;
-                    report.Rows.Add(named["ANALYSIS_CODE"], named["ANALYSIS_DESC"], named["CA_ACC_CODE"], named["CA_TITLE"], debit, credit, openingBalance + debit - credit);
-                    balances.Rows.Add(openingBalance);
-                }
-                DataSet ds = new DataSet();
-                ds.Tables.Add(report);
-                ds.Tables.Add(balances);
 
         /// <summary>
         /// The budget variance of the accounts of a company and year (RptBudgetVarianceReport:
@@ -897,36 +954,6 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
-        /// The highest (or, with lowest, the lowest) site code of a company.
-        /// </summary>
-        public static string GetSiteCode(string companyCode, bool lowest)
-        {
-            try
-            {
-                DataTable sites = MasterTableDL.Select("SELECT " + (lowest ? "MIN" : "MAX") + "(SI_CODE) FROM GL_SITES WHERE SI_CO_CODE = @0", companyCode).Tables[0];
-                return sites.Rows.Count > 0 ? Convert.ToString(sites.Rows[0][0]) : "";
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
-
-        /// <summary>
-        /// A page's condition as SQL with each comparison with a null value as a test for null.
-        /// </summary>
-        private static string NullsAsSql(string condition, object[] values)
-        {
-            return Regex.Replace(condition ?? "", @"(\w+)\s*(!=|=)\s*@(\d+)\b", m =>
-            {
-                int n = int.Parse(m.Groups[3].Value);
-                if (n < values.Length && values[n] == null)
-                {
-                    return m.Groups[1].Value + (m.Groups[2].Value == "=" ? " IS NULL" : " IS NOT NULL");
-                }
-                return m.Value;
-            });
-
         /// The AMOUNT of an account's row of a grouped table (0 when it has none).
         /// </summary>
         private static decimal Amount(DataTable amounts, object accountCode)

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using iSherp_Core;
 using iSherp_Core.AP.Reports.MainReports;
-using GLDataLayer.GL;
-
 using iSherp_Core.Schema_Classes;
 using GLDataLayer.AP;
 
@@ -12,13 +10,6 @@ namespace GLSetup.AP.Reports.Setup_Reports
     /// <summary>
     /// Business layer of the tax payment receipt challans.
     /// </summary>
-    public partial class TaxPaymentReceiptChallan : IBLTaxPaymentReceiptChallan
-    {
-        #region Methods
-
-        /// <summary>
-        /// The company's payment sections, each as "code - name" (GL_PAYSECTION).
-
     public class TaxPaymentReceiptChallan : IBLTaxPaymentReceiptChallan
     {
         #region Lists
@@ -56,8 +47,6 @@ namespace GLSetup.AP.Reports.Setup_Reports
             IEnvelope _response = new Envelope();
             try
             {
-                _response.SetMaster(WHTReportDL.GetPaymentSections(Utilities.CompanyCode));
-
                 _response.SetMaster(TaxPaymentReceiptChallanDL.GetSections(Utilities.CompanyCode));
             }
             catch (Exception exc)
