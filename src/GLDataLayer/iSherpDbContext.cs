@@ -106,6 +106,40 @@ namespace GLDataLayer
             get { return _supplierWht ?? (_supplierWht = new iSherpDataSql.GL_SUPP_WHT()); }
             set { _supplierWht = value; }
         }
+
+        #region Envelopes
+
+        /// <summary>
+        /// Sets the envelope up for the named table: its master is the table's empty schema
+        /// object (see GetSchemaObject) until a row is put in its place.
+        /// </summary>
+        public static void SetSchemaObject(iSherp_Core.IEnvelope entity, string tableName)
+        {
+            entity.SetMaster(GetSchemaObject(tableName));
+        }
+
+        #endregion
     
+
+        private static AP_DRCRNOTE_MST _supplierNote;
+        private static AP_DRCRNOTE_DTL _supplierNoteLine;
+
+        /// <summary>
+        /// The supplier debit or credit voucher the voucher screens fill in before saving it.
+        /// </summary>
+        public static AP_DRCRNOTE_MST AP_DRCRNOTE_MST
+        {
+            get { return _supplierNote ?? (_supplierNote = new AP_DRCRNOTE_MST()); }
+            set { _supplierNote = value; }
+        }
+
+        /// <summary>
+        /// A line of the supplier debit or credit voucher.
+        /// </summary>
+        public static AP_DRCRNOTE_DTL AP_DRCRNOTE_DTL
+        {
+            get { return _supplierNoteLine ?? (_supplierNoteLine = new AP_DRCRNOTE_DTL()); }
+            set { _supplierNoteLine = value; }
+        }
     }
 }
