@@ -125,7 +125,8 @@ ANALYSIS_VOUCHERS = [
 @pytest.fixture(scope="module")
 def analysis_vouchers(admin):
     """Analysis codes AP1 and AP2 in each of the five analyses and three vouchers of type AL whose
-    lines carry them, stored through the voucher entry business layer; taken away afterwards."""
+    lines carry them, stored through the voucher entry business layer; taken away afterwards with
+    their voucher type."""
     for n in range(1, 6):
         sql("REPLACE INTO GL_ANALYSIS%d (AN%d_CO_CODE, AN%d_SITE_CODE, AN%d_CODE, AN%d_DESC, AN%d_ACTIVE_TAG) VALUES "
             "('0001', '0001', 'AP1', 'Project One', '1'), ('0001', '0001', 'AP2', 'Project Two', '1')" % ((n,) * 6))
@@ -137,7 +138,8 @@ def analysis_vouchers(admin):
             lines.append("\t".join(["L", acc, cc, str(dr), str(cr), "0001", code, "", desc, code, code, code, code]))
     subprocess.run(["mono", os.environ["VOUCHER_SETUP"]], input="\n".join(lines) + "\n", capture_output=True, text=True, check=True)
     yield
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'AL'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'AL'")
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'AL'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'AL'; "
+        "DELETE FROM GL_VCHRTYPE WHERE VT_CODE = 'AL'")
 
 
 def analysis_ledger(admin, n, **values):
