@@ -354,3 +354,24 @@ def test_budget_variance_prints_each_account_s_budget_against_its_activity(admin
 def test_budget_variance_asks_for_two_columns(admin):
     page = budget_variance(admin, columns=("selectquery1",))
     assert "You must select atleast two checkboxes" in page.text and "showAlert(" not in page.text
+
+
+# 71. Fund utilization
+
+def fund_utilization(admin, **values):
+    page = admin.get("GL/FundUtilizationrpt.aspx?MnuCode=010622")
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0002", "dt_from$dateInput": "2026-08-01", "dt_To$dateInput": "2026-08-31"}, **values)
+    return click(admin, page, "btnPreview", **values)
+
+
+def test_fund_utilization_prints_what_came_into_an_account_and_where_it_went(admin):
+    text = report(admin, fund_utilization(admin, txtFrom_title="Bank Current Account"))
+    assert "FundUtilization" in text and "(From:01-Aug-2026 To 31-Aug-2026" in text
+    assert re.findall(r"11-?01-?001-?0002\s+Bank Current Account\s+(\S+)\s+RJ\s+(\d)\s+[A-Za-z ]+?\s+(\d+)\s+([A-Za-z ]+?)\s+([\d.]+)\s+([\d.]+)\s+([\d.]+)\s", text) == [
+        ("2026-08-10", "3", CASH, "Cash in Hand", "500.0000", "0", "500.0000"),
+        ("2026-08-15", "4", EXPENSE, "Office Expense", "0", "200.0000", "300.0000")]
+
+
+def test_fund_utilization_refuses_a_reversed_date_range(admin):
+    page = fund_utilization(admin, **{"dt_from$dateInput": "2026-09-01"})
+    assert "From date can not be less then To date." in page.text and "showAlert(" not in page.text

@@ -660,6 +660,86 @@ namespace GLDataLayer.GL
             return rows.Length > 0 ? Convert.ToDecimal(rows[0]["AMOUNT"]) : 0m;
         }
 
+
+        /// <summary>
+        /// The fund utilization of a company (FundUtilization: VD_ACC_CODE, CA_TITLE, VD_DT,
+        /// VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC, CONTRA_ACC_CODE, CONTRA_TITLE, RECEIVED, UTILIZED,
+        /// BALANCE): the debit lines meeting the receipt condition, each with the accounts
+        /// credited by its voucher, and the credit lines meeting the condition, each with the
+        /// accounts debited by its voucher, in date order with the running balance. Each condition
+        /// has its own values @0..@n; the voucher types are a comma list (empty: all).
+        /// </summary>
+        public static DataSet GetFundUtilization(string companyCode, string condition, object[] values, string receiptCondition, object[] receiptValues,
+            string voucherTypes, string accountTitle)
+        {
+            try
+            {
+                DataTable received = FundLines(companyCode, receiptCondition, receiptValues, "", "VD_DR_AMT", "VD_CR_AMT");
+                DataTable utilized = FundLines(companyCode, condition, values, voucherTypes, "VD_CR_AMT", "VD_DR_AMT");
+                DataTable fund = new DataTable("FundUtilization");
+                foreach (string name in new string[] { "VD_ACC_CODE", "CA_TITLE", "VD_DT", "VD_VCHR_TYPE", "VD_VCHR_NO", "VD_DESC", "CONTRA_ACC_CODE", "CONTRA_TITLE" })
+                {
+                    fund.Columns.Add(name, typeof(string));
+                }
+                fund.Columns.Add("RECEIVED", typeof(decimal));
+                fund.Columns.Add("UTILIZED", typeof(decimal));
+                fund.Columns.Add("BALANCE", typeof(decimal));
+                fund.Columns.Add("SORT", typeof(string));
+                foreach (DataRow row in received.Rows)
+                {
+                    fund.Rows.Add(row["VD_ACC_CODE"], accountTitle, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"), row["VD_VCHR_TYPE"], row["VD_VCHR_NO"], row["VD_DESC"],
+                        row["CONTRA_ACC_CODE"], row["CONTRA_TITLE"], row["AMOUNT"], 0m, 0m, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd") + "\t0");
+                }
+                foreach (DataRow row in utilized.Rows)
+                {
+                    fund.Rows.Add(row["VD_ACC_CODE"], accountTitle, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd"), row["VD_VCHR_TYPE"], row["VD_VCHR_NO"], row["VD_DESC"],
+                        row["CONTRA_ACC_CODE"], row["CONTRA_TITLE"], 0m, row["AMOUNT"], 0m, Convert.ToDateTime(row["VD_DT"]).ToString("yyyy-MM-dd") + "\t1");
+                }
+                DataTable sorted = new DataView(fund, "", "SORT, VD_VCHR_TYPE, VD_VCHR_NO, CONTRA_ACC_CODE", DataViewRowState.CurrentRows).ToTable("FundUtilization");
+                decimal balance = 0;
+                foreach (DataRow row in sorted.Rows)
+                {
+                    balance += (decimal)row["RECEIVED"] - (decimal)row["UTILIZED"];
+                    row["BALANCE"] = balance;
+                }
+                sorted.Columns.Remove("SORT");
+                DataSet ds = new DataSet();
+                ds.Tables.Add(sorted);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The lines of a company meeting the condition with an amount in the side column, each
+        /// with the other lines of its voucher that have an amount in the other side column
+        /// (CONTRA_ACC_CODE, CONTRA_TITLE, AMOUNT: the other line's amount).
+        /// </summary>
+        private static DataTable FundLines(string companyCode, string condition, object[] values, string voucherTypes, string side, string otherSide)
+        {
+            List<object> all = new List<object>(VoucherEnquiryDL.With(values, companyCode));
+            string types = "";
+            if (!string.IsNullOrEmpty(voucherTypes))
+            {
+                List<string> marks = new List<string>();
+                foreach (string type in voucherTypes.Split(','))
+                {
+                    marks.Add("@" + all.Count);
+                    all.Add(type);
+                }
+                types = " AND VD_VCHR_TYPE IN (" + string.Join(", ", marks) + ")";
+            }
+            return MasterTableDL.Select("SELECT D.VD_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, C.VD_ACC_CODE AS CONTRA_ACC_CODE, A.CA_TITLE AS CONTRA_TITLE, " +
+                "IFNULL(C." + otherSide + ", 0) AS AMOUNT FROM (SELECT * FROM GL_VCHRDETAIL WHERE VD_CO_CODE = @" + values.Length + " AND IFNULL(" + side + ", 0) > 0" +
+                VoucherEnquiryDL.And(condition) + types + ") D JOIN GL_VCHRDETAIL C ON C.VD_CO_CODE = D.VD_CO_CODE AND C.VD_YEAR = D.VD_YEAR AND C.VD_VCHR_PER = D.VD_VCHR_PER " +
+                "AND C.VD_VCHR_TYPE = D.VD_VCHR_TYPE AND C.VD_VCHR_NO = D.VD_VCHR_NO AND C.VD_ACC_CODE <> D.VD_ACC_CODE AND IFNULL(C." + otherSide + ", 0) > 0 " +
+                "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = C.VD_CO_CODE AND A.CA_ACC_CODE = C.VD_ACC_CODE ORDER BY D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, C.VD_TRANS_NO",
+                all.ToArray()).Tables[0];
+        }
+
         #endregion
     }
 }
