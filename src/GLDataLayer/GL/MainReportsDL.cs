@@ -456,6 +456,308 @@ namespace GLDataLayer.GL
 
         #endregion
 
+        #region Cost centres and analysis codes
+
+        /// <summary>
+        /// The cost-centre-wise rows (VD_COSTCNTR_CODE, CC_DESC, CC_LVL, CA_ACC_CODE, CA_TITLE,
+        /// CA_LVL, CA_NATURE, DEBIT, CREDIT, AMOUNT, BUDGET, LAST_YEAR) of a company: the debits,
+        /// credits and balance of the lines of each cost centre and account meeting the
+        /// condition; with a budget condition the budget (GL_BUDGET) of each, with a last-year
+        /// condition the balance of its lines meeting that one. Each condition has its own values
+        /// @0..@n.
+        /// </summary>
+        public static DataSet GetCostCentreWise(string companyCode, string condition, object[] values, string budgetCondition, object[] budgetValues, string lastYearCondition, object[] lastYearValues)
+        {
+            try
+            {
+                string from = " FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE WHERE D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE ORDER BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE";
+                DataTable rows = MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, MAX(C.CC_LVL) AS CC_LVL, D.VD_ACC_CODE AS CA_ACC_CODE, " +
+                    "MAX(A.CA_TITLE) AS CA_TITLE, MAX(A.CA_LVL) AS CA_LVL, MAX(A.CA_NATURE) AS CA_NATURE, SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT, CAST(0 AS DECIMAL(18,4)) AS BUDGET, CAST(0 AS DECIMAL(18,4)) AS LAST_YEAR" +
+                    from + values.Length + VoucherEnquiryDL.And(NullsAsSql(condition, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                rows.TableName = "CostCentreWise";
+                if (!string.IsNullOrWhiteSpace(budgetCondition))
+                {
+                    foreach (DataRow budget in MasterTableDL.Select("SELECT BGT_COSTCNTR_CODE, BGT_ACC_CODE, SUM(IFNULL(BGT_ACTUAL_AMT, 0)) AS BUDGET FROM GL_BUDGET WHERE " +
+                        VoucherEnquiryDL.ToSql(budgetCondition) + " GROUP BY BGT_COSTCNTR_CODE, BGT_ACC_CODE", budgetValues).Tables[0].Rows)
+                    {
+                        foreach (DataRow row in rows.Select("VD_COSTCNTR_CODE = '" + budget["BGT_COSTCNTR_CODE"].ToString().Replace("'", "''") + "' AND CA_ACC_CODE = '" + budget["BGT_ACC_CODE"].ToString().Replace("'", "''") + "'"))
+                        {
+                            row["BUDGET"] = budget["BUDGET"];
+                        }
+                    }
+                }
+                if (!string.IsNullOrWhiteSpace(lastYearCondition))
+                {
+                    foreach (DataRow last in MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, D.VD_ACC_CODE, SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS LAST_YEAR" +
+                        from + lastYearValues.Length + VoucherEnquiryDL.And(lastYearCondition) + group, VoucherEnquiryDL.With(lastYearValues, companyCode)).Tables[0].Rows)
+                    {
+                        foreach (DataRow row in rows.Select("VD_COSTCNTR_CODE = '" + last["VD_COSTCNTR_CODE"].ToString().Replace("'", "''") + "' AND CA_ACC_CODE = '" + last["VD_ACC_CODE"].ToString().Replace("'", "''") + "'"))
+                        {
+                            row["LAST_YEAR"] = last["LAST_YEAR"];
+                        }
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(rows.Copy());
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The debits, credits and balance (DEBIT, CREDIT, AMOUNT) of the lines of a company
+        /// meeting the condition for each cost centre and account (VD_COSTCNTR_CODE, CC_DESC,
+        /// VD_ACC_CODE, CA_TITLE) and, with byPeriod, for each period of theirs as well
+        /// (VD_VCHR_PER, CL_TITLE).
+        /// </summary>
+        public static DataSet GetCostCentreHistory(string companyCode, string condition, object[] values, bool byPeriod)
+        {
+            try
+            {
+                string period = byPeriod ? ", D.VD_VCHR_PER" : "";
+                return MasterTableDL.Select("SELECT D.VD_COSTCNTR_CODE, MAX(C.CC_DESC) AS CC_DESC, D.VD_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE" + period +
+                    (byPeriod ? ", MAX(L.CL_TITLE) AS CL_TITLE" : "") + ", SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS AMOUNT FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE " +
+                    "LEFT JOIN GL_CALENDAR L ON L.CL_CO_CODE = D.VD_CO_CODE AND L.CL_YEAR = D.VD_YEAR AND L.CL_PER = D.VD_VCHR_PER WHERE D.VD_CO_CODE = @" + values.Length +
+                    VoucherEnquiryDL.And(NullsAsSql(condition, values)) + " GROUP BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE" + period +
+                    " ORDER BY D.VD_COSTCNTR_CODE, D.VD_ACC_CODE" + period, VoucherEnquiryDL.With(values, companyCode));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The age analysis rows of the lines of a company meeting the condition over the lines
+        /// with their account (compute1 the debit, compute2 the credit as a negative amount):
+        /// CA_ACC_CODE, VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, VD_VCHR_TYPE, VD_VCHR_NO, VD_DT,
+        /// VD_DESC, VD_VCHR_PER, AMOUNT and DAYS, the days from the line's date to asOn (none
+        /// without it). With byPeriod the amounts add up by account, cost centre and period
+        /// (VD_VCHR_PER) and the lines of the earlier condition under period 0.
+        /// </summary>
+        public static DataSet GetAgeAnalysis(string companyCode, string condition, object[] values, DateTime? asOn, bool byPeriod, string earlierCondition, object[] earlierValues)
+        {
+            try
+            {
+                string source = "FROM (SELECT D.VD_CO_CODE, D.VD_ACC_CODE, D.VD_COSTCNTR_CODE, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DT, D.VD_DESC, D.VD_YEAR, D.VD_VCHR_PER, " +
+                    "D.VD_CURR_CODE, D.VD_PST_TAG, D.VD_VERIFIED, D.VD_DR_AMT, D.VD_CR_AMT, D.VD_ANALYSIS1, D.VD_ANALYSIS2, D.VD_ANALYSIS3, D.VD_ANALYSIS4, D.VD_ANALYSIS5, " +
+                    "A.CA_ACC_CODE, A.CA_TITLE, A.CA_OPENITEM, A.CA_ACCOUNT_TYPE, IFNULL(D.VD_DR_AMT, 0) AS compute1, -IFNULL(D.VD_CR_AMT, 0) AS compute2 FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "JOIN GL_COSTCNTR C ON C.CC_CO_CODE = D.VD_CO_CODE AND C.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE) X WHERE X.VD_CO_CODE = @";
+                DataSet ds;
+                if (!byPeriod)
+                {
+                    List<object> all = new List<object>(VoucherEnquiryDL.With(values, companyCode));
+                    all.Add(asOn.HasValue ? (object)asOn.Value.Date : null);
+                    ds = MasterTableDL.Select("SELECT CA_ACC_CODE, VD_ACC_CODE, CA_TITLE, VD_COSTCNTR_CODE, VD_VCHR_TYPE, VD_VCHR_NO, VD_DT, VD_DESC, VD_VCHR_PER, " +
+                        "compute1 + compute2 AS AMOUNT, DATEDIFF(@" + (values.Length + 1) + ", VD_DT) AS DAYS " + source + values.Length + VoucherEnquiryDL.And(NullsAsSql(condition, values)) +
+                        " ORDER BY CA_ACC_CODE, VD_DT, VD_VCHR_TYPE, VD_VCHR_NO", all.ToArray());
+                }
+                else
+                {
+                    string group = " GROUP BY CA_ACC_CODE, VD_COSTCNTR_CODE";
+                    string select = "SELECT CA_ACC_CODE, MAX(VD_ACC_CODE) AS VD_ACC_CODE, MAX(CA_TITLE) AS CA_TITLE, VD_COSTCNTR_CODE, ";
+                    ds = MasterTableDL.Select(select + "VD_VCHR_PER, SUM(compute1 + compute2) AS AMOUNT " + source + values.Length +
+                        VoucherEnquiryDL.And(NullsAsSql(condition, values)) + group + ", VD_VCHR_PER ORDER BY CA_ACC_CODE, VD_COSTCNTR_CODE, VD_VCHR_PER", VoucherEnquiryDL.With(values, companyCode));
+                    DataTable earlier = MasterTableDL.Select(select + "0 AS VD_VCHR_PER, SUM(compute1 + compute2) AS AMOUNT " + source + earlierValues.Length +
+                        VoucherEnquiryDL.And(NullsAsSql(earlierCondition, earlierValues)) + group, VoucherEnquiryDL.With(earlierValues, companyCode)).Tables[0];
+                    foreach (DataRow row in earlier.Rows)
+                    {
+                        ds.Tables[0].ImportRow(row);
+                    }
+                    DataView sorted = new DataView(ds.Tables[0], "", "CA_ACC_CODE, VD_COSTCNTR_CODE, VD_VCHR_PER", DataViewRowState.CurrentRows);
+                    ds = new DataSet();
+                    ds.Tables.Add(sorted.ToTable());
+                }
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The ledger of the codes of an analysis (1 to 5) of a company: for each code and account
+        /// (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE), when an opening condition is
+        /// given first the balance brought forward from its lines meeting it, then its lines
+        /// meeting the condition in date order (VD_DT, VD_VCHR_TYPE, VD_VCHR_NO, VD_DESC,
+        /// VD_COSTCNTR_CODE, VD_PARTY_CODE, VD_DR_AMT, VD_CR_AMT) with the running balance
+        /// (BALANCE). Lines without a code of the analysis are left out; both conditions take the
+        /// values @0..@n.
+        /// </summary>
+        public static DataSet GetAnalysisLedger(string companyCode, int analysis, string movement, string opening, object[] values)
+        {
+            try
+            {
+                string n = analysis.ToString();
+                string from = " FROM GL_VCHRDETAIL D JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
+                    " WHERE D.VD_CO_CODE = @" + values.Length + " AND IFNULL(D.VD_ANALYSIS" + n + ", '') <> ''";
+                string key = "D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, N.AN" + n + "_DESC AS ANALYSIS_DESC, A.CA_ACC_CODE, A.CA_TITLE";
+                object[] all = VoucherEnquiryDL.With(values, companyCode);
+                DataTable lines = MasterTableDL.Select("SELECT " + key + ", D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_DESC, D.VD_COSTCNTR_CODE, D.VD_PARTY_CODE, " +
+                    "IFNULL(D.VD_DR_AMT, 0) AS VD_DR_AMT, IFNULL(D.VD_CR_AMT, 0) AS VD_CR_AMT, CAST(0 AS DECIMAL(18,4)) AS BALANCE" + from +
+                    VoucherEnquiryDL.And(NullsAsSql(movement, values)) + " ORDER BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE, D.VD_DT, D.VD_VCHR_TYPE, D.VD_VCHR_NO, D.VD_TRANS_NO", all).Tables[0];
+                DataTable ledger = lines.Clone();
+                ledger.Columns["VD_DESC"].MaxLength = -1;
+                SortedDictionary<string, DataRow> keys = new SortedDictionary<string, DataRow>(StringComparer.Ordinal);
+                Dictionary<string, decimal> balances = new Dictionary<string, decimal>();
+                if (opening != null)
+                {
+                    foreach (DataRow row in MasterTableDL.Select("SELECT " + key + ", SUM(IFNULL(D.VD_DR_AMT, 0)) - SUM(IFNULL(D.VD_CR_AMT, 0)) AS OPENING" + from +
+                        VoucherEnquiryDL.And(NullsAsSql(opening, values)) + " GROUP BY D.VD_ANALYSIS" + n + ", N.AN" + n + "_DESC, A.CA_ACC_CODE, A.CA_TITLE", all).Tables[0].Rows)
+                    {
+                        string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                        keys[k] = row;
+                        balances[k] = Convert.ToDecimal(row["OPENING"]);
+                    }
+                }
+                foreach (DataRow row in lines.Rows)
+                {
+                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                    if (!keys.ContainsKey(k)) keys[k] = row;
+                }
+                foreach (KeyValuePair<string, DataRow> pair in keys)
+                {
+                    decimal balance = 0;
+                    if (balances.ContainsKey(pair.Key))
+                    {
+                        balance = balances[pair.Key];
+                        DataRow first = ledger.NewRow();
+                        foreach (string column in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
+                        {
+                            first[column] = pair.Value[column];
+                        }
+                        first["VD_DESC"] = "Opening Balance";
+                        first["VD_DR_AMT"] = balance > 0 ? balance : 0;
+                        first["VD_CR_AMT"] = balance < 0 ? -balance : 0;
+                        first["BALANCE"] = balance;
+                        ledger.Rows.Add(first);
+                    }
+                    foreach (DataRow row in lines.Rows)
+                    {
+                        if (row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"] != pair.Key) continue;
+                        balance += Convert.ToDecimal(row["VD_DR_AMT"]) - Convert.ToDecimal(row["VD_CR_AMT"]);
+                        row["BALANCE"] = balance;
+                        ledger.ImportRow(row);
+                    }
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(ledger);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The analysis-wise report of the codes of an analysis (1 to 5) of a company, as two
+        /// tables in the same row order, one row for each code and account with lines meeting
+        /// either condition: the first (ANALYSIS_CODE, ANALYSIS_DESC, CA_ACC_CODE, CA_TITLE,
+        /// DEBIT, CREDIT, CLOSING) with the debits and credits of the lines of the condition and
+        /// the closing balance, the second (OPENING) with the balance of the lines of the opening
+        /// condition. Lines without a code of the analysis are left out; each condition has its
+        /// own values @0..@n.
+        /// </summary>
+        public static DataSet GetAnalysisWise(string companyCode, int analysis, string movement, object[] values, string opening, object[] openingValues)
+        {
+            try
+            {
+                string n = analysis.ToString();
+                string select = "SELECT D.VD_ANALYSIS" + n + " AS ANALYSIS_CODE, MAX(N.AN" + n + "_DESC) AS ANALYSIS_DESC, A.CA_ACC_CODE, MAX(A.CA_TITLE) AS CA_TITLE, " +
+                    "SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
+                    "JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                    "LEFT JOIN GL_ANALYSIS" + n + " N ON N.AN" + n + "_CO_CODE = D.VD_CO_CODE AND N.AN" + n + "_CODE = D.VD_ANALYSIS" + n +
+                    " WHERE IFNULL(D.VD_ANALYSIS" + n + ", '') <> '' AND D.VD_CO_CODE = @";
+                string group = " GROUP BY D.VD_ANALYSIS" + n + ", A.CA_ACC_CODE";
+                DataTable moved = MasterTableDL.Select(select + values.Length + VoucherEnquiryDL.And(NullsAsSql(movement, values)) + group, VoucherEnquiryDL.With(values, companyCode)).Tables[0];
+                DataTable before = MasterTableDL.Select(select + openingValues.Length + VoucherEnquiryDL.And(NullsAsSql(opening, openingValues)) + group, VoucherEnquiryDL.With(openingValues, companyCode)).Tables[0];
+                DataTable report = new DataTable("AnalysisWise");
+                foreach (string name in new string[] { "ANALYSIS_CODE", "ANALYSIS_DESC", "CA_ACC_CODE", "CA_TITLE" })
+                {
+                    report.Columns.Add(name, typeof(string));
+                }
+                report.Columns.Add("DEBIT", typeof(decimal));
+                report.Columns.Add("CREDIT", typeof(decimal));
+                report.Columns.Add("CLOSING", typeof(decimal));
+                DataTable balances = new DataTable("AnalysisWiseBalances");
+                balances.Columns.Add("OPENING", typeof(decimal));
+                SortedDictionary<string, DataRow[]> keys = new SortedDictionary<string, DataRow[]>(StringComparer.Ordinal);
+                foreach (DataRow row in moved.Rows)
+                {
+                    keys[row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"]] = new DataRow[] { row, null };
+                }
+                foreach (DataRow row in before.Rows)
+                {
+                    string k = row["ANALYSIS_CODE"] + "\t" + row["CA_ACC_CODE"];
+                    keys[k] = new DataRow[] { keys.ContainsKey(k) ? keys[k][0] : null, row };
+                }
+                foreach (DataRow[] pair in keys.Values)
+                {
+                    DataRow named = pair[0] ?? pair[1];
+                    decimal debit = pair[0] != null ? Convert.ToDecimal(pair[0]["DEBIT"]) : 0m;
+                    decimal credit = pair[0] != null ? Convert.ToDecimal(pair[0]["CREDIT"]) : 0m;
+                    decimal openingBalance = pair[1] != null ? Convert.ToDecimal(pair[1]["DEBIT"]) - Convert.ToDecimal(pair[1]["CREDIT"]) : 0m;
+                    report.Rows.Add(named["ANALYSIS_CODE"], named["ANALYSIS_DESC"], named["CA_ACC_CODE"], named["CA_TITLE"], debit, credit, openingBalance + debit - credit);
+                    balances.Rows.Add(openingBalance);
+                }
+                DataSet ds = new DataSet();
+                ds.Tables.Add(report);
+                ds.Tables.Add(balances);
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The highest (or, with lowest, the lowest) site code of a company.
+        /// </summary>
+        public static string GetSiteCode(string companyCode, bool lowest)
+        {
+            try
+            {
+                DataTable sites = MasterTableDL.Select("SELECT " + (lowest ? "MIN" : "MAX") + "(SI_CODE) FROM GL_SITES WHERE SI_CO_CODE = @0", companyCode).Tables[0];
+                return sites.Rows.Count > 0 ? Convert.ToString(sites.Rows[0][0]) : "";
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// A page's condition as SQL with each comparison with a null value as a test for null.
+        /// </summary>
+        private static string NullsAsSql(string condition, object[] values)
+        {
+            return Regex.Replace(condition ?? "", @"(\w+)\s*(!=|=)\s*@(\d+)\b", m =>
+            {
+                int n = int.Parse(m.Groups[3].Value);
+                if (n < values.Length && values[n] == null)
+                {
+                    return m.Groups[1].Value + (m.Groups[2].Value == "=" ? " IS NULL" : " IS NOT NULL");
+                }
+                return m.Value;
+            });
+        }
+
+        #endregion
+
         #region Bank deposits, knock-off tracking, party-wise activity, budget variance and fund utilization
 
         /// <summary>
