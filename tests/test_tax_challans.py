@@ -7,6 +7,7 @@ import pytest
 
 from ledger import report
 from test_apsetup import OPENING, bill_rows, fill_bill, post, press
+from test_payables import report_rows
 from test_cheques import alert, cheque_setup, message, new_cheque, pick, sql
 from test_tax import admin
 
@@ -171,3 +172,123 @@ def suppliers_bills(browser, code):
     page = browser.get(RECEIVING)
     return post(browser, page, {page.name_of("TaxChlnRcvng_Grid$ctl00$Filter$FilterTextBox_BM_SUPP_CODE"): code},
                 button=page.name_of("TaxChlnRcvng_Grid$ctl00$Filter$Filter_BM_SUPP_CODE"))
+
+
+# 91. Sales-tax certificate
+
+PERIOD = "GL/IChangePeriod.aspx?app=AP&MnuCode=010206"
+TODAY = time.strftime("%Y-%m-%d")
+
+
+def change_period(browser, month):
+    """The current period switched to a month, as on the change-period screen."""
+    page = browser.get(PERIOD)
+    page = browser.post(page, button=page.name_of("Top_Edit"))
+    page = browser.post(page, {page.name_of("ddlChangepr"): month}, button=page.name_of("Top_Save"))
+    assert "Saved Successfully" in message(page)
+
+
+def viewer(browser, page):
+    """The report viewer showing the report the page opened."""
+    key = re.findall(r"showAlert\('([^']*)'\)", page.text)
+    assert key, message(page)
+    return browser.get("ReportViewer.aspx?key=" + key[-1])
+
+
+def printed(browser, page, table, codes, *columns):
+    """The printed rows of the table that are the suppliers', the named columns of each."""
+    rows = report_rows(viewer(browser, page), table, "DOC_SUPP", *columns)
+    return sorted(r for r in rows if r[0] in codes)
+
+
+def test_sales_tax_certificate_prints_the_sales_tax_withheld_in_the_month(admin, bills):
+    codes, numbers = bills
+    try:
+        change_period(admin, time.strftime("%B").lower())
+        page = admin.get("AP/SalesTaxCertificate.aspx?MnuCode=020511")
+        page = admin.post(page, {page.name_of("ddl_period"): "6", page.name_of("ddl_Year"): "2026", page.name_of("Date$dateInput"): TODAY,
+                                 page.name_of("CPRtxt"): "CPR-ST1"}, button=page.name_of("btnPdf"))
+        assert printed(admin, page, "DataTable1", codes, "BM_NO", "CST_TITLE", "BD_STSP_AMT") == [
+            [codes[0], numbers[0], "Tax Supplier 1", "34.0000"], [codes[1], numbers[1], "Tax Supplier 2", "17.0000"]]
+        assert "vide CPR# CPR-ST1" in report(admin, page)
+    finally:
+        change_period(admin, "july")
+        sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
+def test_sales_tax_certificate_asks_for_the_period(admin):
+    page = admin.get("AP/SalesTaxCertificate.aspx?MnuCode=020511")
+    page = admin.post(page, {page.name_of("ddl_Year"): "2026", page.name_of("Date$dateInput"): TODAY}, button=page.name_of("btnPdf"))
+    assert message(page) == "Please Select Period" and "showAlert(" not in page.text
+
+
+# 92. Sales-tax withholding
+
+WITHHOLDING = "AP/SalesTaxWithHolding.aspx?MnuCode=020512"
+
+
+def test_sales_tax_withholding_prints_the_tax_withheld_between_dates(admin, bills):
+    codes, numbers = bills
+    page = admin.get(WITHHOLDING)
+    page = admin.post(page, {page.name_of("fromDate$dateInput"): TODAY, page.name_of("toDate$dateInput"): TODAY}, button=page.name_of("btnPdf"))
+    assert printed(admin, page, "SalesTaxWHT", codes, "PAY_NO", "SALESTAX_AMT", "PAYDTL_STSP_AMT") == [
+        [codes[0], numbers[0], "170.0000", "34.0000"], [codes[1], numbers[1], "85.0000", "17.0000"]]
+
+
+def test_sales_tax_withholding_refuses_dates_the_wrong_way_round(admin):
+    page = admin.get(WITHHOLDING)
+    page = admin.post(page, {page.name_of("fromDate$dateInput"): "2026-07-31", page.name_of("toDate$dateInput"): "2026-07-01"}, button=page.name_of("btnPdf"))
+    assert message(page) == "Please enter valid range of dates" and "showAlert(" not in page.text
+
+
+# 93. Sales-tax annexure
+
+ANNEXURE = "AP/SalesTaxAnnexture.aspx?MnuCode=020513"
+
+
+def annexure(browser, codes, first, last, ntn="1"):
+    page = browser.get(ANNEXURE)
+    return post(browser, page, {page.name_of("SupplierListFrom$TextBox1"): codes[0], page.name_of("SupplierListTo$TextBox1"): codes[1],
+                                page.name_of("fromDate$dateInput"): first, page.name_of("toDate$dateInput"): last, page.name_of("rdoReport"): ntn},
+                button=page.name_of("btnOk"))
+
+
+def test_sales_tax_annexure_prints_the_invoices_of_the_suppliers_with_an_ntn(admin, bills):
+    codes, numbers = bills
+    page = annexure(admin, codes, TODAY, TODAY)
+    assert printed(admin, page, "SalesTaxAnnextureA", codes, "INVC_NO", "VALUE_EX_TAX", "SALESTAX_AMT") == [
+        [codes[0], "ST-A" + RUN, "1000.00000000", "170.0000"], [codes[1], "ST-B" + RUN, "500.00000000", "85.0000"]]
+    assert "Supplier From (%s) To (%s)" % tuple(codes) in report(admin, page)
+    page = annexure(admin, codes, TODAY, TODAY, "3")
+    assert [r[:2] for r in printed(admin, page, "SalesTaxAnnextureA", codes, "CST_NTN")] == [[codes[1], "NTN-" + RUN]]
+
+
+def test_sales_tax_annexure_finds_no_invoice_outside_the_dates(admin, bills):
+    codes, numbers = bills
+    page = annexure(admin, codes, "2026-07-01", "2026-07-02")
+    assert "No record Found for the given criteria" in page.text and "showAlert(" not in page.text
+
+
+# 94. Monthly sales-tax return
+
+RETURN = "AP/MonthlySalesTaxReturn.aspx?MnuCode=020514"
+
+
+def sales_tax_return(browser, codes):
+    page = browser.get(RETURN)
+    page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
+    return post(browser, page, {page.name_of("FromCode$TextBox1"): codes[0], page.name_of("ToCode$TextBox1"): codes[-1],
+                                page.name_of("FromDate$dateInput"): TODAY, page.name_of("ToDate$dateInput"): TODAY}, button=page.name_of("btnPdf"))
+
+
+def test_monthly_sales_tax_return_prints_the_suppliers_documents_and_totals(admin, bills):
+    codes, numbers = bills
+    page = sales_tax_return(admin, codes)
+    assert printed(admin, page, "MonthlyTaxReturn", codes, "PAY_NO", "PAYDTL_STSP_AMT") == [[codes[0], numbers[0], "34.0000"], [codes[1], numbers[1], "17.0000"]]
+    text = re.sub(r"\s+", " ", report(admin, page))
+    assert "query1 1500" in text and "query2 255" in text and "query3 51" in text
+
+
+def test_monthly_sales_tax_return_asks_for_the_suppliers_of_a_range(admin):
+    page = sales_tax_return(admin, [""])
+    assert message(page) == "Please Select Supplier." and "showAlert(" not in page.text

@@ -144,3 +144,6 @@ namespace iSherp_Core.UtilCls { }
 
 // Namespace the secondary-COA relation report imports that holds no type of its own.
 namespace iSherp_Core.Common { }
+
+// Namespace the sales-tax certificate and withholding prints import that holds no type of its own.
+namespace GLSetup.Master_Pages { }
