@@ -1,11 +1,13 @@
 """GL reports: each criteria screen, opened by its menu code, prints the rows it computes from the
 vouchers the module puts in place, as the report viewer shows them."""
+import os
 import re
+import subprocess
 
 import pytest
 
-from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in
-from test_cheques import alert, cheque_setup, new_cheque  # noqa: F401
+from ledger import BANK, CASH, EXPENSE, SALES, click, grid_rows, put_vouchers, report, signed_in, sql
+from test_cheques import alert, cheque_setup, new_cheque, new_receipt, receipt_setup  # noqa: F401
 
 
 @pytest.fixture(scope="module")
@@ -204,3 +206,151 @@ def test_period_end_status_asks_for_the_year(admin):
     page = admin.post(page, {page.name_of("RBCC"): "1"}, target=page.name_of("RBCC"))
     page = click(admin, page, "Previewbtn")
     assert "Enter Year!" in page.text and "showAlert(" not in page.text
+
+
+# 73. Bank deposits
+
+def bank_deposits(admin, **values):
+    page = admin.get("GL/BankDeposits.aspx?MnuCode=010624")
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "02-10", "ChartOfAccountCheckListTo$TextBox1": "02-10",
+                   "RDDateFrom$dateInput": "2026-07-01", "RDDateTo$dateInput": "2027-06-30"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_bank_deposits_prints_the_receipts_into_a_bank_range(admin, receipt_setup):
+    for amount, number in (("400", "R-11"), ("250", "R-12")):
+        page = new_receipt(admin, "Sales Customer", amount, number)
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        assert "created" in alert(page), re.findall(r'_lblMessage"[^>]*>([^<]*)<', page.text)
+    text = report(admin, bank_deposits(admin))
+    assert "RptBankDeposits" in text and "From Date 01/07/2026  To 30/06/2027" in text
+    assert re.findall(r"0210\s+Receipt Bank\s+\S+\s+RV\s+(\d+)\s+0001\s+([\d.]+)\s+02-10", text) == [("1", "400.0000"), ("2", "250.0000")]
+
+
+def test_bank_deposits_asks_for_the_bank_range(admin):
+    page = bank_deposits(admin, **{"ChartOfAccountCheckListTo$TextBox1": ""})
+    assert "You have specified an invalid Account code" in page.text and "showAlert(" not in page.text
+
+
+# 72. Knock-off tracking
+
+@pytest.fixture()
+def knock_offs():
+    """The cash sale (RJ 1) settled on the cash account by the office rent (RJ 2, 300, period 1)
+    and by the cash taken to the bank (RJ 3, 500, period 2)."""
+    sql("DELETE FROM GL_TRACKKNOCKOFF WHERE TK_VCHRTYPE_SRC = 'RJ'")
+    for no, per, amount, serial in (("2", 1, 300, 1), ("3", 2, 500, 2)):
+        sql("INSERT INTO GL_TRACKKNOCKOFF (TK_CO_CODE, TK_YEAR_SRC, TK_PERIOD_SRC, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_TRANSNO_SRC, TK_YEAR_TGT, "
+            "TK_PERIOD_TGT, TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_TRANSNO_TGT, TK_SER_NO, TK_AMOUNT, TK_ACC_CODE, TK_TYPE) "
+            "VALUES ('0001', '2026', %d, 'RJ', '%s', 2, '2026', 1, 'RJ', '1', 1, %d, %d, '%s', 'C')" % (per, no, serial, amount, CASH))
+    yield
+    sql("DELETE FROM GL_TRACKKNOCKOFF WHERE TK_VCHRTYPE_SRC = 'RJ'")
+
+
+def knock_off_tracking(admin, **values):
+    page = admin.get("GL/KnockOffAmountTracking.aspx?MnuCode=010623")
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0001",
+                   "ddl_PerFrom": "1", "ddl_PerTo": "2"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_knock_off_tracking_prints_each_knock_off_beside_the_item_it_settles(admin, knock_offs):
+    text = report(admin, knock_off_tracking(admin))
+    assert "KnockOffAmountTracking" in text and "Voucher Type : All From JULY 2026 To AUGUST 2026" in text
+    assert re.findall(r"11010010001\s+Cash in Hand\s+RJ\s+(\d)\s+(\d)\s+\S+\s+([A-Za-z ]+?)\s+([\d.]+)\s+RJ\s+1\s+1\s+\S+\s+Cash sale\s+1000\.0000", text) == [
+        ("2", "1", "Office rent", "300.0000"), ("3", "2", "Cash to bank", "500.0000")]
+    # Period 1 alone leaves out the knock-off of period 2.
+    text = report(admin, knock_off_tracking(admin, ddl_PerTo="1"))
+    assert "Office rent" in text and "Cash to bank" not in text
+
+
+def test_knock_off_tracking_finds_nothing_in_a_reversed_period_range(admin, knock_offs):
+    page = knock_off_tracking(admin, ddl_PerFrom="2", ddl_PerTo="1")
+    assert "No record found on selected criteria." in page.text and "showAlert(" not in page.text
+
+
+# 69. Party-wise activity
+
+@pytest.fixture()
+def party_vouchers(receipt_setup):
+    """Two parties of the customer account 04-10: invoices of 700 (P001, July) and 400 (P002,
+    August) and a receipt of 300 from P001 in August, stored as PJ vouchers."""
+    sql("REPLACE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES "
+        "('0001', '0001', 'P001', 'Alpha Traders'), ('0001', '0001', 'P002', 'Beta Stores')")
+    vouchers = [("1", 1, "2026-07-10", "Invoice alpha", [("0410", "P001", 700, 0), (SALES, "", 0, 700)]),
+                ("2", 2, "2026-08-12", "Invoice beta", [("0410", "P002", 400, 0), (SALES, "", 0, 400)]),
+                ("3", 2, "2026-08-20", "Receipt alpha", [(CASH, "", 300, 0), ("0410", "P001", 0, 300)])]
+    lines = []
+    for no, per, date, desc, rows in vouchers:
+        lines.append("\t".join(["V", "0001", "0001", "PJ", no, "2026", str(per), date, "1", "1", desc]))
+        lines += ["\t".join(["L", acc, "01001", str(dr), str(cr), "0001", "", party, desc]) for acc, party, dr, cr in rows]
+    subprocess.run(["mono", os.environ["VOUCHER_SETUP"]], input="\n".join(lines) + "\n", capture_output=True, text=True, check=True)
+    yield
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJ'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJ'")
+
+
+def party_wise(admin, page=None, **values):
+    page = page or admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    values = dict({"SubLedgerCheckListFrom$TextBox1": "P001", "SubLedgerCheckListTo$TextBox1": "P002",
+                   "RDDateFrom$dateInput": "2026-07-01", "RDDateTo$dateInput": "2026-08-31"}, **values)
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_party_wise_activity_prints_each_party_s_lines_and_balances(admin, party_vouchers):
+    text = report(admin, party_wise(admin))
+    assert "RptPartywiseActivity" in text and "Sub-Ledger wise Activity- Detail" in text
+    rows = r"(P00\d)\s+[A-Za-z ]+?\s+0410\s+Sales Customer\s+(?:\S+\s+PJ\s+\d\s+)?([A-Za-z ]+?)\s+([\d.]+)\s+([\d.]+)\s+([\d.]+)\s"
+    assert re.findall(rows, text) == [("P001", "Invoice alpha", "700.0000", "0.0000", "700.0000"),
+                                      ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
+                                      ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+    # The summary of August brings July forward as each party's opening balance.
+    page = admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    page = admin.post(page, {page.name_of("RbReport"): "0"}, target=page.name_of("RbReport"))
+    text = report(admin, party_wise(admin, page, **{"RDDateFrom$dateInput": "2026-08-01"}))
+    assert "RptPartywiseSummary" in text
+    assert re.findall(rows, text) == [("P001", "Opening Balance", "0", "0", "700.0000"),
+                                      ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
+                                      ("P002", "Opening Balance", "0", "0", "0"),
+                                      ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+
+
+def test_party_wise_activity_asks_for_the_sub_ledger_range(admin):
+    page = party_wise(admin, **{"SubLedgerCheckListTo$TextBox1": ""})
+    assert "You have specified an invalid SubLedger code" in page.text and "showAlert(" not in page.text
+
+
+# 70. Budget variance
+
+@pytest.fixture()
+def budgets():
+    """Budgets of the year: 250 a period for the office expense, 600 for the cash in period 2."""
+    sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO BETWEEN 9001 AND 9003")
+    for seq, per, acc, amount in ((9001, 1, EXPENSE, 250), (9002, 2, EXPENSE, 250), (9003, 2, CASH, 600)):
+        sql("INSERT INTO GL_BUDGET (BGT_CO_CODE, BGT_SITECODE, BGT_YEAR, BGT_PER, BGT_SEQNO, BGT_ACC_CODE, BGT_COSTCNTR_CODE, BGT_ALLOC_AMT) "
+            "VALUES ('0001', '0001', '2026', %d, %d, '%s', '01001', %d)" % (per, seq, acc, amount))
+    yield
+    sql("DELETE FROM GL_BUDGET WHERE BGT_SEQNO BETWEEN 9001 AND 9003")
+
+
+def budget_variance(admin, columns=("selectquery1", "selectquery5")):
+    """Prints the budget variance of the accounts 11-01-001-0001 to 51-01-001-0001 over periods 1
+    and 2 with the columns ticked."""
+    page = admin.get("GL/BudgetVariance.aspx?MnuCode=010621")
+    page = admin.post(page, {page.name_of("RBAccCode"): "1"}, target=page.name_of("RBAccCode"))
+    page = admin.post(page, {page.name_of("RbPeriod"): "1"}, target=page.name_of("RbPeriod"))
+    values = dict({"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001", "ChartOfAccountCheckListTo$TextBox1": "51-01-001-0001",
+                   "ddl_PerFrom": "1", "ddl_PerTo": "2"}, **dict((c, "on") for c in columns))
+    return click(admin, page, "btnPdf", **values)
+
+
+def test_budget_variance_prints_each_account_s_budget_against_its_activity(admin, budgets):
+    text = report(admin, budget_variance(admin))
+    assert "RptBudgetVarianceReport" in text and "DisplayColumns  true,false,false,false,true,false,false" in text
+    rows = re.findall(r"(\d+)\s+[\d-]+\s+[A-Za-z ]+?\s+\d\s+\d\s+\d\s+(-?[\d.]+)\s+-?[\d.]+\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
+    assert [(a,) + tuple(float(v) for v in r) for a, *r in rows] == [
+        (CASH, 600, 200, 400), (BANK, 0, 300, -300), ("41", 0, -1000, 1000), (SALES, 0, -1000, 1000), ("51", 500, 500, 0), (EXPENSE, 500, 500, 0)]
+
+
+def test_budget_variance_asks_for_two_columns(admin):
+    page = budget_variance(admin, columns=("selectquery1",))
+    assert "You must select atleast two checkboxes" in page.text and "showAlert(" not in page.text

@@ -3,10 +3,12 @@ deleting the vouchers of a type, each through its menu screen."""
 import html
 import re
 import subprocess
+import urllib.parse
 
 import pytest
 
 from helpers import Browser, sign_in
+from ledger import report
 
 
 def sql(query):
@@ -32,6 +34,14 @@ def click(browser, page, button, **values):
     return browser.post(page, {page.name_of(k): v for k, v in values.items()}, button=page.name_of(button))
 
 
+def unticked(browser, page, button, *boxes):
+    """Posts the form by clicking a button with the named check boxes unticked."""
+    values = dict(page.form_values(), **{page.name_of(button): button})
+    for box in boxes:
+        values.pop(box, None)
+    return browser.open(page.url, urllib.parse.urlencode(values).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
+
+
 @pytest.fixture(scope="module")
 def admin():
     browser = Browser()
@@ -46,6 +56,7 @@ def vouchers():
     """Two journal vouchers of period 1 with two lines each (the second posted), and admin's right
     to verify them."""
     sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('JV', 'CPV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('JV', 'CPV')")
+    sql("DELETE FROM GL_DELVCHRDTL WHERE DVD_VCHR_TYPE = 'JV'; DELETE FROM GL_DELVCHRMST WHERE DVM_VCHR_TYPE = 'JV'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) "
         "VALUES ('0001', '0001', '91', '91', 'Banks', '1', 1, '1', '3', '1', '1'), ('0001', '0001', '9101', '91-01', 'Test Bank', '2', 2, '1', '3', '1', '1'), "
         "('0001', '0001', '9102', '91-02', 'Petty Cash', '2', 2, '1', '3', '1', '1')")
@@ -131,6 +142,19 @@ def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin
         ["1", "9101", "300.0000", "0.0000"], ["2", "9102", "0.0000", "300.0000"]]
 
 
+def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
+    amount = dict((n, v) for n, _, v, _ in page.fields)["ctl00$ContentPlaceHolder1$glVchDetail$ctl02$TXT_VD_DR_AMT"]
+    page = line(admin, add_row(admin, page), 2, "Petty Cash", "0", amount)
+    page = admin.post(page, target=page.postback_target("ctl03$lnkDeleteRow"))
+    assert [n for n, _, _, _ in page.fields if n.endswith("TXT_VD_CR_AMT")] == ["ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$TXT_VD_CR_AMT" % r for r in (2, 3)]
+    page = click(admin, page, "Top_Save", txtNarration="Rent 1 revised")
+    assert "Voucher Saved Successfully Vocuher# is 1 " in alerts(page)
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
+        ["9101", "%.4f" % float(amount), "0.0000"], ["9102", "0.0000", "%.4f" % float(amount)]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 2") == [["0"]]
+
+
 # 39. Browse the vouchers of a type
 
 def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
@@ -151,6 +175,41 @@ def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
     page = click(admin, page, "Top_Verify")
     assert "Voucher is already posted " in alerts(page)
     assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["0"]]
+
+
+def test_voucher_list_deletes_an_unposted_voucher_and_keeps_its_copy_as_deleted(admin):
+    page = admin.get("GL/IVoucherList.aspx?MnuCode=010301")
+    page = row_click(admin, page, "grd_vchrLst", next(i for i, row in grid_rows(page, "grd_vchrLst") if re.search(r">\s*JV\s*<", row)))
+    page = row_click(admin, page, "grd_Vchrs", next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row))
+    page = click(admin, page, "Top_Delete")
+    assert "Are You Sure You Want To Delete?" in page.text
+    assert "Voucher is posted or verified. You cannot delete this voucher." in alerts(click(admin, page, "Top_Delete_Yes"))
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '2'") == [["1"]]
+    page = row_click(admin, page, "grd_Vchrs", next(i for i, row in grid_rows(page, "grd_Vchrs") if "Office supplies" in row))
+    page = click(admin, click(admin, page, "Top_Delete"), "Top_Delete_Yes")
+    assert "Delete Successfully" in alerts(page)
+    assert "Office supplies" not in page.text[page.text.index("grd_Vchrs"):]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '3'") == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '3'") == [["0"]]
+    serial = sql("SELECT DVM_SERNO, DVM_YEAR, DVM_PER, DVM_DESC FROM GL_DELVCHRMST WHERE DVM_VCHR_TYPE = 'JV' AND DVM_NO = '3'")
+    assert [r[1:] for r in serial] == [["2026", "1", "Office supplies"]]
+    assert sql("SELECT DVD_TRANS_NO, DVD_ACC_CODE, DVD_DR_AMT, DVD_CR_AMT FROM GL_DELVCHRDTL WHERE DVD_SERNO = %s ORDER BY DVD_TRANS_NO" % serial[0][0]) == [
+        ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
+
+
+# 76. Deleted vouchers
+
+def test_list_of_deleted_vouchers_prints_the_lines_of_the_deleted_vouchers_of_a_type(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    refused = unticked(admin, page, "btnPdf", *[n for n, kind, _, _ in page.fields if kind == "checkbox" and "ddl_Currency11" in n])
+    assert "Atleast one currency must be selected" in refused.text and "showAlert(" not in refused.text
+    types = dict((re.search(r"<td>([^<]*)</td>", row).group(1), str(i)) for i, row in grid_rows(page, "VchrTypeGrid"))
+    text = report(admin, click(admin, page, "btnPdf", VchrTypeGrid=types["JV"]))
+    assert "ListOfDeletedVchr" in text and "RptDeletedVchr" in text and "Voucher Type : JV" in text
+    assert re.findall(r"\bJV\s+2026\s+1\s+3\s+\S+\s+Office supplies\s.*?\bJV\s+3\s+1\s+(\d)\s+(\d+)\s+[\w ]+?\s+88001\s+Voucher Office\s+0001\s+([\d.]+)\s+([\d.]+)", text) == [
+        ("1", "9101", "250.0000", "0.0000"), ("2", "9102", "0.0000", "250.0000")]
+    page = click(admin, page, "btnPdf", VchrTypeGrid=types["CPV"])
+    assert "No record found" in page.text and "showAlert(" not in page.text
 
 
 def grid_rows(page, grid):
@@ -242,6 +301,33 @@ def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
 
 
 # 47. Generate recurring vouchers
+
+def test_recurring_process_writes_each_entrys_voucher_in_the_active_period_reversed_when_asked(admin):
+    before = [r[0] for r in sql("SELECT VM_NO FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV'")]
+    page = admin.get("Process/RecurringEntrySetup.aspx?MnuCode=010405")
+    page = admin.post(page, {page.name_of("ddlVchType"): "JV"}, target=page.name_of("ddlVchType"))
+    picked = ",".join(str(next(i for i, row in grid_rows(page, "grd_Vchrs") if re.search(r">\s*%s\s*<" % no, row))) for no in ("1", "2"))
+    page = admin.post(page, {page.name_of("grd_Vchrs"): picked}, button=page.name_of("NextBtn"))
+    # Voucher 1 recurs as it is, voucher 2 (reverse ticked, as Next adds it) reversed.
+    added = page.text[page.text.index("RecGrid"):]
+    normal = re.search(r'>\s*1\s*<.*?name="([^"]*CBReverse)"', added, re.S).group(1)
+    unticked(admin, page, "Top_Save", normal)
+    try:
+        assert sql("SELECT REC_VCHRNO, REC_REVERSE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV' ORDER BY REC_VCHRNO") == [["1", "0"], ["2", "1"]]
+        page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
+        assert "Recurring Process Completed" in alerts(click(admin, page, "Top_Process"))
+        made = sql("SELECT VM_NO, VM_YEAR, VM_PER, DATE(VM_DT), VM_DESC, VM_PST_TAG, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO NOT IN (%s) "
+                   "ORDER BY VM_NO + 0" % ",".join("'%s'" % n for n in before))
+        source = dict(sql("SELECT VM_NO, VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO IN ('1', '2')"))
+        assert [m[1:] for m in made] == [["2026", "1", "2026-07-01", source["1"], "0", "0"], ["2026", "1", "2026-07-01", source["2"], "0", "0"]]
+        assert int(made[0][0]) == max(int(n) for n in before) + 1 and int(made[1][0]) == int(made[0][0]) + 1
+        lines = "SELECT VD_TRANS_NO, VD_ACC_CODE, VD_COSTCNTR_CODE, %s, %s, VD_PST_TAG FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO"
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_AMT", made[0][0])) == [r[:5] + ["0"] for r in sql(lines % ("VD_DR_AMT", "VD_CR_AMT", "1"))]
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_REPCURR1", made[1][0])) == [r[:5] + ["0"] for r in sql(lines % ("VD_CR_AMT", "VD_DR_REPCURR1", "2"))]
+        assert sql(lines % ("VD_DR_AMT", "VD_CR_AMT", made[1][0]))[0][3:5] == ["0.0000", "100.0000"]
+    finally:
+        sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'JV'")
+
 
 def test_recurring_process_refuses_an_entry_of_a_manually_numbered_type_without_a_number(admin):
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, VT_INIT_AT_PER_END) "

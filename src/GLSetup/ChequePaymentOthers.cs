@@ -282,11 +282,12 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The tax type marked on the party, with its rate and limit.
+        /// The tax type marked on the party, with its rate and limit, and the party's rate of
+        /// sales tax withheld.
         /// </summary>
         public IEnvelope GetMarkedWhtRate(string supplier)
         {
-            return Select("SELECT T.ST_CODE, T.ST_DESC, T.ST_WHT_RATE, T.ST_WHT_LIMIT, T.ST_RENT FROM GL_SUPPLIER S JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = S.SUP_CO_CODE AND T.ST_CODE = S.SUP_WHTTYPE " +
+            return Select("SELECT T.ST_CODE, T.ST_DESC, T.ST_WHT_RATE, T.ST_WHT_LIMIT, T.ST_RENT, IFNULL(S.SUP_STSP_RATE, 0) AS SUP_STSP_RATE FROM GL_SUPPLIER S JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = S.SUP_CO_CODE AND T.ST_CODE = S.SUP_WHTTYPE " +
                 "WHERE S.SUP_CO_CODE = @0 AND S.SUP_CODE = @1", Utilities.CompanyCode, supplier);
         }
 
@@ -501,12 +502,13 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// Adds the knocked-off amount to a credit item's set-off.
+        /// Adds the knocked-off amount to a credit item's set-off. The pages hand over the
+        /// currency of the knock-off (the item's line is the one in that currency).
         /// </summary>
-        public int UpdateCreditSetOff(string year, int period, string company, string site, string voucherType, string voucherNo, decimal transNo, string accountCode, decimal knockOff, decimal amountSetOff)
+        public int UpdateCreditSetOff(string year, int period, string company, string site, string voucherType, string voucherNo, decimal transNo, string currency, decimal knockOff, decimal amountSetOff)
         {
             return Run("UPDATE GL_VCHRDETAIL SET VD_AMT_SETOFF = IFNULL(VD_AMT_SETOFF, 0) + @0 WHERE VD_YEAR = @1 AND VD_VCHR_PER = @2 AND VD_CO_CODE = @3 AND VD_SITE_CODE = @4 " +
-                "AND VD_VCHR_TYPE = @5 AND VD_VCHR_NO = @6 AND VD_TRANS_NO = @7 AND VD_ACC_CODE = @8", knockOff, year, period, company, site, voucherType, voucherNo, transNo, accountCode);
+                "AND VD_VCHR_TYPE = @5 AND VD_VCHR_NO = @6 AND VD_TRANS_NO = @7 AND IFNULL(VD_CURR_CODE, @8) = @8", knockOff, year, period, company, site, voucherType, voucherNo, transNo, currency);
         }
 
         /// <summary>
@@ -583,27 +585,32 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// The cheque (GL_CHEQUES) with its voucher's period, for revising it.
+        /// The cheque (GL_CHEQUES) picked from the list, for revising it. The list hands over the
+        /// company in compRights, the year in verified and the voucher type in voucherNo.
         /// </summary>
         public IEnvelope GetEditChequeDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_GL_BANK_CODE = @1 AND CHQ_NO = @2 AND CHQ_VCHR_NO = @3", Utilities.CompanyCode, bankCode, chequeNo, voucherNo);
+            return Named("GL_CHEQUES", "SELECT * FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_NO = @3 AND CHQ_VCHR_TYPE = @4",
+                compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditReferenceDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHQADVICE WHERE CAD_CO_CODE = @0 AND CAD_GL_BANK_CODE = @1 AND CAD_CHQNO = @2 ORDER BY CAD_SERIAL_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQADVICE", "SELECT * FROM GL_CHQADVICE WHERE CAD_CO_CODE = @0 AND CAD_YEAR = @1 AND CAD_GL_BANK_CODE = @2 AND CAD_CHQNO = @3 AND CAD_CHQ_VCHR_TYPE = @4 " +
+                "ORDER BY CAD_SERIAL_NO", compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditWHTDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT W.*, T.ST_DESC FROM GL_CHQWHTDETAIL W LEFT JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = W.CWD_CHQ_CO_CODE AND T.ST_CODE = W.CWD_WHT_TYPE " +
-                "WHERE W.CWD_CHQ_CO_CODE = @0 AND W.CWD_CHQ_BANK_ACC = @1 AND W.CWD_CHQ_NO = @2 ORDER BY W.CWD_SER_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQWHTDETAIL", "SELECT W.*, T.ST_DESC FROM GL_CHQWHTDETAIL W LEFT JOIN GL_SUPPTYPE T ON T.ST_CO_CODE = W.CWD_CHQ_CO_CODE AND T.ST_CODE = W.CWD_WHT_TYPE " +
+                "WHERE W.CWD_CHQ_CO_CODE = @0 AND W.CWD_CHQ_YEAR = @1 AND W.CWD_CHQ_BANK_ACC = @2 AND W.CWD_CHQ_NO = @3 AND W.CWD_CHQ_VCHR_TYPE = @4 ORDER BY W.CWD_SER_NO",
+                compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditSTSPDetails(string compRights, string verified, string bankCode, decimal chequeNo, string voucherNo)
         {
-            return Select("SELECT * FROM GL_CHQSTSP WHERE CST_CHQ_CO_CODE = @0 AND CST_CHQ_BANK_ACC = @1 AND CST_CHQ_NO = @2 ORDER BY CST_SER_NO", Utilities.CompanyCode, bankCode, chequeNo);
+            return Named("GL_CHQSTSP", "SELECT * FROM GL_CHQSTSP WHERE CST_CHQ_CO_CODE = @0 AND CST_CHQ_YEAR = @1 AND CST_CHQ_BANK_ACC = @2 AND CST_CHQ_NO = @3 AND CST_VCHR_TYPE = @4 " +
+                "ORDER BY CST_SER_NO", compRights, verified, bankCode, chequeNo, voucherNo);
         }
 
         /// <summary>
@@ -612,22 +619,22 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetEditBankCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_GL_BANK_CODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSUB", "C.CHQ_GL_BANK_CODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditPayeeCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_PAID_TO", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSUP", "C.CHQ_PAID_TO", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditWHTCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_WHT_ACC_CODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCWHT", "C.CHQ_WHT_ACC_CODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         public IEnvelope GetEditStspCOA_CC_SUB_ANADetails(string compRights, string verified, decimal voucherPeriod, decimal chequeNo, string voucherNo)
         {
-            return VoucherLines("C.CHQ_STSP_ACCCODE", voucherPeriod, chequeNo, voucherNo);
+            return VoucherLines("GL_CCSTSP", "C.CHQ_STSP_ACCCODE", compRights, verified, voucherPeriod, chequeNo, voucherNo);
         }
 
         #endregion
@@ -768,8 +775,10 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetAccSumForCancel(string company, string voucherType, string voucherNo, string year, int period)
         {
-            return Select("SELECT VD_ACC_CODE, SUM(IFNULL(VD_DR_AMT, 0)) AS VD_DR_AMT, SUM(IFNULL(VD_CR_AMT, 0)) AS VD_CR_AMT FROM GL_VCHRDETAIL " +
-                "WHERE VD_CO_CODE = @0 AND VD_VCHR_TYPE = @1 AND VD_VCHR_NO = @2 AND VD_YEAR = @3 AND VD_VCHR_PER = @4 GROUP BY VD_ACC_CODE", company, voucherType, voucherNo, year, period);
+            return Select("SELECT D.VD_ACC_CODE, A.CA_NATURE, A.CA_ISNEGATIVE, SUM(IFNULL(D.VD_DR_AMT, 0)) AS DEBIT, SUM(IFNULL(D.VD_CR_AMT, 0)) AS CREDIT FROM GL_VCHRDETAIL D " +
+                "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
+                "WHERE D.VD_CO_CODE = @0 AND D.VD_VCHR_TYPE = @1 AND D.VD_VCHR_NO = @2 AND D.VD_YEAR = @3 AND D.VD_VCHR_PER = @4 GROUP BY D.VD_ACC_CODE, A.CA_NATURE, A.CA_ISNEGATIVE",
+                company, voucherType, voucherNo, year, period);
         }
 
         /// <summary>
@@ -795,7 +804,7 @@ namespace GLSetup
         /// </summary>
         public int UpdateChequeStatusForCancel(string company, string year, string bankCode, string voucherType, decimal chequeNo)
         {
-            return Run("UPDATE GL_CHEQUES SET CHQ_STATUS = 'C', CHQ_MODIFIEDWHEN = NOW() WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_VCHR_TYPE = @3 AND CHQ_NO = @4",
+            return Run("UPDATE GL_CHEQUES SET CHQ_STATUS = 'Cancelled', CHQ_MODIFIEDWHEN = NOW() WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_GL_BANK_CODE = @2 AND CHQ_VCHR_TYPE = @3 AND CHQ_NO = @4",
                 company, year, bankCode, voucherType, chequeNo);
         }
 
@@ -856,17 +865,45 @@ namespace GLSetup
 
         /// <summary>
         /// The voucher lines of the cheque's voucher on the account the cheque names in the
-        /// column given, with the account, cost centre and party titles.
+        /// column given, with the voucher's narration and the account, cost centre, party and
+        /// analysis titles, as a table of the name given.
         /// </summary>
-        private IEnvelope VoucherLines(string accountColumn, decimal voucherPeriod, decimal chequeNo, string voucherNo)
+        private IEnvelope VoucherLines(string tableName, string accountColumn, string company, string year, decimal voucherPeriod, decimal chequeNo, string voucherType)
         {
-            return Select("SELECT D.*, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC FROM GL_CHEQUES C " +
+            return Named(tableName, "SELECT D.*, M.VM_NO, M.VM_DESC, A.CA_ACC_CODE_MASK, A.CA_TITLE, A.CA_LVL, CC.CC_COSTCNTR_CODE_MASK, CC.CC_DESC, PS.PS_PARTY_DESC, " +
+                "N1.AN1_DESC, N2.AN2_DESC, N3.AN3_DESC, N4.AN4_DESC, N5.AN5_DESC FROM GL_CHEQUES C " +
                 "JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = C.CHQ_CO_CODE AND D.VD_YEAR = C.CHQ_YEAR AND D.VD_VCHR_PER = C.CHQ_VCHR_PER AND D.VD_VCHR_TYPE = C.CHQ_VCHR_TYPE " +
                 "AND D.VD_VCHR_NO = C.CHQ_VCHR_NO AND D.VD_ACC_CODE = " + accountColumn + " " +
+                "JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = D.VD_CO_CODE AND M.VM_YEAR = D.VD_YEAR AND M.VM_PER = D.VD_VCHR_PER AND M.VM_VCHR_TYPE = D.VD_VCHR_TYPE AND M.VM_NO = D.VD_VCHR_NO " +
                 "LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = D.VD_CO_CODE AND A.CA_ACC_CODE = D.VD_ACC_CODE " +
                 "LEFT JOIN GL_COSTCNTR CC ON CC.CC_CO_CODE = D.VD_CO_CODE AND CC.CC_COSTCNTR_CODE = D.VD_COSTCNTR_CODE " +
-                "WHERE C.CHQ_CO_CODE = @0 AND C.CHQ_VCHR_PER = @1 AND C.CHQ_NO = @2 AND C.CHQ_VCHR_NO = @3 ORDER BY D.VD_TRANS_NO",
-                Utilities.CompanyCode, voucherPeriod, chequeNo, voucherNo);
+                "LEFT JOIN GL_PARTYSTP PS ON PS.PS_CO_CODE = D.VD_CO_CODE AND PS.PS_PARTY_CODE = D.VD_PARTY_CODE " +
+                "LEFT JOIN GL_ANALYSIS1 N1 ON N1.AN1_CO_CODE = D.VD_CO_CODE AND N1.AN1_CODE = D.VD_ANALYSIS1 " +
+                "LEFT JOIN GL_ANALYSIS2 N2 ON N2.AN2_CO_CODE = D.VD_CO_CODE AND N2.AN2_CODE = D.VD_ANALYSIS2 " +
+                "LEFT JOIN GL_ANALYSIS3 N3 ON N3.AN3_CO_CODE = D.VD_CO_CODE AND N3.AN3_CODE = D.VD_ANALYSIS3 " +
+                "LEFT JOIN GL_ANALYSIS4 N4 ON N4.AN4_CO_CODE = D.VD_CO_CODE AND N4.AN4_CODE = D.VD_ANALYSIS4 " +
+                "LEFT JOIN GL_ANALYSIS5 N5 ON N5.AN5_CO_CODE = D.VD_CO_CODE AND N5.AN5_CODE = D.VD_ANALYSIS5 " +
+                "WHERE C.CHQ_CO_CODE = @0 AND C.CHQ_YEAR = @1 AND C.CHQ_VCHR_PER = @2 AND C.CHQ_NO = @3 AND C.CHQ_VCHR_TYPE = @4 ORDER BY D.VD_TRANS_NO",
+                company, year, voucherPeriod, chequeNo, voucherType);
+        }
+
+        /// <summary>
+        /// The rows of a statement as a table of the name the page looks it up by.
+        /// </summary>
+        private IEnvelope Named(string tableName, string sql, params object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                DataSet ds = MasterTableDL.Select(sql, values);
+                ds.Tables[0].TableName = tableName;
+                _response.SetMaster(ds);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
         }
 
         private IEnvelope Select(string sql, params object[] values)
@@ -1074,5 +1111,52 @@ namespace GLSetup
 
         #endregion
     
+
+        #region Supplier payment
+
+        /// <summary>
+        /// The supplier's withholding-tax total of the year for the tax type (table
+        /// "AP_SUPP_WHT"); no row while nothing has been paid to it.
+        /// </summary>
+        public IEnvelope GetSupplierWithHolding(string whtType, string year, string supplier, string company)
+        {
+            IEnvelope _response = Select("SELECT ASW_CO_CODE, ASW_CUST_CODE, ASW_CUST_TYPE, ASW_WHT_TYPE, ASW_YEAR, ASW_WHT_AMT FROM AP_SUPP_WHT " +
+                "WHERE ASW_CO_CODE = @0 AND ASW_CUST_CODE = @1 AND ASW_WHT_TYPE = @2 AND ASW_YEAR = @3", company, supplier, whtType, year);
+            DataSet ds = (DataSet)_response.GetMaster();
+            if (ds != null && ds.Tables.Count > 0)
+                ds.Tables[0].TableName = "AP_SUPP_WHT";
+            return _response;
+        }
+
+        /// <summary>
+        /// The date of the last supplier payment of the period; the period's first day while it
+        /// has none.
+        /// </summary>
+        public string GetChequeLastDate(string company, string year, int period)
+        {
+            return Text("SELECT COALESCE((SELECT MAX(PAY_DT) FROM AP_PAYMENTMST WHERE PAY_COCODE = @0 AND PAY_YEAR = @1 AND PAY_PERIOD = @2), " +
+                "(SELECT CL_ST_DT FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER = @2))", company, year, period);
+        }
+
+        /// <summary>
+        /// The date of the last cheque of the period; the period's first day while it has none.
+        /// </summary>
+        public string GetChequeDate(string company, string year, int period)
+        {
+            return Text("SELECT COALESCE((SELECT MAX(CHQ_DT) FROM GL_CHEQUES WHERE CHQ_CO_CODE = @0 AND CHQ_YEAR = @1 AND CHQ_VCHR_PER = @2), " +
+                "(SELECT CL_ST_DT FROM GL_CALENDAR WHERE CL_CO_CODE = @0 AND CL_YEAR = @1 AND CL_PER = @2))", company, year, period);
+        }
+
+        /// <summary>
+        /// The voucher types of the company the user may use: those given to the user, or all
+        /// while none is given to the user.
+        /// </summary>
+        public IEnvelope GetVoucherTypeUserWise(string user, string company)
+        {
+            return Select("SELECT T.* FROM GL_VCHRTYPE T WHERE T.VT_CO_CODE = @0 AND (T.VT_CODE IN (SELECT VTU_CODE FROM GL_VCHRTYPEUSER WHERE VTU_CO_CODE = @0 AND VTU_USRID = @1) " +
+                "OR NOT EXISTS (SELECT 1 FROM GL_VCHRTYPEUSER WHERE VTU_CO_CODE = @0 AND VTU_USRID = @1)) ORDER BY T.VT_CODE", company, user);
+        }
+
+        #endregion
     }
 }
