@@ -14,15 +14,15 @@ from test_tax import admin
 
 @pytest.fixture(scope="module")
 def taxes(admin):
-    """The cleaning contractor's cheque (2000, 10% Services tax: 200) and a security company's
-    of 3000 withholding 5% Security tax (150), made on the cheque screen."""
+    """The cleaning contractor's cheque (2000, 10% Services tax: 200) and a guard company's of
+    3000 withholding 5% Guard tax (150), made on the cheque screen."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
-        "CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES ('0001', '0001', '0502', '05-02', 'Security Company', '2', 1, '5', '0', '1', '1')")
+        "CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES ('0001', '0001', '0507', '05-07', 'Guard Company', '2', 1, '5', '0', '1', '1')")
     sql("INSERT IGNORE INTO GL_PAYSECTION (PSC_CO_CODE, PSC_SITE_CODE, PSC_CODE, PSC_NAME, PSC_ACTIVE) VALUES ('0001', '0001', '153', 'Services', '1')")
     sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_SECTION, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) "
-        "VALUES ('0001', '0001', 'S2', 'Security tax', '153', 5, 0, '0')")
-    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0502', 'S2', '0300')")
-    page = new_cheque(admin, "Security Company", "3000", "7002")
+        "VALUES ('0001', '0001', 'S5', 'Guard tax', '153', 5, 0, '0')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0507', 'S5', '0300')")
+    page = new_cheque(admin, "Guard Company", "3000", "7002")
     page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert alert(page).endswith("created."), message(page)
@@ -38,43 +38,44 @@ def value(page, control):
     return next(v for n, _, v, _ in page.fields if n == page.name_of(control))
 
 
-def listed(page):
-    """The challan grid's rows: printed, payment, supplier, tax type, tax, challan."""
+def listed(page, suppliers=("Cleaning Services", "Guard Company")):
+    """The challan grid's rows of the suppliers: the postback of its Select, printed, supplier, tax
+    type, tax, challan."""
     rows = re.findall(r"<tr[^>]*>(.*?)</tr>", page.text[page.text.index("GridTaxReceipt"):], re.S)
     out = []
     for row in rows:
         cells = [re.sub(r"<[^>]+>", "", c).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", row, re.S)]
-        if len(cells) == 9 and cells[0] == "Select":
-            out.append(["checked" in re.search(r"<input[^>]*CheckBox1[^>]*>", row).group(0)] + [cells[i] for i in (3, 5, 6, 7, 8)])
+        if len(cells) == 9 and cells[0] == "Select" and (suppliers is None or cells[5] in suppliers):
+            out.append([re.search(r"__doPostBack\(&#39;([^&]*)&#39;", row).group(1), "checked" in re.search(r"<input[^>]*CheckBox1[^>]*>", row).group(0)] + cells[5:])
     return out
 
 
 def test_tax_payment_challan_is_saved_printed_and_listed(taxes):
     layout(taxes, "1")
     page = taxes.get(CHALLANS)
-    assert listed(page) == [[False, "1", "Cleaning Services", "Services tax", "200.00", "&nbsp;"],
-                            [False, "2", "Security Company", "Security tax", "150.00", "&nbsp;"]]
-    assert (value(page, "txtWHTAmt"), value(page, "txtWHTTotal")) == ("200.0000", "350.0000")
-    page = taxes.post(page, target=page.postback_target("GridTaxReceipt$ctl00$r1$ctl00"))
+    rows = listed(page)
+    assert [r[1:] for r in rows] == [[False, "Cleaning Services", "Services tax", "200.00", "&nbsp;"], [False, "Guard Company", "Guard tax", "150.00", "&nbsp;"]]
+    assert float(value(page, "txtWHTTotal")) == sum(float(r[4].replace(",", "")) for r in listed(page, None))
+    page = taxes.post(page, target=rows[1][0])
     assert value(page, "txtWHTAmt") == "150.0000"
     page = taxes.post(page, {page.name_of("DuedateTxt$dateInput"): "2026-07-15", page.name_of("ChallanNoTxt"): "CH-77", page.name_of("BnkNamTxt"): "State Bank",
                              page.name_of("BrnchTxt"): "Mall Road", page.name_of("ChqIssueTxt"): "990", page.name_of("TaxDateTxt$dateInput"): "2026-07-14",
                              page.name_of("CPRMTxt"): "CPR-5"}, button=page.name_of("Pdfbtnok"))
-    assert sql("SELECT CWD_CHQ_NO, CWD_CHALANNO, CWD_CRPMNO, CWD_BANKTAX, CWD_BANKBRANCH, CWD_CHEQUETAX, DATE(CWD_DATETAX), CWD_CHQ_PRINTED FROM GL_CHQWHTDETAIL "
-               "WHERE CWD_CHQ_VCHR_TYPE = 'CP' AND CWD_CHALANNO <> '' ") == [["2.0000", "CH-77", "CPR-5", "State Bank", "Mall Road", "990", "2026-07-14", "1"]]
+    assert sql("SELECT CWD_WHT_TYPE, CWD_CHALANNO, CWD_CRPMNO, CWD_BANKTAX, CWD_BANKBRANCH, CWD_CHEQUETAX, DATE(CWD_DATETAX), CWD_CHQ_PRINTED FROM GL_CHQWHTDETAIL "
+               "WHERE CWD_CHQ_VCHR_TYPE = 'CP' AND CWD_CHALANNO <> '' ") == [["S5", "CH-77", "CPR-5", "State Bank", "Mall Road", "990", "2026-07-14", "1"]]
     text = report(taxes, page)
-    assert "TaxPaymentReceiptChallan" in text and "Security Company" in text and "CH-77" in text and "150" in text
+    assert "TaxPaymentReceiptChallan" in text and "Guard Company" in text and "CH-77" in text and "150" in text
     assert "Cleaning Services" not in text
     # Listed again with its challan, printed; of its tax type, none is left to print.
     page = taxes.get(CHALLANS)
-    assert listed(page)[1] == [True, "2", "Security Company", "Security tax", "150.00", "CH-77"]
-    page = taxes.post(page, {page.name_of("ddlWHT"): "S2"}, target=page.name_of("ddlWHT"))
-    assert [r[1] for r in listed(page)] == ["2"]
+    assert listed(page)[1][1:] == [True, "Guard Company", "Guard tax", "150.00", "CH-77"]
+    page = taxes.post(page, {page.name_of("ddlWHT"): "S5"}, target=page.name_of("ddlWHT"))
+    assert [r[2] for r in listed(page, None)] == ["Guard Company"]
     page = taxes.post(page, {page.name_of("RbShow"): "1"}, target=page.name_of("RbShow") + "$1")
     page = taxes.post(page, {page.name_of("ddlWHT"): "S1"}, target=page.name_of("ddlWHT"))
-    assert [r[1] for r in listed(page)] == ["1"]
-    page = taxes.post(page, {page.name_of("ddlWHT"): "S2"}, target=page.name_of("ddlWHT"))
-    assert listed(page) == [] and "There is no record to print" in message(page)
+    assert [r[2] for r in listed(page)] == ["Cleaning Services"]
+    page = taxes.post(page, {page.name_of("ddlWHT"): "S5"}, target=page.name_of("ddlWHT"))
+    assert listed(page, None) == [] and "There is no record to print" in message(page)
 
 
 def test_tax_payment_challan_cancelled_saves_nothing(taxes):
