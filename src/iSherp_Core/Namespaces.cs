@@ -147,3 +147,6 @@ namespace iSherp_Core.Common { }
 
 // Namespace the payables list of cancelled cheques imports that holds no type of its own.
 namespace iSherp_Core.DataLayer { }
+
+// Namespace the sales-tax certificate and withholding prints import that holds no type of its own.
+namespace GLSetup.Master_Pages { }
