@@ -283,3 +283,20 @@ def test_supplier_debit_voucher(bills, note_setup):
     # sales tax and excise lines are nil).
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "150.0000", "0.0000"], ["0610", "0.0000", "150.0000"]]
+
+
+def test_supplier_credit_voucher(bills, note_setup):
+    browser, codes, numbers = bills
+    page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80")
+    # A line of no amount is refused.
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "0", "glVchDetail$ctl02$TXT_net_amt": "0", "AMOUNT_TXT": "0"})
+    assert "You have specified an invalid amount. Must be greater than zero" in message(page)
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "80", "glVchDetail$ctl02$TXT_net_amt": "80", "AMOUNT_TXT": "80"})
+    assert message(page) == "Vocuher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_DOCTYPE = '2'" % codes[0])[0]
+    assert note.startswith("CV")
+    assert sql("SELECT DNM_AMOUNT, DNM_VCHR_TYPE FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["80.0000", "SN"]]
+    assert sql("SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_TYPE FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'" % note) == [["0610", "80.0000", "2"]]
+    # The voucher credits the supplier's payables account and debits the line's account.
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
+               "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "0.0000", "80.0000"], ["0610", "80.0000", "0.0000"]]

@@ -43,8 +43,8 @@ namespace alroRex.AP
                         try
                         {
 
-                            IBLChartOfAccount _coa = new ChartOfAccount();
-                            IBLCostOfCenters _cc = new CostCenters();
+                            IBLChartOfAccount _coa = new GLSetup.ChartOfAccount();
+                            IBLCostOfCenters _cc = new GLSetup.CostCenters();
                             IBLParties _pt = new Parties();
                             // load master recordset
                             DataSet _ds_party;

@@ -143,7 +143,7 @@ namespace alroRex.AP
 								}
 							}
 						}
-						iSherp_Core.GL.IBusinessObject _entity = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
+						var _entity = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
 						// The ledger voucher takes its number from CreateVoucherNumber under
 						// "Vchrno", while the note header and lines below use "vchrno" from the
 						// numbering step above.
@@ -706,7 +706,7 @@ namespace alroRex.AP
 							}
 						}
 						// The ledger master is updated in place under the earlier number.
-						iSherp_Core.GL.IBusinessObject _entity = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
+						var _entity = iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
 						IDBVoucherEntry _dboperation = new VoucherEntry();
 						IEnvelope _entityops = new Envelope();
 						_entityops.SetMaster(iSherpDbContext.GL_VCHRMASTER);

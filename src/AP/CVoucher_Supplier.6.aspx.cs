@@ -326,6 +326,12 @@ namespace alroRex.AP
             {
                 try
                 {
+                    ChartOfAccountCheckList object_1 = e.Row.FindControl("row_ChartOfAccountCheckList") as ChartOfAccountCheckList;
+                    object_1.setvalue += new EventHandler(VD_CODE_TextChanged);
+                    ChartOfAccountCheckList object_4 = e.Row.FindControl("row_ChartOfAccountCheckList_STAX") as ChartOfAccountCheckList;
+                    object_4.setvalue += new EventHandler(VD_CODE_STAX_TextChanged);
+                    ChartOfAccountCheckList object_5 = e.Row.FindControl("row_ChartOfAccountCheckList_GLSED") as ChartOfAccountCheckList;
+                    object_5.setvalue += new EventHandler(VD_CODE_SED_TextChanged);
                     CostOfCenterCheckList object_2 = e.Row.FindControl("CostOfCenterCheckList") as CostOfCenterCheckList;
                     object_2.setvalue += new EventHandler(CC_CODE_TextChanged);
                     AnayalistCheckList object_3 = e.Row.FindControl("AnayalistCheckList_1") as AnayalistCheckList;

@@ -1,6 +1,7 @@
 using iSherp_Core;
 using iSherp_Core.GL;
 using iSherp_Core.AP;
+using IBLVoucher = iSherp_Core.AP.IBLVoucher;
 using System;
 using System.Data;
 using System.Web;
