@@ -3,6 +3,7 @@ import datetime
 import html
 import re
 import subprocess
+import urllib.parse
 
 import pytest
 
@@ -71,6 +72,7 @@ def cheque_setup():
     """A bank account paid from by voucher type CP, an expense account, and a cleaning contractor
     (a party of withholding tax type S1 at 10%, credited to a tax account)."""
     sql("DELETE FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_CHQWHTDETAIL WHERE CWD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0501'; "
+        "DELETE FROM GL_CHQSTSP WHERE CST_VCHR_TYPE = 'CP'; "
         "DELETE FROM GL_CHEQUEDETAIL WHERE CD_CHQ_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0200', '02-00', 'Cheque Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0500', '05-00', 'Office Rent', '2', 1, '5', '0', '1', '1'), "
@@ -136,6 +138,87 @@ def test_cheque_payment_refuses_a_cheque_without_its_number_or_twice_the_same(ad
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert message(page) == "Error: Duplicate Cheque Not Allowed, Select Unique Cheque no."
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == [[str(int(count[0][0]) + 1)]]
+
+
+def open_latest_cheque(browser, button):
+    """Opens the cheque list, selects its first row (the latest cheque) and clicks a top button."""
+    page = browser.get("GL/IChequePaymentOthers.aspx?MnuCode=010303")
+    return browser.post(page, {page.name_of("gv_lstPayment"): "0"}, button=page.name_of(button))
+
+
+def test_cheque_payment_revises_a_saved_cheque(admin, cheque_setup):
+    page = new_cheque(admin, "Office Rent", "1000", "5101", "August rent")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_cheque(admin, "Top_Edit")
+    assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtDbtAmt", "txtVchrNarr"))] == ["August rent", "5101", "1000.00"], message(page)
+    page = admin.post(page, {page.name_of("txtDbtAmt"): "1200"}, target=page.name_of("txtDbtAmt"))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number %s updated." % no, message(page)
+    assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1200.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "1200.0000"], ["0500", "1200.0000", "0.0000"]]
+
+
+def test_cheque_payment_cancels_a_cheque_which_then_cannot_be_revised(admin, cheque_setup):
+    page = new_cheque(admin, "Office Rent", "400", "5102")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_cheque(admin, "Top_Cancel")
+    chq = sql("SELECT CHQ_NO FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no)[0][0]
+    assert message(page) == "Information, Chq No. %s has been cancelled.!" % chq
+    assert sql("SELECT CHQ_STATUS FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["Cancelled"]]
+    assert sql("SELECT VM_FIN_EFFECT FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP' AND VM_NO = '%s'" % no) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
+    page = open_latest_cheque(admin, "Top_Edit")
+    assert message(page) == "This cheque has been cancelled and cannot be revised."
+    page = open_latest_cheque(admin, "Top_Cancel")
+    assert message(page) == "This cheque has been cancelled and cannot be revised."
+
+
+def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup):
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '901'; DELETE FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'CP'")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '901', 1, '0501', 0, 800, '2026-07-03', 'Cleaning bill', 'B-77', '0001')")
+    page = new_cheque(admin, "Cleaning Services", "0", "5103")
+    assert re.search(r">B-77<.*?>800\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
+    page = tick(admin, page, page.name_of("selectcdt"))
+    page = admin.post(page, {page.name_of("txtCreditAmtKO"): "500"}, target=page.name_of("txtCreditAmtKO"))
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["500.00"]
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT VD_AMT_SETOFF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '901'") == [["500.0000"]]
+    assert sql("SELECT TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_AMOUNT FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'CP'") == [
+        ["JV", "901", "CP", no, "500.0000"]]
+    # The bill stays open for the rest only.
+    page = new_cheque(admin, "Cleaning Services", "0", "5104")
+    assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
+
+
+def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
+    """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0502', '05-02', 'Printing Supplies', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_SAL_TAXABLE, SUP_STAX_STSP, SUP_STSP_RATE, SUP_SALESTAXREGNO) "
+        "VALUES ('0001', '0502', 'S1', '0300', '1', 17, 20, 'ST-9')")
+    page = new_cheque(admin, "Printing Supplies", "1170", "5105")
+    page = admin.post(page, {page.name_of("rdStrip"): "6"}, button=page.name_of("TopAddNewThis"))
+    assert [v for n, _, v, _ in page.fields if n.endswith(("txtSalesTaxAmt", "txtStspRate"))] == ["170.00", "20.0000"]
+    ddl = page.name_of("ddl_STSPType")
+    page = admin.post(page, {ddl: "2"}, target=ddl)
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtStspAmt") and "gv_STSP" in n] == ["34.00"]
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert message(page) == "Error: STSP A/c cannot be Empty"
+    page = pick(admin, page, "COAST_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT CST_STSP_TYPE, CST_SALESTAX_AMT, CST_STSP_RATE, CST_STSP_AMT FROM GL_CHQSTSP WHERE CST_VCHR_TYPE = 'CP'") == [["2", "170.0000", "20.0000", "34.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "1019.0000"], ["0502", "1170.0000", "0.0000"], ["0300", "0.0000", "117.0000"], ["0300", "0.0000", "34.0000"]]
 
 
 # 41. Enter a receipt voucher
@@ -263,3 +346,45 @@ def test_bank_reconciliation_finds_nothing_in_a_period_without_vouchers(admin, b
     page = admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404")
     page = click(admin, page, "btn_proceed", ddl_period="2")
     assert message(page) == "No Record Found"
+
+
+# 75. Cancelled cheques
+
+def printed(browser, page):
+    """The text of the report the page opened through showAlert(key), as the viewer shows it."""
+    keys = re.findall(r"showAlert\('([^']*)'\)", page.text)
+    assert keys, message(page)
+    return html.unescape(re.sub(r"<[^>]+>", " ", browser.get("ReportViewer.aspx?key=" + urllib.parse.quote(keys[-1])).text))
+
+
+def test_cancelled_cheques_lists_the_cancelled_cheques_of_a_bank(admin, cheque_setup):
+    for number in ("6101", "6102"):
+        page = new_cheque(admin, "Office Rent", "650", number)
+        page = admin.post(page, button=page.name_of("Top_Save"))
+    page = open_latest_cheque(admin, "Top_Cancel")
+    assert "has been cancelled" in message(page)
+    page = admin.get("GL/ListOfCancelledCheques.aspx?MnuCode=010626")
+    dates = {"fromDate$dateInput": "2026-01-01", "ToDate$dateInput": "2026-12-31"}
+    text = printed(admin, click(admin, page, "btnPdf", **dict(dates, **{"ChartOfAccountCheckListFrom$TextBox1": "02-00", "ChartOfAccountCheckListTo$TextBox1": "02-00"})))
+    assert "ListOfCancelledCheques" in text and "RptCancelledCheq" in text
+    rows = re.findall(r"0200\s+Cheque Bank\s+CP\s+\d+\s+(\d+)\s+\S+\s+0500\s+Office Rent\s+Office Rent\s+([\d.]+)\s+Cancelled", text)
+    assert ("6102", "650.0000") in rows and "6101" not in [number for number, _ in rows]
+    page = click(admin, page, "btnPdf", **dates)
+    assert message(page) == "You have specified an invalid 'From' bank code" and "showAlert(" not in page.text
+
+
+def test_cancelled_supplier_cheques_lists_the_payments_not_in_force(admin, cheque_setup):
+    sql("DELETE FROM AP_PAYMENTMST WHERE PAY_NO IN ('P-91', 'P-92')")
+    sql("INSERT INTO AP_PAYMENTMST (PAY_COCODE, PAY_SITECODE, PAY_YEAR, PAY_NO, PAY_DT, PAY_SUPPCODE, PAY_CHEQUEAMT, PAY_CHQNO, PAY_BNKACC, PAY_STATUS) VALUES "
+        "('0001', '0001', '2026', 'P-91', '2026-07-10', '0501', 300, '7701', '0200', 'C'), ('0001', '0001', '2026', 'P-92', '2026-07-11', '0501', 400, '7702', '0200', '1')")
+    page = admin.get("AP/ListOfCancelledCheques.aspx?MnuCode=020507")
+    values = {"frmBankChekList$TextBox1": "02-00", "toBankChekList$TextBox1": "02-00", "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2026-12-31"}
+    text = printed(admin, click(admin, page, "btnPdf", **values))
+    assert "rptListOfCancelledCheques" in text and "AP_PAYMENTMST" in text
+    assert re.findall(r"(P-\d+)\s+\S+\s+0200\s+Cheque Bank\s+(\d+)\s+0501\s+([\d.]+)", text) == [("P-91", "7701", "300.0000")]
+    # A supplier range leaves out the other suppliers' payments.
+    page = admin.post(page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport"))
+    page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0502", "toSupplierChkList$TextBox1": "0502"}))
+    assert message(page) == "No record found for the given criteria."
+    page = click(admin, page, "btnPdf", **dict(values, **{"toBankChekList$TextBox1": ""}))
+    assert message(page) == "You have selected an invalid Bank code" and "showAlert(" not in page.text
