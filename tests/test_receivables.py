@@ -310,16 +310,24 @@ OTHER_INCOME = "42010010001"
 
 @pytest.fixture(scope="module")
 def customer_vouchers(sales):
-    """Debit vouchers (document 202) numbered DV00001 on, making GL vouchers of type DV that
-    admin may enter, and the income account their lines credit."""
+    """Debit vouchers (document 202) numbered DV00001 on and credit vouchers (document 203)
+    numbered CV00001 on, making GL vouchers of types DV and CV that admin may enter, and the
+    income account the debit vouchers' lines credit."""
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
         "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, OTHER_INCOME))
-    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0', '2')")
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'DV', 'admin', '1', '1', 1)")
     sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 202, 'Customer Debit Voucher', '1', '0', '1')")
     sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, DSD_VCHRTYPE) "
         "VALUES ('0001', '0001', 202, '1', 'Debit Voucher', 'DV00000', 'DV', '1', '0', 'DV')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CV', 'Customer Credit', '1', '0', '2')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'CV', 'admin', '1', '1', 1)")
+    before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")[0]
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'CV', DSD_MASK = 'CV00000', DSD_VCHRTYPE = 'CV' WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")
+    yield
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'" % tuple(before))
 
 
 def pick(browser, page, control, column, code):
@@ -329,17 +337,17 @@ def pick(browser, page, control, column, code):
     return post(browser, page, target=page.name_of(control + "$RadGrid1"), argument="FireCommand:DoubleClick:0")
 
 
-def new_debit_voucher(browser, customer, amount, line_amount, narration):
+def new_customer_voucher(browser, url, customer, account, amount, line_amount, narration, values=None):
     """New, the customer and the line's account picked, the amounts typed; the page before Save."""
-    page = click(browser, browser.get(DEBIT_VOUCHERS), "Top_New")
+    page = click(browser, browser.get(url), "Top_New")
     page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
-    page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", OTHER_INCOME)
-    values = {"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}
+    page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", account)
+    values = dict({"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}, **(values or {}))
     return page, dict((page.name_of(k), v) for k, v in values.items())
 
 
 def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
-    page, values = new_debit_voucher(admin, CUSTOMERS[1], "500", "500", "Late payment charge")
+    page, values = new_customer_voucher(admin, DEBIT_VOUCHERS, CUSTOMERS[1], OTHER_INCOME, "500", "500", "Late payment charge")
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     notes = sql("SELECT DNM_NO, DNM_TYPE, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
@@ -354,7 +362,34 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
 
 def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):
     count = sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST")
-    page, values = new_debit_voucher(admin, CUSTOMERS[0], "400", "500", "Mismatch")
+    page, values = new_customer_voucher(admin, DEBIT_VOUCHERS, CUSTOMERS[0], OTHER_INCOME, "400", "500", "Mismatch")
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "You have specified different amount in debit and credit" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count
+
+
+# 121. Customer credit vouchers
+
+CREDIT_VOUCHERS = "AR/CVoucherCustomer.aspx?MnuCode=030205"
+
+
+def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
+    page, values = new_customer_voucher(admin, CREDIT_VOUCHERS, CUSTOMERS[0], DISCOUNT, "300", "300", "Volume discount")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    notes = sql("SELECT DNM_NO, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
+                "ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR AND DND_NO = DNM_NO WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2'" % CUSTOMERS[0])
+    assert [n[1:] for n in notes] == [["300.0000", "CV", DISCOUNT, "300.0000"]] and re.fullmatch(r"CV\d{5}", notes[0][0])
+    voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 203 AND VT_DOC_NO = '%s'" % notes[0][0])
+    assert len(voucher) == 1 and voucher[0][0] == "CV"
+    # The customer is credited and the discount account debited.
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
+
+
+def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouchers):
+    count = sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST")
+    page, values = new_customer_voucher(admin, CREDIT_VOUCHERS, CUSTOMERS[1], DISCOUNT, "300", "300", "Next period", {"rdpAddDate$dateInput": "2026-09-15"})
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Date must be in current period" in page.text
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count

@@ -110,8 +110,8 @@ namespace alroRex.AR
                         System.Data.DataSet _ds = new System.Data.DataSet();
 
                         // evn is shared by the customer lookup and by every insert below. Its ID
-                        // is set to "2" before the customer list is fetched.
-                        evn.ID = "2";
+                        // is set to "1", the customers, before the customer list is fetched.
+                        evn.ID = "1";
 
                         _ds = (System.Data.DataSet)CstSup_BL.GetAll(evn).GetMaster();
                         _ds.Tables[0].DefaultView.RowFilter = "";
@@ -268,13 +268,13 @@ namespace alroRex.AR
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_PERIOD"]);
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
-                        // The debit goes to the account linked to the customer, as found by the
+                        // The credit goes to the account linked to the customer, as found by the
                         // lookup above.
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = _Vgl_code;
                         // AMOUNT_TXT must hold a number; empty or non-numeric text throws
                         // FormatException here.
-                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(AMOUNT_TXT.Text);
-                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
+                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
+                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(AMOUNT_TXT.Text);
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -375,12 +375,12 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     // The grid's account code goes through GetRawCode before
-                                    // posting, while the customer's link code on the debit line is
+                                    // posting, while the customer's link code on the credit line is
                                     // used as stored.
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_DCN_GL_ACC_CODE"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    // The credit amount is the row's gross amount.
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"]);
+                                    // The debit amount is the row's gross amount.
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -451,9 +451,9 @@ namespace alroRex.AR
 
                                 // inserting records on the submission code 
 
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]) > 0)
                                 {
-                                    // Any non-empty DND_STAX_RATE, including 0, adds a line and
+                                    // A DND_STAX_RATE above 0 adds a line debiting its amount and
                                     // takes the next transaction number. The check near the top
                                     // demands an account only when the rate is above 0.
                                     iTrans_No = iTrans_No + 1;
@@ -465,8 +465,8 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -529,9 +529,9 @@ namespace alroRex.AR
 
                                 // inserting records on the submission code 
 
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]) > 0)
                                 {
-                                    // Any non-empty DND_SED_RATE, including 0, adds a line and
+                                    // A DND_SED_RATE above 0 adds a line debiting its amount and
                                     // takes the next transaction number. An account is demanded
                                     // near the top only for a rate above 0.
                                     iTrans_No = iTrans_No + 1;
@@ -543,8 +543,8 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -789,11 +789,9 @@ namespace alroRex.AR
                             // removed from it.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];
                             // DataTableCollection.Remove(string) throws ArgumentException when the
-                            // named table is absent, so both AR_DRCRNOTE_MST and GL_VCHRTRACK must
-                            // be in the stored set. An exception here comes after all rows are
-                            // written and still shows as an error.
-                            _dsData.Tables.Remove("AR_DRCRNOTE_MST");
-                            _dsData.Tables.Remove("GL_VCHRTRACK");
+                            // named table is absent, and a new voucher has neither table stored yet.
+                            if (_dsData.Tables.Contains("AR_DRCRNOTE_MST")) _dsData.Tables.Remove("AR_DRCRNOTE_MST");
+                            if (_dsData.Tables.Contains("GL_VCHRTRACK")) _dsData.Tables.Remove("GL_VCHRTRACK");
                         }
 
                     }

@@ -17,7 +17,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.Services;
 using System.Data.SqlClient;
 using iSherp_Core.Common;
-using GD = GLSetup.GLDataLayer;
+using GD = GLDataLayer;
 using iSherp_Core.OPERA.ARLeasing.Contracts;
 using Telerik.Web.UI;
 using System.Collections.Generic;
@@ -95,7 +95,7 @@ namespace alroRex.AR
             {
                 string typeddl = VCHR_DROP.SelectedValue;
                 string cheql = "1";
-                IBLChequePaymentOthers _bl = new GL.ChequePaymentOthers();
+                IBLChequePaymentOthers _bl = new GLSetup.ChequePaymentOthers();
                 DataSet _dsVoucherType = (DataSet)UXUtilities.GetVoucherTypeByCode(typeddl).GetMaster();
                 if (cheql == "1")
                 {
@@ -252,7 +252,7 @@ namespace alroRex.AR
                 if (!IsPostBack)
                 {
                     // The voucher date starts at the first day of the active month.
-                    rdpAddDate.SelectedDate = this.UXUtilities.ActiveMonthStartDate.Date;
+                    rdpAddDate.SelectedDate = UXUtilities.ActiveMonthStartDate.Date;
 
                     UXUtilities.GLParameters();
 

@@ -8,3 +8,11 @@ namespace iSherp_Core.InputValidations { }
 namespace SYVEVIA_SERVICE { }
 namespace alroRex.Models { }
 namespace iSherp_Core.Localization.UI { }
+namespace alroRex.App_Start { }
+namespace iSherp_Core.OPERA.ARLeasing.Contracts { }
+namespace iSherp_Core.HRMS { }
+namespace iSherp_Core.PKG { }
+namespace iSherp_Core.SL.Cust { }
+namespace iSherp_Core.Pkg { }
+namespace iSherp_Core.BE { }
+namespace iSherp_Core.Gen { }

@@ -69,6 +69,22 @@ namespace GLDataLayer.AR
         }
 
         /// <summary>
+        /// The voucher types the user may enter, with their title and system type.
+        /// </summary>
+        public DataSet GetUserVoucherTypes(string companyCode, string userId)
+        {
+            try
+            {
+                return Named("GL_VCHRTYPEUSER", "SELECT u.*, t.VT_TITLE, t.VT_SYSTYPE FROM GL_VCHRTYPEUSER u LEFT JOIN GL_VCHRTYPE t ON t.VT_CO_CODE = u.VTU_CO_CODE AND t.VT_CODE = u.VTU_CODE" +
+                    " WHERE u.VTU_CO_CODE = @0 AND u.VTU_USRID = @1 ORDER BY u.VTU_CODE", companyCode, userId);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The vouchers of the type and document type in the year and period, newest number last.
         /// </summary>
         public DataSet GetList(string companyCode, string siteCode, string year, int period, string docType, string type)

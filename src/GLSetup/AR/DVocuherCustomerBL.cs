@@ -4,7 +4,6 @@ using iSherp_Core;
 using iSherp_Core.AR;
 using iSherp_Core.Schema_Classes;
 using GLDataLayer.AR;
-using GLDataLayer.GL;
 
 namespace GLSetup.AR
 {
@@ -13,7 +12,7 @@ namespace GLSetup.AR
     /// numbering, the voucher track row linking each to its GL voucher, and the lists their
     /// screens pick from. Every method logs what fails and returns its result without a value.
     /// </summary>
-    public partial class DVocuherCustomerBL : IBLDVocuherCustomer
+    public partial class DVocuherCustomerBL : IBLDVocuherCustomer, IBLOperations
     {
         #region Variables
 
@@ -66,14 +65,14 @@ namespace GLSetup.AR
         }
 
         /// <summary>
-        /// The voucher types the current user may enter (VTU_CODE).
+        /// The voucher types the current user may enter (VTU_CODE), with their system type.
         /// </summary>
         public IEnvelope GetVocuherForVerification()
         {
             IEnvelope _response = new Envelope();
             try
             {
-                _response.SetMaster(new VoucherEntryDL().GetUserVoucherTypes(Utilities.CompanyCode, Utilities.User));
+                _response.SetMaster(_dl.GetUserVoucherTypes(Utilities.CompanyCode, Utilities.User));
             }
             catch (Exception exc)
             {
@@ -92,6 +91,23 @@ namespace GLSetup.AR
             try
             {
                 _response.SetMaster(_dl.GetDetail(Utilities.CompanyCode, Utilities.Curr_Year, "", ""));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The debit voucher whose number the envelope's ID holds (table AR_DRCRNOTE_MST).
+        /// </summary>
+        public IEnvelope GetByID(IEnvelope envelope)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(_dl.GetMaster(Utilities.CompanyCode, Utilities.Curr_Year, "1", envelope.ID, "1"));
             }
             catch (Exception exc)
             {
