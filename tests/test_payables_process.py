@@ -1,0 +1,114 @@
+"""Payables cheques and processes: the suppliers' post-dated cheques and their list, the knock-off
+of bills against payments and debit notes, and the bank letters, each driven from its screen on
+the bills of two suppliers entered through the opening balances screen."""
+import re
+import time
+
+import pytest
+
+from helpers import Browser, sign_in
+from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, sql, text
+from test_payables import message, period_day, pick, report_rows
+
+RUN = str(int(time.time()))[-5:]
+
+
+@pytest.fixture(scope="module")
+def suppliers():
+    """Two suppliers with a bill each (1000 and 400), entered on the opening balances screen, and
+    two banks; the browser, the supplier codes, their bill numbers and the bank codes."""
+    sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
+    browser = Browser()
+    page = sign_in(browser, "admin", "admin123")
+    assert page.url.endswith("/ISHerp_GL.aspx"), page.url
+    codes = ["95" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
+    banks = ["PA" + RUN, "PB" + RUN]
+    for n, (code, bank) in enumerate(zip(codes, banks)):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+            "VALUES ('0001', '2', '%s', '%s', 'Process Supplier %d', 4, 'D')" % (code, code, n + 1))
+        sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
+            "VALUES ('0001', '%s', 'Process Bank %d', 'Process Bank %d', '0200', '0', '1')" % (bank, n + 1, n + 1))
+    for code, invoice, gross in ((codes[0], "KA-", "1000"), (codes[1], "KB-", "400")):
+        page = press(browser, press(browser, browser.get(OPENING), "Top_Edit"), "InsertRowBtn")
+        page = press(browser, fill_bill(browser, page, code, invoice + RUN, gross, "0", "0", "Process"), "Top_Save")
+        assert "Record Saved" in page.text
+    numbers = [sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s'" % code)[0][0] for code in codes]
+    return browser, codes, numbers, banks
+
+
+# 109. Supplier post-dated cheques
+
+CHEQUES = "AP/PstDtdChq.aspx?MnuCode=020206"
+
+
+def new_cheque(browser, code, bank, supplier, number, day, amount):
+    """A new post-dated cheque: its bank and supplier picked from their lists, the rest typed in,
+    then saved."""
+    page = click(browser, browser.get(CHEQUES), "Top_New")
+    page = pick(browser, page, "BankCheckList", bank, "BNK_CODE")
+    page = pick(browser, page, "SupplierCheckList", supplier)
+    return press(browser, page, "Top_Save", {"txt_Code": code, "bnk_chqno": number, "Date$dateInput": day, "Amnt": amount})
+
+
+@pytest.fixture(scope="module")
+def cheques(suppliers):
+    """A post-dated cheque of each supplier on its own bank, dated the first day of the period."""
+    browser, codes, numbers, banks = suppliers
+    day = period_day()
+    for n in (0, 1):
+        page = new_cheque(browser, "Q%d%s" % (n, RUN), banks[n], codes[n], "77%d%s" % (n, RUN), day, ("350", "125")[n])
+        assert message(page) == "Post Dated Cheque Added Successfully", text(page)[:600]
+    return day
+
+
+def test_post_dated_cheques(suppliers, cheques):
+    browser, codes, numbers, banks = suppliers
+    assert sql("SELECT PDC_CHQ_CODE, PDC_BANK, PDC_CHQ_NO, DATE_FORMAT(PDC_DATE, '%%Y-%%m-%%d'), PDC_CST_TYPE, PDC_CST_CODE, PDC_AMT FROM AP_POSTDTCHQ "
+               "WHERE PDC_CHQ_CODE LIKE 'Q_%s' ORDER BY 1" % RUN) == [
+        ["Q0" + RUN, banks[0], "770" + RUN, cheques, "2", codes[0], "350.0000"],
+        ["Q1" + RUN, banks[1], "771" + RUN, cheques, "2", codes[1], "125.0000"]]
+    report = print_report(browser, browser.get(CHEQUES))
+    rows = report_rows(report, "PstDtdChq", "PDC_CHQ_CODE", "BNK_NAME", "PDC_CST_CODE", "PDC_AMT")
+    assert ["Q0" + RUN, "Process Bank 1", codes[0], "350.0000"] in rows and ["Q1" + RUN, "Process Bank 2", codes[1], "125.0000"] in rows
+
+
+def test_post_dated_cheque_needs_code_then_edit_and_delete(suppliers, cheques):
+    browser, codes, numbers, banks = suppliers
+    # Without a code nothing is saved and Save stays on to put it right.
+    page = new_cheque(browser, "", banks[0], codes[1], "779" + RUN, cheques, "90")
+    assert "Added Successfully" not in text(page)
+    assert sql("SELECT COUNT(*) FROM AP_POSTDTCHQ WHERE PDC_CHQ_NO = '779%s'" % RUN) == [["0"]]
+    page = press(browser, page, "Top_Save", {"txt_Code": "Q9" + RUN})
+    assert message(page) == "Post Dated Cheque Added Successfully"
+    # Edit the cheque picked in the grid (its row click keeps the code), then delete it.
+    page = click(browser, browser.get(CHEQUES), "Top_Edit", {"PstDtdChq_code": "Q9" + RUN})
+    assert 'value="779%s"' % RUN in page.text
+    page = press(browser, page, "Top_Save", {"Amnt": "95"})
+    assert message(page) == "Post Dated Cheque Updated Successfully"
+    assert sql("SELECT PDC_AMT, PDC_CST_CODE FROM AP_POSTDTCHQ WHERE PDC_CHQ_CODE = 'Q9%s'" % RUN) == [["95.0000", codes[1]]]
+    page = delete(browser, browser.get(CHEQUES), {"PstDtdChq_code": "Q9" + RUN})
+    assert message(page) == "Posted Dated Cheque Deleted Successfully"
+    assert sql("SELECT COUNT(*) FROM AP_POSTDTCHQ WHERE PDC_CHQ_CODE = 'Q9%s'" % RUN) == [["0"]]
+
+
+# 114. List of post-dated cheques
+
+LIST = "AP/ListOfPostDatedCheques.aspx?MnuCode=020505"
+
+
+def test_list_of_post_dated_cheques(suppliers, cheques):
+    browser, codes, numbers, banks = suppliers
+    page = browser.get(LIST)
+    assert page.status == 200, text(page)[:500]
+    page = press(browser, page, "btnPdf", {"BankCheckListFrm$TextBox1": banks[0]})
+    assert "You have specified an invalid Account code" in text(page)
+    page = pick(browser, pick(browser, page, "BankCheckListFrm", banks[0], "BNK_CODE"), "BankCheckListTo", banks[1], "BNK_CODE")
+    assert 'value="Process Bank 2"' in page.text
+    report = print_report(browser, page, "btnPdf", {"RDDateFrom$dateInput": cheques, "RDDateTo$dateInput": cheques})
+    assert report_rows(report, "AP_PAYMENTDTL", "BNK_CODE", "BNK_NAME", "PAY_NO", "PAY_CHQNO", "PAY_SUPPCODE", "SUPP_TITLE", "PAY_CHEQUEAMT") == [
+        [banks[0], "Process Bank 1", "Q0" + RUN, "770" + RUN, codes[0], "Process Supplier 1", "350.0000"],
+        [banks[1], "Process Bank 2", "Q1" + RUN, "771" + RUN, codes[1], "Process Supplier 2", "125.0000"]]
+    assert "From Bank: %s To: %s" % (banks[0], banks[1]) in report.text
+    # Only the cheques of the bank range are listed.
+    report = print_report(browser, page, "btnPdf", {"BankCheckListTo$TextBox1": banks[0], "RDDateFrom$dateInput": cheques, "RDDateTo$dateInput": cheques})
+    assert [r[0] for r in report_rows(report, "AP_PAYMENTDTL", "PAY_NO")] == ["Q0" + RUN]
