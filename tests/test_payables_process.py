@@ -22,7 +22,7 @@ def suppliers():
     page = sign_in(browser, "admin", "admin123")
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
     codes = ["95" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
-    banks = ["PA" + RUN, "PB" + RUN]
+    banks = ["P" + RUN + "A", "P" + RUN + "B"]
     for n, (code, bank) in enumerate(zip(codes, banks)):
         sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
             "VALUES ('0001', '2', '%s', '%s', 'Process Supplier %d', 4, 'D')" % (code, code, n + 1))
