@@ -8,15 +8,16 @@ import pytest
 
 from helpers import Browser, sign_in
 from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, sql, text
-from test_payables import message, period_day, pick, report_rows
+from test_payables import PAYMENT, alert, message, payment_setup, period_day, pick, report_rows
 
 RUN = str(int(time.time()))[-5:]
 
 
 @pytest.fixture(scope="module")
-def suppliers():
+def bills():
     """Two suppliers with a bill each (1000 and 400), entered on the opening balances screen, and
-    two banks; the browser, the supplier codes, their bill numbers and the bank codes."""
+    two banks; the browser, the supplier codes, their bill numbers and the bank codes. (Named as
+    the payables tests' fixture, so that their payment setup takes these suppliers.)"""
     sql("UPDATE GL_PARAMETERS SET PAR_CUSTSUP_MSK_ACP = '99-99-99-999', PAR_PRD_EDT_MSK_ACP = '99-999'")
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
@@ -51,9 +52,9 @@ def new_cheque(browser, code, bank, supplier, number, day, amount):
 
 
 @pytest.fixture(scope="module")
-def cheques(suppliers):
+def cheques(bills):
     """A post-dated cheque of each supplier on its own bank, dated the first day of the period."""
-    browser, codes, numbers, banks = suppliers
+    browser, codes, numbers, banks = bills
     day = period_day()
     for n in (0, 1):
         page = new_cheque(browser, "Q%d%s" % (n, RUN), banks[n], codes[n], "77%d%s" % (n, RUN), day, ("350", "125")[n])
@@ -61,8 +62,8 @@ def cheques(suppliers):
     return day
 
 
-def test_post_dated_cheques(suppliers, cheques):
-    browser, codes, numbers, banks = suppliers
+def test_post_dated_cheques(bills, cheques):
+    browser, codes, numbers, banks = bills
     assert sql("SELECT PDC_CHQ_CODE, PDC_BANK, PDC_CHQ_NO, DATE_FORMAT(PDC_DATE, '%%Y-%%m-%%d'), PDC_CST_TYPE, PDC_CST_CODE, PDC_AMT FROM AP_POSTDTCHQ "
                "WHERE PDC_CHQ_CODE LIKE 'Q_%s' ORDER BY 1" % RUN) == [
         ["Q0" + RUN, banks[0], "770" + RUN, cheques, "2", codes[0], "350.0000"],
@@ -72,8 +73,8 @@ def test_post_dated_cheques(suppliers, cheques):
     assert ["Q0" + RUN, "Process Bank 1", codes[0], "350.0000"] in rows and ["Q1" + RUN, "Process Bank 2", codes[1], "125.0000"] in rows
 
 
-def test_post_dated_cheque_needs_code_then_edit_and_delete(suppliers, cheques):
-    browser, codes, numbers, banks = suppliers
+def test_post_dated_cheque_needs_code_then_edit_and_delete(bills, cheques):
+    browser, codes, numbers, banks = bills
     # Without a code nothing is saved and Save stays on to put it right.
     page = new_cheque(browser, "", banks[0], codes[1], "779" + RUN, cheques, "90")
     assert "Added Successfully" not in text(page)
@@ -96,8 +97,8 @@ def test_post_dated_cheque_needs_code_then_edit_and_delete(suppliers, cheques):
 LIST = "AP/ListOfPostDatedCheques.aspx?MnuCode=020505"
 
 
-def test_list_of_post_dated_cheques(suppliers, cheques):
-    browser, codes, numbers, banks = suppliers
+def test_list_of_post_dated_cheques(bills, cheques):
+    browser, codes, numbers, banks = bills
     page = browser.get(LIST)
     assert page.status == 200, text(page)[:500]
     page = press(browser, page, "btnPdf", {"BankCheckListFrm$TextBox1": banks[0]})
@@ -112,3 +113,50 @@ def test_list_of_post_dated_cheques(suppliers, cheques):
     # Only the cheques of the bank range are listed.
     report = print_report(browser, page, "btnPdf", {"BankCheckListTo$TextBox1": banks[0], "RDDateFrom$dateInput": cheques, "RDDateTo$dateInput": cheques})
     assert [r[0] for r in report_rows(report, "AP_PAYMENTDTL", "PAY_NO")] == ["Q0" + RUN]
+
+
+# 115. Bank letters in bulk
+
+LETTERS = "AP/AP_BankLetterReportBulk.aspx?MnuCode=020506"
+
+
+def pay(browser, bank, supplier, amount, number):
+    """A payment of the supplier from the bank on voucher type SP, 10% supplies tax withheld,
+    saved on the first day of the period."""
+    page = press(browser, browser.get(PAYMENT), "Top_New")
+    page = pick(browser, page, "COAB_CODEBANK", bank, "BNK_CODE")
+    page = pick(browser, page, "COA_AccCheckList1", supplier)
+    page = post(browser, page, {page.name_of("ddlVoucher"): "SP"}, target=page.name_of("ddlVoucher"))
+    page = press(browser, page, "TopAddNewCash")
+    line = page.name_of("gv_Cash$ctl00$r0$txtchqamt")
+    page = post(browser, page, {line: amount}, target=line)
+    page = post(browser, page, {page.name_of("gv_Cash$ctl00$r0$ddl_WHTType"): "Supplies tax"}, target=page.name_of("gv_Cash$ctl00$r0$ddl_WHTType"))
+    page = press(browser, page, "Top_Save", {"txtbm_no": number, "txtVchrNarr": "Paid " + supplier, "gv_Cash$ctl00$r0$txttxamt": amount,
+                                             "dtDate$dateInput": period_day()})
+    assert alert(page, "lblAlert1") == "New number %s created." % number, text(page)[:600]
+
+
+@pytest.fixture(scope="module")
+def payments(bills, payment_setup):
+    """A payment of each supplier from the payables bank: 300 to the first, 150 to the second,
+    less the tax withheld."""
+    browser, codes, numbers, banks = bills
+    for n, amount in ((0, "300"), (1, "150")):
+        pay(browser, payment_setup, codes[n], amount, "PK%d%s" % (n, RUN))
+    return payment_setup
+
+
+def test_bank_letters(bills, payments):
+    browser, codes, numbers, banks = bills
+    page = browser.get(LETTERS)
+    assert page.status == 200, text(page)[:500]
+    page = pick(browser, pick(browser, page, "SupplierListFrom", codes[0]), "SupplierListTo", codes[1])
+    page = pick(browser, pick(browser, page, "BankCheckListFrom", payments, "BNK_CODE"), "BankCheckListTo", payments, "BNK_CODE")
+    assert 'value="Payables Bank"' in page.text
+    report = print_report(browser, page, "btnPdf")
+    assert report_rows(report, "BankLetterReportBulk", "PAY_NO", "PAY_BNKCODE", "BNK_NAME", "PAY_SUPPCODE", "SUPP_TITLE", "PAY_CHEQUEAMT") == [
+        ["PK0" + RUN, payments, "Payables Bank", codes[0], "Process Supplier 1", "270.0000"],
+        ["PK1" + RUN, payments, "Payables Bank", codes[1], "Process Supplier 2", "135.0000"]]
+    # The dates chosen are kept: none of the payments falls in another year.
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-12-31"})
+    assert "No record Found for the given criteria" in text(page) and "showAlert('" not in page.text

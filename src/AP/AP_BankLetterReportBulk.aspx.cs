@@ -87,8 +87,11 @@ namespace alroRex.AP
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            fromDate.DbSelectedDate = UXUtilities.ActiveMonthStartDate;
-            toDate.DbSelectedDate = UXUtilities.ActiveMonthEndDate;
+            if (!IsPostBack)
+            {
+                fromDate.DbSelectedDate = UXUtilities.ActiveMonthStartDate;
+                toDate.DbSelectedDate = UXUtilities.ActiveMonthEndDate;
+            }
 
         }
         /// <summary>
