@@ -392,7 +392,7 @@ namespace alroRex.UserControls.ReportControl
         #region Cost Center Code
         /// <summary>
         /// Cost centre ranges store the mask-free code, which is the value compared with
-        /// VD_CO_CODE.
+        /// VD_COSTCNTR_CODE.
         /// </summary>
         protected void CC_CODE_TextChangedFrom(object sender, EventArgs e)
         {
@@ -812,12 +812,12 @@ namespace alroRex.UserControls.ReportControl
             {
                 param.Add(HF_CCCode_From.Value);
                 param.Add(HF_CCCode_To.Value);
-                statment = statment + "AND (VD_CO_CODE >= @" + j1++ + "" + "" + "  and VD_CO_CODE <= @" + j1++ + " )";
+                statment = statment + "AND (VD_COSTCNTR_CODE >= @" + j1++ + "" + "" + "  and VD_COSTCNTR_CODE <= @" + j1++ + " )";
                 header3 = "(From Cost Center " + HF_CCCode_From.Value + " To " + HF_CCCode_To.Value + ")";
 
                 param1.Add(HF_CCCode_From.Value);
                 param1.Add(HF_CCCode_To.Value);
-                statment1 = statment1 + "AND (VD_CO_CODE >= @" + i1++ + "" + "" + "  and VD_CO_CODE <= @" + i1++ + " )";
+                statment1 = statment1 + "AND (VD_COSTCNTR_CODE >= @" + i1++ + "" + "" + "  and VD_COSTCNTR_CODE <= @" + i1++ + " )";
             }
             else
                 header3 = "(All Cost Centers)";
