@@ -126,7 +126,7 @@ ANALYSIS_VOUCHERS = [
 def analysis_vouchers(admin):
     """Analysis codes AP1 and AP2 in each of the five analyses and three vouchers of type AL whose
     lines carry them, stored through the voucher entry business layer; taken away afterwards with
-    their voucher type."""
+    their voucher type and codes."""
     for n in range(1, 6):
         sql("REPLACE INTO GL_ANALYSIS%d (AN%d_CO_CODE, AN%d_SITE_CODE, AN%d_CODE, AN%d_DESC, AN%d_ACTIVE_TAG) VALUES "
             "('0001', '0001', 'AP1', 'Project One', '1'), ('0001', '0001', 'AP2', 'Project Two', '1')" % ((n,) * 6))
@@ -140,6 +140,8 @@ def analysis_vouchers(admin):
     yield
     sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'AL'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'AL'; "
         "DELETE FROM GL_VCHRTYPE WHERE VT_CODE = 'AL'")
+    for n in range(1, 6):
+        sql("DELETE FROM GL_ANALYSIS%d WHERE AN%d_CO_CODE = '0001' AND AN%d_CODE IN ('AP1', 'AP2')" % ((n,) * 3))
 
 
 def analysis_ledger(admin, n, **values):
@@ -178,10 +180,15 @@ def test_analysis_ledger_refuses_a_reversed_period_range(admin, analysis_voucher
 
 # 68. Analysis-wise reports
 
-def analysis_wise(admin, n, pick_range=True, **values):
+def analysis_wise(admin, n, pick_range=True, cost_centre=None, **values):
     """Prints the analysis-wise report of analysis n for August, with the codes AP1 to AP2 picked
-    in the analysis's check lists when pick_range."""
+    in the analysis's check lists when pick_range, and the cost centre titled cost_centre as the
+    range's both ends when given."""
     page = admin.get("GL/AnalysisWiseReport_%d.aspx?MnuCode=0106%02d" % (n, 14 + n))
+    if cost_centre:
+        page = admin.post(page, {page.name_of("AnalysisWiseReports$rdbCstCntr"): "1"}, target=page.name_of("AnalysisWiseReports$rdbCstCntr"))
+        for end in ("From", "To"):
+            page = pick(admin, page, "AnalysisWiseReports$CostOfCenterCheckList" + end, cost_centre, "CC_DESC")
     if pick_range:
         radio = page.name_of("AnalysisWiseReports$Ana%dRadioButtonList" % n)
         page = admin.post(page, {radio: "1"}, target=radio)
@@ -200,6 +207,12 @@ def test_analysis_wise_report_prints_each_code_and_account_from_opening_to_closi
     rows = re.findall(r"(AP[12])\s+Project (?:One|Two)\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
     assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [
         ("AP1", CASH, 0, 100, -500, -400), ("AP1", EXPENSE, 100, 0, 500, 400), ("AP2", BANK, 0, 250, -250, 0), ("AP2", EXPENSE, 250, 0, 250, 0)]
+
+
+def test_analysis_wise_report_takes_the_lines_of_the_cost_centres_picked(admin, analysis_vouchers):
+    text = report(admin, analysis_wise(admin, 1, cost_centre="Admin Department"))
+    rows = re.findall(r"(AP[12])\s+Project (?:One|Two)\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
+    assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [("AP2", BANK, 0, 250, -250, 0), ("AP2", EXPENSE, 250, 0, 250, 0)]
 
 
 @pytest.mark.parametrize("n", [2, 3, 4, 5])
