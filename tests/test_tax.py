@@ -66,8 +66,8 @@ def taxed(admin):
     sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES ('0001', '0001', 'S2', 'Security tax', 5, 0, '0')")
     sql("UPDATE GL_SUPPTYPE SET ST_SECTION = 'X42' WHERE ST_CO_CODE = '0001' AND ST_CODE IN ('S1', 'S2')")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
-        "('0001', '0001', '0502', '05-02', 'Security Services', '2', 1, '5', '0', '1', '1')")
-    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_NTN) VALUES ('0001', '0502', 'S2', '0300', '7654321')")
+        "('0001', '0001', '0512', '05-12', 'Security Services', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_NTN) VALUES ('0001', '0512', 'S2', '0300', '7654321')")
     page = new_cheque(admin, "Security Services", "3000", "7002")
     page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
     page = admin.post(page, button=page.name_of("Top_Save"))
@@ -76,7 +76,7 @@ def taxed(admin):
     sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_TITLE, CST_NTN) VALUES "
         "('0001', '2', 'TX01', 'Clean Co', '1112223'), ('0001', '2', 'TX02', 'Guard Co', '4445556')")
     year = datetime.date.today().year
-    for no, sup, acc, typ, rate, amount, tax, challan in [("TX1", "TX01", "0501", "S1", 10, 1000, 100, ""), ("TX2", "TX02", "0502", "S2", 5, 600, 30, ""),
+    for no, sup, acc, typ, rate, amount, tax, challan in [("TX1", "TX01", "0501", "S1", 10, 1000, 100, ""), ("TX2", "TX02", "0512", "S2", 5, 600, 30, ""),
                                                           ("TX3", "TX01", "0501", "S1", 10, 800, 80, "CH-1")]:
         sql("INSERT INTO AP_PAYMENTMST (PAY_COCODE, PAY_SITECODE, PAY_YEAR, PAY_NO, PAY_DT, PAY_SUPPCODE, PAY_SUPPACC, PAY_CHEQUEAMT, PAY_CHQNO, PAY_CURRENCY, PAY_STATUS, "
             "PAY_CHALLANDUEDT) VALUES ('0001', '0001', '%d', '%s', '%d-07-10', '%s', '%s', %d, '9%s', '0001', '1', '%d-08-15')" % (year, no, year, sup, acc, amount - tax, no[2:], year))
@@ -141,7 +141,7 @@ def test_monthly_statement_prints_and_exports_each_months_tax_by_supplier_and_ty
     page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
     text = report(taxed, page)
     assert "MontlhyStatement44(2)PartX" in text and "765432-1" in text
-    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0512", "S2", "3000.0000", "150.0000")
     export = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnExport"))
     assert "<table" in export.text and "RptMontlhy_StatementPartX" in export.text and "150.0000" in export.text
 
@@ -149,7 +149,7 @@ def test_monthly_statement_prints_and_exports_each_months_tax_by_supplier_and_ty
     page = tick_types(page, "SuppliyTypeGrid", "chkH", ["S1", "S2"])
     page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
     text = report(taxed, page)
-    assert row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000") and "111222-3" in text
+    assert row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0512", "S2", "600.0000", "30.0000") and "111222-3" in text
 
 
 # 85. Tax certificate 42, with the certificate texts; the payables variant certifies its payments
@@ -166,7 +166,7 @@ def test_tax_certificate_certifies_the_tax_of_a_sections_types_with_its_texts(ta
     page = taxed.post(page, dates, button=page.name_of("PrintButton"))
     text = report(taxed, page)
     assert "RptTaxCertificate42" in text and "C-77" in text and "Contracts" in text
-    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    assert row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0512", "S2", "3000.0000", "150.0000")
     assert "Nested_Data" in text and row(text, "7002", "S2", "150.0000")
     assert "Certified that the sum shown has been deducted as income tax and paid to the treasury." in text
 
@@ -177,7 +177,7 @@ def test_tax_certificate_certifies_the_tax_of_a_sections_types_with_its_texts(ta
     # The viewer's key holds the report's name, spaces and all, as the browser sends it encoded.
     page.text = page.text.replace("-Tax Certificate 42'", "-Tax%20Certificate%2042'")
     text = report(taxed, page)
-    assert "AP_TaxCertificate42" in text and row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0502", "S2", "600.0000", "30.0000")
+    assert "AP_TaxCertificate42" in text and row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0512", "S2", "600.0000", "30.0000")
     assert "AP_Nested_Data" in text and "Certified that the sum shown" in text
 
 
@@ -201,13 +201,13 @@ def test_annual_statements_print_each_years_tax_by_supplier_and_type(taxed):
     page = taxed.post(page, dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"}), button=page.name_of("btnPdf"))
     text = report(taxed, page)
     year = str(datetime.date.today().year)
-    assert "AnnualStatement_141" in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0502", "S2", "3000.0000", "150.0000")
+    assert "AnnualStatement_141" in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0512", "S2", "3000.0000", "150.0000")
     excel = taxed.post(page, dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"}), button=page.name_of("btnExcel"))
     assert "<table" in excel.text and "AnnualStatement141" in excel.text and "150.0000" in excel.text
 
     for url, name in [("GL/AnnualStatement_142.aspx?MnuCode=010638", "AnnualStatement_142"), ("GL/AnnualStatement_143.aspx?MnuCode=010639", "AnnualStatement_143")]:
         text = report(taxed, statement(taxed, url, ["S1", "S2"], ddl_Currency="0001"))
-        assert name in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0502", "S2", "3000.0000", "150.0000"), name
+        assert name in text and row(text, year, "0501", "S1", "2000.0000", "200.0000") and row(text, year, "0512", "S2", "3000.0000", "150.0000"), name
 
 
 # 87. Statements 152, 153, 155 and 233
@@ -221,17 +221,17 @@ def test_statement_152_prints_each_suppliers_payments_and_the_tax_of_the_ticked_
     assert message(page) == "Please enter valid date range"
     page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
     text = report(taxed, taxed.post(page, year_dates(page, "fromDate", "toDate"), button=page.name_of("btnPdf")))
-    assert "Statement_152" in text and row(text, "0502", "3000.0000", "S2", "150.0000") and not row(text, "0501")
+    assert "Statement_152" in text and row(text, "0512", "3000.0000", "S2", "150.0000") and not row(text, "0501")
     # Suppliers without tax of the ticked types come in with nil tax when asked for.
     page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
     page.fields = [(n, k, v, True if n.endswith("$IncldZero") else c) for n, k, v, c in page.fields]
     text = report(taxed, taxed.post(page, year_dates(page, "fromDate", "toDate"), button=page.name_of("btnPdf")))
-    assert row(text, "0501", "2000.0000", "0.0000") and row(text, "0502", "3000.0000", "S2", "150.0000")
+    assert row(text, "0501", "2000.0000", "0.0000") and row(text, "0512", "3000.0000", "S2", "150.0000")
 
     for url, name in [("GL/Statement_153.aspx?MnuCode=010641", "Statement_153"), ("GL/Statement_155-2020.aspx?MnuCode=010642", "Statement_155"),
                       ("GL/Statement_233.aspx?MnuCode=010643", "Statement_233")]:
         text = report(taxed, statement(taxed, url, ["S1", "S2"]))
-        assert name in text and row(text, "0501", "2000.0000", "S1", "200.0000") and row(text, "0502", "3000.0000", "S2", "150.0000"), name
+        assert name in text and row(text, "0501", "2000.0000", "S1", "200.0000") and row(text, "0512", "3000.0000", "S2", "150.0000"), name
 
 
 # 88. Statement 50(3) and (3A): print and Excel
@@ -244,6 +244,6 @@ def test_statement_50_3_prints_and_exports_the_tax_by_supplier_and_type(taxed):
     page = tick_types(page, "WTH_Grid", "chkH", ["S1", "S2"])
     values = dict(year_dates(page, "fromDate", "toDate"), **{page.name_of("ddl_Currency"): "0001"})
     text = report(taxed, taxed.post(page, values, button=page.name_of("btnPdf")))
-    assert "Statement50(3)(3A)" in text and row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0502", "S2", "3000.0000", "150.0000")
+    assert "Statement50(3)(3A)" in text and row(text, "0501", "S1", "2000.0000", "200.0000") and row(text, "0512", "S2", "3000.0000", "150.0000")
     excel = taxed.post(page, values, button=page.name_of("btnExcel"))
     assert "<table" in excel.text and "Statement50(3)(3A)" in excel.text and "200.0000" in excel.text
