@@ -300,3 +300,40 @@ def test_supplier_credit_voucher(bills, note_setup):
     # The voucher credits the supplier's payables account and debits the line's account.
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "0.0000", "80.0000"], ["0610", "80.0000", "0.0000"]]
+
+
+# 104. Supplier bills
+
+BILLS = "AP/Bills.aspx?MnuCode=020202"
+
+
+@pytest.fixture(scope="module")
+def bill_setup(bills, note_setup):
+    """A party (sub-ledger) PB + RUN and the bills' voucher type SN for document 195."""
+    party = "PB" + RUN
+    sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Bill Party')" % party)
+    return party
+
+
+def test_supplier_bill(bills, bill_setup):
+    browser, codes, numbers = bills
+    day = period_day()
+    page = press(browser, browser.get(BILLS), "Top_New")
+    page = post(browser, page, {page.name_of("ddlVchType"): "SN"}, target=page.name_of("ddlVchType"))
+    # A bill needs its supplier.
+    page = press(browser, page, "Top_Save", {"txtbm_no": "1"})
+    assert "You have not specified supplier code." in text(page)
+    page = pick(browser, page, "SupplierCheckList", codes[1])
+    page = pick(browser, page, "CostOfCenterCheckList", CC, "CC_COSTCNTR_CODE_MASK")
+    page = pick(browser, page, "SubLedgerCheckList", bill_setup, "PS_PARTY_CODE")
+    page = pick(browser, page, "gv_Cheque$ctl00$r0$txtDebitAccount", "0610", "CA_ACC_CODE")
+    line = lambda box: page.name_of("gv_Cheque$ctl00$r0$" + box)
+    page = post(browser, page, {line("txtQtyOrd"): "4", line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
+    page = post(browser, page, {line("txtRate"): "25"}, target=line("txtRate"))
+    page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
+                                            "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
+    bill = alert(page).split()[2]
+    assert alert(page) == "Bill Number %s Created." % bill, text(page)[:1500]
+    assert sql("SELECT BM_SUPP_CODE, BM_VCHR_TYPE, BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [[codes[1], "SN", "Stationery"]]
+    assert sql("SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill) == [
+        ["0610", "4.0000", "25.0000", "100.0000", "100.0000"]]

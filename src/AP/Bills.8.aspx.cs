@@ -361,7 +361,7 @@ namespace alroRex.AP
                             aPBILLDTL.BD_PRODANALYSIS5 = sProd5;
                             aPBILLDTL.BD_WHTRATE = Convert.ToDecimal(row["BD_WHTRATE"]);
                             aPBILLDTL.BD_TAXEXMPTREASON = row["BD_TAXEXMPTREASON"].ToString();
-                            aPBILLDTL.BD_DEBIT_ACC = row["BD_DEBIT_ACC"].ToString();
+                            aPBILLDTL.BD_DEBIT_ACC = Regex.Replace(row["BD_DEBIT_ACC"].ToString(), "[-]", string.Empty);
                             aPBILLDTL.BD_SUPP_INV = row["BD_SUPP_INV"].ToString();
                             // The supplier invoice date in the row must not be DBNull, or
                             // Convert.ToDateTime throws.
@@ -726,7 +726,7 @@ namespace alroRex.AP
                         aPBILLDTL.BD_PRODANALYSIS5 = sProd5;
                         aPBILLDTL.BD_WHTRATE = Convert.ToDecimal(row["BD_WHTRATE"]);
                         aPBILLDTL.BD_TAXEXMPTREASON = row["BD_TAXEXMPTREASON"].ToString();
-                        aPBILLDTL.BD_DEBIT_ACC = row["BD_DEBIT_ACC"].ToString();
+                        aPBILLDTL.BD_DEBIT_ACC = Regex.Replace(row["BD_DEBIT_ACC"].ToString(), "[-]", string.Empty);
                         aPBILLDTL.BD_SUPP_INV = row["BD_SUPP_INV"].ToString();
                         aPBILLDTL.BD_SUPPINV_DT = Convert.ToDateTime(row["BD_SUPPINV_DT"]);
                         aPBILLDTL.BD_PARTY_CODE = sPARTY_CODE;

@@ -434,9 +434,7 @@ namespace alroRex.AP
 
                 vchno = Convert.ToString((Convert.ToDouble(vchno) + 1));
 
-                // Padding is added only when a prefix exists, and i stays 0 otherwise. The padding
-                // is always as wide as the full counter, so the Substring below has enough
-                // characters to cut from.
+                // Padding is added only when a prefix exists, and i stays 0 otherwise.
                 if (!string.IsNullOrEmpty(prefix))
                     i = ll_mask - ll_prefix;
 
@@ -446,13 +444,11 @@ namespace alroRex.AP
                 }
 
 
-                // l_pos comes out negative in the usual case, and Math.Abs turns it into the start
-                // index. The Substring keeps the rightmost (mask - prefix) digits of the padded
-                // counter.
+                // The Substring keeps the rightmost (mask - prefix) digits of the padded counter.
                 int l_pos = vchno.Length - ll_mask - ll_prefix;
                 int l_len = ll_mask - ll_prefix;
 
-                string l_no = vchno.Substring(Math.Abs(l_pos), l_len);
+                string l_no = vchno.Substring(vchno.Length - l_len, l_len);
                 vchno = prefix + l_no;
             }
             catch (Exception ex)

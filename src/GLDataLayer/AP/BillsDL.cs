@@ -136,5 +136,143 @@ namespace GLDataLayer.AP
                 throw ex;
             }
         }
+
+        #region Bill entry
+
+        private const string BillRows = "SELECT m.*, d.*, s.CST_TITLE, COALESCE(t.GROSS, 0) AS BD_GROSS_SUM, COALESCE(t.STAX, 0) AS BD_SALESTAX_SUM FROM AP_BILLMST m" +
+            " LEFT JOIN AP_BILLDTL d ON d.BD_CO_CODE = m.BM_CO_CODE AND d.BD_SITE_CODE = m.BM_SITE_CODE AND d.BD_YEAR = m.BM_YEAR AND d.BD_PERIOD = m.BM_PERIOD AND d.BD_NO = m.BM_NO" +
+            " LEFT JOIN AP_CUSTSUPPLIER s ON s.CST_CO_CODE = m.BM_CO_CODE AND s.CST_CODE = m.BM_SUPP_CODE" +
+            " LEFT JOIN (SELECT BD_CO_CODE, BD_SITE_CODE, BD_YEAR, BD_PERIOD, BD_NO, SUM(BD_GROSS_AMT) AS GROSS, SUM(BD_SALESTAX_AMT) AS STAX FROM AP_BILLDTL" +
+            " GROUP BY BD_CO_CODE, BD_SITE_CODE, BD_YEAR, BD_PERIOD, BD_NO) t" +
+            " ON t.BD_CO_CODE = m.BM_CO_CODE AND t.BD_SITE_CODE = m.BM_SITE_CODE AND t.BD_YEAR = m.BM_YEAR AND t.BD_PERIOD = m.BM_PERIOD AND t.BD_NO = m.BM_NO";
+
+        /// <summary>
+        /// The bills of the period whose number starts with the filter (and of the document type
+        /// when one is given), one row each with its lines' gross and sales tax totals in
+        /// BD_GROSS_AMT and BD_SALESTAX_AMT, numbered in RowNumber.
+        /// </summary>
+        public DataSet GetBills(string billNo, string companyCode, string siteCode, string year, decimal period, string docType)
+        {
+            try
+            {
+                DataSet ds = SchemaSql.Select("SELECT m.*, COALESCE(t.GROSS, 0) AS BD_GROSS_AMT, COALESCE(t.STAX, 0) AS BD_SALESTAX_AMT FROM AP_BILLMST m" +
+                    " LEFT JOIN (SELECT BD_CO_CODE, BD_SITE_CODE, BD_YEAR, BD_PERIOD, BD_NO, SUM(BD_GROSS_AMT) AS GROSS, SUM(BD_SALESTAX_AMT) AS STAX FROM AP_BILLDTL" +
+                    " GROUP BY BD_CO_CODE, BD_SITE_CODE, BD_YEAR, BD_PERIOD, BD_NO) t" +
+                    " ON t.BD_CO_CODE = m.BM_CO_CODE AND t.BD_SITE_CODE = m.BM_SITE_CODE AND t.BD_YEAR = m.BM_YEAR AND t.BD_PERIOD = m.BM_PERIOD AND t.BD_NO = m.BM_NO" +
+                    " WHERE m.BM_CO_CODE = @0 AND m.BM_SITE_CODE = @1 AND m.BM_YEAR = @2 AND m.BM_PERIOD = @3 AND m.BM_NO LIKE CONCAT(@4, '%')" +
+                    (docType != null ? " AND m.BM_DOCTYPE = @5" : "") + " ORDER BY m.BM_NO", companyCode, siteCode, year, period, billNo ?? "", docType ?? "");
+                ds.Tables[0].TableName = "AP_BILLMST";
+                ds.Tables[0].Columns.Add("RowNumber", typeof(int));
+                for (int i = 0; i < ds.Tables[0].Rows.Count; i++) ds.Tables[0].Rows[i]["RowNumber"] = i + 1;
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The bill with each of its lines (table "GL_VOUCHERMASTER").
+        /// </summary>
+        public DataSet GetBillLines(string companyCode, string siteCode, string year, decimal period, string billNo)
+        {
+            try
+            {
+                DataSet ds = SchemaSql.Select(BillRows + " WHERE m.BM_CO_CODE = @0 AND m.BM_SITE_CODE = @1 AND m.BM_YEAR = @2 AND m.BM_PERIOD = @3 AND m.BM_NO = @4 ORDER BY d.BD_TRANSNO",
+                    companyCode, siteCode, year, period, billNo);
+                ds.Tables[0].TableName = "GL_VOUCHERMASTER";
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The lines of the GL voucher (table "GL_VOUCHER").
+        /// </summary>
+        public DataSet GetVoucherLines(string companyCode, string siteCode, string year, decimal period, string voucherNo, string voucherType)
+        {
+            try
+            {
+                DataSet ds = SchemaSql.Select("SELECT d.*, a.CA_TITLE FROM GL_VCHRDETAIL d LEFT JOIN GL_CHARTOFACC a ON a.CA_CO_CODE = d.VD_CO_CODE AND a.CA_ACC_CODE = d.VD_ACC_CODE" +
+                    " WHERE d.VD_CO_CODE = @0 AND d.VD_YEAR = @1 AND d.VD_VCHR_PER = @2 AND d.VD_VCHR_NO = @3 AND d.VD_VCHR_TYPE = @4 ORDER BY d.VD_TRANS_NO",
+                    companyCode, year, period, voucherNo, voucherType);
+                ds.Tables[0].TableName = "GL_VOUCHER";
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Runs a statement with its values given by position as @0, @1, ... and returns its
+        /// result set (its first table named as given).
+        /// </summary>
+        public DataSet Select(string table, string sql, params object[] values)
+        {
+            try
+            {
+                DataSet ds = SchemaSql.Select(sql, values);
+                ds.Tables[0].TableName = table;
+                return ds;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Runs a statement with its values given by position as @0, @1, ... and returns the rows
+        /// it changed.
+        /// </summary>
+        public int Execute(string sql, params object[] values)
+        {
+            try
+            {
+                return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(sql, values));
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Inserts the bill or bill line.
+        /// </summary>
+        public int Insert(object row)
+        {
+            try
+            {
+                return SchemaSql.Insert(row);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Writes the bill over the stored one found by company, site, year, period and number.
+        /// </summary>
+        public int UpdateBill(object row)
+        {
+            try
+            {
+                return SchemaSql.Update(row, new string[] { "BM_CO_CODE", "BM_SITE_CODE", "BM_YEAR", "BM_PERIOD", "BM_NO" });
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        #endregion
     }
 }

@@ -23,5 +23,35 @@ namespace iSherp_Core.GL
     
 
         IEnvelope GetBillLvl(int programId);
+
+        string GetGLInteg(decimal programId);
+        string GetVerificationLvl(decimal programId, string user);
+        IEnvelope GetDocType(decimal programId, string level, string companyCode);
+        string GetCategoryWiseDocument(decimal programId, string docName, string companyCode);
+        IEnvelope GetVoucherDocWise(string docType, string companyCode);
+        IEnvelope GetRevenueType();
+        IEnvelope GetDataBySupplier(string supplier);
+        IEnvelope GetDataByCodeSL(string partyCode);
+        string ValidateInactiveAccCode(string companyCode, string supplier);
+        bool CheckifDuplcateInvoiceByNumber(string invoice);
+        bool CheckifDuplcateInvoiceBySupplier(string invoice, string supplier);
+        int InsertBillMaster(IEnvelope envelope);
+        int UpdateBillMaster(IEnvelope envelope);
+        int InsertBillDetail(IEnvelope envelope);
+        int DeleteBillDetails(string companyCode, string siteCode, string year, decimal period, string billNo);
+        int DeleteBillMaster(string companyCode, string siteCode, string year, decimal period, string billNo);
+        IEnvelope GetDetails(string billNo, string companyCode, string siteCode, string year, decimal period);
+        IEnvelope GetDetailsDocWise(string billNo, string companyCode, string siteCode, string year, decimal period, string docType);
+        IEnvelope GetEditBillDetails(string companyCode, string siteCode, string year, decimal period, string billNo);
+        IEnvelope GetEditVchrDetails(string companyCode, string siteCode, string year, decimal period, string voucherNo, string voucherType);
+        IEnvelope GetVchrTrack(string companyCode, string siteCode, string year, decimal period, string docNo, decimal trackType);
+        int DeleteVchrTrack(string companyCode, string siteCode, string year, decimal period, string docNo, decimal trackType);
+        bool CheckifKnockoff(string companyCode, string siteCode, string year, decimal period, string billNo);
+        bool CheckifPurchase(string companyCode, string siteCode, string year, decimal period, string billNo);
+        bool GetTagCount(string companyCode, string year, decimal period, string siteCode, string billNo);
+        bool TrackKnockOff(string companyCode, string year, decimal period, string voucherNo, string voucherType);
+        IEnvelope isVoucherPosted(string companyCode, string siteCode, string year, decimal period, string voucherNo, string voucherType);
+        int UpdateMasterVerifyTag(string companyCode, string siteCode, string year, decimal period, string voucherType, string billNo, string verifiedDate, string verifiedNo, string user);
+        int UpdateDetailVerifyTag(string companyCode, string siteCode, string year, decimal period, string voucherType, string billNo, string postedDate, string user);
     }
 }

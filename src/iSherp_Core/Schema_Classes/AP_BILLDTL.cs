@@ -9,8 +9,8 @@ namespace iSherp_Core.Schema_Classes
     public class AP_BILLDTL
     {
         public string BD_ADV_ACC { get; set; }
-        public string BD_ADV_AMT { get; set; }
-        public string BD_ADV_RATE { get; set; }
+        public decimal? BD_ADV_AMT { get; set; }
+        public decimal? BD_ADV_RATE { get; set; }
         public DateTime? BD_AGING_DT { get; set; }
         public decimal? BD_AGING_TAG { get; set; }
         public string BD_CED_RULE { get; set; }
@@ -26,14 +26,14 @@ namespace iSherp_Core.Schema_Classes
         public decimal? BD_DISC_RATE { get; set; }
         public string BD_DISC_TYPE { get; set; }
         public string BD_DOCNAME { get; set; }
-        public string BD_EXCLSIV_TXAMT_PYBL { get; set; }
-        public string BD_EXCLSIV_TXAMT_SETOFF { get; set; }
+        public decimal? BD_EXCLSIV_TXAMT_PYBL { get; set; }
+        public decimal? BD_EXCLSIV_TXAMT_SETOFF { get; set; }
         public decimal? BD_EXCSDUTY_AMT { get; set; }
         public decimal? BD_EXCSDUTY_RATE { get; set; }
         public string BD_FILENAME { get; set; }
         public decimal? BD_FRGTCHRG { get; set; }
-        public string BD_FURTAX_AMT { get; set; }
-        public string BD_FURTAX_RATE { get; set; }
+        public decimal? BD_FURTAX_AMT { get; set; }
+        public decimal? BD_FURTAX_RATE { get; set; }
         public string BD_FUR_AC { get; set; }
         public string BD_GD_NO { get; set; }
         public decimal? BD_GD_PERIOD { get; set; }
@@ -61,7 +61,7 @@ namespace iSherp_Core.Schema_Classes
         public string BD_PRODANALYSIS3 { get; set; }
         public string BD_PRODANALYSIS4 { get; set; }
         public string BD_PRODANALYSIS5 { get; set; }
-        public string BD_PRT_STAX_AMT { get; set; }
+        public decimal? BD_PRT_STAX_AMT { get; set; }
         public string BD_PRT_STSP_ACC { get; set; }
         public decimal? BD_QTY_ORD { get; set; }
         public decimal? BD_QTY_RECVD { get; set; }
@@ -69,8 +69,8 @@ namespace iSherp_Core.Schema_Classes
         public decimal? BD_SALESTAX_AMT { get; set; }
         public decimal? BD_SALESTAX_RATE { get; set; }
         public string BD_SALESTAX_TYPE { get; set; }
-        public string BD_SALES_TAX_PYBLE { get; set; }
-        public string BD_SALES_TAX_SETOFF { get; set; }
+        public decimal? BD_SALES_TAX_PYBLE { get; set; }
+        public decimal? BD_SALES_TAX_SETOFF { get; set; }
         public int? BD_SB_SER_NO { get; set; }
         public string BD_SED_RULE { get; set; }
         public int? BD_SED_UNITRATE { get; set; }
@@ -83,7 +83,7 @@ namespace iSherp_Core.Schema_Classes
         public string BD_STAXAPPLY { get; set; }
         public string BD_STSP_ACC { get; set; }
         public decimal? BD_STSP_AMT { get; set; }
-        public string BD_STSP_RATE { get; set; }
+        public decimal? BD_STSP_RATE { get; set; }
         public string BD_STSP_TYPE { get; set; }
         public DateTime? BD_SUPDELVR_DT { get; set; }
         public DateTime? BD_SUPPINV_DT { get; set; }
@@ -94,7 +94,7 @@ namespace iSherp_Core.Schema_Classes
         public decimal? BD_TRANSNO { get; set; }
         public string BD_UNIT_CODE { get; set; }
         public int? BD_VAL_EXCLUD_STAX { get; set; }
-        public string BD_WHTRATE { get; set; }
+        public decimal? BD_WHTRATE { get; set; }
         public string BD_WHT_TYPE { get; set; }
         public string BD_YEAR { get; set; }
         public string CNT_CODE { get; set; }

@@ -10,7 +10,7 @@ namespace iSherp_Core.Schema_Classes
     {
         public string BM_AF_CODE { get; set; }
         public DateTime? BM_AGING_DT { get; set; }
-        public string BM_AGING_TAG { get; set; }
+        public decimal? BM_AGING_TAG { get; set; }
         public string BM_ASSET_CODE { get; set; }
         public string BM_ASSET_DESC { get; set; }
         public string BM_COSTCNTR_CODE { get; set; }
@@ -22,13 +22,13 @@ namespace iSherp_Core.Schema_Classes
         public string BM_DEPT_CODE { get; set; }
         public string BM_DOCTYPE { get; set; }
         public DateTime? BM_DT { get; set; }
-        public string BM_EXCHRT_REPCURR1 { get; set; }
-        public string BM_EXCHRT_REPCURR2 { get; set; }
-        public string BM_EXCHRT_REPCURR3 { get; set; }
-        public string BM_EXCHRT_REPCURR4 { get; set; }
-        public string BM_EXCHRT_REPCURR5 { get; set; }
-        public string BM_EXCLSIV_TXAMT_PYBL { get; set; }
-        public string BM_EXCLSIV_TXAMT_SETOFF { get; set; }
+        public decimal? BM_EXCHRT_REPCURR1 { get; set; }
+        public decimal? BM_EXCHRT_REPCURR2 { get; set; }
+        public decimal? BM_EXCHRT_REPCURR3 { get; set; }
+        public decimal? BM_EXCHRT_REPCURR4 { get; set; }
+        public decimal? BM_EXCHRT_REPCURR5 { get; set; }
+        public decimal? BM_EXCLSIV_TXAMT_PYBL { get; set; }
+        public decimal? BM_EXCLSIV_TXAMT_SETOFF { get; set; }
         public decimal? BM_FRGT_CHRG { get; set; }
         public decimal? BM_FURTH_DISC { get; set; }
         public decimal? BM_LOADCHRG { get; set; }
@@ -45,12 +45,12 @@ namespace iSherp_Core.Schema_Classes
         public decimal? BM_PERIOD { get; set; }
         public string BM_PST_TAG { get; set; }
         public string BM_REVCALCMODE { get; set; }
-        public string BM_SALES_TAX_PYBLE { get; set; }
-        public string BM_SALES_TAX_SETOFF { get; set; }
+        public decimal? BM_SALES_TAX_PYBLE { get; set; }
+        public decimal? BM_SALES_TAX_SETOFF { get; set; }
         public string BM_SITE_CODE { get; set; }
         public decimal? BM_SRVCCHRG { get; set; }
         public decimal? BM_STAX_ADJUSTED { get; set; }
-        public string BM_STAX_INVC_DT { get; set; }
+        public DateTime? BM_STAX_INVC_DT { get; set; }
         public string BM_STAX_INVC_NO { get; set; }
         public string BM_STORE_CODE { get; set; }
         public string BM_SUPPANALYSIS1 { get; set; }
