@@ -309,7 +309,7 @@ BILLS = "AP/Bills.aspx?MnuCode=020202"
 
 @pytest.fixture(scope="module")
 def bill_setup(bills, note_setup):
-    """A party (sub-ledger) PB + RUN and the bills' voucher type SN for document 195."""
+    """A party (sub-ledger) PB + RUN for the bill; the bill is made with voucher type SN."""
     party = "PB" + RUN
     sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Bill Party')" % party)
     return party
