@@ -137,7 +137,7 @@ namespace alroRex.AP
             newRow["DND_PARTY_CODE"] = "";
             newRow["DND_COSTCNTR_CODE"] = "";
 
-            newRow["RowState"] = 0;
+            newRow["RowState"] = (int)SOTTもDataBase.NONE;
             //to show description
             newRow["SUPPLIER_DES"] = "";
             newRow["GL_AC_DESC"] = "";
