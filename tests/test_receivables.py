@@ -232,7 +232,8 @@ PRODUCT = "P" + RUN
 def sales():
     """The accounts (and the groups above them), customers and product the invoices use, and the
     invoice numbering of the document setup (document 206 numbered SI00001 on, making vouchers
-    of type SI); no sales invoices of earlier runs. The GL vouchers made go again at the end."""
+    of type SI); no sales invoices of earlier runs. The GL vouchers made, and their types, go
+    again at the end."""
     for code, title in (("12", "Receivables"), ("22", "Current Liabilities"), ("42", "Other Revenue")):
         sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
             "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '1', 1, '1', '0', '1')" % (code, code, title))
@@ -244,16 +245,17 @@ def sales():
             "VALUES ('0001', '1', '%s', '%s', '%s', 4, 'D', '%s', 'R-%s', 0, 0)" % (code, code, title, DEBTORS, code))
     sql("INSERT IGNORE INTO AP_PRODUCT (PROD_CO_CODE, PROD_CODE, PROD_DESC, PROD_LVL, PROD_INV_AC, PROD_DISCDR_AC, PROD_STPAY_ACC) "
         "VALUES ('0001', '%s', 'Widget', 2, '%s', '%s', '%s')" % (PRODUCT, SALES, DISCOUNT, STAX))
-    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'SI', 'Sales Invoice', '1', '0')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'SI', 'Sales Invoice', '1', '0', '2')")
     sql("DELETE FROM ACR_INVDTL WHERE ID_NO LIKE 'SI%'; DELETE FROM ACR_INVMST WHERE IM_NO LIKE 'SI%'; "
         "DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO LIKE 'SI%'")
     before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")[0]
     sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'SI', DSD_MASK = 'SI00000', DSD_VCHRTYPE = 'SI' WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")
     yield
     sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'" % tuple(before))
-    # The GL vouchers the invoices and customer vouchers made go again, so that the GL reports
-    # that follow see their own vouchers only.
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('SI', 'DV', 'CV')")
+    # The GL vouchers the invoices and customer vouchers made, and their types, go again, so that
+    # the GL screens and reports that follow see their own only.
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('SI', 'DV', 'CV'); "
+        "DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRTYPE WHERE VT_CODE IN ('SI', 'DV', 'CV')")
 
 
 def new_invoice(browser, customer, qty, rate, discount, tax, narration):
