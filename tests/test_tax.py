@@ -103,8 +103,8 @@ def test_payables_challans_due_list_the_payments_tax_without_a_challan(taxed):
     page = taxed.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year},
                       button=page.name_of("btnPdf"))
     assert message(page) == "You have specified an invalid Supplier code"
-    page = taxed.post(page, {page.name_of("RBSupplier"): "0"}, target=page.name_of("RBSupplier"))
-    page = taxed.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year},
+    page = taxed.post(page, {page.name_of("RDDateFrom$dateInput"): "%d-01-01" % year, page.name_of("RDDateTo$dateInput"): "%d-12-31" % year,
+                             page.name_of("SupplierCheckListFrom$TextBox1"): "TX01", page.name_of("SupplierCheckListTo$TextBox1"): "TX02"},
                       button=page.name_of("btnPdf"))
     text = report(taxed, page)
     assert "ListofChallans(Due)" in text and "Clean Co" in text and "Guard Co" in text
