@@ -7,9 +7,10 @@ using GLDataLayer.GL;
 namespace GLSetup.Reports.Main_Reports
 {
     /// <summary>
-    /// Business layer of the party-wise activity report and the bank deposits report.
+    /// Business layer of the party-wise activity report, the bank deposits report and the monthly
+    /// statement 44(2) Part X.
     /// </summary>
-    public partial class RptPartywiseactivity : IBLPartywiseActivity
+    public class RptPartywiseactivity : IBLPartywiseActivity
     {
         #region Methods
 
@@ -51,5 +52,44 @@ namespace GLSetup.Reports.Main_Reports
         }
 
         #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// The tax withheld in each month on the cheques of the condition (values @0..@n), by supplier and tax type.
+        /// </summary>
+        public IEnvelope RptMonthlyStat442(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetMonthlyStatement(Utilities.CompanyCode, whereCondition, values, false));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        /// <summary>
+        /// The tax withheld in each month on the supplier payments of the condition (values @0..@n), by supplier and tax type.
+        /// </summary>
+        public IEnvelope AP_RptMonthlyStat442(string whereCondition, object[] values)
+        {
+            IEnvelope _response = new Envelope();
+            try
+            {
+                _response.SetMaster(WHTReportDL.GetMonthlyStatement(Utilities.CompanyCode, whereCondition, values, true));
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return _response;
+        }
+
+        #endregion
+    
     }
 }

@@ -7,12 +7,4 @@ namespace alroRex
     {
         GL = 5
     }
-
-    /// <summary>
-    /// The menu groups, as UXUtilities.ShowGroups takes them.
-    /// </summary>
-    public enum MenuGroups
-    {
-        Reports = 0
-    }
 }
