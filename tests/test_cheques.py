@@ -223,9 +223,9 @@ def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_set
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
     """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
-        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0502', '05-02', 'Printing Supplies', '2', 1, '5', '0', '1', '1')")
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0509', '05-09', 'Printing Supplies', '2', 1, '5', '0', '1', '1')")
     sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_SAL_TAXABLE, SUP_STAX_STSP, SUP_STSP_RATE, SUP_SALESTAXREGNO) "
-        "VALUES ('0001', '0502', 'S1', '0300', '1', 17, 20, 'ST-9')")
+        "VALUES ('0001', '0509', 'S1', '0300', '1', 17, 20, 'ST-9')")
     page = new_cheque(admin, "Printing Supplies", "1170", "5105")
     page = admin.post(page, {page.name_of("rdStrip"): "6"}, button=page.name_of("TopAddNewThis"))
     assert [v for n, _, v, _ in page.fields if n.endswith(("txtSalesTaxAmt", "txtStspRate"))] == ["170.00", "20.0000"]
@@ -241,7 +241,7 @@ def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setu
     assert alert(page) == "Voucher number %s created." % no, message(page)
     assert sql("SELECT CST_STSP_TYPE, CST_SALESTAX_AMT, CST_STSP_RATE, CST_STSP_AMT FROM GL_CHQSTSP WHERE CST_VCHR_TYPE = 'CP'") == [["2", "170.0000", "20.0000", "34.0000"]]
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
-        ["0200", "0.0000", "1019.0000"], ["0502", "1170.0000", "0.0000"], ["0300", "0.0000", "117.0000"], ["0300", "0.0000", "34.0000"]]
+        ["0200", "0.0000", "1019.0000"], ["0509", "1170.0000", "0.0000"], ["0300", "0.0000", "117.0000"], ["0300", "0.0000", "34.0000"]]
 
 
 # 41. Enter a receipt voucher
@@ -489,7 +489,7 @@ def test_cancelled_supplier_cheques_lists_the_payments_not_in_force(admin, chequ
     assert re.findall(r"(P-\d+)\s+\S+\s+0200\s+Cheque Bank\s+(\d+)\s+0501\s+([\d.]+)", text) == [("P-91", "7701", "300.0000")]
     # A supplier range leaves out the other suppliers' payments.
     page = admin.post(page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport"))
-    page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0502", "toSupplierChkList$TextBox1": "0502"}))
+    page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0599", "toSupplierChkList$TextBox1": "0599"}))
     assert message(page) == "No record found for the given criteria."
     page = click(admin, page, "btnPdf", **dict(values, **{"toBankChekList$TextBox1": ""}))
     assert message(page) == "You have selected an invalid Bank code" and "showAlert(" not in page.text
