@@ -482,14 +482,17 @@ def test_cancelled_supplier_cheques_lists_the_payments_not_in_force(admin, chequ
     sql("DELETE FROM AP_PAYMENTMST WHERE PAY_NO IN ('P-91', 'P-92')")
     sql("INSERT INTO AP_PAYMENTMST (PAY_COCODE, PAY_SITECODE, PAY_YEAR, PAY_NO, PAY_DT, PAY_SUPPCODE, PAY_CHEQUEAMT, PAY_CHQNO, PAY_BNKACC, PAY_STATUS) VALUES "
         "('0001', '0001', '2026', 'P-91', '2026-07-10', '0501', 300, '7701', '0200', 'C'), ('0001', '0001', '2026', 'P-92', '2026-07-11', '0501', 400, '7702', '0200', '1')")
-    page = admin.get("AP/ListOfCancelledCheques.aspx?MnuCode=020507")
-    values = {"frmBankChekList$TextBox1": "02-00", "toBankChekList$TextBox1": "02-00", "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2026-12-31"}
-    text = printed(admin, click(admin, page, "btnPdf", **values))
-    assert "rptListOfCancelledCheques" in text and "AP_PAYMENTMST" in text
-    assert re.findall(r"(P-\d+)\s+\S+\s+0200\s+Cheque Bank\s+(\d+)\s+0501\s+([\d.]+)", text) == [("P-91", "7701", "300.0000")]
-    # A supplier range leaves out the other suppliers' payments.
-    page = admin.post(page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport"))
-    page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0599", "toSupplierChkList$TextBox1": "0599"}))
-    assert message(page) == "No record found for the given criteria."
-    page = click(admin, page, "btnPdf", **dict(values, **{"toBankChekList$TextBox1": ""}))
-    assert message(page) == "You have selected an invalid Bank code" and "showAlert(" not in page.text
+    try:
+        page = admin.get("AP/ListOfCancelledCheques.aspx?MnuCode=020507")
+        values = {"frmBankChekList$TextBox1": "02-00", "toBankChekList$TextBox1": "02-00", "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2026-12-31"}
+        text = printed(admin, click(admin, page, "btnPdf", **values))
+        assert "rptListOfCancelledCheques" in text and "AP_PAYMENTMST" in text
+        assert re.findall(r"(P-\d+)\s+\S+\s+0200\s+Cheque Bank\s+(\d+)\s+0501\s+([\d.]+)", text) == [("P-91", "7701", "300.0000")]
+        # A supplier range leaves out the other suppliers' payments.
+        page = admin.post(page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport"))
+        page = click(admin, page, "btnPdf", **dict(values, **{"frmSupplierChkList$TextBox1": "0599", "toSupplierChkList$TextBox1": "0599"}))
+        assert message(page) == "No record found for the given criteria."
+        page = click(admin, page, "btnPdf", **dict(values, **{"toBankChekList$TextBox1": ""}))
+        assert message(page) == "You have selected an invalid Bank code" and "showAlert(" not in page.text
+    finally:
+        sql("DELETE FROM AP_PAYMENTMST WHERE PAY_NO IN ('P-91', 'P-92')")
