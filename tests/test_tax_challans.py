@@ -1,5 +1,6 @@
 """Payables tax challans and sales-tax prints, each opened by its menu code, over the tax that
-cheque payments withhold from two suppliers of two tax types."""
+cheque payments withhold from two suppliers of two tax types and the sales tax on two suppliers'
+bills."""
 import re
 import time
 
@@ -35,6 +36,7 @@ CHALLANS = "AP/TaxPaymentReceiptChallan.aspx?MnuCode=020207"
 
 
 def value(page, control):
+    """The value a field of the page holds."""
     return next(v for n, _, v, _ in page.fields if n == page.name_of(control))
 
 
@@ -87,6 +89,7 @@ def test_tax_payment_challan_cancelled_saves_nothing(taxes):
 
 
 def format_2(browser, first, last, tax_type):
+    """Format 2 printed for a range of payments and a tax type, in the layout that shows it."""
     layout(browser, "0")
     page = browser.get(CHALLANS)
     assert page.name_of("PrntFormate2") and "GridTaxReceipt" not in page.text
@@ -97,7 +100,7 @@ def format_2(browser, first, last, tax_type):
 def test_tax_payment_challan_format_2_prints_the_payments_of_a_tax_type(taxes):
     text = report(taxes, format_2(taxes, "1", "2", "S1"))
     assert "TaxPaymntReceiptFrmt2" in text and "Cleaning Services" in text and "200" in text
-    assert "Security Company" not in text
+    assert "Guard Company" not in text
 
 
 def test_tax_payment_challan_format_2_finds_no_payment_outside_the_range(taxes):
@@ -106,6 +109,7 @@ def test_tax_payment_challan_format_2_finds_no_payment_outside_the_range(taxes):
 
 
 def layout(browser, value):
+    """The challans' print layout preference: "1" the grid and its challan, else format 2."""
     sql("REPLACE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_USERVALUE) "
         "VALUES ('0001', '0001', '06', 'TPRC', '0000000100', '%s')" % value)
 
@@ -248,6 +252,7 @@ ANNEXURE = "AP/SalesTaxAnnexture.aspx?MnuCode=020513"
 
 
 def annexure(browser, codes, first, last, ntn="1"):
+    """The annexure printed for the suppliers' range and the dates, all or by NTN ("2" without, "3" with)."""
     page = browser.get(ANNEXURE)
     return post(browser, page, {page.name_of("SupplierListFrom$TextBox1"): codes[0], page.name_of("SupplierListTo$TextBox1"): codes[1],
                                 page.name_of("fromDate$dateInput"): first, page.name_of("toDate$dateInput"): last, page.name_of("rdoReport"): ntn},
@@ -276,6 +281,7 @@ RETURN = "AP/MonthlySalesTaxReturn.aspx?MnuCode=020514"
 
 
 def sales_tax_return(browser, codes):
+    """The return printed for today over the range of the first and last supplier codes."""
     page = browser.get(RETURN)
     page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
     return post(browser, page, {page.name_of("FromCode$TextBox1"): codes[0], page.name_of("ToCode$TextBox1"): codes[-1],

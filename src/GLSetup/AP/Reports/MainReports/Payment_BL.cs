@@ -14,7 +14,8 @@ namespace GLSetup.AP.Reports.MainReports
         #region Methods
 
         /// <summary>
-        /// The suppliers' documents of the condition (@0..@n) with sales tax withheld, by supplier and date.
+        /// The suppliers' documents of the condition (@0..@n) with sales tax withheld, by supplier
+        /// and date.
         /// </summary>
         public IEnvelope GetQuery(string whereCondition, object[] values)
         {

@@ -14,7 +14,8 @@ namespace GLSetup.AP.Reports.MainReports
         #region Methods
 
         /// <summary>
-        /// The suppliers' invoices of the condition (@0..@n) with their value, sales tax and NTN, by supplier and date.
+        /// The suppliers' invoices of the condition (@0..@n) with their value, sales tax and NTN,
+        /// by supplier and date.
         /// </summary>
         public IEnvelope GetSalesTaxAnnextureA(string whereCondition, object[] values)
         {

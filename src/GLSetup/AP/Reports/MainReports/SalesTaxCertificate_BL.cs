@@ -14,7 +14,8 @@ namespace GLSetup.AP.Reports.MainReports
         #region Methods
 
         /// <summary>
-        /// The suppliers' documents of the condition (@0..@n) with the sales tax withheld on them, by supplier and date.
+        /// The suppliers' documents of the condition (@0..@n) with the sales tax withheld on them,
+        /// by supplier and date.
         /// </summary>
         public IEnvelope SalesTaxCertificate(string whereCondition, object[] values)
         {

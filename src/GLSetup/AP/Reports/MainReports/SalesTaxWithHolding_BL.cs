@@ -14,7 +14,8 @@ namespace GLSetup.AP.Reports.MainReports
         #region Methods
 
         /// <summary>
-        /// The sales tax withheld on the suppliers' documents of the condition (@0..@n), by supplier and date.
+        /// The sales tax withheld on the suppliers' documents of the condition (@0..@n), by
+        /// supplier and date.
         /// </summary>
         public IEnvelope SalesTaxWHT(string whereCondition, object[] values)
         {
