@@ -2318,9 +2318,12 @@ INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCO
     ('0001', '0001', '00', 'GLCP', '0000000900', 'Knock-off of open bills: 0 hidden, 1 shown', 'C', '1'),
     ('0001', '0001', '00', 'GLCP', '0000001300', 'Due date: 0 the 22nd or the next 7th, 1 a number of days', 'C', '0');
 
--- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown.
+-- The receipt voucher's preferences (program GLRV): voucher and receipt numbers shown, open
+-- items knocked off, receipts with reconciled entries not cancelled.
 INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
     ('0001', '0001', '00', 'GLRV', '0000002900', 'Show the voucher number', 'C', '1'),
+    ('0001', '0001', '00', 'GLRV', '0000000900', 'Knock-off of open items: 0 hidden, 1 shown', 'C', '1'),
+    ('0001', '0001', '00', 'GLRV', '0000001700', 'Reconciled receipts: 0 may be cancelled, 1 refused', 'C', '1'),
     ('0001', '0001', '00', 'GLRV', '0000003600', 'Show the receipt number', 'C', '1');
 
 -- ---------------------------------------------------------------------------------------------
@@ -2370,12 +2373,6 @@ ALTER TABLE GL_VCHRTYPE ADD COLUMN IF NOT EXISTS VT_F2_DESC VARCHAR(200), ADD CO
     ADD COLUMN IF NOT EXISTS VT_F5_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_F6_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_F7_DESC_ARB VARCHAR(200),
     ADD COLUMN IF NOT EXISTS VT_F8_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_F9_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_F10_DESC_ARB VARCHAR(200),
     ADD COLUMN IF NOT EXISTS VT_F11_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_F12_DESC_ARB VARCHAR(200), ADD COLUMN IF NOT EXISTS VT_LINKSITE VARCHAR(20);
-
--- The bank account a supplier payment is drawn on and its status, which the list of cancelled
--- cheques reads.
-ALTER TABLE AP_PAYMENTMST
-    ADD COLUMN IF NOT EXISTS PAY_BNKACC VARCHAR(100),
-    ADD COLUMN IF NOT EXISTS PAY_STATUS VARCHAR(100);
 
 -- Tax withheld on supplier payments (AP.CashPayment): the payment's challan and the tax of each
 -- settled line, read by the payables tax reports.
@@ -2676,3 +2673,22 @@ ALTER TABLE AR_DRCRNOTE_DTL
     ADD COLUMN IF NOT EXISTS DND_ANALYSIS3 VARCHAR(100),
     ADD COLUMN IF NOT EXISTS DND_ANALYSIS4 VARCHAR(100),
     ADD COLUMN IF NOT EXISTS DND_ANALYSIS5 VARCHAR(100);
+
+-- Supplier post-dated cheques (AP.PstDtdChq): the bank, cheque number, date, supplier and amount
+-- of each, listed with the supplier payments marked post-dated by AP.ListOfPostDatedCheques.
+CREATE TABLE IF NOT EXISTS AP_POSTDTCHQ (
+    PDC_COCODE VARCHAR(20) NOT NULL,
+    PDC_SITE_CODE VARCHAR(20),
+    PDC_CHQ_CODE VARCHAR(20) NOT NULL,
+    PDC_BANK VARCHAR(100),
+    PDC_CHQ_NO VARCHAR(100),
+    PDC_DATE DATETIME,
+    PDC_CST_TYPE VARCHAR(1),
+    PDC_CST_CODE VARCHAR(100),
+    PDC_AMT DECIMAL(18,4),
+    PDC_CREATEDBY VARCHAR(100),
+    PDC_CREATEDWHEN DATETIME,
+    PDC_MODIFIEDBY VARCHAR(100),
+    PDC_MODIFIEDWHEN DATETIME,
+    PRIMARY KEY (PDC_COCODE, PDC_CHQ_CODE)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;

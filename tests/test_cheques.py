@@ -197,6 +197,29 @@ def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup
     assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
 
 
+def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_setup):
+    """With cost-centre transactions on, a cheque pays several lines, each credited to the bank."""
+    sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
+    try:
+        page = new_cheque(admin, "Office Rent", "0", "5106")
+        page = tick(admin, page, page.name_of("chkIswHT"))
+        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
+        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Office Rent")
+        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtAccountTitle")] == ["Office Rent", "Office Rent"]
+        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["1000.00"]
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        no = alert(page).split()[2]
+        assert alert(page) == "Voucher number %s created." % no, message(page)
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = NULL")
+    assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1000.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0200", "0.0000", "700.0000"], ["0200", "0.0000", "300.0000"], ["0500", "700.0000", "0.0000"], ["0500", "300.0000", "0.0000"]]
+
+
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
     """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
@@ -226,7 +249,8 @@ def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setu
 @pytest.fixture(scope="module")
 def receipt_setup():
     """A bank account received into by voucher type RV and a customer account."""
-    sql("DELETE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV'")
+    sql("DELETE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV'; "
+        "DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0210', '02-10', 'Receipt Bank', '2', 1, '1', '3', '1', '1'), ('0001', '0001', '0410', '04-10', 'Sales Customer', '2', 1, '4', '0', '1', '1')")
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
@@ -237,14 +261,15 @@ def receipt_setup():
 
 
 def new_receipt(browser, payer, amount, receipt_no, narration=""):
-    """Opens a new RV receipt and fills it in: payer picked by title, amount, receipt number."""
+    """Opens a new RV receipt and fills it in: payer picked by title, amount, receipt number and
+    the date of the payer's cheque."""
     page = browser.get("GL/IReviseReceipt.aspx?MnuCode=010304")
     assert page.status == 200
     page = browser.post(page, button=page.name_of("Top_New"))
     page = browser.post(page, {page.name_of("ddlVchType"): "RV"}, target=page.name_of("ddlVchType"))
     page = pick(browser, page, "COAP_CODE", "CA_TITLE", payer)
-    return browser.post(page, {page.name_of("txtcdtAmt"): amount, page.name_of("_txt_Cheque"): receipt_no, page.name_of("txtVchrNarr"): narration},
-                        target=page.name_of("txtcdtAmt"))
+    return browser.post(page, {page.name_of("txtcdtAmt"): amount, page.name_of("_txt_Cheque"): receipt_no, page.name_of("txtVchrNarr"): narration,
+                               page.name_of("rdchqdate$dateInput"): "2026-07-05"}, target=page.name_of("txtcdtAmt"))
 
 
 def test_receipt_voucher_records_a_receipt_into_the_bank(admin, receipt_setup):
@@ -265,6 +290,86 @@ def test_receipt_voucher_refuses_a_receipt_of_nothing(admin, receipt_setup):
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert message(page) == "You have specified an invalid amount."
     assert sql("SELECT COUNT(*) FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'") == count
+
+
+def open_latest_receipt(browser, button):
+    """Opens the receipt list, selects its first row (the latest receipt) and clicks a top button."""
+    page = browser.get("GL/IReviseReceipt.aspx?MnuCode=010304")
+    return browser.post(page, {page.name_of("gv_lstReceipt"): "0"}, button=page.name_of(button))
+
+
+def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "900", "1101", "Invoice 20")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_receipt(admin, "Top_Edit")
+    assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtcdtAmt"))] == ["1101", "900.00"], message(page)
+    page = admin.post(page, {page.name_of("txtcdtAmt"): "950"}, target=page.name_of("txtcdtAmt"))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number %s updated." % no, message(page)
+    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["950.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "950.0000", "0.0000"], ["0410", "0.0000", "950.0000"]]
+
+    page = open_latest_receipt(admin, "Top_CancelConfirm")
+    page = admin.post(page, {page.name_of("gv_lstReceipt"): "0"}, button=page.name_of("Top_Cancel_Yes"))
+    assert message(page) == "Information, Receipt No. 1101 has been cancelled.!"
+    assert sql("SELECT RE_STATUS FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["Cancelled"]]
+    assert sql("SELECT VM_FIN_EFFECT FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '%s'" % no) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
+    page = open_latest_receipt(admin, "Top_Edit")
+    assert message(page) == "This receipt has been cancelled and cannot be revised."
+
+
+def test_receipt_voucher_records_the_tax_deducted_by_the_payer(admin, receipt_setup, cheque_setup):
+    page = new_receipt(admin, "Sales Customer", "1000", "1201")
+    page = tick(admin, page, page.name_of("chkTax"))
+    page = admin.post(page, {page.name_of("ddl_WHTType"): "S1", page.name_of("txtTaxAmt"): "100"}, button=page.name_of("Top_Save"))
+    assert message(page) == "You have specified an invalid tax debit A/c."
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT RE_WHT_TYPE, RE_TAX_AMT, RE_AMOUNT, RE_WHT_ACC_CODE FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1201'") == [
+        ["S1", "100.0000", "1000.0000", "0300"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "900.0000", "0.0000"], ["0410", "0.0000", "1000.0000"], ["0300", "100.0000", "0.0000"]]
+
+
+def test_receipt_voucher_records_a_post_dated_cheque(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "500", "1202")
+    page = tick(admin, page, page.name_of("chkpostdt"))
+    page = admin.post(page, {page.name_of("rdposted$dateInput"): "2026-08-15"}, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT VM_POSTDCHQ, DATE(VM_POSTDCHQ_DATE) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '%s'" % no) == [["1", "2026-08-15"]]
+
+
+def test_receipt_voucher_knocks_off_an_open_invoice_of_the_party(admin, receipt_setup, cheque_setup):
+    """The customer is a party (with tax deducted at 10%) whose invoice of 700 is open."""
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '902'; DELETE FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'RV'")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '902', 1, '0410', 700, 0, '2026-07-03', 'Sales invoice', 'S-12', '0001')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE) VALUES ('0001', '0410')")
+    try:
+        page = new_receipt(admin, "Sales Customer", "0", "1203")
+        assert re.search(r">S-12<.*?>700\.0000<", grid_text(page, "gv_Knockdbt"), re.S)
+        page = tick(admin, page, page.name_of("select"))
+        page = admin.post(page, {page.name_of("txtDebitAmtKO"): "400"}, target=page.name_of("txtDebitAmtKO"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("txtcdtAmt")] == ["400.00"]
+        page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+        page = admin.post(page, {page.name_of("ddl_WHTType"): "S1"}, button=page.name_of("Top_Save"))
+        assert message(page) == "You have not specified valid tax amount."
+        page = admin.post(page, {page.name_of("txtTaxAmt"): "40"}, button=page.name_of("Top_Save"))
+        no = alert(page).split()[2]
+        assert alert(page) == "Voucher number %s created." % no, message(page)
+        assert sql("SELECT VD_AMT_SETOFF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '902'") == [["400.0000"]]
+        assert sql("SELECT TK_VCHRTYPE_TGT, TK_VCHRNO_TGT, TK_VCHRTYPE_SRC, TK_VCHRNO_SRC, TK_AMOUNT FROM GL_TRACKKNOCKOFF WHERE TK_CHQ_VCHR_TYPE = 'RV'") == [
+            ["JV", "902", "RV", no, "400.0000"]]
+        page = new_receipt(admin, "Sales Customer", "0", "1204")
+        assert re.search(r">S-12<.*?>300\.0000<", grid_text(page, "gv_Knockdbt"), re.S)
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'")
 
 
 # 46. Reconcile a bank account

@@ -230,9 +230,12 @@ PRODUCT = "P" + RUN
 
 @pytest.fixture(scope="module")
 def sales():
-    """The accounts, customers and product the invoices use, and the invoice numbering of the
-    document setup (document 206 numbered SI00001 on, making vouchers of type SI); no invoices
-    of earlier runs."""
+    """The accounts (and the groups above them), customers and product the invoices use, and the
+    invoice numbering of the document setup (document 206 numbered SI00001 on, making vouchers
+    of type SI); no sales invoices of earlier runs. The GL vouchers made go again at the end."""
+    for code, title in (("12", "Receivables"), ("22", "Current Liabilities"), ("42", "Other Revenue")):
+        sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
+            "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '1', 1, '1', '0', '1')" % (code, code, title))
     for code, title, nature in ((DEBTORS, "Trade Debtors", "1"), (SALES, "Product Sales", "3"), (STAX, "Sales Tax Payable", "1"), (DISCOUNT, "Discount Allowed", "2")):
         sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
             "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '2', 4, '%s', '0', '1')" % (code, code, title, nature))
@@ -242,12 +245,15 @@ def sales():
     sql("INSERT IGNORE INTO AP_PRODUCT (PROD_CO_CODE, PROD_CODE, PROD_DESC, PROD_LVL, PROD_INV_AC, PROD_DISCDR_AC, PROD_STPAY_ACC) "
         "VALUES ('0001', '%s', 'Widget', 2, '%s', '%s', '%s')" % (PRODUCT, SALES, DISCOUNT, STAX))
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'SI', 'Sales Invoice', '1', '0')")
-    sql("DELETE FROM ACR_INVDTL WHERE ID_NO IN (SELECT IM_NO FROM ACR_INVMST WHERE IFNULL(IM_OPENBAL_TAG, 0) <> 1); "
-        "DELETE FROM ACR_INVMST WHERE IFNULL(IM_OPENBAL_TAG, 0) <> 1; DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206")
+    sql("DELETE FROM ACR_INVDTL WHERE ID_NO LIKE 'SI%'; DELETE FROM ACR_INVMST WHERE IM_NO LIKE 'SI%'; "
+        "DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO LIKE 'SI%'")
     before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")[0]
     sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'SI', DSD_MASK = 'SI00000', DSD_VCHRTYPE = 'SI' WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")
     yield
     sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'" % tuple(before))
+    # The GL vouchers the invoices and customer vouchers made go again, so that the GL reports
+    # that follow see their own vouchers only.
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('SI', 'DV', 'CV')")
 
 
 def new_invoice(browser, customer, qty, rate, discount, tax, narration):
@@ -310,16 +316,24 @@ OTHER_INCOME = "42010010001"
 
 @pytest.fixture(scope="module")
 def customer_vouchers(sales):
-    """Debit vouchers (document 202) numbered DV00001 on, making GL vouchers of type DV that
-    admin may enter, and the income account their lines credit."""
+    """Debit vouchers (document 202) numbered DV00001 on and credit vouchers (document 203)
+    numbered CV00001 on, making GL vouchers of types DV and CV that admin may enter, and the
+    income account the debit vouchers' lines credit."""
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
         "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, OTHER_INCOME))
-    sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0', '2')")
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'DV', 'admin', '1', '1', 1)")
     sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 202, 'Customer Debit Voucher', '1', '0', '1')")
     sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, DSD_VCHRTYPE) "
         "VALUES ('0001', '0001', 202, '1', 'Debit Voucher', 'DV00000', 'DV', '1', '0', 'DV')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CV', 'Customer Credit', '1', '0', '2')")
+    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
+        "VALUES ('0001', '0001', 'CV', 'admin', '1', '1', 1)")
+    before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")[0]
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'CV', DSD_MASK = 'CV00000', DSD_VCHRTYPE = 'CV' WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")
+    yield
+    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'" % tuple(before))
 
 
 def pick(browser, page, control, column, code):
@@ -329,17 +343,17 @@ def pick(browser, page, control, column, code):
     return post(browser, page, target=page.name_of(control + "$RadGrid1"), argument="FireCommand:DoubleClick:0")
 
 
-def new_debit_voucher(browser, customer, amount, line_amount, narration):
+def new_customer_voucher(browser, url, customer, account, amount, line_amount, narration, values=None):
     """New, the customer and the line's account picked, the amounts typed; the page before Save."""
-    page = click(browser, browser.get(DEBIT_VOUCHERS), "Top_New")
+    page = click(browser, browser.get(url), "Top_New")
     page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
-    page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", OTHER_INCOME)
-    values = {"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}
+    page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", account)
+    values = dict({"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}, **(values or {}))
     return page, dict((page.name_of(k), v) for k, v in values.items())
 
 
 def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
-    page, values = new_debit_voucher(admin, CUSTOMERS[1], "500", "500", "Late payment charge")
+    page, values = new_customer_voucher(admin, DEBIT_VOUCHERS, CUSTOMERS[1], OTHER_INCOME, "500", "500", "Late payment charge")
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     notes = sql("SELECT DNM_NO, DNM_TYPE, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
@@ -354,7 +368,34 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
 
 def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):
     count = sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST")
-    page, values = new_debit_voucher(admin, CUSTOMERS[0], "400", "500", "Mismatch")
+    page, values = new_customer_voucher(admin, DEBIT_VOUCHERS, CUSTOMERS[0], OTHER_INCOME, "400", "500", "Mismatch")
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "You have specified different amount in debit and credit" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count
+
+
+# 121. Customer credit vouchers
+
+CREDIT_VOUCHERS = "AR/CVoucherCustomer.aspx?MnuCode=030205"
+
+
+def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
+    page, values = new_customer_voucher(admin, CREDIT_VOUCHERS, CUSTOMERS[0], DISCOUNT, "300", "300", "Volume discount")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    notes = sql("SELECT DNM_NO, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
+                "ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR AND DND_NO = DNM_NO WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2'" % CUSTOMERS[0])
+    assert [n[1:] for n in notes] == [["300.0000", "CV", DISCOUNT, "300.0000"]] and re.fullmatch(r"CV\d{5}", notes[0][0])
+    voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 203 AND VT_DOC_NO = '%s'" % notes[0][0])
+    assert len(voucher) == 1 and voucher[0][0] == "CV"
+    # The customer is credited and the discount account debited.
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
+
+
+def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouchers):
+    count = sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST")
+    page, values = new_customer_voucher(admin, CREDIT_VOUCHERS, CUSTOMERS[1], DISCOUNT, "300", "300", "Next period", {"rdpAddDate$dateInput": "2026-09-15"})
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Date must be in current period" in page.text
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count
