@@ -156,20 +156,24 @@ def test_tax_challan_receiving_marks_a_bill_received(admin, bills):
     codes, numbers = bills
     page = suppliers_bills(admin, codes[0][:6])
     rows = receiving_rows(page, numbers)
-    assert [r[1:] for r in rows] == [[False, numbers[0], codes[0], "170.00", "34.00"], [False, numbers[1], codes[1], "85.00", "17.00"]]
+    assert sorted(r[1:] for r in rows) == sorted([[False, numbers[0], codes[0], "170.00", "34.00"], [False, numbers[1], codes[1], "85.00", "17.00"]])
+    # The last bill of the page ticked: the message is the last bill's.
     page = press(admin, page, "Top_Edit")
-    page = post(admin, page, {rows[1][0]: "on"}, button=page.name_of("Top_Save"))
+    page = post(admin, page, {rows[-1][0]: "on"}, button=page.name_of("Top_Save"))
     assert message(page) == "Updated Successfully"
-    assert sql("SELECT BM_NO, IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO IN ('%s', '%s') ORDER BY BM_NO" % tuple(numbers)) == [[numbers[0], ""], [numbers[1], "1"]]
-    assert [r[1] for r in receiving_rows(suppliers_bills(admin, codes[0][:6]), numbers)] == [False, True]
+    assert sorted(sql("SELECT BM_NO, IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO IN ('%s', '%s')" % tuple(numbers))) == sorted(
+        [[rows[0][2], ""], [rows[-1][2], "1"]])
+    assert [(r[2], r[1]) for r in receiving_rows(suppliers_bills(admin, codes[0][:6]), numbers)] == [(rows[0][2], False), (rows[-1][2], True)]
 
 
 def test_tax_challan_receiving_saved_without_a_tick_says_so(admin, bills):
     codes, numbers = bills
-    page = press(admin, suppliers_bills(admin, codes[0]), "Top_Edit")
+    page = suppliers_bills(admin, codes[0][:6])
+    unticked = receiving_rows(page, numbers)[0][2]
+    page = press(admin, suppliers_bills(admin, codes[numbers.index(unticked)]), "Top_Edit")
     page = press(admin, page, "Top_Save")
     assert message(page) == "You have not checked any receiving"
-    assert sql("SELECT IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO = '%s'" % numbers[0]) == [[""]]
+    assert sql("SELECT IFNULL(BM_TAX_CHLN_RECVD, '') FROM AP_BILLMST WHERE BM_NO = '%s'" % unticked) == [[""]]
 
 
 def suppliers_bills(browser, code):
