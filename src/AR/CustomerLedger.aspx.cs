@@ -914,7 +914,7 @@ public partial class CustomerLedger : System.Web.UI.Page
             if (!string.IsNullOrEmpty(condition))
             {
                 // The main query takes IM_DT between the two dates inclusively. conditionSub gets
-                // only IM_DT strictly after the from-date, with no upper bound.
+                // only IM_DT strictly before the from-date, for the opening balance.
                 condition += " and (IM_DT >=@" + (valueCounter++) + " and IM_DT <=@" + (valueCounter++) + ")";
                 // The picker value is converted to a string and parsed back with the server
                 // culture. Both conversions must agree on the date format.
@@ -924,7 +924,7 @@ public partial class CustomerLedger : System.Web.UI.Page
     
 
 
-                conditionSub += " and (IM_DT >@" + (valueCounterSub++) + ")";
+                conditionSub += " and (IM_DT <@" + (valueCounterSub++) + ")";
                 propertyValueSub.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", FromDate.SelectedDate.ToString())));
 
             }
@@ -936,7 +936,7 @@ public partial class CustomerLedger : System.Web.UI.Page
 
              
 
-                conditionSub += " (IM_DT >@" + (valueCounterSub++) + ")";
+                conditionSub += " (IM_DT <@" + (valueCounterSub++) + ")";
                 propertyValueSub.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", FromDate.SelectedDate.ToString())));
             }
 

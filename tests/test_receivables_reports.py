@@ -1,0 +1,56 @@
+"""Receivables reports and processes: the customer ledger, age analysis, lists of receipts,
+receipts summary, post-dated cheques and knock-off, on invoices entered through the invoice
+screen."""
+import re
+
+import pytest
+
+from test_payables import report_rows
+from test_receivables import CUSTOMERS, RUN, admin, click, new_invoice, post, print_report, row_index, sales, sql
+
+# The receipts the reports list: AR.CashReceipt writes these rows; here they are the input the
+# reports start from.
+RECEIPTS = [("RC" + RUN + "1", CUSTOMERS[0], "2026-07-25", "400"), ("RC" + RUN + "2", CUSTOMERS[1], "2026-07-28", "250"),
+            ("RC" + RUN + "3", CUSTOMERS[0], "2026-07-28", "100")]
+
+
+def message(page):
+    return " ".join(re.findall(r'id="[^"]*lblMessage"[^>]*>([^<]*)<', page.text))
+
+
+@pytest.fixture(scope="module")
+def invoices(admin, sales):
+    """An invoice of each customer through the invoice screen (1120 and 1100 on 20 July), and
+    three receipts of theirs."""
+    numbers = []
+    for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
+        page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)
+        page = post(admin, page, values, button=page.name_of("Top_Save"))
+        assert "Operation Performed Successfully" in page.text, message(page)
+        numbers.append(sql("SELECT MAX(IM_NO) FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0])
+    year = sql("SELECT IM_YEAR FROM ACR_INVMST WHERE IM_NO = '%s'" % numbers[0])[0][0]
+    sql("DELETE FROM AR_RECEIPTMST WHERE RM_CUST_CODE IN ('%s', '%s')" % tuple(CUSTOMERS))
+    for number, customer, day, amount in RECEIPTS:
+        sql("INSERT INTO AR_RECEIPTMST (RM_CO_CODE, RM_SITE_CODE, RM_YEAR, RM_PERIOD, RM_NO, RM_DT, RM_CUST_CODE, RM_CURR_CODE, RM_VCHR_TYPE, RM_NARR, RM_TOTAL_AMT, "
+            "RM_CREATEDBY) VALUES ('0001', '0001', '%s', 7, '%s', '%s', '%s', '0001', 'CR', 'Receipt %s', %s, 'admin')" % (year, number, day, customer, number, amount))
+    return numbers
+
+
+# 124. Customer ledger
+
+LEDGER = "AR/CustomerLedger.aspx?MnuCode=030401"
+
+
+def test_customer_ledger(admin, invoices):
+    page = admin.get(LEDGER)
+    page = post(admin, page, {page.name_of("RbCustomer"): "1"}, target=page.name_of("RbCustomer") + "$1")
+    values = {"FromCode$TextBox1": CUSTOMERS[0], "ToCode$TextBox1": CUSTOMERS[1], "FromDate$dateInput": "2026-07-21", "ToDate$dateInput": "2026-07-31"}
+    report = print_report(admin, page, "btnPdf", values)
+    # The invoices before the from date make each customer's opening balance; each receipt
+    # lowers it.
+    assert report_rows(report, "RptCusomerLedger", "IM_CUST_CODE", "DOC_TYPE", "DOC_NO", "DEBIT", "CREDIT", "OPENING", "BALANCE") == [
+        [CUSTOMERS[0], "Receipt", RECEIPTS[0][0], "0.0000", "400.0000", "1120.0000", "720.0000"],
+        [CUSTOMERS[0], "Receipt", RECEIPTS[2][0], "0.0000", "100.0000", "720.0000", "620.0000"],
+        [CUSTOMERS[1], "Receipt", RECEIPTS[1][0], "0.0000", "250.0000", "1100.0000", "850.0000"]]
+    page = click(admin, page, "btnPdf", dict(values, **{"FromCode$TextBox1": CUSTOMERS[1], "ToCode$TextBox1": CUSTOMERS[0]}))
+    assert "You have inserted wrong range of Customer" in page.text and "showAlert('" not in page.text
