@@ -5,13 +5,14 @@ import re
 
 import pytest
 
-from test_payables import report_rows
+from test_payables import pick, report_rows
 from test_receivables import CUSTOMERS, RUN, admin, click, new_invoice, post, print_report, row_index, sales, sql
 
 # The receipts the reports list: AR.CashReceipt writes these rows; here they are the input the
 # reports start from.
 RECEIPTS = [("RC" + RUN + "1", CUSTOMERS[0], "2026-07-25", "400"), ("RC" + RUN + "2", CUSTOMERS[1], "2026-07-28", "250"),
             ("RC" + RUN + "3", CUSTOMERS[0], "2026-07-28", "100")]
+CC = "78" + RUN[-3:]
 
 
 def message(page):
@@ -20,11 +21,14 @@ def message(page):
 
 @pytest.fixture(scope="module")
 def invoices(admin, sales):
-    """An invoice of each customer through the invoice screen (1120 and 1100 on 20 July), and
-    three receipts of theirs."""
+    """An invoice of each customer through the invoice screen (1120 and 1100 on 20 July, in a
+    cost centre), and three receipts of theirs."""
+    sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) "
+        "VALUES ('0001', '0001', '%s', '%s', 'Sales Office %s', 1, '2', '1')" % (CC, CC, RUN))
     numbers = []
     for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
         page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)
+        values[page.name_of("txt_CostOfCenterCheckList$TextBox1")] = CC
         page = post(admin, page, values, button=page.name_of("Top_Save"))
         assert "Operation Performed Successfully" in page.text, message(page)
         numbers.append(sql("SELECT MAX(IM_NO) FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0])
@@ -54,3 +58,22 @@ def test_customer_ledger(admin, invoices):
         [CUSTOMERS[1], "Receipt", RECEIPTS[1][0], "0.0000", "250.0000", "1100.0000", "850.0000"]]
     page = click(admin, page, "btnPdf", dict(values, **{"FromCode$TextBox1": CUSTOMERS[1], "ToCode$TextBox1": CUSTOMERS[0]}))
     assert "You have inserted wrong range of Customer" in page.text and "showAlert('" not in page.text
+
+
+# 125. Customer age analysis
+
+AGES = "AR/CustomerAgeAnalysis.aspx?MnuCode=030403"
+
+
+def test_customer_age_analysis(admin, invoices):
+    page = admin.get(AGES)
+    page = click(admin, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": CUSTOMERS[0], "SupplierCheckListTo$TextBox1": CUSTOMERS[1]})
+    assert "Supplier field can not be empty" in page.text and "showAlert('" not in page.text
+    page = pick(admin, pick(admin, page, "SupplierCheckListFrom", CUSTOMERS[0]), "SupplierCheckListTo", CUSTOMERS[1])
+    office = "Sales Office " + RUN
+    page = pick(admin, pick(admin, page, "CostOfCenterCheckListFrom", office, "CC_DESC"), "CostOfCenterCheckListTo", office, "CC_DESC")
+    # On 27 July the first customer's receipt of the 25th is off its invoice; the receipts of
+    # the 28th are not yet.
+    report = print_report(admin, page, "btnPdf", {"Date$dateInput": "2026-07-27"})
+    assert report_rows(report, "CustomerAgeAnalysis", "CST_CODE", "DOC_NO", "DAYS", "AMOUNT", "BALANCE") == [
+        [CUSTOMERS[0], invoices[0], "7", "1120.0000", "720.0000"], [CUSTOMERS[1], invoices[1], "7", "1100.0000", "1100.0000"]]

@@ -241,7 +241,7 @@ namespace alroRex.AR
             // first load, so postbacks keep what the user has changed.
             if (!IsPostBack)
             {
-
+                ((AlroRex)this.Master).populateMasterPageIsCustomer = true;
                 // The as-at date defaults to today's date on the server, with no time part.
                 Date.SelectedDate = DateTime.Now.Date;//to set the default date as current date
                 // Tabs 1 to 7 hold the row grids: customers, cost centres, then analyses 1 to 5.
@@ -451,7 +451,7 @@ namespace alroRex.AR
             string _User_ID = UXUtilities.User_ID;
             // The page index is zero-based and comes from the grid, so the business layer returns
             // just that page's rows.
-            _envelope = _bls.GetGridPopulationResult(PageIndex, PageSize, FilterTextCode, FilterTextDescri, "2");
+            _envelope = _bls.GetGridPopulationResult(PageIndex, PageSize, FilterTextCode, FilterTextDescri, "1");
             DataSet _dataSet = (DataSet)_envelope.GetMaster();
             // GetDetail holds the total number of matching rows, not the size of the page.
             int _rows = (int)_envelope.GetDetail();

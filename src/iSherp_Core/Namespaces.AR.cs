@@ -8,3 +8,4 @@ namespace iSherp_Core.InputValidations { }
 namespace SYVEVIA_SERVICE { }
 namespace alroRex.Models { }
 namespace iSherp_Core.Localization.UI { }
+namespace GLDataLayer.EDMX { }
