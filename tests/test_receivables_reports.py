@@ -77,3 +77,45 @@ def test_customer_age_analysis(admin, invoices):
     report = print_report(admin, page, "btnPdf", {"Date$dateInput": "2026-07-27"})
     assert report_rows(report, "CustomerAgeAnalysis", "CST_CODE", "DOC_NO", "DAYS", "AMOUNT", "BALANCE") == [
         [CUSTOMERS[0], invoices[0], "7", "1120.0000", "720.0000"], [CUSTOMERS[1], invoices[1], "7", "1100.0000", "1100.0000"]]
+
+
+# 126. List of receipts
+
+RECEIPT_LIST = "AR/ListOfReceipts.aspx?MnuCode=030404"
+
+
+def customer_range(browser, url):
+    """The screen with its customer range switched on, as a user clicks it."""
+    page = browser.get(url)
+    return post(browser, page, {page.name_of("rdoReport"): "1"}, target=page.name_of("rdoReport") + "$1")
+
+
+def test_list_of_receipts_by_customer_and_date(admin, invoices):
+    page = customer_range(admin, RECEIPT_LIST)
+    page = click(admin, page, "btnPdf", {"fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"})
+    assert "You have selected an invalid Customer code" in page.text and "showAlert('" not in page.text
+    values = {"frmSupplierChkList$TextBox1": CUSTOMERS[0], "toSupplierChkList$TextBox1": CUSTOMERS[1], "fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"}
+    report = print_report(admin, page, "btnPdf", values)
+    assert report_rows(report, "AR_RECEIPTS", "RM_CUST_CODE", "RM_NO", "RM_TOTAL_AMT") == [
+        [CUSTOMERS[0], RECEIPTS[0][0], "400.0000"], [CUSTOMERS[0], RECEIPTS[2][0], "100.0000"], [CUSTOMERS[1], RECEIPTS[1][0], "250.0000"]]
+    report = print_report(admin, page, "btnPdf", dict(values, **{"RbSelect": "1"}))
+    assert "List Of Receipts(Date-wise)" in report.text
+    assert report_rows(report, "AR_RECEIPTS", "RM_NO", "RM_DT") == [
+        [RECEIPTS[0][0], "25/07/2026"], [RECEIPTS[1][0], "28/07/2026"], [RECEIPTS[2][0], "28/07/2026"]]
+
+
+# 127. Receipts summary
+
+RECEIPT_SUMMARY = "AR/ReceiptsSummary.aspx?MnuCode=030406"
+
+
+def test_receipts_summary(admin, invoices):
+    page = customer_range(admin, RECEIPT_SUMMARY)
+    values = {"frmSupplierChkList$TextBox1": CUSTOMERS[0], "toSupplierChkList$TextBox1": CUSTOMERS[1], "fromDate$dateInput": "", "toDate$dateInput": ""}
+    page = click(admin, page, "btnPdf", values)
+    assert "Please Enter Date" in page.text and "showAlert('" not in page.text
+    report = print_report(admin, page, "btnPdf", dict(values, **{"fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-27"}))
+    assert report_rows(report, "AR_RECEIPTS_SUM", "RM_CUST_CODE", "RECEIPTS", "RM_TOTAL_AMT") == [[CUSTOMERS[0], "1", "400.0000"]]
+    report = print_report(admin, page, "btnPdf", dict(values, **{"fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"}))
+    assert report_rows(report, "AR_RECEIPTS_SUM", "RM_CUST_CODE", "RECEIPTS", "RM_TOTAL_AMT") == [
+        [CUSTOMERS[0], "2", "500.0000"], [CUSTOMERS[1], "1", "250.0000"]]
