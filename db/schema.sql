@@ -2742,6 +2742,8 @@ CREATE TABLE IF NOT EXISTS AR_POSTDTCHQ (
     APC_MODIFIEDBY VARCHAR(100),
     APC_MODIFIEDWHEN DATETIME,
     PRIMARY KEY (APC_COCODE, APC_CHQ_CODE)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 -- Supplier post-dated cheques (AP.PstDtdChq): the bank, cheque number, date, supplier and amount
 -- of each, listed with the supplier payments marked post-dated by AP.ListOfPostDatedCheques.
 CREATE TABLE IF NOT EXISTS AP_POSTDTCHQ (

@@ -119,3 +119,37 @@ def test_receipts_summary(admin, invoices):
     report = print_report(admin, page, "btnPdf", dict(values, **{"fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"}))
     assert report_rows(report, "AR_RECEIPTS_SUM", "RM_CUST_CODE", "RECEIPTS", "RM_TOTAL_AMT") == [
         [CUSTOMERS[0], "2", "500.0000"], [CUSTOMERS[1], "1", "250.0000"]]
+
+
+# 122. Customer post-dated cheques
+
+CHEQUES = "AR/PstDtdChq_AR.aspx?MnuCode=030206"
+BANK = "8" + RUN
+
+
+def new_cheque(browser, code, number, amount):
+    """New, the bank and the first customer picked from their lists, the rest typed, then Save."""
+    page = click(browser, browser.get(CHEQUES), "Top_New")
+    page = pick(browser, page, "BankCheckList", BANK, "BNK_CODE")
+    page = pick(browser, page, "SupplierCheckList", CUSTOMERS[0])
+    return click(browser, page, "Top_Save", {"txt_Code": code, "bnk_chqno": number, "Date$dateInput": "2026-08-15", "Amnt": amount})
+
+
+def test_customer_post_dated_cheques(admin, sales):
+    sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
+        "VALUES ('0001', '%s', 'Customer Bank', 'Customer Bank', '0200', '0', '1')" % BANK)
+    page = new_cheque(admin, "", "55" + RUN, "300")
+    assert "Added Successfully" not in page.text
+    assert sql("SELECT COUNT(*) FROM AR_POSTDTCHQ WHERE APC_CHQ_NO = '55%s'" % RUN) == [["0"]]
+    page = new_cheque(admin, "C" + RUN, "55" + RUN, "300")
+    assert "Post Dated Cheque Added Successfully" in page.text, message(page)
+    assert sql("SELECT APC_BANK, APC_CHQ_NO, DATE_FORMAT(APC_DATE, '%%Y-%%m-%%d'), APC_CST_CODE, APC_AMT FROM AR_POSTDTCHQ WHERE APC_CHQ_CODE = 'C%s'" % RUN) == \
+        [[BANK, "55" + RUN, "2026-08-15", CUSTOMERS[0], "300.0000"]]
+    assert ">Customer Bank<" in admin.get(CHEQUES).text
+    # The print is the payables list of post-dated cheques the page loads.
+    report = print_report(admin, admin.get(CHEQUES))
+    assert "RptPstDtdChq" in report.text and 'data-table="PstDtdChq"' in report.text
+    page = click(admin, admin.get(CHEQUES), "Top_Delete", {"PstDtdChq_code": "C" + RUN})
+    page = click(admin, page, "Top_Delete_Yes", {"PstDtdChq_code": "C" + RUN})
+    assert "Posted Dated Cheque Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_POSTDTCHQ WHERE APC_CHQ_CODE = 'C%s'" % RUN) == [["0"]]

@@ -143,6 +143,7 @@ namespace alroRex.AR
             imgerror.Visible = false;
             if (!IsPostBack)
             {
+                ((AlroRex)this.Master).populateMasterPageIsCustomer = true;
                 this.TopControl.TopRefreshVisible = false;
                 this.TopControl.TopSaveASVisible = false;
                 this.TopControl.TopClearVisible = false;
