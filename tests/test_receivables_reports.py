@@ -6,7 +6,11 @@ import re
 import pytest
 
 from test_payables import pick, report_rows
-from test_receivables import CUSTOMERS, RUN, admin, click, new_invoice, post, print_report, row_index, sales, sql
+from test_receivables import DEBTORS, RUN, admin, click, new_invoice, post, print_report, sales, sql
+
+# Two customers of these reports' own, so that the vouchers of the other receivables tests stay
+# off their figures.
+CUSTOMERS = ["95" + RUN[-4:] + "001", "95" + RUN[-4:] + "002"]
 
 # The receipts the reports list: AR.CashReceipt writes these rows; here they are the input the
 # reports start from.
@@ -25,6 +29,9 @@ def invoices(admin, sales):
     cost centre), and three receipts of theirs."""
     sql("INSERT IGNORE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) "
         "VALUES ('0001', '0001', '%s', '%s', 'Sales Office %s', 1, '2', '1')" % (CC, CC, RUN))
+    for code, title in zip(CUSTOMERS, ("Gamma Traders", "Delta Stores")):
+        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL, CST_LNKCODE, CST_TAXREGISTRATION, "
+            "CST_STSP_RATE, CST_STAX_STSP) VALUES ('0001', '1', '%s', '%s', '%s', 4, 'D', '%s', 'R-%s', 0, 0)" % (code, code, title, DEBTORS, code))
     numbers = []
     for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
         page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)
@@ -135,7 +142,7 @@ def new_cheque(browser, code, number, amount):
     return click(browser, page, "Top_Save", {"txt_Code": code, "bnk_chqno": number, "Date$dateInput": "2026-08-15", "Amnt": amount})
 
 
-def test_customer_post_dated_cheques(admin, sales):
+def test_customer_post_dated_cheques(admin, invoices):
     sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
         "VALUES ('0001', '%s', 'Customer Bank', 'Customer Bank', '0200', '0', '1')" % BANK)
     page = new_cheque(admin, "", "55" + RUN, "300")
