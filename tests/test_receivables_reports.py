@@ -10,7 +10,7 @@ from test_receivables import DEBTORS, RUN, admin, click, new_invoice, post, prin
 
 # Two customers of these reports' own, so that the vouchers of the other receivables tests stay
 # off their figures.
-CUSTOMERS = ["95" + RUN[-4:] + "001", "95" + RUN[-4:] + "002"]
+CUSTOMERS = ["93" + RUN[-4:] + "001", "93" + RUN[-4:] + "002"]
 
 # The receipts the reports list: AR.CashReceipt writes these rows; here they are the input the
 # reports start from.
