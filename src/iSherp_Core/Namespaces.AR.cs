@@ -16,3 +16,4 @@ namespace iSherp_Core.SL.Cust { }
 namespace iSherp_Core.Pkg { }
 namespace iSherp_Core.BE { }
 namespace iSherp_Core.Gen { }
+namespace GLDataLayer.EDMX { }
