@@ -115,6 +115,76 @@ def test_list_of_post_dated_cheques(bills, cheques):
     assert [r[0] for r in report_rows(report, "AP_PAYMENTDTL", "PAY_NO")] == ["Q0" + RUN]
 
 
+# 110. Knock-off
+
+PROCESS = "AP_PROCESS/knockoff.aspx?MnuCode=020301"
+BALANCES = "AP/SupplierBalanceKnockoffReport.aspx?MnuCode=020504"
+
+
+def alerts(page):
+    return re.findall(r"alert\('([^']*)'\)", page.text)
+
+
+def select(browser, page, grid):
+    """A click on the first row of the grid."""
+    return post(browser, page, target=page.name_of(grid), argument="RowClick:0")
+
+
+def knock_off(browser, supplier, amount):
+    """The supplier's open documents listed (its row click keeps its code), its payment and its
+    bill selected, the bill's amount to knock off typed in, then processed."""
+    page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": supplier, "cst_type": "2"})
+    page = select(browser, select(browser, page, "RadGrid2"), "RadGrid3")
+    box = page.name_of("RadGrid3$ctl00$r0$knockoff_amt")
+    page = post(browser, page, {box: amount}, target=box)
+    return press(browser, page, "Top_Process")
+
+
+def open_amounts(bill, payment):
+    return sql("SELECT IFNULL(BM_AMT_SETOFF, 0) FROM AP_BILLMST WHERE BM_NO = '%s'" % bill)[0] + \
+        sql("SELECT IFNULL(PAY_AMT_SETOFF, 0) FROM AP_PAYMENTMST WHERE PAY_NO = '%s'" % payment)[0]
+
+
+def test_knock_off_and_reverse(bills, payments):
+    browser, codes, numbers, banks = bills
+    page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
+    text_of = text(page)
+    # The payment (300 with the tax withheld) and the bill (1000) are open.
+    assert "PK0%s" % RUN in text_of and numbers[0] in text_of and "1000.0000" in text_of
+    page = select(browser, select(browser, page, "RadGrid2"), "RadGrid3")
+    page = press(browser, page, "Top_Process")
+    assert alerts(page) == ["Sum of Debit and Credit Should be equal"]
+    box = page.name_of("RadGrid3$ctl00$r0$knockoff_amt")
+    page = press(browser, post(browser, page, {box: "300"}, target=box), "Top_Process")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + codes[0]], text(page)[:600]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["300.0000", "300.0000"]
+    assert sql("SELECT TK_ACC_CODE, TK_DOC_TYPE_SRC, TK_DOC_NO_SRC, TK_DOC_TYPE_TGT, TK_DOC_NO_TGT, TK_AMOUNT, TK_PST_TAG FROM PKG_DOC_KNOCKOFF "
+               "WHERE TK_ACC_CODE = '%s'" % codes[0]) == [[codes[0], "Payment", "PK0" + RUN, "Bill", numbers[0], "300.0000", "0"]]
+    # The bill's balance falls by what is knocked off.
+    report = print_report(browser, browser.get(BALANCES), "btnPdf", {"FromCode$TextBox1": codes[0], "ToCode$TextBox1": codes[0], "AsOnDate$dateInput": "2030-01-01"})
+    assert report_rows(report, "SupplierKnockOff", "SUPBM_NO", "KNOCKOFF_AMOUNT", "BALANCE") == [[numbers[0], "300.0000", "700.0000"]]
+    # Reversed, the knock-off is gone and the amounts open again.
+    page = click(browser, page, "Top_Reverse")
+    page = press(browser, select(browser, page, "RadGrid4"), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["0.0000", "0.0000"]
+    assert sql("SELECT COUNT(*) FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["0"]]
+
+
+def test_posted_knock_off_stays(bills, payments):
+    browser, codes, numbers, banks = bills
+    page = knock_off(browser, codes[1], "150")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + codes[1]]
+    page = press(browser, select(browser, click(browser, page, "Top_Reverse"), "RadGrid4"), "Top_Post")
+    assert alerts(page) == ["Record is posted sucessfully "]
+    assert sql("SELECT TK_AMOUNT, TK_PST_TAG FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[1]) == [["150.0000", "1"]]
+    # Undo starts Reverse again from the list of knock-offs.
+    page = press(browser, browser.get(PROCESS), "Top_Undo")
+    page = press(browser, select(browser, click(browser, page, "Top_Reverse", {"CodeValue": codes[1]}), "RadGrid4"), "Top_Reverse")
+    assert alerts(page) == ["Record(s) already posted can not delete"]
+    assert open_amounts(numbers[1], "PK1" + RUN) == ["150.0000", "150.0000"]
+
+
 # 115. Bank letters in bulk
 
 LETTERS = "AP/AP_BankLetterReportBulk.aspx?MnuCode=020506"

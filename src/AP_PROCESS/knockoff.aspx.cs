@@ -1636,7 +1636,7 @@ protected void activity_check_CheckedChanged(object sender, EventArgs e)
                 try
                 {
                     iSherp_Core.GL.IBLKNOCKOFF BLKnockoff = new GLSetup.KnockOff_BL();
-                    envelope = COA_BL.GetAll(envelope);
+                    envelope = COA_BL.GetAll(UXUtilities.CompanyCode, UXUtilities.SiteCode);
                     dsCUTSUP = (DataSet)envelope.GetMaster();
                     for (int i = 0; i < dsCUTSUP.Tables[0].Rows.Count; i++)
                     {
@@ -1660,7 +1660,7 @@ protected void activity_check_CheckedChanged(object sender, EventArgs e)
             }
             else
             {
-                envelope = COA_BL.GetAll(envelope);
+                envelope = COA_BL.GetAll(UXUtilities.CompanyCode, UXUtilities.SiteCode);
                 dsCUTSUP = (DataSet)envelope.GetMaster();
                 // This value replaces the set fetched on the line above, so the list shown is the
                 // one stored when the page first loaded.

@@ -32,5 +32,26 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Payables knock-off
+
+        /// <summary>
+        /// The suppliers with a bill, payment or debit voucher in the currency of that title.
+        /// </summary>
+        public System.Data.DataSet CheckIfVoucherExist(string currencyTitle)
+        {
+            System.Data.DataSet ds = new System.Data.DataSet();
+            try
+            {
+                ds = new GLDataLayer.AP.KnockoffDL().GetActiveSuppliers(Utilities.CompanyCode, currencyTitle);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return ds;
+        }
+
+        #endregion
     }
 }

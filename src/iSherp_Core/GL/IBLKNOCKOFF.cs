@@ -8,5 +8,6 @@ namespace iSherp_Core.GL
     public partial interface IBLKNOCKOFF
     {
         IEnvelope KnockOffAmountTracking(string whereCondition, object[] values);
+        System.Data.DataSet CheckIfVoucherExist(string currencyTitle);
     }
 }
