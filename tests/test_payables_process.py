@@ -22,7 +22,7 @@ def bills():
     browser = Browser()
     page = sign_in(browser, "admin", "admin123")
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
-    codes = ["95" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
+    codes = ["94" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
     banks = ["P" + RUN + "A", "P" + RUN + "B"]
     for n, (code, bank) in enumerate(zip(codes, banks)):
         sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
