@@ -401,3 +401,62 @@ def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouc
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "Date must be in current period" in page.text
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count
+
+
+# 119. Receipts from customers
+
+RECEIPTS = "AR/CashReceipt.aspx?MnuCode=030203"
+BANK, PARTY = "R" + RUN, "RP" + RUN
+
+
+@pytest.fixture(scope="module")
+def receipts(customer_vouchers):
+    """Receipts (document 181) numbered R00001 on (the first after the bills' and notes' R numbers), a bank account of the receivable account's
+    company to receive into and a sub-ledger party for the lines; no receipts of earlier runs."""
+    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 181, 'Receipts', '1', '0', '1')")
+    sql("REPLACE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) "
+        "VALUES ('0001', '0001', 181, '1', 'Receipt', 'R00000', 'R', '1', '0')")
+    sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_SITE_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
+        "VALUES ('0001', '0001', '%s', 'Receipts Bank', 'Receipts Bank', '%s', '0', '1')" % (BANK, OTHER_INCOME))
+    sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Receipt Party')" % PARTY)
+    sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
+
+
+def new_receipt(browser, customer, amount, rate):
+    """New, the customer and the bank picked, the cost centre, party and analysis codes typed, a
+    line added with its account and party picked, its amount and tax rate typed; the page and
+    the values before Save."""
+    page = click(browser, browser.get(RECEIPTS), "Top_New")
+    page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
+    page = pick(browser, page, "BankCheckList", "BNK_CODE", BANK)
+    add = page.name_of("TxtNo")[:-len("TxtNo")] + "lnkAddDateWise"
+    page = post(browser, page, {add + ".x": "1", add + ".y": "1"})
+    page = pick(browser, page, "ChartOfAccountCheckList1", "CA_ACC_CODE", DEBTORS)
+    page = pick(browser, page, "SL_CODE", "PS_PARTY_CODE", PARTY)
+    if amount:
+        page = post(browser, page, {page.name_of("txtAmt"): amount}, target=page.name_of("txtAmt"))
+        page = post(browser, page, {page.name_of("TxtWHT"): rate}, target=page.name_of("TxtWHT"))
+    values = {"TxtNo": "1", "dtDate$dateInput": "2026-07-25", "TxtNarr": "Received from " + customer, "CostOfCenterCheckList$TextBox1": "1",
+              "SubLedgerCheckList$TextBox1": PARTY, "ANAS_CODE$TextBox1": "A1", "ANAS2_CODE$TextBox1": "A2", "ANAS3_CODE$TextBox1": "A3",
+              "ANAS4_CODE$TextBox1": "A4", "ANAS5_CODE$TextBox1": "A5"}
+    return page, dict((page.name_of(k), v) for k, v in values.items())
+
+
+def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts):
+    page, values = new_receipt(admin, CUSTOMERS[0], "1000", "10")
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text) in ([], [""])
+    receipts = sql("SELECT RM_NO, RM_CUST_CODE, RM_BANK_CODE, RM_GL_CUST_CODE, RM_GL_BANK_CODE, RM_DT, RM_NARR FROM AR_RECEIPTMST WHERE RM_CUST_CODE = '%s'" % CUSTOMERS[0])
+    assert [r[1:] for r in receipts] == [[CUSTOMERS[0], BANK, DEBTORS, OTHER_INCOME, "2026-07-25 00:00:00", "Received from " + CUSTOMERS[0]]]
+    assert re.fullmatch(r"R\d{5}", receipts[0][0])
+    # The line: received into the customer's account, the tax deducted at the rate typed.
+    assert sql("SELECT RD_ACC_CODE, RD_AMT, RD_WHT_RATE, RD_TAX_AMT, RD_PARTY_CODE FROM AR_RECEIPTDTL WHERE RD_NO = '%s'" % receipts[0][0]) == \
+        [[DEBTORS, "1000.0000", "10.0000", "100.0000", PARTY]]
+
+
+def test_receipt_line_needs_an_amount(admin, receipts):
+    count = sql("SELECT COUNT(*) FROM AR_RECEIPTMST")
+    page, values = new_receipt(admin, CUSTOMERS[1], None, None)
+    page = post(admin, page, values, button=page.name_of("Top_Save"))
+    assert "Error:At Receipt Tab You have not specified Amount at line1" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_RECEIPTMST") == count

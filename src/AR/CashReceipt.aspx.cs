@@ -45,7 +45,7 @@ namespace alroRex.AR
         IBLDateWise _bdw = new BLForeignCurrRateDateWise();
         IBLChartOfAccount _bl1 = new ChartOfAccount();
         IBLCostOfCenters _bl2 = new CostCenters();
-        private IBLVoucher _getvch = new Voucher_BL();
+        private iSherp_Core.GL.IBLVoucher _getvch = new Voucher_BL();
         IBLSupplier Supp = new Supplier();
         IBLForeignCurrencyType Currencies = new ForeginCurrencyType();
         IBLReplace_Activity_Accounts _RAA = new Replace_Acitivty_Account_BL();
@@ -204,6 +204,7 @@ namespace alroRex.AR
                 ((AlroRex)Master).populateANA3List = true;
                 ((AlroRex)Master).populateANA4List = true;
                 ((AlroRex)Master).populateANA5List = true;
+                ((AlroRex)Master).populateMasterPageIsCustomer = true;
                 RadTab tb = rdStrip.FindTabByText("Voucher");
                 tb.Visible = false;
                 _RptCurr = Currencies.GetGLRptConfigureCurrencies().GetMaster();
@@ -863,7 +864,7 @@ namespace alroRex.AR
                          }
                      }
 
-                     if (TransactionDataTable.Rows.Count > 0)
+                     if (TransactionDataTable != null && TransactionDataTable.Rows.Count > 0)
                      {
                          foreach (DataRow dr1 in TransactionDataTable.Rows)
                          {
@@ -1043,7 +1044,7 @@ namespace alroRex.AR
                              }
                          }
                      }
-                     if (TransactionDataTable.Rows.Count > 0)
+                     if (TransactionDataTable != null && TransactionDataTable.Rows.Count > 0)
                      {
                          foreach (DataRow dr1 in TransactionDataTable.Rows)
                          {

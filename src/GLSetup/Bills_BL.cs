@@ -503,5 +503,176 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Customer receipts
+
+        /// <summary>
+        /// The customer with its linked GL account (CST_LNKCODE) and title.
+        /// </summary>
+        public IEnvelope GetPickListData(string customerCode)
+        {
+            return Rows("AP_CUSTSUPPLIER", "SELECT CST_CODE, CST_TITLE, CST_LNKCODE, CST_TYPE FROM AP_CUSTSUPPLIER WHERE CST_CO_CODE = @0 AND CST_CODE = @1",
+                Utilities.CompanyCode, customerCode);
+        }
+
+        /// <summary>
+        /// The cash or bank account with its GL account (BNK_ACCODE) and name.
+        /// </summary>
+        public IEnvelope GetBankPickListData(string bankCode)
+        {
+            return Rows("AP_BANK", "SELECT BNK_CODE, BNK_NAME, BNK_ACCODE, BNK_CSHBANKTYPE FROM AP_BANK WHERE BNK_CO_CODE = @0 AND BNK_CODE = @1",
+                Utilities.CompanyCode, bankCode);
+        }
+
+        /// <summary>
+        /// The customer's sales invoices of the year in the currency (one invoice when its number
+        /// is given).
+        /// </summary>
+        public IEnvelope GetInvoiceGrid1(string customerCode, string invoiceNo, string companyCode, string currency, string year, int period)
+        {
+            return Rows("ACR_INVMST", "SELECT IM_NO, IM_YEAR, IM_PERIOD, IM_DT, IM_CUST_CODE, IM_TOTAL_AMT, IM_NARR FROM ACR_INVMST WHERE IM_CO_CODE = @0 AND IM_CUST_CODE = @1" +
+                " AND IM_YEAR = @2 AND (@3 = '' OR IM_NO = @3) AND (IM_CURR_CODE IS NULL OR IM_CURR_CODE = @4) ORDER BY IM_NO", companyCode, customerCode, year, invoiceNo, currency);
+        }
+
+        /// <summary>
+        /// The lines of a sales invoice.
+        /// </summary>
+        public IEnvelope GetInvoiceGrid2(string invoiceNo, string siteCode, string companyCode, string year, int period)
+        {
+            return Rows("ACR_INVDTL", "SELECT * FROM ACR_INVDTL WHERE ID_CO_CODE = @0 AND ID_YEAR = @1 AND ID_NO = @2", companyCode, year, invoiceNo);
+        }
+
+        /// <summary>
+        /// Inserts the receipt (AR_RECEIPTMST row in the envelope).
+        /// </summary>
+        public int InsertReceiptMstr(IEnvelope envelope)
+        {
+            return Write(() => new BillsDL().Insert(envelope.GetMaster()));
+        }
+
+        /// <summary>
+        /// Writes the receipt (AR_RECEIPTMST row in the envelope) over the stored one.
+        /// </summary>
+        public int UpdateReceiptMstr(IEnvelope envelope)
+        {
+            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "RM_CO_CODE", "RM_YEAR", "RM_NO" }, "RM_CREATEDBY", "RM_CREATEDWHEN"));
+        }
+
+        /// <summary>
+        /// Inserts a line of the receipt (AR_RECEIPTDTL row in the envelope).
+        /// </summary>
+        public int InsertReceiptDtl(IEnvelope envelope)
+        {
+            return Write(() => new BillsDL().Insert(envelope.GetMaster()));
+        }
+
+        /// <summary>
+        /// Writes a line of the receipt (AR_RECEIPTDTL row in the envelope) over the stored one.
+        /// </summary>
+        public int UpdateReceiptDtl(IEnvelope envelope)
+        {
+            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "RD_CO_CODE", "RD_YEAR", "RD_NO", "RD_TRANSNO" }));
+        }
+
+        /// <summary>
+        /// Inserts an other transaction of the receipt (AR_RECPOTHERTR row in the envelope).
+        /// </summary>
+        public int InsertAR_RECPOTHERTR(IEnvelope envelope)
+        {
+            return Write(() => new BillsDL().Insert(envelope.GetMaster()));
+        }
+
+        /// <summary>
+        /// Writes an other transaction of the receipt (AR_RECPOTHERTR row in the envelope) over the
+        /// stored one.
+        /// </summary>
+        public int UpdateAR_RECPOTHERTR(IEnvelope envelope)
+        {
+            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "ROT_CO_CODE", "ROT_YEAR", "ROT_NO", "ROT_TRANSNO" }));
+        }
+
+        /// <summary>
+        /// Inserts the voucher track (GL_VCHRTRACK row in the envelope) linking a document to its
+        /// voucher.
+        /// </summary>
+        public int InsertVchrTrack(IEnvelope envelope)
+        {
+            return Write(() => new BillsDL().Insert(envelope.GetMaster()));
+        }
+
+        /// <summary>
+        /// Deletes the receipt.
+        /// </summary>
+        public int DeleteAR_RECEIPTMST(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType)
+        {
+            return Write(() => new BillsDL().Execute("DELETE FROM AR_RECEIPTMST WHERE RM_CO_CODE = @0 AND RM_SITE_CODE = @1 AND RM_YEAR = @2 AND RM_NO = @3 AND RM_RCPT_TYPE = @4",
+                companyCode, siteCode, year, receiptNo, receiptType));
+        }
+
+        /// <summary>
+        /// Deletes the lines of the receipt.
+        /// </summary>
+        public int DeleteAR_RECEIPTDTL(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType)
+        {
+            return Write(() => new BillsDL().Execute("DELETE FROM AR_RECEIPTDTL WHERE RD_CO_CODE = @0 AND RD_SITE_CODE = @1 AND RD_YEAR = @2 AND RD_NO = @3 AND RD_RECEIPT_TYPE = @4",
+                companyCode, siteCode, year, receiptNo, receiptType));
+        }
+
+        /// <summary>
+        /// Deletes the other transactions of the receipt.
+        /// </summary>
+        public int DeleteAR_RECPOTHERTR(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType)
+        {
+            return Write(() => new BillsDL().Execute("DELETE FROM AR_RECPOTHERTR WHERE ROT_CO_CODE = @0 AND ROT_SITE_CODE = @1 AND ROT_YEAR = @2 AND ROT_NO = @3 AND ROT_RCPT_TYPE = @4",
+                companyCode, siteCode, year, receiptNo, receiptType));
+        }
+
+        /// <summary>
+        /// The receipts of the year with their customers' titles (one receipt when its number is
+        /// given).
+        /// </summary>
+        public IEnvelope GetReceiptDetails(string companyCode, string siteCode, string year, int period, string receiptNo)
+        {
+            return Rows("AR_RECEIPTMST", "SELECT M.*, C.CST_TITLE FROM AR_RECEIPTMST M LEFT JOIN AP_CUSTSUPPLIER C ON C.CST_CO_CODE = M.RM_CO_CODE AND C.CST_CODE = M.RM_CUST_CODE" +
+                " WHERE M.RM_CO_CODE = @0 AND M.RM_SITE_CODE = @1 AND M.RM_YEAR = @2 AND (@3 = '' OR M.RM_NO = @3) ORDER BY M.RM_NO", companyCode, siteCode, year, receiptNo);
+        }
+
+        /// <summary>
+        /// The lines of the receipt.
+        /// </summary>
+        public IEnvelope GetReceiptDetailsQuery(string receiptNo, string receiptType, string companyCode, string siteCode, string year, int period)
+        {
+            return Rows("AR_RECEIPTDTL", "SELECT * FROM AR_RECEIPTDTL WHERE RD_CO_CODE = @0 AND RD_SITE_CODE = @1 AND RD_YEAR = @2 AND RD_NO = @3 AND RD_RECEIPT_TYPE = @4",
+                companyCode, siteCode, year, receiptNo, receiptType);
+        }
+
+        /// <summary>
+        /// The other transactions of the receipt.
+        /// </summary>
+        public IEnvelope GetTransaction(int period, string siteCode, string companyCode, string year, string receiptNo, string receiptType)
+        {
+            return Rows("AR_RECPOTHERTR", "SELECT * FROM AR_RECPOTHERTR WHERE ROT_CO_CODE = @0 AND ROT_SITE_CODE = @1 AND ROT_YEAR = @2 AND ROT_NO = @3",
+                companyCode, siteCode, year, receiptNo);
+        }
+
+        /// <summary>
+        /// The voucher master tracked to the document.
+        /// </summary>
+        public IEnvelope GetVchrMstrQuery(int period, string siteCode, string companyCode, string year, decimal docId, string docNo)
+        {
+            return Rows("GL_VCHRMASTER", "SELECT M.* FROM GL_VCHRTRACK T JOIN GL_VCHRMASTER M ON M.VM_CO_CODE = T.VT_COCODE AND M.VM_YEAR = T.VT_YEAR AND M.VM_VCHR_TYPE = T.VT_VCHR_TYPE AND M.VM_NO = T.VT_VCHR_NO" +
+                " WHERE T.VT_COCODE = @0 AND T.VT_SITECODE = @1 AND T.VT_YEAR = @2 AND T.VT_DS_DOCNO = @3 AND T.VT_DOC_NO = @4", companyCode, siteCode, year, docId, docNo);
+        }
+
+        /// <summary>
+        /// The voucher lines tracked to the document.
+        /// </summary>
+        public IEnvelope GetVchrDetailQuery(int period, string siteCode, string companyCode, string year, decimal docId, string docNo)
+        {
+            return Rows("GL_VCHRDETAIL", "SELECT D.* FROM GL_VCHRTRACK T JOIN GL_VCHRDETAIL D ON D.VD_CO_CODE = T.VT_COCODE AND D.VD_YEAR = T.VT_YEAR AND D.VD_VCHR_TYPE = T.VT_VCHR_TYPE AND D.VD_VCHR_NO = T.VT_VCHR_NO" +
+                " WHERE T.VT_COCODE = @0 AND T.VT_SITECODE = @1 AND T.VT_YEAR = @2 AND T.VT_DS_DOCNO = @3 AND T.VT_DOC_NO = @4 ORDER BY D.VD_TRANS_NO", companyCode, siteCode, year, docId, docNo);
+        }
+
+        #endregion
     }
 }

@@ -1177,5 +1177,17 @@ namespace GLSetup
         }
 
         #endregion
+
+        #region Customer receipts
+
+        /// <summary>
+        /// The rate of a withholding tax type.
+        /// </summary>
+        public IEnvelope GetSupplierWhtRate(string whtType)
+        {
+            return Select("SELECT ST_CODE, ST_DESC, ST_WHT_RATE FROM GL_SUPPTYPE WHERE ST_CO_CODE = @0 AND ST_CODE = @1", Utilities.CompanyCode, whtType);
+        }
+
+        #endregion
     }
 }

@@ -150,3 +150,8 @@ namespace iSherp_Core.DataLayer { }
 
 // Namespace the sales-tax certificate and withholding prints import that holds no type of its own.
 namespace GLSetup.Master_Pages { }
+
+// Namespaces the customer receipt page imports that hold no type of their own.
+namespace alroRex._Controls { }
+namespace alroRex._Controls.AjaxPopup { }
+namespace iSherp_Core.Reporting { }

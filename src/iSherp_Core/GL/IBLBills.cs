@@ -53,5 +53,27 @@ namespace iSherp_Core.GL
         IEnvelope isVoucherPosted(string companyCode, string siteCode, string year, decimal period, string voucherNo, string voucherType);
         int UpdateMasterVerifyTag(string companyCode, string siteCode, string year, decimal period, string voucherType, string billNo, string verifiedDate, string verifiedNo, string user);
         int UpdateDetailVerifyTag(string companyCode, string siteCode, string year, decimal period, string voucherType, string billNo, string postedDate, string user);
+
+        #region Customer receipts
+        IEnvelope GetPickListData(string customerCode);
+        IEnvelope GetBankPickListData(string bankCode);
+        IEnvelope GetInvoiceGrid1(string customerCode, string invoiceNo, string companyCode, string currency, string year, int period);
+        IEnvelope GetInvoiceGrid2(string invoiceNo, string siteCode, string companyCode, string year, int period);
+        int InsertReceiptMstr(IEnvelope envelope);
+        int UpdateReceiptMstr(IEnvelope envelope);
+        int InsertReceiptDtl(IEnvelope envelope);
+        int UpdateReceiptDtl(IEnvelope envelope);
+        int InsertAR_RECPOTHERTR(IEnvelope envelope);
+        int UpdateAR_RECPOTHERTR(IEnvelope envelope);
+        int InsertVchrTrack(IEnvelope envelope);
+        int DeleteAR_RECEIPTMST(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType);
+        int DeleteAR_RECEIPTDTL(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType);
+        int DeleteAR_RECPOTHERTR(string companyCode, string siteCode, string year, int period, string receiptNo, string receiptType);
+        IEnvelope GetReceiptDetails(string companyCode, string siteCode, string year, int period, string receiptNo);
+        IEnvelope GetReceiptDetailsQuery(string receiptNo, string receiptType, string companyCode, string siteCode, string year, int period);
+        IEnvelope GetTransaction(int period, string siteCode, string companyCode, string year, string receiptNo, string receiptType);
+        IEnvelope GetVchrMstrQuery(int period, string siteCode, string companyCode, string year, decimal docId, string docNo);
+        IEnvelope GetVchrDetailQuery(int period, string siteCode, string companyCode, string year, decimal docId, string docNo);
+        #endregion
     }
 }

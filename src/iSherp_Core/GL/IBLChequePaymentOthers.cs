@@ -124,5 +124,9 @@ namespace iSherp_Core.GL
         string GetChequeLastDate(string company, string year, int period);
         string GetChequeDate(string company, string year, int period);
         IEnvelope GetVoucherTypeUserWise(string user, string company);
+
+        #region Customer receipts
+        IEnvelope GetSupplierWhtRate(string whtType);
+        #endregion
     }
 }
