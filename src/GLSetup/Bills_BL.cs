@@ -555,7 +555,7 @@ namespace GLSetup
         /// </summary>
         public int UpdateReceiptMstr(IEnvelope envelope)
         {
-            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "RM_CO_CODE", "RM_YEAR", "RM_NO" }, "RM_CREATEDBY", "RM_CREATEDWHEN"));
+            return Write(() => new BillsDL().Update(envelope.GetMaster(), new string[] { "RM_CO_CODE", "RM_YEAR", "RM_NO" }, "RM_CREATEDBY", "RM_CREATEDWHEN"));
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace GLSetup
         /// </summary>
         public int UpdateReceiptDtl(IEnvelope envelope)
         {
-            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "RD_CO_CODE", "RD_YEAR", "RD_NO", "RD_TRANSNO" }));
+            return Write(() => new BillsDL().Update(envelope.GetMaster(), new string[] { "RD_CO_CODE", "RD_YEAR", "RD_NO", "RD_TRANSNO" }));
         }
 
         /// <summary>
@@ -588,7 +588,7 @@ namespace GLSetup
         /// </summary>
         public int UpdateAR_RECPOTHERTR(IEnvelope envelope)
         {
-            return Write(() => SchemaSql.Update(envelope.GetMaster(), new string[] { "ROT_CO_CODE", "ROT_YEAR", "ROT_NO", "ROT_TRANSNO" }));
+            return Write(() => new BillsDL().Update(envelope.GetMaster(), new string[] { "ROT_CO_CODE", "ROT_YEAR", "ROT_NO", "ROT_TRANSNO" }));
         }
 
         /// <summary>

@@ -274,5 +274,25 @@ namespace GLDataLayer.AP
         }
 
         #endregion
+
+        #region Customer receipts
+
+        /// <summary>
+        /// Writes a receipt row over the stored one found by the key columns, leaving the skipped
+        /// columns as stored.
+        /// </summary>
+        public int Update(object row, string[] keys, params string[] skip)
+        {
+            try
+            {
+                return SchemaSql.Update(row, keys, skip);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        #endregion
     }
 }
