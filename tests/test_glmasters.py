@@ -335,3 +335,24 @@ def test_rate_types(admin):
     s.click("Top_Delete", s.grid("RadGrid1", "0"))
     assert s.click("Top_Delete_Yes", s.grid("RadGrid1", "0")) == "Record Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["0"]]
+
+
+def test_account_cost_centre_and_secondary_pick_lists_list_their_codes(admin):
+    code, masked, centre = detail_account()
+    pick = admin.get("GL/ChartOfAccountPickList.aspx?coa_grid=1&coa_selectd_row=0")
+    pick = admin.post(pick, {pick.name_of("FilterTextBox_CA_TITLE"): "Bank " + code}, button=pick.name_of("Filter_CA_TITLE"))
+    assert ">%s<" % masked in pick.text and "Bank " + code in pick.text
+
+    pick = admin.get("GL/CostCenterPickList.aspx?cc_grid=1&cc_selectd_row=0")
+    pick = admin.post(pick, {pick.name_of("FilterTextBox_CC_DESC"): "Centre " + centre.replace("-", "")},
+                      button=pick.name_of("Filter_CC_DESC"))
+    assert ">%s<" % centre in pick.text
+
+    sec = "P" + unique(6)
+    sql("INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
+        "VALUES ('0001', '0001', '%s', '01', 'Segment %s', 1, '1')" % (sec, sec))
+    try:
+        pick = admin.get("GL/ISecCOA_PickList.aspx?SelCOA_CODE=" + sec)
+        assert ">01<" in pick.text and "Segment " + sec in pick.text
+    finally:
+        sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % sec)

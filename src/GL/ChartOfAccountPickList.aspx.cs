@@ -37,9 +37,9 @@ namespace alroRex.GL
                 COA_selectd_titl.Value = "";
                 try
                 {
-                    // Expects a DataSet stored in session by another page; if it is missing, the
-                    // cast yields null and the catch below hides the grid.
-                    DataSet dsdata = (DataSet)Session["mydataset"];
+                    // Takes a DataSet stored in session by another page; if it is missing, the
+                    // first page of accounts is read from the business layer.
+                    DataSet dsdata = (DataSet)Session["mydataset"] ?? (DataSet)_bl.GridPopulationResult(0, RadGrid1.PageSize, "", "").GetMaster();
                     if (dsdata.Tables[0].Rows.Count > 0)
                     {
                         RadGrid1.DataSource = dsdata.Tables[0];

@@ -35,9 +35,9 @@ namespace alroRex.GL
                       
                 try
                 {
-                    DataSet dsCC = (DataSet)Session["cst_cntr_PL"];
+                    DataSet dsCC = (DataSet)Session["cst_cntr_PL"] ?? (DataSet)_bl.GridPopulationResult(0, RadGrid1.PageSize, "", "").GetMaster();
                     // Session["cst_cntr_PL"] is filled outside this page; if it is missing, the
-                    // null dereference sends control to the catch block, which hides the grid.
+                    // first page of cost centres is read from the business layer.
                     if (dsCC.Tables[0].Rows.Count > 0)
                     {
                         RadGrid1.DataSource = dsCC.Tables[0];

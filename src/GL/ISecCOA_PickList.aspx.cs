@@ -32,7 +32,7 @@ namespace alroRex.GL
                         SetFilteringValues();
                     }
                     
-                    IBLChartOfAccount bl_coa = new ChartOfAccount();
+                    IBLChartOfAccount bl_coa = new GLSetup.ChartOfAccount();
                     levelWidth = bl_coa.GetCOALevelsWidth();
                     Session["LevelWidth"] = levelWidth;
                 }
