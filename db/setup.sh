@@ -1,7 +1,8 @@
 #!/bin/bash
 # Creates the alrorex database and its user on the running local MariaDB and, when the database is
 # new (no GI_USERS table yet), loads the schema, the stored procedures and the first data.
-# Safe to run again: an existing database is left as it is.
+# Safe to run again: an existing database is left as it is, unless ALROREX_DB_RELOAD is set (as
+# CI sets it), which drops it first so that it is loaded afresh from db/.
 set -e
 cd "$(dirname "$0")"
 
@@ -9,6 +10,10 @@ cd "$(dirname "$0")"
 SQL="mariadb -u root"
 if [ "$(id -u)" != "0" ]; then
     SQL="sudo mariadb -u root"
+fi
+
+if [ -n "$ALROREX_DB_RELOAD" ]; then
+    $SQL -e "DROP DATABASE IF EXISTS alrorex"
 fi
 
 $SQL <<'SQL'
