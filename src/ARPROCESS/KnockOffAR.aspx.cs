@@ -333,10 +333,10 @@ namespace alroRex.ARPROCESS
             // between the two clicks.
             if (PanelSwap == 0)
             {
-                // Cost-center codes are converted with Conversion_DecimaltoString before being
-                // placed in the filter.
-                costcenterfrom = UXUtilities.Conversion_DecimaltoString(CostOfCenterCheckList.Text);
-                costcenterto = UXUtilities.Conversion_DecimaltoString(CostOfCenterCheckList1.Text);
+                // Dashes are removed from the cost-center codes before they are placed in the
+                // filter; a blank code stays blank.
+                costcenterfrom = CostOfCenterCheckList.Text.Replace("-", string.Empty);
+                costcenterto = CostOfCenterCheckList1.Text.Replace("-", string.Empty);
 
                 Active_Filter = string.Empty;
       
@@ -395,13 +395,13 @@ namespace alroRex.ARPROCESS
                 // The period status row for the current period and year is checked before anything
                 // is written. "2" and "1" stop the process with a message and nothing is saved.
                 // Any other value lets matching go ahead.
-                if (dsdate.Tables[0].DefaultView[0]["ls_PeriodStatus"].ToString() == "2")
+                if (dsdate.Tables[0].DefaultView[0]["ls_PeriodStatus"].ToString() == "1")
                 {
                     UXUtilities.EnableSave_UndoTopControl(TopControl);
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Current period is temporary closed.');</script>", false);
                     return;
                 }
-                else if (dsdate.Tables[0].DefaultView[0]["ls_PeriodStatus"].ToString() == "1")
+                else if (dsdate.Tables[0].DefaultView[0]["ls_PeriodStatus"].ToString() == "2")
                 {
                     UXUtilities.EnableSave_UndoTopControl(TopControl);
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Current period is permanently closed.');</script>", false);
@@ -1701,22 +1701,24 @@ namespace alroRex.ARPROCESS
             {
                 try
                 {
-                    envelope = COA_BL.GetAll(envelope);
+                    envelope = knockoff_BL.GetAll(envelope);
                     dsCUTSUP = (DataSet)envelope.GetMaster();
                     for (int count = 0; count < dsCUTSUP.Tables[0].Rows.Count; count++)
                     {
-                        string valcode = dsCUTSUP.Tables[0].Rows[count]["CA_ACC_CODE"].ToString();
+                        string valcode = dsCUTSUP.Tables[0].Rows[count]["CST_CODE"].ToString();
                         bool status = knockoff_BL.CheckIfVoucherExist(valcode);
                         if (!status)
                         {
-                            dsCUTSUP.Tables[0].DefaultView.RowFilter = "CA_ACC_CODE = '" + valcode + "' ";
+                            dsCUTSUP.Tables[0].DefaultView.RowFilter = "CST_CODE = '" + valcode + "' ";
                             if (dsCUTSUP.Tables[0].DefaultView.Count > 0)
                             {
                                 dsCUTSUP.Tables[0].DefaultView[0].Delete();
                                 dsCUTSUP.AcceptChanges();
+                                count--;
                             }
                         }
                     }
+                    dsCUTSUP.Tables[0].DefaultView.RowFilter = "";
                     if (dsCUTSUP.Tables[0].Rows.Count > 0)
                     {
                         RadGrid1.DataSource = dsCUTSUP.Tables[0];
@@ -1732,7 +1734,7 @@ namespace alroRex.ARPROCESS
             }
             else
             {
-                envelope = COA_BL.GetAll(envelope);
+                envelope = knockoff_BL.GetAll(envelope);
                 dsCUTSUP = (DataSet)envelope.GetMaster();
                 // Unchecking restores the list saved on first load, not the result of the GetAll
                 // call just above.

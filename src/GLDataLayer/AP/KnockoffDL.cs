@@ -168,16 +168,17 @@ namespace GLDataLayer.AP
         }
 
         /// <summary>
-        /// One page of the company's suppliers whose code and title contain the filters (first
-        /// table) and the number of them (second table); pageSize 0 gives them all.
+        /// One page of the company's suppliers (or, with type "1", customers) whose code and title
+        /// contain the filters (first table) and the number of them (second table); pageSize 0
+        /// gives them all.
         /// </summary>
-        public DataSet GetSuppliers(string companyCode, int pageIndex, int pageSize, string codeFilter, string titleFilter)
+        public DataSet GetSuppliers(string companyCode, int pageIndex, int pageSize, string codeFilter, string titleFilter, string type = "2")
         {
             try
             {
-                string where = " FROM AP_CUSTSUPPLIER WHERE CST_CO_CODE = @0 AND CST_TYPE = '2' AND CST_GRPDTL = 'D' AND CST_CODE LIKE @1 AND IFNULL(CST_TITLE, '') LIKE @2";
+                string where = " FROM AP_CUSTSUPPLIER WHERE CST_CO_CODE = @0 AND CST_TYPE = @5 AND CST_GRPDTL = 'D' AND CST_CODE LIKE @1 AND IFNULL(CST_TITLE, '') LIKE @2";
                 return SchemaSql.Select("SELECT CST_CODE, CST_CODE_MASK, CST_TITLE, CST_TYPE" + where + " ORDER BY CST_CODE" + (pageSize > 0 ? " LIMIT @3, @4" : "") +
-                    "; SELECT COUNT(*)" + where, companyCode, "%" + codeFilter + "%", "%" + titleFilter + "%", pageIndex * pageSize, pageSize);
+                    "; SELECT COUNT(*)" + where, companyCode, "%" + codeFilter + "%", "%" + titleFilter + "%", pageIndex * pageSize, pageSize, type);
             }
             catch (Exception ex)
             {
