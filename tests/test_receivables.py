@@ -407,36 +407,45 @@ def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouc
 
 RECEIPTS = "AR/CashReceipt.aspx?MnuCode=030203"
 BANK, PARTY = "R" + RUN, "RP" + RUN
+TAX_DEDUCTED = "12010010002"
 
 
 @pytest.fixture(scope="module")
 def receipts(customer_vouchers):
-    """Receipts (document 181) numbered R00001 on (the first after the bills' and notes' R numbers), a bank account of the receivable account's
-    company to receive into and a sub-ledger party for the lines; no receipts of earlier runs."""
+    """Receipts (document 181) numbered R00001 on (the first after the bills' and notes' R numbers), making vouchers of
+    type CR, a bank account of the receivable account's company to receive into, an account for the tax customers deduct
+    and a sub-ledger party for the lines; no receipts of earlier runs. All of it goes again at the end."""
     sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 181, 'Receipts', '1', '0', '1')")
     sql("REPLACE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) "
         "VALUES ('0001', '0001', 181, '1', 'Receipt', 'R00000', 'R', '1', '0')")
+    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CR', 'Customer Receipt', '1', '1', '2')")
+    sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
+        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Tax Deducted by Customers', '2', 4, '1', '0', '1')" % (TAX_DEDUCTED, TAX_DEDUCTED))
     sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_SITE_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
         "VALUES ('0001', '0001', '%s', 'Receipts Bank', 'Receipts Bank', '%s', '0', '1')" % (BANK, OTHER_INCOME))
     sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Receipt Party')" % PARTY)
     sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
+    yield
+    sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
+    sql("DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 181; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = 'CR'; "
+        "DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'; DELETE FROM AP_BANK WHERE BNK_CODE = '%s'; DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % (TAX_DEDUCTED, BANK, PARTY))
 
 
 def new_receipt(browser, customer, amount, rate):
     """New, the customer and the bank picked, the cost centre, party and analysis codes typed, a
-    line added with its account and party picked, its amount and tax rate typed; the page and
-    the values before Save."""
+    line added with its (tax) account and party picked, its amount and tax rate typed; the page
+    and the values before Save."""
     page = click(browser, browser.get(RECEIPTS), "Top_New")
     page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
     page = pick(browser, page, "BankCheckList", "BNK_CODE", BANK)
     add = page.name_of("TxtNo")[:-len("TxtNo")] + "lnkAddDateWise"
     page = post(browser, page, {add + ".x": "1", add + ".y": "1"})
-    page = pick(browser, page, "ChartOfAccountCheckList1", "CA_ACC_CODE", DEBTORS)
+    page = pick(browser, page, "ChartOfAccountCheckList1", "CA_ACC_CODE", TAX_DEDUCTED)
     page = pick(browser, page, "SL_CODE", "PS_PARTY_CODE", PARTY)
     if amount:
         page = post(browser, page, {page.name_of("txtAmt"): amount}, target=page.name_of("txtAmt"))
         page = post(browser, page, {page.name_of("TxtWHT"): rate}, target=page.name_of("TxtWHT"))
-    values = {"TxtNo": "1", "dtDate$dateInput": "2026-07-25", "TxtNarr": "Received from " + customer, "CostOfCenterCheckList$TextBox1": "1",
+    values = {"TxtNo": "1", "dtDate$dateInput": "2026-07-25", "ddlVchrType": "CR", "TxtNarr": "Received from " + customer, "CostOfCenterCheckList$TextBox1": "1",
               "SubLedgerCheckList$TextBox1": PARTY, "ANAS_CODE$TextBox1": "A1", "ANAS2_CODE$TextBox1": "A2", "ANAS3_CODE$TextBox1": "A3",
               "ANAS4_CODE$TextBox1": "A4", "ANAS5_CODE$TextBox1": "A5"}
     return page, dict((page.name_of(k), v) for k, v in values.items())
@@ -446,12 +455,27 @@ def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts)
     page, values = new_receipt(admin, CUSTOMERS[0], "1000", "10")
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text) in ([], [""])
-    receipts = sql("SELECT RM_NO, RM_CUST_CODE, RM_BANK_CODE, RM_GL_CUST_CODE, RM_GL_BANK_CODE, RM_DT, RM_NARR FROM AR_RECEIPTMST WHERE RM_CUST_CODE = '%s'" % CUSTOMERS[0])
-    assert [r[1:] for r in receipts] == [[CUSTOMERS[0], BANK, DEBTORS, OTHER_INCOME, "2026-07-25 00:00:00", "Received from " + CUSTOMERS[0]]]
-    assert re.fullmatch(r"R\d{5}", receipts[0][0])
-    # The line: received into the customer's account, the tax deducted at the rate typed.
-    assert sql("SELECT RD_ACC_CODE, RD_AMT, RD_WHT_RATE, RD_TAX_AMT, RD_PARTY_CODE FROM AR_RECEIPTDTL WHERE RD_NO = '%s'" % receipts[0][0]) == \
-        [[DEBTORS, "1000.0000", "10.0000", "100.0000", PARTY]]
+    receipts = sql("SELECT RM_NO, RM_CUST_CODE, RM_BANK_CODE, RM_GL_CUST_CODE, RM_GL_BANK_CODE, RM_DT, RM_NARR, RM_TOTAL_AMT, RM_SETOFF_AMT FROM AR_RECEIPTMST "
+                   "WHERE RM_CUST_CODE = '%s'" % CUSTOMERS[0])
+    assert [r[1:] for r in receipts] == [[CUSTOMERS[0], BANK, DEBTORS, OTHER_INCOME, "2026-07-25 00:00:00", "Received from " + CUSTOMERS[0], "1000.0000", "0.0000"]]
+    number = receipts[0][0]
+    assert re.fullmatch(r"R\d{5}", number)
+    # The line: the tax deducted at the rate typed, to the line's account.
+    assert sql("SELECT RD_ACC_CODE, RD_AMT, RD_WHT_RATE, RD_TAX_AMT, RD_PARTY_CODE FROM AR_RECEIPTDTL WHERE RD_NO = '%s'" % number) == \
+        [[TAX_DEDUCTED, "1000.0000", "10.0000", "100.0000", PARTY]]
+    # Its voucher: the bank debited with what was received, the tax account with the tax deducted, the customer credited.
+    voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 181 AND VT_DOC_NO = '%s'" % number)
+    assert len(voucher) == 1 and voucher[0][0] == "CR"
+    assert sql("SELECT VM_DT, VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CR' AND VM_NO = '%s'" % voucher[0][1]) == [["2026-07-25 00:00:00", "Received from " + CUSTOMERS[0]]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_REF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CR' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[OTHER_INCOME, "900.0000", "0.0000", number], [TAX_DEDUCTED, "100.0000", "0.0000", number], [DEBTORS, "0.0000", "1000.0000", number]]
+    # Opened from the list, the receipt shows its own voucher.
+    page = admin.get(RECEIPTS)
+    page = click(admin, page, "Top_Edit", {"gv_lstBills": row_index(page, number)})
+    fields = page.form_values()
+    assert (fields[page.name_of("TxtNo")], fields[page.name_of("txtVchrTyp")], fields[page.name_of("txtVchrNo")]) == (number, "CR", voucher[0][1])
+    lines = re.findall(r'<tr id="[^"]*gv_Vch_ctl00_r\d+"[^>]*>\s*<td[^>]*>([^<]*)</td><td[^>]*>([^<]*)</td><td[^>]*>([^<]*)</td>', page.text)
+    assert lines == [(OTHER_INCOME, "900.0000", "0.0000"), (TAX_DEDUCTED, "100.0000", "0.0000"), (DEBTORS, "0.0000", "1000.0000")]
 
 
 def test_receipt_line_needs_an_amount(admin, receipts):

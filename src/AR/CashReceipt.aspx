@@ -75,7 +75,7 @@
                     <MasterTableView>
                         <Columns>
                             <telerik:GridTemplateColumn UniqueName="TemplateColumn" HeaderText="#">
-                                <ItemTemplate><asp:Label ID="numberLabel" runat="server" Text='<%# Eval("TemplateColumn") %>' /></ItemTemplate>
+                                <ItemTemplate><asp:Label ID="numberLabel" runat="server" Text='<%# Container.ItemIndex + 1 %>' /></ItemTemplate>
                             </telerik:GridTemplateColumn>
                             <telerik:GridTemplateColumn UniqueName="RD_ACC_CODE" HeaderText="Account">
                                 <ItemTemplate><uc:ChartOfAccountCheckList ID="ChartOfAccountCheckList1" runat="server" Onsetvalue="CAD_CODE_TextChanged" /></ItemTemplate>
@@ -171,7 +171,7 @@
                                     <telerik:GridBoundColumn DataField="VD_ACC_CODE" UniqueName="VD_ACC_CODE" HeaderText="Account" />
                                     <telerik:GridBoundColumn DataField="VD_DR_AMT" UniqueName="VD_DR_AMT" HeaderText="Debit" />
                                     <telerik:GridBoundColumn DataField="VD_CR_AMT" UniqueName="VD_CR_AMT" HeaderText="Credit" />
-                                    <telerik:GridBoundColumn DataField="VD_NARRATION" UniqueName="VD_NARRATION" HeaderText="Narration" />
+                                    <telerik:GridBoundColumn DataField="VD_DESC" UniqueName="VD_DESC" HeaderText="Narration" />
                                 </Columns>
                             </MasterTableView>
                         </telerik:RadGrid>

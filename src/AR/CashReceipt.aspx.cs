@@ -783,7 +783,7 @@ namespace alroRex.AR
                      // every detail row, every other-transaction row and the voucher track all
                      // share the same RM_NO.
                      string BillNo = CreateBillNumber();
-                     string lsvouno = UXUtilities.GetMaximumVoucherNoByPeriod(UXUtilities.CompanyCode, ddlVchrType.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per);
+                     string lsvouno = Convert.ToString(Convert.ToInt64(UXUtilities.GetMaximumVoucherNoByPeriod(UXUtilities.CompanyCode, ddlVchrType.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per)) + 1);
                      AR_RECEIPTMST.RM_CO_CODE = UXUtilities.CompanyCode;
                      AR_RECEIPTMST.RM_SITE_CODE = UXUtilities.SiteCode;
                      AR_RECEIPTMST.RM_PERIOD = UXUtilities.Curr_Per;
@@ -802,7 +802,7 @@ namespace alroRex.AR
                      // Voucher type, receipt type and document type are fixed codes for this page;
                      // delete uses the same "2" to find the rows again.
                      AR_RECEIPTMST.RM_VCHR_TYPE = "2";
-                     AR_RECEIPTMST.RM_TOTAL_AMT = 0;
+                     AR_RECEIPTMST.RM_TOTAL_AMT = CurrentTable.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["RD_AMT"].ToString()));
                      AR_RECEIPTMST.RM_SETOFF_AMT = 0;
                      AR_RECEIPTMST.RM_SETOFF_TAG = "0";
                      AR_RECEIPTMST.RM_PST_TAG = "0";
@@ -888,9 +888,9 @@ namespace alroRex.AR
 
                      }
                      int k = 0;
-                     // One voucher track and one voucher master are written per row in gv_Vch, all
-                     // with the same voucher number lsvouno.
-                     foreach (GridDataItem item in gv_Vch.MasterTableView.Items)
+                     // One voucher track and one voucher master are written for the stored
+                     // receipt, with the voucher number lsvouno.
+                     if (i == 1)
                      {
                          _TRACK.VT_COCODE = UXUtilities.CompanyCode;
                          _TRACK.VT_SITECODE = UXUtilities.SiteCode;
@@ -951,17 +951,58 @@ namespace alroRex.AR
                              _chqpay_mst.VM_POSTEDBY = UXUtilities.User_ID;
                              _chqpay_mst.VM_POSTEDWHEN = System.DateTime.Now;
                              _Envelope.SetMaster((object)_chqpay_mst);
-                             int ind = VoucherEntry.Create(_Envelope);
+                             k = VoucherEntry.Create(_Envelope);
 
                          }
 
-                         // k is set to 0 and never changed in this method, so the voucher detail
-                         // creation below does not run.
+                         // The voucher lines follow a stored master: for each receipt line the cash
+                         // or bank account is debited with the amount less the tax deducted, the
+                         // line's account (the tax account the line shows) with the tax deducted,
+                         // and the customer's account is credited with the amount.
                          if (k == 1)
                          {
-                             _Envelope.SetMaster((object)_chqpay_acc);
+                             decimal transNo = 0;
+                             foreach (DataRow dr in CurrentTable.Rows)
+                             {
+                                 decimal amount = Convert.ToDecimal(dr["RD_AMT"].ToString());
+                                 decimal tax = Convert.ToDecimal(dr["RD_TAX_AMT"].ToString());
+                                 string[] accounts = { AR_RECEIPTMST.RM_GL_BANK_CODE, dr["RD_ACC_CODE"].ToString(), AR_RECEIPTMST.RM_GL_CUST_CODE };
+                                 decimal[] debits = { amount - tax, tax, 0 };
+                                 decimal[] credits = { 0, 0, amount };
+                                 for (int l = 0; l < accounts.Length; l++)
+                                 {
+                                     if (debits[l] == 0 && credits[l] == 0)
+                                     {
+                                         continue;
+                                     }
+                                     _chqpay_acc.VD_CO_CODE = UXUtilities.CompanyCode;
+                                     _chqpay_acc.VD_SITE_CODE = UXUtilities.SiteCode;
+                                     _chqpay_acc.VD_VCHR_TYPE = ddlVchrType.SelectedValue;
+                                     _chqpay_acc.VD_YEAR = UXUtilities.Curr_Year;
+                                     _chqpay_acc.VD_VCHR_PER = UXUtilities.Curr_Per;
+                                     _chqpay_acc.VD_VCHR_NO = lsvouno;
+                                     _chqpay_acc.VD_TRANS_NO = ++transNo;
+                                     _chqpay_acc.VD_ACC_CODE = accounts[l];
+                                     _chqpay_acc.VD_DR_AMT = debits[l];
+                                     _chqpay_acc.VD_CR_AMT = credits[l];
+                                     _chqpay_acc.VD_DESC = TxtNarr.Text;
+                                     _chqpay_acc.VD_REF = BillNo;
+                                     _chqpay_acc.VD_COSTCNTR_CODE = dr["RD_COSTCNTR_CODE"].ToString();
+                                     _chqpay_acc.VD_PARTY_CODE = dr["RD_PARTY_CODE"].ToString();
+                                     _chqpay_acc.VD_CUSTSUPP_CODE = SupplierCheckList.Text;
+                                     _chqpay_acc.VD_CURR_CODE = ddlCurrency.SelectedValue;
+                                     _chqpay_acc.VD_DT = dtDate.SelectedDate.Value;
+                                     _chqpay_acc.VD_AMT_SETOFF = 0;
+                                     _chqpay_acc.VD_PST_TAG = "0";
+                                     _chqpay_acc.VD_VERIFIED = "0";
+                                     _chqpay_acc.VD_FIN_EFFECT = "1";
+                                     _chqpay_acc.VD_CREATEDBY = UXUtilities.User_ID;
+                                     _chqpay_acc.VD_CREATEDWHEN = System.DateTime.Now;
+                                     _Envelope.SetMaster((object)_chqpay_acc);
 
-                             int inddtl1 = VoucherEntry.CreateVoucher(_Envelope);
+                                     int inddtl1 = VoucherEntry.CreateVoucher(_Envelope);
+                                 }
+                             }
                          }
 
 
@@ -989,7 +1030,7 @@ namespace alroRex.AR
                      AR_RECEIPTMST.RM_CURR_CODE = ddlCurrency.SelectedValue;
                      AR_RECEIPTMST.RM_DT = Convert.ToDateTime(dtDate.SelectedDate);
                      AR_RECEIPTMST.RM_VCHR_TYPE = "2";
-                     AR_RECEIPTMST.RM_TOTAL_AMT = 0;
+                     AR_RECEIPTMST.RM_TOTAL_AMT = CurrentTable.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["RD_AMT"].ToString()));
                      AR_RECEIPTMST.RM_SETOFF_AMT = 0;
                      AR_RECEIPTMST.RM_SETOFF_TAG = "0";
                      AR_RECEIPTMST.RM_PST_TAG = "0";
@@ -1419,7 +1460,7 @@ namespace alroRex.AR
             RadTab tab = rdStrip.FindTabByText("Voucher");
             tab.Visible = true;
 
-            string Docno = "CR00000001";
+            string Docno = TxtNo.Text;
             DataSet m_dataset = (DataSet)bil.GetVchrMstrQuery(UXUtilities.Curr_Per, UXUtilities.SiteCode,
                 UXUtilities.CompanyCode, UXUtilities.Curr_Year, 181, Docno).GetMaster();
 
@@ -1511,7 +1552,7 @@ namespace alroRex.AR
                 DataSet _Item = (DataSet)Session["Grid_Bill"];
                 // The list grid data is kept in Session by BindGridList; this throws when the list
                 // was never bound in the session.
-                if (_Item.Tables[0].Rows.Count > 0)
+                if (_Item.Tables[0].Rows.Count == 0 || gv_lstBills.SelectedItems.Count == 0)
                 {
                     lblMessage.Text = "Please Select Any Record";
                     lblMessage.ForeColor = Color.Red;
@@ -1519,13 +1560,13 @@ namespace alroRex.AR
                 }
                 else
                 {
-                    string BillNo = "CR00000003";
+                    string BillNo = gv_lstBills.SelectedValues["RM_NO"].ToString();
                     m_dataset = (DataSet)bil.GetReceiptDetails(company, site, year, 5, BillNo).GetMaster();
                     if (m_dataset.Tables[0].Rows.Count > 0)
                     {
 
                         TxtNo.Text = m_dataset.Tables[0].Rows[0]["RM_NO"].ToString();
-                        ddlType.SelectedValue = "0";
+                        ddlType.SelectedValue = m_dataset.Tables[0].Rows[0]["RM_TYPE"].ToString();
                         SupplierCheckList.Text = m_dataset.Tables[0].Rows[0]["RM_CUST_CODE"].ToString();
                         BankCheckList.Text = m_dataset.Tables[0].Rows[0]["RM_BANK_CODE"].ToString();
                         CostOfCenterCheckList.Text = m_dataset.Tables[0].Rows[0]["RM_COSTCNTR_CODE"].ToString();
@@ -2164,11 +2205,8 @@ namespace alroRex.AR
         {
             DataSet m_dataset = (DataSet)vt.GetAllVoucherType().GetMaster();
             ddlVchrType.DataSource = m_dataset;
-            // Text and value fields are swapped compared with the other drop-downs: VT_CODE is
-            // shown and VT_TITLE is stored as SelectedValue, which Save writes as the voucher
-            // type.
-            ddlVchrType.DataTextField = "VT_CODE";
-            ddlVchrType.DataValueField = "VT_TITLE";
+            ddlVchrType.DataTextField = "VT_TITLE";
+            ddlVchrType.DataValueField = "VT_CODE";
             ddlVchrType.DataBind();
         }
         protected void lnkAddDateWise_Click(object sender, ImageClickEventArgs e)
