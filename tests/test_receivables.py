@@ -424,9 +424,9 @@ def receipts(customer_vouchers):
     sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_SITE_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
         "VALUES ('0001', '0001', '%s', 'Receipts Bank', 'Receipts Bank', '%s', '0', '1')" % (BANK, OTHER_INCOME))
     sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Receipt Party')" % PARTY)
-    sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
+    sql("DELETE FROM AR_RECPOTHERTR WHERE ROT_NO LIKE 'R%'; DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
     yield
-    sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
+    sql("DELETE FROM AR_RECPOTHERTR WHERE ROT_NO LIKE 'R%'; DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
     sql("DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 181; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = 'CR'; "
         "DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'; DELETE FROM AP_BANK WHERE BNK_CODE = '%s'; DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % (TAX_DEDUCTED, BANK, PARTY))
 
@@ -453,6 +453,15 @@ def new_receipt(browser, customer, amount, rate):
 
 def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts):
     page, values = new_receipt(admin, CUSTOMERS[0], "1000", "10")
+    # An other transaction on the Transactions tab: a line added, its account picked and a debit typed, which locks its credit
+    # box; a second line opens the boxes again, the credit is typed and the second line deleted.
+    add, line = page.name_of("lnkAddtransaction"), "TransactionGrid$ctl00$r%d$"
+    page = post(admin, page, {page.name_of("rdStrip"): "3", add + ".x": "1", add + ".y": "1"})
+    page = pick(admin, page, line % 0 + "ChartOfAccountCheckList1", "CA_ACC_CODE", DISCOUNT)
+    page = post(admin, page, {page.name_of(line % 0 + "txtDebit"): "50"}, target=page.name_of(line % 0 + "txtDebit"))
+    page = post(admin, page, {add + ".x": "1", add + ".y": "1"})
+    page = post(admin, page, {page.name_of(line % 0 + "txtCredit"): "50"}, target=page.name_of(line % 0 + "txtCredit"))
+    page = post(admin, page, target=page.postback_target(line % 1 + "ctl00"))
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text) in ([], [""])
     receipts = sql("SELECT RM_NO, RM_CUST_CODE, RM_BANK_CODE, RM_GL_CUST_CODE, RM_GL_BANK_CODE, RM_DT, RM_NARR, RM_TOTAL_AMT, RM_SETOFF_AMT FROM AR_RECEIPTMST "
@@ -463,6 +472,7 @@ def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts)
     # The line: the tax deducted at the rate typed, to the line's account.
     assert sql("SELECT RD_ACC_CODE, RD_AMT, RD_WHT_RATE, RD_TAX_AMT, RD_PARTY_CODE FROM AR_RECEIPTDTL WHERE RD_NO = '%s'" % number) == \
         [[TAX_DEDUCTED, "1000.0000", "10.0000", "100.0000", PARTY]]
+    assert sql("SELECT ROT_ACC_CODE, ROT_DR_AMT, ROT_CR_AMT FROM AR_RECPOTHERTR WHERE ROT_NO = '%s'" % number) == [[DISCOUNT, "50.0000", "50.0000"]]
     # Its voucher: the bank debited with what was received, the tax account with the tax deducted, the customer credited.
     voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 181 AND VT_DOC_NO = '%s'" % number)
     assert len(voucher) == 1 and voucher[0][0] == "CR"
@@ -476,6 +486,9 @@ def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts)
     assert (fields[page.name_of("TxtNo")], fields[page.name_of("txtVchrTyp")], fields[page.name_of("txtVchrNo")]) == (number, "CR", voucher[0][1])
     lines = re.findall(r'<tr id="[^"]*gv_Vch_ctl00_r\d+"[^>]*>\s*<td[^>]*>([^<]*)</td><td[^>]*>([^<]*)</td><td[^>]*>([^<]*)</td>', page.text)
     assert lines == [(OTHER_INCOME, "900.0000", "0.0000"), (TAX_DEDUCTED, "100.0000", "0.0000"), (DEBTORS, "0.0000", "1000.0000")]
+    # And its other transaction on the Transactions tab, with the account's title.
+    assert [fields.get(page.name_of(line % 0 + box)) for box in ("ChartOfAccountCheckList1$TextBox1", "txtAcc", "txtDebit", "txtCredit")] == \
+        [DISCOUNT, "Discount Allowed", "50.0000", "50.0000"]
 
 
 def test_receipt_line_needs_an_amount(admin, receipts):

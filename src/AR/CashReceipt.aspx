@@ -185,7 +185,7 @@
                     <MasterTableView>
                         <Columns>
                             <telerik:GridTemplateColumn UniqueName="TemplateColumn" HeaderText="#">
-                                <ItemTemplate><asp:Label ID="numberLabel" runat="server" Text='<%# Eval("TemplateColumn") %>' /></ItemTemplate>
+                                <ItemTemplate><asp:Label ID="numberLabel" runat="server" Text='<%# Container.ItemIndex + 1 %>' /></ItemTemplate>
                             </telerik:GridTemplateColumn>
                             <telerik:GridTemplateColumn UniqueName="ROT_ACC_CODE" HeaderText="Account">
                                 <ItemTemplate>

@@ -651,7 +651,8 @@ namespace GLSetup
         /// </summary>
         public IEnvelope GetTransaction(int period, string siteCode, string companyCode, string year, string receiptNo, string receiptType)
         {
-            return Rows("AR_RECPOTHERTR", "SELECT * FROM AR_RECPOTHERTR WHERE ROT_CO_CODE = @0 AND ROT_SITE_CODE = @1 AND ROT_YEAR = @2 AND ROT_NO = @3",
+            return Rows("AR_RECPOTHERTR", "SELECT R.*, A.CA_TITLE AS AS_ACC_DESC FROM AR_RECPOTHERTR R LEFT JOIN GL_CHARTOFACC A ON A.CA_CO_CODE = R.ROT_CO_CODE AND A.CA_ACC_CODE = R.ROT_ACC_CODE" +
+                " WHERE R.ROT_CO_CODE = @0 AND R.ROT_SITE_CODE = @1 AND R.ROT_YEAR = @2 AND R.ROT_NO = @3",
                 companyCode, siteCode, year, receiptNo);
         }
 
