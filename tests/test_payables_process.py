@@ -7,8 +7,8 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, sql, text
-from test_payables import PAYMENT, alert, message, payment_setup, period_day, pick, report_rows
+from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, sql, text
+from test_payables import PAYMENT, alert, message, new_note, note_setup, payment_setup, period_day, pick, report_rows
 
 RUN = str(int(time.time()))[-5:]
 
@@ -125,9 +125,9 @@ def alerts(page):
     return re.findall(r"alert\('([^']*)'\)", page.text)
 
 
-def select(browser, page, grid):
-    """A click on the first row of the grid."""
-    return post(browser, page, target=page.name_of(grid), argument="RowClick:0")
+def select(browser, page, grid, row="0"):
+    """A click on the grid's row (its first unless told)."""
+    return post(browser, page, target=page.name_of(grid), argument="RowClick:" + row)
 
 
 def knock_off(browser, supplier, amount):
@@ -183,6 +183,46 @@ def test_posted_knock_off_stays(bills, payments):
     page = press(browser, select(browser, click(browser, page, "Top_Reverse", {"CodeValue": codes[1]}), "RadGrid4"), "Top_Reverse")
     assert alerts(page) == ["Record(s) already posted can not delete"]
     assert open_amounts(numbers[1], "PK1" + RUN) == ["150.0000", "150.0000"]
+
+
+@pytest.fixture
+def debit_note(bills, payments, note_setup):
+    """A debit voucher of 200 of the first supplier, entered on its screen; its number. It and its
+    GL voucher go again at the end, with the supplier's knock-offs and what they knocked off its
+    bill and payment."""
+    browser, codes, numbers, banks = bills
+    page = press(browser, new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[0], "200", "0610", "200"), "Top_Save")
+    assert message(page) == "Voucher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1'" % codes[0])[0]
+    yield note
+    sql("DELETE FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0])
+    sql("UPDATE AP_BILLMST SET BM_AMT_SETOFF = 0 WHERE BM_NO = '%s'; UPDATE AP_PAYMENTMST SET PAY_AMT_SETOFF = 0 WHERE PAY_NO = 'PK0%s'" % (numbers[0], RUN))
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SN' AND VM_NO = '%s'"
+        % (voucher, voucher))
+    sql("DELETE FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'; DELETE FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % (note, note))
+
+
+def test_bill_knocked_off_in_two_parts(bills, payments, debit_note):
+    browser, codes, numbers, banks = bills
+    # The payment (300) knocked off the bill, then the debit voucher (200) in a second run.
+    for document, amount in (("PK0" + RUN, "300"), (debit_note, "200")):
+        page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
+        page = select(browser, select(browser, page, "RadGrid2", row_index(page, document)), "RadGrid3")
+        box = page.name_of("RadGrid3$ctl00$r0$knockoff_amt")
+        page = press(browser, post(browser, page, {box: amount}, target=box), "Top_Process")
+        assert alerts(page) == ["KnockOff sucesfully perform on " + codes[0]], text(page)[:600]
+    # Each match keeps its own amount.
+    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC" % codes[0]) == [
+        [debit_note, numbers[0], "200.0000"], ["PK0" + RUN, numbers[0], "300.0000"]]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["500.0000", "300.0000"]
+    # The debit voucher's match reversed (Undo first, to start Reverse from the list of
+    # knock-offs), the bill keeps what the payment knocked off it.
+    page = click(browser, press(browser, browser.get(PROCESS), "Top_Undo"), "Top_Reverse", {"CodeValue": codes[0]})
+    page = press(browser, select(browser, page, "RadGrid4", row_index(page, debit_note)), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["300.0000", "300.0000"]
+    assert sql("SELECT DNM_SETOFF_AMT FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % debit_note) == [["0.0000"]]
+    assert sql("SELECT TK_DOC_NO_SRC FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["PK0" + RUN]]
 
 
 # 115. Bank letters in bulk

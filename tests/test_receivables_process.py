@@ -3,7 +3,7 @@ invoices, driven from its screen on invoices, receipts and credit vouchers enter
 own screens."""
 import pytest
 
-from test_apsetup import text
+from test_apsetup import row_index, text
 from test_payables_process import alerts, select
 from test_receivables import (CREDIT_VOUCHERS, DEBTORS, DISCOUNT, RUN, admin, click, customer_vouchers, new_customer_voucher, new_invoice, new_receipt,
                               post, receipts, sales, sql)
@@ -127,3 +127,49 @@ def test_posted_knock_off_stays(admin, documents):
     page = click(admin, select(admin, click(admin, page, "Top_Reverse", {"CodeValue": CUSTOMERS[1]}), "RadGrid4"), "Top_Reverse")
     assert alerts(page) == ["Record(s) already posted can not delete"]
     assert open_amounts(invoices[1], credits[1]) == ["700.0000", "300.0000"]
+
+
+@pytest.fixture
+def second_invoice(admin, documents):
+    """An invoice of 200 of the first customer entered on the invoice screen; its number. It and
+    its voucher go again at the end, with the customer's knock-offs and what they knocked off its
+    documents."""
+    page, values = new_invoice(admin, CUSTOMERS[0], 2, 100, 0, 0, "Sold again to " + CUSTOMERS[0])
+    assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+    invoice = sql("SELECT MAX(IM_NO) FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % CUSTOMERS[0])[0][0]
+    yield invoice
+    sql("DELETE FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % CUSTOMERS[0])
+    sql("UPDATE ACR_INVDTL SET ID_SETOFF_AMT = 0 WHERE ID_NO = '%s'; UPDATE AR_RECEIPTMST SET RM_SETOFF_AMT = 0 WHERE RM_NO = '%s'" % (documents[0][0], documents[1][0]))
+    tracks = " FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO = '%s'" % invoice
+    for kind, number in sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO" + tracks):
+        sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = '%s' AND VD_VCHR_NO = '%s'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = '%s' AND VM_NO = '%s'"
+            % (kind, number, kind, number))
+    sql("DELETE" + tracks)
+    sql("DELETE FROM ACR_INVDTL WHERE ID_NO = '%s'; DELETE FROM ACR_INVMST WHERE IM_NO = '%s'" % (invoice, invoice))
+
+
+def test_receipt_knocked_off_in_two_parts(admin, documents, second_invoice):
+    invoices, credits = documents
+    # 100 of the receipt knocked off the first invoice, then the rest (200) off the second in a
+    # second run.
+    page = click(admin, admin.get(PROCESS), "Top_Process", {"CodeValue": CUSTOMERS[0], "cst_type": "1"})
+    page = select(admin, select(admin, page, "RadGrid2", row_index(page, invoices[0])), "RadGrid3")
+    for grid in ("RadGrid2", "RadGrid3"):
+        box = page.name_of(grid + "$ctl00$r0$knockoff_amt")
+        page = post(admin, page, {box: "100"}, target=box)
+    page = click(admin, page, "Top_Process")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + CUSTOMERS[0]], text(page)[:600]
+    page = click(admin, admin.get(PROCESS), "Top_Process", {"CodeValue": CUSTOMERS[0], "cst_type": "1"})
+    page = click(admin, select(admin, select(admin, page, "RadGrid2", row_index(page, second_invoice)), "RadGrid3"), "Top_Process")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + CUSTOMERS[0]], text(page)[:600]
+    # Each match keeps its own amount.
+    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC" % CUSTOMERS[0]) == [
+        [invoices[0], credits[0], "100.0000"], [second_invoice, credits[0], "200.0000"]]
+    assert open_amounts(second_invoice, credits[0]) == ["0.0000", "300.0000"]
+    # The second match reversed, the receipt keeps what it knocked off the first invoice.
+    page = click(admin, page, "Top_Reverse")
+    page = click(admin, select(admin, page, "RadGrid4", row_index(page, second_invoice)), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(second_invoice, credits[0]) == ["200.0000", "100.0000"]
+    assert open_amounts(invoices[0], credits[0]) == ["900.0000", "100.0000"]
+    assert sql("SELECT TK_DOC_NO_SRC FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % CUSTOMERS[0]) == [[invoices[0]]]

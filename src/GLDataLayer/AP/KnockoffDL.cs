@@ -6,15 +6,17 @@ namespace GLDataLayer.AP
     /// <summary>
     /// Data access of the knock-off of payables: the open payments and debit vouchers of a
     /// supplier (debits), its open bills (credits), the amount knocked off each document and the
-    /// knock-offs kept in PKG_DOC_KNOCKOFF. Each method rethrows what it catches.
+    /// knock-offs kept in PKG_DOC_KNOCKOFF. A document's AMTSETOFF is what the knock-off under
+    /// way has set off of it (none when listed): the page adds each match's amount to it and
+    /// keeps it as the match's TK_AMOUNT. Each method rethrows what it catches.
     /// </summary>
     public class KnockoffDL
     {
         #region Variables
 
         // A supplier's payments (gross of the tax withheld, less what they settled of bills) and
-        // debit vouchers, each with the amount knocked off it and what is left open.
-        private const string Debits = "SELECT p.PAY_SUPPCODE AS ACC_CODE, IFNULL(p.PAY_AMT_SETOFF, 0) AS AMTSETOFF, p.PAY_DT AS `DATE`, d.AMT AS CR_AMT," +
+        // debit vouchers, each with what is left open after what is knocked off it.
+        private const string Debits = "SELECT p.PAY_SUPPCODE AS ACC_CODE, 0 AS AMTSETOFF, p.PAY_DT AS `DATE`, d.AMT AS CR_AMT," +
             " IFNULL(p.PAY_VCHRTYPE, '') AS VCHR_TYPE, p.PAY_NO AS VCHR_NO, IFNULL(p.PAY_PERIOD, 0) AS VCHR_PER, p.PAY_COCODE AS CO_CODE, p.PAY_YEAR AS `YEAR`," +
             " p.PAY_SITECODE AS SITE_CODE, d.AMT - d.SETOFF - IFNULL(p.PAY_AMT_SETOFF, 0) AS KNOCKOFF_AMT, '' AS CC_CODE, IFNULL(p.PAY_NARRATION, '') AS `DESC`," +
             " 'Payment' AS DOCTYPE, IFNULL(p.PAY_VERIFIED, '0') AS VERIFIED, IFNULL(p.PAY_POSTED, '0') AS POST_TAG, 1 AS TRANS_NO, IFNULL(p.PAY_TYPE, '') AS DOCTYPE_CODE," +
@@ -23,14 +25,14 @@ namespace GLDataLayer.AP
             " FROM AP_PAYMENTDTL GROUP BY PAYDTL_CO_CODE, PAYDTL_SITE_CODE, PAYDTL_YEAR, PAYDTL_NO) d" +
             " ON d.PAYDTL_CO_CODE = p.PAY_COCODE AND d.PAYDTL_SITE_CODE = p.PAY_SITECODE AND d.PAYDTL_YEAR = p.PAY_YEAR AND d.PAYDTL_NO = p.PAY_NO" +
             " WHERE p.PAY_COCODE = @0 AND p.PAY_SITECODE = @2 AND p.PAY_SUPPCODE = @3" +
-            " UNION ALL SELECT n.DNM_CUST_CODE, IFNULL(n.DNM_SETOFF_AMT, 0), n.DNM_DT, n.DNM_AMOUNT, IFNULL(n.DNM_VCHR_TYPE, ''), n.DNM_NO, IFNULL(n.DNM_PERIOD, 0), n.DNM_CO_CODE," +
+            " UNION ALL SELECT n.DNM_CUST_CODE, 0, n.DNM_DT, n.DNM_AMOUNT, IFNULL(n.DNM_VCHR_TYPE, ''), n.DNM_NO, IFNULL(n.DNM_PERIOD, 0), n.DNM_CO_CODE," +
             " n.DNM_YEAR, n.DNM_SITE_CODE, n.DNM_AMOUNT - IFNULL(n.DNM_SETOFF_AMT, 0), IFNULL(n.DNM_CC_CODE, ''), IFNULL(n.DNM_DESC, ''), 'Debit Voucher', IFNULL(n.DNM_VER_TAG, '0')," +
             " IFNULL(n.DNM_PST_TAG, '0'), 1, IFNULL(n.DNM_DOCTYPE, ''), '0', 0, 0, IFNULL(n.DNM_REF, ''), n.DNM_NO, COALESCE(NULLIF(n.DNM_CURR_CODE, ''), @1)" +
             " FROM AP_DRCRNOTE_MST n WHERE n.DNM_CO_CODE = @0 AND n.DNM_SITE_CODE = @2 AND n.DNM_CUST_CODE = @3 AND n.DNM_TYPE = '1'";
 
-        // A supplier's bills, net of what payments settled of them, each with the amount knocked
-        // off it and what is left open.
-        private const string Credits = "SELECT m.BM_SUPP_CODE AS ACC_CODE, IFNULL(m.BM_AMT_SETOFF, 0) AS AMTSETOFF, m.BM_DT AS `DATE`, d.NET AS CR_AMT," +
+        // A supplier's bills, net of what payments settled of them, each with what is left open
+        // after what is knocked off it.
+        private const string Credits = "SELECT m.BM_SUPP_CODE AS ACC_CODE, 0 AS AMTSETOFF, m.BM_DT AS `DATE`, d.NET AS CR_AMT," +
             " IFNULL(m.BM_VCHR_TYPE, '') AS VCHR_TYPE, m.BM_NO AS VCHR_NO, IFNULL(m.BM_PERIOD, 0) AS VCHR_PER, m.BM_CO_CODE AS CO_CODE, m.BM_YEAR AS `YEAR`," +
             " m.BM_SITE_CODE AS SITE_CODE, d.NET - IFNULL(p.PAID, 0) - IFNULL(m.BM_AMT_SETOFF, 0) AS KNOCKOFF_AMT, IFNULL(m.BM_COSTCNTR_CODE, '') AS CC_CODE," +
             " IFNULL(m.BM_NARR, '') AS `DESC`, 'Bill' AS DOCTYPE, IFNULL(m.BM_VER_TAG, '0') AS VERIFIED, IFNULL(m.BM_PST_TAG, '0') AS POST_TAG, 1 AS TRANS_NO," +
@@ -71,8 +73,8 @@ namespace GLDataLayer.AP
         }
 
         /// <summary>
-        /// Sets the amount knocked off the document (a bill, payment or debit voucher); returns
-        /// the rows updated.
+        /// Adds the amount to what is knocked off the document (a bill, payment or debit voucher);
+        /// returns the rows updated.
         /// </summary>
         public int SetOff(string docType, string companyCode, string siteCode, string year, string documentNo, decimal amountSetOff)
         {
@@ -80,11 +82,11 @@ namespace GLDataLayer.AP
             {
                 string sql;
                 if (docType == "Bill")
-                    sql = "UPDATE AP_BILLMST SET BM_AMT_SETOFF = @0 WHERE BM_CO_CODE = @1 AND BM_SITE_CODE = @2 AND BM_YEAR = @3 AND BM_NO = @4";
+                    sql = "UPDATE AP_BILLMST SET BM_AMT_SETOFF = IFNULL(BM_AMT_SETOFF, 0) + @0 WHERE BM_CO_CODE = @1 AND BM_SITE_CODE = @2 AND BM_YEAR = @3 AND BM_NO = @4";
                 else if (docType == "Payment")
-                    sql = "UPDATE AP_PAYMENTMST SET PAY_AMT_SETOFF = @0 WHERE PAY_COCODE = @1 AND PAY_SITECODE = @2 AND PAY_YEAR = @3 AND PAY_NO = @4";
+                    sql = "UPDATE AP_PAYMENTMST SET PAY_AMT_SETOFF = IFNULL(PAY_AMT_SETOFF, 0) + @0 WHERE PAY_COCODE = @1 AND PAY_SITECODE = @2 AND PAY_YEAR = @3 AND PAY_NO = @4";
                 else
-                    sql = "UPDATE AP_DRCRNOTE_MST SET DNM_SETOFF_AMT = @0 WHERE DNM_CO_CODE = @1 AND DNM_SITE_CODE = @2 AND DNM_YEAR = @3 AND DNM_NO = @4 AND DNM_TYPE = '1'";
+                    sql = "UPDATE AP_DRCRNOTE_MST SET DNM_SETOFF_AMT = IFNULL(DNM_SETOFF_AMT, 0) + @0 WHERE DNM_CO_CODE = @1 AND DNM_SITE_CODE = @2 AND DNM_YEAR = @3 AND DNM_NO = @4 AND DNM_TYPE = '1'";
                 return SchemaSql.Execute(sql, amountSetOff, companyCode, siteCode, year, documentNo);
             }
             catch (Exception ex)

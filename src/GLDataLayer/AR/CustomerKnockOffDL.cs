@@ -8,16 +8,17 @@ namespace GLDataLayer.AR
     /// Data access of the knock-off of receivables: the open invoices and debit vouchers of a
     /// customer (debits), its open receipts and credit vouchers (credits), the amount knocked off
     /// each document, the GL voucher each made and the status of the period. The knock-offs are
-    /// kept in PKG_DOC_KNOCKOFF as the payables ones are (KnockoffDL). Each method rethrows what
-    /// it catches.
+    /// kept in PKG_DOC_KNOCKOFF as the payables ones are (KnockoffDL), and a document's AMTSETOFF
+    /// is, as there, what the knock-off under way has set off of it (none when listed). Each
+    /// method rethrows what it catches.
     /// </summary>
     public class CustomerKnockOffDL
     {
         #region Variables
 
-        // A customer's invoices, each with its net amount, the amount knocked off it (kept on its
-        // first line, the line of TRANS_NO) and what is left open.
-        private const string Invoices = "SELECT m.IM_CUST_CODE AS ACC_CODE, d.SETOFF AS AMTSETOFF, m.IM_DT AS `DATE`, d.NET AS CR_AMT, IFNULL(m.IM_VCHR_TYPE, '') AS VCHR_TYPE," +
+        // A customer's invoices, each with its net amount and what is left open after what is
+        // knocked off it (kept on its first line, the line of TRANS_NO).
+        private const string Invoices = "SELECT m.IM_CUST_CODE AS ACC_CODE, 0 AS AMTSETOFF, m.IM_DT AS `DATE`, d.NET AS CR_AMT, IFNULL(m.IM_VCHR_TYPE, '') AS VCHR_TYPE," +
             " m.IM_NO AS VCHR_NO, CAST(IFNULL(m.IM_PERIOD, 0) AS SIGNED) AS VCHR_PER, m.IM_CO_CODE AS CO_CODE, m.IM_YEAR AS `YEAR`, m.IM_SITE_CODE AS SITE_CODE," +
             " d.NET - d.SETOFF AS KNOCKOFF_AMT, IFNULL(m.IM_COSTCNTR_CODE, '') AS CC_CODE, IFNULL(m.IM_NARR, '') AS `DESC`, 'Invoice' AS DOCTYPE, IFNULL(m.IM_VER_TAG, '0') AS VERIFIED," +
             " IFNULL(m.IM_PST_TAG, '0') AS POST_TAG, d.TRANS_NO, IFNULL(m.IM_DOCTYPE, '') AS DOCTYPE_CODE, '0' AS TAX_CHALLAN_REC, d.EXCL AS EXCL_TAX_AMT, d.STAX AS SALES_TAX_AMT," +
@@ -27,8 +28,8 @@ namespace GLDataLayer.AR
             " ON d.ID_CO_CODE = m.IM_CO_CODE AND d.ID_YEAR = m.IM_YEAR AND d.ID_NO = m.IM_NO WHERE m.IM_CO_CODE = @0 AND m.IM_SITE_CODE = @2 AND m.IM_CUST_CODE = @3";
 
         // A customer's receipts, each with its amount (the sum of its lines, the tax deducted
-        // included; its total when it has none), the amount knocked off it and what is left open.
-        private const string Receipts = "SELECT r.RM_CUST_CODE AS ACC_CODE, IFNULL(r.RM_SETOFF_AMT, 0) AS AMTSETOFF, r.RM_DT AS `DATE`, r.AMT AS CR_AMT," +
+        // included; its total when it has none) and what is left open after what is knocked off it.
+        private const string Receipts = "SELECT r.RM_CUST_CODE AS ACC_CODE, 0 AS AMTSETOFF, r.RM_DT AS `DATE`, r.AMT AS CR_AMT," +
             " IFNULL(r.RM_VCHR_TYPE, '') AS VCHR_TYPE, r.RM_NO AS VCHR_NO, CAST(IFNULL(r.RM_PERIOD, 0) AS SIGNED) AS VCHR_PER, r.RM_CO_CODE AS CO_CODE, r.RM_YEAR AS `YEAR`," +
             " r.RM_SITE_CODE AS SITE_CODE, r.AMT - IFNULL(r.RM_SETOFF_AMT, 0) AS KNOCKOFF_AMT, IFNULL(r.RM_COSTCNTR_CODE, '') AS CC_CODE, IFNULL(r.RM_NARR, '') AS `DESC`," +
             " 'Receipt' AS DOCTYPE, IFNULL(r.RM_VER_TAG, '0') AS VERIFIED, IFNULL(r.RM_PST_TAG, '0') AS POST_TAG, 1 AS TRANS_NO, IFNULL(r.RM_DOCTYPE, '') AS DOCTYPE_CODE," +
@@ -37,8 +38,8 @@ namespace GLDataLayer.AR
             " x.RM_TOTAL_AMT, 0) AS AMT FROM AR_RECEIPTMST x WHERE x.RM_CO_CODE = @0 AND x.RM_SITE_CODE = @2 AND x.RM_CUST_CODE = @3) r";
 
         // A customer's debit ("1") or credit ("2") vouchers, each with its amount (the sum of its
-        // lines when the voucher keeps none), the amount knocked off it and what is left open.
-        private const string Notes = "SELECT n.DNM_CUST_CODE, IFNULL(n.DNM_SETOFF_AMT, 0), n.DNM_DT, n.AMT, IFNULL(n.DNM_VCHR_TYPE, ''), n.DNM_NO, CAST(IFNULL(n.DNM_PERIOD, 0) AS SIGNED)," +
+        // lines when the voucher keeps none) and what is left open after what is knocked off it.
+        private const string Notes = "SELECT n.DNM_CUST_CODE, 0, n.DNM_DT, n.AMT, IFNULL(n.DNM_VCHR_TYPE, ''), n.DNM_NO, CAST(IFNULL(n.DNM_PERIOD, 0) AS SIGNED)," +
             " n.DNM_CO_CODE, n.DNM_YEAR, n.DNM_SITE_CODE, n.AMT - IFNULL(n.DNM_SETOFF_AMT, 0), IFNULL(n.DNM_CC_CODE, ''), IFNULL(n.DNM_DESC, ''), {1}, IFNULL(n.DNM_VER_TAG, '0')," +
             " IFNULL(n.DNM_PST_TAG, '0'), 1, IFNULL(n.DNM_DOCTYPE, ''), '0', 0, 0, IFNULL(n.DNM_REF, ''), n.DNM_NO, COALESCE(NULLIF(n.DNM_CURR_CODE, ''), @1)" +
             " FROM (SELECT x.*, COALESCE(x.DNM_AMOUNT, (SELECT SUM(COALESCE(y.DND_NET_AMT, y.DND_GROSSAMT)) FROM AR_DRCRNOTE_DTL y WHERE y.DND_CO_CODE = x.DNM_CO_CODE" +
@@ -77,8 +78,8 @@ namespace GLDataLayer.AR
         }
 
         /// <summary>
-        /// Sets the amount knocked off the document (an invoice, on its line transNo; a receipt;
-        /// a debit or credit voucher); returns the rows updated.
+        /// Adds the amount to what is knocked off the document (an invoice, on its line transNo; a
+        /// receipt; a debit or credit voucher); returns the rows updated.
         /// </summary>
         public int SetOff(string docType, string companyCode, string siteCode, string year, string documentNo, int transNo, decimal amountSetOff)
         {
@@ -86,11 +87,11 @@ namespace GLDataLayer.AR
             {
                 string sql;
                 if (docType == "Invoice")
-                    sql = "UPDATE ACR_INVDTL SET ID_SETOFF_AMT = @0 WHERE ID_CO_CODE = @1 AND ID_YEAR = @3 AND ID_NO = @4 AND ID_TRANSNO = @5";
+                    sql = "UPDATE ACR_INVDTL SET ID_SETOFF_AMT = IFNULL(ID_SETOFF_AMT, 0) + @0 WHERE ID_CO_CODE = @1 AND ID_YEAR = @3 AND ID_NO = @4 AND ID_TRANSNO = @5";
                 else if (docType == "Receipt")
-                    sql = "UPDATE AR_RECEIPTMST SET RM_SETOFF_AMT = @0 WHERE RM_CO_CODE = @1 AND RM_SITE_CODE = @2 AND RM_YEAR = @3 AND RM_NO = @4";
+                    sql = "UPDATE AR_RECEIPTMST SET RM_SETOFF_AMT = IFNULL(RM_SETOFF_AMT, 0) + @0 WHERE RM_CO_CODE = @1 AND RM_SITE_CODE = @2 AND RM_YEAR = @3 AND RM_NO = @4";
                 else
-                    sql = "UPDATE AR_DRCRNOTE_MST SET DNM_SETOFF_AMT = @0 WHERE DNM_CO_CODE = @1 AND DNM_SITE_CODE = @2 AND DNM_YEAR = @3 AND DNM_NO = @4 AND DNM_TYPE = @6";
+                    sql = "UPDATE AR_DRCRNOTE_MST SET DNM_SETOFF_AMT = IFNULL(DNM_SETOFF_AMT, 0) + @0 WHERE DNM_CO_CODE = @1 AND DNM_SITE_CODE = @2 AND DNM_YEAR = @3 AND DNM_NO = @4 AND DNM_TYPE = @6";
                 return SchemaSql.Execute(sql, amountSetOff, companyCode, siteCode, year, documentNo, transNo, docType == "Debit Voucher" ? "1" : "2");
             }
             catch (Exception ex)

@@ -117,8 +117,8 @@ namespace GLSetup.AP
 
         /// <summary>
         /// Knocks the amount off the document of that type (Bill, Payment or Debit Voucher) and
-        /// number: what is knocked off it becomes amountSetOff plus the amount. Returns the rows
-        /// updated.
+        /// number: what is knocked off it grows by amountSetOff (what the knock-off had set off of
+        /// it before, none) plus the amount. Returns the rows updated.
         /// </summary>
         public int UpdateVchrDetail(string companyCode, string year, int period, string documentNo, int transNo, string docType, decimal amount, string docTypeCode, string supplierInvoice, string siteCode, decimal amountSetOff)
         {

@@ -199,7 +199,8 @@ namespace GLSetup.AR
         /// <summary>
         /// Knocks the amount off the document of that type (Invoice, Receipt, Debit Voucher or
         /// Credit Voucher) and number (an invoice on its line transNo): what is knocked off it
-        /// becomes amountSetOff plus the amount. Returns the rows updated.
+        /// grows by amountSetOff (what the knock-off had set off of it before, none) plus the
+        /// amount. Returns the rows updated.
         /// </summary>
         public int UpdateVchrDetail(string companyCode, string year, int period, string documentNo, int transNo, string docType, decimal amount, string docTypeCode, string supplierInvoice, string siteCode, decimal amountSetOff)
         {
