@@ -150,8 +150,8 @@ def second_invoice(admin, documents):
 
 def test_receipt_knocked_off_in_two_parts(admin, documents, second_invoice):
     invoices, credits = documents
-    # 100 of the receipt knocked off the first invoice, then the rest (200) off the second in a
-    # second run.
+    # 100 of the receipt knocked off the first invoice, then 150 off the second, typed on its own
+    # row, in a second run.
     page = click(admin, admin.get(PROCESS), "Top_Process", {"CodeValue": CUSTOMERS[0], "cst_type": "1"})
     page = select(admin, select(admin, page, "RadGrid2", row_index(page, invoices[0])), "RadGrid3")
     for grid in ("RadGrid2", "RadGrid3"):
@@ -160,12 +160,16 @@ def test_receipt_knocked_off_in_two_parts(admin, documents, second_invoice):
     page = click(admin, page, "Top_Process")
     assert alerts(page) == ["KnockOff sucesfully perform on " + CUSTOMERS[0]], text(page)[:600]
     page = click(admin, admin.get(PROCESS), "Top_Process", {"CodeValue": CUSTOMERS[0], "cst_type": "1"})
-    page = click(admin, select(admin, select(admin, page, "RadGrid2", row_index(page, second_invoice)), "RadGrid3"), "Top_Process")
+    row = row_index(page, second_invoice)
+    page = select(admin, select(admin, page, "RadGrid2", row), "RadGrid3")
+    for box in ("RadGrid2$ctl00$r%s$knockoff_amt" % row, "RadGrid3$ctl00$r0$knockoff_amt"):
+        page = post(admin, page, {page.name_of(box): "150"}, target=page.name_of(box))
+    page = click(admin, page, "Top_Process")
     assert alerts(page) == ["KnockOff sucesfully perform on " + CUSTOMERS[0]], text(page)[:600]
     # Each match keeps its own amount.
     assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC" % CUSTOMERS[0]) == [
-        [invoices[0], credits[0], "100.0000"], [second_invoice, credits[0], "200.0000"]]
-    assert open_amounts(second_invoice, credits[0]) == ["0.0000", "300.0000"]
+        [invoices[0], credits[0], "100.0000"], [second_invoice, credits[0], "150.0000"]]
+    assert open_amounts(second_invoice, credits[0]) == ["50.0000", "250.0000"]
     # The second match reversed, the receipt keeps what it knocked off the first invoice.
     page = click(admin, page, "Top_Reverse")
     page = click(admin, select(admin, page, "RadGrid4", row_index(page, second_invoice)), "Top_Reverse")

@@ -99,9 +99,13 @@ namespace Telerik.Web.UI
 
         public abstract GridItemType ItemType { get; }
 
+        /// <summary>
+        /// A data item's row counts two rows for each item up to it (the item and its edit form),
+        /// as the pages key a row by RowIndex / 2 == ItemIndex + 1; other items, their place.
+        /// </summary>
         public int RowIndex
         {
-            get { return Parent == null ? -1 : Parent.Controls.IndexOf(this); }
+            get { return this is GridDataItem ? 2 * (ItemIndex + 1) : Parent == null ? -1 : Parent.Controls.IndexOf(this); }
         }
 
         public string ItemIndexHierarchical
