@@ -46,7 +46,7 @@ namespace GLDataLayer.AP
             " WHERE m.BM_CO_CODE = @0 AND m.BM_SITE_CODE = @2 AND m.BM_SUPP_CODE = @3";
 
         // The keys of a knock-off: its company, source and target documents.
-        private const string Keys = " TK_CO_CODE = @0 AND TK_DOC_TYPE_SRC = @1 AND TK_DOC_NO_SRC = @2 AND TK_YEAR_SRC = @3" +
+        protected const string Keys = " TK_CO_CODE = @0 AND TK_DOC_TYPE_SRC = @1 AND TK_DOC_NO_SRC = @2 AND TK_YEAR_SRC = @3" +
             " AND TK_DOC_TYPE_TGT = @4 AND TK_DOC_NO_TGT = @5 AND TK_YEAR_TGT = @6 AND TK_PST_TAG = '0'";
 
         #endregion
@@ -63,7 +63,7 @@ namespace GLDataLayer.AP
             try
             {
                 bool range = !string.IsNullOrEmpty(costCentreFrom) && !string.IsNullOrEmpty(costCentreTo);
-                return SchemaSql.Select("SELECT * FROM (" + (debit ? Debits : Credits) + ") k WHERE CURR = @1" + (range ? " AND CC_CODE BETWEEN @4 AND @5" : "") +
+                return SchemaSql.Select("SELECT * FROM (" + Documents(debit) + ") k WHERE CURR = @1" + (range ? " AND CC_CODE BETWEEN @4 AND @5" : "") +
                     " ORDER BY `DATE`, VCHR_NO", companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo);
             }
             catch (Exception ex)
@@ -207,6 +207,18 @@ namespace GLDataLayer.AP
             {
                 throw ex;
             }
+        }
+
+        #endregion
+
+        #region Helper Functions
+
+        /// <summary>
+        /// The query of the supplier's debits (debit true) or credits that GetDocuments lists.
+        /// </summary>
+        protected virtual string Documents(bool debit)
+        {
+            return debit ? Debits : Credits;
         }
 
         #endregion

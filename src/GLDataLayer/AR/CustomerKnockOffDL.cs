@@ -8,11 +8,12 @@ namespace GLDataLayer.AR
     /// Data access of the knock-off of receivables: the open invoices and debit vouchers of a
     /// customer (debits), its open receipts and credit vouchers (credits), the amount knocked off
     /// each document, the GL voucher each made and the status of the period. The knock-offs are
-    /// kept in PKG_DOC_KNOCKOFF as the payables ones are (KnockoffDL), and a document's AMTSETOFF
+    /// kept in PKG_DOC_KNOCKOFF, and the documents listed, by the methods of the payables one
+    /// (KnockoffDL), and a document's AMTSETOFF
     /// is, as there, what the knock-off under way has set off of it (none when listed). Each
     /// method rethrows what it catches.
     /// </summary>
-    public class CustomerKnockOffDL
+    public class CustomerKnockOffDL : KnockoffDL
     {
         #region Variables
 
@@ -46,36 +47,9 @@ namespace GLDataLayer.AR
             " AND y.DND_YEAR = x.DNM_YEAR AND y.DND_NO = x.DNM_NO), 0) AS AMT FROM AR_DRCRNOTE_MST x WHERE x.DNM_CO_CODE = @0 AND x.DNM_SITE_CODE = @2 AND x.DNM_CUST_CODE = @3" +
             " AND x.DNM_TYPE = {0}) n";
 
-        // The keys of a knock-off (as KnockoffDL keeps them): its company, source and target
-        // documents, not posted. The line numbers of its source and target follow as @7 and @8.
-        private const string Keys = " TK_CO_CODE = @0 AND TK_DOC_TYPE_SRC = @1 AND TK_DOC_NO_SRC = @2 AND TK_YEAR_SRC = @3" +
-            " AND TK_DOC_TYPE_TGT = @4 AND TK_DOC_NO_TGT = @5 AND TK_YEAR_TGT = @6 AND TK_PST_TAG = '0'";
-
         #endregion
 
         #region Methods
-
-        /// <summary>
-        /// The open debits (debit true: invoices and debit vouchers) or credits (receipts and
-        /// credit vouchers) of the customer in the company and site, in the currency (documents
-        /// without one are in it), of the cost centres from costCentreFrom to costCentreTo when
-        /// both are given, by date and number.
-        /// </summary>
-        public DataSet GetDocuments(bool debit, string companyCode, string currency, string siteCode, string accCode, string costCentreFrom, string costCentreTo)
-        {
-            try
-            {
-                bool range = !string.IsNullOrEmpty(costCentreFrom) && !string.IsNullOrEmpty(costCentreTo);
-                string documents = debit ? Invoices + " UNION ALL " + string.Format(Notes, "'1'", "'Debit Voucher'")
-                    : Receipts + " UNION ALL " + string.Format(Notes, "'2'", "'Credit Voucher'");
-                return SchemaSql.Select("SELECT * FROM (" + documents + ") k WHERE CURR = @1" + (range ? " AND CC_CODE BETWEEN @4 AND @5" : "") +
-                    " ORDER BY `DATE`, VCHR_NO", companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo);
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
-        }
 
         /// <summary>
         /// Adds the amount to what is knocked off the document (an invoice, on its line transNo; a
@@ -176,6 +150,20 @@ namespace GLDataLayer.AR
             {
                 throw ex;
             }
+        }
+
+        #endregion
+
+        #region Helper Functions
+
+        /// <summary>
+        /// The query of the customer's debits (debit true: invoices and debit vouchers) or credits
+        /// (receipts and credit vouchers) that GetDocuments lists, in place of the supplier's.
+        /// </summary>
+        protected override string Documents(bool debit)
+        {
+            return debit ? Invoices + " UNION ALL " + string.Format(Notes, "'1'", "'Debit Voucher'")
+                : Receipts + " UNION ALL " + string.Format(Notes, "'2'", "'Credit Voucher'");
         }
 
         #endregion

@@ -27,7 +27,7 @@ namespace GLSetup.AP
             {
                 if (string.IsNullOrEmpty(envelope.ID))
                 {
-                    DataSet ds = new KnockoffDL().GetSuppliers(Utilities.CompanyCode, 0, 0, "", "");
+                    DataSet ds = new KnockoffDL().GetSuppliers(Utilities.CompanyCode, 0, 0, "", "", CstType);
                     ds.Tables.RemoveAt(1);
                     _response.SetMaster(ds);
                 }
@@ -69,7 +69,7 @@ namespace GLSetup.AP
             IEnvelope _response = new Envelope();
             try
             {
-                DataSet ds = new KnockoffDL().GetSuppliers(Utilities.CompanyCode, pageIndex, pageSize, codeFilter, titleFilter);
+                DataSet ds = new KnockoffDL().GetSuppliers(Utilities.CompanyCode, pageIndex, pageSize, codeFilter, titleFilter, CstType);
                 _response.SetDetail(Convert.ToInt32(ds.Tables[1].Rows[0][0]));
                 ds.Tables.RemoveAt(1);
                 _response.SetMaster(ds);
@@ -89,7 +89,7 @@ namespace GLSetup.AP
             IEnvelope _response = new Envelope();
             try
             {
-                _response.SetMaster(new KnockoffDL().GetDocuments(true, companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo));
+                _response.SetMaster(DocumentsDL().GetDocuments(true, companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo));
             }
             catch (Exception exc)
             {
@@ -106,7 +106,7 @@ namespace GLSetup.AP
             IEnvelope _response = new Envelope();
             try
             {
-                _response.SetMaster(new KnockoffDL().GetDocuments(false, companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo));
+                _response.SetMaster(DocumentsDL().GetDocuments(false, companyCode, currency, siteCode, accCode, costCentreFrom, costCentreTo));
             }
             catch (Exception exc)
             {
@@ -120,7 +120,7 @@ namespace GLSetup.AP
         /// number: what is knocked off it grows by amountSetOff (what the knock-off had set off of
         /// it before, none) plus the amount. Returns the rows updated.
         /// </summary>
-        public int UpdateVchrDetail(string companyCode, string year, int period, string documentNo, int transNo, string docType, decimal amount, string docTypeCode, string supplierInvoice, string siteCode, decimal amountSetOff)
+        public virtual int UpdateVchrDetail(string companyCode, string year, int period, string documentNo, int transNo, string docType, decimal amount, string docTypeCode, string supplierInvoice, string siteCode, decimal amountSetOff)
         {
             int result = 0;
             try
@@ -156,7 +156,7 @@ namespace GLSetup.AP
         /// amount off what is knocked off its documents; with ID "D", deletes it. Returns 1 when
         /// done.
         /// </summary>
-        public int Remove(IEnvelope envelope)
+        public virtual int Remove(IEnvelope envelope)
         {
             int result = 0;
             try
@@ -209,10 +209,26 @@ namespace GLSetup.AP
         /// <summary>
         /// The keys of the knock-off a selected row holds: company, source and target documents.
         /// </summary>
-        private static object[] Keys(DataRow row)
+        protected static object[] Keys(DataRow row)
         {
             return new object[] { row["TK_CO_CODE"].ToString(), row["TK_DOC_TYPE_SRC"].ToString(), row["TK_DOC_NO_SRC"].ToString(), row["TK_YEAR_SRC"].ToString(),
                 row["TK_DOC_TYPE_TGT"].ToString(), row["TK_DOC_NO_TGT"].ToString(), row["TK_YEAR_TGT"].ToString() };
+        }
+
+        /// <summary>
+        /// The type of account knocked off (CST_TYPE): "2", suppliers.
+        /// </summary>
+        protected virtual string CstType
+        {
+            get { return "2"; }
+        }
+
+        /// <summary>
+        /// The data layer that lists the documents: the supplier's (KnockoffDL).
+        /// </summary>
+        protected virtual KnockoffDL DocumentsDL()
+        {
+            return new KnockoffDL();
         }
 
         #endregion
