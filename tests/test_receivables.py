@@ -393,6 +393,12 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     # The customer is credited and the discount account debited.
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
+    # Edit opens it again from the list with its line.
+    page = admin.get(CREDIT_VOUCHERS)
+    page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
+    shown = lambda control: re.search(r'<input[^>]*name="[^"]*%s"[^>]*value="([^"]*)"' % control, page.text).group(1)
+    assert (shown("NO_TXT"), float(shown("AMOUNT_TXT")), float(shown("txtVchrNo"))) == (notes[0][0], 300, float(voucher[0][1])), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    assert "Volume discount" in page.text[page.text.find("glVchDetail"):]
 
 
 def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouchers):

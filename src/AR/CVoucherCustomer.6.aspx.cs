@@ -23,284 +23,163 @@ namespace alroRex.AR
     public partial class CVoucherCustomer : System.Web.UI.Page
     {
 
-            /// <summary>
-            /// Switches the page from the voucher list into edit mode for the note selected in
-            /// grd_Vchrs. The note must not be posted and verified, not in a closed period, and not
-            /// knocked off. Any exception is logged and shown in lblMessage rather than rethrown.
-            /// </summary>
-            private void TopEdit_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Switches the page from the voucher list into edit mode for the credit voucher selected
+        /// in grd_Vchrs: its master, its lines and its GL voucher are loaded into the form. A
+        /// posted or verified voucher, one in a closed period and one knocked off are refused.
+        /// </summary>
+        private void TopEdit_Click(object sender, EventArgs e)
         {
-
             try
             {
-                // Guards against an empty grid, which has no selection to read. This case shows
-                // its own alert.
-                if (grd_Vchrs.MasterTableView.Items.Count > 0)
-                {
-                    // SelectedValues needs a selected row. Without one, these lookups throw and
-                    // the catch block reports it.
-                    ls_VchrType = grd_Vchrs.SelectedValues["DNM_VCHR_TYPE"].ToString();
-                    ls_VchrNo = grd_Vchrs.SelectedValues["DNM_NO"].ToString();
-                    ls_Posted = grd_Vchrs.SelectedValues["DNM_PST_TAG"].ToString();
-                    ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
-                    Decimal ln_sumAmt;
-
-                    if (grd_Vchrs.SelectedValues["DND_SUM"].ToString() == null)
-                        ln_sumAmt = 0;
-                    else
-                        ln_sumAmt = Convert.ToDecimal(grd_Vchrs.SelectedValues["DND_SUM"].ToString());
-
-                    // The posted/verified test and the closed-period test share one message. A
-                    // note that is posted but whose verify tag equals gs_NO passes this check and
-                    // can still be edited.
-                    if ((ls_Posted == gs_POSTED && ls_Verified != gs_NO) || gs_CurrentPeriodClosed == gs_YES)
-                    {
-                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Voucher is posted or verified. You cannot Edit this voucher.');</script>", false);
-                    }
-
-                    else if (ln_sumAmt > 0)
-                    {
-                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Editing is not allowed. Because the selected document is knocked off.');</script>", false);
-                    }
-
-                    else if (grd_Vchrs.MasterTableView.Items.Count > 0)
-                    {
-
-                        clear_controls();
-
-                        // _dsData is restored from ViewState. Page fields do not survive a
-                        // postback.
-                        _dsData = (DataSet)ViewState["datacollection"];
-
-                        fnt_pnl.Visible = false;
-                        back_pnl.Visible = true;
-                        RadPageView4.Visible = true;
-                        // "E" in ViewState tells later postbacks that this is an edit, not a new
-                        // entry.
-                        ViewState["action"] = "E";
-
-                        DataSet ds = new DataSet();
-                        DataSet ds1 = new DataSet();
-                        // Master and detail come from two separate GET_DOC_MST calls with the same
-                        // arguments. GetMaster gives AR_DRCRNOTE_MST and GetDetail gives
-                        // GL_VCHRTRACK.
-                        ds = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "2", 203).GetMaster();
-                        ds1 = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "2", 203).GetDetail();
-
-                        // An earlier edit in the same session may have left a master table in the
-                        // collection. It is removed first because DataSet.Tables.Add throws on a
-                        // duplicate table name.
-                        if (_dsData.Tables.Contains("AR_DRCRNOTE_MST"))
-                        {
-                            _dsData.Tables.Remove("AR_DRCRNOTE_MST");
-                        }
-                        // Copy() is needed because a DataTable can belong to only one DataSet, and
-                        // ds still owns the original.
-                        _dsData.Tables.Add(ds.Tables["AR_DRCRNOTE_MST"].Copy());
-                        _dsData.Tables.Add(ds1.Tables["GL_VCHRTRACK"].Copy());
-                        // The collection goes back into ViewState after every change so the next
-                        // postback sees the same tables.
-                        ViewState["datacollection"] = _dsData;
-
-                        // Form fields are filled only when the master query returned a row.
-                        // Otherwise they stay as clear_controls left them.
-                        if (ds.Tables[0].Rows.Count > 0)
-                        {
-
-                            NO_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_NO"].ToString();
-                            SupplierCheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["CST_CODE_MASK"].ToString();
-                            SUPTITLE_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["CST_TITLE"].ToString();
-                            AMOUNT_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_AMOUNT"].ToString();
-                            REF_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_REF"].ToString();
-                            CostOfCenterCheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
-                            CC_TITLE.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["CC_DESC"].ToString();
-                            NARATION_TXT.InnerText = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_DESC"].ToString();
-                            // Convert.ToDateTime parses using the current culture. An empty DNM_DT
-                            // throws a FormatException here.
-                            rdpAddDate.SelectedDate = Convert.ToDateTime(ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_DT"].ToString());
-                            // Setting SelectedValue to a code not in the list throws, which the
-                            // catch block reports.
-                            CURR_DROP.SelectedValue = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_CURR_CODE"].ToString();
-
-                            VCHR_DROP.SelectedValue = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_TYPE"].ToString();
-                            // The customer type has no visible control, so it is kept in ViewState
-                            // for later postbacks.
-                            ViewState["CST_TYPE"] = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_CUST_TYPE"].ToString();
-                            AnayalistCheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_ANALYSIS1"].ToString();
-                            Anayalist2CheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_ANALYSIS2"].ToString();
-                            Anayalist3CheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_ANALYSIS3"].ToString();
-                            Anayalist4CheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_ANALYSIS4"].ToString();
-                            Anayalist5CheckList.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_ANALYSIS5"].ToString();
-                            ANA1_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["AN1_DESC"].ToString();
-                            ANA2_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["AN2_DESC"].ToString();
-                            ANA3_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["AN3_DESC"].ToString();
-                            ANA4_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["AN4_DESC"].ToString();
-                            ANA5_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["AN5_DESC"].ToString();
-                            CURR1_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_EXCHRT_REPCURR1"].ToString();
-                            CURR2_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_EXCHRT_REPCURR2"].ToString();
-                            CURR3_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_EXCHRT_REPCURR3"].ToString();
-                            CURR4_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_EXCHRT_REPCURR4"].ToString();
-                            CURR5_TXT.Text = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_EXCHRT_REPCURR5"].ToString();
-
-                        }
-
-                        DataSet ds3 = new DataSet();
-                        ds3 = (DataSet)_voucher.GET_DOC_DTL(ls_VchrNo, "2").GetMaster();
-                        DataSet ds4 = new DataSet();
-                        ds4 = (DataSet)_voucher.GetAll(evn).GetMaster();
-
-                        if (_dsData.Tables.Contains("AR_DRCRNOTE_DTL"))
-                        {
-                            _dsData.Tables.Remove("AR_DRCRNOTE_DTL");
-                        }
-                        // The detail table is rebuilt empty from the GetAll(evn) schema. Rows are
-                        // then copied in from GET_DOC_DTL, so the grid columns come from that
-                        // schema rather than from the detail query.
-                        _dsData.Tables.Add(ds4.Tables[0].Copy());
-
-                        if (ds3.Tables[0].Rows.Count > 0)
-                        {
-                            for (int i = 0; i < ds3.Tables[0].Rows.Count; i++)
-                            {
-                                DataRow _drNew = _dsData.Tables["AR_DRCRNOTE_DTL"].NewRow();
-
-                                _drNew["DND_CO_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CO_CODE"].ToString();
-                                _drNew["DND_SITE_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SITE_CODE"].ToString();
-                                _drNew["DND_YEAR"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_YEAR"].ToString();
-                                _drNew["DND_PERIOD"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_PERIOD"].ToString();
-                                _drNew["DND_NO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_NO"].ToString();
-                                _drNew["DND_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TYPE"].ToString();
-                                _drNew["DND_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_DESC"].ToString();
-                                _drNew["DND_DRCRNT_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_DRCRNT_TYPE"].ToString();
-                                _drNew["DND_GROSSAMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_GROSSAMT"].ToString();
-                                // Masked account, cost-centre and customer codes are stored in the
-                                // row instead of raw codes, so the grid shows what the user types.
-                                _drNew["DND_DCN_GL_ACC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
-                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
-                                _drNew["DND_CUST_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CST_CODE_MASK"].ToString();
-                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                _drNew["DND_STAX_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_CODE"].ToString();
-                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                _drNew["DND_STAX_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_RATE"].ToString();
-                                _drNew["DND_STAX_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_AMT"].ToString();
-                                _drNew["DND_VAL_EXCLUD_STAX"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_VAL_EXCLUD_STAX"].ToString();
-                                _drNew["DND_TAXABLE_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TAXABLE_AMT"].ToString();
-                                _drNew["DND_STAX_SETOFF"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_SETOFF"].ToString();
-                                _drNew["DND_SED_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_CODE"].ToString();
-                                _drNew["DND_SED_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_TYPE"].ToString();
-                                _drNew["DND_SED_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_RATE"].ToString();
-                                _drNew["DND_SED_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_AMT"].ToString();
-
-                                _drNew["DND_NET_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_NET_AMT"].ToString();
-                                _drNew["DND_SETOFF_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_AMT"].ToString();
-                                _drNew["DND_SETOFF_TAG"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_TAG"].ToString();
-                                _drNew["DND_ANALYSIS1"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS1"].ToString();
-                                _drNew["DND_ANALYSIS2"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS2"].ToString();
-                                _drNew["DND_ANALYSIS3"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS3"].ToString();
-                                _drNew["DND_ANALYSIS4"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS4"].ToString();
-                                _drNew["DND_ANALYSIS5"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"].ToString();
-                                _drNew["DND_PARTY_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_PARTY_CODE"].ToString();
-                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
-                                // Marks each copied row with RowState "1", which separates loaded
-                                // lines from ones added during this edit.
-                                _drNew["RowState"] = "1";
-                                _drNew["SUPPLIER_DES"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CST_TITLE"].ToString();
-                                _drNew["GL_AC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CA_TITLE"].ToString();
-                                _drNew["STAX_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_TITLE"].ToString();
-                                _drNew["SED_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_TITLE"].ToString();
-                                _drNew["CC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_DESC"].ToString();
-                                _drNew["PART_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["PS_PARTY_DESC"].ToString();
-                                _drNew["ANA1_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN1_DESC"].ToString();
-                                _drNew["ANA2_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN2_DESC"].ToString();
-                                _drNew["ANA3_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN3_DESC"].ToString();
-                                _drNew["ANA4_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN4_DESC"].ToString();
-                                _drNew["ANA5_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN5_DESC"].ToString();
-                                _drNew["DND_TRANSNO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TRANSNO"].ToString();
-                                _dsData.Tables["AR_DRCRNOTE_DTL"].Rows.Add(_drNew);
-
-                            }
-
-                            ViewState["datacollection"] = _dsData;
-                            // The credit and debit boxes show the first detail line's net and
-                            // gross amounts.
-                            txtQtyCr.Text = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_NET_AMT"].ToString();
-                            txtQtyDr.Text = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_GROSSAMT"].ToString();
-                            // Resets the page's detail-row counter before the grid is bound again.
-                            grid_row_count = 0;
-
-                            glVchDetail.DataSource = _dsData.Tables["AR_DRCRNOTE_DTL"];
-                            glVchDetail.DataBind();
-
-                        }
-
-                        _VoucherEntry = new VoucherEntry();
-
-                        DataSet ds1m;
-                        DataSet ds2m;
-
-                        ds1m = new DataSet();
-                        ds2m = new DataSet();
-                        // The linked general-ledger voucher number comes from the first
-                        // GL_VCHRTRACK row. If the track table has no rows, this throws and the
-                        // catch block reports the error. By then the form has already been cleared
-                        // and switched to the edit panel.
-                        ViewState["PRE_VCHR_NO"] = _dsData.Tables["GL_VCHRTRACK"].DefaultView[0]["VT_VCHR_NO"].ToString();
-                        // The GL voucher is looked up with the current company, year and period
-                        // from UXUtilities, not with the note's own date fields.
-                        ds1m = (DataSet)_VoucherEntry.GetVoucherMaster(UXUtilities.CompanyCode, VCHR_DROP.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per, ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : "").GetMaster();
-                        ds2m = (DataSet)_VoucherEntry.GetVoucherDetail(UXUtilities.CompanyCode, VCHR_DROP.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per, ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : "").GetMaster();
-                        // The GL master and detail tables are added to the collection, and the GL
-                        // fields are filled, only when the voucher has detail lines. Otherwise the
-                        // note loads without its GL side.
-                        if (ds2m.Tables[0].Rows.Count > 0)
-                        {
-
-                            _dsData.Tables.Add(ds1m.Tables[0].Copy());
-                            _dsData.Tables.Add(ds2m.Tables[0].Copy());
-                            ViewState["datacollection"] = _dsData;
-
-                            DataSet ds5m;
-                            ds5m = new DataSet();
-                            ds5m = (DataSet)_VocuherType.SearchbyCode(Txt_VouchType.Text).GetMaster();
-                            txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
-                            Txt_VouchType.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString();
-                            if (ds5m.Tables[0].Rows.Count > 1) Txt_VouchDesc.Text = ds5m.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
-                            // The empty-string fallback only matters if PRE_VCHR_NO was never set,
-                            // because it is assigned just above.
-                            txtVchrNo.Text = ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : "";
-                            // VM_DT is parsed with the current culture, the same way as the note
-                            // date.
-                            RadDatePicker1.SelectedDate = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT"].ToString());
-
-                            // UpdateData("C") runs only after GL_VCHRMASTER and its detail are in
-                            // _dsData and ViewState, so it sees the voucher just loaded.
-                            UpdateData("C");
-
-                            ds1m = null;
-                            ds2m = null;
-
-                            RadPageView4.Visible = true;
-                        }
-
-                    }
-
-                }
-                else
+                if (grd_Vchrs.MasterTableView.Items.Count == 0)
                 {
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('There is no Vocuher to Edit');</script>", false);
+                    return;
                 }
+                ls_VchrType = grd_Vchrs.SelectedValues["DNM_VCHR_TYPE"].ToString();
+                ls_VchrNo = grd_Vchrs.SelectedValues["DNM_NO"].ToString();
+                ls_Posted = grd_Vchrs.SelectedValues["DNM_PST_TAG"].ToString();
+                ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
+                // What is knocked off the voucher; none when it has no sum.
+                string ls_sum = grd_Vchrs.SelectedValues["DND_SUM"].ToString();
+                Decimal ln_sumAmt = string.IsNullOrEmpty(ls_sum) ? 0 : Convert.ToDecimal(ls_sum);
+
+                if ((ls_Posted == gs_POSTED && ls_Verified != gs_NO) || gs_CurrentPeriodClosed == gs_YES)
+                {
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Voucher is posted or verified. You cannot Edit this voucher.');</script>", false);
+                    return;
+                }
+                if (ln_sumAmt > 0)
+                {
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Editing is not allowed. Because the selected document is knocked off.');</script>", false);
+                    return;
+                }
+
+                clear_controls();
+                _dsData = (DataSet)ViewState["datacollection"];
+                fnt_pnl.Visible = false;
+                back_pnl.Visible = true;
+                RadPageView4.Visible = true;
+                ViewState["action"] = "E";
+
+                #region Master
+                IEnvelope _doc = _voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "2", 203);
+                DataSet ds = (DataSet)_doc.GetMaster();
+                if (_dsData.Tables.Contains("AR_DRCRNOTE_MST"))
+                {
+                    _dsData.Tables.Remove("AR_DRCRNOTE_MST");
+                }
+                _dsData.Tables.Add(ds.Tables["AR_DRCRNOTE_MST"].Copy());
+                _dsData.Tables.Add(((DataSet)_doc.GetDetail()).Tables["GL_VCHRTRACK"].Copy());
+                ViewState["datacollection"] = _dsData;
+
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    DataRowView mst = ds.Tables["AR_DRCRNOTE_MST"].DefaultView[0];
+                    NO_TXT.Text = mst["DNM_NO"].ToString();
+                    SupplierCheckList.Text = mst["CST_CODE_MASK"].ToString();
+                    SUPTITLE_TXT.Text = mst["CST_TITLE"].ToString();
+                    AMOUNT_TXT.Text = mst["DNM_AMOUNT"].ToString();
+                    REF_TXT.Text = mst["DNM_REF"].ToString();
+                    CostOfCenterCheckList.Text = mst["CC_COSTCNTR_CODE_MASK"].ToString();
+                    CC_TITLE.Text = mst["CC_DESC"].ToString();
+                    NARATION_TXT.InnerText = mst["DNM_DESC"].ToString();
+                    rdpAddDate.SelectedDate = Convert.ToDateTime(mst["DNM_DT"].ToString());
+                    CURR_DROP.SelectedValue = mst["DNM_CURR_CODE"].ToString();
+                    VCHR_DROP.SelectedValue = mst["DNM_VCHR_TYPE"].ToString();
+                    ViewState["CST_TYPE"] = mst["DNM_CUST_TYPE"].ToString();
+                    AnayalistCheckList.Text = mst["DNM_ANALYSIS1"].ToString();
+                    Anayalist2CheckList.Text = mst["DNM_ANALYSIS2"].ToString();
+                    Anayalist3CheckList.Text = mst["DNM_ANALYSIS3"].ToString();
+                    Anayalist4CheckList.Text = mst["DNM_ANALYSIS4"].ToString();
+                    Anayalist5CheckList.Text = mst["DNM_ANALYSIS5"].ToString();
+                    ANA1_TXT.Text = mst["AN1_DESC"].ToString();
+                    ANA2_TXT.Text = mst["AN2_DESC"].ToString();
+                    ANA3_TXT.Text = mst["AN3_DESC"].ToString();
+                    ANA4_TXT.Text = mst["AN4_DESC"].ToString();
+                    ANA5_TXT.Text = mst["AN5_DESC"].ToString();
+                    CURR1_TXT.Text = mst["DNM_EXCHRT_REPCURR1"].ToString();
+                    CURR2_TXT.Text = mst["DNM_EXCHRT_REPCURR2"].ToString();
+                    CURR3_TXT.Text = mst["DNM_EXCHRT_REPCURR3"].ToString();
+                    CURR4_TXT.Text = mst["DNM_EXCHRT_REPCURR4"].ToString();
+                    CURR5_TXT.Text = mst["DNM_EXCHRT_REPCURR5"].ToString();
+                }
+                #endregion
+
+                #region Lines
+                // The grid's table (the schema GetAll gives) takes each stored line: the columns of
+                // the same name, and the masked codes and titles the grid shows under its own names.
+                DataView dtl = ((DataSet)_voucher.GET_DOC_DTL(ls_VchrNo, "2").GetMaster()).Tables["AR_DRCRNOTE_DTL"].DefaultView;
+                if (_dsData.Tables.Contains("AR_DRCRNOTE_DTL"))
+                {
+                    _dsData.Tables.Remove("AR_DRCRNOTE_DTL");
+                }
+                _dsData.Tables.Add(((DataSet)_voucher.GetAll(evn).GetMaster()).Tables[0].Copy());
+                string[] sameNames = { "DND_CO_CODE", "DND_SITE_CODE", "DND_YEAR", "DND_PERIOD", "DND_NO", "DND_TYPE", "DND_DESC", "DND_DRCRNT_TYPE",
+                    "DND_GROSSAMT", "DND_CUST_TYPE", "DND_STAX_RATE", "DND_STAX_AMT", "DND_VAL_EXCLUD_STAX", "DND_TAXABLE_AMT", "DND_STAX_SETOFF",
+                    "DND_SED_TYPE", "DND_SED_RATE", "DND_SED_AMT", "DND_NET_AMT", "DND_SETOFF_AMT", "DND_SETOFF_TAG", "DND_ANALYSIS1", "DND_ANALYSIS2",
+                    "DND_ANALYSIS3", "DND_ANALYSIS4", "DND_ANALYSIS5", "DND_PARTY_CODE", "DND_TRANSNO" };
+                string[,] gridNames = { { "DND_DCN_GL_ACC_CODE", "CA_ACC_CODE_MASK" }, { "DND_CC_CODE", "CC_COSTCNTR_CODE_MASK" }, { "DND_CUST_CODE", "CST_CODE_MASK" },
+                    { "DND_STAX_ACC", "DND_STAX_ACC_CODE" }, { "DND_SED_ACC", "DND_SED_ACC_CODE" }, { "SUPPLIER_DES", "CST_TITLE" }, { "GL_AC_DESC", "CA_TITLE" },
+                    { "STAX_DESC", "DND_STAX_ACC_TITLE" }, { "SED_DESC", "DND_SED_ACC_TITLE" }, { "CC_DESC", "CC_DESC" }, { "PART_DESC", "PS_PARTY_DESC" },
+                    { "ANA1_DESC", "AN1_DESC" }, { "ANA2_DESC", "AN2_DESC" }, { "ANA3_DESC", "AN3_DESC" }, { "ANA4_DESC", "AN4_DESC" }, { "ANA5_DESC", "AN5_DESC" } };
+                for (int i = 0; i < dtl.Count; i++)
+                {
+                    DataRow _drNew = _dsData.Tables["AR_DRCRNOTE_DTL"].NewRow();
+                    foreach (string name in sameNames)
+                    {
+                        _drNew[name] = dtl[i][name].ToString();
+                    }
+                    for (int n = 0; n < gridNames.GetLength(0); n++)
+                    {
+                        _drNew[gridNames[n, 0]] = dtl[i][gridNames[n, 1]].ToString();
+                    }
+                    // "1" marks a line loaded from the database, apart from lines added in this edit.
+                    _drNew["RowState"] = "1";
+                    _dsData.Tables["AR_DRCRNOTE_DTL"].Rows.Add(_drNew);
+                }
+                ViewState["datacollection"] = _dsData;
+                if (dtl.Count > 0)
+                {
+                    txtQtyCr.Text = dtl[0]["DND_NET_AMT"].ToString();
+                    txtQtyDr.Text = dtl[0]["DND_GROSSAMT"].ToString();
+                    grid_row_count = 0;
+                    glVchDetail.DataSource = _dsData.Tables["AR_DRCRNOTE_DTL"];
+                    glVchDetail.DataBind();
+                }
+                #endregion
+
+                #region GL voucher
+                // The GL voucher the note made, by its track row, in the current period.
+                _VoucherEntry = new VoucherEntry();
+                ViewState["PRE_VCHR_NO"] = _dsData.Tables["GL_VCHRTRACK"].DefaultView[0]["VT_VCHR_NO"].ToString();
+                DataSet ds1m = (DataSet)_VoucherEntry.GetVoucherMaster(UXUtilities.CompanyCode, VCHR_DROP.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per, ViewState["PRE_VCHR_NO"].ToString()).GetMaster();
+                DataSet ds2m = (DataSet)_VoucherEntry.GetVoucherDetail(UXUtilities.CompanyCode, VCHR_DROP.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per, ViewState["PRE_VCHR_NO"].ToString()).GetMaster();
+                if (ds2m.Tables[0].Rows.Count > 0)
+                {
+                    _dsData.Tables.Add(ds1m.Tables[0].Copy());
+                    _dsData.Tables.Add(ds2m.Tables[0].Copy());
+                    ViewState["datacollection"] = _dsData;
+                    DataSet ds5m = (DataSet)_VocuherType.SearchbyCode(Txt_VouchType.Text).GetMaster();
+                    txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
+                    Txt_VouchType.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString();
+                    if (ds5m.Tables[0].Rows.Count > 1) Txt_VouchDesc.Text = ds5m.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
+                    txtVchrNo.Text = ViewState["PRE_VCHR_NO"].ToString();
+                    RadDatePicker1.SelectedDate = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT"].ToString());
+                    UpdateData("C");
+                    RadPageView4.Visible = true;
+                }
+                #endregion
             }
-
-        catch (Exception ex)
-        {
-            ErrorLogger.AddError(ex);
-            Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
-            lblMessage.Visible = true;
-            imgerror.Visible = true;
-            imgsuccess.Visible = false;
-            imgsuccess.Visible = false;
+            catch (Exception ex)
+            {
+                ErrorLogger.AddError(ex);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+                imgsuccess.Visible = false;
+            }
         }
-     }
-
     }
 }

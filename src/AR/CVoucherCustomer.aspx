@@ -128,6 +128,9 @@
                             <asp:TextBox ID="txtNarration" runat="server" ReadOnly="true" />
                             <asp:Label ID="lblLastVchr" runat="server" Text="Last Voucher" />
                             <cc:CustomAspTextbox ID="txtLastVchrNo" runat="server" ReadOnly="true" />
+                            <asp:Label ID="Label4" runat="server" Text="Date" />
+                            <telerik:RadDatePicker ID="RadDatePicker1" runat="server" Enabled="false" />
+                            <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="true" />
                             <asp:Label ID="Label7" runat="server" Text="Active" />
                             <asp:CheckBox ID="ChkActive" runat="server" Enabled="false" />
                         </telerik:RadPageView>

@@ -171,58 +171,58 @@ namespace alroRex.AR
                             {
                                 DataRow _drNew = _dsData.Tables["AR_DRCRNOTE_DTL"].NewRow();
 
-                                _drNew["DND_CO_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CO_CODE"].ToString();
-                                _drNew["DND_SITE_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SITE_CODE"].ToString();
-                                _drNew["DND_YEAR"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_YEAR"].ToString();
-                                _drNew["DND_PERIOD"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_PERIOD"].ToString();
-                                _drNew["DND_NO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_NO"].ToString();
-                                _drNew["DND_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TYPE"].ToString();
-                                _drNew["DND_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_DESC"].ToString();
-                                _drNew["DND_DRCRNT_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_DRCRNT_TYPE"].ToString();
-                                _drNew["DND_GROSSAMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_GROSSAMT"].ToString();
+                                _drNew["DND_CO_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CO_CODE"].ToString();
+                                _drNew["DND_SITE_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SITE_CODE"].ToString();
+                                _drNew["DND_YEAR"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
+                                _drNew["DND_PERIOD"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"].ToString();
+                                _drNew["DND_NO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_NO"].ToString();
+                                _drNew["DND_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_TYPE"].ToString();
+                                _drNew["DND_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_DESC"].ToString();
+                                _drNew["DND_DRCRNT_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_DRCRNT_TYPE"].ToString();
+                                _drNew["DND_GROSSAMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"].ToString();
                                 // Masked account, cost-centre and customer codes are stored in the
                                 // row instead of raw codes, so the grid shows what the user types.
-                                _drNew["DND_DCN_GL_ACC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
-                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
-                                _drNew["DND_CUST_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CST_CODE_MASK"].ToString();
-                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                _drNew["DND_STAX_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_CODE"].ToString();
-                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                _drNew["DND_STAX_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_RATE"].ToString();
-                                _drNew["DND_STAX_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_AMT"].ToString();
-                                _drNew["DND_VAL_EXCLUD_STAX"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_VAL_EXCLUD_STAX"].ToString();
-                                _drNew["DND_TAXABLE_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TAXABLE_AMT"].ToString();
-                                _drNew["DND_STAX_SETOFF"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_SETOFF"].ToString();
-                                _drNew["DND_SED_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_CODE"].ToString();
-                                _drNew["DND_SED_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_TYPE"].ToString();
-                                _drNew["DND_SED_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_RATE"].ToString();
-                                _drNew["DND_SED_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_AMT"].ToString();
+                                _drNew["DND_DCN_GL_ACC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CA_ACC_CODE_MASK"].ToString();
+                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CC_COSTCNTR_CODE_MASK"].ToString();
+                                _drNew["DND_CUST_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CST_CODE_MASK"].ToString();
+                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CUST_TYPE"].ToString();
+                                _drNew["DND_STAX_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC_CODE"].ToString();
+                                _drNew["DND_CUST_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CUST_TYPE"].ToString();
+                                _drNew["DND_STAX_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString();
+                                _drNew["DND_STAX_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"].ToString();
+                                _drNew["DND_VAL_EXCLUD_STAX"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_VAL_EXCLUD_STAX"].ToString();
+                                _drNew["DND_TAXABLE_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_TAXABLE_AMT"].ToString();
+                                _drNew["DND_STAX_SETOFF"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_SETOFF"].ToString();
+                                _drNew["DND_SED_ACC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC_CODE"].ToString();
+                                _drNew["DND_SED_TYPE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_TYPE"].ToString();
+                                _drNew["DND_SED_RATE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString();
+                                _drNew["DND_SED_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"].ToString();
 
-                                _drNew["DND_NET_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_NET_AMT"].ToString();
-                                _drNew["DND_SETOFF_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_AMT"].ToString();
-                                _drNew["DND_SETOFF_TAG"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_TAG"].ToString();
-                                _drNew["DND_ANALYSIS1"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS1"].ToString();
-                                _drNew["DND_ANALYSIS2"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS2"].ToString();
-                                _drNew["DND_ANALYSIS3"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS3"].ToString();
-                                _drNew["DND_ANALYSIS4"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS4"].ToString();
-                                _drNew["DND_ANALYSIS5"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"].ToString();
-                                _drNew["DND_PARTY_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_PARTY_CODE"].ToString();
-                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
+                                _drNew["DND_NET_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_NET_AMT"].ToString();
+                                _drNew["DND_SETOFF_AMT"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SETOFF_AMT"].ToString();
+                                _drNew["DND_SETOFF_TAG"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SETOFF_TAG"].ToString();
+                                _drNew["DND_ANALYSIS1"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS1"].ToString();
+                                _drNew["DND_ANALYSIS2"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS2"].ToString();
+                                _drNew["DND_ANALYSIS3"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS3"].ToString();
+                                _drNew["DND_ANALYSIS4"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS4"].ToString();
+                                _drNew["DND_ANALYSIS5"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS5"].ToString();
+                                _drNew["DND_PARTY_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_PARTY_CODE"].ToString();
+                                _drNew["DND_CC_CODE"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CC_COSTCNTR_CODE_MASK"].ToString();
                                 // Marks each copied row with RowState "1", which separates loaded
                                 // lines from ones added during this edit.
                                 _drNew["RowState"] = "1";
-                                _drNew["SUPPLIER_DES"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CST_TITLE"].ToString();
-                                _drNew["GL_AC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CA_TITLE"].ToString();
-                                _drNew["STAX_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_TITLE"].ToString();
-                                _drNew["SED_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_TITLE"].ToString();
-                                _drNew["CC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["CC_DESC"].ToString();
-                                _drNew["PART_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["PS_PARTY_DESC"].ToString();
-                                _drNew["ANA1_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN1_DESC"].ToString();
-                                _drNew["ANA2_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN2_DESC"].ToString();
-                                _drNew["ANA3_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN3_DESC"].ToString();
-                                _drNew["ANA4_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN4_DESC"].ToString();
-                                _drNew["ANA5_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["AN5_DESC"].ToString();
-                                _drNew["DND_TRANSNO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_TRANSNO"].ToString();
+                                _drNew["SUPPLIER_DES"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CST_TITLE"].ToString();
+                                _drNew["GL_AC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CA_TITLE"].ToString();
+                                _drNew["STAX_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC_TITLE"].ToString();
+                                _drNew["SED_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC_TITLE"].ToString();
+                                _drNew["CC_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["CC_DESC"].ToString();
+                                _drNew["PART_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["PS_PARTY_DESC"].ToString();
+                                _drNew["ANA1_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["AN1_DESC"].ToString();
+                                _drNew["ANA2_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["AN2_DESC"].ToString();
+                                _drNew["ANA3_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["AN3_DESC"].ToString();
+                                _drNew["ANA4_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["AN4_DESC"].ToString();
+                                _drNew["ANA5_DESC"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["AN5_DESC"].ToString();
+                                _drNew["DND_TRANSNO"] = ds3.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_TRANSNO"].ToString();
                                 _dsData.Tables["AR_DRCRNOTE_DTL"].Rows.Add(_drNew);
 
                             }
