@@ -2,7 +2,6 @@
 form and posts it back with its view state, control values and __EVENTTARGET."""
 import html
 import os
-import os
 import http.cookiejar
 import re
 import urllib.error
@@ -80,6 +79,11 @@ class Page:
             values[name] = value if kind not in ("checkbox", "radio") else (value or "on")
         return values
 
+    def disabled(self):
+        """The names of the fields and buttons the page shows disabled: a browser neither sends
+        nor clicks them."""
+        return set(re.findall(r'<(?:input|select|textarea)\b(?=[^>]*\bdisabled\b)[^>]*\bname="([^"]+)"', self.text))
+
     def name_of(self, control_id):
         """The posted name of the control whose ID is control_id (its UniqueID)."""
         for name, _, _, _ in self.fields:
@@ -132,7 +136,10 @@ class Browser:
         return self.open(path)
 
     def post(self, page, values=None, target=None, button=None, headers=None):
-        """Posts page's form back: target fills __EVENTTARGET, button names the submit button."""
+        """Posts page's form back: target fills __EVENTTARGET, button names the submit button.
+        As in a browser, a disabled control is neither clicked, typed into nor sent."""
+        off = page.disabled()
+        assert not off & ({button, target} | set(values or {})), "disabled: %s" % (off & ({button, target} | set(values or {})))
         form = page.form_values()
         if target is not None:
             form["__EVENTTARGET"] = target
@@ -140,6 +147,7 @@ class Browser:
         if button is not None:
             form[button] = dict((n, v) for n, _, v, _ in page.fields).get(button, button)
         form.update(values or {})
+        form = dict((k, v) for k, v in form.items() if k not in off)
         url = urllib.parse.urljoin(page.url, html.unescape(page.action or "")) if page.action else page.url
         hdrs = {"Content-Type": "application/x-www-form-urlencoded"}
         hdrs.update(headers or {})
