@@ -17,8 +17,9 @@ namespace alroRex
         {
             get
             {
-                if (screenMapping == null || screenMapping.Count <= 0)
-                    InitializeMapping();
+                lock (screenMapping)
+                    if (screenMapping == null || screenMapping.Count <= 0)
+                        InitializeMapping();
                 return screenMapping;
             }
         }

@@ -1565,7 +1565,7 @@ namespace alroRex
         {
             try
             {
-                if (Top.CurrentUserMenuCode != null)
+                if (!string.IsNullOrEmpty(Top.CurrentUserMenuCode))
                 {
                     DataSet LoginSessionData = (DataSet)HttpContext.Current.Session["MenusItem"];
                     if (LoginSessionData == null || LoginSessionData.Tables.Count <= 0 || LoginSessionData.Tables[0].Rows.Count <= 0)
