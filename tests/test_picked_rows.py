@@ -350,3 +350,43 @@ def test_secondary_account_details_delete_the_picked_account(admin):
     finally:
         sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % code)
         sql("DELETE FROM GL_SECMASTER WHERE SM_SECCOA_CODE = '%s'" % code)
+
+
+# Currency rate types and cost centres, each entered through its screen.
+
+def test_rate_types_edit_the_picked_type(admin):
+    a, b = two(unique(5))
+    s = Screen(admin, "GL/IForeignCurrency.aspx?MnuCode=010112")
+    for code in (a, b):
+        s.click("Top_New")
+        assert s.click("Top_Save", Txt_Code=code, Txt_description="Rate " + code) == "Record Saved Successfully"
+    try:
+        s = Screen(admin, "GL/IForeignCurrency.aspx?MnuCode=010112")
+        s.filter("RadGrid1", "FCT_CODE", a[:-1])
+        s.pick("RadGrid1", b)
+        s.click("Top_Edit")
+        assert s.field("Txt_description") == "Rate " + b
+        assert s.click("Top_Save", Txt_description="Changed " + b) == "Record Updated Successfully"
+        assert sql("SELECT FCT_CODE, FCT_DESC FROM GL_FC_RATE_TYPE WHERE FCT_CODE IN ('%s', '%s') ORDER BY 1" % (a, b)) == \
+            [[a, "Rate " + a], [b, "Changed " + b]]
+    finally:
+        sql("DELETE FROM GL_FC_RATE_TYPE WHERE FCT_CODE IN ('%s', '%s')" % (a, b))
+
+
+def test_cost_centres_delete_the_picked_centre(admin):
+    used = {c for (c,) in sql("SELECT CC_COSTCNTR_CODE FROM GL_COSTCNTR")}
+    top = next("%02d" % n for n in range(10, 100) if "%02d" % n not in used)
+    s = Screen(admin, "GL/ICostCenters.aspx?MnuCode=010107")
+    for code, kind in ((top, "rdoGroup"), (top + "-001", "rdoDetail"), (top + "-002", "rdoDetail"), (top + "-003", "rdoDetail")):
+        s.click("Top_New")
+        assert s.click("Top_Save", RadMaskedTextBox1=code, TextArea1="Centre " + code, cc_type=kind) == "Record Saved Successfully"
+    try:
+        s = Screen(admin, "GL/ICostCenters.aspx?MnuCode=010107")
+        s.filter("RadGrid1", "CC_COSTCNTR_CODE_MASK", top + "-00")
+        s.pick("RadGrid1", top + "-003")
+        s.click("Top_Delete")
+        assert s.click("Top_Delete_Yes") == "Record Deleted Successfully"
+        assert sql("SELECT CC_COSTCNTR_CODE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE LIKE '%s%%' ORDER BY 1" % top) == \
+            [[top], [top + "001"], [top + "002"]]
+    finally:
+        sql("DELETE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE LIKE '%s%%'" % top)

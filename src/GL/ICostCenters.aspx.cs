@@ -1249,10 +1249,10 @@ namespace alroRex.GL
         {
             RadGrid sdr = sender as RadGrid;
 
-            if (sdr.MasterTableView.Items.Count > 0)
+            if (sdr.MasterTableView.Items.Count > 0 && sdr.SelectedItems.Count == 0)
             {
                 GridItem newdataItem = sdr.MasterTableView.Items[0];
-                // Runs on every render, so selection always returns to the first item of the page.
+                // With no row selected, the first item of the page is.
                 newdataItem.Selected = true;
             }
         }

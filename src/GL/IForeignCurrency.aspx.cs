@@ -353,6 +353,8 @@ namespace alroRex.GL
         private void TopEdit_Click(object sender, EventArgs e)
         {
             InsertOrUpdate.Text = "EDIT";
+            Txt_description.Text = RadGrid1.SelectedValues["FCT_DESC"].ToString();
+            Txt_Code.Text = RadGrid1.SelectedValues["FCT_CODE"].ToString();
             lblMessage.Text = "";
             pnlList.Enabled = false;
             Txt_Code.Enabled = false;
