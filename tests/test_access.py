@@ -104,11 +104,14 @@ def test_switch_company(admin):
         colist = page.name_of("colist")
         save = page.name_of("Top_Save")
 
-        refused = admin.post(page, {colist: code + "X"}, button=save)
+        # Picking a company in the list (it posts back) enables Save.
+        page = admin.post(page, {colist: code + "X"}, target=colist)
+        refused = admin.post(page, button=save)
         assert "User can not select inactive company" in message(refused)
         assert sql("SELECT USR_CRNT_CO_CODE FROM GI_USERS WHERE USR_ID = 'admin'")[0][0] == "0001"
 
-        page = admin.post(page, {colist: code}, button=save)
+        page = admin.post(refused, {colist: code}, target=colist)
+        page = admin.post(page, button=save)
         assert sql("SELECT USR_CRNT_CO_CODE FROM GI_USERS WHERE USR_ID = 'admin'")[0][0] == code
         assert "Create Periods" in page.text
         page = admin.post(page, button=page.name_of("changeYear"))
@@ -117,7 +120,8 @@ def test_switch_company(admin):
         page = admin.post(page, button=page.name_of("CustomButton1"))
         assert "window.parent.location.href = '../ISHerp_GL.aspx';" in page.text
 
-        page = admin.post(admin.get(url), {colist: "0001"}, button=save)
+        page = admin.post(admin.get(url), {colist: "0001"}, target=colist)
+        page = admin.post(page, button=save)
         assert "Changes Saved Successfully" in message(page)
     finally:
         sql("UPDATE GI_USERS SET USR_CRNT_CO_CODE = '0001' WHERE USR_ID = 'admin'")

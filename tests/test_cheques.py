@@ -152,12 +152,13 @@ def test_cheque_payment_revises_a_saved_cheque(admin, cheque_setup):
     no = alert(page).split()[2]
     page = open_latest_cheque(admin, "Top_Edit")
     assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtDbtAmt", "txtVchrNarr"))] == ["August rent", "5101", "1000.00"], message(page)
-    page = admin.post(page, {page.name_of("txtDbtAmt"): "1200"}, target=page.name_of("txtDbtAmt"))
-    page = admin.post(page, button=page.name_of("Top_Save"))
+    # The amount of an opened cheque is locked; its number and narration can be revised.
+    page = admin.post(page, {page.name_of("_txt_Cheque"): "5111", page.name_of("txtVchrNarr"): "August rent, second cheque"}, button=page.name_of("Top_Save"))
     assert alert(page) == "Voucher number %s updated." % no, message(page)
-    assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1200.0000"]]
+    assert sql("SELECT CHQ_BANKCHQUENO, CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["5111", "1000.0000"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP' AND VM_NO = '%s'" % no) == [["August rent, second cheque"]]
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
-        ["0200", "0.0000", "1200.0000"], ["0500", "1200.0000", "0.0000"]]
+        ["0200", "0.0000", "1000.0000"], ["0500", "1000.0000", "0.0000"]]
 
 
 def test_cheque_payment_cancels_a_cheque_which_then_cannot_be_revised(admin, cheque_setup):
@@ -304,12 +305,13 @@ def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
     no = alert(page).split()[2]
     page = open_latest_receipt(admin, "Top_Edit")
     assert [v for n, _, v, _ in page.fields if n.endswith(("_txt_Cheque", "txtcdtAmt"))] == ["1101", "900.00"], message(page)
-    page = admin.post(page, {page.name_of("txtcdtAmt"): "950"}, target=page.name_of("txtcdtAmt"))
-    page = admin.post(page, button=page.name_of("Top_Save"))
+    # The amount of an opened receipt is locked; its narration can be revised.
+    page = admin.post(page, {page.name_of("txtVchrNarr"): "Invoices 20 and 21"}, button=page.name_of("Top_Save"))
     assert alert(page) == "Voucher number %s updated." % no, message(page)
-    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["950.0000"]]
+    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1101'") == [["900.0000"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RV' AND VM_NO = '%s'" % no) == [["Invoices 20 and 21"]]
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
-        ["0210", "950.0000", "0.0000"], ["0410", "0.0000", "950.0000"]]
+        ["0210", "900.0000", "0.0000"], ["0410", "0.0000", "900.0000"]]
 
     page = open_latest_receipt(admin, "Top_CancelConfirm")
     page = admin.post(page, {page.name_of("gv_lstReceipt"): "0"}, button=page.name_of("Top_Cancel_Yes"))

@@ -352,7 +352,10 @@ def test_secondary_accounts_and_relations(browser):
 
 def test_secondary_chart_variant(browser):
     code = "V" + uuid.uuid4().hex[:6].upper()
+    # From the menu's form, Undo goes to the list, whose New opens an empty form to save.
     page = browser.get("GL/SecChartOfAccount.aspx?MnuCode=010130")
+    page = click(browser, page, "Top_Undo")
+    page = click(browser, page, "Top_New")
     page = click(browser, page, "Top_Save", {"SecAccCode": code, "SecAccTitle": "Variant segment"})
     assert message(page, "Message") == "Record Saved Successfully"
     assert "Variant segment" in browser.get("GL/SecChartOfAccountDtl.aspx").text

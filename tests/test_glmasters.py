@@ -121,9 +121,8 @@ def test_analysis_codes(admin):
     assert s.click("Top_Save", analys1_code=code, analys1_desc="Donor " + code) == "Analysis 1 Added Successfully"
     s.click("Top_New")
     assert s.click("Top_Save", analys1_code=code, analys1_desc="Again") == "Can not add duplicate records"
-    s.click("Top_New")
+    # A refused entry stays open: it is corrected and saved again.
     assert s.click("Top_Save", analys1_code=code[:2], analys1_desc="Short") == "Code length must be equal to 4"
-    s.click("Top_New")
     assert s.click("Top_Save", analys1_code=unique(), analys1_desc=" ") == "Description Cannot Be Empty"
     s.click("Top_Undo")
     s.click("Top_Edit", analysis1_code=code)
@@ -193,7 +192,8 @@ def test_designations(admin):
     assert s.click("Top_Save", dsg_desc=" ") == "Designation-Description Cannot Be Empty"
     names = ["Manager " + unique(), "Clerk " + unique()]
     for name in names:
-        s.click("Top_New")
+        if name != names[0]:  # the refused entry stays open for the first
+            s.click("Top_New")
         assert s.click("Top_Save", dsg_desc=name, dsg_actv="on") == "Designation Added Successfully"
     code = sql("SELECT DG_CODE FROM PR_DESIGNATION WHERE DG_DESC = '%s'" % names[0])[0][0]
     s.click("Top_Edit", desg_code=code)

@@ -65,7 +65,8 @@ def test_sites_add_edit_print_and_delete(admin):
     names = ["Branch %d" % random.randint(1000, 9999) for _ in range(2)]
     codes = []
     for name in names:
-        page = click(admin, page, "Top_New")
+        if name != names[0]:  # the refused entry stays open for the first
+            page = click(admin, page, "Top_New")
         page = click(admin, page, "Top_Save", {page.name_of("st_desc"): name, page.name_of("st_email"): "site@example.com"})
         assert message(page) == "SITE Added Successfully"
         codes.append(sql("SELECT SI_CODE FROM GL_SITES WHERE SI_DESC = '%s'" % name)[0][0])
