@@ -797,6 +797,8 @@ namespace alroRex.GL
 
                 TopControl.TopSaveEnabled = true;
                 TopControl.TopUndoEnabled = true;
+                // The TopControl loads after this page and its rights check turns Save off again.
+                TopControl.Load += delegate { TopControl.enableDetailMode(); };
                 #endregion TopControl
             }//end of Ispostback
             else
