@@ -5,7 +5,7 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.OleDb;
+using AceOleDb;
 using iSherp_Core;
 using Data = System.Data;
 namespace alroRex.GL
