@@ -92,10 +92,8 @@ namespace alroRex.GL
                     }
                 }
                 // The allowed range runs from the first day to the last day of the current period.
-                // For example, period 2 of a leap year allows days 1 to 29 and period 2 of another
-                // year allows days 1 to 28.
-                DateTime dt1 = new DateTime(Convert.ToInt32(UXUtilities.Curr_Year), UXUtilities.Curr_Per, 1);
-                DateTime lastmonthday = new DateTime(Convert.ToInt32(UXUtilities.Curr_Year), UXUtilities.Curr_Per, DateTime.DaysInMonth(Convert.ToInt32(UXUtilities.Curr_Year), UXUtilities.Curr_Per));
+                DateTime dt1 = UXUtilities.ActiveMonthStartDate.Date;
+                DateTime lastmonthday = UXUtilities.ActiveMonthEndDate.Date;
                 // This reads SelectedDate.Value, so it needs a selected date.
                 if (rdpAddDate.SelectedDate.Value < dt1 || rdpAddDate.SelectedDate.Value > lastmonthday)
                 {

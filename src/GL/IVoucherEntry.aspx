@@ -367,7 +367,7 @@
             </ContentTemplate>
         </asp:UpdatePanel>
     </div>
-    <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderAuto" runat="server" TargetControlID="sad" PopupControlID="PanelAuto" CancelControlID="btnCancelAuto" />
+    <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderAuto" runat="server" TargetControlID="btnSAD" PopupControlID="PanelAuto" CancelControlID="btnCancelAuto" />
     <asp:Panel ID="PanelAuto" runat="server" style="display:none">
         <asp:Panel ID="Panel1" runat="server">
             <asp:Label ID="sad" runat="server" Text="Save as default voucher" />
@@ -378,7 +378,7 @@
             <asp:Button ID="btnCancelAuto" runat="server" Text="Cancel" />
         </asp:Panel>
     </asp:Panel>
-    <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderDefVchrs" runat="server" TargetControlID="Dv" PopupControlID="PanelDefVchr" CancelControlID="exit" />
+    <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtenderDefVchrs" runat="server" TargetControlID="btnDV" PopupControlID="PanelDefVchr" CancelControlID="exit" />
     <asp:Panel ID="PanelDefVchr" runat="server" style="display:none">
         <asp:Label ID="Dv" runat="server" Text="Default vouchers" />
         <asp:Label ID="exit" runat="server" Text="Close" />
@@ -389,7 +389,7 @@
         <asp:RadioButton ID="rdoReplace" runat="server" GroupName="dvmode" Text="Replace" />
         <telerik:RadGrid ID="RGDefVchr" runat="server" AllowPaging="true" PageSize="10" AllowFilteringByColumn="true" AutoGenerateColumns="false"
             OnNeedDataSource="RGDefVchr_NeedDataSource" OnItemCommand="RGDefVchr_ItemCommand">
-            <ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings>
+            <ClientSettings EnablePostBackOnRowClick="true"><Selecting AllowRowSelect="true" /></ClientSettings>
             <MasterTableView DataKeyNames="DAC_VCHR_NO">
                 <Columns>
                     <telerik:GridBoundColumn DataField="DAC_VCHRTITLE" UniqueName="DAC_VCHRTITLE" HeaderText="Title" />

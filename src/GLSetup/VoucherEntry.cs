@@ -14,9 +14,21 @@ namespace GLSetup
     {
         #region Methods
 
+        /// <summary>
+        /// The number of the next default voucher (GL_DFLTACCVCHR) of the company.
+        /// </summary>
         public string GetMaxCode()
         {
-            throw new NotImplementedException();
+            string result = "";
+            try
+            {
+                result = new VoucherEntryDL().NextDefaultVoucherNo(Utilities.CompanyCode).ToString();
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
         }
 
         #endregion

@@ -275,6 +275,23 @@ namespace GLDataLayer.GL
         }
 
         /// <summary>
+        /// The next default voucher number of a company: the highest numeric DAC_VCHR_NO plus one.
+        /// </summary>
+        public long NextDefaultVoucherNo(string companyCode)
+        {
+            try
+            {
+                object result = SqlHelper.ExecuteScalar(SqlHelper.GetSqlStringCommand(
+                    "SELECT IFNULL(MAX(CAST(DAC_VCHR_NO AS UNSIGNED)), 0) + 1 FROM GL_DFLTACCVCHR WHERE DAC_CO_CODE = @0", companyCode));
+                return Convert.ToInt64(result);
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// The closed-date row of a locked date (no row when the date is open).
         /// </summary>
         public DataSet GetClosedDate(DateTime date)
