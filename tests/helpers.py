@@ -54,7 +54,7 @@ class _FormParser(HTMLParser):
             self.fields.append((name, "select", selected if selected is not None else (first or ""), True))
             self._select = None
         elif tag == "textarea" and self._textarea is not None:
-            self.fields.append((self._textarea[0], "textarea", self._textarea[1], True))
+            self.fields.append((self._textarea[0], "textarea", re.sub(r"^\r?\n", "", self._textarea[1]), True))
             self._textarea = None
 
 
