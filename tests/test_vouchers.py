@@ -4,11 +4,13 @@ import html
 import re
 import subprocess
 import urllib.parse
+import uuid
 
 import pytest
 
 from helpers import Browser, sign_in
 from ledger import report
+from test_coa import xlsx
 
 
 def sql(query):
@@ -86,12 +88,14 @@ def pick(browser, page, row, checklist, column, title):
 
 
 def line(browser, page, row, title, debit, credit):
-    """Fills a voucher line: its account (picked by title), cost centre, debit and credit."""
+    """Fills a voucher line: its account (picked by title), cost centre and its debit or credit."""
     page = pick(browser, page, row, "ChartOfAccountCheckList", "CA_TITLE", title)
     page = pick(browser, page, row, "CostOfCenterCheckList", "CC_DESC", "Voucher Office")
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$" % (row + 2)
-    page = browser.post(page, {prefix + "TXT_VD_DR_AMT": debit}, target=prefix + "TXT_VD_DR_AMT")
-    return browser.post(page, {prefix + "TXT_VD_CR_AMT": credit}, target=prefix + "TXT_VD_CR_AMT")
+    for field, amount in (("TXT_VD_DR_AMT", debit), ("TXT_VD_CR_AMT", credit)):
+        if amount != "0":  # the other side's box is disabled once one side has an amount
+            page = browser.post(page, {prefix + field: amount}, target=prefix + field)
+    return page
 
 
 def add_row(browser, page):
@@ -153,6 +157,70 @@ def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
         ["9101", "%.4f" % float(amount), "0.0000"], ["9102", "0.0000", "%.4f" % float(amount)]]
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 2") == [["0"]]
+
+
+
+NEW = "GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N"
+
+
+def values(page, field):
+    """The values of a field on each voucher line, in order."""
+    return [v for n, _, v, _ in page.fields if n.startswith("ctl00$ContentPlaceHolder1$glVchDetail$") and n.endswith("$" + field)]
+
+
+def test_journal_voucher_narration_and_line_description_keep_what_was_typed(admin):
+    page = admin.get(NEW)
+    narration = page.name_of("txtNarration")
+    page = admin.post(page, {narration: "Courier charges"}, target=narration)
+    page = add_row(admin, line(admin, page, 0, "Test Bank", "40", "0"))
+    page = line(admin, page, 1, "Petty Cash", "0", "40")
+    assert dict(page.form_values())[narration] == "Courier charges" and values(page, "TXT_VD_DESC") == ["Courier charges"] * 2
+    page = click(admin, page, "Top_Save")
+    number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '%s'" % number) == [["Courier charges"]]
+    assert sql("SELECT VD_DESC FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % number) == [["Courier charges"]] * 2
+
+
+def test_journal_voucher_lines_are_imported_from_a_workbook(admin):
+    rows = [["Line", "Account", "Cost centre", "Description", "Currency"] + ["Analysis %d" % n for n in range(1, 6)] +
+            ["Debit", "Credit", "Reference", "Party", "Quantity", "Ref 1", "Ref 2", "Ref 3", "Customer"],
+            ["1", "91-01", "88-001", "Imported debit", "0001"] + [""] * 5 + ["120", "", "", "", "", "", "", "", ""],
+            ["2", "91-02", "88-001", "Imported credit", "0001"] + [""] * 5 + ["", "120", "", "", "", "", "", "", ""]]
+    page = admin.get(NEW)
+    form = dict(page.form_values(), **{page.name_of("btnUpload"): "Upload"})
+    boundary = "----vchr" + uuid.uuid4().hex
+    body = b"".join(('--%s\r\nContent-Disposition: form-data; name="%s"\r\n\r\n%s\r\n' % (boundary, k, v)).encode() for k, v in form.items())
+    body += ('--%s\r\nContent-Disposition: form-data; name="%s"; filename="lines.xlsx"\r\nContent-Type: application/octet-stream\r\n\r\n'
+             % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
+    page = admin.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body, {"Content-Type": "multipart/form-data; boundary=" + boundary})
+    assert page.status == 200 and values(page, "TXT_VD_DESC") == ["Imported debit", "Imported credit"], alerts(page)
+    page = click(admin, page, "Top_Save", txtNarration="Imported lines")
+    number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)
+    assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DESC, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' "
+               "ORDER BY VD_TRANS_NO" % number) == [["9101", "88001", "Imported debit", "120.0000", "0.0000"], ["9102", "88001", "Imported credit", "0.0000", "120.0000"]]
+    assert admin.get("Login.aspx").status == 200
+
+
+def test_journal_voucher_saved_as_default_is_loaded_into_a_new_voucher(admin):
+    sql("DELETE FROM GL_DFLTACCVCHR")
+    page = admin.get(NEW)
+    assert "ModalPopup_On('ctl00_ContentPlaceHolder1_btnSAD',function(){ModalPopup_Show('ctl00_ContentPlaceHolder1_PanelAuto'" in page.text
+    page = add_row(admin, line(admin, page, 0, "Test Bank", "75", "0"))
+    page = line(admin, page, 1, "Petty Cash", "0", "75")
+    page = click(admin, page, "btnOkayAuto", txtNarration="Float top-up", txtDefVchrType="Petty cash float")
+    assert sql("SELECT DAC_VCHR_NO, DAC_VCHRTYPE, DAC_VCHRTITLE, DAC_VCHR_DESC, DAC_TRANS_NO, DAC_DFLT_ACC_CODE, DAC_COSTCNTR_CODE, DAC_DFLT_DR, DAC_DFLT_CR "
+               "FROM GL_DFLTACCVCHR ORDER BY DAC_TRANS_NO") == [["1", "JV", "Float top-up", "Petty cash float", "1", "9101", "88001", "75.0000", "0.0000"],
+                                                                ["1", "JV", "Float top-up", "Petty cash float", "2", "9102", "88001", "0.0000", "75.0000"]]
+    page = admin.get(NEW)
+    assert "ModalPopup_On('ctl00_ContentPlaceHolder1_btnDV',function(){ModalPopup_Show('ctl00_ContentPlaceHolder1_PanelDefVchr'" in page.text
+    group = next(n for n, kind, v, _ in page.fields if kind == "radio" and v == "rdodefVchrs")
+    page = admin.post(page, {group: "rdodefVchrs"}, target=group.rsplit("$", 1)[0] + "$rdodefVchrs")
+    page = row_click(admin, page, "RGDefVchr", next(i for i, row in grid_rows(page, "RGDefVchr") if "Petty cash float" in row))
+    assert values(page, "TXT_VD_DR_AMT") == ["75.00", "0.00"] and values(page, "TXT_VD_CR_AMT") == ["0.00", "75.00"]
+    page = click(admin, page, "Top_Save")
+    number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)
+    assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' "
+               "ORDER BY VD_TRANS_NO" % number) == [["9101", "88001", "75.0000", "0.0000"], ["9102", "88001", "0.0000", "75.0000"]]
 
 
 # 39. Browse the vouchers of a type
