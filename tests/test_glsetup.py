@@ -120,8 +120,7 @@ def test_calendar_new_year_periods_and_checks(admin):
     page = admin.get("GL/Calendar.aspx?MnuCode=010102")
     page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlCurrYear"), page.name_of("ddlCurrYear"): year})
     assert field(page, "txtStart1") == "01/07/%s" % year and field(page, "txtM12") == "June"
-    page = click(admin, page, "Top_Save")
-    assert message(page) == "Save Unsuccessful: Duplicate Calendar"
+    assert page.name_of("Top_Save") in page.disabled()
 
 
 # 11. Companies

@@ -93,6 +93,8 @@ namespace alroRex.GL
                             ddlCurrYear.Enabled = true;
                             ddlDisYear.Enabled = true;
                             TopControl.TopSaveEnabled = true;
+                            // The toolbar loads after this page and its rights check turns Save off again.
+                            TopControl.Load += delegate { TopControl.enableDetailMode(); };
                             TopControl.TopClearEnabled = true;
                         }
                     }
@@ -1257,6 +1259,8 @@ namespace alroRex.GL
                     ddlCurrYear.Enabled = true;
                     ddlDisYear.Enabled = true;
                     TopControl.TopSaveEnabled = true;
+                    // On a postback the toolbar has loaded already: its Save is turned on here.
+                    TopControl.enableDetailMode();
                     TopControl.TopClearEnabled = true;
                     lblMessage.Text = string.Empty;
                     imgsuccess.Visible = false;

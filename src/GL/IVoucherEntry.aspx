@@ -78,7 +78,7 @@
                             <NumberFormat DecimalDigits="0" GroupSeparator="" />
                         </telerik:RadNumericTextBox>
                         <asp:Label ID="Label3" runat="server" Text="Narration" />
-                        <cc:CustomAspMultiLineTextbox ID="txtNarration" runat="server" TextMode="MultiLine" AutoPostBack="true" OnTextChanged="txtNarration_TextChanged" />
+                        <asp:TextBox ID="txtNarration" runat="server" TextMode="MultiLine" AutoPostBack="true" OnTextChanged="txtNarration_TextChanged" />
                         <asp:Label ID="lblLastVchr" runat="server" Text="Last Voucher No" />
                         <cc:CustomAspTextbox ID="txtLastVchrNo" runat="server" />
                         <asp:Label ID="Label7" runat="server" Text="Accrual" />
