@@ -47,7 +47,7 @@
                 <telerik:RadGrid ID="grd_vchrLst" runat="server" AllowPaging="true" PageSize="10" AllowFilteringByColumn="true" AutoGenerateColumns="false"
                     OnNeedDataSource="grd_vchrLst_NeedDataSource" OnSelectedIndexChanged="grd_vchrLst_SelectedIndexChanged" OnItemDataBound="grd_vchrLst_ItemDataBound">
                     <ClientSettings EnablePostBackOnRowClick="true"><Selecting AllowRowSelect="true" /></ClientSettings>
-                    <MasterTableView DataKeyNames="VT_CODE,VT_TITLE,VT_SYSTYPE">
+                    <MasterTableView DataKeyNames="VT_CODE,VT_TITLE,VT_SYSTYPE,VTU_ALLOWMODIFY">
                         <Columns>
                             <telerik:GridBoundColumn DataField="VT_CODE" UniqueName="VT_CODE" HeaderText="Type" />
                             <telerik:GridBoundColumn DataField="VT_TITLE" UniqueName="VT_TITLE" HeaderText="Title" />

@@ -461,13 +461,13 @@ namespace GLDataLayer.GL
 
         /// <summary>
         /// One page of the active voucher types of the company, filtered on code and title, as
-        /// table GL_VCHRTYPE with the user's verification level (VTU_VERLVL, VTU_USRID).
+        /// table GL_VCHRTYPE with the user's verification level and modify right (VTU_VERLVL, VTU_USRID, VTU_ALLOWMODIFY).
         /// </summary>
         public DataSet GetVoucherTypePage(string companyCode, int pageIndex, int pageSize, string code, string title, string userId, out int total)
         {
             try
             {
-                DataSet ds = MasterTableDL.Page("T.*, U.VTU_VERLVL, U.VTU_USRID", "FROM GL_VCHRTYPE T LEFT JOIN GL_VCHRTYPEUSER U ON U.VTU_CO_CODE = T.VT_CO_CODE AND U.VTU_CODE = T.VT_CODE AND U.VTU_USRID = @3 " +
+                DataSet ds = MasterTableDL.Page("T.*, U.VTU_VERLVL, U.VTU_USRID, U.VTU_ALLOWMODIFY", "FROM GL_VCHRTYPE T LEFT JOIN GL_VCHRTYPEUSER U ON U.VTU_CO_CODE = T.VT_CO_CODE AND U.VTU_CODE = T.VT_CODE AND U.VTU_USRID = @3 " +
                     "WHERE T.VT_CO_CODE = @0 AND IFNULL(T.VT_ACTIVE, '1') = '1' AND T.VT_CODE LIKE @1 AND IFNULL(T.VT_TITLE, '') LIKE @2",
                     "T.VT_CODE", pageIndex, pageSize, out total, companyCode, MasterTableDL.Like(code), MasterTableDL.Like(title), userId);
                 ds.Tables[0].TableName = "GL_VCHRTYPE";
