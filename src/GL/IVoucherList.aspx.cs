@@ -686,7 +686,7 @@ namespace alroRex.GL
                                     delvchrmst.DVM_CREATEDBY = dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDBY"].ToString();
                                     delvchrmst.DVM_MODIFIEDBY = dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDBY"].ToString();
                                     delvchrmst.DVM_CREATEDWHEN = Convert.ToDateTime(dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_CREATEDWHEN"]);
-                                    delvchrmst.DVM_MODIFIEDWHEN = Convert.ToDateTime(dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDWHEN"]);
+                                    delvchrmst.DVM_MODIFIEDWHEN = dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDWHEN"] != DBNull.Value ? Convert.ToDateTime(dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_MODIFIEDWHEN"]) : (DateTime?)null;
                                     delvchrmst.DVM_DT = Convert.ToDateTime(dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT"].ToString());
                                     delvchrmst.DVM_VERIFIED = dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_VERIFIED"].ToString();
                                     delvchrmst.DVM_DUALCURR_TAG = dsMaster.Tables["GL_VCHRMASTER"].Rows[0]["VM_DUALCURR_TAG"].ToString();
@@ -757,7 +757,7 @@ namespace alroRex.GL
                                         vchrDet.DVD_CREATEDWHEN = System.DateTime.Now;
                                         vchrDet.DVD_MODIFIEDWHEN = System.DateTime.Now;
                                         vchrDet.DVD_DT = Convert.ToDateTime(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_DT"]);
-                                        vchrDet.DVD_RECON_DT = Convert.ToDateTime(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_RECON_DT"]);
+                                        vchrDet.DVD_RECON_DT = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_RECON_DT"] != DBNull.Value ? Convert.ToDateTime(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_RECON_DT"]) : (DateTime?)null;
                                         vchrDet.DVD_VERIFIED = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_VERIFIED"].ToString();
                                         vchrDet.DVD_CURR_CODE = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_CURR_CODE"].ToString();
                                         vchrDet.DVD_CUSTSUPP_CODE = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_CUSTSUPP_CODE"].ToString();
@@ -820,8 +820,8 @@ namespace alroRex.GL
                                         // The site code comes from the current session, not from
                                         // the detail row.
                                         vchrDet.DVD_SITE_CODE = UXUtilities.SiteCode;
-                                        vchrDet.DVD_PACKET_RECVD = Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_RECVD"]);
-                                        vchrDet.DVD_PACKET_SENT = Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_SENT"]);
+                                        vchrDet.DVD_PACKET_RECVD = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_RECVD"] != DBNull.Value ? Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_RECVD"]) : 0;
+                                        vchrDet.DVD_PACKET_SENT = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_SENT"] != DBNull.Value ? Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_PACKET_SENT"]) : 0;
                                         vchrDet.DVD_ANALYSIS1 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ANALYSIS1"].ToString();
                                         vchrDet.DVD_ANALYSIS2 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ANALYSIS2"].ToString();
                                         vchrDet.DVD_ANALYSIS3 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ANALYSIS3"].ToString();
@@ -832,7 +832,7 @@ namespace alroRex.GL
                                         vchrDet.DVD_REF_11 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_11"].ToString();
                                         vchrDet.DVD_REF_12 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_12"].ToString();
                                         vchrDet.DVD_REF_13 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_13"].ToString();
-                                        vchrDet.DVD_REF_14 = Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_14"]);
+                                        vchrDet.DVD_REF_14 = ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_14"] != DBNull.Value ? Convert.ToDecimal(ldsDetl.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_REF_14"]) : 0;
                                         vchrDet.DVD_SERNO = ledgerno;
 
                                         deletingEnv.SetDetail(vchrDet);
