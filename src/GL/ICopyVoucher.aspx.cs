@@ -204,6 +204,7 @@ namespace alroRex.GL
             IBLVoucher Bvl = new GLSetup.Voucher_BL();
             DataSet MDs_Grid = (DataSet)Bvl.GetNotDltdVouchers(vchrCode, UXUtilities.CompanyCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, UXUtilities.SiteCode, UXUtilities.SiteCode).GetMaster();
             grd_Vchrs.DataSource = MDs_Grid;
+            grd_Vchrs.SelectedIndexes.Clear();
             grd_Vchrs.DataBind();
 
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -275,6 +276,7 @@ namespace alroRex.GL
                 IDBVoucherEntry day = new VoucherEntry();
                 autono = day.autonumber(this.Vchr_code.Value, UXUtilities.CompanyCode, UXUtilities.SiteCode).ID;
                 this.ViewState["autono"] = autono;
+                this.ViewState["Vchrno_copy"] = autono;
                 // An autonumber ID of "0" means the type uses manual numbering, so the user may
                 // edit the number. Any other value means the number is generated.
                 if (autono == "0")
@@ -466,9 +468,8 @@ namespace alroRex.GL
                 IBLChequePaymentOthers Bvl = new ChequePaymentOthers();
                 DataSet ds = (DataSet)UXUtilities.GetVoucherTypeByCode(ddlVchr_typ.SelectedValue).GetMaster();
 
-                // "1" and "0" come from the autonumber ID stored in
-                // ddlVchr_typ_OnSelectedIndexChanged. If the target type was never changed in this
-                // popup, ViewState holds no value and neither branch runs, so "" comes back.
+                // "1" and "0" come from the autonumber ID of the target type, stored when the popup
+                // opens (btn_copy_Click) and again in ddlVchr_typ_OnSelectedIndexChanged.
                 if (Vchrno_copy == "1")
                 {
                     // VT_INIT_AT_PER_END selects the numbering scope. "1" is per period, "0" is
