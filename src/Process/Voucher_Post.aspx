@@ -5,7 +5,7 @@
     <script type="text/javascript">
         // The voucher type of the clicked row is what the posting list is read for.
         function RadGrid3_RowClick(row, args) {
-            document.getElementById('<%= VT_CODE_HIDDEN_FILED.ClientID %>').value = row.cells[2].innerText;
+            document.getElementById('<%= VT_CODE_HIDDEN_FILED.ClientID %>').value = row.cells[0].innerText;
         }
     </script>
     <asp:HiddenField ID="VT_CODE_HIDDEN_FILED" runat="server" />
