@@ -414,6 +414,7 @@ namespace alroRex.GL
                         args.Add(LVL);
                     }
                 }
+                grd_Vchrs.SelectedIndexes.Clear();
                 if (SqlConnStr != null)
                 {
                     Double Period = Convert.ToDouble(strPeriod);
@@ -1618,10 +1619,6 @@ namespace alroRex.GL
 
                             Vchr_code.Value = ((Hashtable)this.grd_vchrLst.SelectedValues)["VT_CODE"].ToString();
                             BindVoucherGrid(Vchr_code.Value);
-                            // lastSelectedIndex is never assigned elsewhere in the shown code, so
-                            // this always reselects the first voucher type and throws if that grid
-                            // has no rows.
-                            grd_vchrLst.MasterTableView.Items[lastSelectedIndex].Selected = true;
 
 
 
@@ -1775,7 +1772,6 @@ namespace alroRex.GL
 
                             Vchr_code.Value = ((Hashtable)this.grd_vchrLst.SelectedValues)["VT_CODE"].ToString();
                             BindVoucherGrid(Vchr_code.Value);
-                            grd_vchrLst.MasterTableView.Items[lastSelectedIndex].Selected = true;
 
                         }
                     }
