@@ -126,7 +126,7 @@ class Browser:
             except urllib.error.HTTPError as e:
                 if e.code in (301, 302, 303, 307) and e.headers.get("Location"):
                     self.history.append(url)
-                    url = urllib.parse.urljoin(url, e.headers["Location"])
+                    url = urllib.parse.urljoin(url, e.headers["Location"]).replace(" ", "%20")
                     data, headers = None, None
                     continue
                 return Page(url, e.code, e.read().decode("utf-8", "replace"))
