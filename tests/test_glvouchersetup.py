@@ -108,6 +108,8 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
     try:
         for code, expected in ((saved[0], "This withholding tax can not be deleted because child reference exist"),
                                (saved[1], "Record Deleted Successfully")):
+            # the list opened afresh, the type's row clicked (its script keeps the row's code)
+            page = admin.get("GL/IWithHoldingTax.aspx?MnuCode=010115")
             page = click(admin, page, "Top_Delete", CodeValue=code)
             page = click(admin, page, "Top_Delete_Yes", CodeValue=code)
             assert message(page) == expected
@@ -115,8 +117,10 @@ def test_withholding_tax_types_get_next_codes_and_need_a_description(admin):
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '%s'" % supplier)
     assert sql("SELECT COUNT(*) FROM GL_SUPPTYPE WHERE ST_CODE IN ('%s', '%s')" % tuple(saved)) == [["1"]]
     page = admin.get("GL/IPaymentSection.aspx?MnuCode=010124")
-    page = click(admin, page, "Top_Delete", txtCode=section, CodeValue=section)
-    page = click(admin, page, "Top_Delete_Yes", txtCode=section, CodeValue=section)
+    # the section's row clicked: the row is selected and its script keeps the row's code
+    picked = {page.name_of("RadGrid1"): row_index(page, section), page.name_of("CodeValue"): section}
+    page = admin.post(page, picked, button=page.name_of("Top_Delete"))
+    page = admin.post(page, picked, button=page.name_of("Top_Delete_Yes"))
     assert message(page) == "Payment section is in use and cannot be deleted"
 
 
@@ -269,8 +273,9 @@ def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen
     numbers = [str(random.randint(100000, 999999)) for _ in range(2)]
     page = admin.get("GL/" + screen)
 
-    def enter(page, number, amount):
-        page = click(admin, page, "Top_New")
+    def enter(page, number, amount, new=True):
+        if new:
+            page = click(admin, page, "Top_New")
         values = {page.name_of(k): v for k, v in dict(ddlVchType="JV", txtVchrno=number, ddYear="2026", ddlPeriod="July",
                                                        txtBill="B-" + number, txtExRate="1", txtVchrNarr="Opening bill",
                                                        DebitAmt=amount, CreditAmt="0").items()}
@@ -284,7 +289,8 @@ def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen
     assert sql("SELECT KO_ACC_CODE, KO_DR_AMT, KO_REF FROM GL_KNOCKOFFOPEN WHERE KO_REC_TYPE = '%s' AND KO_VCHR_NO = '%s'" % (kind, numbers[1])) == [["9101", "2500.00", "B-" + numbers[1]]]
     page = enter(page, numbers[0], "10")
     assert message(page) == "Voucher no. already exist, select other voucher no."
-    page = enter(page, "", "10")
+    # the refused item stays on the form: the number is taken off it and it is saved again
+    page = enter(page, "", "10", new=False)
     assert message(page) == "You have not specified voucher no"
 
     page = admin.get("GL/" + screen)

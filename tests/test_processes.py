@@ -224,8 +224,8 @@ def line(browser, page, row, title, debit, credit):
     page = pick(browser, page, row, "ChartOfAccountCheckList", "CA_TITLE", title)
     page = pick(browser, page, row, "CostOfCenterCheckList", "CC_DESC", "Old branch")
     prefix = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$" % (row + 2)
-    page = browser.post(page, {prefix + "TXT_VD_DR_AMT": debit}, target=prefix + "TXT_VD_DR_AMT")
-    return browser.post(page, {prefix + "TXT_VD_CR_AMT": credit}, target=prefix + "TXT_VD_CR_AMT")
+    field = prefix + ("TXT_VD_DR_AMT" if debit != "0" else "TXT_VD_CR_AMT")
+    return browser.post(page, {field: debit if debit != "0" else credit}, target=field)
 
 
 def test_temporarily_closed_period_refuses_a_new_voucher(calendar):
