@@ -293,13 +293,13 @@ def test_cash_bank_accounts(admin):
     url = "AP/CashBank.aspx?MnuCode=020104"
     page = admin.get(url)
     assert page.status == 200
-    for code, title, kind in (("C" + RUN, "Petty cash", "1"), ("B" + RUN, "Current account", "2")):
+    for code, title, kind in (("C" + RUN, "Petty cash", "1"), ("B" + RUN, "Current account", "0")):
         page = click(admin, page, "Top_New")
         page = click(admin, page, "Top_Save", {"txt_Code": code, "txtTitle": title, "bnk_name": "First Bank",
                                                "TextBox1": "91-01", "bnk_type": kind, "Actv": "on"})
         assert "Cash Bank Added Successfully" in page.text
     assert sql("SELECT BNK_CODE, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE FROM AP_BANK WHERE BNK_CODE IN ('C%s', 'B%s') ORDER BY 1" % (RUN, RUN)) == \
-        [["B" + RUN, "Current account", "91-01", "2", "1"], ["C" + RUN, "Petty cash", "91-01", "1", "1"]]
+        [["B" + RUN, "Current account", "91-01", "0", "1"], ["C" + RUN, "Petty cash", "91-01", "1", "1"]]
     page = click(admin, page, "Top_New")
     page = click(admin, page, "Top_Save", {"txt_Code": "D" + RUN, "txtTitle": ""})
     assert "You have not specified title" in page.text

@@ -7,7 +7,7 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, fill_bill, post, press, print_report, sql, text
+from test_apsetup import OPENING, click, fill_bill, post, press, print_report, sql, text
 
 RUN = str(int(time.time()))[-5:]
 CC = "77" + RUN[-3:]
@@ -225,6 +225,23 @@ def test_supplier_payment(bills, payment_setup):
     assert sql("SELECT VM_DESC, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SP' AND VM_NO = '%s'" % voucher) == [["Part of " + numbers[0], "0"]]
     # The list of the period's payments shows it.
     assert "PY" + RUN in text(browser.get(PAYMENT))
+
+
+def test_cash_and_bank_accounts_offered(bills):
+    """A bank and a cash account made on the AP cash/bank screen are offered by the payment
+    screen (its bank, and its cash account in cash mode) and the post-dated cheque screen."""
+    browser = bills[0]
+    for code, title, kind in (("BO" + RUN, "Offered bank", "0"), ("CO" + RUN, "Offered cash", "1")):
+        page = click(browser, browser.get("AP/CashBank.aspx?MnuCode=020104"), "Top_New")
+        page = click(browser, page, "Top_Save", {"txt_Code": code, "txtTitle": title, "bnk_name": title,
+                                                 "TextBox1": "0200", "bnk_type": kind, "Actv": "on"})
+        assert "Cash Bank Added Successfully" in page.text
+    page = pick(browser, press(browser, browser.get(PAYMENT), "Top_New"), "COAB_CODEBANK", "BO" + RUN, "BNK_CODE")
+    assert re.search(r'value="Offered bank"[^>]*_txtBnk_title"', page.text)
+    page = pick(browser, press(browser, browser.get(PAYMENT + "&case=1"), "Top_New"), "COAB_CODECASH", "CO" + RUN, "BNK_CODE")
+    assert re.search(r'value="Offered cash"[^>]*_txtCash_title"', page.text)
+    page = pick(browser, click(browser, browser.get("AP/PstDtdChq.aspx?MnuCode=020206"), "Top_New"), "BankCheckList", "BO" + RUN, "BNK_CODE")
+    assert 'value="BO%s"' % RUN in page.text
 
 
 # 107, 108. Supplier debit and credit vouchers

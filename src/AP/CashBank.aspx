@@ -55,7 +55,7 @@
         <asp:Label ID="Label18" runat="server" Text="Type" /><asp:Label ID="Label19" runat="server" />
         <asp:DropDownList ID="bnk_type" runat="server">
             <asp:ListItem Value="1" Text="Cash" />
-            <asp:ListItem Value="2" Text="Bank" />
+            <asp:ListItem Value="0" Text="Bank" />
         </asp:DropDownList>
     </telerik:RadAjaxPanel>
     <asp:HiddenField ID="Bank_code" runat="server" />

@@ -70,7 +70,7 @@
                 <uc:BankCheckList ID="COAB_CODEBANK" runat="server" />
                 <asp:TextBox ID="_txtBnk_title" runat="server" ReadOnly="true" />
                 <asp:Label ID="Label3" runat="server" Text="Cash" />
-                <uc:BankCheckList ID="COAB_CODECASH" runat="server" />
+                <uc:BankCheckList ID="COAB_CODECASH" runat="server" BankCashType="1" />
                 <asp:TextBox ID="_txtCash_title" runat="server" ReadOnly="true" />
                 <asp:Label ID="lblSubLedg" runat="server" Text="Sub ledger" />
                 <uc:SubLedgerCheckList ID="SLB_CODE" runat="server" />
