@@ -1,16 +1,18 @@
 """Payables cheques and processes: the suppliers' post-dated cheques and their list, the knock-off
 of bills against payments and debit notes, and the bank letters, each driven from its screen on
 the bills of two suppliers entered through the opening balances screen."""
+import html
 import re
 import time
 
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, sql, text
+from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, save_supplier, sql, text
 from test_payables import PAYMENT, alert, message, new_note, note_setup, payment_setup, period_day, pick, report_rows
 
 RUN = str(int(time.time()))[-5:]
+SUPPLIERS = "AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"
 
 
 @pytest.fixture(scope="module")
@@ -24,9 +26,10 @@ def bills():
     assert page.url.endswith("/ISHerp_GL.aspx"), page.url
     codes = ["94" + RUN[-4:] + "00" + str(n) for n in (1, 2)]
     banks = ["P" + RUN + "A", "P" + RUN + "B"]
+    page = save_supplier(browser, click(browser, browser.get(SUPPLIERS), "Top_New"), codes[0][:6], "Process group", detail=False)
     for n, (code, bank) in enumerate(zip(codes, banks)):
-        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
-            "VALUES ('0001', '2', '%s', '%s', 'Process Supplier %d', 4, 'D')" % (code, code, n + 1))
+        page = save_supplier(browser, click(browser, page, "Top_New"), code, "Process Supplier %d" % (n + 1))
+        assert "Activity has been performed Successfully" in page.text
         sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
             "VALUES ('0001', '%s', 'Process Bank %d', 'Process Bank %d', '0200', '0', '1')" % (bank, n + 1, n + 1))
     for code, invoice, gross in ((codes[0], "KA-", "1000"), (codes[1], "KB-", "400")):
@@ -126,8 +129,13 @@ def alerts(page):
 
 
 def select(browser, page, grid, row="0"):
-    """A click on the grid's row (its first unless told)."""
-    return post(browser, page, target=page.name_of(grid), argument="RowClick:" + row)
+    """A click on the grid's row (its first unless told), as its script does it: the row kept in
+    the grid's selection field, then the page posted back only where the row's click does so."""
+    name = page.name_of(grid)
+    page.fields = [(n, k, row if n == name else v, c) for n, k, v, c in page.fields]
+    if "__doPostBack('%s','RowClick:%s')" % (name, row) not in html.unescape(page.text):
+        return page
+    return post(browser, page, target=name, argument="RowClick:" + row)
 
 
 def knock_off(browser, supplier, amount):
@@ -147,7 +155,10 @@ def open_amounts(bill, payment):
 
 def test_knock_off_and_reverse(bills, payments):
     browser, codes, numbers, banks = bills
-    page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
+    # The suppliers made on the supplier screen are listed; a click on one keeps its code.
+    page = browser.get(PROCESS)
+    assert all(re.search(r"<td>%s</td><td>Process Supplier %d</td>" % (code, n + 1), page.text) for n, code in enumerate(codes))
+    page = click(browser, page, "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
     text_of = text(page)
     # The payment (300 with the tax withheld) and the bill (1000) are open.
     assert "PK0%s" % RUN in text_of and numbers[0] in text_of and "1000.0000" in text_of

@@ -178,7 +178,7 @@ namespace GLDataLayer.AP
         {
             try
             {
-                string where = " FROM AP_CUSTSUPPLIER WHERE CST_CO_CODE = @0 AND CST_TYPE = @5 AND CST_GRPDTL = 'D' AND CST_CODE LIKE @1 AND IFNULL(CST_TITLE, '') LIKE @2";
+                string where = " FROM AP_CUSTSUPPLIER WHERE CST_CO_CODE = @0 AND CST_TYPE = @5 AND CST_GRPDTL = '2' AND CST_CODE LIKE @1 AND IFNULL(CST_TITLE, '') LIKE @2";
                 return SchemaSql.Select("SELECT CST_CODE, CST_CODE_MASK, CST_TITLE, CST_TYPE" + where + " ORDER BY CST_CODE" + (pageSize > 0 ? " LIMIT @3, @4" : "") +
                     "; SELECT COUNT(*)" + where, companyCode, "%" + codeFilter + "%", "%" + titleFilter + "%", pageIndex * pageSize, pageSize, type);
             }
