@@ -7,7 +7,7 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, click, fill_bill, post, press, print_report, sql, text
+from test_apsetup import OPENING, click, fill_bill, post, press, print_report, row_index, sql, text
 
 RUN = str(int(time.time()))[-5:]
 CC = "77" + RUN[-3:]
@@ -345,12 +345,26 @@ def test_supplier_bill(bills, bill_setup):
     page = pick(browser, page, "SubLedgerCheckList", bill_setup, "PS_PARTY_CODE")
     page = pick(browser, page, "gv_Cheque$ctl00$r0$txtDebitAccount", "0610", "CA_ACC_CODE")
     line = lambda box: page.name_of("gv_Cheque$ctl00$r0$" + box)
-    page = post(browser, page, {line("txtQtyOrd"): "4", line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
+    page = post(browser, page, {line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
     page = post(browser, page, {line("txtRate"): "25"}, target=line("txtRate"))
+    # The sales tax type picked, its rate is typed in.
+    page = post(browser, page, {line("ddl_STaxType"): "1"}, target=line("ddl_STaxType"))
+    assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
+    page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
     page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
                                             "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
     bill = alert(page).split()[2]
     assert alert(page) == "Bill Number %s Created." % bill, text(page)[:1500]
     assert sql("SELECT BM_SUPP_CODE, BM_VCHR_TYPE, BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [[codes[1], "SN", "Stationery"]]
-    assert sql("SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill) == [
-        ["0610", "4.0000", "25.0000", "100.0000", "100.0000"]]
+    lines = "SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill
+    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
+    # Opened for edit (its row clicked in the list), the bill shows its line; saved again under
+    # another narration, it keeps that one line.
+    page = browser.get(BILLS)
+    page = press(browser, page, "Top_Edit", {"gv_lstBills": row_index(page, bill)})
+    assert alert(page, "lblError") == "", alert(page, "lblError")
+    assert 'value="25.0000"' in page.text and 'value="Stationery"' in page.text
+    page = press(browser, page, "Top_Save", {"txtVchrNarr": "Stationery and ink"})
+    assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
+    assert sql("SELECT BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["Stationery and ink"]]
+    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]

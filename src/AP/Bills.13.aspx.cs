@@ -419,7 +419,7 @@ namespace alroRex.AP
         /// </summary>
         protected void ddl_STaxType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DropDownList ddl = (DropDownList)sender;
+            RadComboBox ddl = (RadComboBox)sender;
             DataTable dtCurrentTable = (DataTable)this.ViewState["CurrentTable"];
             try
             {
@@ -457,7 +457,7 @@ namespace alroRex.AP
         /// </summary>
         protected void ddl_DiscType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DropDownList ddl = (DropDownList)sender;
+            RadComboBox ddl = (RadComboBox)sender;
             DataTable dtCurrentTable = (DataTable)this.ViewState["CurrentTable"];
             try
             {

@@ -305,10 +305,13 @@ namespace GLSetup
         }
 
         /// <summary>
-        /// Writes the bill (AP_BILLMST row in the envelope) over the stored one.
+        /// Writes the bill (AP_BILLMST row in the envelope) over the stored one and takes away its
+        /// lines, which the page then writes again as they stand.
         /// </summary>
         public int UpdateBillMaster(IEnvelope envelope)
         {
+            iSherp_Core.Schema_Classes.AP_BILLMST bill = (iSherp_Core.Schema_Classes.AP_BILLMST)envelope.GetMaster();
+            DeleteBillDetails(bill.BM_CO_CODE, bill.BM_SITE_CODE, bill.BM_YEAR, bill.BM_PERIOD ?? 0, bill.BM_NO);
             return Write(() => new BillsDL().UpdateBill(envelope.GetMaster()));
         }
 
