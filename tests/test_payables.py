@@ -248,30 +248,29 @@ def test_cash_and_bank_accounts_offered(bills):
 
 @pytest.fixture(scope="module")
 def note_setup(bills):
-    """Voucher type SN in rupees, numbering of the debit (204) and credit (205) vouchers of type
-    code 2 with prefixes DV / CV and voucher type SN, a purchase returns account, and the
-    suppliers' payables account (their link to the chart of accounts)."""
+    """Voucher type SN in rupees, numbering of the debit vouchers (204) of type code 2 with prefix
+    DV and voucher type SN, a purchase returns account, and the suppliers' payables account
+    (their link to the chart of accounts)."""
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
         "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_CURR_CODE) VALUES ('0001', 'SN', 'Supplier Notes', 'SN', '1', '1', '1', '0001', '1', '1', '1', '0', '0001')")
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'SN', 'admin', '1', '1', 1)")
-    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES "
-        "('0001', '0001', 205, 'Supplier Credit Voucher', '1', '0', '1')")
     sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, "
-        "DSD_VCHRTYPE, DSD_SHOWNUMBER, DSD_USESAMEVCHRNO) VALUES ('0001', '0001', 204, '2', 'Debit Voucher', '99999', 'DV', '1', '0', 'SN', '1', '0'), "
-        "('0001', '0001', 205, '2', 'Credit Voucher', '99999', 'CV', '1', '0', 'SN', '1', '0')")
+        "DSD_VCHRTYPE, DSD_SHOWNUMBER, DSD_USESAMEVCHRNO) VALUES ('0001', '0001', 204, '2', 'Debit Voucher', '99999', 'DV', '1', '0', 'SN', '1', '0')")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0610', '06-10', 'Purchase Returns', '2', 1, '4', '0', '1', '1'), ('0001', '0001', '0620', '06-20', 'Trade Payables', '2', 1, '2', '0', '1', '1')")
     sql("UPDATE AP_CUSTSUPPLIER SET CST_LNKCODE = '0620' WHERE CST_CODE IN ('%s')" % "', '".join(bills[1]))
 
 
-def new_note(browser, url, supplier, amount, account, net):
-    """Opens a new voucher of document type 2 and fills it in: the supplier, its amount, and one
-    line on the account with that net amount."""
+def new_note(browser, url, supplier, amount, account, net, doc_type="2"):
+    """Opens a new voucher of the document type (2 unless told; on its voucher type SN) and fills
+    it in: the supplier, its amount, and one line on the account with that net amount."""
     page = browser.get(url)
     assert page.status == 200
-    page = post(browser, page, {page.name_of("doc_type"): "2"}, target=page.name_of("doc_type"))
+    page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
     page = press(browser, page, "Top_New")
+    if page.form_values()[page.name_of("VCHR_DROP")] != "SN":
+        page = post(browser, page, {page.name_of("VCHR_DROP"): "SN"}, target=page.name_of("VCHR_DROP"))
     page = pick(browser, page, "SupplierCheckList", supplier)
     page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList", account, "CA_ACC_CODE")
     return post(browser, page, {page.name_of("AMOUNT_TXT"): amount, page.name_of("NARATION_TXT"): "Returned goods",
@@ -304,13 +303,14 @@ def test_supplier_debit_voucher(bills, note_setup):
 
 def test_supplier_credit_voucher(bills, note_setup):
     browser, codes, numbers = bills
-    page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80")
+    # Its numbering (document 205) comes with the program.
+    page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80", doc_type="1")
     # A line of no amount is refused.
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "0", "glVchDetail$ctl02$TXT_net_amt": "0", "AMOUNT_TXT": "0"})
     assert "You have specified an invalid amount. Must be greater than zero" in message(page)
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "80", "glVchDetail$ctl02$TXT_net_amt": "80", "AMOUNT_TXT": "80"})
     assert message(page) == "Vocuher Save successfully", text(page)[:800]
-    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_DOCTYPE = '2'" % codes[0])[0]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_DOCTYPE = '1'" % codes[0])[0]
     assert note.startswith("CV")
     assert sql("SELECT DNM_AMOUNT, DNM_VCHR_TYPE FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["80.0000", "SN"]]
     assert sql("SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_TYPE FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'" % note) == [["0610", "80.0000", "2"]]
