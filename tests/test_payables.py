@@ -368,3 +368,15 @@ def test_supplier_bill(bills, bill_setup):
     assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
     assert sql("SELECT BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["Stationery and ink"]]
     assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
+
+
+def test_bill_aged_on_its_basis(bills, bill_setup):
+    """A bill entered on the bills screen, aged on its document date, is listed when the age
+    analysis is asked on the document date, and not on the delivery date."""
+    browser, codes, numbers = bills
+    bill = sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s' AND BM_OPNBAL_TAG = 0" % codes[1])[0][0]
+    page = pick(browser, pick(browser, browser.get(AGES), "SupplierCheckListFrom", codes[1]), "SupplierCheckListTo", codes[1])
+    page = pick(browser, pick(browser, page, "CostOfCenterCheckListFrom", CC, "CC_COSTCNTR_CODE_MASK"), "CostOfCenterCheckListTo", CC, "CC_COSTCNTR_CODE_MASK")
+    ages = lambda page, basis: report_rows(print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01", "rdoClcBasis": basis}),
+                                           "SupplierAgeAnalysis", "DOC_NO")
+    assert [bill] in ages(page, "2") and [bill] not in ages(page, "1")
