@@ -138,6 +138,14 @@ INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME,
 INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) VALUES
     ('0001', '0001', 205, '1', 'Credit Voucher', '99999999', 'CV', '1', '0');
 
+-- Tax payment receipt challans: the print layout (1 the challan of the tax lines picked, else
+-- format 2) and whether the from-date may be changed, kept on the preferences screen.
+INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
+('0001', '0001', '06', 'TPRC', 'Tax Payment Receipt Challans');
+INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
+('0001', '0001', '06', 'TPRC', '0000000100', 'Print the challan of the tax lines picked', 'C', '0'),
+('0001', '0001', '06', 'TPRC', '0000000400', 'From date may be changed', 'C', '0');
+
 -- The base currency the parameters name (PAR_BASE_CURR_CODE), reporting currency 1.
 INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_FRAC_NAME, CR_REP_CURRNO, CR_EXCH_RATE, CR_CREATEDWHEN) VALUES
     ('0001', '0001', '0001', 'Rupee', 'Rs', 'Paisa', 1, 1, NOW());

@@ -10,6 +10,7 @@ import pytest
 from helpers import Browser, sign_in
 from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, save_supplier, sql, text
 from test_payables import PAYMENT, alert, message, new_note, note_setup, payment_setup, period_day, pick, report_rows
+from test_tax_challans import CHALLANS, listed
 
 RUN = str(int(time.time()))[-5:]
 SUPPLIERS = "AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"
@@ -281,3 +282,22 @@ def test_bank_letters(bills, payments):
     # The dates chosen are kept: none of the payments falls in another year.
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-12-31"})
     assert "No record Found for the given criteria" in text(page) and "showAlert('" not in page.text
+
+
+# 89. Tax payment receipt challans of the supplier payments
+
+def test_tax_challans_of_supplier_payments(bills, payments):
+    browser, codes, numbers, banks = bills
+    # The challans' layout is set on the preferences screen: its third root, first property.
+    tree = "ctl00$ContentPlaceHolder1$RadTreeView2"
+    page = browser.get("GL/IPreference.aspx?MnuCode=010203")
+    page = post(browser, post(browser, page, target=tree, argument="Expand|2"), target=tree, argument="Click|2:0")
+    assert "Print the challan of the tax lines picked" in page.text
+    page = press(browser, press(browser, page, "Top_Edit"), "Top_Save", {"chk": "on"})
+    assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_APPCODE = '06' AND PD_PRGCODE = 'TPRC' AND PD_PROPERTYCODE = '0000000100'") == [["1"]]
+    # The tax withheld from each supplier's payment is listed for its challan (the screen asks
+    # for a payment section).
+    sql("INSERT IGNORE INTO GL_PAYSECTION (PSC_CO_CODE, PSC_SITE_CODE, PSC_CODE, PSC_NAME, PSC_ACTIVE) VALUES ('0001', '0001', '153', 'Services', '1')")
+    page = browser.get(CHALLANS)
+    assert [r[2:] for r in listed(page, ("Process Supplier 1", "Process Supplier 2"))] == [
+        ["Process Supplier 1", "Supplies tax", "30.00", "&nbsp;"], ["Process Supplier 2", "Supplies tax", "15.00", "&nbsp;"]]
