@@ -380,3 +380,16 @@ def test_bill_aged_on_its_basis(bills, bill_setup):
     ages = lambda page, basis: report_rows(print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01", "rdoClcBasis": basis}),
                                            "SupplierAgeAnalysis", "DOC_NO")
     assert [bill] in ages(page, "2") and [bill] not in ages(page, "1")
+
+
+def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):
+    """After the payment and the debit and credit vouchers above, the ledger holds each of them:
+    the payment at what it settles (the cheque and the tax withheld)."""
+    browser, codes, numbers = bills
+    page = browser.get(LEDGER)
+    page = post(browser, page, {page.name_of("SupRadioButtonList"): "1"}, target=page.name_of("SupRadioButtonList") + "$1")
+    report = print_report(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1],
+                                                     "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2030-12-31"})
+    rows = report_rows(report, "SupplierLedger", "SUP_CODE", "DOC_TYPE", "CREDIT", "DEBIT")
+    assert [codes[0], "Payment", "0.0000", "600.0000"] in rows and [codes[0], "Credit Voucher", "80.0000", "0.0000"] in rows
+    assert [codes[1], "Debit Voucher", "0.0000", "150.0000"] in rows

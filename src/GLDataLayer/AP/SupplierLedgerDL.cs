@@ -5,8 +5,8 @@ using System.Data;
 namespace GLDataLayer.AP
 {
     /// <summary>
-    /// Data access of the supplier ledger: the bills (credits) and payments (debits) of each
-    /// supplier as ledger lines.
+    /// Data access of the supplier ledger: the bills and credit vouchers (credits), the payments
+    /// (with the tax withheld) and debit vouchers (debits) of each supplier as ledger lines.
     /// </summary>
     public class SupplierLedgerDL
     {
@@ -25,10 +25,17 @@ namespace GLDataLayer.AP
                 " LEFT JOIN AP_CUSTSUPPLIER s ON s.CST_CO_CODE = m.BM_CO_CODE AND s.CST_CODE = m.BM_SUPP_CODE AND s.CST_TYPE = '2'" +
                 " WHERE m.BM_CO_CODE = @" + company +
                 " GROUP BY m.BM_SUPP_CODE, s.CST_TITLE, m.BM_NO, m.BM_DT, m.BM_SUPP_INV, m.BM_COSTCNTR_CODE, m.BM_CURR_CODE, m.BM_NARR" +
-                " UNION ALL SELECT p.PAY_SUPPCODE, s.CST_TITLE, 'Payment', p.PAY_NO, CAST(p.PAY_DT AS DATE), p.PAY_CHQNO, '0000000000', p.PAY_CURRENCY, p.PAY_CHEQUEAMT, 0, 0," +
-                " p.PAY_CHEQUEAMT, CAST(0 AS DECIMAL(18,4)), p.PAY_NARRATION FROM AP_PAYMENTMST p" +
+                " UNION ALL SELECT p.PAY_SUPPCODE, s.CST_TITLE, 'Payment', p.PAY_NO, CAST(p.PAY_DT AS DATE), p.PAY_CHQNO, '0000000000', p.PAY_CURRENCY, COALESCE(t.AMT, p.PAY_CHEQUEAMT), 0, 0," +
+                " COALESCE(t.AMT, p.PAY_CHEQUEAMT), CAST(0 AS DECIMAL(18,4)), p.PAY_NARRATION FROM AP_PAYMENTMST p" +
+                " LEFT JOIN (SELECT PAYDTL_CO_CODE, PAYDTL_YEAR, PAYDTL_NO, SUM(PAYDTL_CHQAMT) AS AMT FROM AP_PAYMENTDTL GROUP BY PAYDTL_CO_CODE, PAYDTL_YEAR, PAYDTL_NO) t" +
+                " ON t.PAYDTL_CO_CODE = p.PAY_COCODE AND t.PAYDTL_YEAR = p.PAY_YEAR AND t.PAYDTL_NO = p.PAY_NO" +
                 " LEFT JOIN AP_CUSTSUPPLIER s ON s.CST_CO_CODE = p.PAY_COCODE AND s.CST_CODE = p.PAY_SUPPCODE AND s.CST_TYPE = '2'" +
-                " WHERE p.PAY_COCODE = @" + company;
+                " WHERE p.PAY_COCODE = @" + company +
+                " UNION ALL SELECT n.DNM_CUST_CODE, s.CST_TITLE, CASE WHEN n.DNM_TYPE = '1' THEN 'Debit Voucher' ELSE 'Credit Voucher' END, n.DNM_NO, CAST(n.DNM_DT AS DATE), n.DNM_REF," +
+                " COALESCE(NULLIF(n.DNM_CC_CODE, ''), '0000000000'), n.DNM_CURR_CODE, n.DNM_AMOUNT, 0, 0, CASE WHEN n.DNM_TYPE = '1' THEN n.DNM_AMOUNT ELSE 0 END," +
+                " CASE WHEN n.DNM_TYPE = '1' THEN 0 ELSE n.DNM_AMOUNT END, n.DNM_DESC FROM AP_DRCRNOTE_MST n" +
+                " JOIN AP_CUSTSUPPLIER s ON s.CST_CO_CODE = n.DNM_CO_CODE AND s.CST_CODE = n.DNM_CUST_CODE AND s.CST_TYPE = '2'" +
+                " WHERE n.DNM_CO_CODE = @" + company;
         }
 
         /// <summary>
