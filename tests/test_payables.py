@@ -227,6 +227,27 @@ def test_supplier_payment(bills, payment_setup):
     assert "PY" + RUN in text(browser.get(PAYMENT))
 
 
+def test_supplier_payment_without_tax_type(bills, payment_setup):
+    """A new line shows no tax type; saved so, the payment is saved once, nothing withheld, and
+    the supplier's yearly total of taxed payments is left as it was."""
+    browser, codes, numbers = bills
+    page = press(browser, browser.get(PAYMENT), "Top_New")
+    page = pick(browser, page, "COAB_CODEBANK", payment_setup, "BNK_CODE")
+    page = pick(browser, page, "COA_AccCheckList1", codes[1])
+    page = post(browser, page, {page.name_of("ddlVoucher"): "SP"}, target=page.name_of("ddlVoucher"))
+    page = press(browser, page, "TopAddNewCash")
+    line = lambda box: page.name_of("gv_Cash$ctl00$r0$" + box)
+    page = post(browser, page, {line("txtchqamt"): "250"}, target=line("txtchqamt"))
+    assert page.form_values()[line("ddl_WHTType")] == ""
+    page = press(browser, page, "Top_Save", {"txtbm_no": "PN" + RUN, "txtVchrNarr": "Untaxed", "gv_Cash$ctl00$r0$txttxamt": "250",
+                                            "dtDate$dateInput": period_day()})
+    assert alert(page, "lblAlert1") == "New number PN%s created." % RUN, text(page)[:500]
+    assert sql("SELECT PAY_CHEQUEAMT FROM AP_PAYMENTMST WHERE PAY_NO = 'PN%s'" % RUN) == [["250.0000"]]
+    assert sql("SELECT PAYDTL_CHQAMT, IFNULL(PAYDTL_WHTTYPE, ''), PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO = 'PN%s'" % RUN) == [
+        ["250.0000", "", "0.0000", "250.0000"]]
+    assert sql("SELECT COUNT(*) FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["0"]]
+
+
 def test_cash_and_bank_accounts_offered(bills):
     """A bank and a cash account made on the AP cash/bank screen are offered by the payment
     screen (its bank, and its cash account in cash mode) and the post-dated cheque screen."""

@@ -107,6 +107,9 @@ namespace alroRex.AP
                             // The withholding type, amount, taxable amount and rate are taken from
                             // the first cash row, whatever row the loop is on.
                             wtype = _dsCash.Rows[0]["PAYDTL_WHTTYPE"].ToString();
+                            // A line with no withholding tax type adds nothing to the supplier's
+                            // yearly total.
+                            if (wtype == string.Empty) { _iApply1 = 1; continue; }
                             var whtAmt = _dsCash.Rows[0]["PAYDTL_WHTAMT"].ToString();
                             var whtTxAmt = _dsCash.Rows[0]["PAYDTL_TXABLEAMT"].ToString();
                             var whtRate = _dsCash.Rows[0]["PAYDTL_WHTRATE"].ToString();
@@ -513,7 +516,7 @@ namespace alroRex.AP
                         supname = _dsCash.Rows[0]["PAYDTL_WHTTYPE"].ToString();
                         DataSet st_ds = (DataSet)vchr.GetSupplierWhtRateLimit(supname).GetMaster();
                         var st_code = string.Empty;
-                        st_code = st_ds.Tables[0].Rows[0]["ST_CODE"].ToString();
+                        st_code = st_ds.Tables[0].Rows.Count > 0 ? st_ds.Tables[0].Rows[0]["ST_CODE"].ToString() : string.Empty;
                         if (_dsCash != null)
                         {
                             // Select() with no filter returns every row in the table, in table
@@ -780,6 +783,7 @@ namespace alroRex.AP
                     {
                         var wtype = string.Empty;
                         wtype = _dsCash.Rows[0]["PAYDTL_WHTTYPE"].ToString();
+                        if (wtype == string.Empty) { _iApply1 = 1; continue; }
                         var whtAmt = _dsCash.Rows[0]["PAYDTL_WHTAMT"].ToString();
                         var whtTxAmt = _dsCash.Rows[0]["PAYDTL_TXABLEAMT"].ToString();
                         var whtRate = _dsCash.Rows[0]["PAYDTL_WHTRATE"].ToString();
@@ -1053,7 +1057,7 @@ namespace alroRex.AP
                     supname = _dsCash.Rows[0]["PAYDTL_WHTTYPE"].ToString();
                     DataSet st_ds = (DataSet)vchr.GetSupplierWhtRateLimit(supname).GetMaster();
                     var st_code = string.Empty;
-                    st_code = st_ds.Tables[0].Rows[0]["ST_CODE"].ToString();
+                    st_code = st_ds.Tables[0].Rows.Count > 0 ? st_ds.Tables[0].Rows[0]["ST_CODE"].ToString() : string.Empty;
                     if (_dsCash != null)
                     {
                         foreach (DataRow dr in _dsCash.Select())

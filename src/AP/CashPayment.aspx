@@ -106,7 +106,7 @@
                                         <ItemTemplate><cc:CustomNumericTxtBox ID="txttxamt" runat="server" Text='<%# Eval("PAYDTL_TXABLEAMT") %>' /></ItemTemplate>
                                     </telerik:GridTemplateColumn>
                                     <telerik:GridTemplateColumn UniqueName="PAYDTL_WHTTYPE" HeaderText="Tax type">
-                                        <ItemTemplate><asp:DropDownList ID="ddl_WHTType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddl_WHTType_SelectedIndexChanged" /></ItemTemplate>
+                                        <ItemTemplate><asp:DropDownList ID="ddl_WHTType" runat="server" AutoPostBack="true" AppendDataBoundItems="true" OnSelectedIndexChanged="ddl_WHTType_SelectedIndexChanged"><asp:ListItem Value="" Text="" /></asp:DropDownList></ItemTemplate>
                                     </telerik:GridTemplateColumn>
                                     <telerik:GridTemplateColumn UniqueName="PAYDTL_WHTRATE" HeaderText="Tax rate">
                                         <ItemTemplate><cc:CustomNumericRateTxtBox ID="txtWhtRate" runat="server" Text='<%# Eval("PAYDTL_WHTRATE") %>' AutoPostBack="true" OnTextChanged="txtWhtRate_TextChanged" /></ItemTemplate>
