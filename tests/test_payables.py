@@ -7,7 +7,7 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, fill_bill, post, press, print_report, sql, text
+from test_apsetup import OPENING, click, fill_bill, post, press, print_report, row_index, sql, text
 
 RUN = str(int(time.time()))[-5:]
 CC = "77" + RUN[-3:]
@@ -227,34 +227,71 @@ def test_supplier_payment(bills, payment_setup):
     assert "PY" + RUN in text(browser.get(PAYMENT))
 
 
+def test_supplier_payment_without_tax_type(bills, payment_setup):
+    """A new line shows no tax type; saved so, the payment is saved once, nothing withheld, and
+    the supplier's yearly total of taxed payments is left as it was."""
+    browser, codes, numbers = bills
+    page = press(browser, browser.get(PAYMENT), "Top_New")
+    page = pick(browser, page, "COAB_CODEBANK", payment_setup, "BNK_CODE")
+    page = pick(browser, page, "COA_AccCheckList1", codes[1])
+    page = post(browser, page, {page.name_of("ddlVoucher"): "SP"}, target=page.name_of("ddlVoucher"))
+    page = press(browser, page, "TopAddNewCash")
+    line = lambda box: page.name_of("gv_Cash$ctl00$r0$" + box)
+    page = post(browser, page, {line("txtchqamt"): "250"}, target=line("txtchqamt"))
+    assert page.form_values()[line("ddl_WHTType")] == ""
+    page = press(browser, page, "Top_Save", {"txtbm_no": "PN" + RUN, "txtVchrNarr": "Untaxed", "gv_Cash$ctl00$r0$txttxamt": "250",
+                                            "dtDate$dateInput": period_day()})
+    assert alert(page, "lblAlert1") == "New number PN%s created." % RUN, text(page)[:500]
+    assert sql("SELECT PAY_CHEQUEAMT FROM AP_PAYMENTMST WHERE PAY_NO = 'PN%s'" % RUN) == [["250.0000"]]
+    assert sql("SELECT PAYDTL_CHQAMT, IFNULL(PAYDTL_WHTTYPE, ''), PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO = 'PN%s'" % RUN) == [
+        ["250.0000", "", "0.0000", "250.0000"]]
+    assert sql("SELECT COUNT(*) FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["0"]]
+
+
+def test_cash_and_bank_accounts_offered(bills):
+    """A bank and a cash account made on the AP cash/bank screen are offered by the payment
+    screen (its bank, and its cash account in cash mode) and the post-dated cheque screen."""
+    browser = bills[0]
+    for code, title, kind in (("BO" + RUN, "Offered bank", "0"), ("CO" + RUN, "Offered cash", "1")):
+        page = click(browser, browser.get("AP/CashBank.aspx?MnuCode=020104"), "Top_New")
+        page = click(browser, page, "Top_Save", {"txt_Code": code, "txtTitle": title, "bnk_name": title,
+                                                 "TextBox1": "0200", "bnk_type": kind, "Actv": "on"})
+        assert "Cash Bank Added Successfully" in page.text
+    page = pick(browser, press(browser, browser.get(PAYMENT), "Top_New"), "COAB_CODEBANK", "BO" + RUN, "BNK_CODE")
+    assert re.search(r'value="Offered bank"[^>]*_txtBnk_title"', page.text)
+    page = pick(browser, press(browser, browser.get(PAYMENT + "&case=1"), "Top_New"), "COAB_CODECASH", "CO" + RUN, "BNK_CODE")
+    assert re.search(r'value="Offered cash"[^>]*_txtCash_title"', page.text)
+    page = pick(browser, click(browser, browser.get("AP/PstDtdChq.aspx?MnuCode=020206"), "Top_New"), "BankCheckList", "BO" + RUN, "BNK_CODE")
+    assert 'value="BO%s"' % RUN in page.text
+
+
 # 107, 108. Supplier debit and credit vouchers
 
 @pytest.fixture(scope="module")
 def note_setup(bills):
-    """Voucher type SN in rupees, numbering of the debit (204) and credit (205) vouchers of type
-    code 2 with prefixes DV / CV and voucher type SN, a purchase returns account, and the
-    suppliers' payables account (their link to the chart of accounts)."""
+    """Voucher type SN in rupees, numbering of the debit vouchers (204) of type code 2 with prefix
+    DV and voucher type SN, a purchase returns account, and the suppliers' payables account
+    (their link to the chart of accounts)."""
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_CODE, VT_TITLE, VT_SHORT_NAME, VT_SYSTYPE, VT_SYSTYPE_PRN, VT_ACTIVE, VT_SITE_CODE, VT_AUTO_NO, "
         "VT_SHOW_VCHRNUMBER, VT_INIT_AT_PER_END, VT_POST_STATUS, VT_CURR_CODE) VALUES ('0001', 'SN', 'Supplier Notes', 'SN', '1', '1', '1', '0001', '1', '1', '1', '0', '0001')")
     sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
         "VALUES ('0001', '0001', 'SN', 'admin', '1', '1', 1)")
-    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES "
-        "('0001', '0001', 205, 'Supplier Credit Voucher', '1', '0', '1')")
     sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, "
-        "DSD_VCHRTYPE, DSD_SHOWNUMBER, DSD_USESAMEVCHRNO) VALUES ('0001', '0001', 204, '2', 'Debit Voucher', '99999', 'DV', '1', '0', 'SN', '1', '0'), "
-        "('0001', '0001', 205, '2', 'Credit Voucher', '99999', 'CV', '1', '0', 'SN', '1', '0')")
+        "DSD_VCHRTYPE, DSD_SHOWNUMBER, DSD_USESAMEVCHRNO) VALUES ('0001', '0001', 204, '2', 'Debit Voucher', '99999', 'DV', '1', '0', 'SN', '1', '0')")
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_ISNEGATIVE) VALUES "
         "('0001', '0001', '0610', '06-10', 'Purchase Returns', '2', 1, '4', '0', '1', '1'), ('0001', '0001', '0620', '06-20', 'Trade Payables', '2', 1, '2', '0', '1', '1')")
     sql("UPDATE AP_CUSTSUPPLIER SET CST_LNKCODE = '0620' WHERE CST_CODE IN ('%s')" % "', '".join(bills[1]))
 
 
-def new_note(browser, url, supplier, amount, account, net):
-    """Opens a new voucher of document type 2 and fills it in: the supplier, its amount, and one
-    line on the account with that net amount."""
+def new_note(browser, url, supplier, amount, account, net, doc_type="2"):
+    """Opens a new voucher of the document type (2 unless told; on its voucher type SN) and fills
+    it in: the supplier, its amount, and one line on the account with that net amount."""
     page = browser.get(url)
     assert page.status == 200
-    page = post(browser, page, {page.name_of("doc_type"): "2"}, target=page.name_of("doc_type"))
+    page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
     page = press(browser, page, "Top_New")
+    if page.form_values()[page.name_of("VCHR_DROP")] != "SN":
+        page = post(browser, page, {page.name_of("VCHR_DROP"): "SN"}, target=page.name_of("VCHR_DROP"))
     page = pick(browser, page, "SupplierCheckList", supplier)
     page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList", account, "CA_ACC_CODE")
     return post(browser, page, {page.name_of("AMOUNT_TXT"): amount, page.name_of("NARATION_TXT"): "Returned goods",
@@ -287,13 +324,14 @@ def test_supplier_debit_voucher(bills, note_setup):
 
 def test_supplier_credit_voucher(bills, note_setup):
     browser, codes, numbers = bills
-    page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80")
+    # Its numbering (document 205) comes with the program.
+    page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80", doc_type="1")
     # A line of no amount is refused.
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "0", "glVchDetail$ctl02$TXT_net_amt": "0", "AMOUNT_TXT": "0"})
     assert "You have specified an invalid amount. Must be greater than zero" in message(page)
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "80", "glVchDetail$ctl02$TXT_net_amt": "80", "AMOUNT_TXT": "80"})
     assert message(page) == "Vocuher Save successfully", text(page)[:800]
-    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_DOCTYPE = '2'" % codes[0])[0]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_DOCTYPE = '1'" % codes[0])[0]
     assert note.startswith("CV")
     assert sql("SELECT DNM_AMOUNT, DNM_VCHR_TYPE FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["80.0000", "SN"]]
     assert sql("SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_TYPE FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'" % note) == [["0610", "80.0000", "2"]]
@@ -328,12 +366,51 @@ def test_supplier_bill(bills, bill_setup):
     page = pick(browser, page, "SubLedgerCheckList", bill_setup, "PS_PARTY_CODE")
     page = pick(browser, page, "gv_Cheque$ctl00$r0$txtDebitAccount", "0610", "CA_ACC_CODE")
     line = lambda box: page.name_of("gv_Cheque$ctl00$r0$" + box)
-    page = post(browser, page, {line("txtQtyOrd"): "4", line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
+    page = post(browser, page, {line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
     page = post(browser, page, {line("txtRate"): "25"}, target=line("txtRate"))
+    # The sales tax type picked, its rate is typed in.
+    page = post(browser, page, {line("ddl_STaxType"): "1"}, target=line("ddl_STaxType"))
+    assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
+    page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
     page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
                                             "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
     bill = alert(page).split()[2]
     assert alert(page) == "Bill Number %s Created." % bill, text(page)[:1500]
     assert sql("SELECT BM_SUPP_CODE, BM_VCHR_TYPE, BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [[codes[1], "SN", "Stationery"]]
-    assert sql("SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill) == [
-        ["0610", "4.0000", "25.0000", "100.0000", "100.0000"]]
+    lines = "SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill
+    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
+    # Opened for edit (its row clicked in the list), the bill shows its line; saved again under
+    # another narration, it keeps that one line.
+    page = browser.get(BILLS)
+    page = press(browser, page, "Top_Edit", {"gv_lstBills": row_index(page, bill)})
+    assert alert(page, "lblError") == "", alert(page, "lblError")
+    assert 'value="25.0000"' in page.text and 'value="Stationery"' in page.text
+    page = press(browser, page, "Top_Save", {"txtVchrNarr": "Stationery and ink"})
+    assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
+    assert sql("SELECT BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["Stationery and ink"]]
+    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
+
+
+def test_bill_aged_on_its_basis(bills, bill_setup):
+    """A bill entered on the bills screen, aged on its document date, is listed when the age
+    analysis is asked on the document date, and not on the delivery date."""
+    browser, codes, numbers = bills
+    bill = sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s' AND BM_OPNBAL_TAG = 0" % codes[1])[0][0]
+    page = pick(browser, pick(browser, browser.get(AGES), "SupplierCheckListFrom", codes[1]), "SupplierCheckListTo", codes[1])
+    page = pick(browser, pick(browser, page, "CostOfCenterCheckListFrom", CC, "CC_COSTCNTR_CODE_MASK"), "CostOfCenterCheckListTo", CC, "CC_COSTCNTR_CODE_MASK")
+    ages = lambda page, basis: report_rows(print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01", "rdoClcBasis": basis}),
+                                           "SupplierAgeAnalysis", "DOC_NO")
+    assert [bill] in ages(page, "2") and [bill] not in ages(page, "1")
+
+
+def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):
+    """After the payment and the debit and credit vouchers above, the ledger holds each of them:
+    the payment at what it settles (the cheque and the tax withheld)."""
+    browser, codes, numbers = bills
+    page = browser.get(LEDGER)
+    page = post(browser, page, {page.name_of("SupRadioButtonList"): "1"}, target=page.name_of("SupRadioButtonList") + "$1")
+    report = print_report(browser, page, "btnPdf", {"SupplierCheckListFrom$TextBox1": codes[0], "SupplierCheckListTo$TextBox1": codes[1],
+                                                     "fromDate$dateInput": "2026-01-01", "toDate$dateInput": "2030-12-31"})
+    rows = report_rows(report, "SupplierLedger", "SUP_CODE", "DOC_TYPE", "CREDIT", "DEBIT")
+    assert [codes[0], "Payment", "0.0000", "600.0000"] in rows and [codes[0], "Credit Voucher", "80.0000", "0.0000"] in rows
+    assert [codes[1], "Debit Voucher", "0.0000", "150.0000"] in rows
