@@ -180,6 +180,7 @@ namespace alroRex.AP
             MasterObj.PROD_CEDADV_AC = CEDEXpenseChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_STAXEXP_AC = SalesTaxRecExpChklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_STXPAYB_AC = ChargesChcklst.Text.Replace("-", string.Empty);
+            MasterObj.PROD_STPAY_ACC = SalesTaxChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_REF_AC = TemporaryChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_DEFREF_VAL = PackingChargesChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_BUY_UNIT_CODE = Unitddl.SelectedValue;

@@ -724,7 +724,7 @@ namespace alroRex.AP
             cuSUPP.CS_CSTTYPE_CODE = CS_CSTTYPE_CODE.SelectedValue;
             cuSUPP.CST_SITE_CODE = UXUtilities.SiteCode;
             cuSUPP.CST_SEGCODE = (CST_SEGCODE.Text);
-            cuSUPP.CST_LNKCODE = (CST_LNKCODE.Text); ;
+            cuSUPP.CST_LNKCODE = iSherp_Core.Utilities.GetRawCode(CST_LNKCODE.Text);
             cuSUPP.CST_TITLE = (CST_TITLE.Text);
             cuSUPP.CST_ADDRESS = (CST_ADDRESS.Text);
             cuSUPP.CST_CITYCODE = CST_CITYCODE.SelectedValue;

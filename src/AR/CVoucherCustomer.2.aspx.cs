@@ -827,7 +827,7 @@ namespace alroRex.AR
                         // checking Acm code map on the customer 
                         DataSet _ds = new System.Data.DataSet();
 
-                        evn.ID = "2";
+                        evn.ID = "1";
 
                         _ds = (System.Data.DataSet)CstSup_BL.GetAll(evn).GetMaster();
                         _ds.Tables[0].DefaultView.RowFilter = "";

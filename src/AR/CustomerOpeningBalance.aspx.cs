@@ -1449,6 +1449,7 @@ namespace alroRex.AR
                 dt.Columns.Add(new DataColumn("IM_OPENBAL_TAG", typeof(Int16)));
                 dt.Columns.Add(new DataColumn("IM_CREATEDBY", typeof(string)));
                 dt.Columns.Add(new DataColumn("IM_CREATEDWHEN", typeof(DateTime)));
+                dt.Columns.Add(new DataColumn("IM_CREDITDAYS", typeof(decimal)));
                 drcurrent = dt.NewRow();
                 drcurrent["lblRowNumber"] = 1;
                 drcurrent["Status"] = "InsertRow";
@@ -2065,7 +2066,7 @@ namespace alroRex.AR
                 else
                     taxableAmt = GrossAmt - discamt;
 
-                ll_graandosttotal = GrossAmt + salstaxamt - (discamt + GrossAmt);
+                ll_graandosttotal = GrossAmt + salstaxamt - (discamt + STSamt);
 
                 foreach (DataRow dr in dtTable.Select("lblRowNumber=" + s))
                 {
@@ -2168,7 +2169,7 @@ namespace alroRex.AR
                     int s = index + 1;
                     foreach (DataRow dr in dt.Select("lblRowNumber=" + s))
                     {
-                        dr["BM_CREDIT_DAYS"] = Convert.ToDecimal(txt.Text);
+                        dr["IM_CREDITDAYS"] = Convert.ToDecimal(txt.Text);
 
                         string status = dr["Status"].ToString();
                         if (status == "DATABASE_ROW")

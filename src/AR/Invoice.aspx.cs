@@ -356,11 +356,11 @@ namespace alroRex.AR
                 GridVchrDetail.DataBind();
 
                 decimal debitAmt = 0;
-                debitAmt = debitAmt + Convert.ToDecimal(voucherDtl.Compute("sum(VD_DR_AMT)", ""));
+                debitAmt = debitAmt + (voucherDtl.Rows.Count > 0 ? Convert.ToDecimal(voucherDtl.Compute("sum(VD_DR_AMT)", "")) : 0);
                 lblTotalDebit.Text = debitAmt.ToString();
 
                 decimal creditAmt = 0;
-                creditAmt = creditAmt + Convert.ToDecimal(voucherDtl.Compute("sum(VD_CR_AMT)", ""));
+                creditAmt = creditAmt + (voucherDtl.Rows.Count > 0 ? Convert.ToDecimal(voucherDtl.Compute("sum(VD_CR_AMT)", "")) : 0);
                 lblTotalCredit.Text = creditAmt.ToString();
 
                 // The voucher detail table may already be cached from an earlier invoice, and a

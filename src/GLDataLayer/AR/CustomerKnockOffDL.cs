@@ -77,13 +77,14 @@ namespace GLDataLayer.AR
         /// <summary>
         /// Takes the amount of the unposted knock-off off what is knocked off its source document
         /// (source true) or its target document. The keys are those of KnockoffDL followed by the
-        /// line numbers of the source and target. Returns the documents updated.
+        /// line numbers of the source and target and the match's amount. Returns the documents
+        /// updated.
         /// </summary>
         public int RestoreSetOff(object[] keys, bool source)
         {
             try
             {
-                string amount = "IFNULL((SELECT SUM(TK_AMOUNT) FROM PKG_DOC_KNOCKOFF WHERE" + Keys + "), 0)";
+                string amount = "@9";
                 string doc = source ? "@1" : "@4", no = source ? "@2" : "@5", year = source ? "@3" : "@6", line = source ? "@7" : "@8";
                 int result = SchemaSql.Execute("UPDATE ACR_INVDTL SET ID_SETOFF_AMT = IFNULL(ID_SETOFF_AMT, 0) - " + amount + " WHERE " + doc + " = 'Invoice' AND ID_CO_CODE = @0" +
                     " AND ID_NO = " + no + " AND ID_YEAR = " + year + " AND ID_TRANSNO = " + line, keys);
@@ -92,6 +93,22 @@ namespace GLDataLayer.AR
                 result += SchemaSql.Execute("UPDATE AR_DRCRNOTE_MST SET DNM_SETOFF_AMT = IFNULL(DNM_SETOFF_AMT, 0) - " + amount + " WHERE " + doc + " IN ('Debit Voucher', 'Credit Voucher')" +
                     " AND DNM_TYPE = IF(" + doc + " = 'Debit Voucher', '1', '2') AND DNM_CO_CODE = @0 AND DNM_NO = " + no + " AND DNM_YEAR = " + year, keys);
                 return result;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Deletes one unposted knock-off of the documents, lines and amount of the match (the keys
+        /// of RestoreSetOff); returns the rows deleted.
+        /// </summary>
+        public int DeleteMatch(object[] keys)
+        {
+            try
+            {
+                return SchemaSql.Execute("DELETE FROM PKG_DOC_KNOCKOFF WHERE" + Keys + " AND TK_TRANSNO_SRC = @7 AND TK_TRANSNO_TGT = @8 AND TK_AMOUNT = @9 LIMIT 1", keys);
             }
             catch (Exception ex)
             {

@@ -137,7 +137,7 @@ namespace GLSetup.AR
         /// For each unposted knock-off of the table the envelope holds: with ID "S", takes its
         /// amount off what is knocked off its source document; with "T", off its target document;
         /// with "D", deletes it. Returns 1 when done. Unlike the payables one, each side is taken
-        /// back on its own and an invoice on its line.
+        /// back on its own and an invoice on its line, and each match by its own amount.
         /// </summary>
         public override int Remove(IEnvelope envelope)
         {
@@ -149,10 +149,11 @@ namespace GLSetup.AR
                 {
                     if (row.RowState == DataRowState.Deleted) continue;
                     object[] keys = Keys(row);
+                    keys = new object[] { keys[0], keys[1], keys[2], keys[3], keys[4], keys[5], keys[6], row["TK_TRANSNO_SRC"].ToString(), row["TK_TRANSNO_TGT"].ToString(), Convert.ToDecimal(row["TK_AMOUNT"]) };
                     if (envelope.ID == "S" || envelope.ID == "T")
-                        dl.RestoreSetOff(new object[] { keys[0], keys[1], keys[2], keys[3], keys[4], keys[5], keys[6], row["TK_TRANSNO_SRC"].ToString(), row["TK_TRANSNO_TGT"].ToString() }, envelope.ID == "S");
+                        dl.RestoreSetOff(keys, envelope.ID == "S");
                     else
-                        dl.Delete(keys);
+                        dl.DeleteMatch(keys);
                 }
                 result = 1;
             }

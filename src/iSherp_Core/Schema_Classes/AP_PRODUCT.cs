@@ -43,6 +43,7 @@ namespace iSherp_Core.Schema_Classes
         public decimal? PROD_STAX_INCL_CHRGS { get; set; }
         public string PROD_STAX_INCL_DISC { get; set; }
         public string PROD_STAX_INCL_SED { get; set; }
+        public string PROD_STPAY_ACC { get; set; }
         public string PROD_STXPAYB_AC { get; set; }
         public string PROD_TYPE { get; set; }
         public string PROD_WHT_AC { get; set; }
