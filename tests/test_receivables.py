@@ -189,6 +189,29 @@ def test_customer_opening_invoice_needs_customer(admin):
     assert "Select Customer code" in page.text
 
 
+def test_customer_opening_invoice_of_gross_only_with_credit_days(admin, sales):
+    """Credit days typed on a row leave its boxes open; a gross with no tax or discount is its net,
+    stored and printed."""
+    customer = CUSTOMERS[0][:6] + "003"
+    new_customer(admin, customer, "Gamma Stores", DEBTORS)
+    page = click(admin, click(admin, admin.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    row = invoice_rows(page)[-1][0]
+    name = lambda box: page.name_of("GridCustomerBill$ctl00$%s$%s" % (row, box))
+    page = post(admin, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): customer},
+                button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+    page = post(admin, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    page = post(admin, page, {name("CreditDaysTb"): "30"}, target=name("CreditDaysTb"))
+    assert "does not belong to table" not in page.text and name("grossamtTb") not in disabled(page)
+    for box, value in (("NarrTb", "Gross only"), ("grossamtTb", "3000")):
+        page = post(admin, page, {name(box): value}, target=name(box))
+    page = click(admin, page, "Top_Save")
+    assert "Customer Bill Record Saved" in page.text
+    assert sql("SELECT ID_GROSSAMT, ID_NETAMT FROM ACR_INVMST JOIN ACR_INVDTL ON ID_CO_CODE = IM_CO_CODE AND ID_YEAR = IM_YEAR AND ID_NO = IM_NO "
+               "WHERE IM_OPENBAL_TAG = 1 AND IM_CUST_CODE = '%s'" % customer) == [["3000.0000", "3000.0000"]]
+    report = print_report(admin, admin.get(OPENING), "Pdfbtnok", {"FromCode$TextBox1": customer, "ToCode$TextBox1": customer})
+    assert report_rows(report, "ID_NETAMT") == [["3000.0000"]]
+
+
 def fill_credit(browser, page, code, gross, narration):
     """Fills the last row of the credit voucher grid: the customer double-clicked in its list, then
     the amount and narration, each posting back as it changes."""
@@ -225,37 +248,47 @@ INVOICES = "AR/Invoice.aspx?MnuCode=030202"
 # Receivable, sales, sales tax payable and discount accounts; two customers and a product.
 DEBTORS, SALES, STAX, DISCOUNT = "12010010001", "41010010002", "22010010001", "51010010002"
 CUSTOMERS = ["96" + RUN[-4:] + "001", "96" + RUN[-4:] + "002"]
-PRODUCT = "P" + RUN
+PRODUCT = "6" + RUN[-1] + "001"
+CUSTOMER_SETUP, PRODUCTS = "AP/Supplier_Setup.aspx?app=AR&MnuCode=020102", "AP/ProductSetUp.aspx?MnuCode=020107&app=AR"
+
+
+def new_customer(browser, code, title, account, group=False):
+    """New on the Customers screen, the code, title and tax registration typed, the linked account
+    picked in its list (shown with its dashes), then Save."""
+    page = pick(browser, click(browser, browser.get(CUSTOMER_SETUP), "Top_New"), "CST_LNKCODE", "CA_ACC_CODE", account)
+    page = click(browser, page, "Top_Save", {"CST_CODE": code, "CST_TITLE": title, "CST_ACTIVE": "on", "GrpDtl": "group" if group else "details",
+                                             "CST_TAXREGISTRATION": "R-" + code})
+    assert "Activity has been performed Successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
 
 
 @pytest.fixture(scope="module")
 def sales():
-    """The accounts (and the groups above them), customers and product the invoices use, and the
-    invoice numbering of the document setup (document 206 numbered SI00001 on, making vouchers
-    of type SI); no sales invoices of earlier runs. The GL vouchers made, and their types, go
-    again at the end."""
+    """The accounts (and the groups above them) the invoices use; two customers, linked to the
+    receivable account picked in its list, entered on the Customers screen, and a product with its
+    sales, discount and sales tax accounts entered on the Products screen; no sales invoices of
+    earlier runs. Invoices are numbered from the document setup (document 206), making vouchers of
+    type SI. The GL vouchers made, and their types, go again at the end."""
     for code, title in (("12", "Receivables"), ("22", "Current Liabilities"), ("42", "Other Revenue")):
         sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
             "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '1', 1, '1', '0', '1')" % (code, code, title))
     for code, title, nature in ((DEBTORS, "Trade Debtors", "1"), (SALES, "Product Sales", "3"), (STAX, "Sales Tax Payable", "1"), (DISCOUNT, "Discount Allowed", "2")):
         sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
             "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '2', 4, '%s', '0', '1')" % (code, code, title, nature))
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    new_customer(browser, CUSTOMERS[0][:6], "Alpha and Beta", DEBTORS, group=True)
     for code, title in zip(CUSTOMERS, ("Alpha Traders", "Beta Stores")):
-        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL, CST_LNKCODE, CST_TAXREGISTRATION, CST_STSP_RATE, CST_STAX_STSP) "
-            "VALUES ('0001', '1', '%s', '%s', '%s', 4, 'D', '%s', 'R-%s', 0, 0)" % (code, code, title, DEBTORS, code))
-    sql("INSERT IGNORE INTO AP_PRODUCT (PROD_CO_CODE, PROD_CODE, PROD_DESC, PROD_LVL, PROD_INV_AC, PROD_DISCDR_AC, PROD_STPAY_ACC) "
-        "VALUES ('0001', '%s', 'Widget', 2, '%s', '%s', '%s')" % (PRODUCT, SALES, DISCOUNT, STAX))
-    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'SI', 'Sales Invoice', '1', '0', '2')")
-    sql("DELETE FROM ACR_INVDTL WHERE ID_NO LIKE 'SI%'; DELETE FROM ACR_INVMST WHERE IM_NO LIKE 'SI%'; "
-        "DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO LIKE 'SI%'")
-    before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")[0]
-    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'SI', DSD_MASK = 'SI00000', DSD_VCHRTYPE = 'SI' WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'")
+        new_customer(browser, code, title, DEBTORS)
+    page = click(browser, browser.get(PRODUCTS), "Top_New")
+    page = click(browser, page, "Top_Save", {"CodeTb": PRODUCT[:2], "DescTb": "Widgets"})
+    page = click(browser, click(browser, page, "Top_New"), "Top_Save", {"CodeTb": PRODUCT, "DescTb": "Widget", "DebPurChcklst$TextBox1": SALES,
+                                                                         "DebChcklst$TextBox1": DISCOUNT, "SalesTaxChcklst$TextBox1": STAX})
+    assert "Product Added Successfully" in page.text
     yield
-    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 206 AND DSD_TYPE_CODE = '1'" % tuple(before))
     # The GL vouchers the invoices and customer vouchers made, and their types, go again, so that
     # the GL screens and reports that follow see their own only.
     sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE IN ('SI', 'DV', 'CV'); "
-        "DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE IN ('SI', 'DV', 'CV'); DELETE FROM GL_VCHRTYPE WHERE VT_CODE IN ('SI', 'DV', 'CV')")
+        "DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE IN ('DV', 'CV'); DELETE FROM GL_VCHRTYPE WHERE VT_CODE IN ('DV', 'CV')")
 
 
 def new_invoice(browser, customer, qty, rate, discount, tax, narration):
@@ -282,7 +315,7 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
     invoices = sql("SELECT IM_NO, IM_CUST_CODE, IM_DT, IM_VCHR_TYPE, IM_TOTAL_AMT, IM_NARR FROM ACR_INVMST WHERE IM_CUST_CODE IN ('%s', '%s') ORDER BY IM_NO" % tuple(CUSTOMERS))
     assert [i[1:] for i in invoices] == [[CUSTOMERS[0], "2026-07-20 00:00:00", "SI", "1120.0000", "Ten widgets"],
                                           [CUSTOMERS[1], "2026-07-20 00:00:00", "SI", "1100.0000", "Four widgets"]]
-    assert re.fullmatch(r"SI\d{5}", invoices[0][0]) and int(invoices[1][0][2:]) == int(invoices[0][0][2:]) + 1
+    assert re.fullmatch(r"OI\d{6}", invoices[0][0]) and int(invoices[1][0][2:]) == int(invoices[0][0][2:]) + 1
     assert sql("SELECT ID_PRD_CODE, ID_QTY, ID_RATE, ID_GROSSAMT, ID_DISC_AMT, ID_SALESTAX_AMT, ID_NETAMT FROM ACR_INVDTL WHERE ID_NO = '%s'" % invoices[0][0]) == \
         [[PRODUCT, "10.0000", "100.0000", "1000.0000", "50.0000", "170.0000", "1120.0000"]]
     # The voucher of the first invoice: sales and tax credited, discount and the customer debited.
@@ -292,6 +325,15 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_REF FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SI' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[SALES, "0.0000", "1000.0000", invoices[0][0]], [DISCOUNT, "50.0000", "0.0000", invoices[0][0]],
          [STAX, "0.0000", "170.0000", invoices[0][0]], [DEBTORS, "1120.0000", "0.0000", invoices[0][0]]]
+    # The product keeps the sales tax account typed, the customer the raw code of its account.
+    assert sql("SELECT PROD_STPAY_ACC FROM AP_PRODUCT WHERE PROD_CODE = '%s'" % PRODUCT) == [[STAX]]
+    assert sql("SELECT CST_LNKCODE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % CUSTOMERS[0]) == [[DEBTORS]]
+    # Edit opens the second invoice from the list with its voucher.
+    page = admin.get(INVOICES)
+    page = click(admin, page, "Top_Edit", {"RadGridInvoice": row_index(page, invoices[1][0])})
+    fields = page.form_values()
+    assert page.status == 200 and [fields.get(page.name_of(box)) for box in ("txt_No", "txt_VoucherType")] == [invoices[1][0], "SI"], \
+        [(k, v) for k, v in fields.items() if "txt_" in k]
     # Verify, then post, the first invoice from the list.
     page = admin.get(INVOICES)
     page = click(admin, page, "Top_Verify", {"RadGridInvoice": row_index(page, invoices[0][0])})
@@ -318,24 +360,25 @@ OTHER_INCOME = "42010010001"
 
 @pytest.fixture(scope="module")
 def customer_vouchers(sales):
-    """Debit vouchers (document 202) numbered DV00001 on and credit vouchers (document 203)
-    numbered CV00001 on, making GL vouchers of types DV and CV that admin may enter, and the
-    income account the debit vouchers' lines credit."""
+    """Voucher types DV and CV, made on the Voucher Types screen where admin gives himself the
+    right to enter them on its authority tab, and the income account the debit vouchers' lines
+    credit. Debit vouchers (document 202) and credit vouchers (document 203) are numbered as the
+    database ships them."""
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
         "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, OTHER_INCOME))
-    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'DV', 'Customer Debit', '1', '0', '2')")
-    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
-        "VALUES ('0001', '0001', 'DV', 'admin', '1', '1', 1)")
-    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 202, 'Customer Debit Voucher', '1', '0', '1')")
-    sql("INSERT IGNORE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER, DSD_VCHRTYPE) "
-        "VALUES ('0001', '0001', 202, '1', 'Debit Voucher', 'DV00000', 'DV', '1', '0', 'DV')")
-    sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CV', 'Customer Credit', '1', '0', '2')")
-    sql("INSERT IGNORE INTO GL_VCHRTYPEUSER (VTU_CO_CODE, VTU_SITE_CODE, VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY, VTU_ALLOWVERIFY, VTU_VERLVL) "
-        "VALUES ('0001', '0001', 'CV', 'admin', '1', '1', 1)")
-    before = sql("SELECT DSD_PREFIX, DSD_MASK, IFNULL(DSD_VCHRTYPE, '') FROM PKG_DOCSETUP_DTL WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")[0]
-    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = 'CV', DSD_MASK = 'CV00000', DSD_VCHRTYPE = 'CV' WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'")
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    for code, title in (("DV", "Customer Debit"), ("CV", "Customer Credit")):
+        page = click(browser, browser.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+        add = page.name_of("lnkAddDateWise")
+        page = post(browser, page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
+        for control, value in (("rdpVTU_USRID", "admin"), ("CHKModify", "on")):
+            name = [n for n, _, _, _ in page.fields if n.endswith(control)][-1]
+            page = post(browser, page, {name: value}, target=name)
+        page = click(browser, page, "Top_Save", {"txtID": code, "txtCode": code, "txtDescription": title, "ddlCurrency": "0001", "chkActive": "on"})
+        assert "Voucher-Type Created Successfully" in page.text
+    assert sql("SELECT VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY FROM GL_VCHRTYPEUSER WHERE VTU_USRID = 'admin' ORDER BY 1") == [["CV", "admin", "1"], ["DV", "admin", "1"]]
     yield
-    sql("UPDATE PKG_DOCSETUP_DTL SET DSD_PREFIX = '%s', DSD_MASK = '%s', DSD_VCHRTYPE = NULLIF('%s', '') WHERE DSD_DOCID = 203 AND DSD_TYPE_CODE = '1'" % tuple(before))
 
 
 def pick(browser, page, control, column, code):
@@ -348,6 +391,7 @@ def pick(browser, page, control, column, code):
 def new_customer_voucher(browser, url, customer, account, amount, line_amount, narration, values=None):
     """New, the customer and the line's account picked, the amounts typed; the page before Save."""
     page = click(browser, browser.get(url), "Top_New")
+    page = post(browser, page, {page.name_of("VCHR_DROP"): "DV" if url == DEBIT_VOUCHERS else "CV"}, target=page.name_of("VCHR_DROP"))
     page = pick(browser, page, "SupplierCheckList", "CST_CODE", customer)
     page = pick(browser, page, "row_ChartOfAccountCheckList", "CA_ACC_CODE", account)
     values = dict({"AMOUNT_TXT": amount, "TXT_gross_amt": line_amount, "TXT_net_amt": line_amount, "TXT_desc": narration, "NARATION_TXT": narration}, **(values or {}))
@@ -360,7 +404,7 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     notes = sql("SELECT DNM_NO, DNM_TYPE, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
                 "ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR AND DND_NO = DNM_NO WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1'" % CUSTOMERS[1])
-    assert [n[1:] for n in notes] == [["1", "500.0000", "DV", OTHER_INCOME, "500.0000"]] and re.fullmatch(r"DV\d{5}", notes[0][0])
+    assert [n[1:] for n in notes] == [["1", "500.0000", "DV", OTHER_INCOME, "500.0000"]] and re.fullmatch(r"DV\d{6}", notes[0][0])
     voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 202 AND VT_DOC_NO = '%s'" % notes[0][0])
     assert len(voucher) == 1 and voucher[0][0] == "DV"
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
@@ -387,7 +431,7 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     notes = sql("SELECT DNM_NO, DNM_AMOUNT, DNM_VCHR_TYPE, DND_DCN_GL_ACC_CODE, DND_GROSSAMT FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL "
                 "ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR AND DND_NO = DNM_NO WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2'" % CUSTOMERS[0])
-    assert [n[1:] for n in notes] == [["300.0000", "CV", DISCOUNT, "300.0000"]] and re.fullmatch(r"CV\d{5}", notes[0][0])
+    assert [n[1:] for n in notes] == [["300.0000", "CV", DISCOUNT, "300.0000"]] and re.fullmatch(r"OC\d{6}", notes[0][0])
     voucher = sql("SELECT VT_VCHR_TYPE, VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 203 AND VT_DOC_NO = '%s'" % notes[0][0])
     assert len(voucher) == 1 and voucher[0][0] == "CV"
     # The customer is credited and the discount account debited.
@@ -399,6 +443,12 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     shown = lambda control: re.search(r'<input[^>]*name="[^"]*%s"[^>]*value="([^"]*)"' % control, page.text).group(1)
     assert (shown("NO_TXT"), float(shown("AMOUNT_TXT")), float(shown("txtVchrNo"))) == (notes[0][0], 300, float(voucher[0][1])), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     assert "Volume discount" in page.text[page.text.find("glVchDetail"):]
+    # Saved again, the voucher keeps its lines.
+    page = click(admin, page, "Top_Save")
+    assert "Vocuher Edit successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CV' AND VM_NO = '%s'" % voucher[0][1]) == [["1"]]
 
 
 def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouchers):
@@ -418,12 +468,8 @@ TAX_DEDUCTED = "12010010002"
 
 @pytest.fixture(scope="module")
 def receipts(customer_vouchers):
-    """Receipts (document 181) numbered R00001 on (the first after the bills' and notes' R numbers), making vouchers of
-    type CR, a bank account of the receivable account's company to receive into, an account for the tax customers deduct
+    """Receipts (document 181) numbered as the database ships them, making vouchers of type CR, a bank account of the receivable account's company to receive into, an account for the tax customers deduct
     and a sub-ledger party for the lines; no receipts of earlier runs. All of it goes again at the end."""
-    sql("INSERT IGNORE INTO PKG_DOCSETUP (DS_CO_CODE, DS_SITE_CODE, DS_DOCNO, DS_DOCNAME, DS_AUTOGEN, DS_INITLZONPER, DS_VERSEQ) VALUES ('0001', '0001', 181, 'Receipts', '1', '0', '1')")
-    sql("REPLACE INTO PKG_DOCSETUP_DTL (DSD_CO_CODE, DSD_SITE_CODE, DSD_DOCID, DSD_TYPE_CODE, DSD_DOCNAME, DSD_MASK, DSD_PREFIX, DSD_AUTOGEN, DSD_INITLZONPER) "
-        "VALUES ('0001', '0001', 181, '1', 'Receipt', 'R00000', 'R', '1', '0')")
     sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CR', 'Customer Receipt', '1', '1', '2')")
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
         "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Tax Deducted by Customers', '2', 4, '1', '0', '1')" % (TAX_DEDUCTED, TAX_DEDUCTED))
@@ -474,7 +520,7 @@ def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts)
                    "WHERE RM_CUST_CODE = '%s'" % CUSTOMERS[0])
     assert [r[1:] for r in receipts] == [[CUSTOMERS[0], BANK, DEBTORS, OTHER_INCOME, "2026-07-25 00:00:00", "Received from " + CUSTOMERS[0], "1000.0000", "0.0000"]]
     number = receipts[0][0]
-    assert re.fullmatch(r"R\d{5}", number)
+    assert re.fullmatch(r"RC\d{6}", number)
     # The line: the tax deducted at the rate typed, to the line's account.
     assert sql("SELECT RD_ACC_CODE, RD_AMT, RD_WHT_RATE, RD_TAX_AMT, RD_PARTY_CODE FROM AR_RECEIPTDTL WHERE RD_NO = '%s'" % number) == \
         [[TAX_DEDUCTED, "1000.0000", "10.0000", "100.0000", PARTY]]
@@ -495,6 +541,15 @@ def test_receipt_from_a_customer_is_saved_with_its_tax_deducted(admin, receipts)
     # And its other transaction on the Transactions tab, with the account's title.
     assert [fields.get(page.name_of(line % 0 + box)) for box in ("ChartOfAccountCheckList1$TextBox1", "txtAcc", "txtDebit", "txtCredit")] == \
         [DISCOUNT, "Discount Allowed", "50.0000", "50.0000"]
+
+
+def test_receipts_are_numbered_in_turn(admin, receipts):
+    numbers = []
+    for customer in CUSTOMERS:
+        page, values = new_receipt(admin, customer, "200", "0")
+        page = post(admin, page, values, button=page.name_of("Top_Save"))
+        numbers.append(sql("SELECT MAX(RM_NO) FROM AR_RECEIPTMST WHERE RM_CUST_CODE = '%s'" % customer)[0][0])
+    assert re.fullmatch(r"RC\d{6}", numbers[0]) and int(numbers[1][2:]) == int(numbers[0][2:]) + 1
 
 
 def test_receipt_line_needs_an_amount(admin, receipts):

@@ -813,6 +813,7 @@ namespace alroRex.AR
                         try
                         {
                             evn.ID = "2";
+                            evn.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = UXUtilities.CompanyCode, DVM_YEAR = UXUtilities.Curr_Year, DVM_PER = UXUtilities.Curr_Per });
 
                             // The old GL voucher is removed before its lines are written again
                             // under the same PRE_VCHR_NO. An exception here is shown as a browser
@@ -933,9 +934,9 @@ namespace alroRex.AR
 
                         evn.SetMaster(GLDataLayer.iSherpDbContext.GL_VCHRMASTER);
 
-                        // The existing master row is updated, not created, and its values come
-                        // from _MasterEnvelope.
-                        _Results = _MasterEntry.updateVchrMaster(_MasterEnvelope);
+                        // The master deleted with the old voucher above is created again, with
+                        // its values from _MasterEnvelope.
+                        _Results = _MasterEntry.Create(_MasterEnvelope);
 
 
                         // Inserting  receivable entry     
@@ -953,8 +954,8 @@ namespace alroRex.AR
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = _Vgl_code;
-                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(AMOUNT_TXT.Text);
-                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
+                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
+                        GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(AMOUNT_TXT.Text);
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                         GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -1037,10 +1038,10 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_DCN_GL_ACC_CODE"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    // The credit amount is the row's gross amount, posted to the
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"]);
+                                    // The debit amount is the row's gross amount, posted to the
                                     // row's account code.
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -1104,7 +1105,7 @@ namespace alroRex.AR
 
                                 // inserting records on the submission code 
 
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]) > 0)
                                 {
                                     iTrans_No = iTrans_No + 1;
 
@@ -1180,7 +1181,7 @@ namespace alroRex.AR
 
                                 // inserting records on the submission code 
 
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]) > 0)
                                 {
                                     iTrans_No = iTrans_No + 1;
 

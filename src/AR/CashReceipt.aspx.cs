@@ -687,7 +687,7 @@ namespace alroRex.AR
                 // z is the start offset for the trailing digits; Math.Abs keeps Substring from
                 // receiving a negative start when the padded number is shorter than mask plus
                 // prefix.
-                int z = lsNumber.Length - ll_mask - ll_prefix;
+                int z = lsNumber.Length - ll_mask + ll_prefix;
                 int z1 = ll_mask - ll_prefix; ;
                 // Example: mask length 10, prefix "CR" (2), last number 7 gives "8" padded with 8
                 // zeros to "000000008"; z1 is 8, so eight characters are taken and the result is

@@ -28,7 +28,7 @@ namespace GLDataLayer.AP
 
         /// <summary>
         /// The highest number after the prefix among the bills and debit notes, supplier and
-        /// customer, of the year (and of the period when one is given) whose number starts with
+        /// customer, and the customers' receipts, of the year (and of the period when one is given) whose number starts with
         /// the prefix; empty when none.
         /// </summary>
         public string GetMaximumNo(string companyCode, string siteCode, string year, int? period, string prefix)
@@ -41,6 +41,7 @@ namespace GLDataLayer.AP
                     "SELECT BM_NO AS NO FROM AP_BILLMST WHERE BM_CO_CODE = @0 AND BM_SITE_CODE = @1 AND BM_YEAR = @2" + periodBill + " AND BM_NO LIKE CONCAT(@3, '%')" +
                     " UNION ALL SELECT DNM_NO FROM AP_DRCRNOTE_MST WHERE DNM_CO_CODE = @0 AND DNM_SITE_CODE = @1 AND DNM_YEAR = @2" + periodNote + " AND DNM_NO LIKE CONCAT(@3, '%')" +
                     " UNION ALL SELECT IM_NO FROM ACR_INVMST WHERE IM_CO_CODE = @0 AND IM_SITE_CODE = @1 AND IM_YEAR = @2" + periodBill.Replace("BM_", "IM_") + " AND IM_NO LIKE CONCAT(@3, '%')" +
+                    " UNION ALL SELECT RM_NO FROM AR_RECEIPTMST WHERE RM_CO_CODE = @0 AND RM_SITE_CODE = @1 AND RM_YEAR = @2" + periodBill.Replace("BM_", "RM_") + " AND RM_NO LIKE CONCAT(@3, '%')" +
                     " UNION ALL SELECT DNM_NO FROM AR_DRCRNOTE_MST WHERE DNM_CO_CODE = @0 AND DNM_SITE_CODE = @1 AND DNM_YEAR = @2" + periodNote + " AND DNM_NO LIKE CONCAT(@3, '%')) n",
                     companyCode, siteCode, year, prefix ?? "", period ?? 0);
                 return ds.Tables[0].Rows[0][0] == DBNull.Value ? "" : Convert.ToString(ds.Tables[0].Rows[0][0]);
