@@ -473,14 +473,22 @@ def receipts(customer_vouchers):
     sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CR', 'Customer Receipt', '1', '1', '2')")
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
         "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Tax Deducted by Customers', '2', 4, '1', '0', '1')" % (TAX_DEDUCTED, TAX_DEDUCTED))
-    sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_SITE_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
-        "VALUES ('0001', '0001', '%s', 'Receipts Bank', 'Receipts Bank', '%s', '0', '1')" % (BANK, OTHER_INCOME))
+    new_bank(BANK, "Receipts Bank", OTHER_INCOME)
     sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Receipt Party')" % PARTY)
     sql("DELETE FROM AR_RECPOTHERTR WHERE ROT_NO LIKE 'R%'; DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
     yield
     sql("DELETE FROM AR_RECPOTHERTR WHERE ROT_NO LIKE 'R%'; DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")
     sql("DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 181; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CR'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = 'CR'; "
         "DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'; DELETE FROM AP_BANK WHERE BNK_CODE = '%s'; DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % (TAX_DEDUCTED, BANK, PARTY))
+
+
+def new_bank(code, title, account):
+    """A bank account made on the AP Cash/Bank screen."""
+    browser = Browser()
+    sign_in(browser, "admin", "admin123")
+    page = click(browser, browser.get("AP/CashBank.aspx?MnuCode=020104"), "Top_New")
+    page = click(browser, page, "Top_Save", {"txt_Code": code, "txtTitle": title, "bnk_name": title, "TextBox1": account, "bnk_type": "0", "Actv": "on"})
+    assert "Cash Bank Added Successfully" in page.text
 
 
 def new_receipt(browser, customer, amount, rate):

@@ -5,8 +5,8 @@ import pytest
 
 from test_apsetup import row_index, text
 from test_payables_process import alerts, select
-from test_receivables import (CREDIT_VOUCHERS, DEBTORS, DISCOUNT, RUN, admin, click, customer_vouchers, new_customer_voucher, new_invoice, new_receipt,
-                              post, receipts, sales, sql)
+from test_receivables import (CREDIT_VOUCHERS, DEBTORS, DISCOUNT, RUN, admin, click, customer_vouchers, new_customer, new_customer_voucher, new_invoice,
+                              new_receipt, post, receipts, sales, sql)
 
 # Two customers of the knock-off's own, so that the documents of the other receivables tests stay
 # off its lists.
@@ -24,9 +24,9 @@ def documents(admin, receipts):
     tax deducted) from the first, entered on the receipt screen, and a credit voucher of 300 to
     the second, entered on the credit voucher screen; their numbers. The customers, their
     documents, the vouchers these made and their knock-offs go again at the end."""
+    new_customer(admin, CUSTOMERS[0][:6], "Epsilon and Zeta", DEBTORS, group=True)
     for code, title in zip(CUSTOMERS, ("Epsilon Traders", "Zeta Stores")):
-        sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL, CST_LNKCODE, CST_TAXREGISTRATION, "
-            "CST_STSP_RATE, CST_STAX_STSP) VALUES ('0001', '1', '%s', '%s', '%s', 4, 'D', '%s', 'R-%s', 0, 0)" % (code, code, title, DEBTORS, code))
+        new_customer(admin, code, title, DEBTORS)
     invoices = []
     for customer in CUSTOMERS:
         page, values = new_invoice(admin, customer, 10, 100, 0, 0, "Sold to " + customer)
@@ -51,7 +51,7 @@ def documents(admin, receipts):
     sql("DELETE FROM AR_RECEIPTDTL WHERE RD_NO IN " + numbers + "; DELETE FROM AR_RECPOTHERTR WHERE ROT_NO IN " + numbers +
         "; DELETE FROM AR_RECEIPTMST WHERE RM_CUST_CODE IN " + customers)
     sql("DELETE FROM AR_DRCRNOTE_DTL WHERE DND_NO IN " + numbers + "; DELETE FROM AR_DRCRNOTE_MST WHERE DNM_CUST_CODE IN " + customers)
-    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_TYPE = '1' AND CST_CODE IN " + customers)
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_TYPE = '1' AND CST_CODE IN " + customers[:-1] + ", '%s')" % CUSTOMERS[0][:6])
 
 
 def knock_off(browser, customer, amount):
@@ -177,3 +177,27 @@ def test_receipt_knocked_off_in_two_parts(admin, documents, second_invoice):
     assert open_amounts(second_invoice, credits[0]) == ["200.0000", "100.0000"]
     assert open_amounts(invoices[0], credits[0]) == ["900.0000", "100.0000"]
     assert sql("SELECT TK_DOC_NO_SRC FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % CUSTOMERS[0]) == [[invoices[0]]]
+
+
+def test_one_of_two_matches_of_an_invoice_reversed(admin, documents):
+    """The receipt knocked off the invoice in two runs, 100 and then 150: reversing the second match
+    takes back its 150 only."""
+    invoices, credits = documents
+    for amount in ("100", "150"):
+        page = click(admin, admin.get(PROCESS), "Top_Process", {"CodeValue": CUSTOMERS[0], "cst_type": "1"})
+        page = select(admin, select(admin, page, "RadGrid2", row_index(page, invoices[0])), "RadGrid3")
+        for grid in ("RadGrid2", "RadGrid3"):
+            box = page.name_of(grid + "$ctl00$r0$knockoff_amt")
+            page = post(admin, page, {box: amount}, target=box)
+        page = click(admin, page, "Top_Process")
+        assert alerts(page) == ["KnockOff sucesfully perform on " + CUSTOMERS[0]], text(page)[:600]
+    assert open_amounts(invoices[0], credits[0]) == ["750.0000", "250.0000"]
+    page = click(admin, page, "Top_Reverse")
+    page = click(admin, select(admin, page, "RadGrid4", row_index(page, "150.0000")), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(invoices[0], credits[0]) == ["900.0000", "100.0000"]
+    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % CUSTOMERS[0]) == [[invoices[0], credits[0], "100.0000"]]
+    # The other match reversed too, the documents are open again as before.
+    page = click(admin, select(admin, click(admin, admin.get(PROCESS), "Top_Reverse", {"CodeValue": CUSTOMERS[0]}), "RadGrid4"), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(invoices[0], credits[0]) == ["1000.0000", "0.0000"]

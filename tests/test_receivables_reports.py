@@ -6,7 +6,7 @@ import re
 import pytest
 
 from test_payables import pick, report_rows
-from test_receivables import DEBTORS, RUN, admin, click, new_invoice, post, print_report, sales, sql
+from test_receivables import DEBTORS, RUN, admin, click, new_bank, new_invoice, post, print_report, sales, sql
 
 # Two customers of these reports' own, so that the vouchers of the other receivables tests stay
 # off their figures.
@@ -143,8 +143,7 @@ def new_cheque(browser, code, number, amount):
 
 
 def test_customer_post_dated_cheques(admin, invoices):
-    sql("INSERT IGNORE INTO AP_BANK (BNK_CO_CODE, BNK_CODE, BNK_NAME, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE) "
-        "VALUES ('0001', '%s', 'Customer Bank', 'Customer Bank', '0200', '0', '1')" % BANK)
+    new_bank(BANK, "Customer Bank", "0200")
     page = new_cheque(admin, "", "55" + RUN, "300")
     assert "Added Successfully" not in page.text
     assert sql("SELECT COUNT(*) FROM AR_POSTDTCHQ WHERE APC_CHQ_NO = '55%s'" % RUN) == [["0"]]

@@ -54,7 +54,7 @@
             Debits
             <telerik:RadGrid ID="RadGrid2" runat="server" AllowFilteringByColumn="true" AllowMultiRowSelection="true" AutoGenerateColumns="false" ShowFooter="true"
                 OnNeedDataSource="RadGrid2_NeedDataSource" OnItemDataBound="RadGrid2_ItemDataBound" OnSelectedIndexChanged="RadGrid2_SelectedIndexChanged">
-                <ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings>
+                <ClientSettings EnablePostBackOnRowClick="true"><Selecting AllowRowSelect="true" /></ClientSettings>
                 <MasterTableView DataKeyNames="ACC_CODE,AMTSETOFF,DATE,CR_AMT,VCHR_TYPE,VCHR_NO,VCHR_PER,CO_CODE,YEAR,SITE_CODE,KNOCKOFF_AMT,CC_CODE,DESC,DOCTYPE,VERIFIED,POST_TAG,TRANS_NO,DOCTYPE_CODE,TAX_CHALLAN_REC,EXCL_TAX_AMT,SALES_TAX_AMT,SUPP_INV,SUP_DOCNO">
                     <Columns>
                         <telerik:GridBoundColumn DataField="VCHR_TYPE" UniqueName="VCHR_TYPE" HeaderText="Type" />
@@ -76,7 +76,7 @@
             Credits
             <telerik:RadGrid ID="RadGrid3" runat="server" AllowFilteringByColumn="true" AllowMultiRowSelection="true" AutoGenerateColumns="false" ShowFooter="true"
                 OnNeedDataSource="RadGrid3_NeedDataSource" OnItemDataBound="RadGrid3_ItemDataBound" OnSelectedIndexChanged="RadGrid3_SelectedIndexChanged">
-                <ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings>
+                <ClientSettings EnablePostBackOnRowClick="true"><Selecting AllowRowSelect="true" /></ClientSettings>
                 <MasterTableView DataKeyNames="ACC_CODE,AMTSETOFF,DATE,CR_AMT,VCHR_TYPE,VCHR_NO,VCHR_PER,CO_CODE,YEAR,SITE_CODE,KNOCKOFF_AMT,CC_CODE,DESC,DOCTYPE,VERIFIED,POST_TAG,TRANS_NO,DOCTYPE_CODE,TAX_CHALLAN_REC,EXCL_TAX_AMT,SALES_TAX_AMT,SUPP_INV,SUP_DOCNO">
                     <Columns>
                         <telerik:GridBoundColumn DataField="VCHR_TYPE" UniqueName="VCHR_TYPE" HeaderText="Type" />
@@ -101,7 +101,7 @@
             <asp:RadioButton ID="RadioButton2" runat="server" GroupName="reverse" Text="Posted" AutoPostBack="true" OnCheckedChanged="RadioButton2_CheckedChanged" />
             <asp:RadioButton ID="RadioButton3" runat="server" GroupName="reverse" Text="Unposted" AutoPostBack="true" OnCheckedChanged="RadioButton3_CheckedChanged" />
             <telerik:RadGrid ID="RadGrid4" runat="server" AllowMultiRowSelection="true" AutoGenerateColumns="false" OnSelectedIndexChanged="RadGrid4_SelectedIndexChanged">
-                <ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings>
+                <ClientSettings EnablePostBackOnRowClick="true"><Selecting AllowRowSelect="true" /></ClientSettings>
                 <MasterTableView DataKeyNames="TK_YEAR_SRC,TK_PERIOD_SRC,TK_VCHRTYPE_SRC,TK_VCHRNO_SRC,TK_YEAR_TGT,TK_PERIOD_TGT,TK_VCHRTYPE_TGT,TK_VCHRNO_TGT,TK_AMOUNT,TK_CO_CODE,TK_TRANSNO_SRC,TK_TRANSNO_TGT,TK_TYPE,TK_SER_NO,TK_PST_TAG,TK_KNOPEN_TAG_SRC,TK_KNOPEN_TAG_TGT,TK_DOC_NO_SRC,TK_DOC_TYPE_SRC,TK_DOC_NO_TGT,TK_DOC_TYPE_TGT,TK_YEAR_KNOCKOFF,TK_PERIOD_KNOCKOFF,TK_VCHRTYPE_KNOCKOFF,TK_VCHRNO_KNOCKOFF,TK_DOC_TYPE_CODE,TK_SRC_DOC_TYPE_CODE,TK_GAINLOSS,gl_calendar_a,gl_calendar_b,CL_PER,CL_SITE_CODE,CL_CO_CODE,CL_YEAR,TK_SITECODE_TGT,TK_SITECODE_SRC">
                     <Columns>
                         <telerik:GridBoundColumn DataField="TK_DOC_TYPE_SRC" UniqueName="TK_DOC_TYPE_SRC" HeaderText="Document" />
