@@ -254,7 +254,9 @@ CUSTOMER_SETUP, PRODUCTS = "AP/Supplier_Setup.aspx?app=AR&MnuCode=020102", "AP/P
 
 def new_customer(browser, code, title, account, group=False):
     """New on the Customers screen, the code, title and tax registration typed, the linked account
-    picked in its list (shown with its dashes), then Save."""
+    picked in its list (shown with its dashes), then Save; nothing when the customer is there."""
+    if sql("SELECT 1 FROM AP_CUSTSUPPLIER WHERE CST_TYPE = '1' AND CST_CODE = '%s'" % code):
+        return
     page = pick(browser, click(browser, browser.get(CUSTOMER_SETUP), "Top_New"), "CST_LNKCODE", "CA_ACC_CODE", account)
     page = click(browser, page, "Top_Save", {"CST_CODE": code, "CST_TITLE": title, "CST_ACTIVE": "on", "GrpDtl": "group" if group else "details",
                                              "CST_TAXREGISTRATION": "R-" + code})
@@ -279,11 +281,12 @@ def sales():
     new_customer(browser, CUSTOMERS[0][:6], "Alpha and Beta", DEBTORS, group=True)
     for code, title in zip(CUSTOMERS, ("Alpha Traders", "Beta Stores")):
         new_customer(browser, code, title, DEBTORS)
-    page = click(browser, browser.get(PRODUCTS), "Top_New")
-    page = click(browser, page, "Top_Save", {"CodeTb": PRODUCT[:2], "DescTb": "Widgets"})
-    page = click(browser, click(browser, page, "Top_New"), "Top_Save", {"CodeTb": PRODUCT, "DescTb": "Widget", "DebPurChcklst$TextBox1": SALES,
-                                                                         "DebChcklst$TextBox1": DISCOUNT, "SalesTaxChcklst$TextBox1": STAX})
-    assert "Product Added Successfully" in page.text
+    if not sql("SELECT 1 FROM AP_PRODUCT WHERE PROD_CODE = '%s'" % PRODUCT):
+        page = click(browser, browser.get(PRODUCTS), "Top_New")
+        page = click(browser, page, "Top_Save", {"CodeTb": PRODUCT[:2], "DescTb": "Widgets"})
+        page = click(browser, click(browser, page, "Top_New"), "Top_Save", {"CodeTb": PRODUCT, "DescTb": "Widget", "DebPurChcklst$TextBox1": SALES,
+                                                                             "DebChcklst$TextBox1": DISCOUNT, "SalesTaxChcklst$TextBox1": STAX})
+        assert "Product Added Successfully" in page.text
     yield
     # The GL vouchers the invoices and customer vouchers made, and their types, go again, so that
     # the GL screens and reports that follow see their own only.
