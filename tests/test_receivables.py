@@ -252,6 +252,11 @@ PRODUCT = "6" + RUN[-1] + "001"
 CUSTOMER_SETUP, PRODUCTS = "AP/Supplier_Setup.aspx?app=AR&MnuCode=020102", "AP/ProductSetUp.aspx?MnuCode=020107&app=AR"
 
 
+def masked(code):
+    """An account code as the chart of accounts keeps its mask: 2-2-3-4 digits."""
+    return "-".join((code[:2], code[2:4], code[4:7], code[7:]))
+
+
 def new_customer(browser, code, title, account, group=False):
     """New on the Customers screen, the code, title and tax registration typed, the linked account
     picked in its list (shown with its dashes), then Save; nothing when the customer is there."""
@@ -265,7 +270,8 @@ def new_customer(browser, code, title, account, group=False):
 
 @pytest.fixture(scope="module")
 def sales():
-    """The accounts (and the groups above them) the invoices use; two customers, linked to the
+    """The accounts (and the groups above them, each with its code masked as the chart of accounts
+    keeps it) the invoices use; two customers, linked to the
     receivable account picked in its list, entered on the Customers screen, and a product with its
     sales, discount and sales tax accounts entered on the Products screen; no sales invoices of
     earlier runs. Invoices are numbered from the document setup (document 206), making vouchers of
@@ -275,7 +281,7 @@ def sales():
             "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '1', 1, '1', '0', '1')" % (code, code, title))
     for code, title, nature in ((DEBTORS, "Trade Debtors", "1"), (SALES, "Product Sales", "3"), (STAX, "Sales Tax Payable", "1"), (DISCOUNT, "Discount Allowed", "2")):
         sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
-            "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '2', 4, '%s', '0', '1')" % (code, code, title, nature))
+            "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', '%s', '2', 4, '%s', '0', '1')" % (code, masked(code), title, nature))
     browser = Browser()
     sign_in(browser, "admin", "admin123")
     new_customer(browser, CUSTOMERS[0][:6], "Alpha and Beta", DEBTORS, group=True)
@@ -368,7 +374,7 @@ def customer_vouchers(sales):
     credit. Debit vouchers (document 202) and credit vouchers (document 203) are numbered as the
     database ships them."""
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
-        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, OTHER_INCOME))
+        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Other Income', '2', 4, '3', '0', '1')" % (OTHER_INCOME, masked(OTHER_INCOME)))
     browser = Browser()
     sign_in(browser, "admin", "admin123")
     for code, title in (("DV", "Customer Debit"), ("CV", "Customer Credit")):
@@ -475,7 +481,7 @@ def receipts(customer_vouchers):
     and a sub-ledger party for the lines; no receipts of earlier runs. All of it goes again at the end."""
     sql("REPLACE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO, VT_INIT_AT_PER_END, VT_SYSTYPE) VALUES ('0001', '0001', 'CR', 'Customer Receipt', '1', '1', '2')")
     sql("REPLACE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, "
-        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Tax Deducted by Customers', '2', 4, '1', '0', '1')" % (TAX_DEDUCTED, TAX_DEDUCTED))
+        "CA_ACTIVE_TAG) VALUES ('0001', '0001', '%s', '%s', 'Tax Deducted by Customers', '2', 4, '1', '0', '1')" % (TAX_DEDUCTED, masked(TAX_DEDUCTED)))
     new_bank(BANK, "Receipts Bank", OTHER_INCOME)
     sql("INSERT IGNORE INTO GL_PARTYSTP (PS_CO_CODE, PS_SITE_CODE, PS_PARTY_CODE, PS_PARTY_DESC) VALUES ('0001', '0001', '%s', 'Receipt Party')" % PARTY)
     sql("DELETE FROM AR_RECPOTHERTR WHERE ROT_NO LIKE 'R%'; DELETE FROM AR_RECEIPTDTL WHERE RD_NO LIKE 'R%'; DELETE FROM AR_RECEIPTMST WHERE RM_NO LIKE 'R%'")

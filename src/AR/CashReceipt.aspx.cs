@@ -2511,7 +2511,7 @@ namespace alroRex.AR
         {
             #region options
             ChartOfAccountCheckList objSelect = sender as ChartOfAccountCheckList;
-            string code = objSelect.Coa_code;
+            string code = objSelect.Coa_Maskfree;
             string title = objSelect.Coa_title;
             try
             {
@@ -3035,7 +3035,7 @@ namespace alroRex.AR
             try
             {
                 ChartOfAccountCheckList objSelect = sender as ChartOfAccountCheckList;
-                string code = objSelect.Coa_code;
+                string code = objSelect.Coa_Maskfree;
                 string title = objSelect.Coa_title;
                 GridDataItem item = (GridDataItem)objSelect.NamingContainer; 
                 TextBox TxtAmt = (TextBox)item.FindControl("txtAcc");
@@ -3279,7 +3279,7 @@ namespace alroRex.AR
                     foreach (DataRow dr in rows)
                     {
                         dr["ROT_DR_AMT"] = !string.IsNullOrWhiteSpace(txtDebit.Text) ? txtDebit.Text : "0";
-                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? txtChart.Text : "0";
+                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? Utilities.GetRawCode(txtChart.Text) : "0";
                         TransactionDataTable.AcceptChanges();
                         dr.SetModified();
                         TransactionGrid.DataSource = TransactionDataTable;
@@ -3385,7 +3385,7 @@ namespace alroRex.AR
                     foreach (DataRow dr in rows)
                     {
                         dr["ROT_CR_AMT"] = !string.IsNullOrWhiteSpace(txtCredit.Text) ? txtCredit.Text : "0";
-                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? txtChart.Text : "0";
+                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? Utilities.GetRawCode(txtChart.Text) : "0";
                         TransactionDataTable.AcceptChanges();
                         dr.SetModified();
                         TransactionGrid.DataSource = TransactionDataTable;
