@@ -687,7 +687,7 @@ namespace alroRex.AR
                 // z is the start offset for the trailing digits; Math.Abs keeps Substring from
                 // receiving a negative start when the padded number is shorter than mask plus
                 // prefix.
-                int z = lsNumber.Length - ll_mask - ll_prefix;
+                int z = lsNumber.Length - ll_mask + ll_prefix;
                 int z1 = ll_mask - ll_prefix; ;
                 // Example: mask length 10, prefix "CR" (2), last number 7 gives "8" padded with 8
                 // zeros to "000000008"; z1 is 8, so eight characters are taken and the result is
@@ -2511,7 +2511,7 @@ namespace alroRex.AR
         {
             #region options
             ChartOfAccountCheckList objSelect = sender as ChartOfAccountCheckList;
-            string code = objSelect.Coa_code;
+            string code = objSelect.Coa_Maskfree;
             string title = objSelect.Coa_title;
             try
             {
@@ -3035,7 +3035,7 @@ namespace alroRex.AR
             try
             {
                 ChartOfAccountCheckList objSelect = sender as ChartOfAccountCheckList;
-                string code = objSelect.Coa_code;
+                string code = objSelect.Coa_Maskfree;
                 string title = objSelect.Coa_title;
                 GridDataItem item = (GridDataItem)objSelect.NamingContainer; 
                 TextBox TxtAmt = (TextBox)item.FindControl("txtAcc");
@@ -3279,7 +3279,7 @@ namespace alroRex.AR
                     foreach (DataRow dr in rows)
                     {
                         dr["ROT_DR_AMT"] = !string.IsNullOrWhiteSpace(txtDebit.Text) ? txtDebit.Text : "0";
-                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? txtChart.Text : "0";
+                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? Utilities.GetRawCode(txtChart.Text) : "0";
                         TransactionDataTable.AcceptChanges();
                         dr.SetModified();
                         TransactionGrid.DataSource = TransactionDataTable;
@@ -3385,7 +3385,7 @@ namespace alroRex.AR
                     foreach (DataRow dr in rows)
                     {
                         dr["ROT_CR_AMT"] = !string.IsNullOrWhiteSpace(txtCredit.Text) ? txtCredit.Text : "0";
-                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? txtChart.Text : "0";
+                        dr["ROT_ACC_CODE"] = !string.IsNullOrWhiteSpace(txtChart.Text) ? Utilities.GetRawCode(txtChart.Text) : "0";
                         TransactionDataTable.AcceptChanges();
                         dr.SetModified();
                         TransactionGrid.DataSource = TransactionDataTable;
