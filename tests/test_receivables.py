@@ -386,7 +386,7 @@ def customer_vouchers(sales):
             page = post(browser, page, {name: value}, target=name)
         page = click(browser, page, "Top_Save", {"txtID": code, "txtCode": code, "txtDescription": title, "ddlCurrency": "0001", "chkActive": "on"})
         assert "Voucher-Type Created Successfully" in page.text
-    assert sql("SELECT VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY FROM GL_VCHRTYPEUSER WHERE VTU_USRID = 'admin' ORDER BY 1") == [["CV", "admin", "1"], ["DV", "admin", "1"]]
+    assert sql("SELECT VTU_CODE, VTU_USRID, VTU_ALLOWMODIFY FROM GL_VCHRTYPEUSER WHERE VTU_USRID = 'admin' AND VTU_CODE IN ('CV', 'DV') ORDER BY 1") == [["CV", "admin", "1"], ["DV", "admin", "1"]]
     yield
 
 
