@@ -214,18 +214,21 @@ def debit_note(bills, payments, note_setup):
     sql("DELETE FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s'; DELETE FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % (note, note))
 
 
-def test_bill_knocked_off_in_two_parts(bills, payments, debit_note):
+def test_bill_knocked_off_in_parts(bills, payments, debit_note):
     browser, codes, numbers, banks = bills
-    # The payment (300) knocked off the bill, then the debit voucher (200) in a second run.
-    for document, amount in (("PK0" + RUN, "300"), (debit_note, "200")):
+    # The payment (300) knocked off the bill in two runs (100, then 200), then the debit voucher
+    # (200) in a third.
+    for document, amount in (("PK0" + RUN, "100"), ("PK0" + RUN, "200"), (debit_note, "200")):
         page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
-        page = select(browser, select(browser, page, "RadGrid2", row_index(page, document)), "RadGrid3")
-        box = page.name_of("RadGrid3$ctl00$r0$knockoff_amt")
-        page = press(browser, post(browser, page, {box: amount}, target=box), "Top_Process")
+        row = row_index(page, document)
+        page = select(browser, select(browser, page, "RadGrid2", row), "RadGrid3")
+        for box in (page.name_of("RadGrid2$ctl00$r%s$knockoff_amt" % row), page.name_of("RadGrid3$ctl00$r0$knockoff_amt")):
+            page = post(browser, page, {box: amount}, target=box)
+        page = press(browser, page, "Top_Process")
         assert alerts(page) == ["KnockOff sucesfully perform on " + codes[0]], text(page)[:600]
     # Each match keeps its own amount.
-    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC" % codes[0]) == [
-        [debit_note, numbers[0], "200.0000"], ["PK0" + RUN, numbers[0], "300.0000"]]
+    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC, TK_AMOUNT" % codes[0]) == [
+        [debit_note, numbers[0], "200.0000"], ["PK0" + RUN, numbers[0], "100.0000"], ["PK0" + RUN, numbers[0], "200.0000"]]
     assert open_amounts(numbers[0], "PK0" + RUN) == ["500.0000", "300.0000"]
     # The debit voucher's match reversed (Undo first, to start Reverse from the list of
     # knock-offs), the bill keeps what the payment knocked off it.
@@ -234,7 +237,14 @@ def test_bill_knocked_off_in_two_parts(bills, payments, debit_note):
     assert alerts(page) == ["Record(s) delete sucessfully"]
     assert open_amounts(numbers[0], "PK0" + RUN) == ["300.0000", "300.0000"]
     assert sql("SELECT DNM_SETOFF_AMT FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % debit_note) == [["0.0000"]]
-    assert sql("SELECT TK_DOC_NO_SRC FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["PK0" + RUN]]
+    assert sql("SELECT TK_DOC_NO_SRC, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_AMOUNT" % codes[0]) == [
+        ["PK0" + RUN, "100.0000"], ["PK0" + RUN, "200.0000"]]
+    # The payment's first match (100) reversed, its second (200) stays, on the bill and payment.
+    page = click(browser, press(browser, browser.get(PROCESS), "Top_Undo"), "Top_Reverse", {"CodeValue": codes[0]})
+    page = press(browser, select(browser, page, "RadGrid4", row_index(page, "100.0000")), "Top_Reverse")
+    assert alerts(page) == ["Record(s) delete sucessfully"]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["200.0000", "200.0000"]
+    assert sql("SELECT TK_DOC_NO_SRC, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["PK0" + RUN, "200.0000"]]
 
 
 # 115. Bank letters in bulk

@@ -97,14 +97,15 @@ namespace GLDataLayer.AP
 
         /// <summary>
         /// Takes the amount of the unposted knock-off off what is knocked off its source and
-        /// target documents; returns the documents updated.
+        /// target documents. The keys are those of Keys followed by the line numbers of the
+        /// source and target and the match's amount. Returns the documents updated.
         /// </summary>
         public int RestoreSetOff(object[] keys)
         {
             try
             {
                 int result = 0;
-                string amount = "(SELECT SUM(TK_AMOUNT) FROM PKG_DOC_KNOCKOFF WHERE" + Keys + ")";
+                string amount = "@9";
                 foreach (string side in new[] { "SRC", "TGT" })
                 {
                     string doc = side == "SRC" ? "@1" : "@4", no = side == "SRC" ? "@2" : "@5", year = side == "SRC" ? "@3" : "@6";
@@ -121,13 +122,14 @@ namespace GLDataLayer.AP
         }
 
         /// <summary>
-        /// Deletes the unposted knock-off; returns the rows deleted.
+        /// Deletes one unposted knock-off of the documents, lines and amount of the match (the keys
+        /// of RestoreSetOff); returns the rows deleted.
         /// </summary>
         public int Delete(object[] keys)
         {
             try
             {
-                return SchemaSql.Execute("DELETE FROM PKG_DOC_KNOCKOFF WHERE" + Keys, keys);
+                return SchemaSql.Execute("DELETE FROM PKG_DOC_KNOCKOFF WHERE" + Keys + " AND TK_TRANSNO_SRC = @7 AND TK_TRANSNO_TGT = @8 AND TK_AMOUNT = @9 LIMIT 1", keys);
             }
             catch (Exception ex)
             {

@@ -108,7 +108,7 @@ namespace GLDataLayer.AR
         {
             try
             {
-                return SchemaSql.Execute("DELETE FROM PKG_DOC_KNOCKOFF WHERE" + Keys + " AND TK_TRANSNO_SRC = @7 AND TK_TRANSNO_TGT = @8 AND TK_AMOUNT = @9 LIMIT 1", keys);
+                return Delete(keys);
             }
             catch (Exception ex)
             {

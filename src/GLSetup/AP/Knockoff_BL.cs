@@ -153,8 +153,8 @@ namespace GLSetup.AP
 
         /// <summary>
         /// For each unposted knock-off of the table the envelope holds: with ID "S", takes its
-        /// amount off what is knocked off its documents; with ID "D", deletes it. Returns 1 when
-        /// done.
+        /// amount off what is knocked off its documents; with ID "D", deletes it. Each match is
+        /// taken back by its own lines and amount. Returns 1 when done.
         /// </summary>
         public virtual int Remove(IEnvelope envelope)
         {
@@ -165,10 +165,12 @@ namespace GLSetup.AP
                 foreach (DataRow row in ((DataSet)envelope.GetMaster()).Tables[0].Rows)
                 {
                     if (row.RowState == DataRowState.Deleted) continue;
+                    object[] keys = Keys(row);
+                    keys = new object[] { keys[0], keys[1], keys[2], keys[3], keys[4], keys[5], keys[6], row["TK_TRANSNO_SRC"].ToString(), row["TK_TRANSNO_TGT"].ToString(), Convert.ToDecimal(row["TK_AMOUNT"]) };
                     if (envelope.ID == "S")
-                        dl.RestoreSetOff(Keys(row));
+                        dl.RestoreSetOff(keys);
                     else
-                        dl.Delete(Keys(row));
+                        dl.Delete(keys);
                 }
                 result = 1;
             }
