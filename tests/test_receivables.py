@@ -419,6 +419,15 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "500.0000", "0.0000"], [OTHER_INCOME, "0.0000", "500.0000"]]
     assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
+    # Edited from the list to 600 and saved, the voucher holds the new lines once, still balanced.
+    page = admin.get(DEBIT_VOUCHERS)
+    page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
+    assert "Late payment charge" in page.text[page.text.find("glVchDetail"):], re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "600", "TXT_gross_amt": "600", "TXT_net_amt": "600"})
+    assert "Vocuher Edit successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
+        [[DEBTORS, "600.0000", "0.0000"], [OTHER_INCOME, "0.0000", "600.0000"]]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
 
 
 def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):

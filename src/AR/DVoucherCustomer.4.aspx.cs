@@ -701,9 +701,9 @@ namespace alroRex.AR
                     // ViewState["action"], so only one of the two branches runs per save.
                     if ((ViewState["action"].ToString() == "E"))
                     {
-                        // An edit rewrites the whole GL voucher. The old lines are deleted, the
-                        // master is updated under its existing number PRE_VCHR_NO, and every line
-                        // is created again from the current rows.
+                        // An edit rewrites the whole GL voucher. The old voucher is deleted, the
+                        // master is created again under its existing number PRE_VCHR_NO, and every
+                        // line is created again from the current rows.
                         _dsData = (System.Data.DataSet)ViewState["datacollection"];
                         #region Delete existing details
                         int tmpsucess = 0;
@@ -711,6 +711,7 @@ namespace alroRex.AR
                         try
                         {
                             evn.ID = "1";
+                            evn.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = UXUtilities.CompanyCode, DVM_YEAR = UXUtilities.Curr_Year, DVM_PER = UXUtilities.Curr_Per });
                             // Deletes the note's existing voucher by its number and voucher type.
                             mysucess = _VoucherEntry.DeleteVocuher(ViewState["PRE_VCHR_NO"].ToString(), VCHR_DROP.SelectedValue, evn);
                         }
@@ -815,7 +816,7 @@ namespace alroRex.AR
                         iSherpDbContext.GL_VCHRMASTER.VM_POSTEDBY = UXUtilities.User_ID;
                         iSherpDbContext.GL_VCHRMASTER.VM_POSTEDWHEN =DateTime.Now;
                         evn.SetMaster(iSherpDbContext.GL_VCHRMASTER);
-                        tmpsucess = voucherEntry.updateVchrMaster(_VchrMas);
+                        tmpsucess = voucherEntry.Create(_VchrMas);
                         #endregion
                         #region Create Voucher
 
@@ -973,9 +974,9 @@ namespace alroRex.AR
                                     tmpsucess = _VoucherEntry.CreateVoucher(evn);
                                 }
                                 #region Create Child
-                                // A tax line is written whenever DND_STAX_RATE holds any text,
+                                // A tax line is written whenever DND_STAX_RATE is above 0,
                                 // crediting DND_STAX_ACC.
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]) > 0)
                                 {
                                     Trans_no++;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_CO_CODE = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CO_CODE"].ToString();
@@ -1042,9 +1043,9 @@ namespace alroRex.AR
                                     evn.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                     tmpsucess = _VoucherEntry.CreateVoucher(evn);
                                 }
-                                // An SED line is written whenever DND_SED_RATE holds any text,
+                                // An SED line is written whenever DND_SED_RATE is above 0,
                                 // crediting DND_SED_ACC.
-                                if (!string.IsNullOrEmpty(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
+                                if (Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]) > 0)
                                 {
                                     Trans_no++;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_CO_CODE = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_CO_CODE"].ToString();
