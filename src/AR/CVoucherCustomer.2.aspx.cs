@@ -1116,8 +1116,8 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -1192,8 +1192,8 @@ namespace alroRex.AR
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = iTrans_No;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;

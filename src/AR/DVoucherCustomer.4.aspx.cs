@@ -987,7 +987,7 @@ namespace alroRex.AR
                                     iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Trans_no;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -1056,7 +1056,7 @@ namespace alroRex.AR
                                     iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = Trans_no;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"]);
                                     iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
