@@ -419,14 +419,16 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "500.0000", "0.0000"], [OTHER_INCOME, "0.0000", "500.0000"]]
     assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
-    # Edited from the list to 600 and saved, the voucher holds the new lines once, still balanced.
+    # Edited from the list to 600 with sales tax at 10% (60, on the tax account picked for the line)
+    # and saved, the voucher holds the new lines once, the tax amount credited, still balanced.
     page = admin.get(DEBIT_VOUCHERS)
     page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
     assert "Late payment charge" in page.text[page.text.find("glVchDetail"):], re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
-    page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "600", "TXT_gross_amt": "600", "TXT_net_amt": "600"})
+    page = pick(admin, page, "row_ChartOfAccountCheckList_STAX", "CA_ACC_CODE", STAX)
+    page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "660", "TXT_gross_amt": "600", "TXT_sale_tax_rate": "10", "TXT_sale_tax_amt": "60", "TXT_net_amt": "660"})
     assert "Vocuher Edit successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
-        [[DEBTORS, "600.0000", "0.0000"], [OTHER_INCOME, "0.0000", "600.0000"]]
+        [[DEBTORS, "660.0000", "0.0000"], [OTHER_INCOME, "0.0000", "600.0000"], [STAX, "0.0000", "60.0000"]]
     assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
 
 
@@ -461,11 +463,13 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     shown = lambda control: re.search(r'<input[^>]*name="[^"]*%s"[^>]*value="([^"]*)"' % control, page.text).group(1)
     assert (shown("NO_TXT"), float(shown("AMOUNT_TXT")), float(shown("txtVchrNo"))) == (notes[0][0], 300, float(voucher[0][1])), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     assert "Volume discount" in page.text[page.text.find("glVchDetail"):]
-    # Saved again, the voucher keeps its lines.
-    page = click(admin, page, "Top_Save")
+    # Saved again with sales tax at 10% (30, on the tax account picked for the line), the voucher
+    # debits the tax amount and credits the customer the net, still balanced.
+    page = pick(admin, page, "row_ChartOfAccountCheckList_STAX", "CA_ACC_CODE", STAX)
+    page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "330", "TXT_sale_tax_rate": "10", "TXT_sale_tax_amt": "30", "TXT_net_amt": "330"})
     assert "Vocuher Edit successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
-        [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
+        [[DEBTORS, "0.0000", "330.0000"], [DISCOUNT, "300.0000", "0.0000"], [STAX, "30.0000", "0.0000"]]
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CV' AND VM_NO = '%s'" % voucher[0][1]) == [["1"]]
 
 
