@@ -157,7 +157,7 @@ def report_rows(report, *columns):
 
 
 def test_customer_opening_invoices(admin):
-    code = "97" + RUN[-4:] + "001"
+    code = "90" + RUN[-4:] + "001"
     sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
         "VALUES ('0001', '1', '%s', '%s', 'Opening Customer', 4, 'D')" % (code, code))
     # One invoice, saved; then two more in one go while it is there.
@@ -228,7 +228,7 @@ def fill_credit(browser, page, code, gross, narration):
 def test_customer_opening_credit_vouchers_added_together_are_all_saved(admin):
     """A second credit voucher row added while the first is on the grid is saved as a new voucher
     too, not taken for an edit of a stored one."""
-    code = "97" + RUN[-4:] + "002"
+    code = "90" + RUN[-4:] + "002"
     sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
         "VALUES ('0001', '1', '%s', '%s', 'Credit Customer', 4, 'D')" % (code, code))
     page = click(admin, admin.get(OPENING), "Top_Edit")
@@ -247,7 +247,7 @@ def test_customer_opening_credit_vouchers_added_together_are_all_saved(admin):
 INVOICES = "AR/Invoice.aspx?MnuCode=030202"
 # Receivable, sales, sales tax payable and discount accounts; two customers and a product.
 DEBTORS, SALES, STAX, DISCOUNT = "12010010001", "41010010002", "22010010001", "51010010002"
-CUSTOMERS = ["96" + RUN[-4:] + "001", "96" + RUN[-4:] + "002"]
+CUSTOMERS = ["91" + RUN[-4:] + "001", "91" + RUN[-4:] + "002"]
 PRODUCT = "6" + RUN[-1] + "001"
 CUSTOMER_SETUP, PRODUCTS = "AP/Supplier_Setup.aspx?app=AR&MnuCode=020102", "AP/ProductSetUp.aspx?MnuCode=020107&app=AR"
 
