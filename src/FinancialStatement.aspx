@@ -88,9 +88,9 @@
                 <asp:CheckBoxList ID="ChkboxNature" runat="server" RepeatDirection="Horizontal">
                     <asp:ListItem Value="0" Text="&nbsp;All" />
                     <asp:ListItem Value="1" Text="Asset" />
-                    <asp:ListItem Value="2" Text="Expense" />
+                    <asp:ListItem Value="2" Text="Liability" />
                     <asp:ListItem Value="3" Text="Income" />
-                    <asp:ListItem Value="4" Text="Liability" />
+                    <asp:ListItem Value="4" Text="Expense" />
                     <asp:ListItem Value="5" Text="Equity" />
                 </asp:CheckBoxList>
             </asp:Panel>

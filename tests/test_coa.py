@@ -175,6 +175,11 @@ def test_account_nature_and_type_kept_on_title_edit(browser):
             assert message(page, "Message") == "Record Updated Successfully"
             assert sql("SELECT CA_TITLE, CA_NATURE, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == \
                 [["Nature edited " + code] + stored]
+        # The chart of accounts print, the nature picked by its label, lists the accounts stored with that nature.
+        page = browser.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
+        liability = re.search(r'value="(\d)"[^>]*>\s*<label[^>]*>Liability</label>', page.text).group(1)
+        text = report_text(browser, click(browser, page, "btnPdf", {"Rb1NatureOfAccount": liability}))
+        assert "Nature edited " + codes[0] in text and "Nature edited " + codes[1] not in text and "Nature Of account = Liability" in text
     finally:
         for code in codes:
             sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code)

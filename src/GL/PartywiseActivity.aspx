@@ -74,7 +74,7 @@
                     <telerik:RadComboBoxItem Value="Assets" Text="Assets" />
                     <telerik:RadComboBoxItem Value="Liability" Text="Liability" />
                     <telerik:RadComboBoxItem Value="Income" Text="Income" />
-                    <telerik:RadComboBoxItem Value="5" Text="Expenses" />
+                    <telerik:RadComboBoxItem Value="4" Text="Expenses" />
                     <telerik:RadComboBoxItem Value="Banks" Text="Banks" />
                     <telerik:RadComboBoxItem Value="Customers" Text="Customers" />
                     <telerik:RadComboBoxItem Value="Suppliers" Text="Suppliers" />

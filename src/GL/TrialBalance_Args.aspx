@@ -137,9 +137,9 @@
                         <Items>
                             <telerik:RadComboBoxItem Value="00" Text="All" />
                             <telerik:RadComboBoxItem Value="1" Text="Asset" />
-                            <telerik:RadComboBoxItem Value="2" Text="Expense" />
+                            <telerik:RadComboBoxItem Value="2" Text="Liability" />
                             <telerik:RadComboBoxItem Value="3" Text="Income" />
-                            <telerik:RadComboBoxItem Value="4" Text="Liability" />
+                            <telerik:RadComboBoxItem Value="4" Text="Expense" />
                             <telerik:RadComboBoxItem Value="5" Text="Equity" />
                             <telerik:RadComboBoxItem Value="Banks" Text="Banks" />
                             <telerik:RadComboBoxItem Value="Customers" Text="Customers" />

@@ -9,9 +9,9 @@
         <asp:ListItem Value="0" Text="All" />
         <asp:ListItem Value="1" Text="Assets" />
         <asp:ListItem Value="2" Text="Liabilities" />
-        <asp:ListItem Value="3" Text="Capital" />
-        <asp:ListItem Value="4" Text="Revenue" />
-        <asp:ListItem Value="5" Text="Expenses" />
+        <asp:ListItem Value="3" Text="Revenue" />
+        <asp:ListItem Value="4" Text="Expenses" />
+        <asp:ListItem Value="5" Text="Capital" />
     </asp:DropDownList>
     <asp:Panel ID="Panel1" runat="server">
         <asp:RadioButton ID="rdo_typAll" runat="server" GroupName="coa_type" Text="All" Checked="true" AutoPostBack="true" OnCheckedChanged="type_CheckedChanged" />

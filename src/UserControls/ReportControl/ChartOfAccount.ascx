@@ -16,9 +16,9 @@
 <asp:RadioButtonList ID="Rb1NatureOfAccount" runat="server" RepeatDirection="Horizontal">
     <asp:ListItem Value="0" Text="All" Selected="True" />
     <asp:ListItem Value="1" Text="Asset" />
-    <asp:ListItem Value="2" Text="Expense" />
+    <asp:ListItem Value="2" Text="Liability" />
     <asp:ListItem Value="3" Text="Income" />
-    <asp:ListItem Value="4" Text="Liability" />
+    <asp:ListItem Value="4" Text="Expense" />
     <asp:ListItem Value="5" Text="Equity" />
 </asp:RadioButtonList>
 <asp:UpdatePanel ID="UpdatePanel1" runat="server">
