@@ -299,7 +299,7 @@ def test_cash_bank_accounts(admin):
                                                "TextBox1": "91-01", "bnk_type": kind, "Actv": "on"})
         assert "Cash Bank Added Successfully" in page.text
     assert sql("SELECT BNK_CODE, BNK_TITLE, BNK_ACCODE, BNK_CSHBANKTYPE, BNK_ACTIVE FROM AP_BANK WHERE BNK_CODE IN ('C%s', 'B%s') ORDER BY 1" % (RUN, RUN)) == \
-        [["B" + RUN, "Current account", "91-01", "0", "1"], ["C" + RUN, "Petty cash", "91-01", "1", "1"]]
+        [["B" + RUN, "Current account", "9101", "0", "1"], ["C" + RUN, "Petty cash", "9101", "1", "1"]]
     page = click(admin, page, "Top_New")
     page = click(admin, page, "Top_Save", {"txt_Code": "D" + RUN, "txtTitle": ""})
     assert "You have not specified title" in page.text
@@ -311,7 +311,7 @@ def test_cash_bank_accounts(admin):
     assert 'value="Current account"' in page.text
     page = click(admin, page, "Top_Save", {"txtTitle": "Main current account"})
     assert "Cash Bank Updated Successfully" in page.text
-    assert sql("SELECT BNK_TITLE FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["Main current account"]]
+    assert sql("SELECT BNK_TITLE, BNK_ACCODE FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["Main current account", "9101"]]
     report = print_report(admin, admin.get(url))
     assert "Main current account" in report.text and "Petty cash" in report.text
     page = delete(admin, admin.get(url), {"Bank_code": "B" + RUN})

@@ -450,7 +450,7 @@ namespace alroRex.AP
             BankMasterObj.BNK_CODE = txt_Code.Text;
             BankMasterObj.BNK_TITLE = txtTitle.Text;
             BankMasterObj.BNK_NAME = bnk_name.Text;
-            BankMasterObj.BNK_ACCODE = ChartOfAccountCheckList.Text;
+            BankMasterObj.BNK_ACCODE = iSherp_Core.Utilities.GetRawCode(ChartOfAccountCheckList.Text);
             BankMasterObj.BNK_BANK_ACC_NO = bnk_accno.Text;
             // The active flag is stored as the text "1" or "0". When loaded, only "1" checks the
             // box.
