@@ -215,7 +215,9 @@ def test_journal_voucher_saved_as_default_is_loaded_into_a_new_voucher(admin):
     assert "ModalPopup_On('ctl00_ContentPlaceHolder1_btnDV',function(){ModalPopup_Show('ctl00_ContentPlaceHolder1_PanelDefVchr'" in page.text
     group = next(n for n, kind, v, _ in page.fields if kind == "radio" and v == "rdodefVchrs")
     page = admin.post(page, {group: "rdodefVchrs"}, target=group.rsplit("$", 1)[0] + "$rdodefVchrs")
-    page = row_click(admin, page, "RGDefVchr", next(i for i, row in grid_rows(page, "RGDefVchr") if "Petty cash float" in row))
+    listed = [i for i, row in grid_rows(page, "RGDefVchr") if "Petty cash float" in row]
+    assert len(listed) == 1  # the default of two lines, listed once
+    page = row_click(admin, page, "RGDefVchr", listed[0])
     assert values(page, "TXT_VD_DR_AMT") == ["75.00", "0.00"] and values(page, "TXT_VD_CR_AMT") == ["0.00", "75.00"]
     page = click(admin, page, "Top_Save")
     number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)

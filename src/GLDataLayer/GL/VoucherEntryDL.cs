@@ -100,9 +100,11 @@ namespace GLDataLayer.GL
             {
                 if (voucherType == null)
                 {
-                    return Named("GL_DFLTACCVCHR", "SELECT * FROM GL_DFLTACCVCHR WHERE DAC_CO_CODE = @0 ORDER BY DAC_VCHRTYPE, DAC_VCHR_NO, DAC_TRANS_NO", companyCode);
+                    return Named("GL_DFLTACCVCHR", "SELECT DAC_VCHRTYPE, DAC_VCHRTITLE, DAC_VCHR_NO, MAX(DAC_VCHR_DESC) AS DAC_VCHR_DESC FROM GL_DFLTACCVCHR WHERE DAC_CO_CODE = @0 " +
+                        "GROUP BY DAC_VCHRTYPE, DAC_VCHRTITLE, DAC_VCHR_NO ORDER BY DAC_VCHRTYPE, DAC_VCHR_NO", companyCode);
                 }
-                return Named("GL_DFLTACCVCHR", "SELECT * FROM GL_DFLTACCVCHR WHERE DAC_CO_CODE = @0 AND DAC_VCHRTYPE = @1 ORDER BY DAC_VCHR_NO, DAC_TRANS_NO", companyCode, voucherType);
+                return Named("GL_DFLTACCVCHR", "SELECT DAC_VCHRTYPE, DAC_VCHRTITLE, DAC_VCHR_NO, MAX(DAC_VCHR_DESC) AS DAC_VCHR_DESC FROM GL_DFLTACCVCHR WHERE DAC_CO_CODE = @0 AND DAC_VCHRTYPE = @1 " +
+                    "GROUP BY DAC_VCHRTYPE, DAC_VCHRTITLE, DAC_VCHR_NO ORDER BY DAC_VCHR_NO", companyCode, voucherType);
             }
             catch (Exception ex)
             {
