@@ -364,31 +364,39 @@ def test_supplier_bill(bills, bill_setup):
     page = pick(browser, page, "SupplierCheckList", codes[1])
     page = pick(browser, page, "CostOfCenterCheckList", CC, "CC_COSTCNTR_CODE_MASK")
     page = pick(browser, page, "SubLedgerCheckList", bill_setup, "PS_PARTY_CODE")
-    page = pick(browser, page, "gv_Cheque$ctl00$r0$txtDebitAccount", "0610", "CA_ACC_CODE")
-    line = lambda box: page.name_of("gv_Cheque$ctl00$r0$" + box)
-    page = post(browser, page, {line("txtQtyRec"): "4"}, target=line("txtQtyRec"))
-    page = post(browser, page, {line("txtRate"): "25"}, target=line("txtRate"))
-    # The sales tax type picked, its rate is typed in.
-    page = post(browser, page, {line("ddl_STaxType"): "1"}, target=line("ddl_STaxType"))
-    assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
-    page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
+    line = lambda box, row=0: page.name_of("gv_Cheque$ctl00$r%d$%s" % (row, box))
+    for row, qty, rate in ((0, "4", "25"), (1, "2", "15")):
+        page = press(browser, page, "TopAddNewCheque") if row else page
+        page = pick(browser, page, "gv_Cheque$ctl00$r%d$txtDebitAccount" % row, "0610", "CA_ACC_CODE")
+        # The picked account is shown in the line's box.
+        assert page.form_values()[line("txtDebitAccount$TextBox1", row)] == "06-10"
+        page = post(browser, page, {line("txtQtyRec", row): qty}, target=line("txtQtyRec", row))
+        page = post(browser, page, {line("txtRate", row): rate}, target=line("txtRate", row))
+        if not row:
+            # The sales tax type picked, its rate is typed in; the line's net is shown with it.
+            page = post(browser, page, {line("ddl_STaxType"): "1"}, target=line("ddl_STaxType"))
+            assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
+            page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
+            assert page.form_values()[line("txtNetAmt")] == "110.00"
     page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
                                             "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
     bill = alert(page).split()[2]
     assert alert(page) == "Bill Number %s Created." % bill, text(page)[:1500]
     assert sql("SELECT BM_SUPP_CODE, BM_VCHR_TYPE, BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [[codes[1], "SN", "Stationery"]]
-    lines = "SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s'" % bill
-    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
-    # Opened for edit (its row clicked in the list), the bill shows its line; saved again under
-    # another narration, it keeps that one line.
+    lines = "SELECT BD_DEBIT_ACC, BD_QTY_RECVD, BD_RATE, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_NET_AMT FROM AP_BILLDTL WHERE BD_NO = '%s' ORDER BY BD_TRANSNO" % bill
+    second = ["0610", "2.0000", "15.0000", "30.0000", "0.0000", "30.0000"]
+    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"], second]
+    # Opened for edit (its row clicked in the list), the bill shows its lines; saved again under
+    # another narration and the first line's rate, it keeps both lines.
     page = browser.get(BILLS)
     page = press(browser, page, "Top_Edit", {"gv_lstBills": row_index(page, bill)})
     assert alert(page, "lblError") == "", alert(page, "lblError")
-    assert 'value="25.0000"' in page.text and 'value="Stationery"' in page.text
+    assert 'value="25.0000"' in page.text and 'value="15.0000"' in page.text and 'value="Stationery"' in page.text
+    page = post(browser, page, {line("txtRate"): "30"}, target=line("txtRate"))
     page = press(browser, page, "Top_Save", {"txtVchrNarr": "Stationery and ink"})
     assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
     assert sql("SELECT BM_NARR FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["Stationery and ink"]]
-    assert sql(lines) == [["0610", "4.0000", "25.0000", "100.0000", "10.0000", "110.0000"]]
+    assert sql(lines) == [["0610", "4.0000", "30.0000", "120.0000", "12.0000", "132.0000"], second]
 
 
 def test_bill_aged_on_its_basis(bills, bill_setup):
@@ -414,3 +422,4 @@ def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_
     rows = report_rows(report, "SupplierLedger", "SUP_CODE", "DOC_TYPE", "CREDIT", "DEBIT")
     assert [codes[0], "Payment", "0.0000", "600.0000"] in rows and [codes[0], "Credit Voucher", "80.0000", "0.0000"] in rows
     assert [codes[1], "Debit Voucher", "0.0000", "150.0000"] in rows
+

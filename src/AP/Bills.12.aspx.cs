@@ -315,7 +315,9 @@ namespace alroRex.AP
                         }
 
                         // The grid is bound only when there is at least one line. Otherwise it
-                        // keeps its previous data source.
+                        // keeps its previous data source. The lines become the page's line table
+                        // first, which the grid's rows are read against by position.
+                        ViewState["CurrentTable"] = dtMIL;
                         gv_Cheque.DataSource = dtMIL;
                         gv_Cheque.DataBind();
                     }

@@ -471,8 +471,6 @@ namespace alroRex.AP
                 ld_tottaxable = ld_grosstot1;
             }
 
-            // ld_totamt holds the plain gross so it can be added a second time after charges are
-            // summed.
             ld_totamt = ld_totamt1;
             ls_rule = dtTable.Rows[index]["BD_CED_RULE"].ToString();
             if (string.IsNullOrEmpty(dtTable.Rows[index]["BD_EXCSDUTY_RATE"].ToString()))
@@ -559,8 +557,8 @@ namespace alroRex.AP
             { ld_Packing = Convert.ToDecimal(dtTable.Rows[index]["BD_PACKCHRG"]); }
 
             // Net is built up as gross + excise + freight + packing + service - discount, then
-            // gross again at the next addition, then further tax and sales tax. Example: gross
-            // 1000, excise 50, freight 20, no others, sales tax 0 gives 2070.
+            // further tax and sales tax. Example: gross 1000, excise 50, freight 20, no others,
+            // sales tax 0 gives 1070.
             ld_totamt1 = ld_totamt1 + ld_excise + ld_frtchrg + ld_Packing + ld_ServiceChrg - ld_discamt;
             // Percentage tax uses the taxable base set above, e.g. 1000 at 18% gives 180; the
             // fixed-amount type uses the rate value as is.
@@ -573,7 +571,6 @@ namespace alroRex.AP
                 ld_igst_amt = ld_taxPer;
             }
 
-            ld_totamt1 += ld_totamt;
             // Further tax is only read from the row when that column changed; otherwise it stays
             // zero, is left out of the net, and zero is written back to BD_FURTAX_AMT.
             if (as_ColName == "BD_FURTAX_AMT")
@@ -610,7 +607,7 @@ namespace alroRex.AP
             { ld_Advpercent = Convert.ToDecimal(dtTable.Rows[index]["BD_ADV_RATE"]); }
 
             // A stored advance amount wins over the percentage except when the percentage itself
-            // changed, which always recalculates from the net, e.g. 10% of 2070 gives 207. The
+            // changed, which always recalculates from the net, e.g. 10% of 1070 gives 107. The
             // advance is shown but not subtracted from the net.
             if (ld_Advpercent > 0 && ld_Advamt == 0)
             {

@@ -110,8 +110,8 @@
                                     </telerik:GridTemplateColumn>
                                     <telerik:GridTemplateColumn UniqueName="BD_DEBIT_ACC" HeaderText="Account">
                                         <ItemTemplate>
-                                            <uc:ChartOfAccountCheckList ID="txtDebitAccount" runat="server" />
-                                            <asp:TextBox ID="txtDebitTitle" runat="server" ReadOnly="true" />
+                                            <uc:ChartOfAccountCheckList ID="txtDebitAccount" runat="server" Text='<%# Eval("BD_DEBIT_ACC") %>' />
+                                            <asp:TextBox ID="txtDebitTitle" runat="server" Text='<%# Eval("BD_DEBIT_TITLE") %>' ReadOnly="true" />
                                         </ItemTemplate>
                                     </telerik:GridTemplateColumn>
                                     <telerik:GridTemplateColumn UniqueName="BD_SUPP_INV" HeaderText="Invoice">
