@@ -423,3 +423,14 @@ def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_
     assert [codes[0], "Payment", "0.0000", "600.0000"] in rows and [codes[0], "Credit Voucher", "80.0000", "0.0000"] in rows
     assert [codes[1], "Debit Voucher", "0.0000", "150.0000"] in rows
 
+
+def test_age_analysis_less_knock_off(bills, payment_setup):
+    """After the payment above, 600 of it knocked off the first supplier's bill (1000) on the
+    knock-off screen, the age analysis prints what is left of the bill."""
+    from test_payables_process import alerts, knock_off
+    browser, codes, numbers = bills
+    assert alerts(knock_off(browser, codes[0], "600")) == ["KnockOff sucesfully perform on " + codes[0]]
+    page = pick(browser, pick(browser, browser.get(AGES), "SupplierCheckListFrom", codes[0]), "SupplierCheckListTo", codes[0])
+    page = pick(browser, pick(browser, page, "CostOfCenterCheckListFrom", CC, "CC_COSTCNTR_CODE_MASK"), "CostOfCenterCheckListTo", CC, "CC_COSTCNTR_CODE_MASK")
+    report = print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01"})
+    assert report_rows(report, "SupplierAgeAnalysis", "DOC_NO", "BALANCE") == [[numbers[0], "400.0000"]]

@@ -15,7 +15,7 @@ namespace GLDataLayer.AP
         /// are still open at the date: supplier, document, its date, the date it ages from (by the
         /// line's aging tag: 1 delivery, 2 document, 3 invoice date), the days from that date to
         /// the date, and the line's net amount less what payments dated by then set off of the
-        /// bill, spread over its lines in order.
+        /// bill and what the knock-off process knocked off it, spread over its lines in order.
         /// </summary>
         public DataSet GetAgeAnalysis(string companyCode, string user, DateTime date, string strWhere, object[] arWhere)
         {
@@ -34,7 +34,7 @@ namespace GLDataLayer.AP
                     " DATEDIFF(@" + (n + 2) + ", COALESCE(d.BD_AGING_DT, m.BM_DT)) AS DAYS," +
                     " d.BD_NET_AMT - LEAST(d.BD_NET_AMT, GREATEST(0, COALESCE((SELECT SUM(pd.PAYDTL_SETOFFAMT) FROM AP_PAYMENTDTL pd JOIN AP_PAYMENTMST pm ON pm.PAY_COCODE = pd.PAYDTL_CO_CODE" +
                     " AND pm.PAY_SITECODE = pd.PAYDTL_SITE_CODE AND pm.PAY_YEAR = pd.PAYDTL_YEAR AND pm.PAY_NO = pd.PAYDTL_NO WHERE pd.PAYDTL_PD_CO_CODE = m.BM_CO_CODE" +
-                    " AND pd.PAYDTL_PD_SITE_CODE = m.BM_SITE_CODE AND pd.PAYDTL_PD_YEAR = m.BM_YEAR AND pd.PAYDTL_PD_NO = m.BM_NO AND pm.PAY_DT < @" + (n + 2) + " + INTERVAL 1 DAY), 0)" +
+                    " AND pd.PAYDTL_PD_SITE_CODE = m.BM_SITE_CODE AND pd.PAYDTL_PD_YEAR = m.BM_YEAR AND pd.PAYDTL_PD_NO = m.BM_NO AND pm.PAY_DT < @" + (n + 2) + " + INTERVAL 1 DAY), 0) + COALESCE(m.BM_AMT_SETOFF, 0)" +
                     " - COALESCE((SELECT SUM(e.BD_NET_AMT) FROM AP_BILLDTL e WHERE e.BD_CO_CODE = d.BD_CO_CODE AND e.BD_SITE_CODE = d.BD_SITE_CODE AND e.BD_YEAR = d.BD_YEAR" +
                     " AND e.BD_NO = d.BD_NO AND e.BD_TRANSNO < d.BD_TRANSNO), 0))) AS BALANCE" +
                     " FROM AP_BILLMST m JOIN AP_BILLDTL d ON d.BD_CO_CODE = m.BM_CO_CODE AND d.BD_SITE_CODE = m.BM_SITE_CODE AND d.BD_YEAR = m.BM_YEAR AND d.BD_NO = m.BM_NO" +
