@@ -8,7 +8,7 @@ import subprocess
 
 from helpers import Browser, sign_in
 
-ACCOUNTS = [  # code, mask, title, type (1 group, 2 detail), level, nature (1 asset, 2 expense, 3 income), account type (3 cash/bank)
+ACCOUNTS = [  # code, mask, title, type (1 group, 2 detail), level, nature (1 asset, 3 income, 4 expense), account type (3 cash/bank)
     ("11", "11", "Current Assets", "1", 1, "1", "0"),
     ("1101", "11-01", "Cash and Bank", "1", 2, "1", "0"),
     ("1101001", "11-01-001", "Cash and Bank Accounts", "1", 3, "1", "0"),
@@ -16,8 +16,8 @@ ACCOUNTS = [  # code, mask, title, type (1 group, 2 detail), level, nature (1 as
     ("11010010002", "11-01-001-0002", "Bank Current Account", "2", 4, "1", "3"),
     ("41", "41", "Revenue", "1", 1, "3", "0"),
     ("41010010001", "41-01-001-0001", "Sales Revenue", "2", 4, "3", "0"),
-    ("51", "51", "Expenses", "1", 1, "2", "0"),
-    ("51010010001", "51-01-001-0001", "Office Expense", "2", 4, "2", "0"),
+    ("51", "51", "Expenses", "1", 1, "4", "0"),
+    ("51010010001", "51-01-001-0001", "Office Expense", "2", 4, "4", "0"),
 ]
 CASH, BANK, SALES, EXPENSE = "11010010001", "11010010002", "41010010001", "51010010001"
 

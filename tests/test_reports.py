@@ -31,10 +31,10 @@ def test_chart_of_accounts_prints_the_accounts_of_a_range(admin):
 
 def test_chart_of_accounts_prints_the_detail_accounts_of_a_nature(admin):
     page = admin.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
-    page = click(admin, page, "btnPdf", Rb1NatureOfAccount="2", RbType="2")
+    page = click(admin, page, "btnPdf", Rb1NatureOfAccount="4", RbType="2")
     text = report(admin, page)
     assert "Office Expense" in text and "Expenses" not in text.replace("Office Expense", "") and "Cash in Hand" not in text
-    assert "Type = Detail" in text and "Nature Of account = Liability" in text
+    assert "Type = Detail" in text and "Nature Of account = Expense" in text
 
 
 def test_chart_of_accounts_refuses_a_reversed_range(admin):
