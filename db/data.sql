@@ -146,6 +146,13 @@ INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCO
 ('0001', '0001', '06', 'TPRC', '0000000100', 'Print the challan of the tax lines picked', 'C', '0'),
 ('0001', '0001', '06', 'TPRC', '0000000400', 'From date may be changed', 'C', '0');
 
+-- Year end: the retained-earnings account its closing voucher credits with the year's income less
+-- expenses, kept on the preferences screen.
+INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES
+('0001', '0001', 'GL', 'GLSY', 'General Ledger System');
+INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES
+('0001', '0001', 'GL', 'GLSY', '0000001200', 'Retained earnings account', 'T', '');
+
 -- The base currency the parameters name (PAR_BASE_CURR_CODE), reporting currency 1.
 INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_FRAC_NAME, CR_REP_CURRNO, CR_EXCH_RATE, CR_CREATEDWHEN) VALUES
     ('0001', '0001', '0001', 'Rupee', 'Rs', 'Paisa', 1, 1, NOW());

@@ -84,3 +84,19 @@ def grid_rows(page, grid):
     body = page.text[start:page.text.find("</table>", start)]
     rows = re.findall(r'<tr[^>]*class="[^"]*rg(?:Alt)?Row[^"]*"[^>]*>(.*?)</tr>', body, re.S)
     return [[html.unescape(re.sub(r"<[^>]+>", "", c)).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", r, re.S)] for r in rows]
+
+
+def second_currency(browser, code, title, number, rate):
+    """Enters a currency on its screen as reporting currency number, then the period-wise rates of
+    the year between it and the base currency 0001: rate to currency 1, 1 / rate back."""
+    def save(page, column, rate, **values):
+        rates = {n: "%.6f" % rate for n, _, _, _ in page.fields if "RadGridCtype" in n and n.endswith("TXT_CURR%d" % column)}
+        return browser.post(page, dict(rates, **{page.name_of(k): v for k, v in values.items()}), button=page.name_of("Top_Save"))
+    page = browser.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+    save(browser.post(page, button=page.name_of("Top_New")), 1, rate, Txt_Code=code, Txt_description=title, Num_REP_CURRNO=str(number),
+         Txt_CR_SYMBOL="$", Txt_FRAC_NAME="Cent")
+    page = browser.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+    grid = page.name_of("RadGrid1")
+    index = next(i for i, row in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S) if ">0001<" in row)
+    page = browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index})
+    return save(browser.post(page, button=page.name_of("Top_Edit")), number, 1.0 / rate)

@@ -9,6 +9,7 @@ import urllib.parse
 import pytest
 
 from helpers import Browser, sign_in
+from ledger import second_currency
 
 
 def sql(query):
@@ -245,32 +246,72 @@ def test_temporarily_closed_period_refuses_a_new_voucher(calendar):
 
 # 49. Run the year end
 
+DOLLAR = "0002"
+
+
 @pytest.fixture
 def year_end():
     """Admin in June 2026 (period 12) with no calendar of 2027 yet, the company's default voucher
-    type PJV, sales 95-06 and rent 95-07 with 2026 vouchers, retained earnings 95-05 named by the
-    preference GLSY 0000001200, and a second currency; all put back afterwards."""
+    type PJV, retained earnings 95-05, sales 95-06 and rent 95-07 with 2026 vouchers; all put back
+    afterwards (the retained-earnings preference and the dollar are entered by the test)."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
         "('0001', '0001', '9505', '95-05', 'Retained earnings', '2', 2, '5', '1'), ('0001', '0001', '9506', '95-06', 'Sales', '2', 2, '3', '1'), "
         "('0001', '0001', '9507', '95-07', 'Rent', '2', 2, '4', '1')")
-    sql("INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) "
-        "VALUES ('0001', '0001', 'GL', 'GLSY', '0000001200', 'Retained earnings account', 'T', '9505')")
-    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
     sql("UPDATE GL_COINFO SET CI_VT_CODE = 'PJV' WHERE CI_CODE = '0001'; UPDATE GI_USERS SET USR_CRNT_PER = 12 WHERE USR_ID = 'admin'")
     sql("DELETE FROM GL_CALENDAR WHERE CL_CO_CODE = '0001' AND CL_YEAR = '2027'")
     voucher("PJV", "3", 3, "2026-09-10", [("9501", "", 500, 0), ("9506", "", 0, 500)])
     voucher("PJV", "4", 7, "2027-01-10", [("9507", "95001", 200, 0), ("9503", "", 0, 200)])
     yield
     sql("DELETE FROM GL_CALENDAR WHERE CL_YEAR = '2027'; DELETE FROM GL_YEAREND WHERE YR_YEAR = '2027'; UPDATE GL_YEAREND SET YR_EXECUTED = '0' WHERE YR_YEAR = '2026'")
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_NO IN ('3', '4') OR VD_YEAREND_TAG = '1'; "
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND (VD_VCHR_NO IN ('3', '4') OR VD_VCHR_PER = 12) OR VD_YEAREND_TAG = '1'; "
         "DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND (VM_NO IN ('3', '4') OR VM_PER = 12); DELETE FROM GL_TRACKPROCESS")
-    sql("DELETE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLSY'; DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'; UPDATE GL_COINFO SET CI_VT_CODE = NULL")
+    sql("UPDATE GL_PREFDETAIL SET PD_USERVALUE = '' WHERE PD_PRGCODE = 'GLSY'; UPDATE GL_COINFO SET CI_VT_CODE = NULL")
+    sql("DELETE FROM GL_CURRPERIODWISE WHERE CP_YEAR = '2026' AND CP_CURR_CODE IN ('0001', '{0}'); DELETE FROM GL_CURRRATE WHERE CR_CODE = '{0}'".format(DOLLAR))
     sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
+def journal(browser, narration, lines, currency=None):
+    """Enters a PJV on the voucher entry, its lines (account title, debit, credit) in a currency
+    picked on each line, and saves it: its number."""
+    page = browser.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=PJV&title=Process%20Journal&case=N")
+    for row, (title, debit, credit) in enumerate(lines):
+        if row:
+            page = browser.post(page, target=page.postback_target("lnkAddRow"))
+        page = line(browser, page, row, title, debit, credit)
+        if currency:
+            box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl%02d$rdpVD_CURR_CODE" % (row + 2)
+            page = browser.post(page, {box: currency}, target=box)
+    page = click(browser, page, "Top_Save", txtNarration=narration)
+    return re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)
 
 
 def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     browser = Browser()
     sign_in(browser, "admin", "admin123")
+    # The retained-earnings account is set on the preferences screen (its fourth root).
+    tree = "ctl00$ContentPlaceHolder1$RadTreeView2"
+    page = browser.get("GL/IPreference.aspx?MnuCode=010203")
+    page = browser.post(browser.post(page, {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Expand|3"}), {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Click|3:0"})
+    assert "Retained earnings account" in page.text
+    page = click(browser, click(browser, page, "Top_Edit"), "Top_Save", txt="9505")
+    assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLSY' AND PD_PROPERTYCODE = '0000001200'") == [["9505"]]
+    # A dollar with its rates, and a rupee and a dollar journal entered, verified and posted.
+    second_currency(browser, DOLLAR, "Dollar", 2, 280)
+    numbers = [journal(browser, "Year rupees", [("Rent", "12000", "0"), ("Sales", "0", "5000"), ("Old office", "0", "7000")]),
+               journal(browser, "Year dollars", [("Rent", "150", "0"), ("Old office", "0", "150")], DOLLAR)]
+    assert sql("SELECT VD_CURR_CODE, SUM(VD_DR_AMT), SUM(VD_CR_AMT) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_PER = 12 GROUP BY 1 ORDER BY 1") == [
+        ["0001", "12000.0000", "12000.0000"], [DOLLAR, "150.0000", "150.0000"]]
+    page = browser.get("Process/Voucher_Verification.aspx?MnuCode=010401")
+    boxes = {re.search(r'name="([^"]*\$select)"', row).group(1): "on" for row in re.findall(r'<tr[^>]*data-index="\d+"[^>]*>.*?</tr>', page.text, re.S) if "Year " in row}
+    assert len(boxes) == 2 and "Voucher Verified Successfully" in alerts(browser.post(page, boxes, button=page.name_of("Top_Verify")))
+    page = browser.get("Process/Voucher_Post.aspx?MnuCode=010402")
+    rows = lambda grid: re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text[page.text.index('name="%s"' % page.name_of(grid)):], re.S)
+    index = next(i for i, row in rows("RadGrid3") if ">PJV<" in row)
+    page = browser.post(page, {page.name_of("RadGrid3"): index, "__EVENTARGUMENT": "RowClick:" + index, page.name_of("VT_CODE_HIDDEN_FILED"): "PJV"}, target=page.name_of("RadGrid3"))
+    picked = ",".join(i for i, row in rows("RadGrid1") if "Year " in row)
+    assert "Record is posted sucessfully " in alerts(browser.post(page, {page.name_of("RadGrid1"): picked}, button=page.name_of("Top_Post")))
+    assert sql("SELECT VM_NO, VM_VERIFIED, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_PER = 12 ORDER BY VM_NO") == [[n, "1", "1"] for n in numbers]
+
     page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
     page = click(browser, page, "btn_start")
     assert message(page) == "Please Select Year Close Type"
@@ -284,13 +325,18 @@ def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     assert sql("SELECT USR_CRNT_YEAR, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'") == [["2027", "1"]]
     page = click(browser, page, "Ok")
     assert message(page) == "Vouchers Has Been Generated"
-    assert sql("SELECT VM_YEAR, VM_PER, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_PER = 12") == [["2026", "12", "1"]]
-    # Income and expense of the year go to retained earnings, which takes the net of every closed
-    # account (other tests' vouchers of the year too), so the voucher balances.
+    assert sql("SELECT VM_YEAR, VM_PER, VM_PST_TAG FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'PJV' AND VM_DESC = 'Year end voucher'") == [["2026", "12", "1"]] * 2
+    # Income and expense of the year in each currency, those of the journals too, go to retained
+    # earnings, which takes the net of every closed account (other tests' vouchers of the year
+    # too), so each currency's voucher balances.
     assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DR_AMT, VD_CR_AMT, VD_CURR_CODE FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1' "
-               "AND VD_ACC_CODE IN ('9506', '9507') ORDER BY VD_ACC_CODE") == [
-        ["9506", "", "500.0000", "0.0000", "0001"], ["9507", "95001", "0.0000", "200.0000", "0001"]]
-    assert sql("SELECT SUM(VD_DR_AMT) - SUM(VD_CR_AMT), SUM(VD_ACC_CODE = '9505') FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1'") == [["0.0000", "1"]]
+               "AND VD_ACC_CODE IN ('9506', '9507') ORDER BY VD_CURR_CODE, VD_ACC_CODE, VD_COSTCNTR_CODE") == [
+        ["9506", "", "500.0000", "0.0000", "0001"], ["9506", "95001", "5000.0000", "0.0000", "0001"], ["9507", "95001", "0.0000", "12200.0000", "0001"],
+        ["9507", "95001", "0.0000", "150.0000", DOLLAR]]
+    assert sql("SELECT VD_CURR_CODE, SUM(VD_DR_AMT) - SUM(VD_CR_AMT), SUM(VD_ACC_CODE = '9505') FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1' "
+               "GROUP BY 1 ORDER BY 1") == [["0001", "0.0000", "1"], [DOLLAR, "0.0000", "1"]]
+    assert sql("SELECT VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_YEAREND_TAG = '1' AND VD_ACC_CODE = '9505' AND VD_CURR_CODE = '%s'" % DOLLAR) == [
+        ["150.0000", "0.0000"]]
     page = browser.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
     page = browser.post(page, {page.name_of("YearClose"): "_rdoPermanentEnd"}, button=page.name_of("btn_start"))
     assert message(page) == "Please Goto Last Period Before Executing Year End"

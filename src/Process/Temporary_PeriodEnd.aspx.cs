@@ -764,9 +764,8 @@ namespace alroRex.Process
 
                 if (fCRateTypeInfo.Tables.Count > 0)
                 {
-                    // The loop stops at Rows.Count - 1, so the last rate-type row is never
-                    // processed. Blank currency codes are skipped.
-                    for (int i = 0; i < fCRateTypeInfo.Tables[0].Rows.Count - 1; i++)
+                    // Every currency is processed in turn. Blank currency codes are skipped.
+                    for (int i = 0; i < fCRateTypeInfo.Tables[0].Rows.Count; i++)
                     {
                         string currencyCode = fCRateTypeInfo.Tables[0].Rows[i]["CR_CODE"].ToString();
                         if (!string.IsNullOrWhiteSpace(currencyCode))
@@ -999,7 +998,7 @@ namespace alroRex.Process
 
                 if (fCRateTypeInfo.Tables.Count > 0)
                 {
-                    for (int i = 0; i < fCRateTypeInfo.Tables[0].Rows.Count - 1; i++)
+                    for (int i = 0; i < fCRateTypeInfo.Tables[0].Rows.Count; i++)
                     {
                         string currencyCode = fCRateTypeInfo.Tables[0].Rows[i]["CR_CODE"].ToString();
                         if (!string.IsNullOrWhiteSpace(currencyCode))

@@ -84,7 +84,7 @@ namespace GLDataLayer.GL
                     "SUM(IFNULL(d.VD_DR_REPCURR4, 0) - IFNULL(d.VD_CR_REPCURR4, 0)) AS SUM_VD_DR_REPCURR4, " +
                     "SUM(IFNULL(d.VD_DR_REPCURR5, 0) - IFNULL(d.VD_CR_REPCURR5, 0)) AS SUM_VD_DR_REPCURR5 " +
                     "FROM GL_VCHRDETAIL d JOIN GL_CHARTOFACC a ON a.CA_CO_CODE = d.VD_CO_CODE AND a.CA_ACC_CODE = d.VD_ACC_CODE " +
-                    "WHERE d.VD_CO_CODE = @0 AND d.VD_SITE_CODE = @1 AND IFNULL(d.VD_YEAREND_TAG, '0') = @2 AND a.CA_NATURE IN (@3, @4) " +
+                    "WHERE d.VD_CO_CODE = @0 AND d.VD_SITE_CODE = @1 AND IFNULL(NULLIF(d.VD_YEAREND_TAG, ''), '0') = @2 AND a.CA_NATURE IN (@3, @4) " +
                     "AND d.VD_YEAR = @5 AND IFNULL(d.VD_CURR_CODE, @6) = @6 " +
                     "GROUP BY d.VD_ACC_CODE, IFNULL(d.VD_COSTCNTR_CODE, '') " +
                     "HAVING SUM(IFNULL(d.VD_DR_AMT, 0) - IFNULL(d.VD_CR_AMT, 0)) <> 0 ORDER BY d.VD_ACC_CODE",
