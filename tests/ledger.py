@@ -84,3 +84,27 @@ def grid_rows(page, grid):
     body = page.text[start:page.text.find("</table>", start)]
     rows = re.findall(r'<tr[^>]*class="[^"]*rg(?:Alt)?Row[^"]*"[^>]*>(.*?)</tr>', body, re.S)
     return [[html.unescape(re.sub(r"<[^>]+>", "", c)).strip() for c in re.findall(r"<td[^>]*>(.*?)</td>", r, re.S)] for r in rows]
+
+
+CURRENCIES = "GL/ForeginCurrencyRate.aspx?MnuCode=010111"
+
+
+def second_currency(browser, code, title, number, rates):
+    """Enters a currency and its reporting-currency number on the currency screen (unless it is
+    there), then for each currency rates names (the base one too) its rates to reporting
+    currencies 1, 2... in every period, on its Period-wise rates tab."""
+    page = browser.get(CURRENCIES)
+    if ">%s<" % code not in page.text:
+        page = click(browser, browser.post(page, button=page.name_of("Top_New")), "Top_Save", Txt_Code=code,
+                     Txt_description=title, Txt_FRAC_NAME="Cent", Txt_CR_SYMBOL="$", Num_REP_CURRNO=str(number))
+        assert sql("SELECT CR_REP_CURRNO FROM GL_CURRRATE WHERE CR_CODE = '%s'" % code) == [[str(number)]]
+    for currency, values in rates.items():
+        page = browser.get(CURRENCIES)
+        index = re.search(r'data-index="(\d+)"(?:(?!</tr>).)*>%s<' % currency, page.text, re.S).group(1)
+        grid = page.name_of("RadGrid1")
+        page = browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index})
+        page = browser.post(page, button=page.name_of("Top_Edit"))
+        off = page.disabled()
+        boxes = {n: values[int(n[-1]) - 1] for n, _, _, _ in page.fields
+                 if "RadGridCtype" in n and re.search(r"TXT_CURR\d$", n) and int(n[-1]) <= len(values) and n not in off}
+        browser.post(page, boxes, button=page.name_of("Top_Save"))

@@ -9,7 +9,7 @@ import uuid
 import pytest
 
 from helpers import Browser, sign_in
-from ledger import report
+from ledger import report, second_currency
 from test_coa import xlsx
 
 
@@ -410,3 +410,29 @@ def test_recurring_process_refuses_an_entry_of_a_manually_numbered_type_without_
         sql("DELETE FROM GL_RECURRINGENT WHERE REC_VCHR_TYPE = 'RJV'")
     page = admin.get("Process/Recrrument_Process.aspx?MnuCode=010407")
     assert "There is no record for process" in alerts(click(admin, page, "Top_Process"))
+
+
+# 38. A journal voucher in a second currency
+
+@pytest.fixture
+def dollar(admin):
+    """A second currency, the dollar (0002, reporting currency 2), and the period rates of the
+    rupee (1, 0.0035) and the dollar (280, 1), entered on the currency screen."""
+    second_currency(admin, "0002", "Dollar", 2, {"0001": ["1", "0.0035"], "0002": ["280", "1"]})
+    yield
+    sql("DELETE FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE IN ('0001', '0002'); DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'")
+
+
+def test_journal_voucher_lines_carry_their_amounts_in_both_reporting_currencies(admin, dollar):
+    for currency, amount, narration in (("0002", "100", "Dollar fees"), ("0001", "5000", "Rupee fees")):
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
+        box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$rdpVD_CURR_CODE"
+        page = add_row(admin, line(admin, admin.post(page, {box: currency}, target=box), 0, "Test Bank", amount, "0"))
+        page = line(admin, page, 1, "Petty Cash", "0", amount)
+        page = admin.post(page, {"__EVENTARGUMENT": "2"}, target=page.name_of("RadTabStrip2"))  # the reporting amounts of currency 2
+        assert alerts(click(admin, page, "Top_Save", txtNarration=narration))[0].startswith("Voucher Saved Successfully")
+    # $100 at 280 and Rs 5,000 at 0.0035: each line in rupees and in dollars, so both vouchers balance
+    assert sql("SELECT VM_DESC, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2 FROM GL_VCHRDETAIL JOIN GL_VCHRMASTER ON VM_VCHR_TYPE = VD_VCHR_TYPE "
+               "AND VM_NO = VD_VCHR_NO WHERE VM_DESC LIKE '% fees' ORDER BY VM_DESC, VD_TRANS_NO") == [
+        ["Dollar fees", "28000.0000", "0.0000", "100.0000", "0.0000"], ["Dollar fees", "0.0000", "28000.0000", "0.0000", "100.0000"],
+        ["Rupee fees", "5000.0000", "0.0000", "17.5000", "0.0000"], ["Rupee fees", "0.0000", "5000.0000", "0.0000", "17.5000"]]

@@ -168,48 +168,48 @@ namespace alroRex.GL
                 // all.
                 if (ll == 1 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
 
                 }
                 if (ll == 2 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
 
                 }
                 if (ll == 3 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
 
                 }
                 if (ll == 4 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
 
                 }
 
                 if (ll == 5 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
 
                 }
 
@@ -228,44 +228,44 @@ namespace alroRex.GL
                 _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE=" + dr["VD_CURR_CODE"].ToString();
                 if (ll == 1 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"];
                 }
                 if (ll == 2 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"];
                 }
                 if (ll == 3 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"];
                 }
                 if (ll == 4 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"];
                 }
 
                 if (ll == 5 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
-                    dr["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());
-                    dr["exchrate_curr2"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"].ToString());
-                    dr["exchrate_curr3"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"].ToString());
-                    dr["exchrate_curr4"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"].ToString());
-                    dr["exchrate_curr5"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"].ToString());
+                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
+                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP2"];
+                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP3"];
+                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP4"];
+                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP5"];
                 }
 
                 // The GL_CURRDATEWISE filter is left in place, as in the period-wise branch.
