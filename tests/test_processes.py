@@ -9,6 +9,7 @@ import urllib.parse
 import pytest
 
 from helpers import Browser, sign_in
+from ledger import second_currency
 
 
 def sql(query):
@@ -334,6 +335,33 @@ def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(d
     assert reporting_amounts("5") == [["1", "2800.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "2800.0000", "0.0000", "10.0000"]]
     assert reporting_amounts("6") == [["1", "20.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "20.0000", "NULL", "NULL"]]
     browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")
+
+
+def test_recalculate_changes_only_the_vouchers_of_the_type_clicked(admin):
+    second_currency(admin, "0002", "Dollar", 2, {"0001": ["1", "0.0035"], "0002": ["280", "1"]})
+    for vtype in ("PJV", "PCV"):
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=%s&title=Process&case=N" % vtype)
+        box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$rdpVD_CURR_CODE"
+        page = line(admin, admin.post(page, {box: "0002"}, target=box), 0, "Old office", "10", "0")
+        page = line(admin, admin.post(page, target=page.postback_target("lnkAddRow")), 1, "Payables", "0", "10")
+        page = admin.post(page, {"__EVENTARGUMENT": "2"}, target=page.name_of("RadTabStrip2"))
+        assert alerts(click(admin, page, "Top_Save", txtNarration="Dollar rent"))[0].startswith("Voucher Saved Successfully")
+    query = ("SELECT VD_VCHR_TYPE, VD_TRANS_NO, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2 FROM GL_VCHRDETAIL JOIN GL_VCHRMASTER "
+             "ON VM_VCHR_TYPE = VD_VCHR_TYPE AND VM_NO = VD_VCHR_NO WHERE VM_DESC = 'Dollar rent' ORDER BY VD_VCHR_TYPE, VD_TRANS_NO")
+    before = sql(query)
+    try:
+        page = admin.get("Process/Re-Calculate.aspx?MnuCode=010411")
+        # a click on the PJV row: its script fills the hidden field with the cell it reads
+        target, cell = re.search(r"getElementById\('[^']*_([^_']*)'\)\.value = row\.cells\[(\d+)\]\.innerText", page.text).groups()
+        row = next(r for r in re.findall(r'<tr[^>]*data-index="\d+"[^>]*>(.*?)</tr>', page.text, re.S) if re.search(r">\s*PJV\s*<", r))
+        value = re.sub(r"<[^>]+>", "", re.findall(r"<td[^>]*>(.*?)</td>", row, re.S)[int(cell)]).strip()
+        page = click(admin, page, "Top_Clear", currency_dropdown="0002", **{"ddl_Currency1$1": "Dollar", target: value})
+        assert alerts(page) == ["Process has been completed successfully"]
+        after = sql(query)  # the PCV voucher keeps its amounts, the PJV one is recomputed
+        assert after[:2] == before[:2] and after[2:] == [["PJV", "1", "10.0000", "0.0000", "10.0000", "0.0000"], ["PJV", "2", "0.0000", "10.0000", "0.0000", "10.0000"]]
+    finally:
+        sql("DELETE d FROM GL_VCHRDETAIL d JOIN GL_VCHRMASTER m ON m.VM_VCHR_TYPE = d.VD_VCHR_TYPE AND m.VM_NO = d.VD_VCHR_NO WHERE m.VM_DESC = 'Dollar rent'")
+        sql("DELETE FROM GL_VCHRMASTER WHERE VM_DESC = 'Dollar rent'; DELETE FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE IN ('0001', '0002'); DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'")
 
 
 # 50. Post the foreign-currency gain/loss

@@ -2,6 +2,12 @@
 <%@ Register Src="~/UserControls/TopControl.ascx" TagPrefix="uc" TagName="TopControl" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <script type="text/javascript">
+        // The voucher type of the clicked row is the type whose vouchers are recalculated.
+        function grd_vchrLst_RowClick(row, args) {
+            document.getElementById('<%= vchrtype.ClientID %>').value = row.cells[0].innerText;
+        }
+    </script>
     <asp:HiddenField ID="co_code" runat="server" />
     <asp:HiddenField ID="vchrtype" runat="server" />
     <asp:HiddenField ID="gs_CurrentPeriodClosed_hdn" runat="server" />
@@ -20,7 +26,7 @@
                 <asp:HiddenField ID="Vchr_title" runat="server" />
                 <asp:HiddenField ID="Vchr_No" runat="server" />
                 <telerik:RadGrid ID="grd_vchrLst" runat="server" AllowPaging="true" PageSize="10" AllowFilteringByColumn="true" AutoGenerateColumns="false" OnNeedDataSource="grd_vchrLst_OnNeedDataSource">
-                    <ClientSettings><Selecting AllowRowSelect="true" /></ClientSettings>
+                    <ClientSettings><Selecting AllowRowSelect="true" /><ClientEvents OnRowClick="grd_vchrLst_RowClick" /></ClientSettings>
                     <MasterTableView DataKeyNames="VT_CODE,VT_TITLE">
                         <Columns>
                             <telerik:GridBoundColumn DataField="VT_CODE" UniqueName="VT_CODE" HeaderText="Type" />
