@@ -367,14 +367,21 @@ def test_recalculate_changes_only_the_vouchers_of_the_type_clicked(admin):
 # 50. Post the foreign-currency gain/loss
 
 @pytest.fixture
-def dollar_bank():
-    """A dollar bank account 95-08 holding $100 booked at 280, the company's exchange gain (95-09)
-    and loss (95-10) accounts for reporting currency 2, the dollar and its rate of 25 July 2026."""
+def dollar_bank(admin):
+    """A dollar bank account 95-08 holding $100 booked at 280, the dollar (entered on its screen)
+    with its rate of 25 July 2026, and the company's exchange gain (95-09) and loss (95-10)
+    accounts for it picked on the company screen by their labels."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
         "('0001', '0001', '9508', '95-08', 'Dollar bank', '2', 2, '1', '1'), ('0001', '0001', '9509', '95-09', 'Exchange gain', '2', 2, '3', '1'), "
         "('0001', '0001', '9510', '95-10', 'Exchange loss', '2', 2, '4', '1')")
-    sql("UPDATE GL_COINFO SET CI_GAINLOSS_CR2 = '9509', CI_GAINLOSS_DR2 = '9510' WHERE CI_CODE = '0001'")
-    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
+    second_currency(admin, "0002", "Dollar", 2, {})
+    page = admin.get("GL/Company.aspx?MnuCode=010103")
+    grid, index = page.name_of("RadGrid1"), re.search(r'data-index="(\d+)"(?:(?!</tr>).)*>0001<', page.text, re.S).group(1)
+    page = admin.post(admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index}), button=page.name_of("Top_Edit"))
+    panel = re.search(r"<legend>\s*Dollar\s*</legend>(.*?)</fieldset>", page.text, re.S).group(1)
+    boxes = {re.search(r'%s\s*<input[^>]*name="([^"]*TextBox1)"' % label, panel).group(1): code for label, code in (("Gain", "95-09"), ("Loss", "95-10"))}
+    assert message(admin.post(page, boxes, button=page.name_of("Top_Save"))) == "Record Saved Successfully"
+    assert sql("SELECT CI_GAINLOSS_CR2, CI_GAINLOSS_DR2 FROM GL_COINFO WHERE CI_CODE = '0001'") == [["9509", "9510"]]
     sql("INSERT IGNORE INTO GL_CURRDATEWISE (CD_CO_CODE, CD_SITE_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_YEAR, CD_DATE, CD_EXCH_RATEREP1, CD_EXCH_RATEREP2) "
         "VALUES ('0001', '0001', '0002', '1', '2026', '2026-07-25', 300, 1)")
     voucher("PJV", "8", 1, "2026-07-10", [("9508", "", 100, 0), ("9503", "", 0, 100)], "0002")

@@ -67,24 +67,24 @@
                     </telerik:RadPageView>
                     <telerik:RadPageView ID="RadPageView2" runat="server">
                 <asp:Panel ID="curr1" runat="server" GroupingText="Currency">
-                    Gain <uc:COA ID="_ChartOfAccountCheckList" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR1_DESC" runat="server" Enabled="false" /><br />
-                    Loss <uc:COA ID="ChartOfAccountCheckList1" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR1_DESC" runat="server" Enabled="false" /><br />
+                    Loss <uc:COA ID="_ChartOfAccountCheckList" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR1_DESC" runat="server" Enabled="false" /><br />
+                    Gain <uc:COA ID="ChartOfAccountCheckList1" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR1_DESC" runat="server" Enabled="false" /><br />
                 </asp:Panel>
                 <asp:Panel ID="Panel1" runat="server" GroupingText="Currency">
-                    Gain <uc:COA ID="ChartOfAccountCheckList2" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR2_DESC" runat="server" Enabled="false" /><br />
-                    Loss <uc:COA ID="ChartOfAccountCheckList3" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR2_DESC" runat="server" Enabled="false" /><br />
+                    Loss <uc:COA ID="ChartOfAccountCheckList2" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR2_DESC" runat="server" Enabled="false" /><br />
+                    Gain <uc:COA ID="ChartOfAccountCheckList3" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR2_DESC" runat="server" Enabled="false" /><br />
                 </asp:Panel>
                 <asp:Panel ID="Panel2" runat="server" GroupingText="Currency">
-                    Gain <uc:COA ID="ChartOfAccountCheckList4" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR3_DESC" runat="server" Enabled="false" /><br />
-                    Loss <uc:COA ID="ChartOfAccountCheckList5" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR3_DESC" runat="server" Enabled="false" /><br />
+                    Loss <uc:COA ID="ChartOfAccountCheckList4" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR3_DESC" runat="server" Enabled="false" /><br />
+                    Gain <uc:COA ID="ChartOfAccountCheckList5" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR3_DESC" runat="server" Enabled="false" /><br />
                 </asp:Panel>
                 <asp:Panel ID="Panel3" runat="server" GroupingText="Currency">
-                    Gain <uc:COA ID="ChartOfAccountCheckList6" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR4_DESC" runat="server" Enabled="false" /><br />
-                    Loss <uc:COA ID="ChartOfAccountCheckList7" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR4_DESC" runat="server" Enabled="false" /><br />
+                    Loss <uc:COA ID="ChartOfAccountCheckList6" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR4_DESC" runat="server" Enabled="false" /><br />
+                    Gain <uc:COA ID="ChartOfAccountCheckList7" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR4_DESC" runat="server" Enabled="false" /><br />
                 </asp:Panel>
                 <asp:Panel ID="Panel4" runat="server" GroupingText="Currency">
-                    Gain <uc:COA ID="ChartOfAccountCheckList8" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR5_DESC" runat="server" Enabled="false" /><br />
-                    Loss <uc:COA ID="ChartOfAccountCheckList9" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR5_DESC" runat="server" Enabled="false" /><br />
+                    Loss <uc:COA ID="ChartOfAccountCheckList8" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_DR5_DESC" runat="server" Enabled="false" /><br />
+                    Gain <uc:COA ID="ChartOfAccountCheckList9" runat="server" /> <asp:TextBox ID="CI_GAINLOSS_CR5_DESC" runat="server" Enabled="false" /><br />
                 </asp:Panel>
                     </telerik:RadPageView>
                     <telerik:RadPageView ID="RadPageView3" runat="server">

@@ -62,16 +62,16 @@ namespace alroRex.GL
             TopControl.TopDeleteClicked += new EventHandler(TopDelete_Click);
             TopControl.TopSaveClicked += new EventHandler(TopSave_Click);
             TopControl.TopUndoClicked += new EventHandler(TopUndo_Click);
-            _ChartOfAccountCheckList.setvalue += new EventHandler(ChartOfAccountCheckList_CR);
-            ChartOfAccountCheckList1.setvalue += new EventHandler(ChartOfAccountCheckList1_DR);
-            ChartOfAccountCheckList2.setvalue += new EventHandler(ChartOfAccountCheckList2_CR);
-            ChartOfAccountCheckList3.setvalue += new EventHandler(ChartOfAccountCheckList3_DR);
-            ChartOfAccountCheckList4.setvalue += new EventHandler(ChartOfAccountCheckList4_CR);
-            ChartOfAccountCheckList5.setvalue += new EventHandler(ChartOfAccountCheckList5_DR);
-            ChartOfAccountCheckList6.setvalue += new EventHandler(ChartOfAccountCheckList6_CR);
-            ChartOfAccountCheckList7.setvalue += new EventHandler(ChartOfAccountCheckList7_DR);
-            ChartOfAccountCheckList8.setvalue += new EventHandler(ChartOfAccountCheckList8_CR);
-            ChartOfAccountCheckList9.setvalue += new EventHandler(ChartOfAccountCheckList9_DR);
+            _ChartOfAccountCheckList.setvalue += new EventHandler(ChartOfAccountCheckList1_DR);
+            ChartOfAccountCheckList1.setvalue += new EventHandler(ChartOfAccountCheckList_CR);
+            ChartOfAccountCheckList2.setvalue += new EventHandler(ChartOfAccountCheckList3_DR);
+            ChartOfAccountCheckList3.setvalue += new EventHandler(ChartOfAccountCheckList2_CR);
+            ChartOfAccountCheckList4.setvalue += new EventHandler(ChartOfAccountCheckList5_DR);
+            ChartOfAccountCheckList5.setvalue += new EventHandler(ChartOfAccountCheckList4_CR);
+            ChartOfAccountCheckList6.setvalue += new EventHandler(ChartOfAccountCheckList7_DR);
+            ChartOfAccountCheckList7.setvalue += new EventHandler(ChartOfAccountCheckList6_CR);
+            ChartOfAccountCheckList8.setvalue += new EventHandler(ChartOfAccountCheckList9_DR);
+            ChartOfAccountCheckList9.setvalue += new EventHandler(ChartOfAccountCheckList8_CR);
             ChartOfAccountCheckList10.setvalue += new EventHandler(ChartOfAccountCheckList10_DR);
         }
 
