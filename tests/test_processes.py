@@ -296,7 +296,7 @@ def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     page = click(browser, click(browser, page, "Top_Edit"), "Top_Save", txt="9505")
     assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLSY' AND PD_PROPERTYCODE = '0000001200'") == [["9505"]]
     # A dollar with its rates, and a rupee and a dollar journal entered, verified and posted.
-    second_currency(browser, DOLLAR, "Dollar", 2, 280)
+    second_currency(browser, DOLLAR, "Dollar", 2, {"0001": ["1", "0.0035"], "0002": ["280", "1"]})
     numbers = [journal(browser, "Year rupees", [("Rent", "12000", "0"), ("Sales", "0", "5000"), ("Old office", "0", "7000")]),
                journal(browser, "Year dollars", [("Rent", "150", "0"), ("Old office", "0", "150")], DOLLAR)]
     assert sql("SELECT VD_CURR_CODE, SUM(VD_DR_AMT), SUM(VD_CR_AMT) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'PJV' AND VD_VCHR_PER = 12 GROUP BY 1 ORDER BY 1") == [
@@ -382,17 +382,51 @@ def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(d
     browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")
 
 
+def test_recalculate_changes_only_the_vouchers_of_the_type_clicked(admin):
+    second_currency(admin, "0002", "Dollar", 2, {"0001": ["1", "0.0035"], "0002": ["280", "1"]})
+    for vtype in ("PJV", "PCV"):
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=%s&title=Process&case=N" % vtype)
+        box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$rdpVD_CURR_CODE"
+        page = line(admin, admin.post(page, {box: "0002"}, target=box), 0, "Old office", "10", "0")
+        page = line(admin, admin.post(page, target=page.postback_target("lnkAddRow")), 1, "Payables", "0", "10")
+        page = admin.post(page, {"__EVENTARGUMENT": "2"}, target=page.name_of("RadTabStrip2"))
+        assert alerts(click(admin, page, "Top_Save", txtNarration="Dollar rent"))[0].startswith("Voucher Saved Successfully")
+    query = ("SELECT VD_VCHR_TYPE, VD_TRANS_NO, VD_DR_REPCURR1, VD_CR_REPCURR1, VD_DR_REPCURR2, VD_CR_REPCURR2 FROM GL_VCHRDETAIL JOIN GL_VCHRMASTER "
+             "ON VM_VCHR_TYPE = VD_VCHR_TYPE AND VM_NO = VD_VCHR_NO WHERE VM_DESC = 'Dollar rent' ORDER BY VD_VCHR_TYPE, VD_TRANS_NO")
+    before = sql(query)
+    try:
+        page = admin.get("Process/Re-Calculate.aspx?MnuCode=010411")
+        # a click on the PJV row: its script fills the hidden field with the cell it reads
+        target, cell = re.search(r"getElementById\('[^']*_([^_']*)'\)\.value = row\.cells\[(\d+)\]\.innerText", page.text).groups()
+        row = next(r for r in re.findall(r'<tr[^>]*data-index="\d+"[^>]*>(.*?)</tr>', page.text, re.S) if re.search(r">\s*PJV\s*<", r))
+        value = re.sub(r"<[^>]+>", "", re.findall(r"<td[^>]*>(.*?)</td>", row, re.S)[int(cell)]).strip()
+        page = click(admin, page, "Top_Clear", currency_dropdown="0002", **{"ddl_Currency1$1": "Dollar", target: value})
+        assert alerts(page) == ["Process has been completed successfully"]
+        after = sql(query)  # the PCV voucher keeps its amounts, the PJV one is recomputed
+        assert after[:2] == before[:2] and after[2:] == [["PJV", "1", "10.0000", "0.0000", "10.0000", "0.0000"], ["PJV", "2", "0.0000", "10.0000", "0.0000", "10.0000"]]
+    finally:
+        sql("DELETE d FROM GL_VCHRDETAIL d JOIN GL_VCHRMASTER m ON m.VM_VCHR_TYPE = d.VD_VCHR_TYPE AND m.VM_NO = d.VD_VCHR_NO WHERE m.VM_DESC = 'Dollar rent'")
+        sql("DELETE FROM GL_VCHRMASTER WHERE VM_DESC = 'Dollar rent'; DELETE FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE IN ('0001', '0002'); DELETE FROM GL_CURRRATE WHERE CR_CODE = '0002'")
+
+
 # 50. Post the foreign-currency gain/loss
 
 @pytest.fixture
-def dollar_bank():
-    """A dollar bank account 95-08 holding $100 booked at 280, the company's exchange gain (95-09)
-    and loss (95-10) accounts for reporting currency 2, the dollar and its rate of 25 July 2026."""
+def dollar_bank(admin):
+    """A dollar bank account 95-08 holding $100 booked at 280, the dollar (entered on its screen)
+    with its rate of 25 July 2026, and the company's exchange gain (95-09) and loss (95-10)
+    accounts for it picked on the company screen by their labels."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACTIVE_TAG) VALUES "
         "('0001', '0001', '9508', '95-08', 'Dollar bank', '2', 2, '1', '1'), ('0001', '0001', '9509', '95-09', 'Exchange gain', '2', 2, '3', '1'), "
         "('0001', '0001', '9510', '95-10', 'Exchange loss', '2', 2, '4', '1')")
-    sql("UPDATE GL_COINFO SET CI_GAINLOSS_CR2 = '9509', CI_GAINLOSS_DR2 = '9510' WHERE CI_CODE = '0001'")
-    sql("INSERT IGNORE INTO GL_CURRRATE (CR_CO_CODE, CR_SITE_CODE, CR_CODE, CR_TITLE, CR_SYMBOL, CR_REP_CURRNO, CR_EXCH_RATE) VALUES ('0001', '0001', '0002', 'Dollar', '$', 2, 280)")
+    second_currency(admin, "0002", "Dollar", 2, {})
+    page = admin.get("GL/Company.aspx?MnuCode=010103")
+    grid, index = page.name_of("RadGrid1"), re.search(r'data-index="(\d+)"(?:(?!</tr>).)*>0001<', page.text, re.S).group(1)
+    page = admin.post(admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:" + index, grid: index}), button=page.name_of("Top_Edit"))
+    panel = re.search(r"<legend>\s*Dollar\s*</legend>(.*?)</fieldset>", page.text, re.S).group(1)
+    boxes = {re.search(r'%s\s*<input[^>]*name="([^"]*TextBox1)"' % label, panel).group(1): code for label, code in (("Gain", "95-09"), ("Loss", "95-10"))}
+    assert message(admin.post(page, boxes, button=page.name_of("Top_Save"))) == "Record Saved Successfully"
+    assert sql("SELECT CI_GAINLOSS_CR2, CI_GAINLOSS_DR2 FROM GL_COINFO WHERE CI_CODE = '0001'") == [["9509", "9510"]]
     sql("INSERT IGNORE INTO GL_CURRDATEWISE (CD_CO_CODE, CD_SITE_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_YEAR, CD_DATE, CD_EXCH_RATEREP1, CD_EXCH_RATEREP2) "
         "VALUES ('0001', '0001', '0002', '1', '2026', '2026-07-25', 300, 1)")
     voucher("PJV", "8", 1, "2026-07-10", [("9508", "", 100, 0), ("9503", "", 0, 100)], "0002")
