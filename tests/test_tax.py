@@ -147,6 +147,10 @@ def test_monthly_statement_prints_and_exports_each_months_tax_by_supplier_and_ty
 
     page = taxed.get("AP/AP_MontlhyStatement44_2_PartX.aspx?MnuCode=020509")
     page = tick_types(page, "SuppliyTypeGrid", "chkH", ["S1", "S2"])
+    # Exported with only its from date, the statement asks for the dates.
+    dates = year_dates(page, "RDPayDateFrom", "RDPayDateTo")
+    export = taxed.post(page, dict(dates, **{page.name_of("RDPayDateTo$dateInput"): ""}), button=page.name_of("btnExport"))
+    assert export.status == 200 and message(export) == "Please Enter Date"
     page = taxed.post(page, year_dates(page, "RDPayDateFrom", "RDPayDateTo"), button=page.name_of("btnPdf"))
     text = report(taxed, page)
     assert row(text, "0501", "S1", "1800.0000", "180.0000") and row(text, "0512", "S2", "600.0000", "30.0000") and "111222-3" in text

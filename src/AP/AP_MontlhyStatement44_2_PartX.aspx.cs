@@ -200,7 +200,7 @@ namespace alroRex.AP
             int Count;
             try
             {
-                if (RDPayDateFrom.SelectedDate == null && RDPayDateTo.SelectedDate == null && RDPayDateFrom.SelectedDate.ToString() == "" && RDPayDateTo.SelectedDate.ToString() == "")
+                if (RDPayDateFrom.SelectedDate == null || RDPayDateTo.SelectedDate == null || RDPayDateFrom.SelectedDate.ToString() == "" || RDPayDateTo.SelectedDate.ToString() == "")
                 {
                     Utilities.SetMessage(lblMessage, " Please Enter Date ", MessageType.Info);
                     lblMessage.Visible = true;
@@ -395,6 +395,8 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
+                ds = new DataSet();
+                ds.Tables.Add("RptMontlhy_StatementPartX");
                 ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.Info);
                 lblMessage.Visible = true;

@@ -369,6 +369,8 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
+                ds = new DataSet();
+                ds.Tables.Add("RptMontlhy_StatementPartX");
                 iSherp_Core.ErrorLogger.AddError(ex);
                 iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
