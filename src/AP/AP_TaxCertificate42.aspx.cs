@@ -114,7 +114,8 @@ namespace alroRex.AP
                 PaymendddBind();
                 Issuepickerdate.SelectedDate = DateTime.Now;
                 SignedDatepicker.SelectedDate = DateTime.Now;
-                SplitCodeDesc();
+                if (Paymentdd.SelectedItem != null)
+                    SplitCodeDesc();
                 Grd_TaxTypeBind();
             }
         }

@@ -73,7 +73,8 @@ namespace alroRex.GL
                 PaymendddBind();
                 Issuepickerdate.SelectedDate = DateTime.Now;
                 SignedDatepicker.SelectedDate = DateTime.Now;
-                SplitCodeDesc();
+                if (Paymentdd.SelectedItem != null)
+                    SplitCodeDesc();
                 Grd_TaxTypeBind();
 
             }
