@@ -29,6 +29,7 @@ namespace alroRex.AP
         {
             // FOR VOUCHER DELETE AND CANCEL.....
             int lc_DelResult = 0, lc_DelResult1 = 0;
+            TransactionScope lts_Scope = null;
             try
             {
                 string lc_PrefValueVdel = _RAA.GetReplacePreferences("VDEL", "0000000100");
@@ -41,6 +42,7 @@ namespace alroRex.AP
                 string lc_Chk = f_CheckDeleteVoucher(gs_CompanyCode, ls_ChqVchrType, ls_VchrNo, gs_CurrentYear, gs_CurrentPeriod);
                 if (lc_Chk == "0")
                 {
+                    lts_Scope = new TransactionScope();
                     string lc_VchrFinInfor_Cancel = vchr.GetVchFinInforCancel(ls_ChqVchrType);
                     decimal ld_SerialCancel = 0;
                     if (string.IsNullOrEmpty(lc_VchrFinInfor_Cancel) || lc_VchrFinInfor_Cancel == "")
@@ -98,6 +100,7 @@ namespace alroRex.AP
                         // rows are touched, so the archive exists first.
                         _iEnvelope.SetMaster(glDSV); ;
                         ln_MasRslt = vchr.InsertDelVchMaster(_iEnvelope);
+                        if (ln_MasRslt <= 0) throw new Exception("Deleted voucher master could not be saved.");
                     }
                     if (lds_DeVchrDetail.Tables[0].Rows.Count > 0)
                     {
@@ -136,9 +139,8 @@ namespace alroRex.AP
                             glDSV.DVD_CREATEDWHEN = Convert.ToDateTime(r["VD_CREATEDWHEN"]);
                             glDSV.DVD_MODIFIEDWHEN = Convert.ToDateTime(r["VD_MODIFIEDWHEN"]);
                             glDSV.DVD_DT = Convert.ToDateTime(r["VD_DT"]);
-                            // A null reconciliation date throws here and aborts the whole cancel,
-                            // including the delete below.
-                            glDSV.DVD_RECON_DT = Convert.ToDateTime(r["VD_RECON_DT"]);
+                            // A line without a reconciliation date is archived without one.
+                            glDSV.DVD_RECON_DT = r["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(r["VD_RECON_DT"]);
                             glDSV.DVD_VERIFIED = r["VD_VERIFIED"].ToString();
                             glDSV.DVD_CURR_CODE = r["VD_CURR_CODE"].ToString();
                             glDSV.DVD_EXCH_RATE = Convert.ToDecimal(r["VD_EXCH_RATE"]);
@@ -173,12 +175,15 @@ namespace alroRex.AP
                             glDSV.DVD_SERNO = ld_SerialCancel;
                             _iEnvelope.SetMaster(glDSV); ;
                             ln_DelResult = vchr.InsertDelVchDetail(_iEnvelope);
+                            if (ln_DelResult <= 0) throw new Exception("Deleted voucher detail could not be saved.");
                         }
                     }
                     // Live details are removed only after both archive copies are written. Then
                     // the master is flagged as cancelled rather than deleted.
                     lc_DelResult = vchr.DeleteAllVoucherDetails(gs_CompanyCode, gs_CurrentYear, gs_CurrentPeriod, ls_ChqVchrType, ls_VchrNo);
                     lc_DelResult1 = vchr.UpdateVchrMasterForCancel(gs_CompanyCode, gs_CurrentYear, gs_CurrentPeriod, ls_ChqVchrType, ls_VchrNo);
+                    lts_Scope.Complete();
+                    lts_Scope.Dispose();
                 }
                 else
                 {
@@ -193,6 +198,11 @@ namespace alroRex.AP
                 lblError.Visible = true;
                 lblError.ForeColor = Color.Red;
                 lblError.Text = ex.Message;
+                lc_DelResult = 0;
+            }
+            finally
+            {
+                if (lts_Scope != null) lts_Scope.Dispose();
             }
             // Success depends only on the detail delete affecting at least one row. The master
             // update result does not change the return value.
@@ -208,7 +218,7 @@ namespace alroRex.AP
 
         /// <summary>
         /// Returns "0" to allow the cancel, or a message naming the blocking reason. Any exception
-        /// is logged and shown, and the method still returns "0".
+        /// is logged and shown, and its message is returned so the cancel stops.
         /// </summary>
         private string f_CheckDeleteVoucher(string gs_CompanyCode, string ls_ChqVchrType, string ls_VchrNo, string gs_CurrentYear, int gs_CurrentPeriod)
         {
@@ -295,6 +305,7 @@ namespace alroRex.AP
                 lblError.Visible = true;
                 lblError.ForeColor = Color.Red;
                 lblError.Text = ex.Message;
+                return ex.Message;
             }
             return "0";
         }

@@ -130,7 +130,7 @@ namespace alroRex.AP
                             GLDELVCHRDTL.DVD_VCHR_TYPE = drow["VD_VCHR_TYPE"].ToString();
                             GLDELVCHRDTL.DVD_YEAR = drow["VD_YEAR"].ToString();
                             // As with the header, numeric and date columns must be non-null here
-                            // or the conversion throws. This includes VD_RECON_DT.
+                            // or the conversion throws. A null VD_RECON_DT is archived as null.
                             GLDELVCHRDTL.DVD_VCHR_PER = Convert.ToInt32(drow["VD_VCHR_PER"]);
                             GLDELVCHRDTL.DVD_VCHR_NO = drow["VD_VCHR_NO"].ToString();
                             GLDELVCHRDTL.DVD_TRANS_NO = Convert.ToDecimal(drow["VD_TRANS_NO"]);
@@ -154,7 +154,7 @@ namespace alroRex.AP
                             GLDELVCHRDTL.DVD_CREATEDWHEN = Convert.ToDateTime(drow["VD_CREATEDWHEN"]);
                             GLDELVCHRDTL.DVD_MODIFIEDWHEN = Convert.ToDateTime(drow["VD_MODIFIEDWHEN"]);
                             GLDELVCHRDTL.DVD_DT = Convert.ToDateTime(drow["VD_DT"]);
-                            GLDELVCHRDTL.DVD_RECON_DT = Convert.ToDateTime(drow["VD_RECON_DT"]);
+                            GLDELVCHRDTL.DVD_RECON_DT = drow["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(drow["VD_RECON_DT"]);
                             GLDELVCHRDTL.DVD_VERIFIED = drow["VD_VERIFIED"].ToString();
                             GLDELVCHRDTL.DVD_CURR_CODE = drow["VD_CURR_CODE"].ToString();
                             GLDELVCHRDTL.DVD_EXCH_RATE = Convert.ToDecimal(drow["VD_EXCH_RATE"]);

@@ -470,7 +470,7 @@ namespace alroRex.AP
                             Dvch.DVD_CREATEDWHEN = Convert.ToDateTime(rowdet["VD_CREATEDWHEN"]);
                             Dvch.DVD_MODIFIEDWHEN = Convert.ToDateTime(rowdet["VD_MODIFIEDWHEN"]);
                             Dvch.DVD_DT = Convert.ToDateTime(rowdet["VD_DT"]);
-                            Dvch.DVD_RECON_DT = Convert.ToDateTime(rowdet["VD_RECON_DT"]);
+                            Dvch.DVD_RECON_DT = rowdet["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(rowdet["VD_RECON_DT"]);
                             Dvch.DVD_VERIFIED = rowdet["VD_VERIFIED"].ToString();
                             Dvch.DVD_CURR_CODE = rowdet["VD_CURR_CODE"].ToString();
                             Dvch.DVD_EXCH_RATE = Convert.ToDecimal(rowdet["VD_EXCH_RATE"]);

@@ -163,10 +163,8 @@ namespace alroRex.GL
                             }
 
                             objGLDELVCHRDTL.DVD_DT = Convert.ToDateTime(dr["VD_DT"]);
-                            // VD_RECON_DT gets no empty check, unlike the modified time. A null
-                            // reconciliation date throws here and stops the archive and the
-                            // deletes.
-                            objGLDELVCHRDTL.DVD_RECON_DT = Convert.ToDateTime(dr["VD_RECON_DT"]);
+                            // A null reconciliation date is archived as null.
+                            objGLDELVCHRDTL.DVD_RECON_DT = dr["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(dr["VD_RECON_DT"]);
                             objGLDELVCHRDTL.DVD_VERIFIED = dr["VD_VERIFIED"].ToString();
                             objGLDELVCHRDTL.DVD_CURR_CODE = dr["VD_CURR_CODE"].ToString();
                             // Only the exchange rate and VD_REF_14 default to 0 when empty. The

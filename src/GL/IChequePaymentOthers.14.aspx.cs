@@ -333,7 +333,7 @@ namespace alroRex.GL
         }
         /// <summary>
         /// Returns "0" when cancelling may go ahead, or a message naming the block. If an error is
-        /// caught, it is logged and shown, and the method still returns "0".
+        /// caught, it is logged and shown, and its message is returned so the cancel stops.
         /// </summary>
         private string f_CheckDeleteVoucher(string gs_CompanyCode, string ls_ChqVchrType, string ls_VchrNo, string gs_CurrentYear, int gs_CurrentPeriod)
         {
@@ -457,6 +457,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                return Ex.Message;
             }
 
             return "0";

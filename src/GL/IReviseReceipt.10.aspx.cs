@@ -218,8 +218,8 @@ namespace alroRex.GL
         }
         /// <summary>
         /// Returns "0" when cancelling this voucher leaves every restricted account non-negative.
-        /// Otherwise it returns the message to display. An exception is logged and shown, and the
-        /// method still returns "0".
+        /// Otherwise it returns the message to display. An exception is logged and shown, and its
+        /// message is returned.
         /// </summary>
         private string f_CheckDeleteVoucher(string gs_CompanyCode, string ls_ChqVchrType, string ls_VchrNo, string gs_CurrentYear, int gs_CurrentPeriod)
         {
@@ -313,6 +313,7 @@ namespace alroRex.GL
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
+                return ex.Message;
             }
             return "0";
 
