@@ -222,10 +222,10 @@ namespace alroRex.AP
                 // set for this request before the grid asks for data.
                 _dsGetRecords = (DataSet)bil.GetDetails(bm_no, company, site, year, period).GetMaster();
 
-                // Custom paging is switched on after the data is fetched, so it affects how the
-                // grid pages this result set, not what the query returned.
+                // Paging is switched on after the data is fetched; the query returns the full
+                // set, so the grid pages this result set itself.
                 rGrid.AllowPaging = true;
-                rGrid.AllowCustomPaging = true;
+                rGrid.AllowCustomPaging = false;
 
             }
             catch (Exception ex)
@@ -289,7 +289,7 @@ namespace alroRex.AP
                 _dsGetRecords = (DataSet)bil.GetDetailsDocWise(bm_no, company, site, year, period, doctype).GetMaster();
 
                 rGrid.AllowPaging = true;
-                rGrid.AllowCustomPaging = true;
+                rGrid.AllowCustomPaging = false;
             }
             catch (Exception ex)
             {
