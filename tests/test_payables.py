@@ -409,6 +409,15 @@ def test_bill_aged_on_its_basis(bills, bill_setup):
     ages = lambda page, basis: report_rows(print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01", "rdoClcBasis": basis}),
                                            "SupplierAgeAnalysis", "DOC_NO")
     assert [bill] in ages(page, "2") and [bill] not in ages(page, "1")
+    # Set to age on the invoice date, the bill keeps that basis when opened and saved again.
+    for aging in ("1", None):
+        page = browser.get(BILLS)
+        page = press(browser, page, "Top_Edit", {"gv_lstBills": row_index(page, bill)})
+        if aging:
+            page = post(browser, page, {page.name_of("ddlAging"): aging}, target=page.name_of("ddlAging"))
+        page = press(browser, page, "Top_Save")
+        assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
+    assert sql("SELECT BM_AGING_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
 
 
 def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):

@@ -33,9 +33,9 @@ namespace alroRex.AP
 
                     txtbm_no.Text = _dsPopulateFields.Tables["GL_VOUCHERMASTER"].Rows[0]["BM_NO"].ToString();
 
-                    // This sets the display text of the list item that is currently selected. It
-                    // does not pick a different item in the list.
-                    ddlVchType.SelectedItem.Text = _dsPopulateFields.Tables["GL_VOUCHERMASTER"].Rows[0]["BM_VCHR_TYPE"].ToString();
+                    // This selects the list item whose value matches the stored voucher type. If
+                    // no item matches, the current selection stays.
+                    SelectItem(ddlVchType, ddlVchType.Items.FindByValue(_dsPopulateFields.Tables["GL_VOUCHERMASTER"].Rows[0]["BM_VCHR_TYPE"].ToString()));
 
                     // 1/1/1753 is the lowest value a SQL Server datetime can hold. A date that
                     // prints that way, or an empty value, leaves the picker unset. The test
@@ -121,15 +121,15 @@ namespace alroRex.AP
                     {
                         if(_dsPopulateFields.Tables["GL_VOUCHERMASTER"].Rows[0]["BM_AGING_TAG"].ToString()=="0")
                         {
-                            ddlAging.SelectedItem.Text = "Document Date";
+                            SelectItem(ddlAging, ddlAging.Items.FindByText("Document Date"));
                         }
                         else if (_dsPopulateFields.Tables["GL_VOUCHERMASTER"].Rows[0]["BM_AGING_TAG"].ToString()=="1")
                         {
-                            ddlAging.SelectedItem.Text = "Invoice Date";
+                            SelectItem(ddlAging, ddlAging.Items.FindByText("Invoice Date"));
                         }
                         else
                         {
-                            ddlAging.SelectedItem.Text = "Delivery Date";
+                            SelectItem(ddlAging, ddlAging.Items.FindByText("Delivery Date"));
                         }
                     }
 
@@ -463,6 +463,15 @@ namespace alroRex.AP
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
+            }
+        }
+
+        private static void SelectItem(ListControl list, ListItem item)
+        {
+            if (item != null)
+            {
+                list.ClearSelection();
+                item.Selected = true;
             }
         }
     }
