@@ -100,8 +100,8 @@ namespace alroRex.AP
                     string BD_SALESTAX_AMT = ((GridEditableItem)(item)).GetDataKeyValue("BD_SALESTAX_AMT").ToString();
                     string BD_GROSS_AMT = ((GridEditableItem)(item)).GetDataKeyValue("BD_GROSS_AMT").ToString();
 
-                    // CST_TITLE and BM_SUPP_CODE are read above, but only the columns assigned
-                    // below are filled. Any column left unassigned stays DBNull in the row.
+                    // Only the columns assigned below are filled. Any column left unassigned
+                    // stays DBNull in the row.
                     dr = dt.NewRow();
                     dr["RowNumber"] = RowNumber;
                     dr["BM_CO_CODE"] = CO_CODE;
@@ -113,6 +113,8 @@ namespace alroRex.AP
                     dr["BM_NO"] = NO;
                     dr["BM_DT"] = DT;
                     dr["BM_COSTCNTR_CODE"] = COSTCNTR_CODE;
+                    dr["BM_SUPP_CODE"] = BM_SUPP_CODE;
+                    dr["CST_TITLE"] = CST_TITLE;
                     dr["BM_NARR"] = NARR;
                     dr["BM_CURR_CODE"] = CURR_CODE;
                     dr["BM_TYPE"] = BM_TYPE;
