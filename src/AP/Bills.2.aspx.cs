@@ -310,8 +310,8 @@ namespace alroRex.AP
                             _dsData.Tables[0].Rows[row]["BD_STSP_TITLE"] = BD_STSP_TITLEs.Text;
                             _dsData.Tables[0].Rows[row]["BD_PACKCHRG"] = BD_PACKCHRGT.Text;
                             _dsData.Tables[0].Rows[row]["BD_SRVCCHRG"] = BD_SRVCCHRGT.Text;
-                            _dsData.Tables[0].Rows[row]["BD_FRGTCHRG"] = txtFreightChg.Text;
-                            _dsData.Tables[0].Rows[row]["BD_LOADCHRG"] = txtLoadingChg.Text;
+                            _dsData.Tables[0].Rows[row]["BD_FRGTCHRG"] = BD_FRGTCHRGT.Text;
+                            _dsData.Tables[0].Rows[row]["BD_LOADCHRG"] = BD_LOADCHRGT.Text;
                             _dsData.Tables[0].Rows[row]["BD_NET_AMT"] = BD_NET_AMT.Text;
                             _dsData.Tables[0].Rows[row]["BD_TAXABLE_AMT"] = BD_TAXABLE_AMT.Text;
                             _dsData.Tables[0].Rows[row]["BD_COSTCNTR_CODE"] = BD_COSTCNTR_CODE.Text;
