@@ -99,7 +99,7 @@ namespace alroRex.AP
                         {
                             // This reads the same preference value that fills dateChange, not the
                             // value of currDate.
-                            voucherDateCode = res[0]["PD_USERVALUE"].ToString();
+                            voucherDateCode = dateChange;
 
                         }
                         else
