@@ -139,10 +139,10 @@ namespace alroRex.AP
                     }
                 }
 
-                // The branch for index 3 reads the table kept under "AttachTable" in page state.
+                // The branch for index 3 reads the table kept under "ReferenceTable" in page state.
                 if (index == 3)
                 {
-                    DataTable dtCurrentTableLocal = (DataTable)ViewState["AttachTable"];
+                    DataTable dtCurrentTableLocal = (DataTable)ViewState["ReferenceTable"];
                     DataRow drCurrentRowLocal = null;
 
                     if (dtCurrentTableLocal != null)
@@ -154,11 +154,17 @@ namespace alroRex.AP
                             drCurrentRowLocal = dtCurrentTableLocal.NewRow();
                             // The number follows the same count-plus-one rule used for the
                             // bill-detail grid.
-                            drCurrentRowLocal["lblRowNumber"] = rowIndex + 1;
-                            drCurrentRowLocal["BD_PRD_CODE"] = string.Empty;
-                            drCurrentRowLocal["PROD_DESC"] = string.Empty;
-                            drCurrentRowLocal["BD_DEBIT_ACC"] = string.Empty;
-                            drCurrentRowLocal["BD_DEBIT_TITLE"] = string.Empty;
+                            drCurrentRowLocal["RowNumber"] = rowIndex + 1;
+                            drCurrentRowLocal["CAD_INVOICE_NO"] = string.Empty;
+                            drCurrentRowLocal["CAD_INVOICE_DT"] = string.Empty;
+                            drCurrentRowLocal["CAD_POREF"] = string.Empty;
+                            drCurrentRowLocal["CAD_GRNREF"] = string.Empty;
+                            drCurrentRowLocal["CAD_CONTRACTREF"] = string.Empty;
+                            drCurrentRowLocal["MODE"] = "0";
+                            dtCurrentTableLocal.Rows.Add(drCurrentRowLocal);
+                            ViewState["ReferenceTable"] = dtCurrentTableLocal;
+                            gv_Vch.DataSource = dtCurrentTableLocal;
+                            gv_Vch.DataBind();
                         }
 
                     }
