@@ -378,6 +378,11 @@ def test_supplier_bill(bills, bill_setup):
             assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
             page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
             assert page.form_values()[line("txtNetAmt")] == "110.00"
+    # A third line added, then its row clicked and deleted, leaves the two lines.
+    page = press(browser, page, "TopAddNewCheque")
+    assert "gv_Cheque$ctl00$r2$" in page.text
+    page = press(browser, page, "TopDeleteCheque", {"gv_Cheque": "2"})
+    assert alert(page, "lblError") == "" and "gv_Cheque$ctl00$r2$" not in page.text, alert(page, "lblError")
     page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
                                             "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
     bill = alert(page).split()[2]

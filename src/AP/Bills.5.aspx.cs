@@ -258,7 +258,7 @@ namespace alroRex.AP
                         myRow["BD_TRANSNO"] = BD_TRANSNO;
                         myRow["MODE"] = MODE;
                         myTable.Rows.Add(myRow);
-                        dsSelectedRow.Tables.Add(myTable);
+                        if (myTable.DataSet == null) dsSelectedRow.Tables.Add(myTable);
                     }
                 }
 
@@ -301,7 +301,6 @@ namespace alroRex.AP
                         // The row number is 1-based, as shown in the grid, so the row to remove is
                         // at position RowNumber - 1. Deleting row 3 of 5 removes index 2.
                         int RowNumber = Convert.ToInt32(dsSelectedRow.Tables[0].Rows[0]["lblRowNumber"].ToString());
-                        decimal DEBIT = Convert.ToDecimal(dsSelectedRow.Tables[0].Rows[0]["DEBIT"].ToString());
                         string Mode = dsSelectedRow.Tables[0].Rows[0]["MODE"].ToString();
 
                         // The last remaining row is never removed directly. The whole table is
