@@ -689,7 +689,7 @@ namespace alroRex.AP
 
                 if (_auto_by_user_curr_year_period == "0")
                 {
-                    string li_vouch_no = "";
+                    string li_vouch_no = txtVchrno.Text.Trim();
 
                     bool validate_voucher = vchr.CheckIfVoucherExist(company, site, year, period, vch_type, li_vouch_no);
 
@@ -1050,7 +1050,7 @@ namespace alroRex.AP
 
                     // This is the only lock that also disables Delete. The other "1" returns leave
                     // the Delete button as it was.
-                    DataSet dsVoucher = (DataSet)(bil.isVoucherPosted(_cid, _site, year, period, voucherNo, voucherType)).GetMaster();
+                    DataSet dsVoucher = (DataSet)(bil.isVoucherPosted(_cid, _site, _year, _period, voucherNo, voucherType)).GetMaster();
 
                     if (dsVoucher != null)
                     {
@@ -1122,7 +1122,7 @@ namespace alroRex.AP
                 decimal trtype = 195;
 
 
-                DataSet cheque = (DataSet)bil.GetVchrTrack(cmp, site, year, period, docno, trtype).GetMaster();
+                DataSet cheque = (DataSet)bil.GetVchrTrack(cmp, site, yrr, per, docno, trtype).GetMaster();
                 if (cheque != null)
                 {
 
@@ -1138,13 +1138,13 @@ namespace alroRex.AP
                             return true;
                         }
 
-                        bool _trkof = bil.TrackKnockOff(company, year, period, GLVoucherNo, GLVoucherType);
+                        bool _trkof = bil.TrackKnockOff(company, yrr, per, GLVoucherNo, GLVoucherType);
                         if (_trkof)
                         {
                             return true;
                         }
 
-                        int count = vchr.GetReconciledEntriesCount(company, GLVoucherType, year, period, GLVoucherNo);
+                        int count = vchr.GetReconciledEntriesCount(company, GLVoucherType, yrr, Convert.ToInt32(per), GLVoucherNo);
                         if (count > 0)
                         {
                             return true;
@@ -1305,7 +1305,7 @@ namespace alroRex.AP
         /// Returns a message when a cheque payment is tagged to the bill, and "0" otherwise. The
         /// values are read from the table named GL_VOUCHERMASTER, using both BD_ and BM_ columns,
         /// so the delete query must return that table with these columns. After an exception, the
-        /// message is shown and "0" is still returned.
+        /// message is shown and returned, so the bill is not deleted.
         /// </summary>
         private string ValidateOnDelete(DataSet _dsGetRecordsForDelete)
         {
@@ -1340,6 +1340,7 @@ namespace alroRex.AP
                     imgerror.Visible = true;
                     ErrorLogger.AddError(error);
                 }
+                return _message;
             }
             return "0";
         }
