@@ -182,9 +182,8 @@ namespace alroRex.AP
                         vItemCodeDel.DVD_CREATEDWHEN = Convert.ToDateTime(dr["VD_CREATEDWHEN"]);
                         vItemCodeDel.DVD_MODIFIEDWHEN = Convert.ToDateTime(dr["VD_MODIFIEDWHEN"]);
                         vItemCodeDel.DVD_DT = Convert.ToDateTime(dr["VD_DT"]);
-                        // A reconciliation date is required on every line, because a DBNull here
-                        // throws from Convert.ToDateTime and stops the whole delete.
-                        vItemCodeDel.DVD_RECON_DT = Convert.ToDateTime(dr["VD_RECON_DT"]);
+                        // A line without a reconciliation date is archived without one.
+                        vItemCodeDel.DVD_RECON_DT = dr["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(dr["VD_RECON_DT"]);
                         vItemCodeDel.DVD_VERIFIED = dr["VD_VERIFIED"].ToString();
                         vItemCodeDel.DVD_CURR_CODE = dr["VD_CURR_CODE"].ToString();
                         vItemCodeDel.DVD_EXCH_RATE = Convert.ToDecimal(dr["VD_EXCH_RATE"]);
@@ -405,7 +404,7 @@ namespace alroRex.AP
                             vItemCodeDel.DVD_CREATEDWHEN = Convert.ToDateTime(dr["VD_CREATEDWHEN"]);
                             vItemCodeDel.DVD_MODIFIEDWHEN = Convert.ToDateTime(dr["VD_MODIFIEDWHEN"]);
                             vItemCodeDel.DVD_DT = Convert.ToDateTime(dr["VD_DT"]);
-                            vItemCodeDel.DVD_RECON_DT = Convert.ToDateTime(dr["VD_RECON_DT"]);
+                            vItemCodeDel.DVD_RECON_DT = dr["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(dr["VD_RECON_DT"]);
                             vItemCodeDel.DVD_VERIFIED = dr["VD_VERIFIED"].ToString();
                             vItemCodeDel.DVD_CURR_CODE = dr["VD_CURR_CODE"].ToString();
                             vItemCodeDel.DVD_EXCH_RATE = Convert.ToDecimal(dr["VD_EXCH_RATE"]);
