@@ -248,6 +248,7 @@ namespace alroRex.AP
                     #region detail
                     if (dt != null)
                     {
+                        j = dt.Select().Length > 0 ? 1 : 0;
                         // Select() with no filter returns the table's current rows. All their
                         // columns are read below, so each row must have every BD_ column
                         // referenced.
@@ -407,16 +408,15 @@ namespace alroRex.AP
                             aPBILLDTL.BD_CHQ_SETOFF_AMT = 0;
                             aPBILLDTL.BD_CHQ_SETOFF_TAG = "0";
                             Env2.SetMaster(aPBILLDTL);
-                            // j is overwritten on each pass, so after the loop it holds only the
-                            // result of the last detail insert.
-                            j = bil.InsertBillDetail(Env2);
+                            // j stays 1 only while every detail insert so far has returned 1.
+                            j = bil.InsertBillDetail(Env2) == 1 ? j : 0;
                             TransNo = TransNo + 1;
 
                         }
                     }
                     #endregion
 
-                    // The success message needs the master call to return 1 and the last detail
+                    // The success message needs the master call to return 1 and every detail
                     // insert to return 1. With no detail rows, j is 0 and the failure message is
                     // shown.
                     if (i == 1 && j == 1)
@@ -627,6 +627,7 @@ namespace alroRex.AP
                 #region detail
                 if (dt != null)
                 {
+                    j = dt.Select().Length > 0 ? 1 : 0;
                     foreach (DataRow row in dt.Select())
                     {
                         #region FindColumn
@@ -769,13 +770,13 @@ namespace alroRex.AP
                         aPBILLDTL.BD_CHQ_SETOFF_TAG = "0";
 
                         Env2.SetMaster(aPBILLDTL);
-                        j = bil.InsertBillDetail(Env2);
+                        j = bil.InsertBillDetail(Env2) == 1 ? j : 0;
                         TransNo = TransNo + 1;
 
                     }
                 }
                 #endregion
-                // Same rule as for a new bill: the master update and the last detail insert must
+                // Same rule as for a new bill: the master update and every detail insert must
                 // both return 1.
                 if (i == 1 && j == 1)
                 {
