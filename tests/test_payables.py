@@ -7,7 +7,7 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, click, fill_bill, post, press, print_report, row_index, sql, text
+from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, sql, text
 
 RUN = str(int(time.time()))[-5:]
 CC = "77" + RUN[-3:]
@@ -338,6 +338,15 @@ def test_supplier_credit_voucher(bills, note_setup):
     # The voucher credits the supplier's payables account and debits the line's account.
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "0.0000", "80.0000"], ["0610", "80.0000", "0.0000"]]
+    # Another one, deleted (its row clicked in the list), takes its voucher with it.
+    page = press(browser, new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "30", "0610", "30", doc_type="1"), "Top_Save")
+    assert message(page) == "Vocuher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_AMOUNT = 30" % codes[0])[0]
+    page = browser.get("AP/CVoucher_Supplier.aspx?MnuCode=020205")
+    page = post(browser, page, {page.name_of("doc_type"): "1"}, target=page.name_of("doc_type"))
+    page = delete(browser, page, {"grd_Vchrs": row_index(page, note)})
+    assert message(page) == "Vocuher Delete successfully"
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
 # 104. Supplier bills

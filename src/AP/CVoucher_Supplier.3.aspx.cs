@@ -291,10 +291,10 @@ namespace alroRex.AP
                 ls_Verified = ((Hashtable)grd_Vchrs.SelectedValues)["DNM_VER_TAG"].ToString();
                 // DND_SUM holds the settled amount against the document. Any value above zero
                 // means it has been knocked off and must stay.
-                string ls_FullPaid = ((Hashtable)grd_Vchrs.SelectedValues)["DND_SUM"].ToString();
+                string ls_FullPaid = Convert.ToString(((Hashtable)grd_Vchrs.SelectedValues)["DND_SUM"]);
 
                 decimal ls_FullPaidStatus;
-                if(ls_FullPaid == null)
+                if(string.IsNullOrEmpty(ls_FullPaid))
                 {
                     ls_FullPaidStatus = 0;
                 }
@@ -338,6 +338,13 @@ namespace alroRex.AP
                         // The ledger voucher number is kept so the linked voucher can be deleted
                         // before its source document.
                         ViewState["PRE_VCHR_NO"] = _dsTemp.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
+                        // DeleteVocuher takes the voucher's company, year and period from the
+                        // GL_DELVCHRMST in the envelope: the note's own.
+                        iSherp_Core.Schema_Classes.GL_DELVCHRMST delVchr = new iSherp_Core.Schema_Classes.GL_DELVCHRMST();
+                        delVchr.DVM_CO_CODE = _dsTemp.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString();
+                        delVchr.DVM_YEAR = _dsTemp.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_YEAR"].ToString();
+                        delVchr.DVM_PER = Convert.ToDecimal(_dsTemp.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_PERIOD"]);
+                        evn.SetMaster(delVchr);
                     }
 
                     //// DELETE FIRST DATA FROM MAIN SITE
@@ -399,6 +406,7 @@ namespace alroRex.AP
                             {
 
                                 iSherpDbContext.GetSchemaObject("AP_DRCRNOTE_MST");
+                                iCnt = 0;
 
                                 // This loop runs once per detail row but always reads row 0 of the
                                 // master, so the same master key is sent each time.
@@ -418,7 +426,7 @@ namespace alroRex.AP
                                     evn.SetMaster(iSherpDbContext.AP_DRCRNOTE_MST);
 
                                     // delete master   
-                                    iCnt = _voucher.Delete_MST(evn);
+                                    iCnt += _voucher.Delete_MST(evn);
                                 }
                             }
 
