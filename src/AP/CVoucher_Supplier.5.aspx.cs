@@ -32,11 +32,10 @@ namespace alroRex.AP
             {
                 if (string.IsNullOrEmpty(voucherno))
                 {
-                    Vchnum = "0";
+                    voucherno = "0";
                 }
-                // An empty input has already set "0", but Convert.ToDecimal of null or "" still
-                // throws. The catch then shows the exception text and returns "0". Above the
-                // ten-digit cap the method returns null, and the caller must handle that.
+                // An empty input counts as "0", so the first number is "1". Above the ten-digit
+                // cap the method returns null, and the caller must handle that.
                 if (Convert.ToDecimal(voucherno) > 9999999999)
                 {
                     Vchnum = null;
@@ -95,10 +94,8 @@ namespace alroRex.AP
                     }
                     else if ((AutoGenvalue == "3"))
                     {
-                        // Comparing a nullable DateTime with DBNull.Value never gives true, so
-                        // date is always the picker value. If nothing is selected, date.Value
-                        // below throws and the catch returns whatever rtn_val held at that moment.
-                        DateTime? date = rdpAddDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : rdpAddDate.SelectedDate;
+                        // If nothing is selected in the picker, today's date is used.
+                        DateTime? date = rdpAddDate.SelectedDate ?? DateTime.Now;
 
                         tempvch = lblchp.GetMaximumVoucherNoByDate(UXUtilities.CompanyCode, DrDocTypeCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, date);
                         rtn_val = ValidateVoucher(tempvch);
