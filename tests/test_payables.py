@@ -322,10 +322,12 @@ def test_supplier_debit_voucher(bills, note_setup):
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "150.0000", "0.0000"], ["0610", "0.0000", "150.0000"]]
 
 
-def test_supplier_credit_voucher(bills, note_setup):
+def test_supplier_credit_voucher(bills, note_setup, bill_setup):
     browser, codes, numbers = bills
     # Its numbering (document 205) comes with the program.
     page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80", doc_type="1")
+    page = pick(browser, page, "glVchDetail$ctl02$SubLedgerCheckList_1", bill_setup, "PS_PARTY_CODE")
+    assert message(page) == ""
     # A line of no amount is refused.
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "0", "glVchDetail$ctl02$TXT_net_amt": "0", "AMOUNT_TXT": "0"})
     assert "You have specified an invalid amount. Must be greater than zero" in message(page)

@@ -293,14 +293,15 @@ namespace alroRex.AP
                     string st = ((Label)glVchDetail.Rows[rowNum].Cells[34].Controls[1]).Text;
                     st = ((Label)row.Cells[34].Controls[1]).Text;
                     _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.RowFilter = "";
-                    // The filter is left in place after the delete. The binding that follows uses
-                    // the table, and the next handler clears the filter before it reads the view.
+                    // The filter is cleared after the delete, so the binding that follows shows
+                    // every remaining line.
                     _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.RowFilter = "DND_TRANSNO = '" + st + "'";
                     if (_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.Count > 0)
                     {
                         _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[0].Delete();
                     }
                     _dsData.AcceptChanges();
+                    _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.RowFilter = "";
                     glVchDetail.DataSource = _dsData.Tables["AP_DRCRNOTE_DTL"];
                     grid_row_count = 0;
                     glVchDetail.DataBind();
@@ -336,8 +337,6 @@ namespace alroRex.AP
                     object_2.setvalue += new EventHandler(CC_CODE_TextChanged);
                     AnayalistCheckList object_3 = e.Row.FindControl("AnayalistCheckList_1") as AnayalistCheckList;
                     object_3.setvalue += new EventHandler(Anayalist_TextChanged);
-                    SubLedgerCheckList object_14 = e.Row.FindControl("SubLedgerCheckList_1") as SubLedgerCheckList;
-                    object_14.setvalue += new EventHandler(SubLegr_TextChanged);
                     Anayalist2CheckList object_15 = e.Row.FindControl("Anayalist2CheckList_2") as Anayalist2CheckList;
                     object_15.setvalue += new EventHandler(Anayalist2_TextChanged);
 
@@ -353,9 +352,6 @@ namespace alroRex.AP
                     SupplierCheckList object_19 = e.Row.FindControl("row_SupplierCheckList") as SupplierCheckList;
                     object_19.setvalue += new EventHandler(supplier_TextChanged);
 
-                    // The same SubLedgerCheckList control is found again here, so its setvalue
-                    // event carries both SubLegr_TextChanged and Party_TextChanged. They run in
-                    // the order they were attached.
                     SubLedgerCheckList object_20 = e.Row.FindControl("SubLedgerCheckList_1") as SubLedgerCheckList;
                     object_20.setvalue += new EventHandler(Party_TextChanged);
 
@@ -603,10 +599,8 @@ namespace alroRex.AP
         }
 
         /// <summary>
-        /// This handler casts the sender to SupplierCheckList, but RowCreated attaches it to a
-        /// SubLedgerCheckList. Unless that control derives from SupplierCheckList, the cast gives
-        /// null, and the exception is caught and shown as an error. It also works on the
-        /// GL_VCHRDETAIL table and does not save the DataSet back to ViewState.
+        /// Not attached to the party picker, whose pick Party_TextChanged handles. It works on
+        /// the GL_VCHRDETAIL table and does not save the DataSet back to ViewState.
         /// </summary>
         private void SubLegr_TextChanged(Object sender, System.EventArgs e)
         {
