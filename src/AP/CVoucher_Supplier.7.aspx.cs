@@ -287,6 +287,19 @@ namespace alroRex.AP
         /// </summary>
         protected void glVchDetail_RowDataBound(object sender, GridViewRowEventArgs e)
         {
+            // Header captions come from parameters so the cost centre, analysis and party
+            // columns show the names set for this installation.
+            if (e.Row.RowType == DataControlRowType.Header)
+            {
+                e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
+                e.Row.Cells[22].Text = Parameters.PAR_ANALYSIS1;
+                e.Row.Cells[24].Text = Parameters.PAR_ANALYSIS2;
+                e.Row.Cells[26].Text = Parameters.PAR_ANALYSIS3;
+                e.Row.Cells[28].Text = Parameters.PAR_ANALYSIS4;
+                e.Row.Cells[30].Text = Parameters.PAR_ANALYSIS5;
+                e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
+            }
+
             // Rows.Count counts only the data rows already added, so the first data row and the
             // header are bound before this becomes true.
             if (glVchDetail.Rows.Count > 0)
@@ -308,24 +321,6 @@ namespace alroRex.AP
                     //dropdown for sed
                     ((RadComboBox)glVchDetail.Rows[grid_row_count].Cells[15].Controls[1]).SelectedValue = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_SED_TYPE"].ToString();
 
-
-                    // Header captions come from parameters so the cost centre, analysis and party
-                    // columns show the names set for this installation.
-                    if (e.Row.RowType == DataControlRowType.Header)
-                    {
-                        e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
-                        e.Row.Cells[25].Text = Parameters.PAR_ANALYSIS1;
-                        e.Row.Cells[27].Text = Parameters.PAR_ANALYSIS2;
-                        e.Row.Cells[29].Text = Parameters.PAR_ANALYSIS3;
-                        e.Row.Cells[31].Text = Parameters.PAR_ANALYSIS4;
-                        e.Row.Cells[33].Text = Parameters.PAR_ANALYSIS5;
-                        e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
-                    }
-
-                    // Advanced only when the whole block succeeds; an exception leaves the index
-                    // where it was for the next row.
-                    this.grid_row_count++;
-
                 }
                 catch (Exception ex)
                 {
@@ -335,6 +330,12 @@ namespace alroRex.AP
                     imgerror.Visible = true;
                     imgsuccess.Visible = false;
                     UXUtilities.EnableSave_UndoTopControl(this.TopControl);
+                }
+                finally
+                {
+                    // Advanced for every row, even when the block throws, so the index stays
+                    // in step with the grid rows.
+                    this.grid_row_count++;
                 }
             }
         }

@@ -255,6 +255,18 @@ namespace alroRex.AP
             // The view is read by grid_row_count rather than by e.Row, so this counter must
             // advance exactly once per call and stay in step with the order the rows are bound;
             // the counter is a page field and starts at zero on every request.
+            // Column headers take their captions from Parameters, so the cost centre, analysis
+            // and party headings follow the configured names rather than fixed text.
+            if (e.Row.RowType == DataControlRowType.Header)
+            {
+                e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
+                e.Row.Cells[22].Text = Parameters.PAR_ANALYSIS1;
+                e.Row.Cells[24].Text = Parameters.PAR_ANALYSIS2;
+                e.Row.Cells[26].Text = Parameters.PAR_ANALYSIS3;
+                e.Row.Cells[28].Text = Parameters.PAR_ANALYSIS4;
+                e.Row.Cells[30].Text = Parameters.PAR_ANALYSIS5;
+                e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
+            }
             if (glVchDetail.Rows.Count > 0)
             {
                 // Nothing is bound until glVchDetail already has a row, so the call for the first
@@ -271,20 +283,6 @@ namespace alroRex.AP
                     _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_STAX_TYPE"].ToString();
                 ((RadComboBox)glVchDetail.Rows[grid_row_count].Cells[15].Controls[1]).SelectedValue =
                     _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_SED_TYPE"].ToString();
-                // Column headers take their captions from Parameters, so the cost centre, analysis
-                // and party headings follow the configured names rather than fixed text.
-                if (e.Row.RowType == DataControlRowType.Header)
-                {
-                    e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
-                    e.Row.Cells[25].Text = Parameters.PAR_ANALYSIS1;
-                    e.Row.Cells[27].Text = Parameters.PAR_ANALYSIS2;
-                    e.Row.Cells[29].Text = Parameters.PAR_ANALYSIS3;
-                    e.Row.Cells[31].Text = Parameters.PAR_ANALYSIS4;
-                    e.Row.Cells[33].Text = Parameters.PAR_ANALYSIS5;
-                    // Cell 33 is set twice, so the party name replaces the fifth analysis caption.
-                    e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
-                }
-
                 grid_row_count++;
             }
         }
