@@ -104,6 +104,7 @@ namespace alroRex.AP
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             this.addEventHandlers();
         }
 
@@ -200,6 +201,7 @@ namespace alroRex.AP
             REF_TXT.Text = "";
             CostOfCenterCheckList.Text = "";
             CC_TITLE.Text = "";
+            SubLedgerCheckList.Text = "";
             PARTY_TITLE.Text = "";
             NARATION_TXT.InnerText = "";
             AnayalistCheckList.Text = "";
@@ -257,11 +259,10 @@ namespace alroRex.AP
                         ViewState["action"] = "N";
 
 
-                        // Looks up the voucher type currently selected in VCHR_DROP, before
-                        // VCHR_DROP is reset from the document setup below, so the preset currency
-                        // comes from the earlier selection. An empty VT_CURR_CODE leaves CURR_DROP
-                        // as it was.
-                        DataSet VCH_DS = (DataSet)(_VocuherType.GetAllVoucherTypeById(VCHR_DROP.SelectedValue).GetMaster());
+                        // Looks up the voucher type named by the document setup, the one VCHR_DROP
+                        // is set to below, so the preset currency matches the new voucher's type.
+                        // An empty VT_CURR_CODE leaves CURR_DROP as it was.
+                        DataSet VCH_DS = (DataSet)(_VocuherType.GetAllVoucherTypeById(_dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString()).GetMaster());
                         if (VCH_DS.Tables["GL_VCHRTYPE"].Rows.Count > 0)
                         {
                             if (!string.IsNullOrEmpty(VCH_DS.Tables["GL_VCHRTYPE"].DefaultView[0]["VT_CURR_CODE"].ToString()))
@@ -270,9 +271,8 @@ namespace alroRex.AP
                             }
                         }
 
-                        // Runs after the currency lookup above; setting the voucher type first
-                        // would make the currency follow the document setup's voucher type
-                        // instead.
+                        // Sets the voucher type from the document setup, the same type the
+                        // currency lookup above used.
                         VCHR_DROP.SelectedValue = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString();
                     }
                     else
