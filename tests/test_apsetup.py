@@ -309,6 +309,8 @@ def test_cash_bank_accounts(admin):
     page = admin.get(url)
     page = click(admin, page, "Top_Edit", {"cshbnk_code": "B" + RUN})
     assert 'value="Current account"' in page.text
+    # Its code cannot be typed over, so the save updates the account being edited.
+    assert "readonly" in re.search(r'<input[^>]*name="[^"]*txt_Code"[^>]*>', page.text).group(0)
     page = click(admin, page, "Top_Save", {"txtTitle": "Main current account"})
     assert "Cash Bank Updated Successfully" in page.text
     assert sql("SELECT BNK_TITLE, BNK_ACCODE FROM AP_BANK WHERE BNK_CODE = 'B%s'" % RUN) == [["Main current account", "9101"]]

@@ -261,7 +261,7 @@ namespace alroRex.AP
                 CashBank_Grid.ClientSettings.ClientEvents.OnRowClick = "";
                 CashBank_Grid.SelectedItemStyle.CssClass = "";
                 CashBank_Grid.ClientSettings.Selecting.AllowRowSelect = false;
-                txt_Code.ReadOnly = false;
+                txt_Code.ReadOnly = true;
                 txtTitle.ReadOnly = false;
                 ChartOfAccountCheckList.modalEnabled(true);
                 bnk_type.Enabled = true;
@@ -520,8 +520,8 @@ namespace alroRex.AP
             {
                 try
                 {
-                    // In edit mode the code is taken from the textbox, so the record that gets
-                    // updated is whatever code is typed there.
+                    // In edit mode the code box is read-only, so it still holds the code of the
+                    // record loaded for editing.
                     BankMasterObj.BNK_CODE = txt_Code.Text;
                     //validation
                     if (string.IsNullOrWhiteSpace(BankMasterObj.BNK_TITLE))
