@@ -767,7 +767,8 @@ namespace alroRex.AP
                 string suptype = "";
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0)
                 {
-                    amt = amt + Convert.ToDecimal(_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_AMT"]);
+                    foreach (DataRow whtRow in _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows)
+                        amt = amt + Convert.ToDecimal(whtRow["CWD_WHT_AMT"]);
                     suptype = _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_TYPE"].ToString();
                 }
 

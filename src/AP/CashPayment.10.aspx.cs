@@ -322,10 +322,10 @@ namespace alroRex.AP
                     }
                     else if (exist == false)
                     {
-                        // A typed number that is free is also passed through ValidateVoucher, so
-                        // the number used is the typed value plus one.
+                        // A typed number that is free is checked by ValidateVoucher and used as
+                        // typed.
                         MaxNo = _newVoucherno;
-                        result = ValidateVoucher(MaxNo);
+                        result = ValidateVoucher(MaxNo) == null ? null : _newVoucherno;
                     }
                 }
             }
@@ -743,12 +743,21 @@ namespace alroRex.AP
                 vwhtamt = 0;
                 string wht_type = "";
 
-                // Only the first WHT detail row supplies the amount and type that are reversed
-                // from the supplier.
+                // The amounts of all WHT detail rows are reversed from the supplier; the first
+                // row supplies the type.
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0)
                 {
-                    vwhtamt = vwhtamt + Convert.ToDecimal(_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_AMT"]);
+                    foreach (DataRow whtRow in _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows)
+                        vwhtamt = vwhtamt + Convert.ToDecimal(whtRow["CWD_WHT_AMT"]);
                     wht_type = _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_TYPE"].ToString();
+                }
+                string checkdelvch = f_CheckDeleteVoucher(company_code, vouchertype, voucherno, year, period);
+                if (checkdelvch != "0")
+                {
+                    lblError.Visible = true;
+                    lblError.Text = checkdelvch;
+                    imgerror.Visible = true;
+                    return;
                 }
 
                 if (_dsRecords.Tables["GL_CHQADVICE"].Rows.Count > 0)
@@ -806,7 +815,7 @@ namespace alroRex.AP
                 {
                     test = "0";
                 }
-                if (test == "1")
+                if (test == "1" && r == 1)
                 {
                     int delvchmaster = vchr.DeleteVoucherMaster(company_code, year,
                                                             period, vouchertype,

@@ -486,10 +486,11 @@ namespace alroRex.GL {
                 string supplier = _dsRecords.Tables[0].Rows[0]["CHQ_PAID_TO"].ToString();
                 decimal chequeAmt = 0M;
                 string suppWhtCode = "";
-                // Only the first WHT detail row supplies the amount and type used for the
-                // reversal.
+                // The amounts of all WHT detail rows are reversed; the first row supplies the
+                // type.
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0) {
-                    chequeAmt = Convert.ToDecimal(_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_AMT"]);
+                    foreach (DataRow whtRow in _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows)
+                        chequeAmt += Convert.ToDecimal(whtRow["CWD_WHT_AMT"]);
                     suppWhtCode = _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_TYPE"].ToString();
                 }
                 if (_dsRecords.Tables["GL_CHQADVICE"].Rows.Count > 0) {

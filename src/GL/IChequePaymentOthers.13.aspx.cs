@@ -510,11 +510,12 @@ namespace alroRex.GL
 
                 decimal _whtAmt = 0;
                 string _whtType = "";
-                // Only the first WHT detail row is read. Any further rows are not added to
-                // _whtAmt.
+                // The amounts of all WHT detail rows are added to _whtAmt; the first row
+                // supplies the type.
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0)
                 {
-                    _whtAmt += Convert.ToDecimal(_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_AMT"]);
+                    foreach (DataRow _whtRow in _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows)
+                        _whtAmt += Convert.ToDecimal(_whtRow["CWD_WHT_AMT"]);
                     _whtType = _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_TYPE"].ToString();
                 }
 
