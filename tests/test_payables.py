@@ -213,7 +213,11 @@ def test_supplier_payment(bills, payment_setup):
     # A date outside the current period is refused.
     page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": "2001-01-01"}))
     assert "Error: Voucher Date Must Be Between Current Year & Period" in text(page)
+    # So is a bank code typed in that no bank has.
+    page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": day, "COAB_CODEBANK$TextBox1": "42" + RUN}))
+    assert "Error: Invalid Bank Account Code" in text(page)
     assert sql("SELECT COUNT(*) FROM AP_PAYMENTMST WHERE PAY_NO = 'PY%s'" % RUN) == [["0"]]
+    values["COAB_CODEBANK$TextBox1"] = payment_setup
     page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": day}))
     assert alert(page, "lblAlert1") == "New number PY%s created." % RUN, text(page)[:500]
     voucher = alert(page).split()[2]

@@ -302,20 +302,21 @@ namespace alroRex.AP
 
 
                 // Screen parameter "1" checks the code in the cash account box, and "0" checks the
-                // code in the bank box.
+                // code in the bank box, against the AP cash and bank accounts the boxes list.
+                iSherp_Core.AP.IBLCashBank cshbnk = new GLSetup.AP.CashBank_BL();
                 if (screenparameter == "1")
                 {
                     // Hyphens are stripped before the lookup, so "12-300-01" is looked up as
                     // "1230001".
-                    DataSet dsbnk = (DataSet)(bnk.GetSpecificBank(company, Regex.Replace(COAB_CODECASH.Text, "[-]", string.Empty))).GetMaster();
-                    if (dsbnk.Tables[0].Rows.Count < 0)
+                    DataSet dsbnk = (DataSet)(cshbnk.GetSpecificBank(company, Regex.Replace(COAB_CODECASH.Text, "[-]", string.Empty))).GetMaster();
+                    if (dsbnk.Tables[0].Rows.Count <= 0)
                         return "Error: Invalid Bank Account Code";
 
                 }
                 if (screenparameter == "0")
                 {
-                    DataSet dsbnk1 = (DataSet)(bnk.GetSpecificBank(company, Regex.Replace(COAB_CODEBANK.Text, "[-]", string.Empty))).GetMaster();
-                    if (dsbnk1.Tables[0].Rows.Count < 0)
+                    DataSet dsbnk1 = (DataSet)(cshbnk.GetSpecificBank(company, Regex.Replace(COAB_CODEBANK.Text, "[-]", string.Empty))).GetMaster();
+                    if (dsbnk1.Tables[0].Rows.Count <= 0)
                         return "Error: Invalid Bank Account Code";
                 }
                 //not part of requirement but it is there in financials as validation 
@@ -353,9 +354,10 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                // The exception is logged and shown in the error label. strValidate is still "0"
-                // at this point.
+                // The exception is logged and shown in the error label. Its message is returned
+                // so that nothing is saved.
                 ErrorLogger.AddError(ex);
+                strValidate = "Error: " + ex.Message;
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
