@@ -250,6 +250,14 @@ def test_supplier_payment_without_tax_type(bills, payment_setup):
     assert sql("SELECT PAYDTL_CHQAMT, IFNULL(PAYDTL_WHTTYPE, ''), PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO = 'PN%s'" % RUN) == [
         ["250.0000", "", "0.0000", "250.0000"]]
     assert sql("SELECT COUNT(*) FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["0"]]
+    # Paid twice with the supplies tax (no yearly limit), the second payment is taxed on its own
+    # amount only, and the yearly total holds both.
+    from test_payables_process import pay
+    pay(browser, payment_setup, codes[1], "300", "42A" + RUN)
+    pay(browser, payment_setup, codes[1], "200", "42B" + RUN)
+    assert sql("SELECT PAYDTL_NO, PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO IN ('42A%s', '42B%s') ORDER BY 1" % (RUN, RUN)) == [
+        ["42A" + RUN, "30.0000", "270.0000"], ["42B" + RUN, "20.0000", "180.0000"]]
+    assert sql("SELECT ASW_WHT_TYPE, ASW_WHT_AMT FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["W9", "500.0000"]]
 
 
 def test_cash_and_bank_accounts_offered(bills):

@@ -144,14 +144,14 @@ namespace alroRex.AP
                                     // Convert.ToDecimal does not throw on an empty string.
                                     var _iTxtTXAmt = !string.IsNullOrEmpty(txttxamt.Text) ? txttxamt.Text : "0";
 
-                                    // The new total is the stored total plus this line's taxable
-                                    // amount. Example: a stored 180,000 plus 30,000 entered gives
+                                    // The new total is the stored total plus the taxable amounts
+                                    // of this and earlier lines. Example: a stored 180,000 plus 30,000 entered gives
                                     // 210,000. suppwhtamt1 keeps the stored figure for the limit
                                     // test further down.
                                     if (suppwhtamt > 0)
                                     {
                                         suppwhtamt1 = suppwhtamt;
-                                        suppwhatamt = Convert.ToDecimal(_iTxtTXAmt) + suppwhtamt;
+                                        suppwhatamt = Convert.ToDecimal(_iTxtTXAmt) + Math.Max(suppwhatamt, suppwhtamt);
                                     }
                                     else
                                     {
@@ -204,27 +204,29 @@ namespace alroRex.AP
                                     ds_stspmstr1 = (DataSet)vchr.GetSupplierWithHolding(wht_st_code, year, SuppCode, COcode).GetMaster();
                                 }
                                 // withholding calculation
-                                if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) < Convert.ToDecimal(wht_amt))
+                                if (suppwhatamt < Convert.ToDecimal(wht_amt))
                                 {
-                                    // If the stored total is below the yearly limit, no tax is
+                                    // If the new total is below the yearly limit, no tax is
                                     // deducted. Any amount already gathered for earlier grid items
                                     // is also reset to zero.
                                     tot_required_amt = 0;
                                 }
-                                else if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) >= Convert.ToDecimal(wht_amt))
+                                else if (suppwhatamt >= Convert.ToDecimal(wht_amt))
                                 {
                                     // Once the limit is reached, tax is charged on the whole
-                                    // running total, not only on this payment. Example: a total of
+                                    // running total, not only on this payment, unless the stored
+                                    // total was already above the limit. Example: a total of
                                     // 210,000 at a rate of 5 adds 210,000 / 100 × 5 = 10,500.
-                                    tot_required_amt += (Convert.ToDecimal(suppwhatamt / 100) * Convert.ToDecimal(whtRate));
+                                    if (suppwhtamt1 <= Convert.ToDecimal(wht_amt))
+                                    { tot_required_amt += (Convert.ToDecimal(suppwhatamt / 100) * Convert.ToDecimal(whtRate)); }
 
                                     // Every registration uses the key "Error", so the message is
                                     // emitted once per response no matter how many grid items pass
                                     // the limit.
                                     System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(Page), "Error", @"<script>alert('Information: Withholding tax limit has been exceeded.Tax will be deducted in any case even if cheque is revised.');</script>", false);
                                 }
-                                // If the stored total was already above the limit, this payment's
-                                // taxable amount is taxed again on top. Example: a taxable 30,000
+                                // If the stored total was already above the limit, only this
+                                // payment's taxable amount is taxed. Example: a taxable 30,000
                                 // at a rate of 5 adds 1,500.
                                 if (suppwhtamt1 > Convert.ToDecimal(wht_amt))
                                 {
@@ -370,15 +372,15 @@ namespace alroRex.AP
                         decimal _iStspAmt = 0;
                         decimal iTaxAmt = 0;
                         decimal _iChqAmt = 0;
-                        // The tax total adds tot_required_amt once per cash row. Example: 3 rows
-                        // with tot_required_amt of 1,500 give 4,500.
+                        // The tax total is tot_required_amt, taken once whatever the number of
+                        // cash rows.
                         if (_dsCash.Rows.Count > 0)
                         {
                             // This loop runs over _dsCash before its null check on the next
                             // branch, so a null table throws here first.
                             foreach (DataRow d in _dsCash.Rows)
                             {
-                                iTaxAmt = iTaxAmt + tot_required_amt;
+                                iTaxAmt = tot_required_amt;
                             }
                         }
                         else
@@ -498,14 +500,14 @@ namespace alroRex.AP
                         _CashMst.RGSTRTON_NO = txtRegNo.Text;
                         _CashMst.PAY_OPPSTN_NO = txtOppNo.Text;
                         _CashMst.PAY_ACKNWLDG_NO = txtAckNo.Text;
-                        // The five currency boxes must hold numbers. An empty or non-numeric box
+                        // An empty currency box counts as 0. A non-numeric box
                         // throws a FormatException, which sends the save to the catch block after
                         // the voucher and withholding rows are already written.
-                        _CashMst.PAY_CURRENCY1 = Convert.ToDecimal(txtCurrency1.Text);
-                        _CashMst.PAY_CURRENCY2 = Convert.ToDecimal(txtCurrency2.Text);
-                        _CashMst.PAY_CURRENCY3 = Convert.ToDecimal(txtCurrency3.Text);
-                        _CashMst.PAY_CURRENCY4 = Convert.ToDecimal(txtCurrency4.Text);
-                        _CashMst.PAY_CURRENCY5 = Convert.ToDecimal(txtCurrency5.Text);
+                        _CashMst.PAY_CURRENCY1 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency1.Text) ? txtCurrency1.Text : "0");
+                        _CashMst.PAY_CURRENCY2 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency2.Text) ? txtCurrency2.Text : "0");
+                        _CashMst.PAY_CURRENCY3 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency3.Text) ? txtCurrency3.Text : "0");
+                        _CashMst.PAY_CURRENCY4 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency4.Text) ? txtCurrency4.Text : "0");
+                        _CashMst.PAY_CURRENCY5 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency5.Text) ? txtCurrency5.Text : "0");
                         _oEnvelope.SetMaster(_CashMst);
                         // The cash master's insert result must be 1 for the success message.
                         _ddlyear = _cp.InsertCashMaster(_oEnvelope);
@@ -662,7 +664,7 @@ namespace alroRex.AP
                         {
                             foreach (DataRow d in _dsCash.Rows)
                             {
-                                iTaxAmt1 = iTaxAmt1 + tot_required_amt;
+                                iTaxAmt1 = tot_required_amt;
                             }
                         }
                         else
@@ -805,7 +807,7 @@ namespace alroRex.AP
                                 if (suppwhtamt > 0)
                                 {
                                     suppwhtamt1 = suppwhtamt;
-                                    suppwhatamt = Convert.ToDecimal(_iTxtTXAmt) + suppwhtamt;
+                                    suppwhatamt = Convert.ToDecimal(_iTxtTXAmt) + Math.Max(suppwhatamt, suppwhtamt);
                                 }
                                 else
                                 {
@@ -849,13 +851,14 @@ namespace alroRex.AP
                                 ds_stspmstr1 = (DataSet)vchr.GetSupplierWithHolding(wht_st_code, year, SuppCode, COcode).GetMaster();
                             }
                             // withholding calculation
-                            if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) < Convert.ToDecimal(wht_amt))
+                            if (suppwhatamt < Convert.ToDecimal(wht_amt))
                             {
                                 tot_required_amt = 0;
                             }
-                            else if (Convert.ToDecimal(ds_stspmstr1.Tables["AP_SUPP_WHT"].Rows[0]["ASW_WHT_AMT"]) >= Convert.ToDecimal(wht_amt))
+                            else if (suppwhatamt >= Convert.ToDecimal(wht_amt))
                             {
-                                tot_required_amt += (Convert.ToDecimal(suppwhatamt / 100) * Convert.ToDecimal(whtRate));
+                                if (suppwhtamt1 <= Convert.ToDecimal(wht_amt))
+                                { tot_required_amt += (Convert.ToDecimal(suppwhatamt / 100) * Convert.ToDecimal(whtRate)); }
 
                                 System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(Page), "Error", @"<script>alert('Information: Withholding tax limit has been exceeded.Tax will be deducted in any case even if cheque is revised.');</script>", false);
                             }
@@ -908,8 +911,8 @@ namespace alroRex.AP
                     _VchMst.VM_PERMNT_CREATD = "0";
                     _VchMst.VM_POSTEDBY = null;
                     _oEnvelope3.SetMaster(_VchMst);
-                    // The voucher update result is kept in _vchrmstr, which the success check does
-                    // not read.
+                    // The voucher update result is kept in _vchrmstr, which the success check
+                    // reads.
                     _vchrmstr = vchr.UpdateVchrMaster(_oEnvelope3);
                     //insert into cashmstr table
                     var anab = string.Empty;
@@ -1043,11 +1046,11 @@ namespace alroRex.AP
                     _CashMst.RGSTRTON_NO = txtRegNo.Text;
                     _CashMst.PAY_OPPSTN_NO = txtOppNo.Text;
                     _CashMst.PAY_ACKNWLDG_NO = txtAckNo.Text;
-                    _CashMst.PAY_CURRENCY1 = Convert.ToDecimal(txtCurrency1.Text);
-                    _CashMst.PAY_CURRENCY2 = Convert.ToDecimal(txtCurrency2.Text);
-                    _CashMst.PAY_CURRENCY3 = Convert.ToDecimal(txtCurrency3.Text);
-                    _CashMst.PAY_CURRENCY4 = Convert.ToDecimal(txtCurrency4.Text);
-                    _CashMst.PAY_CURRENCY5 = Convert.ToDecimal(txtCurrency5.Text);
+                    _CashMst.PAY_CURRENCY1 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency1.Text) ? txtCurrency1.Text : "0");
+                    _CashMst.PAY_CURRENCY2 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency2.Text) ? txtCurrency2.Text : "0");
+                    _CashMst.PAY_CURRENCY3 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency3.Text) ? txtCurrency3.Text : "0");
+                    _CashMst.PAY_CURRENCY4 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency4.Text) ? txtCurrency4.Text : "0");
+                    _CashMst.PAY_CURRENCY5 = Convert.ToDecimal(!string.IsNullOrEmpty(txtCurrency5.Text) ? txtCurrency5.Text : "0");
                     _oEnvelope.SetMaster(_CashMst);
                     // UpdateCashDetail receives the master entity. Its result is what the success
                     // check reads as _ddlyear.
@@ -1218,7 +1221,7 @@ namespace alroRex.AP
                     {
                         foreach (DataRow d in _dsCash.Rows)
                         {
-                            iTaxAmt2 = iTaxAmt2 + tot_required_amt;
+                            iTaxAmt2 = tot_required_amt;
                         }
                     }
                     else
@@ -1266,8 +1269,9 @@ namespace alroRex.AP
                     txtWhtAmt.Text = iTaxAmt2.ToString();
                     txtStspAmt.Text = _iStspAmt2.ToString();
 
-                    // The same four-way success check as the new path.
-                    if (_ddlyear == 1 && _iApply1 == 1 && _ddlVouyear1 == 1 && _ddlVouyear == 1)
+                    // The same four-way success check as the new path, using the voucher update
+                    // result.
+                    if (_ddlyear == 1 && _iApply1 == 1 && _vchrmstr == 1 && _ddlVouyear == 1)
                     {
                         lblAlert1.Text = "New number " + txtbm_no.Text + " created.";
                         System.Web.UI.ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "showAlert1", "showAlert1();", true);
@@ -1295,7 +1299,7 @@ namespace alroRex.AP
                 lblError.ForeColor = System.Drawing.Color.Red;
                 // An exception with two levels of inner exception is reported as a duplicate
                 // record, which is the shape a database key violation takes through Entity
-                // Framework. Every other exception is only logged, so the label shows no text.
+                // Framework. Every other exception is logged and a general failure message is shown.
                 if (ex.InnerException != null && ex.InnerException.InnerException != null && !string.IsNullOrEmpty(ex.InnerException.InnerException.ToString()))
                 {
                     lblError.Text = "Can not enter duplicate records";
@@ -1303,6 +1307,7 @@ namespace alroRex.AP
                 }
                 else
                 {
+                    lblError.Text = "Record Saved UnSuccessfull, One more entries may cause error on save";
                     ErrorLogger.AddError(ex);
                 }
             }
