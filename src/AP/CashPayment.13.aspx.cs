@@ -264,10 +264,10 @@ namespace alroRex.AP
             return "0";
         }
         /// <summary>
-        /// Removes the cheque-side records first (advice references, supplier WHT, WHT detail,
-        /// STSP, the cheque rows, then the status update), and then cancels the voucher. The
-        /// results of the individual cheque-side calls are not checked. Only the result of
-        /// f_CancelVoucher chooses the message shown.
+        /// Once the voucher passes its balance check, removes the cheque-side records (advice
+        /// references, supplier WHT, WHT detail, STSP, the cheque rows, then the status update),
+        /// and then cancels the voucher. The results of the individual cheque-side calls are not
+        /// checked. Only the result of f_CancelVoucher chooses the message shown.
         /// </summary>
         private void CancelCheque(DataSet _dsRecords)
         {
@@ -286,12 +286,21 @@ namespace alroRex.AP
                 string _suppCode = _dsRecords.Tables[0].Rows[0]["CHQ_PAID_TO"].ToString();
                 Decimal _ldc_WhtAmt = 0;
                 string _ls_Whttype = "";
-                // Only the first WHT detail row supplies the amount and the type that are reversed
-                // from the supplier.
+                // The amounts of all WHT detail rows are reversed from the supplier; the first
+                // row supplies the type.
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0)
                 {
-                    _ldc_WhtAmt += Convert.ToDecimal(_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_AMT"]);
+                    foreach (DataRow _whtRow in _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows)
+                        _ldc_WhtAmt += Convert.ToDecimal(_whtRow["CWD_WHT_AMT"]);
                     _ls_Whttype = _dsRecords.Tables["GL_CHQWHTDETAIL"].Rows[0]["CWD_WHT_TYPE"].ToString();
+                }
+                var _checkDelVch = f_CheckDeleteVoucher(_gs_CompanyCode, _ChqVchrType, _ChqVchrNo, _gs_CurrentYear, _gs_CurrentPeriod);
+                if (_checkDelVch != "0")
+                {
+                    lblError.Visible = true;
+                    lblError.Text = _checkDelVch;
+                    imgerror.Visible = true;
+                    return;
                 }
                 if (_dsRecords.Tables["GL_CHQADVICE"].Rows.Count > 0)
                 {
@@ -320,8 +329,8 @@ namespace alroRex.AP
                     var _res = vchr.UpdateChequeStatusForCancel(_gs_CompanyCode, _gs_CurrentYear, _ChqBankCode, _ChqVchrType, _ChqSrNo);
                 }
                 var _returnValue = f_CancelVoucher(_gs_CompanyCode, _gs_CurrentYear, _gs_CurrentPeriod, _ChqVchrType, _ChqVchrNo, "0", _ChqBankCode, _ChqSrNo);
-                // The same VDEL preference is read here as in f_CancelVoucher. When it is "1", the
-                // voucher master is deleted outright. This must come after f_CancelVoucher, which
+                // The same VDEL preference is read here as in f_CancelVoucher. When it is "1" and the
+                // voucher was cancelled, the voucher master is deleted outright. This must come after f_CancelVoucher, which
                 // reads the master to archive it.
                 var _CheckPref = _RAA.GetReplacePreferences("VDEL", "0000000100");
                 // A null or empty preference is treated as "0", so the master is kept.
@@ -329,7 +338,7 @@ namespace alroRex.AP
                 {
                     _CheckPref = "0";
                 }
-                if (_CheckPref == "1")
+                if (_CheckPref == "1" && _returnValue == 1)
                 {
                     var _res = vchr.DeleteVoucherMaster(_gs_CompanyCode, _gs_CurrentYear, _gs_CurrentPeriod, _ChqVchrType, _ChqVchrNo);
                 }
