@@ -118,7 +118,7 @@ namespace alroRex.AP
                 TotalCreditAmount = 0;
                 foreach (GridDataItem item in gv_Cash.MasterTableView.Items)
                 {
-                    foreach (DataRow Master_dr in Casheddatasource.Select())
+                    foreach (DataRow Master_dr in Casheddatasource.Select().Skip(item.ItemIndex).Take(1))
                     {
                         // A filled credit box disables the debit box on the same line, so a line
                         // carries an amount on one side only. Clearing the credit box enables the
@@ -423,10 +423,10 @@ namespace alroRex.AP
                     gvrowindex += 1;
                 }
                 // The table row for the changed line is chosen here, while the inner loop reads
-                // the boxes of every grid item.
+                // the boxes of that same grid item.
                 foreach (DataRow dr in dt.Select("lblRowNumber=" + gvrowindex)) // search whole table
                 {
-                    foreach (GridDataItem item in gv_Cash.Items)
+                    foreach (GridDataItem item in new GridDataItem[] { WhtTextBxRate })
                     {
 
                         CustomNumericTxtBox txtamt = (CustomNumericTxtBox)item.FindControl("txttxamt");
@@ -445,7 +445,7 @@ namespace alroRex.AP
                             dr["PAYDTL_NARRATION"] = WhtNarration;
                         }
 
-                        int Whtamt = (Convert.ToInt32(credit) / 100) * Convert.ToInt32(whtrate);
+                        decimal Whtamt = Convert.ToDecimal(credit) * Convert.ToDecimal(whtrate) / 100;
                         CustomNumericAmountTxtBox WhtAmtTxt = (CustomNumericAmountTxtBox)item.FindControl("txtWhttAmt");
                         dr["PAYDTL_WHTAMT"] = Whtamt;
                     }
@@ -485,7 +485,7 @@ namespace alroRex.AP
                     // the grid boxes.
                     foreach (DataRow dr in dt.Select("lblRowNumber=" + gvrowindex)) // search whole table
                     {
-                        foreach (GridDataItem dataitem in gv_Cash.Items)
+                        foreach (GridDataItem dataitem in new GridDataItem[] { item })
                         {
 
                             CustomNumericTxtBox txtamt = (CustomNumericTxtBox)dataitem.FindControl("txtchqamt");
