@@ -83,6 +83,7 @@ namespace alroRex.AP
                             ViewState["Cash"] = dt2;
                             gv_Cash.DataSource = dt2;
                             gv_Cash.DataBind();
+                            break;
                         }
                     }
 
