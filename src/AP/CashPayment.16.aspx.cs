@@ -39,7 +39,7 @@ namespace alroRex.AP
                     if (screenparameter == "0")
                     { COAB_CODEBANK.Text = _dsPopulateFields.Tables["GL_CHEQUES"].Rows[0]["CHQ_GL_BANK_CODE"].ToString(); }
 
-                    ((Telerik.Web.UI.ControlItem)ddlType.SelectedItem).Text = _dsPopulateFields.Tables["GL_CHEQUES"].Rows[0]["CHQ_VCHR_TYPE"].ToString();
+                    ddlVoucher.SelectedValue = _dsPopulateFields.Tables["GL_CHEQUES"].Rows[0]["CHQ_VCHR_TYPE"].ToString();
 
                     // Convert.ToDateTime throws on a DBNull date. The catch below then stops the
                     // load, and every field after this line stays unfilled.
