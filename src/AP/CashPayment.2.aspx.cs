@@ -42,7 +42,7 @@ namespace alroRex.AP
                 // Prprty becomes "0".
                 if (!String.IsNullOrEmpty(CrntDate))
                 {
-                    Prprty = foundRow[0]["PD_USERVALUE"].ToString();
+                    Prprty = strProperty;
                 }
                 else
                 {
@@ -187,7 +187,7 @@ namespace alroRex.AP
                     string analysis = System.Text.RegularExpressions.Regex.Replace(this.COAB_CODECASH.Text, "[-]", String.Empty);
                     DataRow[] foundRow;
                     // Narration follows the same rule as preference 0000002700 in the bank
-                    // handler, and the text is built from _txtBnk_title.
+                    // handler, and the text is built from _txtCash_title.
                     foundRow = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000002700'");
                     if (foundRow.Count() > 0)
                     {
@@ -198,7 +198,7 @@ namespace alroRex.AP
                         }
                         if (strProperty == "1")
                         {
-                            txtVchrNarr.Text = "From : " + _txtBnk_title.Text;
+                            txtVchrNarr.Text = "From : " + _txtCash_title.Text;
                         }
                     }
                     else
