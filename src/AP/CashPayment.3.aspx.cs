@@ -412,7 +412,7 @@ namespace alroRex.AP
                                 DataSet ds2 = (DataSet)_bdw.GetFcRateDateWise(ddlCurrency.SelectedValue, dtDate.SelectedDate, UXUtilities.CompanyCode).GetMaster();
                                 if (ds2.Tables[0].Rows.Count > 0)
                                 {
-                                    txtCurrency5.Text = string.Format("{0:f2}", ds2.Tables[0].Rows[0]["CP_EXCH_RATEREP5"]);
+                                    txtCurrency5.Text = string.Format("{0:f2}", ds2.Tables[0].Rows[0]["CD_EXCH_RATEREP5"]);
                                     decimal rt = Convert.ToDecimal(txtCurrency5.Text);
                                 }
                                 else
