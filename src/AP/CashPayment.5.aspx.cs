@@ -305,6 +305,8 @@ namespace alroRex.AP
                 }
                 if (index == 2)
                 {
+                    ds.Tables.Clear();
+                    dt = new DataTable();
                     dt.Columns.Add(new DataColumn("RowNumber", typeof(String)));
 
                     dt.Columns.Add(new DataColumn("VD_CO_CODE", typeof(String)));
