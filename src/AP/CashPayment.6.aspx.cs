@@ -232,7 +232,7 @@ namespace alroRex.AP
         // for gv_Cash
         private void SetCOAWHT(string code)
         {
-            string SetAccCode = string.Empty;
+            string SetAccCode = code;
             string SetAccTitle = string.Empty;
 
             try
