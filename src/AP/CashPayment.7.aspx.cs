@@ -196,6 +196,7 @@ namespace alroRex.AP
                         {
                             ld_WhtAmt = 0;
                         }
+                    }
                         //Update Supplier WHT
                         System.Data.DataSet prd_whtamnt = (System.Data.DataSet)vchr.GetPreviousWhtAmount(company, code, ls_Year, ls_WhtType).GetMaster();
                         // The row is read again here because it may have been inserted above. The
@@ -206,7 +207,6 @@ namespace alroRex.AP
 
                         ret = vchr.UpdateSuppWHT(ld_UpdAmt, company, code, ls_Year, ls_WhtType);
 
-                    }
                 }
                 else
                 {
@@ -721,8 +721,8 @@ namespace alroRex.AP
 				}
 				string SLB = SLB_CODE.Text == "" ? null : SLB_CODE.Text;
 
-				////Credit is the total withholding tax, entered as a negative amount
-				decimal creditAmt = Convert.ToDecimal(string.Format("{0:0.00}", 0)) - balance;
+				////Credit is the total debit of all cheque rows less the total withholding tax
+				decimal creditAmt = Convert.ToDecimal(string.Format("{0:0.00}", dtCheque.Select().Sum(r => Convert.ToDecimal(r["DEBIT"])))) - balance;
 
 				objVcDetail.VD_CO_CODE = company;
 				objVcDetail.VD_VCHR_TYPE = ddlType.SelectedItem.Text;
