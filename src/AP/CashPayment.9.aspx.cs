@@ -534,15 +534,15 @@ namespace alroRex.AP
                         GlDetailObj.VD_CURR_CODE = ddlCurrency.SelectedValue;
                         GlDetailObj.VD_FCTRANS_TAG = "0";
                         GlDetailObj.VD_DR_REPCURR1 = 0;
-                        GlDetailObj.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount;
+                        GlDetailObj.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * (Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount);
                         GlDetailObj.VD_DR_REPCURR2 = 0;
-                        GlDetailObj.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount;
+                        GlDetailObj.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * (Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount);
                         GlDetailObj.VD_DR_REPCURR3 = 0;
-                        GlDetailObj.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount;
+                        GlDetailObj.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * (Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount);
                         GlDetailObj.VD_DR_REPCURR4 = 0;
-                        GlDetailObj.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount;
+                        GlDetailObj.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * (Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount);
                         GlDetailObj.VD_DR_REPCURR5 = 0;
-                        GlDetailObj.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount;
+                        GlDetailObj.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * (Convert.ToDecimal(dr["DEBIT"].ToString()) - whtAmount);
                         GlDetailObj.VD_REF1 = null;
                         GlDetailObj.VD_REF2 = null;
                         GlDetailObj.VD_REF3 = null;
@@ -603,15 +603,15 @@ namespace alroRex.AP
                         {
                             string analysis1;
 
-                            // The row's BGT_ANALYSIS only decides whether the first analysis field
-                            // is filled. The value stored comes from ANAP_CODE.
+                            // The first analysis field takes the row's own BGT_ANALYSIS value. A
+                            // blank value is stored as null.
                             if (dr["BGT_ANALYSIS"].ToString() == "")
 
                                 analysis1 = null;
 
                             else
 
-                                analysis1 = ANAP_CODE.Text;
+                                analysis1 = dr["BGT_ANALYSIS"].ToString();
 
 
 
@@ -744,7 +744,7 @@ namespace alroRex.AP
                         {
                             string analysis1;
 
-                            // Unlike the payee method, the first analysis field here takes the
+                            // As in the payee method, the first analysis field here takes the
                             // row's own BGT_ANALYSIS value.
                             if (dr["BGT_ANALYSIS"].ToString() == "")
 
