@@ -203,9 +203,9 @@ namespace alroRex.AP
             foreach (GridDataItem item in gv_Cash.Items)  // Loops through gridview
             {
 
-                if (dt.Rows.Count > 0)
+                if (dt.Rows.Count > item.DataSetIndex)
                 {
-                    foreach (DataRow dr in dt.Select())
+                    foreach (DataRow dr in new DataRow[] { dt.Rows[item.DataSetIndex] })
                     {
 
 
@@ -408,9 +408,9 @@ namespace alroRex.AP
 
                 // Preferences 0000002900 and 0000003600 are read from the cached preference table.
                 DataRow[] drsobjCredit = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000002900'");
-                string _ctrlCredit = drsobjCredit[0]["PD_USERVALUE"].ToString();
+                string _ctrlCredit = drsobjCredit.Length > 0 ? drsobjCredit[0]["PD_USERVALUE"].ToString() : "";
                 DataRow[] drsobjPayee = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000003600'");
-                string _ctrlPayee = drsobjPayee[0]["PD_USERVALUE"].ToString();
+                string _ctrlPayee = drsobjPayee.Length > 0 ? drsobjPayee[0]["PD_USERVALUE"].ToString() : "";
                 // The cost-centre settings come from the first row returned by GetCCVisParam.
                 DataSet dsCCVis = (DataSet)vchr.GetCCVisParam().GetMaster();
                 string CChasValue = dsCCVis.Tables[0].Rows[0]["PAR_COSTCNTR"].ToString();
