@@ -144,6 +144,7 @@ namespace alroRex.AP
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // The toolbar events are wired here, not in Page_Load, because Page_Load only runs its
             // setup on the first request while the handlers are needed on every postback.
             addEventHandlers();
@@ -290,11 +291,14 @@ namespace alroRex.AP
                     CustomerSupplier.ClientSettings.Selecting.AllowRowSelect = true;
                     CustomerSupplier.ClientSettings.Selecting.AllowRowSelect = true;
                     CustomerSupplier.ClientSettings.AllowKeyboardNavigation = true;
+                    // Save and Undo are disabled once validation passes; Validates turns Save
+                    // back on when a check fails.
+                    TopControl.TopSaveEnabled = false;
+                    TopControl.TopUndoEnabled = false;
+                    txtCode.Enabled = false;
+                    txtDescrip.Enabled = false;
+                    CBActive.Enabled = false;
                 }
-                // Save and Undo are disabled even after failed validation; Validates turns Save
-                // back on when a check fails.
-                TopControl.TopSaveEnabled = false;
-                TopControl.TopUndoEnabled = false;
             }
             catch (Exception ex)
             {
@@ -304,9 +308,6 @@ namespace alroRex.AP
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
 
             }
-            txtCode.Enabled = false;
-            txtDescrip.Enabled = false;
-            CBActive.Enabled = false;
         }
         private bool Validates()
         {
@@ -360,7 +361,7 @@ namespace alroRex.AP
         }
         private void TopEdit_Click(object sender, EventArgs e)
         {
-            if (CustomerSupplier.Items.Count != 0 || CustomerSupplier.Items.Count > 0)
+            if (CustomerSupplier.SelectedItems.Count > 0)
             {
                 string SelectedCode = CustomerSupplier.SelectedValues["CSN_CODE"].ToString();
                 DataSet ds = (DataSet)cs.VTSelectAll(SelectedCode).GetMaster();
