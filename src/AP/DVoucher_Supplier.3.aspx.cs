@@ -361,6 +361,13 @@ namespace alroRex.AP
                             // view state is used, and an empty string is passed when none was ever
                             // stored.
                             ViewState["PRE_VCHR_NO"] = _dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
+                            // DeleteVocuher takes the voucher's company, year and period from the
+                            // GL_DELVCHRMST in the envelope: the note's own.
+                            iSherp_Core.Schema_Classes.GL_DELVCHRMST delVchr = new iSherp_Core.Schema_Classes.GL_DELVCHRMST();
+                            delVchr.DVM_CO_CODE = _dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString();
+                            delVchr.DVM_YEAR = _dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_YEAR"].ToString();
+                            delVchr.DVM_PER = Convert.ToDecimal(_dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_PERIOD"]);
+                            evn.SetMaster(delVchr);
                         }
                         // The journal voucher is deleted first. If a later step throws, the note
                         // can remain without its journal voucher.
@@ -381,7 +388,7 @@ namespace alroRex.AP
                         // the full list returned by GetAll.
                         _dsData.Tables.Add(_dsResult2.Tables[0].Copy());
 
-                        if (_dsResult1.Tables[0].Rows.Count > 0)
+                        if (_dsResult1.Tables[0].Rows.Count > 0 || _dsResult.Tables[0].Rows.Count > 0)
                         {
                             // A single schema object is reused for every line. The key fields are
                             // overwritten each pass before it is placed in the envelope.
@@ -410,9 +417,8 @@ namespace alroRex.AP
                             }
 
 
-                            // When the note had no detail lines, this block never runs, so the
-                            // master is not deleted and no success message appears.
-                            if (r > 0)
+                            // When the note had no detail lines, the master is still deleted.
+                            if (r > 0 || _dsResult1.Tables[0].Rows.Count == 0)
                             {
                                 _dsResult = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "1").GetMaster();
                                 if (_dsData.Tables.Contains("AP_DRCRNOTE_MST"))
@@ -423,10 +429,9 @@ namespace alroRex.AP
                                 if (_dsResult.Tables[0].Rows.Count > 0)
                                 {
                                     iSherpDbContext.GetSchemaObject("AP_DRCRNOTE_MST");
-                                    // The loop count comes from the detail rows, but every pass
-                                    // reads master row 0. The same master key is sent to
-                                    // Delete_MST once per detail line.
-                                    for (int i = 0; i < _dsResult1.Tables[0].Rows.Count; ++i)
+                                    // The loop runs once and reads master row 0, sending its
+                                    // key to Delete_MST.
+                                    for (int i = 0; i < 1; ++i)
                                     {
                                         iSherpDbContext.AP_DRCRNOTE_MST.DNM_CO_CODE = _dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString();
                                         iSherpDbContext.AP_DRCRNOTE_MST.DNM_SITE_CODE = _dsResult.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_SITE_CODE"].ToString();
