@@ -332,6 +332,25 @@ def test_supplier_debit_voucher(bills, note_setup):
     # sales tax and excise lines are nil).
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "150.0000", "0.0000"], ["0610", "0.0000", "150.0000"]]
+    # A line with 10% sales tax (20 on 200): the tax line credits the tax amount, so the voucher
+    # balances.
+    page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "220", "0610", "200")
+    page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList_STAX", "0610", "CA_ACC_CODE")
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_stax_rate": "10", "glVchDetail$ctl02$TXT_sale_tax_amt": "20",
+                                            "glVchDetail$ctl02$TXT_net_amt": "220"})
+    assert message(page) == "Voucher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1' AND DNM_AMOUNT = 220" % codes[1])[0]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
+               "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [
+        ["0620", "220.0000", "0.0000"], ["0610", "0.0000", "200.0000"], ["0610", "0.0000", "20.0000"]]
+    # Deleted (its row clicked in the list), the note takes its voucher with it.
+    page = browser.get("AP/DVoucher_Supplier.aspx?MnuCode=020204")
+    page = post(browser, page, {page.name_of("doc_type"): "2"}, target=page.name_of("doc_type"))
+    page = delete(browser, page, {"grd_Vchrs": row_index(page, note)})
+    assert message(page) == "Voucher Delete successfully"
+    assert sql("SELECT COUNT(*) FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SN' AND VM_NO = '%s'" % voucher) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
 def test_supplier_credit_voucher(bills, note_setup, bill_setup):

@@ -326,10 +326,10 @@ namespace alroRex.AP
                         if (vchrSucess == 1)
                         {
                             // Each grid row can yield up to three credit lines, always in this
-                            // order: DND_GROSSAMT to DND_DCN_GL_ACC_CODE, then the DND_STAX_RATE
-                            // column to DND_STAX_ACC, then the DND_SED_RATE column to DND_SED_ACC.
-                            // A line is written whenever the column is non-empty, so a value of
-                            // "0" still produces a line with a zero credit.
+                            // order: DND_GROSSAMT to DND_DCN_GL_ACC_CODE, then DND_STAX_AMT to
+                            // DND_STAX_ACC, then DND_SED_AMT to DND_SED_ACC. A tax line is written
+                            // whenever its rate column is non-empty, so a rate of "0" still
+                            // produces a line with a zero credit.
                             for (int i = 0; i < _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.Count; i++)
                             {
                                 if (!string.IsNullOrEmpty(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"].ToString()))
@@ -410,6 +410,7 @@ namespace alroRex.AP
 
 
                                 }
+                                if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                                 // Same line layout as the gross-amount credit; only the account
                                 // and amount columns differ.
                                 if (!string.IsNullOrEmpty(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
@@ -425,7 +426,7 @@ namespace alroRex.AP
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = J;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -485,6 +486,7 @@ namespace alroRex.AP
 
 
                                 }
+                                if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                                 // Same line layout as the gross-amount credit; only the account
                                 // and amount columns differ.
                                 if (!string.IsNullOrEmpty(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
@@ -500,7 +502,7 @@ namespace alroRex.AP
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = J;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"]);
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -565,6 +567,7 @@ namespace alroRex.AP
 
 
 
+                        if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                         // The note header is written only after all voucher lines.
                         var schema1 = GLDataLayer.iSherpDbContext.GetSchemaObject("AP_DRCRNOTE_MST");
 
@@ -728,12 +731,18 @@ namespace alroRex.AP
                         try
                         {
                             // DeleteVocuher runs for the earlier voucher number and type before
-                            // the voucher master and lines are written again. An exception here
-                            // only raises a browser alert, and the save carries on.
+                            // the voucher master and lines are written again, taking its company,
+                            // year and period from the note. An exception here raises a browser
+                            // alert and stops the save.
+                            iSherp_Core.Schema_Classes.GL_DELVCHRMST delVchr = new iSherp_Core.Schema_Classes.GL_DELVCHRMST();
+                            delVchr.DVM_CO_CODE = _dsData.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString();
+                            delVchr.DVM_YEAR = _dsData.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_YEAR"].ToString();
+                            delVchr.DVM_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_MST"].DefaultView[0]["DNM_PERIOD"]);
+                            evn.SetMaster(delVchr);
                             tranno = _VoucherEntry.DeleteVocuher(ViewState["PRE_VCHR_NO"].ToString(), VCHR_DROP.SelectedValue, evn);
                         }
                         catch (Exception ex)
-                        { System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(System.Web.UI.Page), "Alert", "<script>alert('" + ex.ToString() + "');</script>", false); }
+                        { System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(System.Web.UI.Page), "Alert", "<script>alert('" + ex.ToString() + "');</script>", false); throw; }
 
 
 
@@ -918,7 +927,7 @@ namespace alroRex.AP
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = J;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_DCN_GL_ACC_CODE"].ToString());
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
@@ -982,6 +991,7 @@ namespace alroRex.AP
 
 
                                 }
+                                if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                                 if (!string.IsNullOrEmpty(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString()))
                                 {
                                     J++;
@@ -991,11 +1001,11 @@ namespace alroRex.AP
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = J;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"]);
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"]);
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DESC = NARATION_TXT.InnerText;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_REF = REF_TXT.Text;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_AMT_SETOFF = 0;
@@ -1055,6 +1065,7 @@ namespace alroRex.AP
 
 
                                 }
+                                if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                                 if (!string.IsNullOrEmpty(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString()))
                                 {
                                     J++;
@@ -1064,7 +1075,7 @@ namespace alroRex.AP
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+                                    GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = J;
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
                                     GLDataLayer.iSherpDbContext.GL_VCHRDETAIL.VD_DR_AMT = 0;
@@ -1133,6 +1144,7 @@ namespace alroRex.AP
                         }
 
 
+                        if (vchrSucess != 1) throw new Exception("Error while Createing Voucher");
                         var schema1 = GLDataLayer.iSherpDbContext.GetSchemaObject("AP_DRCRNOTE_MST");
 
                         GLDataLayer.iSherpDbContext.AP_DRCRNOTE_MST.DNM_CO_CODE = UXUtilities.CompanyCode.ToString();
