@@ -37,7 +37,7 @@ namespace alroRex.AP
             {
                 if (string.IsNullOrEmpty(voucherno))
                 {
-                    Result = "0";
+                    voucherno = "0";
                 }
                 // The limit is checked as a decimal, so a last number too large for Int64 is still
                 // caught here before the Int64 conversion below.
@@ -98,7 +98,7 @@ namespace alroRex.AP
                     {
                         // Falls back to the current time for the date prefix when no date is
                         // selected.
-                        DateTime? SelectedDate = this.rdpAddDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : rdpAddDate.SelectedDate;
+                        DateTime? SelectedDate = this.rdpAddDate.SelectedDate == null ? DateTime.Now : rdpAddDate.SelectedDate;
                         LastNo = GLB.GetMaximumVoucherNoByDate(UXUtilities.CompanyCode, VoucherTypeCode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, SelectedDate);
                         result = ValidateVoucher(LastNo);
                         string day = null;
