@@ -316,7 +316,7 @@ def message(page):
     return html.unescape(m.group(1)).strip() if m else ""
 
 
-def test_supplier_debit_voucher(bills, note_setup):
+def test_supplier_debit_voucher(bills, note_setup, bill_setup):
     browser, codes, numbers = bills
     page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "250", "0610", "150")
     # The lines must add up to the voucher's amount.
@@ -335,6 +335,9 @@ def test_supplier_debit_voucher(bills, note_setup):
     # A line with 10% sales tax (20 on 200): the tax line credits the tax amount, so the voucher
     # balances.
     page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "220", "0610", "200")
+    # The line's party is picked without an error.
+    page = pick(browser, page, "glVchDetail$ctl02$SubLedgerCheckList_1", bill_setup, "PS_PARTY_CODE")
+    assert message(page) == ""
     page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList_STAX", "0610", "CA_ACC_CODE")
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_stax_rate": "10", "glVchDetail$ctl02$TXT_sale_tax_amt": "20",
                                             "glVchDetail$ctl02$TXT_net_amt": "220"})

@@ -211,7 +211,7 @@ namespace alroRex.AP
                 _dsData = (DataSet)ViewState["datacollection"];
 
                 int index = Convert.ToInt32(e.CommandArgument);
-                DataTable tblDelete = new DataTable();
+                DataTable tblDelete = _dsData.Tables.Contains("tblDelete") ? _dsData.Tables["tblDelete"] : new DataTable();
                 // "tblDelete" is made once per DataSet as an empty copy of the detail table's
                 // columns, so imported rows fit its schema. It travels in ViewState with the rest
                 // of the DataSet.
@@ -323,6 +323,7 @@ namespace alroRex.AP
                         _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[0].Delete();
                     }
                     _dsData.AcceptChanges();
+                    _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView.RowFilter = "";
                     this.glVchDetail.DataSource = _dsData.Tables["AP_DRCRNOTE_DTL"];
                     grid_row_count = 0;
                     this.glVchDetail.DataBind();
@@ -361,9 +362,6 @@ namespace alroRex.AP
                 AnayalistCheckList txtWidth_sum = e.Row.FindControl("AnayalistCheckList_1") as AnayalistCheckList;
                 txtWidth_sum.setvalue += new EventHandler(Anayalist_TextChanged);
 
-                SubLedgerCheckList txtWidth_sum2 = e.Row.FindControl("SubLedgerCheckList_1") as SubLedgerCheckList;
-                txtWidth_sum2.setvalue += new EventHandler(SubLegr_TextChanged);
-
                 Anayalist2CheckList txtWidth_sum3 = e.Row.FindControl("Anayalist2CheckList_2") as Anayalist2CheckList;
                 txtWidth_sum3.setvalue += new EventHandler(Anayalist2_TextChanged);
 
@@ -379,8 +377,6 @@ namespace alroRex.AP
                 SupplierCheckList txtsupplier = e.Row.FindControl("row_SupplierCheckList") as SupplierCheckList;
                 txtsupplier.setvalue += new EventHandler(supplier_TextChanged);
 
-                // This is the same "SubLedgerCheckList_1" control used for SubLegr_TextChanged
-                // above, so one setvalue raises both handlers, in the order they were attached.
                 SubLedgerCheckList txtparty = e.Row.FindControl("SubLedgerCheckList_1") as SubLedgerCheckList;
                 txtparty.setvalue += new EventHandler(Party_TextChanged);
 
@@ -656,9 +652,9 @@ namespace alroRex.AP
             try
             {
                 _dsData = (DataSet)ViewState["datacollection"];
-                SupplierCheckList t1 = (sender as SupplierCheckList);
-                string code = t1.Cstsup_code;
-                string ctitle = t1.Coa_title;
+                SubLedgerCheckList t1 = (sender as SubLedgerCheckList);
+                string code = t1.Code;
+                string ctitle = t1.Title;
                 GridViewRow gvRow = (GridViewRow)t1.NamingContainer;
                 Label lbl = (Label)(object)gvRow.FindControl("lblno");
                 string str_detno = lbl.Text;
