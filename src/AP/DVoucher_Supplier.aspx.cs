@@ -111,6 +111,7 @@ namespace alroRex.AP
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
 
@@ -217,6 +218,7 @@ namespace alroRex.AP
 
             CostOfCenterCheckList.Text = "";
             CC_TITLE.Text = "";
+            SubLedgerCheckList.Text = "";
             PARTY_TITLE.Text = "";
             NARATION_TXT.InnerText = "";
 
@@ -275,9 +277,9 @@ namespace alroRex.AP
                         ViewState["DSD_USESAMEVCHRNO"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_USESAMEVCHRNO"].ToString();
                         ViewState["DSD_PREFIX"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_PREFIX"].ToString();
 
-                        // The currency default comes from the voucher type selected before the
-                        // setup's voucher type is applied further down, so the two can come from
-                        // different voucher types.
+                        // The currency default comes from the setup's voucher type, which is
+                        // applied first.
+                        VCHR_DROP.SelectedValue = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString();
                         DataSet vh_data = (DataSet)_VocuherType.GetAllVoucherTypeById(VCHR_DROP.SelectedValue).GetMaster();
                         if (vh_data.Tables["GL_VCHRTYPE"].Rows.Count > 0)
                         {
@@ -286,8 +288,6 @@ namespace alroRex.AP
                             if (!string.IsNullOrEmpty(vh_data.Tables["GL_VCHRTYPE"].DefaultView[0]["VT_CURR_CODE"].ToString()))
                             { CURR_DROP.SelectedValue = vh_data.Tables["GL_VCHRTYPE"].DefaultView[0]["VT_CURR_CODE"].ToString(); }
                         }
-
-                        VCHR_DROP.SelectedValue = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString();
 
                         // Switching panels hides the voucher list and shows the entry form for the
                         // new voucher.
