@@ -55,6 +55,7 @@ namespace alroRex.AP
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             try
             {
                 this.addEventHandlers();
@@ -194,7 +195,13 @@ namespace alroRex.AP
 
 
             catch (Exception ex)
-            { }
+            {
+                ErrorLogger.AddError(ex);
+                Utilities.SetMessage(lblMessage, "Record could not be deleted", MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+                imgsuccess.Visible = false;
+            }
         }
 
 
@@ -290,11 +297,14 @@ namespace alroRex.AP
                     VouchrType_Discrete.ClientSettings.AllowKeyboardNavigation = true;
 
                 }
-                // This runs after both valid and invalid saves, but Validates re-enables Save
-                // through Enable_SaveTopControl when a check fails.
-                TopControl.TopSaveEnabled = false;
-                TopControl.TopUndoEnabled = false;
-                txtGLTitle.Text = "";
+                // This runs only after a valid save; when a check fails, Validates re-enables Save
+                // through Enable_SaveTopControl and the entered values stay in place.
+                if (isvalidate)
+                {
+                    TopControl.TopSaveEnabled = false;
+                    TopControl.TopUndoEnabled = false;
+                    txtGLTitle.Text = "";
+                }
             }
             catch (Exception ex)
             {
