@@ -28,12 +28,12 @@ public partial class DocumentSetup : System.Web.UI.Page
 
     RptIDBDocumentSetup rptDoc_BL = new GLSetup.AP.Reports.Setup_Reports.RptDocumentSetup();
 
-    string CompanyCode = UXUtilities.SiteCode;
+    string CompanyCode = UXUtilities.CompanyCode;
     string SiteCode = UXUtilities.SiteCode;
     string appUser = UXUtilities.User_ID;
    string appversion = UXUtilities.RptYearEndFooter;
    
-    private static String appCode = "";
+    private String appCode = "";
 
     #endregion
 
@@ -894,7 +894,7 @@ public partial class DocumentSetup : System.Web.UI.Page
                 AP_Doc.DSD_MODIFIEDBY = appUser;
 
                 AP_Doc.DSD_SHORT_DOCNAME = txt_ShortDocumentName.Text;
-                AP_Doc.DSD_CO_CODE = CompanyCode;
+                if (string.IsNullOrWhiteSpace(AP_Doc.DSD_CO_CODE)) AP_Doc.DSD_CO_CODE = CompanyCode;
                 AP_Doc.DSD_FINAL_VER = txt_FinalVerification.Text;
                 AP_Doc.DSD_CATEGORY = txt_Category.Text;
                 AP_Doc.DSD_SITE_CODE = SiteCode;
@@ -963,7 +963,7 @@ public partial class DocumentSetup : System.Web.UI.Page
                 AP_Doc.DSD_MODIFIEDBY = appUser;
 
                 AP_Doc.DSD_SHORT_DOCNAME = txt_ShortDocumentName.Text;
-                AP_Doc.DSD_CO_CODE = CompanyCode;
+                if (string.IsNullOrWhiteSpace(AP_Doc.DSD_CO_CODE)) AP_Doc.DSD_CO_CODE = CompanyCode;
                 AP_Doc.DSD_FINAL_VER = txt_FinalVerification.Text;
                 AP_Doc.DSD_CATEGORY = txt_Category.Text;
                 AP_Doc.DSD_SITE_CODE = SiteCode;
@@ -1755,7 +1755,7 @@ public partial class DocumentSetup : System.Web.UI.Page
     }
     protected void GridAuthorities_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
-        Gridview1.PageIndex = e.NewPageIndex;
+        GridAuthorities.PageIndex = e.NewPageIndex;
     }
     #endregion
    
