@@ -30,6 +30,7 @@ namespace alroRex.AP
    
         protected override void OnInit(System.EventArgs e)
         {
+            base.OnInit(e);
             this.addEventHandlers();
            
         }
@@ -122,6 +123,10 @@ namespace alroRex.AP
                 catch (Exception ex)
                 {
                     ErrorLogger.AddError(ex);
+                    Utilities.SetMessage(lblMessage, "Update failed. Some bills on this page may not have been saved", MessageType.Warning);
+                    lblMessage.Visible = true;
+                    imgsuccess.Visible = false;
+                    imgerror.Visible = true;
                     // After a failure, Save and Undo are re-enabled so the user can retry.
                     UXUtilities.EnableSave_UndoTopControl(TopControl);
                 }
