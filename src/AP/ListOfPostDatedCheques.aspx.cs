@@ -99,6 +99,7 @@ namespace alroRex.AP
         }
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
 
@@ -398,7 +399,7 @@ namespace alroRex.AP
                         // which holds because the "as entered by user" item is always inserted.
                         Currencies11 = Currencies11.Remove(Currencies11.Length - 1, 1);
                         // Throws if no currency is configured, since the string is then empty; the
-                        // outer catch swallows it and no report is shown.
+                        // outer catch shows the error and no report is shown.
                         string ReportingCurrencies1 = ReportingCurrencies.Remove(ReportingCurrencies.Length - 1);
                         string[] myArray = ReportingCurrencies1.Split(',');
                         List<string> Currencytitle1 = myArray.ToList<string>();
@@ -500,7 +501,9 @@ namespace alroRex.AP
             }
             catch (Exception error)
             {
-
+                Utilities.SetMessage(lblMessage, error.Message, MessageType.Failure);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
             }
 
         }
