@@ -110,9 +110,9 @@ namespace alroRex.AP
                 }
 
 
-                // This is true only when neither date is picked. Picking just one date passes this
-                // check and skips the range check below.
-                bool Date = ((!this.RDDateFrom.SelectedDate.HasValue && !this.RDDateTo.SelectedDate.HasValue) && (this.RDDateFrom.SelectedDate.ToString() == "" && this.RDDateTo.SelectedDate.ToString() == ""));
+                // This is true when either date is not picked, so both dates are required before
+                // the range check below.
+                bool Date = ((!this.RDDateFrom.SelectedDate.HasValue || !this.RDDateTo.SelectedDate.HasValue) || (this.RDDateFrom.SelectedDate.ToString() == "" || this.RDDateTo.SelectedDate.ToString() == ""));
 
                 if (Date)
                 {
