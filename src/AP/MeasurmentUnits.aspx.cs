@@ -205,7 +205,7 @@ namespace alroRex.AP
             // description can change.
             txtCode.Enabled = false;
 
-            if (MeasurmentUnit.Items.Count != 0 || MeasurmentUnit.Items.Count > 0)
+            if (MeasurmentUnit.SelectedItems.Count > 0)
             {
                 string id = MeasurmentUnit.SelectedValues["MU_CODE"].ToString();
 
@@ -343,8 +343,11 @@ namespace alroRex.AP
 
                 }
 
-                TopControl.TopSaveEnabled = false;
-                TopControl.TopUndoEnabled = false;
+                if (validate)
+                {
+                    TopControl.TopSaveEnabled = false;
+                    TopControl.TopUndoEnabled = false;
+                }
 
             }
             catch (Exception ex)
