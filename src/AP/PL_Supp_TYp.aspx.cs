@@ -326,6 +326,8 @@ namespace alroRex.AP
             imgsuccess.Visible = false;
            
                 Validations();
+            if (imgerror.Visible)
+                return;
             
             iSherp_Core.Schema_Classes.AP_SUPPLIER_TYPE supptype = new iSherp_Core.Schema_Classes.AP_SUPPLIER_TYPE();
 
@@ -368,6 +370,8 @@ namespace alroRex.AP
                 IsNotPostBack();
                 RadGrid1.ClientSettings.Selecting.AllowRowSelect = true;
                 RadGrid1.ClientSettings.ClientEvents.OnRowClick = "RowClick";
+                RadGrid1.Enabled = true;
+                pnlList.Enabled = true;
                 RadGrid1.ClientSettings.AllowKeyboardNavigation = false;
                 InsertOrUpdate.Text = "";
                 TopControl.TopSaveEnabled = false;
@@ -441,7 +445,7 @@ namespace alroRex.AP
             getEnvelop = SuppTyp.SearchbyCode(code);
             DataSet ds = (DataSet)getEnvelop.GetMaster();
             int _count = (int)getEnvelop.GetDetail();
-            if (code == null)
+            if (string.IsNullOrEmpty(code))
             {
                 Utilities.SetMessage(lblMessage, "Define the code.");
                 lblMessage.Visible = true;
@@ -489,6 +493,7 @@ namespace alroRex.AP
             RadGrid1.ClientSettings.Resizing.AllowColumnResize = true;
             RadGrid1.ClientSettings.Selecting.AllowRowSelect = true;
             RadGrid1.ClientSettings.AllowKeyboardNavigation = true;
+            RadGrid1.ClientSettings.ClientEvents.OnRowClick = "RowClick";
             IsNotPostBack();
             // Clearing the mode leaves the page in view mode until New or Edit is clicked again.
             InsertOrUpdate.Text = "";
