@@ -175,9 +175,9 @@ namespace alroRex.AP
             MasterObj.PROD_SALES_AC = FreightChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_CSTOFGD_AC = CustomdutyChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_CEDEXP_AC = CEDEXpenseChcklst.Text.Replace("-", string.Empty);
-            // Both CED account columns are filled from the same checklist here. CEDAdvanceChcklst
+            // PROD_CEDADV_AC is filled from the service charges checklist. CEDAdvanceChcklst
             // supplies PROD_CEDADV_ACC below.
-            MasterObj.PROD_CEDADV_AC = CEDEXpenseChcklst.Text.Replace("-", string.Empty);
+            MasterObj.PROD_CEDADV_AC = ServiceChrgsChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_STAXEXP_AC = SalesTaxRecExpChklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_STXPAYB_AC = ChargesChcklst.Text.Replace("-", string.Empty);
             MasterObj.PROD_STPAY_ACC = SalesTaxChcklst.Text.Replace("-", string.Empty);
@@ -455,9 +455,13 @@ namespace alroRex.AP
             ExDutyNTB.Text = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_DEFCED"].ToString();
             DiscountNTb.Text = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_DEFDISC_RATE"].ToString();
             whtNTb.Text = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_DEFWHT"].ToString();
-            // This throws if the stored nature is not among the items added for the current app
-            // code.
-            Typeddl.SelectedValue = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_NATURE"].ToString();
+            // The stored nature is selected only if it is among the items added for the current
+            // app code.
+            string NatureVal = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_NATURE"].ToString();
+            if (Typeddl.Items.FindByValue(NatureVal) != null)
+            {
+                Typeddl.SelectedValue = NatureVal;
+            }
             
             string DebVal = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_DISCDR_AC"].ToString();
             _Mask = Masking(DebVal);
@@ -533,8 +537,12 @@ namespace alroRex.AP
             AdvanceTaxChcklst.Text = _Mask;
             _Mask = "";
             
-            // The checkboxes are only ever set, never cleared, so a flag left checked by an
-            // earlier row stays checked on a row whose value is "0".
+            // The checkboxes are cleared first, then set from the selected row's flags.
+            ExciseDutyCb.Checked = false;
+            SpecialDutyCb.Checked = false;
+            DiscountsSTCb.Checked = false;
+            ChargesSaleTaxCb.Checked = false;
+            ServiceTypCB.Checked = false;
             string exciseduty = ((System.Collections.Hashtable)ProductSetUpGrid.SelectedValues)["PROD_STAX_INCL_CED"].ToString();
             if (exciseduty == "1")
             {
@@ -578,13 +586,15 @@ namespace alroRex.AP
             string lvl = "";
             // With only SQL Server configured, the level is fixed at 2 and the looked-up row is
             // not read. With Oracle configured, the account's own CA_LVL is used, and a code with
-            // no account row has no Rows[0].
+            // no account row is returned unmasked.
             if ((object)SqlConnStr != null)
             {
                 lvl = "2";               
             }
             if ((object)OrclConnStr != null)
             {
+                 if (dt_detail.Tables[0].Rows.Count == 0)
+                     return code;
                  lvl = dt_detail.Tables[0].Rows[0]["CA_LVL"].ToString();
             }
             string Mask = iSherp_Core.Utilities.GenerateMask(code, int.Parse(lvl), (int[])Session["LevelWidth"]);
