@@ -91,6 +91,12 @@ def test_post_dated_cheque_needs_code_then_edit_and_delete(bills, cheques):
     page = press(browser, page, "Top_Save", {"Amnt": "95"})
     assert message(page) == "Post Dated Cheque Updated Successfully"
     assert sql("SELECT PDC_AMT, PDC_CST_CODE FROM AP_POSTDTCHQ WHERE PDC_CHQ_CODE = 'Q9%s'" % RUN) == [["95.0000", codes[1]]]
+    # Its date changed, then edited again without touching the date: the date stays.
+    day = cheques[:8] + "20"
+    page = press(browser, click(browser, browser.get(CHEQUES), "Top_Edit", {"PstDtdChq_code": "Q9" + RUN}), "Top_Save", {"Date$dateInput": day})
+    page = press(browser, click(browser, browser.get(CHEQUES), "Top_Edit", {"PstDtdChq_code": "Q9" + RUN}), "Top_Save", {"Amnt": "96"})
+    assert message(page) == "Post Dated Cheque Updated Successfully"
+    assert sql("SELECT DATE_FORMAT(PDC_DATE, '%%Y-%%m-%%d'), PDC_AMT FROM AP_POSTDTCHQ WHERE PDC_CHQ_CODE = 'Q9%s'" % RUN) == [[day, "96.0000"]]
     page = delete(browser, browser.get(CHEQUES), {"PstDtdChq_code": "Q9" + RUN})
     assert message(page) == "Posted Dated Cheque Deleted Successfully"
     assert sql("SELECT COUNT(*) FROM AP_POSTDTCHQ WHERE PDC_CHQ_CODE = 'Q9%s'" % RUN) == [["0"]]

@@ -43,6 +43,7 @@ namespace alroRex.AP
         #region overriden events
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
         #endregion
@@ -332,9 +333,10 @@ namespace alroRex.AP
                 txt_Code.Text = dt.Rows[0]["PDC_CHQ_CODE"].ToString();
                 BankCheckList.Text = dt.Rows[0]["PDC_BANK"].ToString();
                 bnk_chqno.Text = dt.Rows[0]["PDC_CHQ_NO"].ToString();
-                // The date read here is stored only in the datetime field and is never put into
-                // the Date picker. The picker keeps whatever date it showed before.
+                // The date read here is stored in the datetime field and put into the Date
+                // picker, so the picker shows the selected cheque's date.
                 datetime = Convert.ToDateTime(dt.Rows[0]["PDC_DATE"].ToString());
+                Date.SelectedDate = datetime.Date;
                 SupplierCheckList.Text = dt.Rows[0]["PDC_CST_CODE"].ToString();
                 Amnt.Text = dt.Rows[0]["PDC_AMT"].ToString();
               
@@ -388,6 +390,7 @@ namespace alroRex.AP
                         BankCheckList.Text = dt.Rows[0]["PDC_BANK"].ToString();
                         bnk_chqno.Text = dt.Rows[0]["PDC_CHQ_NO"].ToString();
                         datetime = Convert.ToDateTime(dt.Rows[0]["PDC_DATE"].ToString());
+                        Date.SelectedDate = datetime.Date;
                         SupplierCheckList.Text = dt.Rows[0]["PDC_CST_CODE"].ToString();
 
                         Amnt.Text = dt.Rows[0]["PDC_AMT"].ToString();
@@ -471,8 +474,16 @@ namespace alroRex.AP
         {
             AP_BANK Bank_Table = new AP_BANK();
             AP_POSTDTCHQ PstDtdChq_Table=new AP_POSTDTCHQ();
-            // Date.SelectedDate.Value and Convert.ToDecimal below throw when the date or amount is
-            // empty. These throws come before the try blocks, so they are not logged here.
+            // An empty date or an amount that is not a number stops the save with a message.
+            decimal amount;
+            if (!Date.SelectedDate.HasValue || !decimal.TryParse(Amnt.Text, out amount))
+            {
+                Utilities.SetMessage(lblMessage, "Please enter a valid date and amount", MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+                UXUtilities.EnableSave_UndoTopControl(TopControl);
+                return;
+            }
             string BnkTitle = Date.SelectedDate.Value.ToShortDateString();
 
             IEnvelope objEnv = new Envelope();
