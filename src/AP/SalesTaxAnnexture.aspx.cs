@@ -34,6 +34,7 @@ namespace alroRex.AP
         private DataSet _allrecords = new DataSet();
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
         protected void Page_Load(object sender, EventArgs e)
@@ -123,9 +124,8 @@ namespace alroRex.AP
                     doc.Load(nextPage);
                     doc.SetDataSource(result);
                     doc.SetParameterValue("paramCompanyName", UXUtilities.Company_Name);
-                    // This round-trips the date through text, so the label shows the server
-                    // culture's full date-time format.
-                    doc.SetParameterValue("paramDateFilter", "Date From " +Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate.ToString())) + "To " + Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate.ToString())));
+                    // The label shows each date as dd/MMM/yyyy, and an empty picker shows nothing.
+                    doc.SetParameterValue("paramDateFilter", "Date From " + string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate) + " To " + string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate));
 
                     if (rdoSupplierOption.SelectedValue == "0")
                     {
@@ -292,12 +292,11 @@ namespace alroRex.AP
             }
             else if (rdoReport.SelectedValue == "3")
             {
-                // Value "3" keeps rows whose CST_NTN is not the empty string, or is null. Two
-                // parameters are added here, so i advances by two.
+                // Value "3" keeps rows whose CST_NTN is not the empty string, or is null. One
+                // parameter is added here, so i advances by one.
                 whereString += string.Format(" and (CST_NTN <> @{0}", i++);
-                whereString += string.Format(" or CST_NTN is @{0})", i++);
+                whereString += " or CST_NTN is null)";
                 parameters.Add("");
-                parameters.Add(null);
             }
 
 
@@ -373,7 +372,7 @@ namespace alroRex.AP
                     // matching rows.
                     RadGridDscrtSupplier.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                     RadGridDscrtSupplier.AllowPaging = true;
-                    RadGridDscrtSupplier.AllowCustomPaging = true;
+                    RadGridDscrtSupplier.AllowCustomPaging = false;
                     RadGridDscrtSupplier.DataSource = _allrecords.Tables[0].DefaultView;
                 }
             }
