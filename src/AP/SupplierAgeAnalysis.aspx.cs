@@ -1604,12 +1604,14 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in RadgridsupplierGrid.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("SupchkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("CST_CODE_MASK")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             // Each ticked row adds one "(SUP_CODE =@n)" term followed by "OR".
                             // With two ticked rows at index 0 the string becomes " (SUP_CODE
@@ -1618,29 +1620,28 @@ namespace alroRex.AP
                             strCode = strCode + " " + " (SUP_CODE =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             // This is recomputed on every pass so that it always holds the joined
-                            // codes without the trailing comma. Only its value after the last
-                            // ticked row is used.
+                            // codes without the trailing comma. It is not used to build the
+                            // filter values.
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    // Splitting puts the codes in the same order as the placeholders were
+                    // The list holds the codes in the same order as the placeholders were
                     // numbered, so AddRange below lines each code up with its @n. If no row is
-                    // ticked, this yields a single empty string even though no placeholder was
-                    // added.
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    // ticked, the list is empty.
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     // Removes the final two characters, which are the "OR" left by the last term.
-                    // When nothing is ticked, SgCode is empty and the clause becomes "()".
+                    // When nothing is ticked, SgCode is empty and no clause is added.
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         // There is no space before "and(". This only works because the text
                         // already in strquery ends in ")".
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1675,28 +1676,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in RadGridDscrtCstCntr.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("CCchkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("CC_COSTCNTR_CODE_MASK")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (COSTCENTER_CODE =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1705,10 +1708,9 @@ namespace alroRex.AP
                 #endregion
 
                 #region Analysis1
-                // Unlike Analysis 2 to 5, this range clause is added whenever the From code is
-                // set, even if To is empty. In that case it compares ANALYSIS1 against an empty
-                // upper bound.
-                if (Analysis1RadioButton == "0" && !string.IsNullOrEmpty(Analysis1From))
+                // As for Analysis 2 to 5, this range clause is added only when both the From and
+                // To codes are set.
+                if (Analysis1RadioButton == "0" && !string.IsNullOrEmpty(Analysis1From) && !string.IsNullOrEmpty(Analysis1To))
                 {
                     if (!string.IsNullOrEmpty(strquery))
                     {
@@ -1734,28 +1736,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in grd_analy1.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("Ana1chkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("AN1_CODE")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (ANALYSIS1 =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1789,28 +1793,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in grd_analy2.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("Ana2chkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("AN2_CODE")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (ANALYSIS2 =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1844,28 +1850,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in grd_analy3.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("Ana3chkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("AN3_CODE")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (ANALYSIS3 =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1898,28 +1906,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in grd_analy4.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("Ana4chkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("AN4_CODE")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (ANALYSIS4 =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
@@ -1952,28 +1962,30 @@ namespace alroRex.AP
                     string CCOSTCENTERCodes = "";
                     string CCOSTCENTERCodes1 = "";
                     string allCCOSTCENTERCodes = "";
+                    List<string> pickedCodes = new List<string>();
                     foreach (GridDataItem dataItem in grd_analy5.MasterTableView.Items)
                     {
                         CheckBox chk = (dataItem.FindControl("Ana5chkH") as CheckBox);
                         if (chk != null && chk.Checked == true)
                         {
                             CCOSTCENTERCodes1 = (dataItem.GetDataKeyValue("AN5_CODE")).ToString();
+                            pickedCodes.Add(CCOSTCENTERCodes1);
 
                             strCode = strCode + " " + " (ANALYSIS5 =@" + (rbNull++) + ")" + "".Trim() + "OR";
                             CCOSTCENTERCodes = CCOSTCENTERCodes + CCOSTCENTERCodes1 + ",";
                             allCCOSTCENTERCodes = CCOSTCENTERCodes.Length > 0 ? CCOSTCENTERCodes.Remove(CCOSTCENTERCodes.Length - 1, 1) : string.Empty;
                         }
                     }
-                    string[] CCOSTCENTERCode = allCCOSTCENTERCodes.Split(',');
+                    string[] CCOSTCENTERCode = pickedCodes.ToArray();
 
                     SgCode = strCode.Length > 0 ? strCode.Remove(strCode.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(strquery))
+                    if (!string.IsNullOrEmpty(strquery) && !string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "and(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(SgCode))
                     {
                         strquery = strquery + "(" + SgCode + ")";
                         filterList.AddRange(CCOSTCENTERCode);
