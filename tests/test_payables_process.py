@@ -251,6 +251,25 @@ def test_bill_knocked_off_in_parts(bills, payments, debit_note):
     assert alerts(page) == ["Record(s) delete sucessfully"]
     assert open_amounts(numbers[0], "PK0" + RUN) == ["200.0000", "200.0000"]
     assert sql("SELECT TK_DOC_NO_SRC, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["PK0" + RUN, "200.0000"]]
+    # With a second bill, the payment and the debit voucher knock off both bills in one run: each
+    # pair after the first is matched too.
+    page = press(browser, press(browser, browser.get(OPENING), "Top_Edit"), "InsertRowBtn")
+    page = press(browser, fill_bill(browser, page, codes[0], "45K-" + RUN, "500", "0", "0", "Process"), "Top_Save")
+    assert "Record Saved" in page.text
+    second = sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s' AND BM_NO <> '%s'" % (codes[0], numbers[0]))[0][0]
+    page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
+    for grid, documents in (("RadGrid2", ("PK0" + RUN, debit_note)), ("RadGrid3", (numbers[0], second))):
+        rows = [row_index(page, document) for document in documents]
+        # the first row clicked, the second added to it with Ctrl held
+        page = select(browser, page, grid, rows[0])
+        page = post(browser, page, {page.name_of(grid): ",".join(rows)}, target=page.name_of(grid), argument="RowClick:" + rows[1])
+        for row in rows:
+            box = page.name_of("%s$ctl00$r%s$knockoff_amt" % (grid, row))
+            page = post(browser, page, {box: "100"}, target=box)
+    page = press(browser, page, "Top_Process")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + codes[0]], text(page)[:600]
+    assert sql("SELECT TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_AMOUNT" % codes[0]) == [
+        ["100.0000"], ["100.0000"], ["200.0000"]]
 
 
 # 115. Bank letters in bulk

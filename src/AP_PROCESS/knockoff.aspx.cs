@@ -28,17 +28,25 @@ namespace alroRex.AP_PROCESS
         private string costcenterto;
 
         /// <summary>
-        /// Static, so one value is shared by every request and session in the application domain. A
+        /// Kept in the page's ViewState, so each open page of each user has its own value. A
         /// value of 0 makes Process load the debit and credit grids. A value of 1 makes Process run
         /// the offset. Selecting rows or editing an amount sets it to 1.
         /// </summary>
-        public static int pnal_swap = 0;
+        public int pnal_swap
+        {
+            get { return ViewState["pnal_swap"] == null ? 0 : (int)ViewState["pnal_swap"]; }
+            set { ViewState["pnal_swap"] = value; }
+        }
         /// <summary>
-        /// Static and shared in the same way. A value of 0 makes Reverse list the recorded
+        /// Kept in the page's ViewState in the same way. A value of 0 makes Reverse list the recorded
         /// settlements. A value of 1, set when a row in RadGrid4 is selected, makes Reverse remove
         /// the selected settlements.
         /// </summary>
-        public static int pnal_swap_Reverse = 0;
+        public int pnal_swap_Reverse
+        {
+            get { return ViewState["pnal_swap_Reverse"] == null ? 0 : (int)ViewState["pnal_swap_Reverse"]; }
+            set { ViewState["pnal_swap_Reverse"] = value; }
+        }
 
         /// <summary>
         /// The handlers are attached in OnInit on every request. Delegates are not kept between
@@ -700,6 +708,8 @@ namespace alroRex.AP_PROCESS
                                 DataSet dt2 = new DataSet();
                                 dtktmp = (DataSet)ViewState["Table"];
                                 dtcrtmp = (DataSet)ViewState["Table1"];
+                                if (dtktmp == null) { dtktmp = new DataSet(); dtktmp.Tables.Add(new DataTable("Rows")); }
+                                if (dtcrtmp == null) { dtcrtmp = new DataSet(); dtcrtmp.Tables.Add(new DataTable("Rows")); }
                                 // dt1 and dt2 are copies taken before matching. The voucher
                                 // updates below read their amounts from these copies, so they get
                                 // the values as selected. The tracking insert reads from dtktmp
@@ -797,14 +807,19 @@ namespace alroRex.AP_PROCESS
 
                                             else
                                             {
-                                                // An exact match settles both rows at once and ends
-                                                // the whole matching pass.
+                                                // An exact match settles both rows at once. Matching
+                                                // then moves to the next debit and credit, or ends
+                                                // when either side has no rows left.
                                                 if (orgqty == InnerVal)
                                                 {
-
-
                                                     chkbreak = true;
-                                                    innerP = false;
+                                                    if (pri < dtktmp.Tables[0].Rows.Count && cri < dtcrtmp.Tables[0].Rows.Count)
+                                                    {
+                                                        pri++;
+                                                        cri++;
+                                                    }
+                                                    else
+                                                        innerP = false;
                                                     break;
                                                 }
                                                 else
@@ -868,13 +883,14 @@ namespace alroRex.AP_PROCESS
                                                                             total_mtm_amount_cr1, src_doc_type_code, sup_invoiceno, site_code2, total_mtm_amount_dr1);
                                             
                                             // A result of 0 or less stops the remaining credit
-                                            // updates. The debit loop below still runs after that.
+                                            // updates, and the debit updates and tracking inserts
+                                            // below do not run.
                                             if (resultval > 0)
                                             { } else { resultval = 0; break; }
                                         }
                                         // Debit rows go through the same voucher update as the
                                         // credit rows, with pre-match amounts taken from dt1.
-                                        for (int si = 0; si < dtktmp.Tables[0].Rows.Count; si++)
+                                        for (int si = 0; resultval > 0 && si < dtktmp.Tables[0].Rows.Count; si++)
                                         {
                                              cur2 = dtktmp.Tables[0].Rows[si]["CO_CODE"].ToString();
                                              cur_year2 = dtktmp.Tables[0].Rows[si]["YEAR"].ToString();
@@ -902,7 +918,7 @@ namespace alroRex.AP_PROCESS
                                         // Writes one tracking record per debit row. Debit row si
                                         // is paired with credit row si, so every index used here
                                         // must also exist in the credit table.
-                                        for (int si = 0; si <   dtktmp.Tables[0].Rows.Count; si++)
+                                        for (int si = 0; resultval != 0 && si <   dtktmp.Tables[0].Rows.Count; si++)
                                         {
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_SRC = dtktmp.Tables[0].Rows[si]["YEAR"].ToString();
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtktmp.Tables[0].Rows[si]["VCHR_PER"].ToString()));
@@ -1292,6 +1308,7 @@ namespace alroRex.AP_PROCESS
             {
                 iSherp_Core.AP.IBLKnockoff BLknockoff = new GLSetup.AP.Knockoff_BL();
                 envelope.Message = CodeValue.Value.Replace("-", string.Empty);
+                ViewState["_Table"] = null;
                 DataSet dt;
                 foreach (Telerik.Web.UI.GridDataItem selectedRow in RadGrid4.MasterTableView.GetSelectedItems())
                 {
@@ -1334,8 +1351,8 @@ namespace alroRex.AP_PROCESS
 
 
                     int ids = (((Telerik.Web.UI.GridItem)(selectedRow)).RowIndex / 2);
-                    // ViewState["_Table"] is read and written by both Reverse and Post. A row that
-                    // is toggled twice by either action is removed from it.
+                    // ViewState["_Table"] is read and written by both Reverse and Post. Each
+                    // action clears it first and rebuilds it from the rows selected now.
                     dt = (DataSet)ViewState["_Table"];
                     if (dt == null)
                     {
@@ -1780,6 +1797,7 @@ protected void activity_check_CheckedChanged(object sender, EventArgs e)
             {
                 iSherp_Core.AP.IBLKnockoff BLKnockoff = new GLSetup.AP.Knockoff_BL();
                 envelope.Message = this.CodeValue.Value.Replace("-",string.Empty);
+                ViewState["_Table"] = null;
                 DataSet dt;
 
                 foreach (Telerik.Web.UI.GridDataItem selectedRow in RadGrid4.MasterTableView.GetSelectedItems())
@@ -1992,9 +2010,8 @@ protected void activity_check_CheckedChanged(object sender, EventArgs e)
                 iSherp_Core.IEnvelope env2 = new iSherp_Core.Envelope();
 
                 int resulval = 0;
-                // No null check is made here, so at least one row must have been selected in
-                // RadGrid4 before Post is clicked.
-                if (dttmp.Tables[0].Rows.Count > 0)
+                // With no row selected in RadGrid4 the selection required message is shown.
+                if (dttmp != null && dttmp.Tables[0].Rows.Count > 0)
                 {
                     resulval = 0;
                     // Posting receives the whole selection table on each pass of this loop. The
