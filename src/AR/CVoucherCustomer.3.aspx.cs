@@ -114,10 +114,9 @@ namespace alroRex.AR
                     }
                     else if (Vouchertype == "3")//Increment by date
                     {
-                        // The fallback to the current time applies only when the selected date
-                        // equals DBNull.Value; otherwise the picker's own value is used, even when
-                        // it has no value.
-                        DateTime? myDate = rdpAddDate.SelectedDate.Equals(DBNull.Value) == true ? DateTime.Now : rdpAddDate.SelectedDate;
+                        // The current time is used when the picker has no date; otherwise the
+                        // picker's own value is used.
+                        DateTime? myDate = !rdpAddDate.SelectedDate.HasValue ? DateTime.Now : rdpAddDate.SelectedDate;
                         vchrno = _bl.GetMaximumVoucherNoByDate(UXUtilities.CompanyCode, typeddl, UXUtilities.Curr_Year, UXUtilities.Curr_Per, myDate);
                         voucherno = ValidateVoucher(vchrno);
                         string day;
