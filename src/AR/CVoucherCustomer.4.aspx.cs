@@ -219,7 +219,7 @@ namespace alroRex.AR
             {
                 _dsData = (DataSet)ViewState["datacollection"];
                 int index = Convert.ToInt32(e.CommandArgument);
-                DataTable dt = new DataTable();
+                DataTable dt = _dsData.Tables.Contains("tblDelete") ? _dsData.Tables["tblDelete"] : new DataTable();
                 // tblDelete is created once, as an empty clone of the detail table's schema, so
                 // that ImportRow can copy deleted lines into it column for column.
                 if (!_dsData.Tables.Contains("tblDelete"))
