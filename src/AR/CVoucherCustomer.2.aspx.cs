@@ -783,8 +783,7 @@ namespace alroRex.AR
                             // "2", the same code stored in DNM_TYPE.
                             _dsList = (System.Data.DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "2").GetMaster();
 
-                            grd_Vchrs.DataSource = _dsList.Tables["AR_DRCRNOTE_MST"];
-                            grd_Vchrs.DataBind();
+                            grd_Vchrs.Rebind();
                             // The data set is read again from ViewState before the two tables are
                             // removed from it.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];
@@ -1473,8 +1472,7 @@ namespace alroRex.AR
 
                             _dsList = (System.Data.DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "2").GetMaster();
 
-                            grd_Vchrs.DataSource = _dsList.Tables["AR_DRCRNOTE_MST"];
-                            grd_Vchrs.DataBind();
+                            grd_Vchrs.Rebind();
                             // The table removal is the same as after a new note, and Remove throws
                             // ArgumentException if either table is absent.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];

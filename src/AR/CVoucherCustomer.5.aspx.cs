@@ -37,7 +37,7 @@ namespace alroRex.AR
 
         /// <summary>
         /// The party chosen on a detail line writes its code and title into the fifth analysis
-        /// column of GL_VCHRDETAIL, then shows the title on that line.
+        /// column of AR_DRCRNOTE_DTL, then shows the title on that line.
         /// </summary>
         private void SubLegr_TextChanged(object sender, EventArgs e)
         {
@@ -57,17 +57,20 @@ namespace alroRex.AR
 
                 // Clearing the filter first means the new filter applies to the whole detail table
                 // and not to rows left over from an earlier selection.
-                _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
+                _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView.RowFilter = "";
                 // The line's serial number from the "lblno" label is matched against DND_TRANSNO,
                 // so the edit reaches only the data row behind this grid line. If nothing matches,
                 // DefaultView[0] throws and the catch below reports it.
-                _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "DND_TRANSNO = '" + cr_sr_no + "'";
+                _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView.RowFilter = "DND_TRANSNO = '" + cr_sr_no + "'";
                 // A blank or whitespace code is stored as an empty string, so the column never
                 // keeps the old value or a null.
-                _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS5"] = (!string.IsNullOrWhiteSpace(code) ? code.ToString() : "");
-                _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis5_desc"] = (!string.IsNullOrWhiteSpace(title) ? title.ToString() : "");
+                _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"] = (!string.IsNullOrWhiteSpace(code) ? code.ToString() : "");
+                _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["ANA5_DESC"] = (!string.IsNullOrWhiteSpace(title) ? title.ToString() : "");
                 RadTextBox TXT_analysis5 = (RadTextBox)gvr.FindControl("TXT_analysis5_desc");
                 TXT_analysis5.Text = title;
+
+                _dsData.AcceptChanges();
+                ViewState["datacollection"] = _dsData;
             }
             catch (Exception ex)
             {
@@ -307,8 +310,16 @@ namespace alroRex.AR
 
         protected void glVchDetail_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            // Rows.Count is zero while the header row is bound, so the header branch runs only
-            // after at least one data row exists.
+            if (e.Row.RowType == DataControlRowType.Header)
+            {
+                e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
+                e.Row.Cells[25].Text = Parameters.PAR_ANALYSIS1;
+                e.Row.Cells[27].Text = Parameters.PAR_ANALYSIS2;
+                e.Row.Cells[29].Text = Parameters.PAR_ANALYSIS3;
+                e.Row.Cells[31].Text = Parameters.PAR_ANALYSIS4;
+                e.Row.Cells[33].Text = Parameters.PAR_ANALYSIS5;
+                e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
+            }
             if (glVchDetail.Rows.Count > 0)
             {
                 // The page keeps its working DataSet in ViewState under "datacollection". Each row
@@ -325,16 +336,6 @@ namespace alroRex.AR
 
                 (((RadComboBox)(glVchDetail.Rows[grid_row_count].Cells[15].Controls[1]))).SelectedValue = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_SED_TYPE"].ToString();
 
-                if (e.Row.RowType == DataControlRowType.Header)
-                {
-                    e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
-                    e.Row.Cells[25].Text = Parameters.PAR_ANALYSIS1;
-                    e.Row.Cells[27].Text = Parameters.PAR_ANALYSIS2;
-                    e.Row.Cells[29].Text = Parameters.PAR_ANALYSIS3;
-                    e.Row.Cells[31].Text = Parameters.PAR_ANALYSIS4;
-                    e.Row.Cells[33].Text = Parameters.PAR_ANALYSIS5;
-                    e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
-                }
                 // This counter moves in step with each bound row. It lets the DefaultView index
                 // and glVchDetail.Rows line up position by position, so it assumes the view's
                 // order matches the grid's order.
@@ -348,8 +349,8 @@ namespace alroRex.AR
         }
 
         /// <summary>
-        /// Changing the document type rebinds the voucher list from the full listing for that type.
-        /// Like the paged load, it passes "2" to the business layer.
+        /// Changing the document type rebinds the voucher list through the paged load, starting
+        /// from the first page. Like the paged load, it passes "2" to the business layer.
         /// </summary>
         protected void doc_type_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -357,8 +358,8 @@ namespace alroRex.AR
           
             ds = (DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "2").GetMaster();
 
-            grd_Vchrs.DataSource = ds.Tables["AR_DRCRNOTE_MST"];
-            grd_Vchrs.DataBind();
+            grd_Vchrs.CurrentPageIndex = 0;
+            grd_Vchrs.Rebind();
              
 
         }
