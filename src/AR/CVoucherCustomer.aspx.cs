@@ -322,6 +322,7 @@ namespace alroRex.AR
         /// </summary>
         private void TopDelete_Click(object sender, EventArgs e)
         {
+            bool rowRead = false;
             try
             {
                 if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -332,6 +333,7 @@ namespace alroRex.AR
                     ls_VchrNo = grd_Vchrs.SelectedValues["DNM_NO"].ToString();
                     ls_Posted = grd_Vchrs.SelectedValues["DNM_PST_TAG"].ToString();
                     ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
+                    rowRead = true;
                     decimal KOchecking;
                     KOchecking = new decimal();
 
@@ -370,11 +372,10 @@ namespace alroRex.AR
                         ViewState["datacollection"] = _dsData;
                         //********************** Deleate the voucher ************
 
+                        ViewState["PRE_VCHR_NO"] = null;
                         if (ds_invview.Tables[0].Rows.Count > 0)
                         {
-                            // When the note has no master row, PRE_VCHR_NO keeps whatever an
-                            // earlier request stored in view state. If nothing was stored, an
-                            // empty number is passed.
+                            // When the note has no master row, an empty number is passed.
                             ViewState["PRE_VCHR_NO"] = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
                         }
                         // The general-ledger voucher is deleted before the note's own rows. The
@@ -399,7 +400,7 @@ namespace alroRex.AR
                         // holds only one AR_DRCRNOTE_DTL.
                         _dsData.Tables.Add(ds_pre.Tables[0].Copy());
 
-                        if (dsDetailCrView.Tables[0].Rows.Count > 0)
+                        if (dsDetailCrView.Tables.Count > 0)
                         {
                             iSherpDbContext.GetSchemaObject("AR_DRCRNOTE_DTL");
                             // The same schema object is refilled and removed once per detail line.
@@ -424,9 +425,8 @@ namespace alroRex.AR
                                 vd1 = _voucher.Remove(evn);
                             }
                             // The master is deleted only if the last detail Remove reported
-                            // affected rows. A note with no detail lines never reaches the master
-                            // delete.
-                            if (vd1 > 0)
+                            // affected rows, or if the note has no detail lines.
+                            if (vd1 > 0 || dsDetailCrView.Tables[0].Rows.Count == 0)
                             {
                                 ds_invview = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "2",203).GetMaster();
 
@@ -439,10 +439,9 @@ namespace alroRex.AR
                                 {
                                     iSherpDbContext.GetSchemaObject("AR_DRCRNOTE_MST");
 
-                                    // This loop runs once per detail line, but every pass uses
-                                    // master row 0. The same master is therefore deleted once for
-                                    // each detail line.
-                                    for (int i = 0; i < dsDetailCrView.Tables[0].Rows.Count; i++)
+                                    // This loop runs once and uses master row 0, so the master is
+                                    // deleted a single time.
+                                    for (int i = 0; i < 1; i++)
                                     {
                                         iSherpDbContext.AR_DRCRNOTE_MST.DNM_CO_CODE = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString();
                                         iSherpDbContext.AR_DRCRNOTE_MST.DNM_SITE_CODE = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_SITE_CODE"].ToString();
@@ -476,8 +475,7 @@ namespace alroRex.AR
                                     DataSet ds_de = new DataSet();
 
                                     ds_de = (DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "2").GetMaster();
-                                    grd_Vchrs.DataSource = ds_de.Tables["AR_DRCRNOTE_MST"];
-                                    grd_Vchrs.DataBind();
+                                    grd_Vchrs.Rebind();
                                 }
                             }
                         }
@@ -490,9 +488,12 @@ namespace alroRex.AR
             }
             catch (Exception ex)
             {
-                // Every exception in the delete path, including database failures, produces this
-                // same row-selection message.
-                ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
+                // Failures while reading the selected row produce the row-selection message; later
+                // failures, including database failures, show the exception message.
+                if (!rowRead)
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
+                else
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>", false);
             }
         }
         #endregion
