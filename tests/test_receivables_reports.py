@@ -84,6 +84,12 @@ def test_customer_age_analysis(admin, invoices):
     report = print_report(admin, page, "btnPdf", {"Date$dateInput": "2026-07-27"})
     assert report_rows(report, "CustomerAgeAnalysis", "CST_CODE", "DOC_NO", "DAYS", "AMOUNT", "BALANCE") == [
         [CUSTOMERS[0], invoices[0], "7", "1120.0000", "720.0000"], [CUSTOMERS[1], invoices[1], "7", "1100.0000", "1100.0000"]]
+    # Customers chosen from the grid with none ticked: every customer's documents of the cost
+    # centre.
+    page = post(admin, page, {page.name_of("SupRadioButtonList"): "1"}, target=page.name_of("SupRadioButtonList") + "$1")
+    report = print_report(admin, page, "btnPdf", {"Date$dateInput": "2026-07-27"})
+    assert [r for r in report_rows(report, "CustomerAgeAnalysis", "CST_CODE", "DOC_NO", "BALANCE") if r[0] in CUSTOMERS] == [
+        [CUSTOMERS[0], invoices[0], "720.0000"], [CUSTOMERS[1], invoices[1], "1100.0000"]]
 
 
 # 126. List of receipts

@@ -83,6 +83,7 @@ namespace alroRex.AR
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
  
@@ -1595,14 +1596,14 @@ namespace alroRex.AR
                     // into one OR chain inside the brackets added below.
                     Msg2 = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2))
                     {
                         Condition = Condition + "and(" + Msg2 + ")";
                         // AddRange keeps the order of the grid rows, which is also the order in
                         // which the placeholders were numbered.
                         _valueList.AddRange(_role2);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2))
                     {
                         Condition = Condition + "(" + Msg2 + ")";
                         _valueList.AddRange(_role2);
@@ -1621,7 +1622,7 @@ namespace alroRex.AR
                     }
                     else
                     {
-                        Condition += " and (IM_COSTCNTR_CODE >=@" + _id++ + " and IM_COSTCNTR_CODE <=@" + _id++ + ")";
+                        Condition += " (IM_COSTCNTR_CODE >=@" + _id++ + " and IM_COSTCNTR_CODE <=@" + _id++ + ")";
                         _valueList.Add(Convert.ToString(CostCntrFrm1.ToString()));
                         _valueList.Add(Convert.ToString(CostCntrTo1.ToString()));
                     }
@@ -1652,12 +1653,12 @@ namespace alroRex.AR
                     string[] _role2_CC = _role11_CC.Split(',');
                     Msg2_CC = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_CC))
                     {
                         Condition = Condition + "and(" + Msg2_CC + ")";
                         _valueList.AddRange(_role2_CC);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_CC))
                     {
                         Condition = Condition + "(" + Msg2_CC + ")";
                         _valueList.AddRange(_role2_CC);
@@ -1705,12 +1706,12 @@ namespace alroRex.AR
                     string[] _role2_Analysis = _role11_Analysis.Split(',');
                     Msg2_Analysis = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "and(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
@@ -1758,12 +1759,12 @@ namespace alroRex.AR
                     string[] _role2_Analysis = _role11_Analysis.Split(',');
                     Msg2_Analysis = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "and(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
@@ -1812,12 +1813,12 @@ namespace alroRex.AR
                     Msg2_Analysis = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "and(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
@@ -1865,12 +1866,12 @@ namespace alroRex.AR
                     string[] _role2_Analysis = _role11_Analysis.Split(',');
                     Msg2_Analysis = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "and(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
@@ -1919,12 +1920,12 @@ namespace alroRex.AR
                     Msg2_Analysis = _role.Length > 0 ? _role.Remove(_role.Length - 2, 2) : string.Empty;
 
 
-                    if (!string.IsNullOrEmpty(Condition))
+                    if (!string.IsNullOrEmpty(Condition) && !string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "and(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
                     }
-                    else
+                    else if (!string.IsNullOrEmpty(Msg2_Analysis))
                     {
                         Condition = Condition + "(" + Msg2_Analysis + ")";
                         _valueList.AddRange(_role2_Analysis);
