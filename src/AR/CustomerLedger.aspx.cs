@@ -66,6 +66,7 @@ public partial class CustomerLedger : System.Web.UI.Page
     /// </summary>
     protected override void OnInit(EventArgs e)
     {
+        base.OnInit(e);
         addEventHandlersCC();
         addEventHandlersCustomer();
 
@@ -444,21 +445,21 @@ public partial class CustomerLedger : System.Web.UI.Page
                         }
                         else if (ddl_ValSR.SelectedIndex == 2)
                         {
-                            if (ddl_ValSR.SelectedIndex == 1)
+                            if (ddl_ValSR.SelectedIndex == 0)
                             {
                                 rd.SetParameterValue("CRY1text", (cr1));
                                 rd.SetParameterValue("ddl_ValSR", (cr1));
                             }
                             else { rd.SetParameterValue("CRY1text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 2)
+                            if (ddl_ValSR.SelectedIndex == 1)
                             {
                                 rd.SetParameterValue("CRY2text", (cr2));
                                 rd.SetParameterValue("ddl_ValSR", (cr2));
                             }
                             else { rd.SetParameterValue("CRY2text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 3)
+                            if (ddl_ValSR.SelectedIndex == 2)
                             {
                                 cr3 = ddl_ValSR.SelectedValue;
                                 rd.SetParameterValue("CRY3text", (cr3));
@@ -466,14 +467,14 @@ public partial class CustomerLedger : System.Web.UI.Page
                             }
                             else { rd.SetParameterValue("CRY3text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 4)
+                            if (ddl_ValSR.SelectedIndex == 3)
                             {
                                 rd.SetParameterValue("CRY4text", (cr4));
                                 rd.SetParameterValue("ddl_ValSR", (cr4));
                             }
                             else { rd.SetParameterValue("CRY4text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 5)
+                            if (ddl_ValSR.SelectedIndex == 4)
                             {
                                 rd.SetParameterValue("CRY5text", (cr5));
                                 rd.SetParameterValue("ddl_ValSR", (cr5));
@@ -483,28 +484,28 @@ public partial class CustomerLedger : System.Web.UI.Page
                         }
                         else if (ddl_ValSR.SelectedIndex == 3)
                         {
-                            if (ddl_ValSR.SelectedIndex == 1)
+                            if (ddl_ValSR.SelectedIndex == 0)
                             {
                                 rd.SetParameterValue("CRY1text", (cr1));
                                 rd.SetParameterValue("ddl_ValSR", (cr1));
                             }
                             else { rd.SetParameterValue("CRY1text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 2)
+                            if (ddl_ValSR.SelectedIndex == 1)
                             {
                                 rd.SetParameterValue("CRY2text", (cr2));
                                 rd.SetParameterValue("ddl_ValSR", (cr2));
                             }
                             else { rd.SetParameterValue("CRY2text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 3)
+                            if (ddl_ValSR.SelectedIndex == 2)
                             {
                                 rd.SetParameterValue("CRY3text", (cr3));
                                 rd.SetParameterValue("ddl_ValSR", (cr3));
                             }
                             else { rd.SetParameterValue("CRY3text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 4)
+                            if (ddl_ValSR.SelectedIndex == 3)
                             {
                                 cr4 = ddl_ValSR.SelectedValue;
                                 rd.SetParameterValue("CRY4text", (cr4));
@@ -512,7 +513,7 @@ public partial class CustomerLedger : System.Web.UI.Page
                             }
                             else { rd.SetParameterValue("CRY4text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 5)
+                            if (ddl_ValSR.SelectedIndex == 4)
                             {
                                 rd.SetParameterValue("CRY5text", (cr5));
                                 rd.SetParameterValue("ddl_ValSR", (cr5));
@@ -522,35 +523,35 @@ public partial class CustomerLedger : System.Web.UI.Page
                         }
                         else if (ddl_ValSR.SelectedIndex == 4)
                         {
-                            if (ddl_ValSR.SelectedIndex == 1)
+                            if (ddl_ValSR.SelectedIndex == 0)
                             {
                                 rd.SetParameterValue("CRY1text", (cr1));
                                 rd.SetParameterValue("ddl_ValSR", (cr1));
                             }
                             else { rd.SetParameterValue("CRY1text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 2)
+                            if (ddl_ValSR.SelectedIndex == 1)
                             {
                                 rd.SetParameterValue("CRY2text", (cr2));
                                 rd.SetParameterValue("ddl_ValSR", (cr2));
                             }
                             else { rd.SetParameterValue("CRY2text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 3)
+                            if (ddl_ValSR.SelectedIndex == 2)
                             {
                                 rd.SetParameterValue("CRY3text", (cr3));
                                 rd.SetParameterValue("ddl_ValSR", (cr3));
                             }
                             else { rd.SetParameterValue("CRY3text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 4)
+                            if (ddl_ValSR.SelectedIndex == 3)
                             {
                                 rd.SetParameterValue("CRY4text", (cr4));
                                 rd.SetParameterValue("ddl_ValSR", (cr4));
                             }
                             else { rd.SetParameterValue("CRY4text", "empty"); }
 
-                            if (ddl_ValSR.SelectedIndex == 5)
+                            if (ddl_ValSR.SelectedIndex == 4)
                             {
                                 cr5 = ddl_ValSR.SelectedValue;
                                 rd.SetParameterValue("CRY5text", (cr5));
