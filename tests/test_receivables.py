@@ -430,6 +430,18 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'DV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "660.0000", "0.0000"], [OTHER_INCOME, "0.0000", "600.0000"], [STAX, "0.0000", "60.0000"]]
     assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher[0][1]) == [["Late payment charge"]]
+    # A voucher of two lines, deleted from the list, leaves the list and the database.
+    page, _ = new_customer_voucher(admin, DEBIT_VOUCHERS, CUSTOMERS[1], OTHER_INCOME, "100", "60", "Two lines")
+    page = pick(admin, click(admin, page, "btn_AddRow"), "ctl03$row_ChartOfAccountCheckList", "CA_ACC_CODE", OTHER_INCOME)
+    page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "100", "NARATION_TXT": "Two lines", "ctl02$TXT_gross_amt": "60", "ctl02$TXT_net_amt": "60",
+                                           "ctl02$TXT_desc": "First", "ctl03$TXT_gross_amt": "40", "ctl03$TXT_net_amt": "40", "ctl03$TXT_desc": "Second"})
+    assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    number = sql("SELECT DNM_NO FROM AR_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1' AND DNM_NO <> '%s'" % (CUSTOMERS[1], notes[0][0]))[0][0]
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_DTL WHERE DND_NO = '%s' AND DND_TYPE = '1'" % number) == [["2"]]
+    page = admin.get(DEBIT_VOUCHERS)
+    page = delete(admin, page, {"grd_Vchrs": row_index(page, number)})
+    assert "Voucher Delete successfully" in page.text and ">%s<" % number not in page.text
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST WHERE DNM_NO = '%s' AND DNM_TYPE = '1'" % number) == [["0"]]
 
 
 def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):

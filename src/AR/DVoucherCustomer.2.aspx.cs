@@ -46,7 +46,7 @@ namespace alroRex.AR
                     ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
                     Decimal ln_sumAmt;
 
-                    if (grd_Vchrs.SelectedValues["DND_SUM"].ToString() == null)
+                    if (grd_Vchrs.SelectedValues["DND_SUM"] == null || grd_Vchrs.SelectedValues["DND_SUM"].ToString().Trim() == "")
                         ln_sumAmt = 0;
                     else
                         ln_sumAmt = Convert.ToDecimal(grd_Vchrs.SelectedValues["DND_SUM"].ToString());

@@ -353,12 +353,12 @@ namespace alroRex.AR
 
         /// <summary>
         /// This deletes the selected note. The order is: check the note can be deleted, remove its
-        /// GL voucher, remove each detail line, then remove the master row. Any exception along the
-        /// way, including having no row selected, ends up in the catch and shows the "select row"
-        /// alert.
+        /// GL voucher, remove each detail line, then remove the master row. Having no row selected
+        /// shows the "select row" alert; a later failure shows its own message.
         /// </summary>
         private void TopDelete_Click(object sender, EventArgs e)
         {
+            bool rowRead = false;
             try
             {
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -367,9 +367,10 @@ namespace alroRex.AR
                 ls_VchrNo = grd_Vchrs.SelectedValues["DNM_NO"].ToString();
                 ls_Posted = grd_Vchrs.SelectedValues["DNM_PST_TAG"].ToString();
                 ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
+                rowRead = true;
                 decimal amt;
 
-                if (grd_Vchrs.SelectedValues["DND_SUM"].ToString() == null)
+                if (grd_Vchrs.SelectedValues["DND_SUM"] == null || grd_Vchrs.SelectedValues["DND_SUM"].ToString().Trim() == "")
                     amt = 0;
                 else
                     amt = Convert.ToDecimal(grd_Vchrs.SelectedValues["DND_SUM"].ToString());
@@ -399,11 +400,10 @@ namespace alroRex.AR
                         _dsData.Tables.Add(dsSet0.Tables["AR_DRCRNOTE_MST"].Copy());
 
                         ViewState["datacollection"] = _dsData;
+                        ViewState["PRE_VCHR_NO"] = null;
                         if (dsSet0.Tables[0].Rows.Count > 0)
                         {
-                            // When no master row is found, any PRE_VCHR_NO left in ViewState from
-                            // an earlier request is used. If there is none, an empty voucher
-                            // number is passed.
+                            // When no master row is found, an empty voucher number is passed.
                             ViewState["PRE_VCHR_NO"] = dsSet0.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
                         }
 
@@ -430,7 +430,7 @@ namespace alroRex.AR
                         _dsData.Tables.Add(dsSet1.Tables[0].Copy());
 
 
-                        if (dsSet.Tables[0].Rows.Count > 0)
+                        if (dsSet.Tables.Count > 0)
                         {
                             // The schema object is prepared once, and the same entity is refilled
                             // for each detail line before it is passed to Remove.
@@ -449,11 +449,12 @@ namespace alroRex.AR
                                 GLDataLayer.iSherpDbContext.AR_DRCRNOTE_DTL.DND_TRANSNO = Convert.ToDecimal(UXUtilities.Conversion_DecimaltoString(dsSet.Tables["AR_DRCRNOTE_DTL"].DefaultView[i]["DND_TRANSNO"].ToString()));
                                 evn.SetMaster(GLDataLayer.iSherpDbContext.AR_DRCRNOTE_DTL);
                                 // recAffected holds only the result of the last detail removal.
-                                // That value alone decides whether the master row is deleted.
+                                // That value decides whether the master row is deleted, unless
+                                // the note has no detail lines.
                                 recAffected = _voucher.Remove(evn);
                             }
 
-                            if (recAffected > 0)
+                            if (recAffected > 0 || dsSet.Tables[0].Rows.Count == 0)
                             {
 
                                 // The master row is fetched again after the details are gone, so
@@ -467,7 +468,7 @@ namespace alroRex.AR
                                 if (dsSet0.Tables[0].Rows.Count > 0)
                                 {
                                     GLDataLayer.iSherpDbContext.GetSchemaObject("AR_DRCRNOTE_MST");
-                                    for (int i = 0; i < dsSet.Tables[0].Rows.Count; i++)
+                                    for (int i = 0; i < 1; i++)
                                     {
                                         // Every master field is read from the first row of the
                                         // reloaded master table.
@@ -504,8 +505,7 @@ namespace alroRex.AR
                                     // note disappears from the grid.
                                     dsSet3 = (DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "1").GetMaster();
 
-                                    grd_Vchrs.DataSource = dsSet3.Tables["AR_DRCRNOTE_MST"];
-                                    grd_Vchrs.DataBind();
+                                    grd_Vchrs.Rebind();
                                 }
 
                             } // if statment for record afftected in dtl
@@ -517,9 +517,12 @@ namespace alroRex.AR
                     }
                 }
         }
-            catch (Exception)
+            catch (Exception ex)
             {
-                ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
+                if (!rowRead)
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
+                else
+                    ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>", false);
             }
 
         }
