@@ -102,9 +102,8 @@ namespace alroRex.AR
                     else if (maxlvl == "3")
                     {
                         // The date used for numbering comes from rdpAddDate; it falls back to the
-                        // current time only when the picker's value compares equal to
-                        // DBNull.Value.
-                        DateTime? syst_date = rdpAddDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : rdpAddDate.SelectedDate;
+                        // current time when the picker has no date selected.
+                        DateTime? syst_date = rdpAddDate.SelectedDate.HasValue ? rdpAddDate.SelectedDate : DateTime.Now;
                         voucherno = ib.GetMaximumVoucherNoByDate(UXUtilities.CompanyCode, vouchercode, UXUtilities.Curr_Year, UXUtilities.Curr_Per, syst_date);
                         autonum = ValidateVoucher(voucherno);
                         string dat;
