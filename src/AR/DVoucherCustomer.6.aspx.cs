@@ -224,6 +224,7 @@ namespace alroRex.AR
                     dt.TableName = "tblDelete";
                     _dsData.Tables.Add(dt);
                 }
+                dt = _dsData.Tables["tblDelete"];
 
                 string sNo;
                 if (e.CommandName == "Delete")
