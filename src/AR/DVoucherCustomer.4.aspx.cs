@@ -688,8 +688,7 @@ namespace alroRex.AR
                             // The list is reloaded from the database for the selected document
                             // type, so the new note appears with its stored values.
                             dsList = (DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "1").GetMaster();
-                            grd_Vchrs.DataSource = dsList.Tables["AR_DRCRNOTE_MST"];
-                            grd_Vchrs.DataBind();
+                            grd_Vchrs.Rebind();
                             // DataTableCollection.Remove by name throws ArgumentException when the
                             // table is absent, and a new voucher has neither table cached yet.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];
@@ -1305,8 +1304,7 @@ namespace alroRex.AR
                             // The list is reloaded for the selected document type so the edited
                             // values show.
                             dsSub = (DataSet)_voucher.SelectAll_Listing(doc_type.SelectedValue, "1").GetMaster();
-                            grd_Vchrs.DataSource = dsSub.Tables["AR_DRCRNOTE_MST"];
-                            grd_Vchrs.DataBind();
+                            grd_Vchrs.Rebind();
                             // The dataset is reloaded from ViewState. The two Remove calls that
                             // follow throw ArgumentException if either table is missing.
                             _dsData = (System.Data.DataSet)ViewState["datacollection"];

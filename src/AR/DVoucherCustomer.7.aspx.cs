@@ -59,19 +59,22 @@ namespace alroRex.AR
                 string transno = lbl_No.Text;
 
                 //Defining where clause for datatable
-                this._dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
+                this._dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView.RowFilter = "";
                 // Clearing the filter first means the new filter replaces any filter left on the
                 // shared view by an earlier handler. The match is on the text of the row's "lblno"
                 // label.
-                this._dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "DND_TRANSNO = '" + transno + "'";
+                this._dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView.RowFilter = "DND_TRANSNO = '" + transno + "'";
 
 
                 //Pupulating Project Datacollection
-                this._dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS5"] = !string.IsNullOrWhiteSpace((code)) ? code.ToString() : "";
-                this._dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis5_desc"] = !string.IsNullOrWhiteSpace((title)) ? title.ToString() : "";
+                this._dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"] = !string.IsNullOrWhiteSpace((code)) ? code.ToString() : "";
+                this._dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[0]["ANA5_DESC"] = !string.IsNullOrWhiteSpace((title)) ? title.ToString() : "";
 
                 RadTextBox txt_Title1 = (RadTextBox)gv.FindControl("TXT_analysis5_desc");
                 txt_Title1.Text = title;
+
+                this._dsData.AcceptChanges();
+                ViewState["datacollection"] = this._dsData;
             }
             catch (Exception ex)
             {
@@ -304,6 +307,17 @@ namespace alroRex.AR
         #region Vchr Detail Populating script
         protected void glVchDetail_RowDataBound(object sender, GridViewRowEventArgs e)
         {
+         //For First time caption changin needs to change
+         if (e.Row.RowType == DataControlRowType.Header)
+         {
+            e.Row.Cells[4].Text = iSherp_Core.Parameters.PAR_COSTCNTNAME;
+            e.Row.Cells[25].Text = iSherp_Core.Parameters.PAR_ANALYSIS1;
+            e.Row.Cells[27].Text = iSherp_Core.Parameters.PAR_ANALYSIS2;
+            e.Row.Cells[29].Text = iSherp_Core.Parameters.PAR_ANALYSIS3;
+            e.Row.Cells[31].Text = iSherp_Core.Parameters.PAR_ANALYSIS4;
+            e.Row.Cells[33].Text = iSherp_Core.Parameters.PAR_ANALYSIS5;
+            e.Row.Cells[33].Text = iSherp_Core.Parameters.PAR_PARTYNAME;
+         }
          // Rows.Count is 0 until a data row has been added, so nothing is filled before that
          // point.
          if (glVchDetail.Rows.Count > 0)
@@ -317,17 +331,6 @@ namespace alroRex.AR
                 ((DropDownList)glVchDetail.Rows[grid_row_count].Cells[2].Controls[1]).SelectedValue = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_DRCRNT_TYPE"].ToString();
                 ((RadComboBox)glVchDetail.Rows[grid_row_count].Cells[10].Controls[1]).SelectedValue = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_STAX_TYPE"].ToString();
                  ((RadComboBox)glVchDetail.Rows[grid_row_count].Cells[15].Controls[1]).SelectedValue = _dsData.Tables["AR_DRCRNOTE_DTL"].DefaultView[grid_row_count]["DND_SED_TYPE"].ToString();
-                //For First time caption changin needs to change
-                if (e.Row.RowType == DataControlRowType.Header)
-                {
-                   e.Row.Cells[4].Text = iSherp_Core.Parameters.PAR_COSTCNTNAME;
-                   e.Row.Cells[25].Text = iSherp_Core.Parameters.PAR_ANALYSIS1;
-                   e.Row.Cells[27].Text = iSherp_Core.Parameters.PAR_ANALYSIS2;
-                   e.Row.Cells[29].Text = iSherp_Core.Parameters.PAR_ANALYSIS3;
-                   e.Row.Cells[31].Text = iSherp_Core.Parameters.PAR_ANALYSIS4;
-                   e.Row.Cells[33].Text = iSherp_Core.Parameters.PAR_ANALYSIS5;
-                   e.Row.Cells[33].Text = iSherp_Core.Parameters.PAR_PARTYNAME;
-                }
 
                 // The counter moves forward once per filled row, so the next call reads the next
                 // detail row.
@@ -342,16 +345,14 @@ namespace alroRex.AR
            
         }
         /// <summary>
-        /// Changing the document type binds the listing grid straight away, without the paged
-        /// fetch.
+        /// Changing the document type rebinds the listing grid through the paged fetch.
         /// </summary>
         protected void doc_type_SelectedIndexChanged(object sender, EventArgs e)
         {
             DataSet ds = new DataSet();
             ds = (DataSet)_voucher.SelectAll_Listing(this.doc_type.SelectedValue, "1").GetMaster();
 
-            this.grd_Vchrs.DataSource = ds.Tables["AR_DRCRNOTE_MST"];
-            this.grd_Vchrs.DataBind();
+            this.grd_Vchrs.Rebind();
         }
 
         private void Anayalist_TextChanged(object sender, EventArgs e)
