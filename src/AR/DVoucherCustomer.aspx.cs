@@ -92,6 +92,7 @@ namespace alroRex.AR
 
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             // The handlers are attached in OnInit so they are in place before postback events from
             // the top bar and check lists are raised later in the page cycle.
             addEventHandlers();
@@ -234,11 +235,9 @@ namespace alroRex.AR
                         ViewState["DSD_USESAMEVCHRNO"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_USESAMEVCHRNO"].ToString();
                         ViewState["DSD_PREFIX"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_PREFIX"].ToString();
 
-                        // The currency lookup uses VCHR_DROP's current selection, which is still
-                        // the one from before line 213 changes it. So the default currency comes
-                        // from the previously selected voucher type, not the one set from document
-                        // setup.
-                        DataSet curr = (DataSet)_VocuherType.GetAllVoucherTypeById(VCHR_DROP.SelectedValue).GetMaster();
+                        // The currency lookup uses the voucher type from document setup, the same
+                        // value VCHR_DROP is set to below.
+                        DataSet curr = (DataSet)_VocuherType.GetAllVoucherTypeById(_dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString()).GetMaster();
                         // CURR_DROP keeps its current selection when the voucher type has no row
                         // or no currency code. The code reads Rows.Count but then DefaultView[0],
                         // so the check only holds while that view has no filter.
