@@ -108,6 +108,8 @@ def test_list_of_receipts_by_customer_and_date(admin, invoices):
     page = click(admin, page, "btnPdf", {"fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"})
     assert "You have selected an invalid Customer code" in page.text and "showAlert('" not in page.text
     values = {"frmSupplierChkList$TextBox1": CUSTOMERS[0], "toSupplierChkList$TextBox1": CUSTOMERS[1], "fromDate$dateInput": "2026-07-21", "toDate$dateInput": "2026-07-31"}
+    page = click(admin, page, "btnPdf", dict(values, **{"toDate$dateInput": ""}))
+    assert "Please Enter Date" in page.text and "showAlert('" not in page.text
     report = print_report(admin, page, "btnPdf", values)
     assert report_rows(report, "AR_RECEIPTS", "RM_CUST_CODE", "RM_NO", "RM_TOTAL_AMT") == [
         [CUSTOMERS[0], RECEIPTS[0][0], "400.0000"], [CUSTOMERS[0], RECEIPTS[2][0], "100.0000"], [CUSTOMERS[1], RECEIPTS[1][0], "250.0000"]]

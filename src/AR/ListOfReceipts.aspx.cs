@@ -40,6 +40,7 @@ namespace alroRex.AR
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
 
@@ -230,8 +231,11 @@ namespace alroRex.AR
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
             }
         }
 
@@ -334,9 +338,9 @@ namespace alroRex.AR
             Boolean isValid = true;
             try
             {
-                // This requires all four conditions together, so the message appears only when
-                // neither date has a value.
-                if (!fromDate.SelectedDate.HasValue && fromDate.SelectedDate.ToString() == "" && !toDate.SelectedDate.HasValue && toDate.SelectedDate.ToString() == "")
+                // Any one of the four conditions is enough, so the message appears when either
+                // date has no value.
+                if (!fromDate.SelectedDate.HasValue || fromDate.SelectedDate.ToString() == "" || !toDate.SelectedDate.HasValue || toDate.SelectedDate.ToString() == "")
                 {
                     Utilities.SetMessage(lblMessage, " Please Enter Date ", MessageType.Error);
                     lblMessage.Visible = true;
