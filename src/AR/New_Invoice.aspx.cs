@@ -14,6 +14,7 @@ namespace alroRex.AR
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlersCOA();
         }
 
@@ -50,14 +51,17 @@ namespace alroRex.AR
 
         /// <summary>
         /// Runs on every request, including postbacks. The invoice detail query runs each time, and
-        /// gv_TermCond is rebound to an empty source, which clears any rows added on an earlier
-        /// postback.
+        /// gv_TermCond is bound to an empty source only on the first request, so rows added on a
+        /// postback are kept.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
             RadGridInvoice.DataSource = getInvoiceDtl();
-            gv_TermCond.DataSource = string.Empty;
-            gv_TermCond.DataBind();
+            if (!IsPostBack)
+            {
+                gv_TermCond.DataSource = string.Empty;
+                gv_TermCond.DataBind();
+            }
         }
 
         protected void gv_TermCond_RowCommand(object sender, GridViewCommandEventArgs e)
@@ -74,7 +78,7 @@ namespace alroRex.AR
         }
 
         /// <summary>
-        /// Binds a table that has the grid's columns but no rows. Desc, Seq, Bold and Value must
+        /// Binds a table that has the grid's columns and one empty row. Desc, Seq, Bold and Value must
         /// match the field names used by gv_TermCond.
         /// </summary>
         private void addEmptyRow()
@@ -85,6 +89,7 @@ namespace alroRex.AR
             _dt.Columns.Add("Seq");
             _dt.Columns.Add("Bold");
             _dt.Columns.Add("Value");
+            _dt.Rows.Add(_dt.NewRow());
             gv_TermCond.DataSource = _dt;
             gv_TermCond.DataBind();
         }
