@@ -142,12 +142,12 @@ CHEQUES = "AR/PstDtdChq_AR.aspx?MnuCode=030206"
 BANK = "8" + RUN
 
 
-def new_cheque(browser, code, number, amount):
+def new_cheque(browser, code, number, amount, day="2026-08-15"):
     """New, the bank and the first customer picked from their lists, the rest typed, then Save."""
     page = click(browser, browser.get(CHEQUES), "Top_New")
     page = pick(browser, page, "BankCheckList", BANK, "BNK_CODE")
     page = pick(browser, page, "SupplierCheckList", CUSTOMERS[0])
-    return click(browser, page, "Top_Save", {"txt_Code": code, "bnk_chqno": number, "Date$dateInput": "2026-08-15", "Amnt": amount})
+    return click(browser, page, "Top_Save", {"txt_Code": code, "bnk_chqno": number, "Date$dateInput": day, "Amnt": amount})
 
 
 def test_customer_post_dated_cheques(admin, invoices):
@@ -163,7 +163,17 @@ def test_customer_post_dated_cheques(admin, invoices):
     # The print is the payables list of post-dated cheques the page loads.
     report = print_report(admin, admin.get(CHEQUES))
     assert "RptPstDtdChq" in report.text and 'data-table="PstDtdChq"' in report.text
-    page = click(admin, admin.get(CHEQUES), "Top_Delete", {"PstDtdChq_code": "C" + RUN})
-    page = click(admin, page, "Top_Delete_Yes", {"PstDtdChq_code": "C" + RUN})
-    assert "Posted Dated Cheque Deleted Successfully" in page.text
-    assert sql("SELECT COUNT(*) FROM AR_POSTDTCHQ WHERE APC_CHQ_CODE = 'C%s'" % RUN) == [["0"]]
+    # Each of two cheques opened for editing from the list shows its own date; a new amount
+    # saved keeps that date on that cheque.
+    page = new_cheque(admin, "44" + RUN, "44" + RUN, "200", "2026-08-20")
+    assert "Post Dated Cheque Added Successfully" in page.text, message(page)
+    for code, amount in (("C" + RUN, "350"), ("44" + RUN, "250")):
+        page = click(admin, click(admin, admin.get(CHEQUES), "Top_Edit", {"PstDtdChq_code": code}), "Top_Save", {"Amnt": amount})
+        assert "Post Dated Cheque Updated Successfully" in page.text, message(page)
+    assert sql("SELECT APC_CHQ_CODE, DATE_FORMAT(APC_DATE, '%%Y-%%m-%%d'), APC_AMT FROM AR_POSTDTCHQ WHERE APC_CHQ_CODE IN ('C%s', '44%s') ORDER BY 1" % (RUN, RUN)) == \
+        [["44" + RUN, "2026-08-20", "250.0000"], ["C" + RUN, "2026-08-15", "350.0000"]]
+    for code in ("C" + RUN, "44" + RUN):
+        page = click(admin, admin.get(CHEQUES), "Top_Delete", {"PstDtdChq_code": code})
+        page = click(admin, page, "Top_Delete_Yes", {"PstDtdChq_code": code})
+        assert "Posted Dated Cheque Deleted Successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_POSTDTCHQ WHERE APC_CHQ_CODE IN ('C%s', '44%s')" % (RUN, RUN)) == [["0"]]

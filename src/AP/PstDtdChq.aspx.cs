@@ -356,6 +356,7 @@ namespace alroRex.AP
                 if (delete == 1)
                 {
                     Utilities.SetMessage(lblMessage, "Posted Dated Cheque Deleted Successfully ", MessageType.Success);
+                    PstDtdChq_code.Value = "";
                     lblMessage.Visible = true;
                     imgsuccess.Visible = true;
                     TopControl.TopEditEnabled = true;
@@ -387,6 +388,7 @@ namespace alroRex.AP
 
 
                         txt_Code.Text = dt.Rows[0]["PDC_CHQ_CODE"].ToString();
+                        PstDtdChq_code.Value = txt_Code.Text;
                         BankCheckList.Text = dt.Rows[0]["PDC_BANK"].ToString();
                         bnk_chqno.Text = dt.Rows[0]["PDC_CHQ_NO"].ToString();
                         datetime = Convert.ToDateTime(dt.Rows[0]["PDC_DATE"].ToString());
@@ -560,7 +562,7 @@ namespace alroRex.AP
                 try
                 {
                 
-                    PstDtdChq_Table.PDC_CHQ_CODE = txt_Code.Text;
+                    PstDtdChq_Table.PDC_CHQ_CODE = PstDtdChq_code.Value.ToString();
 
                     if (String.IsNullOrWhiteSpace(PstDtdChq_Table.PDC_CHQ_CODE))
                         throw new Exception("You have not specified code ");

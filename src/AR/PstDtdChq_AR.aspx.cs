@@ -76,11 +76,12 @@ namespace alroRex.AR
 
         #region Override Methods
         /// <summary>
-        /// base.OnInit is not called here, so nothing the Page class does in its own OnInit runs
-        /// for this page.
+        /// The handlers are attached on every request, during init, after the Page class's own
+        /// OnInit.
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
         #endregion
@@ -327,6 +328,7 @@ namespace alroRex.AR
                 bnk_chqno.Text = dt.Rows[0]["APC_CHQ_NO"].ToString();
 
                 datetime = Convert.ToDateTime(dt.Rows[0]["APC_DATE"].ToString());
+                Date.SelectedDate = datetime.Date;
                 SupplierCheckList.Text = dt.Rows[0]["APC_CST_CODE"].ToString();
                 Amnt.Text = dt.Rows[0]["APC_AMT"].ToString();
             }
@@ -346,6 +348,7 @@ namespace alroRex.AR
                 if (success == 1)
                 {
                     Utilities.SetMessage(lblMessage, "Posted Dated Cheque Deleted Successfully ", MessageType.Success);
+                    PstDtdChq_code.Value = "";
                     lblMessage.Visible = true;
                     imgsuccess.Visible = true;
                     TopControl.TopEditEnabled = true;
@@ -367,10 +370,11 @@ namespace alroRex.AR
                         DataTable dt = new DataTable();
                         dt = PstDtdChq_Grid1.Tables[0];
                         txt_Code.Text = dt.Rows[0]["APC_CHQ_CODE"].ToString();
+                        PstDtdChq_code.Value = txt_Code.Text;
                         BankCheckList.Text = dt.Rows[0]["APC_BANK"].ToString();
                         bnk_chqno.Text = dt.Rows[0]["APC_CHQ_NO"].ToString();
                         datetime = Convert.ToDateTime(dt.Rows[0]["APC_DATE"].ToString());
-
+                        Date.SelectedDate = datetime.Date;
                         SupplierCheckList.Text = dt.Rows[0]["APC_CST_CODE"].ToString();
                         Amnt.Text = dt.Rows[0]["APC_AMT"].ToString();
                     }
@@ -443,9 +447,8 @@ namespace alroRex.AR
         }
 
         /// <summary>
-        /// An empty PstDtdChq_code means insert; otherwise it is an update. Convert.ToDecimal
-        /// throws on an empty amount before either branch runs, and that exception is not caught
-        /// here.
+        /// An empty PstDtdChq_code means insert; otherwise it is an update. An amount that is empty
+        /// or not a number stops the save with a message before either branch runs.
         /// </summary>
         private void TopSave_Click(object sender, EventArgs e)
         {
@@ -461,7 +464,16 @@ namespace alroRex.AR
             PstDtdChqValues.APC_CHQ_NO = bnk_chqno.Text;
             PstDtdChqValues.APC_DATE = Date.SelectedDate.Value;
             PstDtdChqValues.APC_CST_CODE = SupplierCheckList.Text;
-            PstDtdChqValues.APC_AMT = Convert.ToDecimal(Amnt.Text);
+            decimal amount;
+            if (!decimal.TryParse(Amnt.Text, out amount))
+            {
+                Utilities.SetMessage(lblMessage, "Please enter a valid amount", MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+                UXUtilities.EnableSave_UndoTopControl(TopControl);
+                return;
+            }
+            PstDtdChqValues.APC_AMT = amount;
             // The created and modified stamps use the date only, with no time. Both are also set
             // on edit, so an edit also sends the created values again.
             PstDtdChqValues.APC_CREATEDWHEN = System.DateTime.Now.Date;
@@ -521,7 +533,7 @@ namespace alroRex.AR
                 //Edit code
                 try
                 {
-                    PstDtdChqValues.APC_CHQ_CODE = txt_Code.Text;
+                    PstDtdChqValues.APC_CHQ_CODE = PstDtdChq_code.Value.ToString();
                     if (string.IsNullOrWhiteSpace(PstDtdChqValues.APC_CHQ_CODE))
                         throw (new Exception("You have not specified code "));
                     IEnvelope pid = new Envelope();
