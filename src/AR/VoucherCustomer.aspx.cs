@@ -108,6 +108,7 @@ namespace alroRex.AR
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
 
@@ -246,10 +247,9 @@ namespace alroRex.AR
                         ViewState["DSD_USESAMEVCHRNO"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_USESAMEVCHRNO"].ToString();
                         ViewState["DSD_PREFIX"] = _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_PREFIX"].ToString();
 
-                        // The currency default is read from the voucher type selected before
-                        // VCHR_DROP is reset below, so it follows the earlier choice, not the
-                        // document setup's DSD_VCHRTYPE.
-                        DataSet dsc = (DataSet)_VocuherType.GetAllVoucherTypeById(VCHR_DROP.SelectedValue).GetMaster();
+                        // The currency default is read from the document setup's DSD_VCHRTYPE,
+                        // the same voucher type that VCHR_DROP is set to below.
+                        DataSet dsc = (DataSet)_VocuherType.GetAllVoucherTypeById(_dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView[0]["DSD_VCHRTYPE"].ToString()).GetMaster();
                         // The default currency is applied only when the voucher type exists and
                         // names one; otherwise CURR_DROP keeps its current selection.
                         if (dsc.Tables["GL_VCHRTYPE"].Rows.Count > 0 && !string.IsNullOrEmpty(dsc.Tables["GL_VCHRTYPE"].DefaultView[0]["VT_CURR_CODE"].ToString()))
