@@ -392,7 +392,7 @@ namespace alroRex
             PensionAccountScreenlabels.Add("ACC_EMPLOYEECONTRIBUTIONAMOUNT", "Employee Contribution Amount");
             PensionAccountScreenlabels.Add("ACP_CNIC", "Pension CNIC");
             PensionAccountScreenlabels.Add("ACC_DOB", "Date of Birth");
-            return null;
+            return PensionAccountScreenlabels;
         }
 
         /// <summary>
@@ -804,7 +804,7 @@ namespace alroRex
             //Create the DataTable for our CSV Data.
             DataTable dt = new DataTable();
 
-            Regex regexObj = new Regex("((?<field>[^\",\\r\\n]+)|\"(?<field>([^\"]|\"\")+)\")(,|(?<rowbreak>\\r\\n|\\n|$))");
+            Regex regexObj = new Regex("((?<field>[^\",\\r\\n]*)|\"(?<field>([^\"]|\"\")+)\")(,|(?<rowbreak>\\r\\n|\\n|$))");
             ArrayList al = new ArrayList();
             ArrayList lal = new ArrayList();
             int colCount = 0;
@@ -816,14 +816,12 @@ namespace alroRex
             MatchCollection mc = regexObj.Matches(inputString);
             foreach (Match m in mc)
             {
+                if (m.Length == 0) continue;
                 field = m.Result("${field}").Replace("\"\"", "\"");
                 rowbreak = m.Result("${rowbreak}");
 
-                if (field.Length > 0)
-                {
-                    al.Add(field);
-                    colCount++;
-                }
+                al.Add(field);
+                colCount++;
 
                 if (rowbreak.Length > 0)
                 {
@@ -1326,9 +1324,9 @@ namespace alroRex
             switch (precisionMethod)
             {
                 case "RoundUp":
-                    return Math.Round(value, decimalPlaces);
-                case "RoundDown":
                     return Math.Round(value, decimalPlaces, MidpointRounding.AwayFromZero);
+                case "RoundDown":
+                    return Math.Round(value, decimalPlaces);
                 case "Truncate":
                     decimal x = (decimal)Math.Pow(10,decimalPlaces);
                     long value2 = (long)(x * value);
