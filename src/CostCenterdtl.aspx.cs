@@ -96,9 +96,8 @@ namespace alroRex
                         // links must carry Code or this throws.
                         bindControls();
                         AccCodeMaster.Value = Request.QueryString["Code"].ToString();
-                        // In sibling mode the detail panel, code, title and Save are locked; the
-                        // only path forward is generating the next code.
-                        pnlDetail.Enabled = false;
+                        // In sibling mode the code, title and Save are locked; the only path
+                        // forward is generating the next code.
                         txtAccCode.Enabled = false;
                         TopControl.TopSaveEnabled = false;
                         txtTitle.Enabled = false;
@@ -147,6 +146,9 @@ namespace alroRex
                     string newCode = _iCC.GetNewCode(lvl, strCode);
                     txtAccCode.Enabled = true;
                     txtAccCode.Text = Convert.ToString(newCode);
+                    txtTitle.Enabled = true;
+                    UXUtilities.Enable_SaveTopControl(TopControl);
+                    TopControl.TopSaveEnabled = true;
                     txtTitle.Text = "";
                     // Clearing this makes the next Save insert instead of edit.
                     AccCodeMaster.Value = null;

@@ -300,6 +300,22 @@ def test_cost_centre_list_variant(browser):
     page = click(browser, page, "Top_Save", {"txtTitle": "Variant centre renamed"})
     assert sql("SELECT CC_DESC, CC_ACTIVE_TAG FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s'" % top) == [["Variant centre renamed", "0"]]
 
+    # viewed, the centre gives the next code of its level, which takes a title and is saved
+    page = browser.get("GL/CostCenter.aspx?MnuCode=010129")
+    target = re.search(r"__doPostBack\(&#39;([^&]*gv_COA)&#39;", page.text).group(1)
+    page = browser.post(page, {"__EVENTTARGET": target, "__EVENTARGUMENT": "Select$%d" % row_index(page, "gv_COA", top)})
+    page = follow(browser, browser.post(page, button=page.name_of("Top_View")))
+    assert "ID=1" in page.url
+    page = click(browser, page, "btnGenNext")
+    sibling = page.form_values()[page.name_of("txtAccCode")]
+    assert sibling and sibling != top
+    try:
+        page = click(browser, page, "Top_Save", {"txtTitle": "Variant sibling"})
+        assert message(page, "Message") == "Record Saved Successfully"
+        assert sql("SELECT CC_DESC FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s'" % sibling) == [["Variant sibling"]]
+    finally:
+        sql("DELETE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s' AND CC_DESC = 'Variant sibling'" % sibling)
+
 
 def test_secondary_accounts_and_relations(browser):
     code = "T" + uuid.uuid4().hex[:6].upper()
