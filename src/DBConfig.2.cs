@@ -137,7 +137,7 @@ namespace alroRex
                     {
                         // The column is added as nullable first, because a NOT NULL column cannot
                         // be added to a table that already has rows without a default.
-                        ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT ADD MU_CO_CODE VARCHAR2(4), MU_SITE_CODE  VARCHAR2(4)");
+                        ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT ADD (MU_CO_CODE VARCHAR2(4), MU_SITE_CODE  VARCHAR2(4))");
                         if (ReturnIfCeckDbChange4 == "1")
                         {
                             // This fills every existing row with '0001' so the NOT NULL change
@@ -151,11 +151,11 @@ namespace alroRex
                         {
                             // Company and site are made mandatory in separate statements. If the
                             // second one fails, the first stays in place.
-                            ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT ALTER COLUMN MU_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT MODIFY MU_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange4 == "1")
                         {
-                            ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT ALTER COLUMN MU_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange4 = AlterTable("ALTER TABLE PKG_MEASUNIT MODIFY MU_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange4;
                     }
@@ -184,18 +184,18 @@ namespace alroRex
                     {
                         // These are the same four steps as step 4, on AP_BANK. The columns must
                         // exist and be filled before they become NOT NULL.
-                        ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK ADD BNK_CO_CODE VARCHAR2(4), BNK_SITE_CODE  VARCHAR2(4)");
+                        ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK ADD (BNK_CO_CODE VARCHAR2(4), BNK_SITE_CODE  VARCHAR2(4))");
                         if (ReturnIfCeckDbChange5 == "1")
                         {
                             ReturnIfCeckDbChange5 = UpdateQuery("UPDATE AP_BANK SET BNK_CO_CODE = '0001',BNK_SITE_CODE = '0001'");
                         }
                         if (ReturnIfCeckDbChange5 == "1")
                         {
-                            ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK ALTER COLUMN BNK_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK MODIFY BNK_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange5 == "1")
                         {
-                            ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK ALTER COLUMN BNK_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange5 = AlterTable("ALTER TABLE AP_BANK MODIFY BNK_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange5;
                     }
@@ -231,7 +231,7 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange6 == "1")
                         {
-                            ReturnIfCeckDbChange6 = AlterTable("ALTER TABLE AP_DRCRNOTE_TYPE ALTER COLUMN DCN_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange6 = AlterTable("ALTER TABLE AP_DRCRNOTE_TYPE MODIFY DCN_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange6;
                     }
@@ -254,18 +254,18 @@ namespace alroRex
                     {
                         // This uses the same add, fill, NOT NULL chain, and each step is gated on
                         // the previous "1".
-                        ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE ADD SUP_CO_CODE VARCHAR2(4), SUP_SITE_CODE  VARCHAR2(4)");
+                        ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE ADD (SUP_CO_CODE VARCHAR2(4), SUP_SITE_CODE  VARCHAR2(4))");
                         if (ReturnIfCeckDbChange7 == "1")
                         {
                             ReturnIfCeckDbChange7 = UpdateQuery("UPDATE AP_SUPPLIER_TYPE SET SUP_SITE_CODE = '0001',SUP_CO_CODE = '0001'");
                         }
                         if (ReturnIfCeckDbChange7 == "1")
                         {
-                            ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE ALTER COLUMN SUP_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE MODIFY SUP_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange7 == "1")
                         {
-                            ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE ALTER COLUMN SUP_SITE_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange7 = AlterTable("ALTER TABLE AP_SUPPLIER_TYPE MODIFY SUP_SITE_CODE VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange7;
                     }
@@ -299,7 +299,7 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange8 == "1")
                         {
-                            ReturnIfCeckDbChange8 = AlterTable("ALTER TABLE AP_CUSTSUPPLIER ALTER COLUMN CST_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange8 = AlterTable("ALTER TABLE AP_CUSTSUPPLIER MODIFY CST_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange8;
                     }
@@ -328,7 +328,7 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange9 == "1")
                         {
-                            ReturnIfCeckDbChange9 = AlterTable("ALTER TABLE AP_POSTDTCHQ ALTER COLUMN PDC_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange9 = AlterTable("ALTER TABLE AP_POSTDTCHQ MODIFY PDC_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange9;
                     }
@@ -351,18 +351,18 @@ namespace alroRex
                     {
                         // The chain covers company and site columns: add both, fill both with
                         // '0001', then make each mandatory.
-                        ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP ADD DS_CO_CODE VARCHAR2(4), DS_SITE_CODE  VARCHAR2(4)");
+                        ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP ADD (DS_CO_CODE VARCHAR2(4), DS_SITE_CODE  VARCHAR2(4))");
                         if (ReturnIfCeckDbChange10 == "1")
                         {
                             ReturnIfCeckDbChange10 = UpdateQuery("UPDATE PKG_DOCSETUP SET DS_CO_CODE = '0001', DS_SITE_CODE = '0001'");
                         }
                         if (ReturnIfCeckDbChange10 == "1")
                         {
-                            ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP ALTER COLUMN DS_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP MODIFY DS_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange10 == "1")
                         {
-                            ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP ALTER COLUMN DS_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange10 = AlterTable("ALTER TABLE PKG_DOCSETUP MODIFY DS_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange10;
                     }
@@ -396,11 +396,11 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange11 == "1")
                         {
-                            ReturnIfCeckDbChange11 = AlterTable("ALTER TABLE PKG_DOCSETUP_DTL ALTER COLUMN DSD_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange11 = AlterTable("ALTER TABLE PKG_DOCSETUP_DTL MODIFY DSD_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange11 == "1")
                         {
-                            ReturnIfCeckDbChange11 = AlterTable("ALTER TABLE PKG_DOCSETUP_DTL ALTER COLUMN DSD_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange11 = AlterTable("ALTER TABLE PKG_DOCSETUP_DTL MODIFY DSD_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange11;
                     }
@@ -426,7 +426,7 @@ namespace alroRex
                     if (_db.DbProviderFactory.ToString().Contains("OracleClient"))
                     {
                         // This is the same add, fill, NOT NULL chain for PKG_DOCSETUP_VER.
-                        ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER ADD DSV_CO_CODE VARCHAR2(4), DSV_SITE_CODE  VARCHAR2(4)");
+                        ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER ADD (DSV_CO_CODE VARCHAR2(4), DSV_SITE_CODE  VARCHAR2(4))");
 
                         if (ReturnIfCeckDbChange12 == "1")
                         {
@@ -434,11 +434,11 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange12 == "1")
                         {
-                            ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER ALTER COLUMN DSV_CO_CODE VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER MODIFY DSV_CO_CODE VARCHAR2(4) NOT NULL");
                         }
                         if (ReturnIfCeckDbChange12 == "1")
                         {
-                            ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER ALTER COLUMN DSV_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange12 = AlterTable("ALTER TABLE PKG_DOCSETUP_VER MODIFY DSV_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange12;
                     }
@@ -471,7 +471,7 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange13 == "1")
                         {
-                            ReturnIfCeckDbChange13 = AlterTable("ALTER TABLE AP_CUSTSUP_NATURE ALTER COLUMN CSN_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange13 = AlterTable("ALTER TABLE AP_CUSTSUP_NATURE MODIFY CSN_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange13;
                     }
@@ -500,7 +500,7 @@ namespace alroRex
                         }
                         if (ReturnIfCeckDbChange14 == "1")
                         {
-                            ReturnIfCeckDbChange14 = AlterTable("ALTER TABLE AP_PRODUCT ALTER COLUMN PROD_SITE_CODE  VARCHAR2(4) NOT NULL");
+                            ReturnIfCeckDbChange14 = AlterTable("ALTER TABLE AP_PRODUCT MODIFY PROD_SITE_CODE  VARCHAR2(4) NOT NULL");
                         }
                         return ReturnIfCeckDbChange14;
                     }
@@ -571,9 +571,9 @@ namespace alroRex
                     {
                         // The results of the first three calls are discarded. Only the final
                         // AlterTable result decides what this step returns.
-                        AlterTable("ALTER TABLE [dbo].[AP_CUSTSUPPLIER] DROP CONSTRAINT [FKAP_CUSTYPE]");
-                        UpdateQuery("UPDATE [dbo].[AP_CUSTSUPPLIER] SET [CS_CSTTYPE_CODE] = NULL WHERE 0 = ( SELECT COUNT([CP_TYPE_CODE]) FROM [dbo].[AP_CUSTOMER_TYPE]  WHERE [CST_CO_CODE] = [CP_CO_CODE] AND [CST_SITE_CODE] = [CP_SITE_CODE] AND [CS_CSTTYPE_CODE] = [CP_TYPE_CODE]");
-                        AlterTable("ALTER TABLE [dbo].[AP_CUSTSUPPLIER] ADD CONSTRAINT [FKAP_CUSTYPE] FOREIGN KEY ([CST_CO_CODE], [CST_SITE_CODE], [CS_CSTTYPE_CODE]) REFERENCES [dbo].[AP_CUSTOMER_TYPE]([CP_CO_CODE], [CP_SITE_CODE], [CP_TYPE_CODE])");
+                        AlterTable("ALTER TABLE AP_CUSTSUPPLIER DROP CONSTRAINT FKAP_CUSTYPE");
+                        UpdateQuery("UPDATE AP_CUSTSUPPLIER SET CS_CSTTYPE_CODE = NULL WHERE 0 = ( SELECT COUNT(CP_TYPE_CODE) FROM AP_CUSTOMER_TYPE  WHERE CST_CO_CODE = CP_CO_CODE AND CST_SITE_CODE = CP_SITE_CODE AND CS_CSTTYPE_CODE = CP_TYPE_CODE)");
+                        AlterTable("ALTER TABLE AP_CUSTSUPPLIER ADD CONSTRAINT FKAP_CUSTYPE FOREIGN KEY (CST_CO_CODE, CST_SITE_CODE, CS_CSTTYPE_CODE) REFERENCES AP_CUSTOMER_TYPE(CP_CO_CODE, CP_SITE_CODE, CP_TYPE_CODE)");
                         return AlterTable("PRIMARY KEY (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE)");
                     }
                     else
@@ -582,7 +582,7 @@ namespace alroRex
                         // codes with no matching customer-type row so that re-adding the key can
                         // succeed. All three results are ignored.
                         AlterTable("ALTER TABLE [dbo].[AP_CUSTSUPPLIER] DROP CONSTRAINT [FKAP_CUSTYPE]");
-                        UpdateQuery("UPDATE [dbo].[AP_CUSTSUPPLIER] SET [CS_CSTTYPE_CODE] = NULL WHERE 0 = ( SELECT COUNT([CP_TYPE_CODE]) FROM [dbo].[AP_CUSTOMER_TYPE]  WHERE [CST_CO_CODE] = [CP_CO_CODE] AND [CST_SITE_CODE] = [CP_SITE_CODE] AND [CS_CSTTYPE_CODE] = [CP_TYPE_CODE]");
+                        UpdateQuery("UPDATE [dbo].[AP_CUSTSUPPLIER] SET [CS_CSTTYPE_CODE] = NULL WHERE 0 = ( SELECT COUNT([CP_TYPE_CODE]) FROM [dbo].[AP_CUSTOMER_TYPE]  WHERE [CST_CO_CODE] = [CP_CO_CODE] AND [CST_SITE_CODE] = [CP_SITE_CODE] AND [CS_CSTTYPE_CODE] = [CP_TYPE_CODE])");
                         AlterTable("ALTER TABLE [dbo].[AP_CUSTSUPPLIER] ADD CONSTRAINT [FKAP_CUSTYPE] FOREIGN KEY ([CST_CO_CODE], [CST_SITE_CODE], [CS_CSTTYPE_CODE]) REFERENCES [dbo].[AP_CUSTOMER_TYPE]([CP_CO_CODE], [CP_SITE_CODE], [CP_TYPE_CODE])");
                         return AlterTable("PRIMARY KEY (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE)");
                     }
