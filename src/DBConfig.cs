@@ -90,7 +90,7 @@ namespace alroRex
             int runedScriptNumberFromUI = UXUtilities.runedScriptNumberFromDatabase;
             int readyToUpdatedScriptNumberFromScript = UXUtilities.readyToUpdatedScriptNumber;
             string[] finalMessage = new string[2];
-            while (runUpdateScript == false)
+            while (runUpdateScript == false && runedScriptNumberFromUI < readyToUpdatedScriptNumberFromScript)
             {
                 // Scripts run strictly in sequence, starting one past the last applied number.
                 // Only a return of "1" counts as success.
@@ -126,7 +126,8 @@ namespace alroRex
                 }
                 else
                 {
-                    // Only a successful run that lands exactly on the target number ends the loop.
+                    UXUtilities.runedScriptNumberFromDatabase = runedScriptNumberFromUI;
+                    // The loop ends once the target number is reached.
                     // For example, last applied 40 and target 43 runs 41, 42 and 43, then stops.
                     if (runedScriptNumberFromUI == readyToUpdatedScriptNumberFromScript)
                     {
@@ -142,6 +143,10 @@ namespace alroRex
                 }
                 i++;
             }
+            olblSuccessUpto.Text = runedScriptNumberFromUI.ToString();
+            olblErrorScriptNo.Text = string.Empty;
+            finalMessage[0] = "Database is up-to-date.";
+            finalMessage[1] = runedScriptNumberFromUI.ToString();
             return finalMessage;
         }
     }

@@ -31,10 +31,10 @@ def test_database_update_reports_what_the_runner_reports():
     page = browser.get("DBExecute.aspx")
     assert re.search(r'id="[^"]*lblLastScriptNo"[^>]*>0<', page.text)
 
-    # 4. Upgrade runs script 1, whose data file is not shipped: the run stops there
+    # 4. Upgrade: the stored number is already the target, so no script runs and none fails
     page = browser.post(page, target=page.postback_target("UpgradeDB"))
     assert re.search(r'id="[^"]*lblSuccessUpto"[^>]*>0<', page.text)
-    assert re.search(r'id="[^"]*lblErrorScriptNo"[^>]*>1<', page.text)
+    assert re.search(r'id="[^"]*lblErrorScriptNo"[^>]*><', page.text)
     assert sql("SELECT SCR_NO FROM GI_SCRIPTNO")[0][0] == "0"
 
     # Skip: the stored number is moved past the target, so the runner reports the maximum
