@@ -7,7 +7,7 @@ import time
 import pytest
 
 from helpers import Browser, sign_in
-from test_apsetup import OPENING, click, fill_bill, post, press, print_report, row_index, sql, text
+from test_apsetup import OPENING, click, delete, fill_bill, post, press, print_report, row_index, sql, text
 
 RUN = str(int(time.time()))[-5:]
 CC = "77" + RUN[-3:]
@@ -213,7 +213,11 @@ def test_supplier_payment(bills, payment_setup):
     # A date outside the current period is refused.
     page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": "2001-01-01"}))
     assert "Error: Voucher Date Must Be Between Current Year & Period" in text(page)
+    # So is a bank code typed in that no bank has.
+    page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": day, "COAB_CODEBANK$TextBox1": "42" + RUN}))
+    assert "Error: Invalid Bank Account Code" in text(page)
     assert sql("SELECT COUNT(*) FROM AP_PAYMENTMST WHERE PAY_NO = 'PY%s'" % RUN) == [["0"]]
+    values["COAB_CODEBANK$TextBox1"] = payment_setup
     page = press(browser, page, "Top_Save", dict(values, **{"dtDate$dateInput": day}))
     assert alert(page, "lblAlert1") == "New number PY%s created." % RUN, text(page)[:500]
     voucher = alert(page).split()[2]
@@ -246,6 +250,14 @@ def test_supplier_payment_without_tax_type(bills, payment_setup):
     assert sql("SELECT PAYDTL_CHQAMT, IFNULL(PAYDTL_WHTTYPE, ''), PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO = 'PN%s'" % RUN) == [
         ["250.0000", "", "0.0000", "250.0000"]]
     assert sql("SELECT COUNT(*) FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["0"]]
+    # Paid twice with the supplies tax (no yearly limit), the second payment is taxed on its own
+    # amount only, and the yearly total holds both.
+    from test_payables_process import pay
+    pay(browser, payment_setup, codes[1], "300", "42A" + RUN)
+    pay(browser, payment_setup, codes[1], "200", "42B" + RUN)
+    assert sql("SELECT PAYDTL_NO, PAYDTL_WHTAMT, PAYDTL_CHEQUEAMT FROM AP_PAYMENTDTL WHERE PAYDTL_NO IN ('42A%s', '42B%s') ORDER BY 1" % (RUN, RUN)) == [
+        ["42A" + RUN, "30.0000", "270.0000"], ["42B" + RUN, "20.0000", "180.0000"]]
+    assert sql("SELECT ASW_WHT_TYPE, ASW_WHT_AMT FROM AP_SUPP_WHT WHERE ASW_CUST_CODE = '%s'" % codes[1]) == [["W9", "500.0000"]]
 
 
 def test_cash_and_bank_accounts_offered(bills):
@@ -304,7 +316,7 @@ def message(page):
     return html.unescape(m.group(1)).strip() if m else ""
 
 
-def test_supplier_debit_voucher(bills, note_setup):
+def test_supplier_debit_voucher(bills, note_setup, bill_setup):
     browser, codes, numbers = bills
     page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "250", "0610", "150")
     # The lines must add up to the voucher's amount.
@@ -320,12 +332,36 @@ def test_supplier_debit_voucher(bills, note_setup):
     # sales tax and excise lines are nil).
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "150.0000", "0.0000"], ["0610", "0.0000", "150.0000"]]
+    # A line with 10% sales tax (20 on 200): the tax line credits the tax amount, so the voucher
+    # balances.
+    page = new_note(browser, "AP/DVoucher_Supplier.aspx?MnuCode=020204", codes[1], "220", "0610", "200")
+    # The line's party is picked without an error.
+    page = pick(browser, page, "glVchDetail$ctl02$SubLedgerCheckList_1", bill_setup, "PS_PARTY_CODE")
+    assert message(page) == ""
+    page = pick(browser, page, "glVchDetail$ctl02$row_ChartOfAccountCheckList_STAX", "0610", "CA_ACC_CODE")
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_stax_rate": "10", "glVchDetail$ctl02$TXT_sale_tax_amt": "20",
+                                            "glVchDetail$ctl02$TXT_net_amt": "220"})
+    assert message(page) == "Voucher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1' AND DNM_AMOUNT = 220" % codes[1])[0]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
+               "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [
+        ["0620", "220.0000", "0.0000"], ["0610", "0.0000", "200.0000"], ["0610", "0.0000", "20.0000"]]
+    # Deleted (its row clicked in the list), the note takes its voucher with it.
+    page = browser.get("AP/DVoucher_Supplier.aspx?MnuCode=020204")
+    page = post(browser, page, {page.name_of("doc_type"): "2"}, target=page.name_of("doc_type"))
+    page = delete(browser, page, {"grd_Vchrs": row_index(page, note)})
+    assert message(page) == "Voucher Delete successfully"
+    assert sql("SELECT COUNT(*) FROM AP_DRCRNOTE_MST WHERE DNM_NO = '%s'" % note) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SN' AND VM_NO = '%s'" % voucher) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
-def test_supplier_credit_voucher(bills, note_setup):
+def test_supplier_credit_voucher(bills, note_setup, bill_setup):
     browser, codes, numbers = bills
     # Its numbering (document 205) comes with the program.
     page = new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "80", "0610", "80", doc_type="1")
+    page = pick(browser, page, "glVchDetail$ctl02$SubLedgerCheckList_1", bill_setup, "PS_PARTY_CODE")
+    assert message(page) == ""
     # A line of no amount is refused.
     page = press(browser, page, "Top_Save", {"glVchDetail$ctl02$TXT_gross_amt": "0", "glVchDetail$ctl02$TXT_net_amt": "0", "AMOUNT_TXT": "0"})
     assert "You have specified an invalid amount. Must be greater than zero" in message(page)
@@ -338,6 +374,15 @@ def test_supplier_credit_voucher(bills, note_setup):
     # The voucher credits the supplier's payables account and debits the line's account.
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s' "
                "AND VD_DR_AMT + VD_CR_AMT <> 0 ORDER BY VD_TRANS_NO" % voucher) == [["0620", "0.0000", "80.0000"], ["0610", "80.0000", "0.0000"]]
+    # Another one, deleted (its row clicked in the list), takes its voucher with it.
+    page = press(browser, new_note(browser, "AP/CVoucher_Supplier.aspx?MnuCode=020205", codes[0], "30", "0610", "30", doc_type="1"), "Top_Save")
+    assert message(page) == "Vocuher Save successfully", text(page)[:800]
+    note, voucher = sql("SELECT DNM_NO, DNM_VCHR_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '2' AND DNM_AMOUNT = 30" % codes[0])[0]
+    page = browser.get("AP/CVoucher_Supplier.aspx?MnuCode=020205")
+    page = post(browser, page, {page.name_of("doc_type"): "1"}, target=page.name_of("doc_type"))
+    page = delete(browser, page, {"grd_Vchrs": row_index(page, note)})
+    assert message(page) == "Vocuher Delete successfully"
+    assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
 # 104. Supplier bills
@@ -378,6 +423,11 @@ def test_supplier_bill(bills, bill_setup):
             assert page.status == 200 and alert(page, "lblError") == "", alert(page, "lblError")
             page = post(browser, page, {line("txtSTaxRate"): "10"}, target=line("txtSTaxRate"))
             assert page.form_values()[line("txtNetAmt")] == "110.00"
+    # A third line added, then its row clicked and deleted, leaves the two lines.
+    page = press(browser, page, "TopAddNewCheque")
+    assert "gv_Cheque$ctl00$r2$" in page.text
+    page = press(browser, page, "TopDeleteCheque", {"gv_Cheque": "2"})
+    assert alert(page, "lblError") == "" and "gv_Cheque$ctl00$r2$" not in page.text, alert(page, "lblError")
     page = press(browser, page, "Top_Save", {"txtbm_no": "1", "txtSuppInv": "INV" + RUN, "dtDate$dateInput": day, "rdSuppDate$dateInput": day,
                                             "rdSTaxDt$dateInput": day, "txtVchrNarr": "Stationery"})
     bill = alert(page).split()[2]
@@ -409,6 +459,15 @@ def test_bill_aged_on_its_basis(bills, bill_setup):
     ages = lambda page, basis: report_rows(print_report(browser, page, "btnPdf", {"Date$dateInput": "2030-01-01", "rdoClcBasis": basis}),
                                            "SupplierAgeAnalysis", "DOC_NO")
     assert [bill] in ages(page, "2") and [bill] not in ages(page, "1")
+    # Set to age on the invoice date, the bill keeps that basis when opened and saved again.
+    for aging in ("1", None):
+        page = browser.get(BILLS)
+        page = press(browser, page, "Top_Edit", {"gv_lstBills": row_index(page, bill)})
+        if aging:
+            page = post(browser, page, {page.name_of("ddlAging"): aging}, target=page.name_of("ddlAging"))
+        page = press(browser, page, "Top_Save")
+        assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
+    assert sql("SELECT BM_AGING_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
 
 
 def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):

@@ -130,7 +130,7 @@ namespace alroRex.AP
                             GLDELVCHRDTL.DVD_VCHR_TYPE = drow["VD_VCHR_TYPE"].ToString();
                             GLDELVCHRDTL.DVD_YEAR = drow["VD_YEAR"].ToString();
                             // As with the header, numeric and date columns must be non-null here
-                            // or the conversion throws. This includes VD_RECON_DT.
+                            // or the conversion throws. A null VD_RECON_DT is archived as null.
                             GLDELVCHRDTL.DVD_VCHR_PER = Convert.ToInt32(drow["VD_VCHR_PER"]);
                             GLDELVCHRDTL.DVD_VCHR_NO = drow["VD_VCHR_NO"].ToString();
                             GLDELVCHRDTL.DVD_TRANS_NO = Convert.ToDecimal(drow["VD_TRANS_NO"]);
@@ -154,7 +154,7 @@ namespace alroRex.AP
                             GLDELVCHRDTL.DVD_CREATEDWHEN = Convert.ToDateTime(drow["VD_CREATEDWHEN"]);
                             GLDELVCHRDTL.DVD_MODIFIEDWHEN = Convert.ToDateTime(drow["VD_MODIFIEDWHEN"]);
                             GLDELVCHRDTL.DVD_DT = Convert.ToDateTime(drow["VD_DT"]);
-                            GLDELVCHRDTL.DVD_RECON_DT = Convert.ToDateTime(drow["VD_RECON_DT"]);
+                            GLDELVCHRDTL.DVD_RECON_DT = drow["VD_RECON_DT"] == DBNull.Value ? (DateTime?)null : Convert.ToDateTime(drow["VD_RECON_DT"]);
                             GLDELVCHRDTL.DVD_VERIFIED = drow["VD_VERIFIED"].ToString();
                             GLDELVCHRDTL.DVD_CURR_CODE = drow["VD_CURR_CODE"].ToString();
                             GLDELVCHRDTL.DVD_EXCH_RATE = Convert.ToDecimal(drow["VD_EXCH_RATE"]);
@@ -302,20 +302,21 @@ namespace alroRex.AP
 
 
                 // Screen parameter "1" checks the code in the cash account box, and "0" checks the
-                // code in the bank box.
+                // code in the bank box, against the AP cash and bank accounts the boxes list.
+                iSherp_Core.AP.IBLCashBank cshbnk = new GLSetup.AP.CashBank_BL();
                 if (screenparameter == "1")
                 {
                     // Hyphens are stripped before the lookup, so "12-300-01" is looked up as
                     // "1230001".
-                    DataSet dsbnk = (DataSet)(bnk.GetSpecificBank(company, Regex.Replace(COAB_CODECASH.Text, "[-]", string.Empty))).GetMaster();
-                    if (dsbnk.Tables[0].Rows.Count < 0)
+                    DataSet dsbnk = (DataSet)(cshbnk.GetSpecificBank(company, Regex.Replace(COAB_CODECASH.Text, "[-]", string.Empty))).GetMaster();
+                    if (dsbnk.Tables[0].Rows.Count <= 0)
                         return "Error: Invalid Bank Account Code";
 
                 }
                 if (screenparameter == "0")
                 {
-                    DataSet dsbnk1 = (DataSet)(bnk.GetSpecificBank(company, Regex.Replace(COAB_CODEBANK.Text, "[-]", string.Empty))).GetMaster();
-                    if (dsbnk1.Tables[0].Rows.Count < 0)
+                    DataSet dsbnk1 = (DataSet)(cshbnk.GetSpecificBank(company, Regex.Replace(COAB_CODEBANK.Text, "[-]", string.Empty))).GetMaster();
+                    if (dsbnk1.Tables[0].Rows.Count <= 0)
                         return "Error: Invalid Bank Account Code";
                 }
                 //not part of requirement but it is there in financials as validation 
@@ -353,9 +354,10 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                // The exception is logged and shown in the error label. strValidate is still "0"
-                // at this point.
+                // The exception is logged and shown in the error label. Its message is returned
+                // so that nothing is saved.
                 ErrorLogger.AddError(ex);
+                strValidate = "Error: " + ex.Message;
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
