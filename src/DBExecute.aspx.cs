@@ -155,10 +155,10 @@ namespace alroRex
                 if (!DBConfig.CheckDBUptodate())
                 {
                     iSherp_Core.Login.IBLLogin ibl = new GLSetup.Login_BL();
-                    // The shared script counter is moved forward by 2 before RunScript; if it is
-                    // 40, running continues from its new value 42. This changes the static value
-                    // for every user.
-                    UXUtilities.runedScriptNumberFromDatabase += 2;
+                    // The shared script counter is moved forward by 1 before RunScript; if it is
+                    // 40, script 41 is skipped and running continues from 42. This changes the
+                    // static value for every user.
+                    UXUtilities.runedScriptNumberFromDatabase += 1;
 
                     string strResult = string.Empty;
                     Session["ChkValue"] = chkAutoSkip.Checked;
