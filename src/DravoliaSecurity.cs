@@ -131,8 +131,9 @@ namespace alroRex
                     ScriptManager.RegisterStartupScript(pge, pge.GetType(), "redirect", "window.parent.location.href = 'Login.aspx';", true);
                     return false;
                 }
+                return true;
             }
-            return true;
+            return false;
         }
 
         public static bool ValidateView(string screenCode, Page pge)
@@ -220,7 +221,7 @@ namespace alroRex
 
                 string fileName = "Mapping.xml";
                 doc.Load(HttpContext.Current.Request.PhysicalApplicationPath + fileName);
-                screenMapping.Clear();
+                List<DravoliaMapping> mapping = new List<DravoliaMapping>();
                 foreach (XmlNode node in doc.SelectNodes("ISherp/ScreenCode"))
                 {
                     DravoliaMapping m = new DravoliaMapping(node.Attributes["ID"].Value,
@@ -229,8 +230,9 @@ namespace alroRex
                         node.SelectSingleNode("Edit") != null ? node.SelectSingleNode("Edit").InnerText : "",
                         node.SelectSingleNode("Delete") != null ? node.SelectSingleNode("Delete").InnerText : "",
                         node.SelectSingleNode("View") != null ? node.SelectSingleNode("View").InnerText : "");
-                    screenMapping.Add(m);
+                    mapping.Add(m);
                 }
+                screenMapping = mapping;
             }
             catch (Exception)
             {
