@@ -990,15 +990,14 @@ namespace alroRex
                             strCCSelect = "From  " + CostcentreFrom.ToString();
 
                             strCCSelect1 = " To  " + CostcentreTo;
-                            // The title shows the to-year as the current year plus one. Example:
-                            // current year 2024 gives "2024 ... 2025".
-                            int yearfixing = Convert.ToInt32(year) + 1;
+                            // The title shows the from-year and to-year chosen in the dropdowns.
+                            string yearfixing = ddl_YearTo.Text;
 
                             string value = ddl_CurrencyDE.Text;
                             string value1c = ddl_CurrencySR.Text;
                             string yearstrc = "Cost Centre: " + costcentreFROMC + " to " + costcentreToC;
 
-                            string styp = "(" + yearstrc + "," + strCCSelect + " " + year + ", " + strCCSelect1 + " " + yearfixing + ", " + value + " in " + value1c + ")";
+                            string styp = "(" + yearstrc + "," + strCCSelect + " " + ddl_YearFrom.Text + ", " + strCCSelect1 + " " + yearfixing + ", " + value + " in " + value1c + ")";
 
                             crt.SetParameterValue("yearPara", styp);
                         }
@@ -1245,10 +1244,11 @@ namespace alroRex
                             // Eight placeholders are opened here, and the values added below must
                             // follow the same order. The clause matches a year strictly between
                             // the two years, or the from-year from the chosen from-period onward,
-                            // or the to-year up to the chosen to-period. The outer bracket stays
-                            // open and is closed either by the date clause or by the lone ")"
+                            // or the to-year up to the chosen to-period. It is used in period
+                            // mode only. The outer bracket stays open and is closed by the lone ")"
                             // further down.
-                            strCon = strCon + "and (((VD_YEAR >@" + (i++) + " and VD_YEAR <@" + (i++) + ") OR (VD_YEAR =@" + (i++) + " and VD_VCHR_PER >=@" + (i++) + " and VD_VCHR_PER <=@" + (i++) + ") OR (VD_YEAR =@" + (i++) + " and VD_VCHR_PER >=@" + (i++) + " and VD_VCHR_PER <=@" + (i++) + "))";
+                            if (RdobtnRange.SelectedValue != "0")
+                                strCon = strCon + "and (((VD_YEAR >@" + (i++) + " and VD_YEAR <@" + (i++) + ") OR (VD_YEAR =@" + (i++) + " and VD_VCHR_PER >=@" + (i++) + " and VD_VCHR_PER <=@" + (i++) + ") OR (VD_YEAR =@" + (i++) + " and VD_VCHR_PER >=@" + (i++) + " and VD_VCHR_PER <=@" + (i++) + "))";
                             string perfrom;
                             string perTo;
 
@@ -1270,23 +1270,25 @@ namespace alroRex
                             // This order is year-from, year-to, year-from, from-period, perTo,
                             // year-to, perfrom, to-period. It matches the eight placeholders above
                             // one to one.
-                            objPar.Add(ddl_YearFrom.Text);
-                            objPar.Add(ddl_YearTo.Text);
-                            objPar.Add(ddl_YearFrom.Text);
-                            objPar.Add(Convert.ToDecimal(fromPer));
-                            objPar.Add(Convert.ToDecimal(perTo));
-                            objPar.Add(ddl_YearTo.Text);
-                            objPar.Add(Convert.ToDecimal(perfrom));
-                            objPar.Add(Convert.ToDecimal(toPer));
+                            if (RdobtnRange.SelectedValue != "0")
+                            {
+                                objPar.Add(ddl_YearFrom.Text);
+                                objPar.Add(ddl_YearTo.Text);
+                                objPar.Add(ddl_YearFrom.Text);
+                                objPar.Add(Convert.ToDecimal(fromPer));
+                                objPar.Add(Convert.ToDecimal(perTo));
+                                objPar.Add(ddl_YearTo.Text);
+                                objPar.Add(Convert.ToDecimal(perfrom));
+                                objPar.Add(Convert.ToDecimal(toPer));
+                            }
 
                             if (RdobtnRange.SelectedValue == "0")
                             {
                                 if (!string.IsNullOrEmpty(strCon))
                                 {
-                                    // The date range is OR-ed into the still-open period bracket,
-                                    // and its second ")" closes that bracket. Date mode therefore
-                                    // widens the period condition rather than replacing it.
-                                    strCon = strCon + " OR (VD_DT >=@" + (i++) + " and VD_DT <=@" + (i++) + "))";
+                                    // In date mode the date range takes the place of the period
+                                    // condition.
+                                    strCon = strCon + " and (VD_DT >=@" + (i++) + " and VD_DT <=@" + (i++) + ")";
                                     // Each date is turned to text and parsed back to a DateTime,
                                     // so the value depends on the server culture being able to
                                     // read its own output.
@@ -1360,9 +1362,9 @@ namespace alroRex
                         }
                     }
 
-                    // This branch is also taken when nothing is ticked, because SelectedIndex is
+                    // This branch is skipped when nothing is ticked, because SelectedIndex is
                     // then -1. Only the ticked items are added.
-                    if (chkboxNature != "0")
+                    if (chkboxNature != "0" && chkboxNature != "-1")
                     {
                         string y = "";
                         string stt = "";

@@ -33,6 +33,23 @@ def test_cost_centre_wise_prints_each_cost_centre_and_account_of_the_periods(adm
         ("01001", EXPENSE): [200, 0, 200], ("01002", EXPENSE): [300, 0, 300], ("01002", CASH): [0, 300, -300]}
 
 
+def test_cost_centre_wise_of_a_date_range_takes_the_lines_of_those_dates_alone(admin):
+    page = admin.get("FinancialStatement.aspx?MnuCode=010606")
+    text = report(admin, click(admin, page, "btnPdf", **{"fromDate$dateInput": "2026-08-01", "toDate$dateInput": "2026-08-31"}))
+    rows = dict(((c, a), [float(v) for v in r]) for c, a, *r in re.findall(
+        r"(0100[12])\s+[A-Za-z ]+?\s+2\s+(\d{11})\s+[A-Za-z ]+?\s+4\s+\d\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text))
+    assert {k: v for k, v in rows.items() if k[1] in (CASH, BANK, SALES, EXPENSE)} == {
+        ("01001", CASH): [0, 500, -500], ("01001", BANK): [500, 200, 300], ("01001", EXPENSE): [200, 0, 200]}
+
+
+def test_cost_centre_wise_showing_accounts_of_no_ticked_nature_prints_them_all(admin):
+    page = admin.get("FinancialStatement.aspx?MnuCode=010606")
+    page = admin.post(page, {page.name_of("RdobtnRange"): "1"}, target=page.name_of("RdobtnRange"))
+    page = admin.post(page, {page.name_of("ChkboxShwAcnt"): "on"}, target=page.name_of("ChkboxShwAcnt"))
+    text = report(admin, click(admin, page, "btnPdf", ddl_PerFrom="1", ddl_PerTo="2"))
+    assert "CostCentreWise" in text and "Sales Revenue" in text and "Office Expense" in text
+
+
 def test_cost_centre_wise_refuses_a_reversed_date_range(admin):
     page = admin.get("FinancialStatement.aspx?MnuCode=010606")
     page = click(admin, page, "btnPdf", **{"fromDate$dateInput": "2026-08-31", "toDate$dateInput": "2026-08-01"})
