@@ -694,9 +694,8 @@ namespace alroRex.GL
 
                                     string acOdeFrom = ChartOfAccountCheckListFrom.Text;
                                     string accOdeto = ChartOfAccountCheckListTo.Text;
-                                    // The label depends only on the combo position. Positions 0 to
-                                    // 4 map to the fixed names below, and any other position
-                                    // leaves the label empty.
+                                    // The label is the title of the selected currency item. It is
+                                    // empty when no item is selected.
                                     string setCurr = ddl_Currency.SelectedIndex.ToString();
                                     string setCurrt = "";
                                     if (setCurr == "0")
@@ -719,6 +718,7 @@ namespace alroRex.GL
                                     {
                                         setCurrt = "Irish Dollar";
                                     }
+                                    setCurrt = ddl_Currency.SelectedItem != null ? ddl_Currency.SelectedItem.Text : "";
                                     string secCode = "( A/c Code From : " + acOdeFrom + "  to  " + accOdeto + "," + setCurrt + ")";
 
                                     Report.SetParameterValue("report", secCode);
@@ -808,6 +808,7 @@ namespace alroRex.GL
                                 {
                                     setCurrt = "Irish Dollar";
                                 }
+                                setCurrt = ddl_Currency.SelectedItem != null ? ddl_Currency.SelectedItem.Text : "";
                                 // The month-wise heading uses the same current year that was bound
                                 // into the query.
                                 string year = UXUtilities.Curr_Year;
