@@ -37,11 +37,11 @@ namespace alroRex.GL
                         {
                             if (analy1ds.Tables[0].Rows.Count > 0)
                             {
+                                // The mask is taken from the parameter mask, so its length matches
+                                // what TopSave_Click compares Mask.Length with.
+                                DataSet dsparam = (DataSet)analy1_BL.GetParameters().GetMaster();
+                                this.analys1_code.Mask = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS1_MSK"].ToString().Replace("!", "L").Replace("^", "l");
                                 this.analys1_code.TextWithLiterals = analy1ds.Tables[0].Rows[0]["AN1_CODE"].ToString();
-                                // The mask is set to the stored code itself, so its length equals
-                                // the code's length. The length check in TopSave_Click relies on
-                                // this when an existing record is edited.
-                                this.analys1_code.Mask = analy1ds.Tables[0].Rows[0]["AN1_CODE"].ToString();
                                 this.analys1_desc.Text = analy1ds.Tables[0].Rows[0]["AN1_DESC"].ToString();
 
                                 if (analy1ds.Tables[0].Rows[0]["AN1_ACTIVE_TAG"].ToString() == "1")
@@ -235,6 +235,7 @@ namespace alroRex.GL
                     this.grd_analy1.ClientSettings.Selecting.AllowRowSelect = true;
                     this.grd_analy1.ClientSettings.AllowKeyboardNavigation = true;
                 }
+                this.grd_analy1.ClientSettings.ClientEvents.OnRowClick = "RowClick";
 
                 DisableFields();
 
