@@ -48,11 +48,11 @@ namespace alroRex.GL
                         DataSet filterrow = (DataSet)analy2_BL.GetAnaly2ByCode(Ana2Code).GetMaster();
                         if (filterrow != null) if (filterrow.Tables[0].Rows.Count > 0)
                             {
+                                // The mask is taken from the parameter mask, so its length matches
+                                // what TopSave_Click compares Mask.Length with.
+                                DataSet dsparam = (DataSet)new Analysis1_BL().GetParameters().GetMaster();
+                                analys2_code.Mask = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS2_MSK"].ToString().Replace("!", "L").Replace("^", "l");
                                 analys2_code.TextWithLiterals = filterrow.Tables[0].Rows[0]["AN2_CODE"].ToString();
-                                // The mask is replaced by the stored code itself, so its length
-                                // becomes the length of that code. TopSave_Click later compares
-                                // Mask.Length with the parameter mask length.
-                                analys2_code.Mask = filterrow.Tables[0].Rows[0]["AN2_CODE"].ToString();
                                 analys2_desc.Text = filterrow.Tables[0].Rows[0]["AN2_DESC"].ToString();
                                 // Only the exact string "1" counts as active. Any other value,
                                 // including null, clears the checkbox.
@@ -159,6 +159,7 @@ namespace alroRex.GL
                     grd_analy2.ClientSettings.Selecting.AllowRowSelect = true;
                     grd_analy2.ClientSettings.AllowKeyboardNavigation = true;
                 }
+                grd_analy2.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                 DisableFields();
                 BindData(analysis2_code.Value);
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
@@ -386,6 +387,7 @@ namespace alroRex.GL
                                         Utilities.SetMessage(lblMessage, "Can not add duplicate records ", MessageType.failure);
                                         lblMessage.Visible = true;
                                         imgerror.Visible = true;
+                                        UXUtilities.EnableSave_UndoTopControl(TopControl);
                                     }
                                 }
                             }
