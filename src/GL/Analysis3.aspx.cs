@@ -33,10 +33,11 @@ namespace alroRex.GL
                         if (criteria != null)
                             if (criteria.Tables[0].Rows.Count > 0)
                             {
+                                // The mask is taken from the parameter mask, so its length matches
+                                // what TopSave_Click compares Mask.Length with.
+                                DataSet dsparam = (DataSet)new Analysis1_BL().GetParameters().GetMaster();
+                                analys3_code.Mask = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS3_MSK"].ToString().Replace("!", "L").Replace("^", "l");
                                 analys3_code.TextWithLiterals = criteria.Tables[0].Rows[0]["AN3_CODE"].ToString();
-                                // The mask is set to the stored code itself, so the box accepts
-                                // exactly that code's shape while an existing record is shown.
-                                analys3_code.Mask = criteria.Tables[0].Rows[0]["AN3_CODE"].ToString();
                                 analys3_desc.Text = criteria.Tables[0].Rows[0]["AN3_DESC"].ToString();
                                 // An active tag of "1" means checked. Any other stored value,
                                 // including empty, shows the record as inactive.
@@ -214,10 +215,11 @@ namespace alroRex.GL
                 foreach (GridDataItem item in grd_analy3.SelectedItems)
                 {
                     analysis3_code.Value = item["AN3_CODE"].Text;
-                    grd_analy3.ClientSettings.Resizing.AllowColumnResize = true;
-                    grd_analy3.ClientSettings.Selecting.AllowRowSelect = true;
-                    grd_analy3.ClientSettings.AllowKeyboardNavigation = true;
                 }
+                grd_analy3.ClientSettings.Resizing.AllowColumnResize = true;
+                grd_analy3.ClientSettings.Selecting.AllowRowSelect = true;
+                grd_analy3.ClientSettings.AllowKeyboardNavigation = true;
+                grd_analy3.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                 DisableFields();
                 BindData(analysis3_code.Value);
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
