@@ -40,11 +40,11 @@ namespace alroRex.GL
                         if (ds != null)
                             if (ds.Tables[0].Rows.Count > 0)
                             {
+                                // The mask is taken from the parameter mask, so its length matches
+                                // what TopSave_Click compares Mask.Length with.
+                                DataSet dsparam = (DataSet)new Analysis1_BL().GetParameters().GetMaster();
+                                analys4_code.Mask = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS4_MSK"].ToString().Replace("!", "L").Replace("^", "l");
                                 analys4_code.TextWithLiterals = ds.Tables[0].Rows[0]["AN4_CODE"].ToString();
-                                // The stored code is also used as the mask. This fixes the editor
-                                // to that exact code and its length while an existing record is
-                                // shown.
-                                analys4_code.Mask = ds.Tables[0].Rows[0]["AN4_CODE"].ToString();
                                 analys4_desc.Text = ds.Tables[0].Rows[0]["AN4_DESC"].ToString();
                                 // The active flag is kept as the text "1" or "0". Any other value
                                 // shows as inactive.
@@ -229,6 +229,7 @@ namespace alroRex.GL
                 }
                 UXUtilities.DisableSave_UndoTopControl(TopControl);
                 DisableFields();
+                grd_analy4.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                 BindData(analysis4_code.Value);
             }
             catch (Exception ex)
