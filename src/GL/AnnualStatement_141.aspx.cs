@@ -260,6 +260,18 @@ namespace alroRex.GL
                         // The report object is stored in session under a fresh GUID, and the
                         // client script receives that key to fetch and render the PDF.
                         string reportId = Guid.NewGuid().ToString();
+                        string lastReportName = Session["AnnualStatement_141_LastReport"] as string;
+                        if (lastReportName != null)
+                        {
+                            ReportDocument lastRd = Session[lastReportName] as ReportDocument;
+                            Session.Remove(lastReportName);
+                            if (lastRd != null)
+                            {
+                                lastRd.Close();
+                                lastRd.Dispose();
+                            }
+                        }
+                        Session["AnnualStatement_141_LastReport"] = reportId;
                         Session[reportId] = obRpt;
                         Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert('" + reportId + "');", true);
                     }

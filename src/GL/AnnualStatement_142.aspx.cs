@@ -266,9 +266,22 @@ namespace alroRex.GL
                             // stored apart. The same key is passed to the client script, which
                             // opens the window under that name.
                             string ReportName = System.Guid.NewGuid().ToString();
+                            string lastReportName = Session["AnnualStatement_142_LastReport"] as string;
+                            if (lastReportName != null)
+                            {
+                                ReportDocument lastRd = Session[lastReportName] as ReportDocument;
+                                Session.Remove(lastReportName);
+                                if (lastRd != null)
+                                {
+                                    lastRd.Close();
+                                    lastRd.Dispose();
+                                }
+                            }
+                            Session["AnnualStatement_142_LastReport"] = ReportName;
 
                             // The loaded ReportDocument is kept in Session for the window opened
-                            // by the script below. It stays there until the session ends.
+                            // by the script below. It stays there until the next report from this
+                            // page replaces it or the session ends.
                             Session[ReportName] = rd;
                             // Open the window using the randomized window name.
                             Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert('" + ReportName + "');", true);

@@ -274,6 +274,18 @@ namespace alroRex.GL
                             //Calling the Function to show the report
                            
                             string sessionKey = Guid.NewGuid().ToString(); // Generate a unique session key
+                            string lastReportName = Session["AnnualStatement_143_LastReport"] as string;
+                            if (lastReportName != null)
+                            {
+                                ReportDocument lastRd = Session[lastReportName] as ReportDocument;
+                                Session.Remove(lastReportName);
+                                if (lastRd != null)
+                                {
+                                    lastRd.Close();
+                                    lastRd.Dispose();
+                                }
+                            }
+                            Session["AnnualStatement_143_LastReport"] = sessionKey;
                             Session[sessionKey] = cryRpt;
                          
                             Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert('" + sessionKey + "');", true);
