@@ -232,6 +232,11 @@ def test_bank_deposits_asks_for_the_bank_range(admin):
     assert "You have specified an invalid Account code" in page.text and "showAlert(" not in page.text
 
 
+def test_bank_deposits_asks_for_both_dates(admin):
+    page = bank_deposits(admin, **{"RDDateTo$dateInput": ""})
+    assert "Please Enter Date" in page.text and "showAlert(" not in page.text
+
+
 # 72. Knock-off tracking
 
 @pytest.fixture()

@@ -430,7 +430,7 @@ namespace alroRex.GL
                             }
                         }
                         // Drops the trailing comma. If the currency list is empty, these Remove
-                        // calls throw, and the outer catch swallows the exception.
+                        // calls throw, and the outer catch shows the exception message.
                         currenciesSymbols = currenciesSymbols.Remove(currenciesSymbols.Length - 1, 1);
                         // Removes the final comma so the split does not produce an empty last
                         // entry.
@@ -565,9 +565,8 @@ namespace alroRex.GL
 
                 }
             }
-            catch (Exception)
-            {
-            }
+            catch (Exception ex)
+            { iSherp_Core.Utilities.SetMessage(this.lblMessage, ex.Message, iSherp_Core.MessageType.Error); this.lblMessage.Visible = true; imgerror.Visible = true; }
         }
         /// <summary>
         /// All checks run and each failure overwrites the message, so the last failing check is the
@@ -595,9 +594,9 @@ namespace alroRex.GL
                         valid = false;
                     }
                 }
-                // The message appears only when both dates are missing. If only one date is
-                // present, this check passes, and the date filter is then skipped.
-                if (RDDateFrom.SelectedDate.HasValue == false && RDDateTo.SelectedDate.HasValue == false && RDDateFrom.SelectedDate.ToString() == "" && RDDateTo.SelectedDate.ToString() == "")
+                // The message appears when either date is missing, because both dates are
+                // needed later.
+                if (RDDateFrom.SelectedDate.HasValue == false || RDDateTo.SelectedDate.HasValue == false || RDDateFrom.SelectedDate.ToString() == "" || RDDateTo.SelectedDate.ToString() == "")
                 {
                     iSherp_Core.Utilities.SetMessage(this.lblMessage, " Please Enter Date ", iSherp_Core.MessageType.Error); this.lblMessage.Visible = true; imgerror.Visible = true;
                     valid = false;

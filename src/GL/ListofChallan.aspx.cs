@@ -229,9 +229,8 @@ namespace alroRex.GL
 
 
           
-                // Rejects only the case where both dates are missing; with only one date given,
-                // the date filter is skipped in GetSetvalue.
-                if (RDDateFrom.SelectedDate.HasValue == false && RDDateTo.SelectedDate.HasValue == false && RDDateFrom.SelectedDate.ToString() == "" && RDDateTo.SelectedDate.ToString() == "")
+                // Rejects a missing date at either end, because both dates are needed later.
+                if (RDDateFrom.SelectedDate.HasValue == false || RDDateTo.SelectedDate.HasValue == false || RDDateFrom.SelectedDate.ToString() == "" || RDDateTo.SelectedDate.ToString() == "")
                 {
                     Utilities.SetMessage(lblMessage, " Please Enter Date ", MessageType.Error);
                     lblMessage.Visible = true;
