@@ -112,6 +112,7 @@ TextBox12};
 
                 decimal Amt = 0;
                 Amt = decimal.Parse(TextBox1.Text) / 12;
+                int FirstNewRow = dtCurrentTable.Rows.Count;
                 // Appends 12 rows. Their final amount and period are written by the second loop.
                 for (X = 1; X <= 12; X++)
                 {
@@ -121,24 +122,24 @@ TextBox12};
 
                     dtCurrentTable.ImportRow(_DataRow);
                     if (rdbAllocateSel.SelectedValue == "0")
-                        dtCurrentTable.Rows[X]["BGT_ALLOC_AMT"] = Convert.ToDecimal(TextBox1.Text);
+                        dtCurrentTable.Rows[FirstNewRow + X - 1]["BGT_ALLOC_AMT"] = Convert.ToDecimal(TextBox1.Text);
                     else if (rdbAllocateSel.SelectedValue == "3")
-                        dtCurrentTable.Rows[X]["BGT_ALLOC_AMT"] = Amt;
+                        dtCurrentTable.Rows[FirstNewRow + X - 1]["BGT_ALLOC_AMT"] = Amt;
 
                     _DataRow["BGT_PER"] = X;
                     _DataRow.AcceptChanges();
                 }
-                // Rewrites rows 1 to 12 of the working table with box X-1's amount and period X.
-                // Index 0 is not touched, and rows past 12 keep what they had.
+                // Rewrites the 12 rows just appended with box X-1's amount and period X.
+                // Rows that were already in the working table keep what they had.
                 for (X = 1; X <= dtCurrentTable.Rows.Count; X++)
                 {
                     if (X <= 12)
                     {
                         if (rdbAllocateSel.SelectedValue == "0")
-                            dtCurrentTable.Rows[X]["BGT_ALLOC_AMT"] = Convert.ToDecimal(PriodWiseAmountBoxes[X - 1].Text);
+                            dtCurrentTable.Rows[FirstNewRow + X - 1]["BGT_ALLOC_AMT"] = Convert.ToDecimal(PriodWiseAmountBoxes[X - 1].Text);
                         else if (rdbAllocateSel.SelectedValue == "3")
-                            dtCurrentTable.Rows[X]["BGT_ALLOC_AMT"] = Amt;
-                        dtCurrentTable.Rows[X]["BGT_PER"] = X;
+                            dtCurrentTable.Rows[FirstNewRow + X - 1]["BGT_ALLOC_AMT"] = Amt;
+                        dtCurrentTable.Rows[FirstNewRow + X - 1]["BGT_PER"] = X;
                     }
                 }
 
