@@ -356,6 +356,14 @@ def test_budget_variance_prints_each_account_s_budget_against_its_activity(admin
         (CASH, 600, 200, 400), (BANK, 0, 300, -300), (SALES, 0, -1000, 1000), (EXPENSE, 500, 500, 0)]
 
 
+def test_budget_variance_of_the_current_period_takes_its_budget_alone(admin, budgets):
+    page = admin.get("GL/BudgetVariance.aspx?MnuCode=010621")
+    text = report(admin, click(admin, page, "btnPdf", selectquery1="on", selectquery5="on"))
+    period = int(sql("SELECT USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'")[0][0])
+    rows = re.findall(r"(\d+)\s+[\d-]+\s+[A-Za-z ]+?\s+\d\s+\d\s+\d\s+(-?[\d.]+)\s", text)
+    assert [float(b) for a, b in rows if a == EXPENSE] == [250 if period in (1, 2) else 0]
+
+
 def test_budget_variance_asks_for_two_columns(admin):
     page = budget_variance(admin, columns=("selectquery1",))
     assert "You must select atleast two checkboxes" in page.text and "showAlert(" not in page.text

@@ -1551,30 +1551,45 @@ namespace alroRex.GL
                 {
                         if (chk1 || chk2 || chk4)
                         {
-                            // These defaults are only added when some earlier filter already
-                            // exists, because the text starts with "and". With no other filter
-                            // set, the defaults are skipped for all three fragments.
+                            // These defaults are joined with "and" when the same fragment already
+                            // holds a filter, and stand alone when it is still empty.
                             if (!string.IsNullOrEmpty(conDDL))
                             {
                                 conDDL = conDDL + " and (BGT_PER =@" + idx++ + ")";
+                                par.Add(Convert.ToDecimal(per));
+                            }
+                            else
+                            {
+                                conDDL = conDDL + "  (BGT_PER =@" + idx++ + ")";
                                 par.Add(Convert.ToDecimal(per));
                             }
                         }
                         //Condition for filtering for Registered Transactation 
                         if (chk5 || chk7)
                         {
-                            if (!string.IsNullOrEmpty(conDDL))
+                            if (!string.IsNullOrEmpty(conDDLactivity))
                             {
                                 conDDLactivity = conDDLactivity + " and (VD_VCHR_PER =@" + indexactivity++ + ")";
+                                paractivity.Add(Convert.ToDecimal(per));
+                            }
+                            else
+                            {
+                                conDDLactivity = conDDLactivity + "  (VD_VCHR_PER =@" + indexactivity++ + ")";
                                 paractivity.Add(Convert.ToDecimal(per));
                             }
                         }
                         //Condition for filtering for Previous Year
                         if (chk3)
                         {
-                            if (!string.IsNullOrEmpty(conDDL))
+                            if (!string.IsNullOrEmpty(conDDLcomp))
                             {
                                 conDDLcomp = conDDLcomp + " and (BGT_PER >=@" + indexcomp++ + " and BGT_PER <=@" + indexcomp++ + ")";
+                                parcomp.Add(Convert.ToDecimal(1));
+                                parcomp.Add(Convert.ToDecimal(per));
+                            }
+                            else
+                            {
+                                conDDLcomp = conDDLcomp + "  (BGT_PER >=@" + indexcomp++ + " and BGT_PER <=@" + indexcomp++ + ")";
                                 parcomp.Add(Convert.ToDecimal(1));
                                 parcomp.Add(Convert.ToDecimal(per));
                             }
@@ -1582,9 +1597,15 @@ namespace alroRex.GL
 
                         if (chk6)
                         {
-                            if (!string.IsNullOrEmpty(conDDL))
+                            if (!string.IsNullOrEmpty(conDDLactivity))
                             {
                                 conDDLactivity = conDDLactivity + " and (VD_VCHR_PER >=@" + indexactivity++ + " and VD_VCHR_PER <=@" + indexactivity++ + ")";
+                                paractivity.Add(Convert.ToDecimal(1));
+                                paractivity.Add(Convert.ToDecimal(per));
+                            }
+                            else
+                            {
+                                conDDLactivity = conDDLactivity + "  (VD_VCHR_PER >=@" + indexactivity++ + " and VD_VCHR_PER <=@" + indexactivity++ + ")";
                                 paractivity.Add(Convert.ToDecimal(1));
                                 paractivity.Add(Convert.ToDecimal(per));
                             }
