@@ -19,9 +19,9 @@ namespace alroRex.GL
              IBLChangeCompany _bl = new ChangeCompany_BL();
              var env = new Envelope();
              var dscompnay = (DataSet)_bl.GetAllData().GetMaster();
-             // With more than one company the selector is disabled; with one or none it is
-             // enabled.
-             if (dscompnay.Tables[0].Rows.Count > 1)
+             // With more than one company the selector is enabled; with one or none it is
+             // disabled.
+             if (dscompnay.Tables[0].Rows.Count <= 1)
              {
                  Company.Enabled = false;
                  Selectedcompany.Enabled = false;
