@@ -133,7 +133,9 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                lblMessage.Text = "";
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
 
             }
         }
