@@ -148,6 +148,7 @@ namespace alroRex.GL
                 // steps throw.
                 Session["coa_code"] = string.Empty;
                 Session["coa_title"] = string.Empty;
+                Session["coa_cccode"] = string.Empty;
                 Session["coa_selectd_row"] = "";
                 Telerik.Web.UI.GridDataItem dataItem = (Telerik.Web.UI.GridDataItem)e.Item;
                 string values = dataItem["CA_ACC_CODE_MASKED"].Text;
@@ -156,7 +157,7 @@ namespace alroRex.GL
                 string type = dataItem["CA_TYPE"].Text;
                 string active = dataItem["CA_ACTIVE_TAG"].Text;
                 // Empty grid cells render as the non-breaking-space entity, so this skips accounts
-                // without a cost center; the previous cost center value is then kept in session.
+                // without a cost center; the cost center value then stays empty in session.
                 if (cccode != "&nbsp;")
                 {
                     Session["coa_cccode"] = cccode;

@@ -284,11 +284,15 @@ namespace alroRex.UserControls.CheckLists
                 Lvl = dataItem["CA_LVL"].Text;
 
 
-                // A grid cell with no value renders as "&nbsp;", so this skips storing an empty
-                // cost centre.
+                // A grid cell with no value renders as "&nbsp;", so an account without a cost
+                // centre leaves the session value empty.
                 if (coa_cstCntrCode != "&nbsp;")
                 {
                     Session["coa_cccode"] = coa_cstCntrCode;
+                }
+                else
+                {
+                    Session["coa_cccode"] = string.Empty;
                 }
 
                 // On the chart-of-accounts screen a group row is passed back with an empty text
