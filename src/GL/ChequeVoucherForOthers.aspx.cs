@@ -31,9 +31,8 @@ namespace alroRex.GL
         /// <summary>
         /// Posts the single payee debit line for the cheque and, when knock-off applies, settles
         /// the selected credit entries against it. Returns the result of the insert call, or 0 if
-        /// an exception is raised before the insert runs. Exceptions are logged and shown on the
-        /// page instead of being thrown, so callers cannot tell a failure from the return value
-        /// alone.
+        /// an exception is raised, including one from settling the credit entries. Exceptions are
+        /// logged and shown on the page instead of being thrown.
         /// </summary>
         private int InsertPayeeDebitDetail(string voucher_no, DataTable dtCheque, decimal chq)
         {
@@ -209,6 +208,8 @@ namespace alroRex.GL
 
                 oSenderSetter.SetMaster(oGL_VCHRDETAIL);
                 k = vchr.InsertPayeeVchrDetail(oSenderSetter);
+                // The payee line is written, so its number is taken even if the knock-off fails.
+                TransNo++;
 
                 // Credit entries are settled only when the Knockoff tab is both visible and
                 // enabled and a knock-off total was entered. In every other case the payee line is
@@ -219,12 +220,11 @@ namespace alroRex.GL
                     {
                     if (Knockoff.Enabled && !string.IsNullOrEmpty(CreditAmt.Text))
                     {
-                        // This runs before TransNo is increased, so the tracking rows point at the
-                        // transaction number just given to this payee line.
-                        UpdateCreditKnockOffSetOffAmt(voucher_no,TransNo,chq);                   
+                        // The tracking rows point at the transaction number just given to this
+                        // payee line.
+                        UpdateCreditKnockOffSetOffAmt(voucher_no,TransNo - 1,chq);                   
                     }
                 }
-                TransNo++;
             }
 
             catch (Exception ex)
@@ -234,13 +234,15 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                k = 0;
             }
             return k;
         }
         /// <summary>
         /// Lowers the open amount of each selected credit entry by its knock-off value, then
         /// records the knock-offs for tracking. If any row fails, the exception stops the loop, so
-        /// the rows already updated stay updated and no tracking rows are written.
+        /// the rows already updated stay updated and no tracking rows are written. The exception
+        /// is logged, shown and passed on to the caller.
         /// </summary>
         private void UpdateCreditKnockOffSetOffAmt(string chqvoucherno,int TransN,decimal chq)
         {
@@ -326,6 +328,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                throw;
             }
         }
         /// <summary>
@@ -426,6 +429,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                throw;
             }
         }
 
