@@ -251,6 +251,22 @@ def test_cities_and_parties(admin):
     assert sql("SELECT COUNT(*) FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % party) == [["0"]]
 
 
+def test_city_with_a_long_description_is_edited(admin):
+    city = unique(5)
+    name = "City with a longer description " + city
+    s = Screen(admin, "GL/Cities.aspx?MnuCode=010108")
+    s.click("Top_New")
+    try:
+        assert s.click("Top_Save", txtCode=city, txtDescription=name, txtCountry="Pakistan", ddlProvince="Sindh", chkActive="on") == "Record Saved Successfully"
+        s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
+        s.filter("RadGrid1", "CC_CODE", city)
+        s.click("Top_Edit", s.grid("RadGrid1", "0"), CodeValue=city)
+        assert s.click("Top_Save", txtDescription=name + " Town") == "Records Updated Successfully"
+        assert sql("SELECT CC_CITY FROM GL_CITYCOUNTRY WHERE CC_CODE = '%s'" % city) == [[name + " Town"]]
+    finally:
+        sql("DELETE FROM GL_CITYCOUNTRY WHERE CC_CODE = '%s'" % city)
+
+
 # 25. Bank accounts
 
 def test_bank_accounts(admin):

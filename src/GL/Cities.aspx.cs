@@ -168,8 +168,8 @@ namespace alroRex.GL
                 // if not new entry, update the record
                 else {                   
                     int count = txtDescription.Text.Length;
-                    if (count > 20) {
-                        throw new Exception("City description can not be longer than 20 characters");
+                    if (count > 100) {
+                        throw new Exception("City description can not be longer than 100 characters");
                     }
 
                     _MasterData.CC_CODE = txtCode.Text.Trim();
