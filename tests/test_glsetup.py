@@ -163,6 +163,22 @@ def test_company_add_edit_print_and_checks(admin):
             "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
 
 
+def test_company_new_is_saved_while_another_user_edits(admin):
+    code = "T%03d" % random.randint(0, 999)
+    sql("DELETE FROM GL_SITES WHERE SI_CO_CODE = '%s'; DELETE FROM GL_COINFO WHERE CI_CODE = '%s' OR CI_NAME = 'Second Company'" % (code, code))
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    try:
+        page = click(admin, admin.get("GL/Company.aspx?MnuCode=010103"), "Top_New")
+        click(other, other.get("GL/Company.aspx?MnuCode=010103"), "Top_Edit")
+        saved = click(admin, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company"})
+        assert message(saved) == "Record Saved Successfully"
+        assert sql("SELECT CI_NAME FROM GL_COINFO WHERE CI_CODE = '%s'" % code) == [["Second Company"]]
+    finally:
+        sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
+            "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
+
+
 # 10. Installation parameters
 
 def test_installation_parameters_load_and_first_save(admin):

@@ -17,16 +17,16 @@ namespace alroRex.GL
         private DataSet _dsData;
         private DataSet _dsGetAllcoa;
         /// <summary>
-        /// These fields are static, so one value is shared by every request and every user in the
-        /// application domain, not kept per page or per session. CI_CODE holds the company code
+        /// CI_CODE and NEW_EDITE are kept in the page's view state, so each page keeps its own
+        /// values across postbacks. CI_CODE holds the company code
         /// that Edit and Delete act on.
         /// </summary>
-        public static string CI_CODE;
+        public string CI_CODE { get { return ViewState["CI_CODE"] as string; } set { ViewState["CI_CODE"] = value; } }
         /// <summary>
         /// "N" means Save inserts a new company and "E" means Save updates the one loaded by Edit.
         /// Any other value makes Save do nothing but reselect the grid row.
         /// </summary>
-        public static string NEW_EDITE;
+        public string NEW_EDITE { get { return ViewState["NEW_EDITE"] as string; } set { ViewState["NEW_EDITE"] = value; } }
         public static string MASKING_PRE;
         public static string MASKING_NIC;
         private DataRow[] lvls;
@@ -761,7 +761,7 @@ namespace alroRex.GL
         }
 
         /// <summary>
-        /// Keeps the static CI_CODE in step with the grid selection, which Edit and Delete then
+        /// Keeps CI_CODE in step with the grid selection, which Edit and Delete then
         /// use.
         /// </summary>
         protected void RadGrid1_SelectedIndexChanged(object sender, EventArgs e)
