@@ -70,6 +70,23 @@ def test_comparative_cost_centre_wise_prints_each_account_of_the_cost_centres_si
         ("01002", CASH, 0, 300, -300), ("01002", EXPENSE, 300, 0, 300)]
 
 
+def discrete(browser, page, *titles):
+    """The screen with its discrete account list shown and the rows of the titles ticked."""
+    page = browser.post(page, {page.name_of("RBAccount"): "1"}, target=page.name_of("RBAccount"))
+    rows = re.findall(r"<tr[^>]*>(?:(?!</tr>).)*</tr>", page.text, re.S)
+    page.fields += [(re.search(r'name="([^"]*GCOA_Discrete[^"]*CheckBox1)"', r).group(1), "checkbox", "on", True)
+                    for r in rows if "CheckBox1" in r and re.search(r">\s*(%s)\s*<" % "|".join(titles), r)]
+    return page
+
+
+def test_comparative_cost_centre_wise_of_discrete_accounts_keeps_to_the_cost_centres(admin):
+    page = discrete(admin, admin.get("GL/ComparativeCostCentreWise.aspx?MnuCode=010607"), "Cash in Hand", "Office Expense")
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{
+        "CostOfCenterCheckListFrom$TextBox1": "01-002", "CostOfCenterCheckListTo$TextBox1": "01-002"}))
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+[\d-]+", text)
+    assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [("01002", CASH, 0, 300, -300), ("01002", EXPENSE, 300, 0, 300)]
+
+
 def test_comparative_cost_centre_wise_refuses_a_reversed_period_range(admin):
     page = admin.get("GL/ComparativeCostCentreWise.aspx?MnuCode=010607")
     page = click(admin, page, "btnPdf", ddlFrom="2", ddlTo="1")

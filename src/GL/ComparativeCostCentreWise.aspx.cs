@@ -479,7 +479,7 @@ namespace alroRex.GL
                     condition3 = (strtEnd.Length > 0) ? strtEnd.Remove(strtEnd.Length - 2, 2) : string.Empty;
                     if (!string.IsNullOrEmpty(WhereClause))
                     {
-                        WhereClause = WhereClause + "and" + condition3;
+                        WhereClause = WhereClause + " and (" + condition3 + ")";
                         objParam.AddRange(values);
                     }
                     else
