@@ -115,6 +115,15 @@ def test_cost_centre_history_prints_each_period_of_the_cost_centres_and_accounts
         ("01001", CASH, "1", "JULY", 1000, 0, 1000), ("01001", CASH, "2", "AUGUST", 0, 500, -500), ("01001", BANK, "2", "AUGUST", 500, 200, 300)]
 
 
+def test_cost_centre_history_of_discrete_accounts_keeps_to_the_cost_centres(admin):
+    page = discrete(admin, admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608"), "Cash in Hand", "Office Expense")
+    for checklist in ("CostOfCenterCheckListFrom", "CostOfCenterCheckListTo"):
+        page = pick(admin, page, checklist, "Admin Department", "CC_DESC")
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2"))
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+(\d+)\s+[A-Z]+\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text)
+    assert [(c, a, p) + tuple(float(v) for v in r) for c, a, p, *r in rows] == [("01002", CASH, "1", 0, 300, -300), ("01002", EXPENSE, "1", 300, 0, 300)]
+
+
 def test_cost_centre_history_asks_for_the_cost_centres(admin):
     page = admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608")
     page = click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0001"})

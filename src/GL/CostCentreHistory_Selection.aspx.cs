@@ -585,9 +585,8 @@ namespace alroRex.GL
 
                     if (!string.IsNullOrEmpty(fieldCondition))
                     {
-                        // accnt_Codes starts with a space, so "and" joins cleanly to the clause
-                        // before it.
-                        fieldCondition = fieldCondition + "and" + accnt_Codes;
+                        // accnt_Codes is bracketed, so "and" applies to the whole OR list.
+                        fieldCondition = fieldCondition + " and (" + accnt_Codes + ")";
                         parameters.AddRange(new_account_codes);
                     }
                     else
