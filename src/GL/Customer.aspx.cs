@@ -169,8 +169,8 @@ namespace alroRex.GL
 
                     DataSet output = (DataSet)SuppTyp.RptSupplierType().GetMaster();
                     // Only active customer types are offered. A customer whose stored type is
-                    // inactive has no matching item, so setting SelectedValue in BindData throws.
-                    // The catch there reports it.
+                    // inactive has no matching item, so BindData adds that value to the list
+                    // before selecting it.
                     output.Tables[0].DefaultView.RowFilter = "SP_ACTIVE = 1";
 
                     this.SUP_CUST_TYPE.DataSource = output.Tables[0].DefaultView;
@@ -980,6 +980,8 @@ namespace alroRex.GL
                             // unchanged.
                             if (!string.IsNullOrEmpty(SUP_CUST_TYPE))
                             {
+                                if (this.SUP_CUST_TYPE.Items.FindByValue(SUP_CUST_TYPE) == null)
+                                    this.SUP_CUST_TYPE.Items.Add(new ListItem(SUP_CUST_TYPE, SUP_CUST_TYPE));
                                 this.SUP_CUST_TYPE.SelectedValue = Dset.Tables[0].DefaultView[0]["SUP_CUST_TYPE"].ToString();
                                 this.ViewState["SUP_CUST_TYPE"] = Dset.Tables[0].DefaultView[0]["SUP_CUST_TYPE"].ToString();
                             }
