@@ -623,6 +623,7 @@ namespace alroRex.GL
 
 
                 int int_rows_inserted = 0;
+                bool importFailed = false;
       
 
                 try
@@ -647,8 +648,10 @@ namespace alroRex.GL
                             DT_DESIG.DG_ACTIVE = ds.Tables[0].Rows[i]["DG_ACTIVE"].ToString();
                             DT_DESIG.DG_CREATEDBY = ds.Tables[0].Rows[i]["DG_CREATEDBY"].ToString();
                             string whencreated = ds.Tables[0].Rows[i]["DG_CREATEDWHEN"].ToString();
-                            DateTime strDateCreat = DateTime.Parse(whencreated).Date;
-                            DT_DESIG.DG_CREATEDWHEN = DateTime.ParseExact(whencreated, "MM/dd/yyyy", CultureInfo.InvariantCulture);
+                            DateTime strDateCreat;
+                            if (!DateTime.TryParse(whencreated, CultureInfo.InvariantCulture, DateTimeStyles.None, out strDateCreat) && !DateTime.TryParse(whencreated, out strDateCreat))
+                                strDateCreat = System.DateTime.Now;
+                            DT_DESIG.DG_CREATEDWHEN = strDateCreat.Date;
                             DT_DESIG.DG_MODIFIEDBY = ds.Tables[0].Rows[i]["DG_MODIFIEDBY"].ToString();
                             string whenmodified = ds.Tables[0].Rows[i]["DG_MODIFIEDWHEN"].ToString();
 
@@ -658,7 +661,7 @@ namespace alroRex.GL
                             envEnv.SetMaster(DT_DESIG);
                             int_rows_inserted = desg_BL.Insert(envEnv);
 
-                            if (int_rows_inserted == 1)
+                            if (int_rows_inserted == 1 && !importFailed)
                             {
                                 Utilities.SetMessage(lblMessage, "Record Saved Successfully", iSherp_Core.MessageType.Success);
                                 lblMessage.Visible = true;
@@ -667,6 +670,7 @@ namespace alroRex.GL
                             }
                             else
                             {
+                                importFailed = true;
                                 Utilities.SetMessage(lblMessage, "Import Fail", iSherp_Core.MessageType.Details);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = false;
