@@ -310,6 +310,13 @@ def test_currencies_and_exchange_rates(admin):
         s.click("Top_Save", rates, ddlForeignCurr=rate_type)
         assert sql("SELECT COUNT(*), MIN(CP_EXCH_RATEREP1) FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE = '%s'" % code) == [["12", "280.500000"]]
 
+        # an edit to another currency's reporting number is refused
+        s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        s.row_click("RadGrid1", code)
+        s.click("Top_Edit")
+        assert s.click("Top_Save", Num_REP_CURRNO=str(min(used)), ddlForeignCurr=rate_type) == "You have specified duplicate Rep Currency number"
+        assert sql("SELECT CR_REP_CURRNO FROM GL_CURRRATE WHERE CR_CODE = '%s'" % code) == [[str(free[0])]]
+
         s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
         s.row_click("RadGrid1", code)
         s.click("Top_Edit")

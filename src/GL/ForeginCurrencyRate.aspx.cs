@@ -437,12 +437,19 @@ namespace alroRex.GL
                             if (_ds.Tables[0].Rows.Count > 0)
                             {
                                 dt = _ds.Tables[0];
+                                // The edit grid lists only the current year's rows when any exist,
+                                // so the table is narrowed the same way to keep ItemIndex aligned.
+                                string start1 = UXUtilities.Curr_Year + "-01-01 12:00:00 AM";
+                                string End1 = UXUtilities.Curr_Year + "-12-31 12:00:00 AM";
+                                if (dt.Select("CD_DATE >'" + start1 + "' AND CD_DATE <'" + End1 + "'").Any())
+                                {
+                                    dt = dt.Select("CD_DATE >='" + start1 + "' AND CD_DATE <='" + End1 + "'").CopyToDataTable();
+                                }
                             }
                             else
                             {
                                 // When the database returns no rows dt becomes null. The row
-                                // update below then throws, and the empty catch drops the command
-                                // without any message.
+                                // update below then throws, and the catch reports the error.
                                 dt = null;
                             }
                         }
@@ -457,7 +464,7 @@ namespace alroRex.GL
                         dt.Rows[item1.ItemIndex]["CD_CURR_CODE"] = AccountCode.Value.ToString();
                         dt.Rows[item1.ItemIndex]["CD_DATE"] = Convert.ToDateTime(date1.ToString()).Date;
                         // A blank rate box is stored as 0. Non-numeric text makes
-                        // Convert.ToDecimal throw, and the empty catch drops the change.
+                        // Convert.ToDecimal throw, and the catch reports the error.
                         dt.Rows[item1.ItemIndex]["CD_EXCH_RATEREP1"] = !string.IsNullOrWhiteSpace(txtcurr1.Text) ? Convert.ToDecimal(txtcurr1.Text) : decimal.Zero;
                         dt.Rows[item1.ItemIndex]["CD_EXCH_RATEREP2"] = !string.IsNullOrWhiteSpace(txtcurr2.Text) ? Convert.ToDecimal(txtcurr2.Text) : decimal.Zero;
                         dt.Rows[item1.ItemIndex]["CD_EXCH_RATEREP3"] = !string.IsNullOrWhiteSpace(txtcurr3.Text) ? Convert.ToDecimal(txtcurr3.Text) : decimal.Zero;
@@ -515,9 +522,12 @@ namespace alroRex.GL
                             txtcurr5.Enabled = false;
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-
+                        ErrorLogger.AddError(ex);
+                        Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                        lblMessage.Visible = true;
+                        imgerror.Visible = true;
                     }
                 } 
                 else if (e.CommandName.Equals("DeleteDateWise"))
@@ -897,8 +907,8 @@ namespace alroRex.GL
             }
             if (InsertOrUpdate.Text == "NEW")
             {
-                // repcur is set only in NEW mode. In EDIT mode the field keeps its initial 0 on
-                // each new request, because page fields are not kept across postbacks.
+                // repcur is read from the box in each mode, because page fields are not kept
+                // across postbacks.
                 repcur = Convert.ToDecimal(!string.IsNullOrWhiteSpace(Num_REP_CURRNO.Text) ? Num_REP_CURRNO.Text : null);
                 int CurrNo1 = _bls.checkRepCurr(repcur);
                 if (CurrNo1 > 0)
@@ -913,6 +923,7 @@ namespace alroRex.GL
             }
             if (InsertOrUpdate.Text == "EDIT")
             {
+                repcur = Convert.ToDecimal(Num_REP_CURRNO.Text);
                 int CurrNo1 = _bls.checkRepCurrEditMode(repcur, RadGrid1.SelectedValues["CR_CODE"].ToString());
                 // In edit mode one match is the record itself, so only a count above 1 counts as a
                 // duplicate.
@@ -1240,10 +1251,22 @@ namespace alroRex.GL
                     IEnvelope _Envlop2 = new Envelope();
                     string curr_code1 = Txt_Code.Text;
                     int count2 = 0;
+                    bool duplicateDate = false;
                     String getYear = UXUtilities.Curr_Year;
                     // The BL call removes and rewrites the date-wise rows for this currency,
                     // company, rate type and current year. The loop below then inserts each grid
                     // row again, so the grid becomes the full stored set for that key.
+                    // Every row's date and rates are parsed first, so a bad row stops the save
+                    // before the stored rows are removed.
+                    foreach (GridDataItem itemC in RadGridDateWise.MasterTableView.Items)
+                    {
+                        Convert.ToDateTime(itemC.OwnerTableView.DataKeyValues[itemC.ItemIndex]["CD_DATE"].ToString());
+                        Convert.ToDecimal((itemC.FindControl("TXT_CURR1") as TextBox).Text);
+                        Convert.ToDecimal((itemC.FindControl("TXT_CURR2") as TextBox).Text);
+                        Convert.ToDecimal((itemC.FindControl("TXT_CURR3") as TextBox).Text);
+                        Convert.ToDecimal((itemC.FindControl("TXT_CURR4") as TextBox).Text);
+                        Convert.ToDecimal((itemC.FindControl("TXT_CURR5") as TextBox).Text);
+                    }
                     count2 = _bls.DeleteThenInsert(AccountCode.Value.ToString(), UXUtilities.CompanyCode.ToString(), ddlForeignCurr.SelectedValue, getYear);
 
                  
@@ -1288,7 +1311,7 @@ namespace alroRex.GL
                                 // suppressed.
                                 if (count == 3)
                                 {
-
+                                    duplicateDate = true;
                                     Utilities.SetMessage(lblMessage, "Date cannot be duplicated", MessageType.Error);
                                     lblMessage.Visible = true; imgerror.Visible = true;
 
@@ -1313,7 +1336,7 @@ namespace alroRex.GL
                         AccountCode.Value = _schema2.CD_CURR_CODE;
                     }
 
-                    if (count != 3)
+                    if (count != 3 && !duplicateDate)
                     {
                         Utilities.SetMessage(lblMessage, "Record Saved Successfully ", MessageType.Success);
                         lblMessage.Visible = true;

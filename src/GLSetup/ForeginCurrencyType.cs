@@ -112,7 +112,16 @@ namespace GLSetup
         /// </summary>
         public int checkRepCurrEditMode(decimal repCurrNo, string code)
         {
-            return checkRepCurr(repCurrNo);
+            int result = 0;
+            try
+            {
+                result = MasterTableDL.Count("SELECT COUNT(*) FROM GL_CURRRATE WHERE CR_CO_CODE = @0 AND (CR_REP_CURRNO = @1 OR CR_CODE = @2)", Utilities.CompanyCode, repCurrNo, code);
+            }
+            catch (Exception exc)
+            {
+                ErrorLogger.AddError(exc);
+            }
+            return result;
         }
 
         /// <summary>
