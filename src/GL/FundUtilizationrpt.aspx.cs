@@ -516,6 +516,7 @@ namespace alroRex.GL
                     qrytxt1 = qrytxt1 + " and VD_CURR_CODE = @" + qry1++;
                     qry1Param.Add(dll_Currency.SelectedValue.ToString());
 
+                    qrytxtRVD = qrytxtRVD + " and VD_CURR_CODE = @" + qry2++;
                     qry2Param.Add(dll_Currency.SelectedValue.ToString());
                 }
                 #endregion
@@ -549,9 +550,10 @@ namespace alroRex.GL
                 iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failure);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
+                _ds.Clear();
             }
-            // If an exception is caught, the message is shown and whatever DataSet was built so
-            // far is returned.
+            // If an exception is caught, the message is shown and the DataSet is returned with
+            // all its rows cleared.
             return _ds;
         }
     
