@@ -194,6 +194,7 @@ def test_installation_parameters_load_and_first_save(admin):
                                                      "GL_PARAMETERS", "GL_SITES"], capture_output=True, text=True, check=True).stdout
     try:
         sql("DELETE FROM GL_PARAMETERS")
+        sites = sql("SELECT SI_CO_CODE, SI_CODE, SI_DESC FROM GL_SITES ORDER BY 1, 2")
         page = admin.get("GL/InstallationParameters.aspx?MnuCode=010101")
         page = click(admin, page, "Top_Edit")
         values = {page.name_of(k): v for k, v in {
@@ -207,6 +208,7 @@ def test_installation_parameters_load_and_first_save(admin):
         saved = click(admin, page, "Top_Save", values)
         assert message(saved) == "You have not specified the party name."
         assert sql("SELECT COUNT(*) FROM GL_PARAMETERS") == [["0"]]
+        assert sql("SELECT SI_CO_CODE, SI_CODE, SI_DESC FROM GL_SITES ORDER BY 1, 2") == sites
 
         values[page.name_of("PartyNameText")] = "Customer"
         saved = click(admin, page, "Top_Save", values)

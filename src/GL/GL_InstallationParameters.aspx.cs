@@ -22,7 +22,7 @@ namespace alroRex.GL
         /// </summary>
         public bool Validations()
         {
-            // The result starts as true and is only cleared by a failed rule or a failed insert.
+            // The result starts as true and is only cleared by a failed rule, a failed insert or an exception.
             bool bl = true;
             try
             {
@@ -109,7 +109,7 @@ namespace alroRex.GL
                             bl = false;
                         }
                     }
-                        else if (Ref2CB.Checked)
+                        if (bl && Ref2CB.Checked)
                     {
                         if ((Ref2TB.Text == "") || (Ref2TB.Text == null))
                         {
@@ -119,7 +119,7 @@ namespace alroRex.GL
                             bl = false;
                         }
                     }
-                        else if (Ref3CB.Checked)
+                        if (bl && Ref3CB.Checked)
                     {
                         if ((Ref3TB.Text == "") || (Ref3TB.Text == null))
                         {
@@ -129,7 +129,7 @@ namespace alroRex.GL
                             bl = false;
                         }
                     }
-                        else if (MCurrcb.Checked)
+                        if (bl && MCurrcb.Checked)
                     {
                         // A value of "0" means no reporting currency was chosen while
                         // multi-currency is on.
@@ -189,6 +189,8 @@ namespace alroRex.GL
 
                     // Each insert or delete reports 0 as failure. A failed step clears the result,
                     // but the remaining steps still run.
+                    if (bl)
+                    {
                     int result = 0;
                     GL_COINFO COInfoDataObj = new GL_COINFO();
                     GL_SITES SiteDataObj = new GL_SITES();
@@ -232,12 +234,14 @@ namespace alroRex.GL
                     CurrRateEnvelope.SetMaster(currRateDataValueObj);
                     result = Para_BL.CurrRateInsert(CurrRateEnvelope);
                     if (result == 0) { bl = false; }
+                    }
             }
 
             catch (Exception ex)
             {
                 // The raw exception message is shown on the page, and the error is logged first.
                 ErrorLogger.AddError(ex);
+                bl = false;
                 MessageType msgtypeEnum = new MessageType();
                 Utilities.SetMessage(lblMessage, ex.Message, msgtypeEnum);
                 lblMessage.Visible = true;
@@ -377,22 +381,33 @@ namespace alroRex.GL
 
 
                 string mulCurr = parameterMasterObj.Tables[0].Rows[0]["PAR_MULTI_CURR_TAG"].ToString();
-                // Each of these flags is set only when the stored value is "1" and is never
-                // cleared otherwise. A checked state left over from before the reload stays
-                // checked.
+                // Each of these flags is set only when the stored value is "1" and is
+                // cleared otherwise.
                 if (mulCurr == "1")
                 {
                     MCurrcb.Checked = true;
+                }
+                else
+                {
+                    MCurrcb.Checked = false;
                 }
                 string transfer = parameterMasterObj.Tables[0].Rows[0]["PAR_ISDATATRANS"].ToString();
                 if (transfer == "1")
                 {
                     DataTransferCB.Checked = true;
                 }
+                else
+                {
+                    DataTransferCB.Checked = false;
+                }
                 string password = parameterMasterObj.Tables[0].Rows[0]["PAR_PWD"].ToString();
                 if (password == "1")
                 {
                     EncryptPswd.Checked = true;
+                }
+                else
+                {
+                    EncryptPswd.Checked = false;
                 }
                 string restricted = parameterMasterObj.Tables[0].Rows[0]["PAR_SHOWRESTRICTED"].ToString();
                 if (restricted == "1")
