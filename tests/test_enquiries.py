@@ -36,6 +36,13 @@ def test_account_summary_of_posted_vouchers_only_and_the_next_account(admin):
     assert grid_rows(page, "AccGrid")[1][2:] == ["500.00", "200.00", "300.00"]
 
 
+def test_account_summary_stays_on_the_first_account_at_previous(admin):
+    page = admin.get("GL/IAccountSummary.aspx?MnuCode=010501")
+    first = page.form_values()[page.name_of("COACode$TextBox1")]
+    page = admin.post(page, {}, button=page.name_of("PreviousButton"))
+    assert page.status == 200 and page.form_values()[page.name_of("COACode$TextBox1")] == first != ""
+
+
 def test_account_summary_asks_for_an_account(admin):
     page = admin.get("GL/IAccountSummary.aspx?MnuCode=010501")
     page = admin.post(page, {page.name_of("COACode$TextBox1"): ""}, button=page.name_of("Search"))

@@ -152,12 +152,11 @@ namespace alroRex.GL
         }
         #endregion setting method
         /// <summary>
-        /// The grid is filled automatically only on the first request. Later refreshes come from
-        /// the explicit DataBind calls in the button handlers.
+        /// The grid is filled whenever it asks for data, including paging and sorting postbacks.
+        /// The button handlers also rebind it explicitly.
         /// </summary>
         protected void AccGrid_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
-            if (!IsPostBack)
             {
                 DataSet ds = GetSetvalue();
                 AccGrid.DataSource = ds;
@@ -486,7 +485,11 @@ namespace alroRex.GL
 
 
                 MyTable = (DataSet)request_date.GetMaster();
-                // Reading Rows[0] assumes the lookup returned at least one account.
+                // When no later account exists, the current selection is kept.
+                if (MyTable == null || MyTable.Tables.Count == 0 || MyTable.Tables[0].Rows.Count == 0)
+                {
+                    return;
+                }
                 string code = MyTable.Tables[0].Rows[0][0].ToString();
                 string title = MyTable.Tables[0].Rows[0][1].ToString();
 
@@ -560,6 +563,10 @@ namespace alroRex.GL
 
 
                 MyTable = (DataSet)request_date.GetMaster();
+                if (MyTable == null || MyTable.Tables.Count == 0 || MyTable.Tables[0].Rows.Count == 0)
+                {
+                    return;
+                }
                 string code = MyTable.Tables[0].Rows[0][0].ToString();
                 string title = MyTable.Tables[0].Rows[0][1].ToString();
 
