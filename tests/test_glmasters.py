@@ -281,6 +281,16 @@ def test_bank_accounts(admin):
     assert "0042-" + code in s.report()
 
 
+def test_bank_accounts_undo_shows_the_stored_values_again(admin):
+    _, mask, _ = detail_account()
+    s = Screen(admin, "GL/IBankAccounts.aspx?MnuCode=010109")
+    rows = re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', s.page.text, re.S)
+    index = [i for i, r in rows if ">%s<" % mask in r][0]
+    s.click("Top_Edit", Bnk_Accounts=index)
+    s.click("Top_Undo", bnk_name="Unsaved Bank")
+    assert [v for n, _, v, _ in s.page.fields if n.endswith("bnk_name")] == [""]
+
+
 # 26. Currencies with their period-wise and date-wise rates
 
 def test_currencies_and_exchange_rates(admin):

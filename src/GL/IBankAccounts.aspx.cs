@@ -268,6 +268,7 @@ namespace alroRex.GL
                     }
                     DisableFields();
                     EnableDisableTopControl();
+                    Bnk_Accounts.Enabled = true;
                     Bnk_Accounts.ClientSettings.Selecting.AllowRowSelect = true;
                     Bnk_Accounts.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                     Bnk_Accounts.ClientSettings.AllowKeyboardNavigation = false;
@@ -292,7 +293,7 @@ namespace alroRex.GL
         {
             try
             {
-                // Undo does not reload the field values. It only restores the hidden code from the
+                // Undo reloads the field values from stored data, restores the hidden code from the
                 // grid selection and returns the page to view mode.
                 foreach (GridDataItem item in Bnk_Accounts.SelectedItems)
                 {
@@ -301,6 +302,8 @@ namespace alroRex.GL
                     Bnk_Accounts.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                     Bnk_Accounts.ClientSettings.AllowKeyboardNavigation = false;
                 }
+                Bnk_Accounts.Enabled = true;
+                bindControls();
                 DisableFields();
                 EnableDisableTopControl();
             }
