@@ -128,7 +128,10 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                lblMessage.Text = "";
+                ErrorLogger.AddError(ex);
+                Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
             }
 
             
