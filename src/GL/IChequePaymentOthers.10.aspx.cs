@@ -392,13 +392,13 @@ namespace alroRex.GL
                     {
                         anl_cd23 = ANACR4_CODE.Text;
                     }
-                    if (ANACR4_CODE.Text == "")
+                    if (ANACR5_CODE.Text == "")
                     {
                         anl_cd24 = null;
                     }
                     else
                     {
-                        anl_cd24 = ANACR4_CODE.Text;
+                        anl_cd24 = ANACR5_CODE.Text;
                     }
                     // The cost centre text is stripped of hyphens, and a value made only of
                     // hyphens is stored as null.
