@@ -542,7 +542,8 @@ namespace alroRex.GL
                         // deduction of 0 even if the table holds rows.
                         if (WHT.Enabled)
                         {
-                            if (dtWht.Rows.Count > 0 )
+                            // A cheque row beyond the withholding table counts as no WHT.
+                            if (rowindex < dtWht.Rows.Count)
                             {
                                 WhtAmt = Convert.ToDecimal(dtWht.Rows[rowindex]["WHT_AMT"]);
                             }

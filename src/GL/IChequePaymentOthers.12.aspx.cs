@@ -536,10 +536,13 @@ namespace alroRex.GL
                             {
                                 if (_withHoldTable.Rows.Count > 0)
                                 {
-                                    // This reads the WHT row by the grid row's index without a
-                                    // bounds check. The STSP lookup below checks the bounds, but
-                                    // this one does not, so a shorter WHT table throws.
-                                    totalWHTAmt = Convert.ToDecimal(_withHoldTable.Rows[rindex]["WHT_AMT"]);
+                                    // This reads the WHT row by the grid row's index. Like the
+                                    // STSP lookup below, a grid row beyond the WHT table counts
+                                    // as no WHT.
+                                    if (rindex < _withHoldTable.Rows.Count)
+                                        totalWHTAmt = Convert.ToDecimal(_withHoldTable.Rows[rindex]["WHT_AMT"]);
+                                    else
+                                        totalWHTAmt = 0;
                                 }
                                 else
                                 {

@@ -735,10 +735,10 @@ namespace alroRex.GL
                     {
                         if (dtWht != null)
                         {
-                            if (dtWht.Rows.Count > 0)
+                            // As with STSP below, a cheque row beyond the WHT table counts as
+                            // no WHT.
+                            if (ind < dtWht.Rows.Count)
                             {
-                                // Unlike STSP below, there is no bounds check; fewer WHT rows than
-                                // cheques throws and stops the remaining inserts.
                                 whtAmount = Convert.ToDecimal(dtWht.Rows[ind]["WHT_AMT"]);
                             }
                             else
