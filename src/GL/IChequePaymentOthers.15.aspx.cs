@@ -152,18 +152,19 @@ namespace alroRex.GL
                 if (t > k)
                 {
                     DataRow dr2 = null;
-                    // A blank row is built only when the withholding table already has rows.
-                    if (DT.Rows.Count > 0)
+                    // A blank row is built for each cheque row the withholding table lacks.
+                    if (t > DT.Rows.Count)
                     {
                         int i = k;
                         int j;
-                        // dr2 is replaced on each pass and i never changes, so only the last row
-                        // built is added below, and its RowNum is k + 1.
+                        // Each row built is added on the next pass, and the last one below, so
+                        // RowNum runs from k + 1 to t.
                         for (j = k; j < t; ++j)
                         {
+                            if (dr2 != null) DT.Rows.Add(dr2);
                             dr2 = DT.NewRow();
 
-                            dr2["RowNum"] = i + 1;
+                            dr2["RowNum"] = ++i;
                             dr2["ST_DESC"] = string.Empty;
                             dr2["ST_WHT_RATE"] = "0";
                             dr2["ST_CODE"] = string.Empty;
@@ -541,14 +542,15 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        bool validate = false;
+                        bool validate = true;
                         ds1 = (DataSet)ViewState["Selected"];
                         // The loop stops at the first row whose SNO matches. A row is added only
-                        // if validate was set before that point or no row matched.
+                        // if no row matched.
                         foreach (DataRow dr in ds1.Tables[0].Rows)
                         {
                             if (dr["SNO"].ToString() == sNO)
                             {
+                                validate = false;
                                 break;
                             }
                             else
@@ -574,12 +576,11 @@ namespace alroRex.GL
                     DebitAmt.Text = "";
                     foreach (DataRow dr in ds1.Tables[0].Rows)
                     {
-                        // When both connection strings are configured, each row is added twice.
-                        // The Oracle path converts to Int32, which throws on a fractional value.
+                        // Each row is added once, whichever connection string is configured.
                         if (isherp != null)
                             knockOffBal += System.Convert.ToDecimal(dr["KNOCK_OFF"]);
-                        if (isherpOra != null)
-                            knockOffBal += System.Convert.ToInt32(dr["KNOCK_OFF"]);
+                        else if (isherpOra != null)
+                            knockOffBal += System.Convert.ToDecimal(dr["KNOCK_OFF"]);
                     }
                     DebitAmt.Text = knockOffBal.ToString();
                 }
@@ -606,8 +607,8 @@ namespace alroRex.GL
                         {
                             if (isherp != null)
                                 knockOffBal += System.Convert.ToDecimal(dr["KNOCK_OFF"]);
-                            if (isherpOra != null)
-                                knockOffBal += System.Convert.ToInt32(dr["KNOCK_OFF"]);
+                            else if (isherpOra != null)
+                                knockOffBal += System.Convert.ToDecimal(dr["KNOCK_OFF"]);
                         }
                     }
                     else

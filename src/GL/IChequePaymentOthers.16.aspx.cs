@@ -144,18 +144,14 @@ namespace alroRex.GL
 
                     foreach (DataRow dr in dsSCdt.Tables[0].Rows)
                     {
-                        // Both connection strings may be configured at once, in which case each
-                        // row's knock-off is added twice, once as decimal and once as Int32.
+                        // Each row is added once, whichever connection string is configured.
                         if (str != null)
                         {
                             creditamt = creditamt + Convert.ToDecimal(dr["KNOCK_OFF"]);
                         }
-                        if (str2 != null)
+                        else if (str2 != null)
                         {
-                            // Convert.ToInt32 rounds to the nearest even whole number, so a
-                            // knock-off of 10.50 adds 10 and 11.50 adds 12; a blank or non-numeric
-                            // value throws and is reported by the catch below.
-                            creditamt = creditamt + Convert.ToInt32(dr["KNOCK_OFF"]);
+                            creditamt = creditamt + Convert.ToDecimal(dr["KNOCK_OFF"]);
                         }
                     }
                     CreditAmt.Text = creditamt.ToString();
@@ -188,9 +184,9 @@ namespace alroRex.GL
                                 creditamt = creditamt + Convert.ToDecimal(dr["KNOCK_OFF"]);
                             }
 
-                            if (str2 != null)
+                            else if (str2 != null)
                             {
-                                creditamt = creditamt + Convert.ToInt32(dr["KNOCK_OFF"]);
+                                creditamt = creditamt + Convert.ToDecimal(dr["KNOCK_OFF"]);
                             }
                         }
                     }
