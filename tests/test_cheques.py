@@ -198,6 +198,23 @@ def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup
     assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
 
 
+def test_cheque_payment_knocks_off_a_fractional_part_of_a_bill_and_unticks_it(admin, cheque_setup):
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '903'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0504', '05-04', 'Courier Services', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0504', 'S1', '0300')")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '903', 1, '0504', 0, 600, '2026-07-03', 'Courier bill', 'B-78', '0001')")
+    page = new_cheque(admin, "Courier Services", "0", "5107")
+    page = tick(admin, page, page.name_of("selectcdt"))
+    page = admin.post(page, {page.name_of("txtCreditAmtKO"): "250.50"}, target=page.name_of("txtCreditAmtKO"))
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["250.50"], message(page)
+    # Unticking the bill takes its knock-off off the cheque again.
+    page = tick(admin, page, page.name_of("selectcdt"), checked=False)
+    assert message(page) == ""
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["0.00"]
+
+
 def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_setup):
     """With cost-centre transactions on, a cheque pays several lines, each credited to the bank."""
     sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")

@@ -91,7 +91,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        bool dup = false;
+                        bool dup = true;
 
                         dsSCdt = _dsSelectedCdt;
                         foreach (DataRow dr in dsSCdt.Tables[0].Rows)
@@ -100,17 +100,17 @@ namespace alroRex.GL
                             // selection is not added a second time.
                             if (dr["SNO"].ToString() == SNO)
                             {
+                                dup = false;
                                 break;
                             }
                             else
                             {
-                                // The flag is set by any non-matching row met before a match, so
-                                // it ends true only when a non-matching row comes first or no row
-                                // matches.
+                                // A non-matching row leaves the flag true, so it ends true only
+                                // when no row matches.
                                 dup = true;
                             }
                         }
-                        // When the first stored row has this SNO the flag stays false and nothing
+                        // When any stored row has this SNO the flag is false and nothing
                         // is added.
                         if (dup)
                         {
@@ -171,7 +171,7 @@ namespace alroRex.GL
                     dsSCdt.Tables[0].DefaultView.RowFilter = "SNO = '" + SNO + "'";
                     // If no selected row has this SNO, DefaultView[0] throws and the error is
                     // shown through the catch.
-                    dsSCdt.Tables[0].DefaultView[0].Delete();
+                    dsSCdt.Tables[0].Rows.Remove(dsSCdt.Tables[0].DefaultView[0].Row);
                     _dsSelectedCdt = dsSCdt;
 
                     CreditAmt.Text = "";
@@ -260,9 +260,9 @@ namespace alroRex.GL
 
                     foreach (DataRow dr in dsSCdt.Tables[0].Rows)
                     {
-                        // This total always uses Convert.ToInt32, so fractional knock-offs are
-                        // rounded to whole units: 12.40 and 7.60 give 12 + 8 = 20.
-                        tknoff = tknoff + Convert.ToInt32(dr["KNOCK_OFF"]);
+                        // This total uses Convert.ToDecimal, so fractional knock-offs are kept:
+                        // 12.40 and 7.60 give 20.00.
+                        tknoff = tknoff + Convert.ToDecimal(dr["KNOCK_OFF"]);
                     }
 
                     CreditAmt.Text = tknoff.ToString();
@@ -784,9 +784,8 @@ namespace alroRex.GL
                     {
                         CustomNumericAmountTxtBox txtTaxAmt = (CustomNumericAmountTxtBox)dataitem.FindControl("txtStspTaxAmt");
 
-                        // Every row of the table is written on each pass, so after the loop all
-                        // rows hold the tax amount of the last grid row.
-                        foreach (DataRow dr in dtb.Select())
+                        // Each grid row writes only its own table row; RowN is 1-based.
+                        foreach (DataRow dr in dtb.Select("RowN=" + (dataitem.ItemIndex + 1)))
                         {
                             dr["CST_SALESTAX_AMT"] = txtTaxAmt.Text;
                             dtb.AcceptChanges();
