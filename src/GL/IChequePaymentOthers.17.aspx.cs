@@ -405,6 +405,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                return ex.Message;
             }
             return "0";
         }
@@ -554,6 +555,8 @@ namespace alroRex.GL
                     maxsitefrom = vchr.GetMinSite();
                     maxsiteto = vchr.GetMaxSite();
                 }
+                // Rebinding always returns the grid to its first page.
+                gv_lstPayment.CurrentPageIndex = 0;
                 // Same site and status rules as BindGridList. The result is reshaped into string
                 // columns that the grid binds to.
                 _ds = GridPopulationCustomPaging("CHQ_DT", "CHQ_NO", "CHQ_VCHR_TYPE", "CHQ_VCHR_NO", "CHQ_BANKCHEQUENO", "CA_TITLE1", "CHQ_SITECODE", "CHQ_STATUS", "CA_TITLE"
@@ -669,8 +672,6 @@ namespace alroRex.GL
                         count++;
                     }
                     gv_lstPayment.DataSource = gridds;
-                    // Rebinding always returns the grid to its first page.
-                    gv_lstPayment.CurrentPageIndex = 0;
                     gv_lstPayment.DataBind();
                 }
                 else
