@@ -357,10 +357,9 @@ namespace alroRex.GL
                         }
                         if (_strPref1 == "1")
                         {
-                            // This runs before txtDesCCPayee is filled further down. So it copies
-                            // whatever the box held before this load, not the cost-centre text of
-                            // this cheque.
-                            txtPayee.Text = txtDesCCPayee.Text;
+                            // This runs before txtDesCCPayee is filled further down, so it reads
+                            // the cost-centre text of this cheque from the table.
+                            txtPayee.Text = _dsPopulateFields.Tables["GL_CCSUP"].Rows[0]["CC_DESC"].ToString();
                         }
                     }
                     else
@@ -378,9 +377,9 @@ namespace alroRex.GL
                         }
                         if (_strPref2 == "1")
                         {
-                            // Like the one above, this copies txtSubPDesc before the sub-ledger
-                            // description is loaded a few lines below.
-                            txtPayee.Text = txtSubPDesc.Text;
+                            // Like the one above, this reads the sub-ledger description from the
+                            // table, as txtSubPDesc is loaded a few lines below.
+                            txtPayee.Text = _dsPopulateFields.Tables["GL_CCSUP"].Rows[0]["PS_PARTY_DESC"].ToString();
                         }
                     }
                     else
@@ -502,8 +501,11 @@ namespace alroRex.GL
 
                     txtVchrNarr.Text = _dsPopulateFields.Tables["GL_CCSUB"].Rows[0]["VM_DESC"].ToString();
                     // The voucher number comes from the supplier table, not the bank table. It
-                    // throws when GL_CCSUP is empty even though GL_CCSUB has rows.
-                    txtVchrno.Text = _dsPopulateFields.Tables["GL_CCSUP"].Rows[0]["VM_NO"].ToString();
+                    // is set only when GL_CCSUP has rows.
+                    if (_dsPopulateFields.Tables["GL_CCSUP"].Rows.Count > 0)
+                    {
+                        txtVchrno.Text = _dsPopulateFields.Tables["GL_CCSUP"].Rows[0]["VM_NO"].ToString();
+                    }
                 }
                 #endregion
 
