@@ -325,7 +325,7 @@ namespace alroRex.GL
                                         var tkvchrno_tgt = dr["TK_VCHRNO_TGT"].ToString();
                                         var tktransno_tgt = Convert.ToDecimal(dr["TK_TRANSNO_TGT"]);
                                         var tkaccode_tgt = dr["TK_ACC_CODE"].ToString();
-                                        var tkperiod_tgt = Convert.ToInt32(dr["TK_PERIOD_SRC"]);
+                                        var tkperiod_tgt = Convert.ToInt32(dr["TK_PERIOD_TGT"]);
                                         var tkamountsrc = Convert.ToDecimal(dr["TK_AMOUNT"]);
                                         var tkyearsrc = dr["TK_YEAR_SRC"].ToString();
                                         var tkvchrtypesrc = dr["TK_VCHRTYPE_SRC"].ToString();
@@ -391,12 +391,12 @@ namespace alroRex.GL
                                 // read runs last and its value is used.
                                 string strCon = ConfigurationManager.ConnectionStrings["SYVEVIAEntities"]?.ConnectionString;
                                 string strConn = ConfigurationManager.ConnectionStrings["syveViaOracleEntities"]?.ConnectionString;
-                                if (strCon != null)
+                                if (strCon != null && dscoal.Tables[0].Rows.Count > 0)
                                 {
                                     lvl = Convert.ToInt32(dscoal.Tables[0].Rows[0]["CA_LVL"]).ToString();
                                 }
 
-                                if (strConn != null)
+                                if (strConn != null && dscoal.Tables[0].Rows.Count > 0)
                                 {
                                     lvl = dscoal.Tables[0].Rows[0]["CA_LVL"].ToString();
                                 }
@@ -734,9 +734,9 @@ namespace alroRex.GL
                 DataTable dtstsp = (DataTable)ViewState["STSPTable"];
                 if (dtstsp != null)
                 {
+                    int iCount = 1;
                     foreach (GridDataItem item in gv_STSP.MasterTableView.Items)
                     {
-                        int iCount = 1;
                         foreach (DataRow drterms in dtstsp.Select("RowN=" + iCount))
                         {
                             CustomNumericRateTxtBox txtstsprate =
@@ -749,6 +749,7 @@ namespace alroRex.GL
                             drterms.SetModified();
                             ViewState["STSPTable"] = dtstsp;
                         }
+                        iCount++;
                     }
                 }
             }
