@@ -743,7 +743,7 @@ namespace alroRex.GL
                     {
                         // The date-based scope also passes year and period along with the voucher
                         // date.
-                        DateTime? date = dtDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : dtDate.SelectedDate;
+                        DateTime? date = !dtDate.SelectedDate.HasValue ? DateTime.Now : dtDate.SelectedDate;
                         v_no = vchr.GetMaximumVoucherNoByDate(company, VchType, year, period, date);
                         final_v_no = ValidateVoucher(v_no);
                     }

@@ -107,7 +107,7 @@ namespace alroRex.GL
         {
             try
             {
-                DateTime? date = dtDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : dtDate.SelectedDate;
+                DateTime? date = !dtDate.SelectedDate.HasValue ? DateTime.Now : dtDate.SelectedDate;
                 // Preference 0000000500 decides whether the bank balance is shown. Only "1"
                 // queries the balance. "0" and a missing row show "0", and any other value leaves
                 // TxtBB unchanged.

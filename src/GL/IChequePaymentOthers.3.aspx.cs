@@ -39,7 +39,7 @@ namespace alroRex.GL
                     if (_location == "1")
                     {
                         // With no date selected, the current server time is used.
-                        DateTime? _date1 = dtDate.SelectedDate.Equals(DBNull.Value) ? new DateTime?(DateTime.Now) : dtDate.SelectedDate;
+                        DateTime? _date1 = !dtDate.SelectedDate.HasValue ? new DateTime?(DateTime.Now) : dtDate.SelectedDate;
                         decimal _blackamt;
                         int p_month = UXUtilities.Curr_Per;
                         string p_year = UXUtilities.Curr_Year;
