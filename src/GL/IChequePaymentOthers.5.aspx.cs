@@ -317,10 +317,10 @@ namespace alroRex.GL
                 // tax is taken out of.
                 string stspsaltaxamt = Convert.ToString(txtDbtAmt.Text);
                 // This extracts the tax already contained in a tax-inclusive amount. For example,
-                // 1180 at a rate of 18 gives 1180 × 18 / 118 = 180. An empty or non-numeric
-                // txtDbtAmt throws a FormatException here, which goes to the catch. A rate of 0
-                // gives 0.
-                decimal saltax_rate = (Convert.ToDecimal(txtDbtAmt.Text) * stsp_saltaxrate) / (stsp_saltaxrate + 100);
+                // 1180 at a rate of 18 gives 1180 × 18 / 118 = 180. An empty txtDbtAmt counts as
+                // 0; non-numeric text throws a FormatException here, which goes to the catch. A
+                // rate of 0 gives 0.
+                decimal saltax_rate = ((string.IsNullOrEmpty(txtDbtAmt.Text) ? 0 : Convert.ToDecimal(txtDbtAmt.Text)) * stsp_saltaxrate) / (stsp_saltaxrate + 100);
                 // The special sales tax amount box is reset whenever the grid is seeded.
                 txtStspAmt.Text = "0";
                 if (chk_roundst.Checked)
@@ -426,7 +426,7 @@ namespace alroRex.GL
                         dr["BGT_DESC"] = bgtdesc;
                         dr["MODE"] = mode;
                         dt.Rows.Add(dr);
-                        ds.Tables.Add(dt);
+                        if (dt.DataSet == null) ds.Tables.Add(dt);
                     }
                 }
                 #endregion
@@ -482,7 +482,7 @@ namespace alroRex.GL
                         dr["ExE_AUTH"] = wt_exeauthority;
                         dr["MODE"] = mode;
                         dt.Rows.Add(dr);
-                        ds.Tables.Add(dt);
+                        if (dt.DataSet == null) ds.Tables.Add(dt);
                     }
                 }
                 #endregion
@@ -515,7 +515,7 @@ namespace alroRex.GL
                         dr["CAD_CONTRACTREF"] = contractreference;
                         dr["MODE"] = mode;
                         dt.Rows.Add(dr);
-                        ds.Tables.Add(dt);
+                        if (dt.DataSet == null) ds.Tables.Add(dt);
                     }
                 }
                 #endregion
@@ -549,7 +549,7 @@ namespace alroRex.GL
                         dr["STSP_SALESTAXAMT"] = stspaddsaltaxamt;
                         dr["MODE"] = mode;
                         dt.Rows.Add(dr);
-                        ds.Tables.Add(dt);
+                        if (dt.DataSet == null) ds.Tables.Add(dt);
                     }
                 }
                 #endregion
