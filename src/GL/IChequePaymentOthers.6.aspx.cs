@@ -150,8 +150,8 @@ namespace alroRex.GL
                                 int rec = vchr.RemoveSuppWHT(whtamt, company, taxcode, paidto, vvno);
                                 int SstChq = vchr.DeleteWhtDetail(company, vvno, bankcode, vhctype, chqno, taxcode);
                             }
-                            // In saved mode the local table is trimmed only while more than one
-                            // row remains.
+                            // In saved mode, as for new rows, deleting the last remaining row
+                            // clears the table and the grid.
                             if (dtwht.Rows.Count > 1)
                             {
                                 dtwht.Rows.Remove(dtwht.Rows[rowNum - 1]);
@@ -172,6 +172,12 @@ namespace alroRex.GL
                                 gv_WHT.DataSource = dtwht;
                                 gv_WHT.DataBind();
                                 #endregion
+                            }
+                            else
+                            {
+                                this.ViewState["WHTTable"] = null;
+                                this.gv_WHT.DataSource = string.Empty;
+                                this.gv_WHT.DataBind();
                             }
 
                         }
@@ -262,6 +268,12 @@ namespace alroRex.GL
                                 gv_Ref.DataBind();
                                 #endregion
                             }
+                            else
+                            {
+                                this.ViewState["ReferenceTable"] = null;
+                                this.gv_Ref.DataSource = string.Empty;
+                                this.gv_Ref.DataBind();
+                            }
 
                         }
 
@@ -351,6 +363,12 @@ namespace alroRex.GL
                                 gv_STSP.DataSource = dtSTSPB;
                                 gv_STSP.DataBind();
                                 #endregion
+                            }
+                            else
+                            {
+                                this.ViewState["STSPTable"] = null;
+                                this.gv_STSP.DataSource = string.Empty;
+                                this.gv_STSP.DataBind();
                             }
 
                         }
