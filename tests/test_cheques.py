@@ -215,6 +215,22 @@ def test_cheque_payment_knocks_off_a_fractional_part_of_a_bill_and_unticks_it(ad
     assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["0.00"]
 
 
+def test_cheque_payment_counts_a_rent_payment_below_the_limit_towards_the_year(admin, cheque_setup):
+    """A landlord (rent tax type R1, taxed only past 150,000 a year) is paid 1,000: no tax yet,
+    but the payment counts towards the year's total."""
+    sql("DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0503'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0503', '05-03', 'Shop Rent', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES ('0001', '0001', 'R1', 'Rent tax', 5, 0, '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_CO_STATUS) VALUES ('0001', '0503', 'R1', '0300', '1')")
+    page = new_cheque(admin, "Shop Rent", "1000", "5109")
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT SW_WHT_TYPE, SW_WHT_AMT FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0503'") == [["R1", "1000.0000"]]
+
+
 def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_setup):
     """With cost-centre transactions on, a cheque pays several lines, each credited to the bank."""
     sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")

@@ -199,7 +199,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                return wf_validatWHTAcc;
+                return false;
             }
             return wf_validatWHTAcc;
         }
@@ -454,6 +454,7 @@ namespace alroRex.GL
                     else
                     {
                         Wf_CalculateWHT = 0;
+                        updSuceess = vchr.UpdateSuppWHT(ld_cumAmount + ld_TransAmt, company, code, ls_Year, ls_WhtType);
                     }
 
                     // Rent tax is the slab tax on the new total minus the slab tax on the old
@@ -880,17 +881,17 @@ namespace alroRex.GL
                     VchrDetObj.VD_CURR_CODE = ddlCurrency.SelectedValue;
                     VchrDetObj.VD_FCTRANS_TAG = "0";
                     VchrDetObj.VD_DR_REPCURR1 = 0;
-                    // Only the debit is multiplied by the rate; WHT and STSP are subtracted
-                    // unconverted. Example: rate 2, debit 100, WHT 5 gives 195, not 190.
-                    VchrDetObj.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt;
+                    // The debit less WHT and STSP is multiplied by the rate. Example: rate 2,
+                    // debit 100, WHT 5 gives 190.
+                    VchrDetObj.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * (Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt);
                     VchrDetObj.VD_DR_REPCURR2 = 0;
-                    VchrDetObj.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt;
+                    VchrDetObj.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * (Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt);
                     VchrDetObj.VD_DR_REPCURR3 = 0;
-                    VchrDetObj.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt;
+                    VchrDetObj.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * (Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt);
                     VchrDetObj.VD_DR_REPCURR4 = 0;
-                    VchrDetObj.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt;
+                    VchrDetObj.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * (Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt);
                     VchrDetObj.VD_DR_REPCURR5 = 0;
-                    VchrDetObj.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt;
+                    VchrDetObj.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * (Convert.ToDecimal(drow["DEBIT"].ToString()) - whtAmount - stspAmt);
                     VchrDetObj.VD_REF1 = null;
                     VchrDetObj.VD_REF2 = null;
                     VchrDetObj.VD_REF3 = null;
