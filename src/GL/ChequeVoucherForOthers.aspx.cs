@@ -436,7 +436,7 @@ namespace alroRex.GL
         /// <summary>
         /// Posts one bank credit line for each cheque row. Each credit is the row's debit minus the
         /// withholding tax and sales tax taken from the rows at the same position in the tax
-        /// tables. Returns the result of the last insert only.
+        /// tables. Returns the result of the last insert, or 0 if any row fails.
         /// </summary>
         private int InsertBankCreditMultiDetail(string voucher_no, DataTable dtCheque, DataTable dtWht,DataTable dtSTSP)
         {
@@ -673,6 +673,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                k = 0;
             }
             return k;
         }
@@ -681,7 +682,7 @@ namespace alroRex.GL
         /// <summary>
         /// Posts one payee debit line for each cheque row, using the account, title, cost centre,
         /// sub-ledger and budget analysis stored on that row. It does not settle credit entries.
-        /// Returns the result of the last insert only.
+        /// Returns the result of the last insert, or 0 if any row fails.
         /// </summary>
         private int InsertPayeeDebitMultiDetail(string voucher_no, DataTable dtCheque)
         {
@@ -812,6 +813,7 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+                k = 0;
             }
             return k;
         }

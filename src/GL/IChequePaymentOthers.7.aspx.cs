@@ -926,9 +926,8 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
-                // On failure the count of the last successful insert is returned, and rows
-                // inserted before the error stay in place.
-                return li_recinsert;
+                // On failure 0 is returned, and rows inserted before the error stay in place.
+                return 0;
             }
             return li_recinsert;
         }

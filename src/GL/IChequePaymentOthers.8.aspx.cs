@@ -126,7 +126,8 @@ namespace alroRex.GL
             catch (Exception ex)
             {
                 // Any failure stops the loop. Rows already inserted stay written, the error is
-                // shown on the page, and the method returns the last insert result, or 0.
+                // shown on the page, and the method returns 0.
+                ret = 0;
                 iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
@@ -375,6 +376,8 @@ namespace alroRex.GL
 
                 oEnv.SetMaster(obj);
                 ret = vchr.InsertPayeeVchrDetail(oEnv);
+                // The debit is written, so its number is taken even if the knock-off fails.
+                NewTransNo++;
                 #region KnockOff Debit
                 // Knock-off runs only when the Knockoff tab is both visible and enabled and a
                 // credit amount was entered. FindTabByText returns null if no tab has that text,
@@ -393,13 +396,11 @@ namespace alroRex.GL
                     }
                 }
                 #endregion
-                // This is reached only after both the insert and any knock-off succeed. If the
-                // knock-off fails, the debit is already written but the counter does not advance.
-                NewTransNo++;
 
             }
             catch (Exception ex)
             {
+                ret = 0;
                 iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
@@ -512,8 +513,9 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                // Any failure stops further rows. Rows already inserted remain, and the last
-                // insert result is returned.
+                // Any failure stops further rows. Rows already inserted remain, and 0 is
+                // returned.
+                ret = 0;
                 iSherp_Core.ErrorLogger.AddError(ex);
                 Utilities.SetMessage(lblMessage, ex.Message, MessageType.Error);
                 lblMessage.Visible = true;
