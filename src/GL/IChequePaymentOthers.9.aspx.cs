@@ -238,10 +238,10 @@ namespace alroRex.GL
                                 yanal4Credit = ANACR4_CODE.Text;
 
                             string yanal5Credit;
-                            if (ANACR4_CODE.Text == "")
+                            if (ANACR5_CODE.Text == "")
                                 yanal5Credit = null;
                             else
-                                yanal5Credit = ANACR4_CODE.Text;
+                                yanal5Credit = ANACR5_CODE.Text;
 
                             string ccCredit;
                             // Hyphens are removed from the credit cost centre. Text that is empty
@@ -699,19 +699,18 @@ namespace alroRex.GL
                 objIntent.VD_CURR_CODE = ddlCurrency.SelectedValue;
                 objIntent.VD_FCTRANS_TAG = "0";
                 objIntent.VD_DR_REPCURR1 = 0;
-                // Reporting-currency amounts here are rate times the header amount less WHT and
-                // stamp duty, and leave out the grid debit and credit totals, so they need not
-                // match VD_CR_AMT times the rate. With header 200.00, WHT 30.00, stamp duty 20.00
-                // and rate 2, this gives 300.00.
-                objIntent.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * (Convert.ToDecimal(string.Format("{0:0.00}", txtDbtAmt.Text)) - WHTAmt - STSPAmt);
+                // Reporting-currency amounts here are rate times the same net total as
+                // VD_CR_AMT, including the grid debit and credit totals. With no grid rows,
+                // header 200.00, WHT 30.00, stamp duty 20.00 and rate 2, this gives 300.00.
+                objIntent.VD_CR_REPCURR1 = Convert.ToDecimal(txtCurrency1.Text) * TotalDebit;
                 objIntent.VD_DR_REPCURR2 = 0;
-                objIntent.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * (Convert.ToDecimal(string.Format("{0:0.00}", txtDbtAmt.Text)) - WHTAmt - STSPAmt);
+                objIntent.VD_CR_REPCURR2 = Convert.ToDecimal(txtCurrency2.Text) * TotalDebit;
                 objIntent.VD_DR_REPCURR3 = 0;
-                objIntent.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * (Convert.ToDecimal(string.Format("{0:0.00}", txtDbtAmt.Text)) - WHTAmt - STSPAmt);
+                objIntent.VD_CR_REPCURR3 = Convert.ToDecimal(txtCurrency3.Text) * TotalDebit;
                 objIntent.VD_DR_REPCURR4 = 0;
-                objIntent.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * (Convert.ToDecimal(string.Format("{0:0.00}", txtDbtAmt.Text)) - WHTAmt - STSPAmt);
+                objIntent.VD_CR_REPCURR4 = Convert.ToDecimal(txtCurrency4.Text) * TotalDebit;
                 objIntent.VD_DR_REPCURR5 = 0;
-                objIntent.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * (Convert.ToDecimal(string.Format("{0:0.00}", txtDbtAmt.Text)) - WHTAmt - STSPAmt);
+                objIntent.VD_CR_REPCURR5 = Convert.ToDecimal(txtCurrency5.Text) * TotalDebit;
                 objIntent.VD_REF1 = null;
                 objIntent.VD_REF2 = null;
                 objIntent.VD_REF3 = null;
