@@ -540,13 +540,12 @@ namespace alroRex.GL
                 {
                     this._txt_Cheque.Enabled = true;
                 }
-                // These two lookups index the first row without a count check. An empty match
-                // throws, and the cost-centre rules after them are then skipped.
+                // For these two lookups a missing row is read as "0".
                 DataRow[] dr20 = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000002900'");
-                string voucherno = dr20[0]["PD_USERVALUE"].ToString();
+                string voucherno = dr20.Count() > 0 ? dr20[0]["PD_USERVALUE"].ToString() : "0";
 
                 DataRow[] dr21 = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000003600'");
-                string chequeno = dr21[0]["PD_USERVALUE"].ToString();
+                string chequeno = dr21.Count() > 0 ? dr21[0]["PD_USERVALUE"].ToString() : "0";
 
                 // Cost-centre settings come from the first row of a separate parameter table, not
                 // from the preference set. PAR_COSTCNTR decides visibility, PAR_GENCCTRANS
@@ -648,10 +647,9 @@ namespace alroRex.GL
                     app_startdate = "0";
                 }
                 string params_startdate;
-                // Reads dr5 whenever the current date is non-empty, without checking that a row
-                // was found. An empty match then throws, and the catch leaves the date picker
-                // unset.
-                if (!string.IsNullOrEmpty(currentdate))
+                // Reads dr5 when the current date is non-empty and a row was found; otherwise
+                // "0" is used.
+                if (!string.IsNullOrEmpty(currentdate) && dr5.Count() > 0)
                 {
                     params_startdate = dr5[0]["PD_USERVALUE"].ToString();
                 }
