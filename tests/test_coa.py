@@ -209,6 +209,10 @@ def test_copy_branch(browser):
     page = browser.post(page, button=page.name_of("btn_ok"))
     assert message(page, "lblMessage") == "Succeeded in Copying The Specified Code."
     assert account(target + "01") == [["2", target + "-01", "Copy child " + tag, "1"]]
+    # after Cancel no codes are held: Copy asks for them again
+    page = browser.post(page, button=page.name_of("btn_cancel"))
+    page = browser.post(page, button=page.name_of("btn_ok"))
+    assert message(page, "lblMessage") == "Please Select Source OR Taget Code"
 
 
 def test_import_chart_of_accounts(browser):

@@ -230,8 +230,9 @@ namespace alroRex.GL
         {
             disableMessage();
             this.src_desc.Text = "";
-            // Clearing the fields here does not clear the codes held in ViewState, so a later OK
-            // still uses the earlier selection until new codes are picked.
+            // The codes held in ViewState are cleared as well, so a later OK asks for new codes.
+            src_cd = null;
+            trgt_cd = null;
             this.trgt_desc.Text = "";
             ChartOfAccountCheckList1.Text = "";
             ChartOfAccountCheckList.Text = "";
