@@ -273,6 +273,32 @@ def test_cost_centres(browser):
     assert "Test child edited " + top in report_text(browser, page)
 
 
+def test_cost_centre_is_added_while_another_user_edits_one(browser):
+    top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
+    page = browser.get(CC)
+    page = browser.post(page, button=page.name_of("Top_New"))
+    other = Browser()
+    assert sign_in(other, "admin", "admin123").url.endswith("/ISHerp_GL.aspx")
+    listed = other.get(CC)
+    other.post(listed, {"ctl00$ContentPlaceHolder1$RadGrid1": "0"}, button=listed.name_of("Top_Edit"))
+    page = click(browser, page, "Top_Save", {"RadMaskedTextBox1": top, "TextArea1": "Test centre " + top}, ["rdoGroup"])
+    assert message(page, "lblMessage") == "Record Saved Successfully"
+    assert cost_centre(top) == [["1", top, "Test centre " + top, "1"]]
+
+
+def test_cost_centres_print_a_range_of_masked_codes(browser):
+    top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
+    for code, kind in ((top, "rdoGroup"), (top + "-001", "rdoDetail")):
+        page = browser.get(CC)
+        page = browser.post(page, button=page.name_of("Top_New"))
+        page = click(browser, page, "Top_Save", {"RadMaskedTextBox1": code, "TextArea1": "Range centre " + code}, [kind])
+        assert message(page, "lblMessage") == "Record Saved Successfully"
+    page = browser.get(CC)
+    page = browser.post(page, {page.name_of("RdbPrint"): "1"}, target=page.name_of("RdbPrint"))
+    page = click(browser, page, "Pdfbtnok", {"CostOfCenterCheckListFrom$TextBox1": top + "-001", "CostOfCenterCheckListTo$TextBox1": top + "-001"})
+    assert "Range centre %s-001" % top in report_text(browser, page)
+
+
 def test_cost_centre_list_variant(browser):
     top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
     page = browser.get("GL/CostCenter.aspx?MnuCode=010129")

@@ -24,8 +24,8 @@ namespace alroRex.GL
         #region ClassDirective
         /// <summary>
         /// Static, so one value is shared by every request and user in the application, not kept
-        /// per page or session. TopSave_Click branches on it ("New", "Next" or "Edit"), so the
-        /// handler that last set it decides how the next save is treated.
+        /// per page or session. The handlers also keep the value in this page's ViewState, and
+        /// TopSave_Click branches on that copy ("New", "Next" or "Edit").
         /// </summary>
         public static string Action;
 
@@ -242,6 +242,7 @@ namespace alroRex.GL
                 #endregion
 
                 Action = "Edit";
+                ViewState["Action"] = Action;
                 // Loads hidden fields again from the stored row so the edit starts from saved
                 // values, not from client-side edits.
                 SetValues(AccountCode.Value.ToString());
@@ -400,6 +401,7 @@ namespace alroRex.GL
 
             #region visibles
             Action = "New";
+            ViewState["Action"] = Action;
             RadMaskedTextBox1.Enabled = true;
             UXUtilities.EnableSave_UndoTopControl(TopControl);
             btn_pnl.Enabled = false;
@@ -506,6 +508,8 @@ namespace alroRex.GL
         /// </summary>
         private void TopSave_Click(object sender, EventArgs e)
         {
+            string Action = (string)ViewState["Action"];
+
             #region for getting GL parameters
             UXUtilities.GLParameters();
             #endregion
@@ -1015,6 +1019,7 @@ namespace alroRex.GL
         {
             int intLevel = 0;
             Action = "Next";
+            ViewState["Action"] = Action;
 
             try
             {
@@ -1491,8 +1496,8 @@ namespace alroRex.GL
                 string fromCC = this.CostCenters.TxtCCFrom;
                 string toCC = this.CostCenters.TxtCCTo;
 
-                string replacedStrfrom = fromCC.Replace("-", string.Empty);
-                string replacedStrto = toCC.Replace("-", string.Empty);
+                string replacedStrfrom = iSherp_Core.Utilities.GetRawCode(fromCC.Replace("-", string.Empty));
+                string replacedStrto = iSherp_Core.Utilities.GetRawCode(toCC.Replace("-", string.Empty));
 
                 #endregion
 
@@ -1516,15 +1521,15 @@ namespace alroRex.GL
                     {
                         whrclause += " and (CC_COSTCNTR_CODE >=@" + prmcount++ + ")";
                         whrclause += " and (CC_COSTCNTR_CODE <=@" + prmcount++ + ")";
-                        objVariable.Add(fromCC);
-                        objVariable.Add(toCC);
+                        objVariable.Add(replacedStrfrom);
+                        objVariable.Add(replacedStrto);
                     }
                     else
                     {
                         whrclause += "  (CC_COSTCNTR_CODE >=@" + prmcount++ + ")";
                         whrclause += " and (CC_COSTCNTR_CODE <=@" + prmcount++ + ")";
-                        objVariable.Add(fromCC);
-                        objVariable.Add(toCC);
+                        objVariable.Add(replacedStrfrom);
+                        objVariable.Add(replacedStrto);
                     }
 
                     #endregion
@@ -1946,6 +1951,7 @@ namespace alroRex.GL
             try
             {
                 Action = "Next";
+                ViewState["Action"] = Action;
 
                 #region set values from database based on selection
                 foreach (GridDataItem item in RadGrid1.MasterTableView.GetSelectedItems())
@@ -2081,6 +2087,7 @@ namespace alroRex.GL
         {
             int intLevel = 0;
             Action = "Next";
+            ViewState["Action"] = Action;
             try
             {
                 #region set values from database based on selection
