@@ -320,6 +320,17 @@ def test_opening_outstanding_items_are_entered_changed_and_deleted(admin, screen
     sql("DELETE FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % numbers[0])
 
 
+@pytest.mark.parametrize("screen", ["OutstandingBills.aspx?MnuCode=010305", "IOutstandingCheques.aspx?MnuCode=010306"])
+def test_opening_outstanding_items_need_a_voucher_type_and_a_period(admin, screen):
+    number = str(random.randint(100000, 999999))
+    page = click(admin, admin.get("GL/" + screen), "Top_New")
+    values = dict(ddlVchType="JV", txtVchrno=number, ddYear="2026", ddlPeriod="July", txtExRate="1", DebitAmt="10", CreditAmt="0")
+    values["dtDate$dateInput"], values["COA_CODE$TextBox1"] = "2026-07-15", "91-01"
+    assert message(click(admin, page, "Top_Save", **dict(values, ddlVchType=" "))) == "You have not specified voucher type"
+    assert message(click(admin, page, "Top_Save", **dict(values, ddlPeriod="--Select--"))) == "You have not defined the period"
+    assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % number) == [["0"]]
+
+
 # 36. Budget
 
 def test_budget_rows_of_the_year_are_listed_with_titles(admin):

@@ -162,7 +162,7 @@ namespace alroRex.GL
                     DataTable dt = new DataTable();
                     dt = dstemp.Tables[0];
 
-                    ddlVchType.SelectedItem.Text = dt.Rows[0]["KO_VCHR_TYPE"].ToString();
+                    ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(dt.Rows[0]["KO_VCHR_TYPE"].ToString()));
                     txtVchrno.Text = dt.Rows[0]["KO_VCHR_NO"].ToString();
                     ddYear.SelectedValue = dt.Rows[0]["KO_YEAR"].ToString();
                     // The year is fixed for display. Validates also rejects any year other than
@@ -233,6 +233,8 @@ namespace alroRex.GL
             {
                 case "0":                   
                         Save();
+                        if (imgsuccess.Visible)
+                        {
                         DisableFields();
 
                         // Row selection and the client RowClick handler were removed while editing
@@ -245,6 +247,7 @@ namespace alroRex.GL
 
 
                         UXUtilities.DisableSave_UndoTopControl(TopControl);
+                        }
                 
                     break;
 
@@ -392,8 +395,9 @@ namespace alroRex.GL
                 TopControl.TopSaveEnabled = true;
                 TopControl.TopUndoEnabled = true;
                 EnableFields();
-                // The voucher number stays read-only on edit because it is part of the row's key.
+                // The voucher number and voucher type stay read-only on edit because they are part of the row's key.
                 txtVchrno.Enabled = false;
+                ddlVchType.Enabled = false;
                 UXUtilities.EnableSave_UndoTopControl(TopControl);
 
             }
@@ -642,7 +646,7 @@ namespace alroRex.GL
 
             string selvchType =ddlVchType .SelectedItem .Text ;
 
-            if (string.IsNullOrEmpty(selvchType))
+            if (string.IsNullOrEmpty(selvchType.Trim()))
             {
 
                 return "You have not specified voucher type ";
@@ -690,7 +694,7 @@ namespace alroRex.GL
             string pEr;
 
             pEr = ddlPeriod.SelectedValue;
-            if (string.IsNullOrEmpty(pEr))
+            if (string.IsNullOrEmpty(pEr) || ddlPeriod.SelectedIndex == 0)
             {
                 return "You have not defined the period ";
             }
@@ -978,7 +982,7 @@ namespace alroRex.GL
             {
                 item.Selected = true;
 
-                ddlVchType.SelectedItem.Text = item.GetDataKeyValue("KO_VCHR_TYPE").ToString();
+                ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(item.GetDataKeyValue("KO_VCHR_TYPE").ToString()));
                 txtVchrno.Text = item.GetDataKeyValue("KO_VCHR_NO").ToString();
                 ddYear.SelectedValue = item.GetDataKeyValue("KO_YEAR").ToString();
                 // The stored period goes straight back into the index, matching how Save wrote it.
@@ -1220,6 +1224,8 @@ namespace alroRex.GL
             _Table.Columns.Add(new DataColumn("KO_DR_AMT", typeof(string)));
             _Table.Columns.Add(new DataColumn("KO_CR_AMT", typeof(string)));
             _Table.Columns.Add(new DataColumn("CA_TITLE", typeof(string)));
+            _Table.Columns.Add(new DataColumn("KO_REF", typeof(string)));
+            _Table.Columns.Add(new DataColumn("CA_ACC_CODE_MASK", typeof(string)));
 
             _Table.Columns.Add(new DataColumn("KO_REC_TYPE", typeof(string)));
             _Table.Columns.Add(new DataColumn("KO_CO_CODE", typeof(string)));
@@ -1256,6 +1262,8 @@ namespace alroRex.GL
                 string cr_amt = item.GetDataKeyValue("KO_CR_AMT").ToString();
 
                 string c_title = item.GetDataKeyValue("CA_TITLE").ToString();
+                string bill_ref = item.GetDataKeyValue("KO_REF").ToString();
+                string acc_mask = item.GetDataKeyValue("CA_ACC_CODE_MASK").ToString();
                 
 
                 string co_code = item.GetDataKeyValue("KO_CO_CODE").ToString();
@@ -1282,6 +1290,8 @@ namespace alroRex.GL
                 _Row["KO_CR_AMT"] = cr_amt;
                
                 _Row["CA_TITLE"] = c_title;
+                _Row["KO_REF"] = bill_ref;
+                _Row["CA_ACC_CODE_MASK"] = acc_mask;
                 
 
                 _Row["MODE"] = _Edit_Add_Mode;
@@ -1314,7 +1324,7 @@ namespace alroRex.GL
     {
         try
         {
-            ddlVchType.SelectedItem.Text = _Dt.Tables[0].Rows[0]["KO_VCHR_TYPE"].ToString();
+            ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(_Dt.Tables[0].Rows[0]["KO_VCHR_TYPE"].ToString()));
             txtVchrno.Text = _Dt.Tables[0].Rows[0]["KO_VCHR_NO"].ToString();
             ddYear.SelectedValue = _Dt.Tables[0].Rows[0]["KO_YEAR"].ToString();
             // As in Page_Load, "{0:0}" turns a decimal period like 3.00 into the index 3.
@@ -1438,10 +1448,11 @@ namespace alroRex.GL
     /// </summary>
     protected void ExcelImageButton1_Click(object sender, ImageClickEventArgs e)
     {
+        ReportDocument _RptDoc = null;
         try
         {
 
-            ReportDocument _RptDoc = new ReportDocument();
+            _RptDoc = new ReportDocument();
 
             DataSet _RptSet = new DataSet();
           RptIBLBankAccounts  _Bl = new RptBankAccounts_BL();
@@ -1471,6 +1482,14 @@ namespace alroRex.GL
             lblMessage.Visible = true;
             imgerror.Visible = true;
             imgsuccess.Visible = false;
+        }
+        finally
+        {
+            if (_RptDoc != null)
+            {
+                _RptDoc.Close();
+                _RptDoc.Dispose();
+            }
         }
     }
     #endregion

@@ -136,7 +136,7 @@ namespace alroRex.GL
                         DataSet ds = (DataSet)bl_o.GetallBills(year, period, company, "1").GetMaster();
                         DataTable dt = new DataTable();
                         dt = ds.Tables[0];
-                        ddlVchType.SelectedItem.Text = dt.Rows[0]["KO_VCHR_TYPE"].ToString();
+                        ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(dt.Rows[0]["KO_VCHR_TYPE"].ToString()));
                         txtVchrno.Text = dt.Rows[0]["KO_VCHR_NO"].ToString();
                         ddYear.SelectedValue = dt.Rows[0]["KO_YEAR"].ToString();
                         // KO_PER may arrive as a decimal. Formatting it with "{0:0}" gives a whole
@@ -182,6 +182,8 @@ namespace alroRex.GL
                   if (msg == "0")
                   { 
                       Save();
+                      if (imgsuccess.Visible)
+                      {
                       DisableFields();
                            // After a save the grid gets row selection and the client "RowClick"
                            // handler back, which New and Edit turned off.
@@ -192,6 +194,7 @@ namespace alroRex.GL
                            Bnk_Accounts.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                        
                           UXUtilities.DisableSave_UndoTopControl(TopControl);
+                      }
                    }else
                    {
                       if (msg != null)
@@ -311,9 +314,11 @@ namespace alroRex.GL
                     TopControl.TopSaveEnabled = true;
                     TopControl.TopUndoEnabled = true;
                     EnableFields();
-                    // The voucher number stays read-only during an edit. The duplicate-number
-                    // check in Validates runs only for new records.
+                    // The voucher number and voucher type stay read-only during an edit, as they
+                    // are part of the row's key. The duplicate-number check in Validates runs only
+                    // for new records.
                     txtVchrno.Enabled = false;
+                    ddlVchType.Enabled = false;
                        UXUtilities.EnableSave_UndoTopControl(TopControl);
                     
                    
@@ -547,7 +552,7 @@ namespace alroRex.GL
             try
             {   Boolean IsNew = (Boolean)(ViewState["isNew"]);
                 string msg = string.Empty;
-                if (String.IsNullOrEmpty(ddlVchType.SelectedItem.Text))
+                if (String.IsNullOrEmpty(ddlVchType.SelectedItem.Text.Trim()))
                 {
                     // BindVoucher inserts a blank item at index 0, so this check fires while that
                     // blank item is still selected.
@@ -588,7 +593,7 @@ namespace alroRex.GL
 
 
                 string vchr_period = ddlPeriod.SelectedValue;
-                if (String.IsNullOrEmpty(vchr_period))
+                if (String.IsNullOrEmpty(vchr_period) || ddlPeriod.SelectedIndex == 0)
                 {
                     return "You have not defined the period ";
                 }
@@ -850,7 +855,7 @@ namespace alroRex.GL
                 if (dataItems != null)
                 {
                     dataItems.Selected = true;
-                    ddlVchType.SelectedItem.Text = ((Telerik.Web.UI.GridEditableItem)(dataItems)).GetDataKeyValue("KO_VCHR_TYPE").ToString();
+                    ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(((Telerik.Web.UI.GridEditableItem)(dataItems)).GetDataKeyValue("KO_VCHR_TYPE").ToString()));
                     txtVchrno.Text = ((Telerik.Web.UI.GridEditableItem)(dataItems)).GetDataKeyValue("KO_VCHR_NO").ToString();
                     ddYear.SelectedValue = ((Telerik.Web.UI.GridEditableItem)(dataItems)).GetDataKeyValue("KO_YEAR").ToString();
                     int month = Convert.ToInt32(((Telerik.Web.UI.GridEditableItem)(dataItems)).GetDataKeyValue("KO_PER"));
@@ -1062,6 +1067,7 @@ namespace alroRex.GL
                 dtResult.Columns.Add(new DataColumn("KO_DR_AMT", typeof(string)));
                 dtResult.Columns.Add(new DataColumn("KO_CR_AMT", typeof(string)));
                 dtResult.Columns.Add(new DataColumn("CA_TITLE", typeof(string)));
+                dtResult.Columns.Add(new DataColumn("KO_REF", typeof(string)));
 
                 dtResult.Columns.Add(new DataColumn("KO_REC_TYPE", typeof(string)));
                 dtResult.Columns.Add(new DataColumn("KO_CO_CODE", typeof(string)));
@@ -1102,6 +1108,7 @@ namespace alroRex.GL
                     dr["KO_DR_AMT"] = debitAmount;
                     dr["KO_CR_AMT"] = creditAmount;
                     dr["CA_TITLE"] = chrtname;
+                    dr["KO_REF"] = ((Telerik.Web.UI.GridEditableItem)(item)).GetDataKeyValue("KO_REF").ToString();
                     dr["MODE"] = Mode;
                     dr["KO_CO_CODE"] = CompCode;
                     dr["KO_REC_TYPE"] = recType;
@@ -1131,7 +1138,7 @@ namespace alroRex.GL
             try
             {
 
-                ddlVchType.SelectedItem.Text= _Dt.Tables[0].Rows[0]["KO_VCHR_TYPE"].ToString();
+                ddlVchType.SelectedIndex = ddlVchType.Items.IndexOf(ddlVchType.Items.FindByValue(_Dt.Tables[0].Rows[0]["KO_VCHR_TYPE"].ToString()));
                 txtVchrno.Text = _Dt.Tables[0].Rows[0]["KO_VCHR_NO"].ToString();
                 ddYear.SelectedValue = _Dt.Tables[0].Rows[0]["KO_YEAR"].ToString();
                 // Rounds KO_PER to a whole number before using it as the period list index, as on
@@ -1219,9 +1226,10 @@ namespace alroRex.GL
         }
         protected void ExcelImageButton1_Click(object sender, ImageClickEventArgs e)
         {
+            CrystalDecisions.CrystalReports.Engine.ReportDocument _rptdoc = null;
             try
             {
-                CrystalDecisions.CrystalReports.Engine.ReportDocument _rptdoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+                _rptdoc = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
                 DataSet ds = new DataSet();
                 RptIBLBankAccounts rptInterface = new GLSetup.RptBankAccounts_BL();
                 ds = (DataSet)rptInterface.rptGetAll().GetMaster();
@@ -1250,6 +1258,14 @@ namespace alroRex.GL
                 lblMessage.Visible = true;
                 imgsuccess.Visible = false;
                 imgerror.Visible = true;
+            }
+            finally
+            {
+                if (_rptdoc != null)
+                {
+                    _rptdoc.Close();
+                    _rptdoc.Dispose();
+                }
             }
         }
  
