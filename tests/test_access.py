@@ -186,6 +186,13 @@ def test_preferences_save_without_selection(admin):
     assert "No Preference Selected" in message(page)
 
 
+def test_preferences_undo_shows_the_tree_once(admin):
+    page = admin.get("GL/IPreference.aspx?MnuCode=010203")
+    page = admin.post(page, button=page.name_of("Top_Edit"))
+    page = admin.post(page, button=page.name_of("Top_Undo"))
+    assert page.text.count("Voucher Entry") == 1
+
+
 # 7. Users
 
 def listed(page):

@@ -105,6 +105,7 @@ namespace alroRex.GL
             // Undo does not restore field values directly. It reloads the root nodes and puts the
             // editors back into the read-only state.
             DisableTopControl();
+            RadTreeView2.Nodes.Clear();
             LoadRootNodes(RadTreeView2, TreeNodeExpandMode.ServerSide);
         }
 
@@ -289,11 +290,15 @@ namespace alroRex.GL
                     case "T":
                         lbltitle.Visible = true;
                         lbltitle.Text = strPropDesc;
-                        // A blank stored value does not overwrite the text box, so text from the
-                        // previously shown preference can remain.
+                        // A blank stored value clears the text box, so no text from the
+                        // previously shown preference remains.
                         if (!String.IsNullOrWhiteSpace(strPropValue))
                         {
                             txt.Text = strPropValue;
+                        }
+                        else
+                        {
+                            txt.Text = "";
                         }
                         txt.Visible = true;
                         chk.Visible = false;
