@@ -130,6 +130,7 @@ namespace alroRex.GL
                             Period = dr["RE_PERIOD"].ToString();
                         }
 
+                        _drChracount["RE_PERIOD"] = Period;
                         _drChracount["RE_DT"] = DateDoc;
                         _drChracount["RE_GL_DEBIT_CODE"] = dr["RE_GL_DEBIT_CODE"].ToString();
                         _drChracount["RE_GL_DEBIT_TITLE"] = dr["BA_TITLE"].ToString();
