@@ -78,31 +78,28 @@ namespace alroRex.GL
                     ViewState["PopCheque"] = _dsPopulateFields.Tables["GL_RECEIPTS"].Copy();
                     COAB_CODE.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_GL_DEBIT_CODE"].ToString();
                     COAP_CODE.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_RECEIVED_FROM"].ToString();
-                    // This overwrites the text of whatever item is currently selected rather than
-                    // selecting the matching item, so the list keeps its old value and only the
-                    // shown label changes.
-                    ddlVchType.SelectedItem.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_VCHR_TYPE"].ToString();
+                    // This selects the item matching the stored voucher type.
+                    ddlVchType.SelectedValue = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_VCHR_TYPE"].ToString();
                     txtcdtAmt.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_AMOUNT"].ToString();
                     dtDate.SelectedDate = Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_DT"]);
                     _txt_Cheque.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_RECEIPT_NO"].ToString();
                     ddlCurrency.SelectedValue = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CURR_CODE"].ToString();
                     COACR_CODE.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_WHT_ACC_CODE"].ToString();
                     txtContract.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CONTRACT_NO"].ToString();
-                    // Same as the voucher type: the selected item's label is replaced, not the
-                    // selection.
-                    ddl_WHTType.SelectedItem.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_WHT_TYPE"].ToString();
+                    // Same as the voucher type: the item matching the stored type is selected.
+                    ddl_WHTType.SelectedValue = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_WHT_TYPE"].ToString();
                     txtPayee.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_PAYER"].ToString();
                     txtReference.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_REF"].ToString();
                     txtdrawn.Text = _dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_DRAWNON"].ToString();
 
                     if (!string.IsNullOrEmpty(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CHQ_DT"].ToString()))
                     {
-                        // The three tests are joined by OR, so the cheque date is assigned
-                        // whenever any one of them differs from its sentinel text; the strings are
+                        // The two cheque date tests must both hold, or the cancel date must differ
+                        // from its sentinel text, for the cheque date to be assigned; the strings are
                         // compared against the current culture's short date format, so under
                         // another culture the comparison never matches.
                         if (Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CHQ_DT"]).ToShortDateString() != "01/01/0001"
-                             || Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CHQ_DT"]).ToShortDateString() != "01/01/1753"
+                             && Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CHQ_DT"]).ToShortDateString() != "01/01/1753"
                              || Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CANCEL_DATE"]).ToShortDateString() != "01/01/1753")
                         {
                             rdchqdate.SelectedDate = Convert.ToDateTime(_dsPopulateFields.Tables["GL_RECEIPTS"].Rows[0]["RE_CHQ_DT"]);
@@ -191,10 +188,9 @@ namespace alroRex.GL
                         }
                         if (code == "1")
                         {
-                            // txtSubPDesc is only filled a few lines below, so here it still holds
-                            // whatever it had before this load, not this receipt's party
-                            // description.
-                            txtPayee.Text = txtSubPDesc.Text;
+                            // txtSubPDesc is only filled a few lines below, so the party
+                            // description is read from the loaded row directly.
+                            txtPayee.Text = _dsPopulateFields.Tables["GL_CCSUP"].Rows[0]["PS_PARTY_DESC"].ToString();
                         }
                     }
                     else
