@@ -307,8 +307,8 @@ namespace alroRex.GL
 
                 if (!string.IsNullOrEmpty(isInActive))
                 {
-                    // This branch reads drw[0], so it relies on the preference row being present.
-                    code = drw[0]["PD_USERVALUE"].ToString();
+                    // This branch uses the preference value read above, which is "0" when the row is missing.
+                    code = isCurrency;
                 }
                 else
                 {
