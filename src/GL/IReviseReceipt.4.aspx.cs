@@ -141,7 +141,8 @@ namespace alroRex.GL
                         YEAR_TGT = _dsknock.Tables[0].Rows[0]["TK_CHQ_YEAR"].ToString();
                         CO_CODE_TGT = _dsknock.Tables[0].Rows[0]["TK_BANK_CODE"].ToString();
                         VCHRTYPE_TGT = _dsknock.Tables[0].Rows[0]["TK_CHQ_VCHR_TYPE"].ToString();
-                        // The amount comes from the TK_CHQ_NO column of the tracking row.
+                        // These hold the tracking row's cheque keys (TK_CHQ_NO in AMOUNT, TK_TYPE in
+                        // ACC_CODE_TGT), in the order GetKnockoffAmountonEdit takes them.
                         AMOUNT = Convert.ToDecimal(_dsknock.Tables[0].Rows[0]["TK_CHQ_NO"]);
 
                         YEAR_SRC = _dsknock.Tables[0].Rows[0]["TK_YEAR_SRC"].ToString();
@@ -323,6 +324,8 @@ namespace alroRex.GL
                             // The customer code is read from "Table1", the default name of the
                             // second table in the set.
                             string _receivefrom = _ds.Tables["Table1"].Rows[0]["RECEIVEDFROM_CODE"].ToString();
+                            this.ViewState["isNew"] = false;
+                            this.ViewState["PopCheque"] = _ds.Tables["GL_RECEIPTS"];
                             ReverseKnockoffEffect(_receivefrom);
                             DeleteCheque(_ds);
                         }
@@ -692,7 +695,7 @@ namespace alroRex.GL
                     }
                 }
                 // With manual numbering, a number that already exists is returned unchanged and an
-                // error is shown. A new number goes through ValidateVoucher, which adds one to it.
+                // error is shown. A new number is returned as entered.
                 if (_autono == "0")
                 {
                     String _vchrno = txtVchrno.Text;
@@ -707,7 +710,7 @@ namespace alroRex.GL
                     else if (_count == false)
                     {
                         _voucherno = _vchrno;
-                        _voucher = ValidateVoucher(_voucherno);
+                        _voucher = _voucherno;
                     }
                 }
             }
