@@ -356,6 +356,18 @@ def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
     assert message(page) == "This receipt has been cancelled and cannot be revised."
 
 
+def test_receipt_voucher_keeps_a_receipt_whose_revision_fails(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "800", "1102")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_receipt(admin, "Top_Edit")
+    page = admin.post(page, {page.name_of("rdchqdate$dateInput"): ""}, button=page.name_of("Top_Save"))
+    assert message(page) != "" or re.search(r'lblError"[^>]*>[^<]+<', page.text)
+    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1102'") == [["800.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "800.0000", "0.0000"], ["0410", "0.0000", "800.0000"]]
+
+
 def test_receipt_voucher_records_the_tax_deducted_by_the_payer(admin, receipt_setup, cheque_setup):
     page = new_receipt(admin, "Sales Customer", "1000", "1201")
     page = tick(admin, page, page.name_of("chkTax"))

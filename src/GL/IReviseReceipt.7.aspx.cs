@@ -22,13 +22,15 @@ namespace alroRex.GL
         /// <summary>
         /// Saves the receipt in one of two ways, chosen by ViewState "isNew". A new receipt is
         /// inserted. An existing one has its details, knock-off links and receipt row deleted and
-        /// then written again. Any exception is only logged, so a save that fails partway can leave
-        /// earlier inserts or deletes already applied.
+        /// then written again. Any exception is logged and shown in lblError, and the writes made
+        /// before it are rolled back.
         /// </summary>
         public void Save()
         {
+            System.Transactions.TransactionScope scope = null;
             try
             {
+                scope = new System.Transactions.TransactionScope();
                 IEnvelope vl_EnvelopeVchr = new Envelope();
                 IEnvelope vl_EnvelopeReci = new Envelope();
                 IEnvelope vl_EnvelopeDeb = new Envelope();
@@ -544,7 +546,7 @@ namespace alroRex.GL
                         reci.RE_WHT_ACC_CODE = System.Text.RegularExpressions.Regex.Replace(COACR_CODE.Text, "[-]", string.Empty);
 
                         // Reading .Value throws when no cheque date is selected. The catch in Save
-                        // then logs the error after the earlier deletes have already run.
+                        // then shows the error, and the earlier deletes are rolled back.
                         reci.RE_CHQ_DT = rdchqdate.SelectedDate.Value;
                         reci.RE_STATUS = "";
                         reci.RE_CANCEL_DATE = DateTime.MinValue;
@@ -596,13 +598,21 @@ namespace alroRex.GL
 
 
                 }
-
+                scope.Complete();
             }
             catch (Exception ex)
             {
-                // Errors are logged without a message on the page, so the user sees no error text
-                // for an exception.
+                // Errors are logged and their message is shown on the page; the writes made
+                // before the error are rolled back.
                 ErrorLogger.AddError(ex);
+                lblError.Visible = true;
+                lblError.ForeColor = Color.Red;
+                lblError.Text = ex.Message;
+                imgerror.Visible = true;
+            }
+            finally
+            {
+                if (scope != null) scope.Dispose();
             }
         }
         /// <summary>
