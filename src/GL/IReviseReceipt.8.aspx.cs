@@ -470,13 +470,13 @@ namespace alroRex.GL
                         An4 = this.ANACR4_CODE.Text;
                     }
                     string An5;
-                    if (this.ANACR4_CODE.Text == "")
+                    if (this.ANACR5_CODE.Text == "")
                     {
                         An5 = null;
                     }
                     else
                     {
-                        An5 = this.ANACR4_CODE.Text;
+                        An5 = this.ANACR5_CODE.Text;
                     }
                     #endregion
 
@@ -614,7 +614,7 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        An1 = this.ANAP_CODE.Text;
+                        An1 = dr["BGT_ANALYSIS"].ToString();
                     }
                     // Row cost centres get the same hyphen stripping and empty-to-null rule as the
                     // single-line entries.
