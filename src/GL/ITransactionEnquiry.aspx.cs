@@ -375,8 +375,8 @@ namespace alroRex.GL
                     // one above, so its levels overwrite any set there.
                     if (connectoracle != null)
                     {
-                        Level = dscoa.Tables[0].Rows[0]["CA_LVL"].ToString();
-                        LevelCC = dscoc.Tables[0].Rows[0]["CC_LVL"].ToString();
+                        Level = dscoa.Tables[0].Rows.Count > 0 ? dscoa.Tables[0].Rows[0]["CA_LVL"].ToString() : "0";
+                        LevelCC = dscoc.Tables[0].Rows.Count > 0 ? dscoc.Tables[0].Rows[0]["CC_LVL"].ToString() : "0";
                     }
                     string snw = iSherp_Core.Utilities.GenerateMask(AccCode, int.Parse(Level), Session["LevelWidth"] as int[]);
                     row["VD_ACC_CODE"] = snw;
