@@ -69,24 +69,6 @@ namespace alroRex.GL
             sumDR = sumDR + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_AMT"]);
             sumCR = sumCR + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_AMT"]);
 
-            // Each row's reporting amounts are added here, before the code below recomputes that
-            // row's credit reporting amounts. The sums therefore use the values as they stood when
-            // the button was pressed.
-            item_sum_DR1 = item_sum_DR1 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR1"]);
-            item_sum_CR1 = item_sum_CR1 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR1"]);
-
-            item_sum_DR2 = item_sum_DR2 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR2"]);
-            item_sum_CR2 = item_sum_CR2 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR2"]);
-
-            item_sum_DR3 = item_sum_DR3 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR3"]);
-            item_sum_CR3 = item_sum_CR3 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR3"]);
-
-            item_sum_DR4 = item_sum_DR4 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR4"]);
-            item_sum_CR4 = item_sum_CR4 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR4"]);
-
-            item_sum_DR5 = item_sum_DR5 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR5"]);
-            item_sum_CR5 = item_sum_CR5 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR5"]);
-
             if (_dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count > 0)
             {
                 // Modes 1 and 2 do the same work. Any other baseRate skips the recalculation and
@@ -151,6 +133,23 @@ namespace alroRex.GL
                 if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]) > 0)
                     _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR5"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) * Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]);
             }
+
+            // Each row's reporting amounts are added here, after the code above recomputes that
+            // row's reporting amounts. The sums therefore use the values stored on the row.
+            item_sum_DR1 = item_sum_DR1 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR1"]);
+            item_sum_CR1 = item_sum_CR1 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR1"]);
+
+            item_sum_DR2 = item_sum_DR2 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR2"]);
+            item_sum_CR2 = item_sum_CR2 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR2"]);
+
+            item_sum_DR3 = item_sum_DR3 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR3"]);
+            item_sum_CR3 = item_sum_CR3 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR3"]);
+
+            item_sum_DR4 = item_sum_DR4 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR4"]);
+            item_sum_CR4 = item_sum_CR4 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR4"]);
+
+            item_sum_DR5 = item_sum_DR5 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_DR_REPCURR5"]);
+            item_sum_CR5 = item_sum_CR5 + Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_CR_REPCURR5"]);
         }
 
         // Here debits exceed credits in the base amount and in all five reporting currencies. Each
@@ -882,7 +881,7 @@ namespace alroRex.GL
         // asked to add a row when either differs.
         if (sumDR == sumCR)
         {
-            if (glVchDetail.Rows.Count > glVchDetail.Rows.Count - 1)
+            if (_dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count > 0)
             {
                 if (_dsData.Tables["GL_VCHRDETAIL"].DefaultView[_dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count - 1]["VD_CR_AMT"].ToString() != "0" || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[_dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count - 1]["VD_DR_AMT"].ToString() != "0")
                 {
@@ -898,11 +897,11 @@ namespace alroRex.GL
         // Row 0's rates act only as switches: a reporting currency gets its per-line rates
         // recalculated below only when row 0 holds a positive rate for it. A null rate prints as
         // an empty string and counts as 0 here.
-        decimal cr_baserate_curr1 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]);
-        decimal cr_baserate_curr2 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]);
-        decimal cr_baserate_curr3 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]);
-        decimal cr_baserate_curr4 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]);
-        decimal cr_baserate_curr5 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]);
+        decimal cr_baserate_curr1 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count == 0 || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]);
+        decimal cr_baserate_curr2 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count == 0 || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]);
+        decimal cr_baserate_curr3 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count == 0 || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]);
+        decimal cr_baserate_curr4 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count == 0 || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]);
+        decimal cr_baserate_curr5 = _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count == 0 || _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"].ToString() == "" ? 0.0000M : Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]);
 
 
         // This pass covers every grid row, the last one included, so the balancing row gets a rate
