@@ -94,8 +94,8 @@ namespace alroRex.GL
                 // The allowed range runs from the first day to the last day of the current period.
                 DateTime dt1 = UXUtilities.ActiveMonthStartDate.Date;
                 DateTime lastmonthday = UXUtilities.ActiveMonthEndDate.Date;
-                // This reads SelectedDate.Value, so it needs a selected date.
-                if (rdpAddDate.SelectedDate.Value < dt1 || rdpAddDate.SelectedDate.Value > lastmonthday)
+                // This reads SelectedDate.Value only when a date is selected.
+                if (rdpAddDate.SelectedDate.HasValue && (rdpAddDate.SelectedDate.Value < dt1 || rdpAddDate.SelectedDate.Value > lastmonthday))
                 {
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Voucher Date must be in selected period ');</script>", false);
                     UXUtilities.Enable_SaveTopControl(this.TopControl);
@@ -120,7 +120,7 @@ namespace alroRex.GL
                 {
                     // The closed date check runs after the period range check, so a date outside
                     // the period is reported as out of range even if it is also closed.
-                    if (bl.CheckClosedDate(rdpAddDate.SelectedDate.Value) == true)
+                    if (rdpAddDate.SelectedDate.HasValue && bl.CheckClosedDate(rdpAddDate.SelectedDate.Value) == true)
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                         UXUtilities.Enable_SaveTopControl(this.TopControl);

@@ -70,7 +70,7 @@ namespace alroRex.GL
                         // A voucher date inside a closed range stops the copy before any numbering
                         // or saving happens. Each early return re-enables the top save control so
                         // the user can try again.
-                        if (_VoucherEntry.CheckClosedDate(rdpAddDate.SelectedDate.Value) == true)
+                        if (rdpAddDate.SelectedDate.HasValue && _VoucherEntry.CheckClosedDate(rdpAddDate.SelectedDate.Value) == true)
                         {
                             ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                             UXUtilities.Enable_SaveTopControl(TopControl);

@@ -74,9 +74,9 @@ namespace alroRex.GL
 
                 try
                 {
-                    // SelectedDate.Value throws when no date is picked, so this runs before the
-                    // empty-date check further down can report a missing date.
-                    if (vch13.CheckClosedDate(rdpAddDate.SelectedDate.Value))
+                    // SelectedDate.Value is read only when a date is picked, so the empty-date
+                    // check further down can report a missing date.
+                    if (rdpAddDate.SelectedDate.HasValue && vch13.CheckClosedDate(rdpAddDate.SelectedDate.Value))
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                         UXUtilities.Enable_SaveTopControl(TopControl);

@@ -82,10 +82,9 @@ namespace alroRex.GL
 
                     try
                     {
-                        // SelectedDate.Value throws when no date is picked, so an empty date fails
-                        // here, before the "Please Select Voucher Date" check further down is
-                        // reached.
-                        if (_dbBlPeriodInitialisation.CheckClosedDate(this.rdpAddDate.SelectedDate.Value))
+                        // SelectedDate.Value is read only when a date is picked, so an empty date
+                        // reaches the "Please Select Voucher Date" check further down.
+                        if (this.rdpAddDate.SelectedDate.HasValue && _dbBlPeriodInitialisation.CheckClosedDate(this.rdpAddDate.SelectedDate.Value))
                         {
                             ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                             UXUtilities.Enable_SaveTopControl(this.TopControl);
