@@ -61,7 +61,7 @@ namespace alroRex.GL
                             { }
                             else
                             {
-                                DataTable dtbldelete = new DataTable();
+                                DataTable dtbldelete = _dsData.Tables.Contains("tblDelete") ? _dsData.Tables["tblDelete"] : new DataTable();
 
                                 // tblDelete is created once, with the same schema as GL_VCHRDETAIL
                                 // and no rows. Later selections reuse it and keep adding to it.
@@ -153,11 +153,24 @@ namespace alroRex.GL
                                 _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "";
                                 _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE = '" + dr["VD_CURR_CODE"] + "'";
 
-                                dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
-                                dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
-                                dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
-                                dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
-                                dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
+                                if (_dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
+                                {
+                                    dr["exchrate_curr1"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"];
+                                    dr["exchrate_curr2"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP2"];
+                                    dr["exchrate_curr3"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP3"];
+                                    dr["exchrate_curr4"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP4"];
+                                    dr["exchrate_curr5"] = _dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP5"];
+                                }
+                                else
+                                {
+                                    // A currency with no period-wise rate gets rate 0, so its
+                                    // reporting amounts below are 0.
+                                    dr["exchrate_curr1"] = 0;
+                                    dr["exchrate_curr2"] = 0;
+                                    dr["exchrate_curr3"] = 0;
+                                    dr["exchrate_curr4"] = 0;
+                                    dr["exchrate_curr5"] = 0;
+                                }
                                 _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "";
 
                             }
