@@ -126,6 +126,15 @@ def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
         ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
 
 
+def test_journal_voucher_with_an_account_code_missing_from_the_chart_is_refused(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N")
+    page = line(admin, add_row(admin, line(admin, page, 0, "Test Bank", "35", "0")), 1, "Petty Cash", "0", "35")
+    box = next(n for n, _, _, _ in page.fields if n.startswith("ctl00$ContentPlaceHolder1$glVchDetail$ctl02$ChartOfAccountCheckList$") and n.endswith("TextBox1"))
+    page = admin.post(page, {box: "91-99", page.name_of("txtNarration"): "Unknown account"}, button=page.name_of("Top_Save"))
+    assert page.status == 200 and "Chart of Account does not exist at row1" in alerts(page)
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_DESC = 'Unknown account'") == [["0"]]
+
+
 def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin):
     page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
     assert page.status == 200 and "Rent 1" in page.text, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:1500]

@@ -96,8 +96,8 @@ namespace alroRex.GL
                     UXUtilities.Enable_SaveTopControl(TopControl);
                     Savedata = false; return Savedata;
                 }
-                // Grid rows with no matching dataset row are not validated or copied. They still
-                // reach the protection check below.
+                // Grid rows with no matching dataset row are not validated or copied. They are
+                // also skipped by the protection check below.
                 if (_dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count > 0)
                 {
                     // All non-word characters are stripped from the account code before it is used
@@ -119,8 +119,14 @@ namespace alroRex.GL
                     // The whole chart of accounts is fetched again for every grid row.
                     _dsACItem =(DataSet)_bl_.GetAll("", "").GetMaster();
                     _dsACItem.Tables["GL_CHARTOFACC"].DefaultView.RowFilter = "CA_ACC_CODE = '" + accountCode + "'";
-                    // DefaultView[0] assumes the stripped code exists in GL_CHARTOFACC. An unknown
-                    // code throws here rather than raising an alert.
+                    // An unknown code raises an alert before DefaultView[0] is read.
+                    if (_dsACItem.Tables["GL_CHARTOFACC"].DefaultView.Count == 0)
+                    {
+                        ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert","<script>alert('Chart of Account does not exist at row" + HttpUtility.JavaScriptStringEncode(transNo) + "');</script>", false);
+                        UXUtilities.Enable_SaveTopControl(TopControl);
+                        Savedata = false;
+                        return Savedata;
+                    }
                     string _isnegative = _dsACItem.Tables["GL_CHARTOFACC"].DefaultView[0]["CA_ISNEGATIVE"].ToString().ToString();
                     String _nature;
                     _nature = _dsACItem.Tables["GL_CHARTOFACC"].DefaultView[0]["CA_NATURE"].ToString();
@@ -272,18 +278,17 @@ namespace alroRex.GL
 
                 }
 
-                // The filter is cleared so that DefaultView[i] below indexes the unfiltered table
-                // by the grid's position.
+                // The filter is cleared before the protection check below.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
+                DataRow[] _vchrRows = _dsData.Tables["GL_VCHRDETAIL"].Select("VD_TRANS_NO = '" + transNo + "'");
                 GLSetup.VoucherEntry _bl_2 = new GLSetup.VoucherEntry();
 
                 //if its protection enable that combination should not addded/modified
 
-                if (_dsData.Tables["GL_PROTECACC"].Rows.Count > 0)
+                if (_dsData.Tables["GL_PROTECACC"].Rows.Count > 0 && _vchrRows.Length > 0)
                 {
-                    // This uses DefaultView[i] by position, unlike the copy step above, which
-                    // matched by transaction number.
-                    string _ac = Regex.Replace(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ACC_CODE"].ToString(), @"[^\w\d]", "");
+                    // Like the copy step above, this matches the row by transaction number.
+                    string _ac = Regex.Replace(_vchrRows[0]["VD_ACC_CODE"].ToString(), @"[^\w\d]", "");
 
                     _envelope = _bl_2.GetProtecAccounts(UXUtilities.CompanyCode, _ac, _ac, Txt_VouchType.Text.ToString());
 
@@ -297,7 +302,7 @@ namespace alroRex.GL
                             // credit, 3 is both. Only the first returned protection row is used.
                             if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
                             {
-                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
+                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _vchrRows[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
 
                                 // For debit protection, level 2 blocks the save and any other
                                 // level asks for confirmation. For credit and both-sides
@@ -309,14 +314,14 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    // This script has no script tags and is registered against
-                                    // this.GetType(), unlike the other messages.
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", false);
+                                    // This script gets its script tags from addScriptTags and is
+                                    // registered against this.GetType(), unlike the other messages.
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", true);
                                 }
                             }
                             else if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 3)
                             {
-                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ACC_CODE"].ToString() + " is protected for debit and credit entry.");
+                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _vchrRows[0]["VD_ACC_CODE"].ToString() + " is protected for debit and credit entry.");
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 2)
                                 {
                                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Warning", "<script> OpenConfirmDialog('" + msg + "');</script>", false);
@@ -331,7 +336,7 @@ namespace alroRex.GL
                             }
                             else if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
-                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[i]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
+                                string msg = HttpUtility.JavaScriptStringEncode("Account code " + _vchrRows[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 2)
                                 {
                                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Warning", "<script> OpenConfirmDialog('" + msg + "');</script>", false);
