@@ -95,13 +95,13 @@ namespace alroRex.GL
                                 {
                                     // The fourth argument is false, so the script tags must be
                                     // written into the string itself. The confirm call in the else
-                                    // branch has no tags and relies on the same flag.
+                                    // branch has no tags and passes true so they are added.
                                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Error", "<script> alert('" + Text + "');</script>", false);
                                     txtbxclicked.Text = "0";
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -148,7 +148,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR2"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr2");
@@ -241,7 +241,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -287,7 +287,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr3");
@@ -372,7 +372,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -418,7 +418,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr3");
