@@ -134,6 +134,7 @@ namespace alroRex.GL
                 // This write comes after the protection checks, so a blocked entry is stored as
                 // "0" and not as the typed amount.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR2"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR2"] = "0";
 
                 // With baseRate 1, the rate is recalculated only when both the current rate and
                 // the base credit are positive. For example, 250.00 in the second currency against
@@ -273,6 +274,7 @@ namespace alroRex.GL
 
                 // The value is stored after any reset above, so a rejected entry is saved as "0".
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"] = "0";
 
                 // For example, with baseRate 1, 300.00 in the third currency over a base debit of
                 // 240.00 gives a rate of 1.25. The rate is only recalculated when both values are
@@ -405,6 +407,7 @@ namespace alroRex.GL
                 // The amount is stored after the protection checks, so a rejected entry is stored
                 // as "0".
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"] = "0";
 
                 // With baseRate 1, the rate becomes the third-currency credit divided by the base
                 // credit, but only when both the existing rate and the base credit are positive.

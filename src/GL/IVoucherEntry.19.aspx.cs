@@ -102,7 +102,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", true);
                                     if (AccProtected2.Text == "1")
                                     { }
                                 }
@@ -135,6 +135,7 @@ namespace alroRex.GL
                 // This stores the box's current value, which the protection block may have reset
                 // to "0".
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR4"] = ((!string.IsNullOrWhiteSpace(txt.Text)) ? (txt.Text.ToString()) : "0");
+                if (firstValue > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR4"] = "0";
 
                 // ViewState["baseRate"] chooses how the rate is derived. Any value other than 1 or
                 // 2 leaves exchrate_curr4 and its box unchanged.
@@ -157,9 +158,9 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    // Mode 2 does not check VD_DR_AMT, so a zero debit amount makes this division
-                    // throw DivideByZeroException.
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]) > 0)
+                    // Mode 2 does not require a positive VD_DR_AMT, but a zero debit amount keeps
+                    // the old rate.
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) != 0)
                     {
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"] = (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR4"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]));
                     }
@@ -246,7 +247,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", true);
                                     if (AccProtected2.Text == "1")
                                     { }
                                 }
@@ -279,6 +280,7 @@ namespace alroRex.GL
 
                 // The stored credit reflects any protection reset made above.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR4"] = ((!string.IsNullOrWhiteSpace(txt.Text)) ? (txt.Text.ToString()) : "0");
+                if (firstValue > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR4"] = "0";
 
                 if (Convert.ToInt32(ViewState["baseRate"]) == 1)
                 {
@@ -299,8 +301,8 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    // In mode 2 VD_CR_AMT is not checked, so a zero credit amount throws here.
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]) > 0)
+                    // In mode 2 VD_CR_AMT need not be positive, but a zero credit amount keeps the old rate.
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) != 0)
                     {
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr4"] = (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR4"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]));
                     }
@@ -381,7 +383,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, GetType(), "Warning", "OpenConfirmDialog('" + msg + "');", true);
                                     if (AccProtected2.Text == "1")
                                     { }
                                 }
@@ -414,6 +416,7 @@ namespace alroRex.GL
 
                 // The currency-5 debit is stored after any protection reset.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR5"] = ((!string.IsNullOrWhiteSpace(txt.Text)) ? (txt.Text.ToString()) : "0");
+                if (firstValue > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR5"] = "0";
 
                 // The rate is derived as in currency 4, but the exchrate_curr5 box in the row is
                 // not refreshed, so it shows the old rate until the grid is rebound.
@@ -429,7 +432,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]) > 0)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) != 0)
                     {
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"] = (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR5"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]));
                     }

@@ -162,6 +162,7 @@ namespace alroRex.GL
 
                 //Assign the same Amt value to the datatable as well (For calculation)
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR5"] = (!string.IsNullOrWhiteSpace(txt.Text) ? txt.Text.ToString() : "0"); ;
+                if (AccCrTWOTotal > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR5"] = "0";
                 // For baseRate 1 the rate is recomputed only when the stored rate and VD_CR_AMT
                 // are both positive, so the divisor is never zero. For example, 150 / 100 gives a
                 // rate of 1.5.
@@ -345,6 +346,7 @@ namespace alroRex.GL
                 }
                 //Assign the same Amt value to the datatable as well (For calculation)
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR1"] = (!string.IsNullOrWhiteSpace(txt.Text) ? txt.Text.ToString() : "0"); ;
+                if (AccDrOneTotal > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR1"] = "0";
                 // The currency-1 debit rate is derived from VD_DR_AMT. For example, 300 / 200
                 // gives a rate of 1.5. Unlike the credit handlers, this handler does not write the
                 // rate back into a grid box.
@@ -509,6 +511,7 @@ namespace alroRex.GL
 
                 //Assign the same Amt value to the datatable as well (For calculation)
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR1"] = (!string.IsNullOrWhiteSpace(txt.Text) ? txt.Text.ToString() : "0"); ;
+                if (AccTotal > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR1"] = "0";
                 // baseRate is read from ViewState and converted each time; a missing value
                 // converts to 0, which matches neither branch.
                 if (Convert.ToInt32(ViewState["baseRate"]) == 1)

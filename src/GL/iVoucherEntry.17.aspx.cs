@@ -284,7 +284,7 @@ public partial class IVoucherEntry : System.Web.UI.Page
                                 }
                             else
                                 {
-                                ScriptManager.RegisterStartupScript(this, this.GetType(),"Warning","OpenConfirmDialog('" + message + "');", false);
+                                ScriptManager.RegisterStartupScript(this, this.GetType(),"Warning","OpenConfirmDialog('" + message + "');", true);
                                 }
                         }
                         else if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 3)
@@ -318,6 +318,7 @@ public partial class IVoucherEntry : System.Web.UI.Page
             // The box's text, possibly zeroed above, becomes VD_DR_REPCURR2, and the rate is
             // derived from it.
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR2"] = (!string.IsNullOrWhiteSpace(txtAmt.Text) ? txtAmt.Text.ToString() : "0");
+            if (vdAmt > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR2"] = "0";
             if (Convert.ToInt32(ViewState["baseRate"]) == 1)
             {
                 // The rate is recalculated only when the current rate and VD_DR_AMT are both
