@@ -304,6 +304,7 @@ namespace alroRex.GL
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
         /// <summary>
