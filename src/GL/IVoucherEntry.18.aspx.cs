@@ -82,14 +82,14 @@ namespace alroRex.GL
                     {
                         if (_InitialisationValue.Tables["GL_PROTECACC"].Rows.Count > 0)
                         {
-                            // With pa_protec_on 1, level 1 blocks the entry: an alert is shown and
-                            // the box is reset to 0. Any other level only asks for confirmation
-                            // and keeps the typed amount.
-                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
+                            // With pa_protec_on 2 (credit), level 1 blocks the entry: an alert is
+                            // shown and the box is reset to 0. Any other level only asks for
+                            // confirmation and keeps the typed amount.
+                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
                                 // JavaScriptStringEncode escapes quotes and backslashes in the
                                 // account code so it cannot end the quoted script argument early.
-                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
+                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
 
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1)
                                 {
@@ -361,11 +361,11 @@ namespace alroRex.GL
                     {
                         if (_InitialisationValue.Tables["GL_PROTECACC"].Rows.Count > 0)
                         {
-                            // Mode 1 with level 1 blocks and resets the amount. Other levels
-                            // prompt for confirmation and keep the typed value.
-                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
+                            // Mode 2 (credit) with level 1 blocks and resets the amount. Other
+                            // levels prompt for confirmation and keep the typed value.
+                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
-                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
+                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
 
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1)
                                 {

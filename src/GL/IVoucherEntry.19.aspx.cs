@@ -186,7 +186,7 @@ namespace alroRex.GL
         }
         /// <summary>
         /// This mirrors the currency-4 debit handler for a credit entry. It blanks the row's debit
-        /// and derives the rate from VD_CR_AMT. The protection message still says "debit".
+        /// and derives the rate from VD_CR_AMT.
         /// </summary>
         protected void TXT_VD_CR_AMT4_TextChanged(object sender, EventArgs e)
         {
@@ -233,12 +233,12 @@ namespace alroRex.GL
                     {
                         if (_InitialisationValue.Tables["GL_PROTECACC"].Rows.Count > 0)
                         {
-                            // The protection rules are the same as in the debit handler. Mode 1 at
-                            // level 1, and mode 3 at any level other than 2, reset the credit to
-                            // 0. Mode 3 also zeroes grid cell 11.
-                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
+                            // The protection rules mirror the debit handler, with mode 2 (credit)
+                            // in place of mode 1. Mode 2 at level 1, and mode 3 at any level other
+                            // than 2, reset the credit to 0. Mode 3 also zeroes grid cell 11.
+                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
-                                string msg = "Account code " + HttpUtility.JavaScriptStringEncode(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString()) + " is protected for debit entry.";
+                                string msg = "Account code " + HttpUtility.JavaScriptStringEncode(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString()) + " is protected for credit entry.";
 
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1)
                                 {

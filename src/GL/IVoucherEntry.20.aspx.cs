@@ -103,12 +103,12 @@ namespace alroRex.GL
                             if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value)
                             {
 
-                                // pa_protec_on values handled here are 1 (debit) and 3 (both). Any
+                                // pa_protec_on values handled here are 2 (credit) and 3 (both). Any
                                 // other non-null value skips every message and keeps the typed
                                 // amount.
-                                if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1) //Debit Protected
+                                if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2) //Credit Protected
                                 {
-                                    string sInfo = "Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.";
+                                    string sInfo = "Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.";
                                     // At level 1 the entry is blocked: the amount is reset to 0
                                     // before it is copied into the row below. Other levels only
                                     // show a confirmation and keep the amount.
@@ -121,7 +121,7 @@ namespace alroRex.GL
                                     }
                                     else
                                     {
-                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", false);
+                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", true);
 
                                         if (AccProtected2.Text == "1")
                                         {
@@ -179,7 +179,7 @@ namespace alroRex.GL
                 {
                     // For baseRate 2 only the stored rate is checked before dividing by VD_CR_AMT.
                     // For any baseRate other than 1 or 2, the rate is left untouched.
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]) > 0)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) != 0)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr5"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR5"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
 
@@ -198,7 +198,8 @@ namespace alroRex.GL
             // The sums cover only the currency-5 reporting columns, and the sum comes back as
             // DBNull when no row has a value. These totals are shown in place of whatever another
             // currency's handler last wrote.
-            DR_total = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR5)", string.Empty));
+            object drSum5 = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR5)", string.Empty);
+            DR_total = drSum5 == DBNull.Value ? 0 : Convert.ToDecimal(drSum5);
             CR_total = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR5)", string.Empty));
 
             //Write back data to labels
@@ -301,8 +302,8 @@ namespace alroRex.GL
                             if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value)
                             {
 
-                                // This is the same protection check as in the credit handlers: 1
-                                // is debit only and 3 is both.
+                                // 1 is debit only and 3 is both; the credit handlers check 2
+                                // (credit only) in place of 1.
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1) //Debit Protected
                                 {
                                     string sInfo = "Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.";
@@ -313,7 +314,7 @@ namespace alroRex.GL
                                     }
                                     else
                                     {
-                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", false);
+                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", true);
 
                                         if (AccProtected2.Text == "1")
                                         {
@@ -357,7 +358,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]) > 0)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) != 0)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR1"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]);
                 }
             }
@@ -465,9 +466,9 @@ namespace alroRex.GL
                             if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value)
                             {
 
-                                if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1) //Debit Protected
+                                if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2) //Credit Protected
                                 {
-                                    string sInfo = "Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.";
+                                    string sInfo = "Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.";
                                     if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1) //Global
                                     {
                                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Error", "<script> alert('" + sInfo + "');</script>", false);
@@ -475,7 +476,7 @@ namespace alroRex.GL
                                     }
                                     else
                                     {
-                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", false);
+                                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + sInfo + "');", true);
 
                                         if (AccProtected2.Text == "1")
                                         {
@@ -527,7 +528,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]) > 0)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"]) > 0 && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) != 0)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr1"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR1"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
 
