@@ -351,36 +351,6 @@ namespace alroRex.GL
                                 iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_REPCURR5"]);
                             else
                                 iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR5 = 0;
-                            // The last character of the currency code picks which
-                            // reporting-currency slot (1 to 5) gets the line's own debit and
-                            // credit. For example, a code ending in '2' copies VD_DR_AMT and
-                            // VD_CR_AMT into the second slot.
-                            string CurrValue = iSherpDbContext.GL_VCHRDETAIL.VD_CURR_CODE;
-                            // An empty currency code has no last character, so Last throws here.
-                            // The outer catch then redirects to the voucher list.
-                            switch (CurrValue.Last())
-                            {
-                                case '1':
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
-                                    break;
-                                case '2':
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
-                                    break;
-                                case '3':
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
-                                    break;
-                                case '4':
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
-                                    break;
-                                case '5':
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
-                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
-                                    break;
-                            }
                             iSherpDbContext.GL_VCHRDETAIL.VD_REF1 = "";
                             iSherpDbContext.GL_VCHRDETAIL.VD_REF2 = "";
                             iSherpDbContext.GL_VCHRDETAIL.VD_REF3 = "";
@@ -417,18 +387,50 @@ namespace alroRex.GL
                             iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR4 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_REPCURR4"].ToString()) ? Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_REPCURR4"].ToString()) : 0;
                             iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR5 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_REPCURR5"].ToString()) ? Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_REPCURR5"].ToString()) : 0;
                             iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR5 = !string.IsNullOrEmpty(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_REPCURR5"].ToString()) ? Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_REPCURR5"].ToString()) : 0;
+                            // The last character of the currency code picks which
+                            // reporting-currency slot (1 to 5) gets the line's own debit and
+                            // credit. For example, a code ending in '2' copies VD_DR_AMT and
+                            // VD_CR_AMT into the second slot.
+                            string CurrValue = iSherpDbContext.GL_VCHRDETAIL.VD_CURR_CODE;
+                            // An empty currency code has no last character, so Last throws here.
+                            // The outer catch then redirects to the voucher list.
+                            switch (CurrValue.Last())
+                            {
+                                case '1':
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
+                                    break;
+                                case '2':
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
+                                    break;
+                                case '3':
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR3 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
+                                    break;
+                                case '4':
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR4 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
+                                    break;
+                                case '5':
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_DR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_DR_AMT"]);
+                                    iSherpDbContext.GL_VCHRDETAIL.VD_CR_REPCURR5 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[j]["VD_CR_AMT"]);
+                                    break;
+                            }
 
                             // The same envelope object is reused for every line, with the current
                             // detail object set as its master just before each save.
                             _Envelope1.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
-                            // The result is overwritten on every line, so the message below
-                            // reflects only the last line saved.
+                            // The result is overwritten on every line, and each failed line is
+                            // counted in transactionstaus.
                             strVoucher = _VoucherEntry1.CreateVoucher(_Envelope1);
+                            if (strVoucher != 1)
+                                transactionstaus++;
                         }
 
-                        if (strVoucher == 1)
+                        if (strVoucher == 1 && transactionstaus == 0)
                         {
-                            // Success is reported only when the last line's save returned 1.
+                            // Success is reported only when every line's save returned 1.
                             Utilities.SetMessage(lblMessage, "Voucher Copied Successfully", MessageType.Success);
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
