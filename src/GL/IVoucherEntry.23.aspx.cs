@@ -49,8 +49,10 @@ namespace alroRex.GL
 
                 Response.ContentType = ContentType;
                 string filename = Path.GetFileName(FileUpload2.PostedFile.FileName);
-                Random myrandom = new Random();
-                long int_random = myrandom.Next(1, 9999);
+                string ext = Path.GetExtension(filename.TrimEnd('.', ' ')).ToLowerInvariant();
+                if (filename.Contains(":") || new[] { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".config", ".cshtml", ".vbhtml", ".svc", ".master", ".cs", ".vb", ".dll", ".exe", ".php", ".shtml", ".stm", ".soap", ".rem", ".bat", ".cmd" }.Contains(ext))
+                    return;
+                string int_random = Guid.NewGuid().ToString("N");
                 filename = int_random + "_" + filename;
                 FileUpload2.PostedFile.SaveAs(Server.MapPath("~/Uploads/") + filename);
                 DataRow dr = _dsData.Tables["GL_VCHRREFDOC"].NewRow();
@@ -60,7 +62,7 @@ namespace alroRex.GL
 
                 if (_dsData.Tables["GL_VCHRREFDOC"].Rows.Count > 0)
                 {
-                    dr["VRD_SER_NO"] = _dsData.Tables["GL_VCHRREFDOC"].Rows.Count + 1;
+                    dr["VRD_SER_NO"] = Convert.ToInt32(_dsData.Tables["GL_VCHRREFDOC"].Compute("MAX(VRD_SER_NO)", "")) + 1;
 
                 }
                 else
@@ -121,6 +123,10 @@ namespace alroRex.GL
                 dt.Clear();
                 dt.TableName = "_tblDelete";
                 _dsData.Tables.Add(dt);
+            }
+            else
+            {
+                dt = _dsData.Tables["_tblDelete"];
             }
 
 
