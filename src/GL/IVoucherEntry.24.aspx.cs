@@ -220,12 +220,15 @@ namespace alroRex.GL
                 GL_VCHRDETAIL.VD_EXCH_RATE = 0;
             GL_VCHRDETAIL.VD_FCTRANS_TAG = "0";
             // Each reporting-currency amount becomes 0 on the record when its dataset cell is
-            // DBNull. For DR_REPCURR1 and DR_REPCURR2, however, the 0 is written into the dataset
-            // cell and the record property is left untouched.
+            // DBNull. For DR_REPCURR1 and DR_REPCURR2 the 0 is also written into the dataset
+            // cell.
             if (!(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR1"] == System.DBNull.Value))
                 GL_VCHRDETAIL.VD_DR_REPCURR1 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR1"]);
             else
+            {
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR1"]=0;
+                GL_VCHRDETAIL.VD_DR_REPCURR1 = 0;
+            }
 
 
             if (!(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_CR_REPCURR1"] == System.DBNull.Value))
@@ -236,7 +239,10 @@ namespace alroRex.GL
             if (!(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR2"] == System.DBNull.Value))
                 GL_VCHRDETAIL.VD_DR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR2"]);
             else
+            {
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_DR_REPCURR2"]=0;
+                GL_VCHRDETAIL.VD_DR_REPCURR2 = 0;
+            }
 
             if (!(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_CR_REPCURR2"] == System.DBNull.Value))
                 GL_VCHRDETAIL.VD_CR_REPCURR2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[(iCount)]["VD_CR_REPCURR2"]);
