@@ -64,7 +64,13 @@ namespace alroRex.GL
         
         public static Boolean isimport = false;
         
-        public static Boolean munal = false;
+        // Manual numbering flag of this page's voucher type, kept in ViewState so that each
+        // page keeps its own value across postbacks.
+        public Boolean munal
+        {
+            get { return Convert.ToBoolean(ViewState["munal"]); }
+            set { ViewState["munal"] = value; }
+        }
         
         public static Boolean txtboxstatus = false;
         

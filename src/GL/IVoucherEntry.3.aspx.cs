@@ -95,7 +95,7 @@ namespace alroRex.GL
                 // carries into this page.
                 ISGREATERDR = false;
                 isimport = false;
-                munal = false;
+                munal = (autono == "0");
                 txtboxstatus = false;
                 selectedcurrcode = "";
                 istrue = 0;

@@ -248,8 +248,6 @@ namespace alroRex.GL
                     auto_genrated.Checked = false;
                     auto_genrated.Enabled = false;
                     txtVchrNo.Enabled = true;
-                    // This is cleared again a few lines below, so after a reset munal is always
-                    // false, even in manual mode.
                     munal = true;
 
                 }
@@ -266,7 +264,7 @@ namespace alroRex.GL
 
                 ISGREATERDR = false;
                 isimport = false;
-                munal = false;
+                munal = (autono == "0");
                 txtboxstatus = false;
                 selectedcurrcode = "";
                 istrue = 0;

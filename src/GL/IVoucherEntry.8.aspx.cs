@@ -100,7 +100,7 @@ namespace alroRex.GL
                     decimal totalBaseAmount = default; 
                     decimal totalTransAmount = default;
 
-                    if (string.IsNullOrWhiteSpace(this.txtVchrNo.Text) && GL.IVoucherEntry.munal == true)
+                    if (string.IsNullOrWhiteSpace(this.txtVchrNo.Text) && this.munal == true)
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Enter Vocuher Number !');</script>", false);
                         UXUtilities.Enable_SaveTopControl(this.TopControl);
