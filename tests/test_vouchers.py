@@ -447,3 +447,15 @@ def test_journal_voucher_lines_carry_their_amounts_in_both_reporting_currencies(
                "AND VM_NO = VD_VCHR_NO WHERE VM_DESC LIKE '% fees' ORDER BY VM_DESC, VD_TRANS_NO") == [
         ["Dollar fees", "28000.0000", "0.0000", "100.0000", "0.0000"], ["Dollar fees", "0.0000", "28000.0000", "0.0000", "100.0000"],
         ["Rupee fees", "5000.0000", "0.0000", "17.5000", "0.0000"], ["Rupee fees", "0.0000", "5000.0000", "0.0000", "17.5000"]]
+
+
+def test_journal_voucher_opens_and_takes_lines_in_a_currency_with_a_lettered_code(admin):
+    second_currency(admin, "USD", "US Dollar", 2, {"0001": ["1", "0.0035"], "USD": ["280", "1"]})
+    try:
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
+        assert page.status == 200
+        box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$rdpVD_CURR_CODE"
+        page = add_row(admin, admin.post(page, {box: "USD"}, target=box))
+        assert page.status == 200 and values(page, "rdpVD_CURR_CODE") == ["USD", "USD"]
+    finally:
+        sql("DELETE FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE IN ('0001', 'USD'); DELETE FROM GL_CURRRATE WHERE CR_CODE = 'USD'")

@@ -82,9 +82,9 @@ namespace alroRex.GL
                         dr11["VD_VCHR_TYPE"] = Request.QueryString["VchrType"];
                         if (Convert.ToInt32(ViewState["baseRate"]) == 1 && _dsData.Tables["GL_CURRPERIODWISE"].Rows.Count > 0)
                         {
-                            _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE=" + dr11["VD_CURR_CODE"].ToString();
+                            _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             decimal currSeq = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
-                            _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE=" + dr11["VD_CURR_CODE"].ToString();
+                            _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             if (currSeq == 1 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                             {
                                 dr11["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRPERIODWISE"].DefaultView[0]["CP_EXCH_RATEREP1"].ToString());
@@ -129,9 +129,9 @@ namespace alroRex.GL
                         }
                         else if (Convert.ToInt32(ViewState["baseRate"]) == 2 && _dsData.Tables["GL_CURRDATEWISE"].Rows.Count > 0)
                         {
-                            _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE=" + dr11["VD_CURR_CODE"].ToString();
+                            _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             decimal currSeq = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
-                            _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE=" + dr11["VD_CURR_CODE"].ToString();
+                            _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             if (currSeq == 1 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                             {
                                 dr11["exchrate_curr1"] = UXUtilities.Conversion_DecimaltoString(_dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"].ToString());

@@ -156,13 +156,13 @@ namespace alroRex.GL
             // Any other value, or an empty rate table, leaves exchrate_curr1 to 5 unset.
             if (Convert.ToInt32(this.ViewState["baseRate"]) == 1 && _dsData.Tables["GL_CURRPERIODWISE"].Rows.Count > 0)
             {
-                // The filter compares against the currency code with no quotes around it.
+                // The filter compares against the currency code as a quoted string literal.
                 // DefaultView[0] on the next line throws if no GL_CURRRATE row matches.
-                _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE=" + dr["VD_CURR_CODE"].ToString();
+                _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 // CR_REP_CURRNO is rounded to a whole number before comparing. For example, 2.4
                 // becomes 2, and any result outside 1 to 5 assigns no rates.
                 decimal ll = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
-                _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE=" + dr["VD_CURR_CODE"].ToString();
+                _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 // Each branch for 1 to 5 copies the same five reporting rates from the first
                 // matching row. So the value of ll only decides whether any rates are copied at
                 // all.
@@ -221,11 +221,11 @@ namespace alroRex.GL
             {
 
                 // Same lookup as the period-wise branch, but against date-wise rates. The same
-                // unquoted filter rules apply, and the call throws when no rate row matches.
-                _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE=" + dr["VD_CURR_CODE"].ToString();
+                // quoted filter rules apply, and the call throws when no rate row matches.
+                _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 decimal ll = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
 
-                _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE=" + dr["VD_CURR_CODE"].ToString();
+                _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 if (ll == 1 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                 {
                     dr["exchrate_curr1"] = _dsData.Tables["GL_CURRDATEWISE"].DefaultView[0]["CD_EXCH_RATEREP1"];
