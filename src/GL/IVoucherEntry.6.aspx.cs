@@ -26,7 +26,8 @@ namespace alroRex.GL {
                 // filled, the next pass fills row 1.
                 grid_row_count++;
                 ENABLE_DISABLE_CR_DR();
-                if (e.Row.RowType == DataControlRowType.Header) {
+            }
+            if (e.Row.RowType == DataControlRowType.Header) {
                     // Header captions come from Parameters values rather than fixed text, so the
                     // cost-centre, analysis and party columns show those configured names.
                     e.Row.Cells[4].Text = Parameters.PAR_COSTCNTNAME;
@@ -35,9 +36,8 @@ namespace alroRex.GL {
                     e.Row.Cells[29].Text = Parameters.PAR_ANALYSIS3;
                     e.Row.Cells[31].Text = Parameters.PAR_ANALYSIS4;
                     e.Row.Cells[33].Text = Parameters.PAR_ANALYSIS5;
-                    e.Row.Cells[33].Text = Parameters.PAR_PARTYNAME;
+                    e.Row.Cells[36].Text = Parameters.PAR_PARTYNAME;
                 }
-            }
         }
         private void disabledGridRows(Int16 iGridNo) {
         }
