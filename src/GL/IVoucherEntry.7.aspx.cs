@@ -194,13 +194,15 @@ namespace alroRex.GL
                         {
                             // Detail rows are written one by one from the default view, so any
                             // active filter or sort on it decides which rows are saved and in what
-                            // order. msg1 is overwritten on each pass, so only the last row's
-                            // result decides the success message and the reset.
+                            // order. The loop stops at the first row that fails, so msg1 is 1
+                            // only when every row was written.
                             for (int i = 0; i < _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count; i++)
                             {
                                 setValueDetails(env, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                 env.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                 msg1 = vch.CreateVoucher(env);
+                                if (msg1 != 1)
+                                    break;
 
                             }
 

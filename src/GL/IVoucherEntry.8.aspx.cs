@@ -370,10 +370,11 @@ namespace alroRex.GL
 
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                             _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
-                                            // Status is overwritten on each pass, so only the
-                                            // result of the last line decides whether the redirect
-                                            // happens.
+                                            // The loop stops at the first line that fails, so
+                                            // the redirect happens only when every line was written.
                                             Status = _voucherEntry.CreateVoucher(_detailsENVP);
+                                            if (Status != 1)
+                                                break;
                                         }
 
                                         if (Status > 0)
@@ -438,6 +439,8 @@ namespace alroRex.GL
                                             // the edit and re-post paths.
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                             status = _voucherEntry.CreateVoucher(_detailsENVP);
+                                            if (status != 1)
+                                                break;
                                         }
 
                                         if (status == 1)
