@@ -169,6 +169,20 @@ def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
 
 
 
+def test_journal_voucher_lines_deleted_one_after_another_are_all_removed_when_saved(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N")
+    page = line(admin, add_row(admin, line(admin, page, 0, "Test Bank", "60", "0")), 1, "Petty Cash", "0", "60")
+    number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(click(admin, page, "Top_Save", txtNarration="Two deletes")))).group(1)
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=E&Vchrno=" + number)
+    page = line(admin, add_row(admin, line(admin, add_row(admin, page), 2, "Petty Cash", "0", "60")), 3, "Test Bank", "60", "0")
+    for _ in range(2):  # the first line twice: the stored debit, then the stored credit
+        page = admin.post(page, target=page.postback_target("ctl02$lnkDeleteRow"))
+    assert "Voucher Saved Successfully Vocuher# is %s " % number in alerts(click(admin, page, "Top_Save", txtNarration="Two deletes"))
+    assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % number) == [
+        ["3", "9102", "0.0000", "60.0000"], ["4", "9101", "60.0000", "0.0000"]]
+
+
+
 NEW = "GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N"
 
 

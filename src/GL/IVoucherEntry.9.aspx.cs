@@ -56,6 +56,10 @@ namespace alroRex.GL
                 Dt.TableName = "tblDelete";
                 _dsData.Tables.Add(Dt);
             }
+            else
+            {
+                Dt = _dsData.Tables["tblDelete"];
+            }
 
             if (e.CommandName == "Delete")
             {
