@@ -335,6 +335,9 @@ namespace alroRex.GL
                     if (Table.Rows[gvr.ItemIndex]["PA_ACC_CODE"].ToString().Contains(accode_from))
                     {
                         Table.Rows.RemoveAt(gvr.ItemIndex);
+                        if (Table.Columns.Contains("TemplateColumn"))
+                            for (int i = 0; i < Table.Rows.Count; i++)
+                                Table.Rows[i]["TemplateColumn"] = i + 1;
                         isRemove = 1;
                     }
                     if (isRemove == 1)
@@ -717,17 +720,17 @@ namespace alroRex.GL
                 string txtUser;
 
                 // A currency code of "0" or empty falls back to the first currency row's title.
-                // Both branches assume at least one matching row exists.
+                // Either branch leaves the title empty when no matching row exists.
                 if (he != "0" && !string.IsNullOrEmpty(he))
                 {
                     ds11.Tables[0].DefaultView.RowFilter = "CR_CODE = '" + he + "'";
                     var cr_ap = ds11.Tables[0].DefaultView.ToTable();
-                    txtUser = cr_ap.Rows[0]["CR_TITLE"].ToString();
+                    txtUser = cr_ap.Rows.Count > 0 ? cr_ap.Rows[0]["CR_TITLE"].ToString() : string.Empty;
 
                 }
                 else
                 {
-                    txtUser = ds11.Tables[0].Rows[0]["CR_TITLE"].ToString();
+                    txtUser = ds11.Tables[0].Rows.Count > 0 ? ds11.Tables[0].Rows[0]["CR_TITLE"].ToString() : string.Empty;
                 }
                 var cr_aptable = ds11.Tables[0].DefaultView.ToTable();
                 if (ds11.Tables[0].Rows.Count > 0)
@@ -739,7 +742,9 @@ namespace alroRex.GL
                     // bind. The selection is made by title text.
                     rdCurrency.Items.Insert(0, new RadComboBoxItem("Please Select", "0"));
                     rdCurrency.DataBind();
-                    rdCurrency.Items.FindItemByText(txtUser).Selected = true;
+                    RadComboBoxItem currencyItem = rdCurrency.Items.FindItemByText(txtUser);
+                    if (currencyItem != null)
+                        currencyItem.Selected = true;
                 }
                 if (cr_aptable.Rows.Count > 0)
                 {
