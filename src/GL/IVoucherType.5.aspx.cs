@@ -107,6 +107,7 @@ namespace alroRex.GL
                         // The table is stored back so that later postbacks work on this copy
                         // instead of reloading it.
                         AuthorityTable = dtStaffAuth;                 
+                        RadGridAuthority.Enabled = true;
                         return;
                     }
                     else
@@ -119,6 +120,13 @@ namespace alroRex.GL
                             // RemoveAt detaches the row outright rather than marking it Deleted,
                             // so the row leaves no Deleted state in the table.
                             dtStaffAuth.Rows.RemoveAt(item.ItemIndex);
+                            if (dtStaffAuth.Columns.Contains("TemplateColumn"))
+                            {
+                                for (int r = 0; r < dtStaffAuth.Rows.Count; r++)
+                                {
+                                    dtStaffAuth.Rows[r]["TemplateColumn"] = r + 1;
+                                }
+                            }
                             i = 1;
                         }
                     }
