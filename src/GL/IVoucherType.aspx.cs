@@ -460,6 +460,10 @@ namespace alroRex.GL
                         PV_RecptFieldset.Visible = true;
                         PV_RecptFieldset.GroupingText = "Receipt No.";
                     }
+                    else
+                    {
+                        PV_RecptFieldset.Visible = false;
+                    }
 
                     // Flag columns are stored as text. Only "1" counts as set; null, "0" or
                     // anything else clears the box.
