@@ -15,7 +15,11 @@ namespace alroRex.GL
 {
     public class IWithHoldingTax : System.Web.UI.Page
     {
-        static string Action = "";
+        string Action
+        {
+            get { return ViewState["Action"] as string ?? ""; }
+            set { ViewState["Action"] = value; }
+        }
 
         DataSet ds = null;
         RptIBLWHTax WTHTax_rptBL = new RptWHTax();
@@ -824,6 +828,7 @@ namespace alroRex.GL
 
                 IEnvelope oCollection = new Envelope();
                 int Result = 0;
+                bool importFailed = false;
 
                 try
                 {
@@ -861,7 +866,7 @@ namespace alroRex.GL
                             oCollection.SetMaster(WaterTypeSchemaObj);
                             Result = VrchtypeBusObj.Insert(oCollection);
 
-                            if (Result == 1)
+                            if (Result == 1 && !importFailed)
                             {
 
                                 Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
@@ -876,6 +881,7 @@ namespace alroRex.GL
                             }
                             else
                             {
+                                importFailed = true;
                                 Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = false;
