@@ -233,6 +233,25 @@ def test_import_chart_of_accounts(browser):
     assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
 
 
+def test_import_reports_the_rows_it_refuses(browser):
+    top = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
+    new_account(browser, top, "Import refused " + top)
+    rows = [["Code", "Title", "Nature", "Type", "AccType", "Budget", "Active", "FC", "Company", "Credit", "Open", "Negative", "GainLoss"],
+            [top, "Imported again", "1", "1", "4", "1", "1", "0", "0001", "0", "0", "0", "0"],
+            [top + "01", "Imported detail", "1", "2", "4", "1", "1", "0", "0001", "30", "0", "0", "0"]]
+    page = browser.get("GL/ImportChartofAccount.aspx?MnuCode=010106")
+    form = page.form_values()
+    form[page.name_of("bt_upload")] = "Upload"
+    boundary = "----coa" + uuid.uuid4().hex
+    body = b"".join(("--%s\r\nContent-Disposition: form-data; name=\"%s\"\r\n\r\n%s\r\n" % (boundary, k, v)).encode() for k, v in form.items())
+    body += ("--%s\r\nContent-Disposition: form-data; name=\"%s\"; filename=\"coa.xlsx\"\r\nContent-Type: application/octet-stream\r\n\r\n"
+             % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
+    page = browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body,
+                        {"Content-Type": "multipart/form-data; boundary=" + boundary})
+    assert message(page, "lblMessage") == "1 account(s) could not be imported"
+    assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
+
+
 def cost_centre(code):
     return sql("SELECT CC_LVL, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_TYPE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE = '%s'" % code)
 

@@ -57,6 +57,14 @@ namespace alroRex.GL
         {
             if (FileUpload1.HasFile)
             {
+                string ext = Path.GetExtension(Path.GetFileName(FileUpload1.FileName)).ToLowerInvariant();
+                if (ext != ".xls" && ext != ".xlsx" && ext != ".xlsm" && ext != ".xlsb")
+                {
+                    Utilities.SetMessage(lblMessage, "Only Excel files can be imported", MessageType.error);
+                    lblMessage.Visible = true;
+                    imgerror.Visible = true;
+                    return;
+                }
                 string MsgInfo = Server.MapPath("Documents/ChartofAccounts/" + Guid.NewGuid().ToString("N") + Path.GetExtension(Path.GetFileName(FileUpload1.FileName)));
                 FileUpload1.PostedFile.SaveAs(MsgInfo);
                 string excelConnectionString = "Provider=Microsoft.Ace.OLEDB.12.0;Data Source=" + MsgInfo + ";Extended Properties=Excel 12.0;";
@@ -131,6 +139,7 @@ namespace alroRex.GL
             {
                 try
                 {
+                    int failed = 0;
                     foreach (GridDataItem Gitem in grd_imprt_COA.MasterTableView.Items)
                     {
                         int[] levelWidth = (int[])Session["LevelWidth"];
@@ -172,6 +181,17 @@ namespace alroRex.GL
                             lblMessage.Visible = true;
                             imgsuccess.Visible = true;
                         }
+                        else
+                        {
+                            failed++;
+                        }
+                    }
+                    if (failed > 0)
+                    {
+                        Utilities.SetMessage(lblMessage, failed + " account(s) could not be imported", MessageType.error);
+                        lblMessage.Visible = true;
+                        imgsuccess.Visible = false;
+                        imgerror.Visible = true;
                     }
                 }
                 catch (Exception ex)
