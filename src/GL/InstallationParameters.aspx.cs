@@ -318,19 +318,18 @@ namespace alroRex.GL
                     AccountPayableTabValues();
                     AccountReceivableTabValues();
 
-                    // All three toolbar actions start off. Save and Undo are turned on only
+                    // Save and Undo start off; Edit stays on. Save and Undo are turned on only
                     // through TopEdit_Click when no setup exists.
                     TopControl.TopUndoEnabled = false;
                     TopControl.TopSaveEnabled = false;
-                    TopControl.TopEditEnabled = false;
+                    TopControl.TopEditEnabled = true;
                     
 
                     DataSet ds = (DataSet)_bl.GetParameters().GetMaster();
-                    // Only the first row of the first table is read. With no row, this indexing
-                    // throws, and the catch below shows that exception's message instead of the
-                    // page values.
-                    string st1 = ds.Tables[0].Rows[0]["PAR_ACPINSTALLED"].ToString();
-                     string st2 = ds.Tables[0].Rows[0]["PAR_ACRINSTALLED"].ToString();
+                    // Only the first row of the first table is read. With no row, both values
+                    // are empty strings, so both tabs are hidden.
+                    string st1 = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["PAR_ACPINSTALLED"].ToString() : "";
+                     string st2 = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["PAR_ACRINSTALLED"].ToString() : "";
                     // A payables tab shows only for the exact string "1". Any other value hides
                     // it, including a DBNull column, whose ToString gives an empty string.
                     if (st1=="1")
