@@ -107,6 +107,13 @@ def test_ledger_exports_as_text(admin):
     assert "Cash to bank" in export.text and "Opening Balance" in export.text and "<html" not in export.text[:200].lower()
 
 
+def test_ledger_of_verified_lines_with_debit_or_credit_limits_keeps_to_the_verified_lines(admin):
+    values = dict(LEDGER_VALUES, radVer="1", chkDbt="on", dbtdrpdwn=">=", RadTxtDbt="500", drpdwnAndOr="1", chkCrdt="on", crdtdrpdwn=">=", RadTxtCrdt="100",
+                  **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0002", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0002"})
+    text = report(admin, click(admin, ledger_page(admin), "btnPdf", **values))
+    assert "Cash to bank" in text and "Bank charges" not in text
+
+
 def test_ledger_refuses_a_reversed_account_range(admin):
     values = dict(LEDGER_VALUES, **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001"})
     page = click(admin, ledger_page(admin), "btnPdf", **values)

@@ -2157,6 +2157,7 @@ namespace alroRex.GL
         /// </summary>
         protected void btnTxt_Click(object sender, EventArgs e)
         {
+            ReportDocument cryRpt = null;
             try
             {
                 String year = UXUtilities.Curr_Year;
@@ -2214,7 +2215,7 @@ namespace alroRex.GL
                     }
 
                     DataSet ds = setledgertable(RowclickParam);
-                    ReportDocument cryRpt = new ReportDocument();
+                    cryRpt = new ReportDocument();
 
                     levelWidth = _bl.GetCOALevelsWidth();
                     Session["LevelWidth"] = levelWidth;
@@ -2611,6 +2612,14 @@ namespace alroRex.GL
             {
                 ErrorLogger.AddError(ex);
             }
+            finally
+            {
+                if (cryRpt != null)
+                {
+                    cryRpt.Close();
+                    cryRpt.Dispose();
+                }
+            }
         }
 
         /// <summary>
@@ -3002,12 +3011,12 @@ namespace alroRex.GL
                         bool shortdy = true;
                         if (!String.IsNullOrEmpty(whereConObj))
                         {
-                            // With an existing prefix, the OR form has no outer parentheses, so
-                            // SQL precedence binds the "or" more loosely than the preceding "and"
-                            // terms.
-                            whereConObj += " and (VD_DR_REPCURR1" + db + "@" + i++ + ")";
+                            // With an existing prefix, the OR form is wrapped in outer
+                            // parentheses so that the preceding "and" terms apply to the whole
+                            // group.
+                            whereConObj += " and ((VD_DR_REPCURR1" + db + "@" + i++ + ")";
                             lstWhereAllPrms.Add(System.Convert.ToDecimal(((RadTxtDbt).Text).ToString()));
-                            whereConObj += " or (VD_CR_REPCURR1" + cr + "@" + i++ + ")";
+                            whereConObj += " or (VD_CR_REPCURR1" + cr + "@" + i++ + "))";
                             lstWhereAllPrms.Add(System.Convert.ToDecimal(((RadTxtCrdt).Text).ToString()));
                         }
                         else
@@ -3426,19 +3435,19 @@ namespace alroRex.GL
                 }
                 if (GrpLdgr.Checked == true)
                 {
-                    // The value bound here is uptolevel, not lvl. The lvl text only decides
-                    // whether the equality condition is added.
+                    // The value bound here is lvl. The lvl text also decides whether the
+                    // equality condition is added.
                     if (lvl != "0")
                     {
                         if (!String.IsNullOrEmpty(whereConObj))
                         {
                             whereConObj += " and (CA_LVL =@" + i++ + ")";
-                            lstWhereAllPrms.Add(System.Convert.ToDecimal((uptolevel).ToString()));
+                            lstWhereAllPrms.Add(System.Convert.ToDecimal((lvl).ToString()));
                         }
                         else
                         {
                             whereConObj += " (CA_LVL =@" + i++ + ")";
-                            lstWhereAllPrms.Add(System.Convert.ToDecimal((uptolevel).ToString()));
+                            lstWhereAllPrms.Add(System.Convert.ToDecimal((lvl).ToString()));
                         }
                     }
                 }
