@@ -305,6 +305,21 @@ def test_list_of_deleted_vouchers_prints_the_lines_of_the_deleted_vouchers_of_a_
     assert "No record found" in page.text and "showAlert(" not in page.text
 
 
+def test_list_of_deleted_vouchers_of_a_period_range_prints_the_vouchers_of_those_periods(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    types = dict((re.search(r"<td>([^<]*)</td>", row).group(1), str(i)) for i, row in grid_rows(page, "VchrTypeGrid"))
+    page = admin.post(page, {page.name_of("CBPeriodRange"): "on"}, target=page.name_of("CBPeriodRange"))
+    text = report(admin, click(admin, page, "btnPdf", VchrTypeGrid=types["JV"], ddl_PerFrom="1", ddl_PerTo="1"))
+    assert "Office supplies" in text
+
+
+def test_list_of_deleted_vouchers_takes_all_currencies_again_after_one(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    page = admin.post(page, {page.name_of("ddl_Currency"): "0001"}, target=page.name_of("ddl_Currency"))
+    page = admin.post(page, {page.name_of("ddl_Currency"): "--All Currencies--"}, target=page.name_of("ddl_Currency"))
+    assert page.status == 200 and page.form_values()[page.name_of("ddl_Currency")] == "--All Currencies--"
+
+
 def grid_rows(page, grid):
     """The rows of a grid (from its selection field on), each as (data-index, row html)."""
     table = page.text[page.text.index('name="%s"' % page.name_of(grid)):]

@@ -402,7 +402,11 @@ namespace alroRex.GL
         {
             if (ddl_Currency.SelectedIndex.ToString() == "0")
             {
-                ddl_Currency11.Items.FindByValue("0").Enabled = false;
+                ListItem zeroItem = ddl_Currency11.Items.FindByValue("0");
+                if (zeroItem != null)
+                {
+                    zeroItem.Enabled = false;
+                }
             }
             else
             {
@@ -436,8 +440,8 @@ namespace alroRex.GL
                 if (CBVchrRange.Checked)
                 {
                     string from = txtFrom.Text;
-                    // Non-numeric or empty bounds throw FormatException. The catch below keeps
-                    // whatever value flag already had, so the method can still return true.
+                    // Non-numeric or empty bounds throw FormatException. The catch below then
+                    // sets flag to false.
                     int f3 = Convert.ToInt32(from);
                     string to = txtTo.Text;
                     int t3 = Convert.ToInt32(to);
@@ -529,6 +533,7 @@ namespace alroRex.GL
                 iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message, iSherp_Core.MessageType.Failed);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
+                flag = false;
             }
             return flag;
         }
@@ -582,17 +587,17 @@ namespace alroRex.GL
 
 
 
-                        // The header label is chosen by list position, not by the currency data.
-                        // Indexes above 4 leave the label empty.
+                        // The header label is the selected currency title. Index 0 means all
+                        // currencies.
                         string ddl_Curr = ddl_Currency.SelectedIndex.ToString();
 
                         if (ddl_Curr == "0")
                         {
                             currency = "All Currencies";
                         }
-                        else if (ddl_Curr == "1")
+                        else if (ddl_Curr != "0")
                         {
-                            currency = "Rupees";
+                            currency = ddl_Currency.SelectedItem.Text;
                         }
                         else if (ddl_Curr == "2")
                         {
@@ -812,10 +817,10 @@ namespace alroRex.GL
                 int paramcount = 0;
 
                 string fromStr, toStr, Curr, CurrCode;
-                // These are list positions, not the combo values. The period bounds below are sent
-                // as these index numbers.
-                fromStr = ddl_PerFrom.SelectedIndex.ToString();
-                toStr = ddl_PerTo.SelectedIndex.ToString();
+                // The period bounds are the combo values. Curr is the list position of the
+                // selected currency.
+                fromStr = ddl_PerFrom.SelectedValue.ToString();
+                toStr = ddl_PerTo.SelectedValue.ToString();
                 Curr = ddl_Currency.SelectedIndex.ToString();
                 foreach (GridDataItem item in VchrTypeGrid.SelectedItems)
                 {
@@ -859,7 +864,7 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(filter))
                     {
                         filter += " and (DVD_VCHR_PER >=@" + paramcount++ + " and DVD_VCHR_PER <=@" + paramcount++ + ")";
-                        // Period bounds are the SelectedIndex strings captured above, converted to
+                        // Period bounds are the period values captured above, converted to
                         // decimal.
                         filtervalues.Add(Convert.ToDecimal(fromStr));
                         filtervalues.Add(Convert.ToDecimal(toStr));
