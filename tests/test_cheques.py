@@ -254,6 +254,25 @@ def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_set
         ["0200", "0.0000", "700.0000"], ["0200", "0.0000", "300.0000"], ["0500", "700.0000", "0.0000"], ["0500", "300.0000", "0.0000"]]
 
 
+def test_cheque_payment_keeps_the_tax_amount_of_each_line(admin, cheque_setup):
+    """With cost-centre transactions on, each line paid to the cleaning contractor has its own
+    withholding row, whose tax amount is revised on its own."""
+    sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
+    try:
+        page = new_cheque(admin, "Cleaning Services", "0", "5112")
+        page = tick(admin, page, page.name_of("chkIswHT"))
+        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
+        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Cleaning Services")
+        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        assert [v for n, _, v, _ in page.fields if "gv_WHT" in n and n.endswith("txtTaxAmt")] == ["700.00", "300.00"]
+        page = admin.post(page, {page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"): "250"}, target=page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"))
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = NULL")
+    assert re.search(r'lblTaxAmt_tot"[^>]*>([^<]*)<', page.text).group(1) == "950", message(page)
+
+
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
     """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "

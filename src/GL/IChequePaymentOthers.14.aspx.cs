@@ -22,8 +22,9 @@ namespace alroRex.GL
         /// <summary>
         /// Copies the voucher master and detail rows into GL_DELVCHRMST and GL_DELVCHRDTL, then
         /// clears the details and marks the master cancelled. The caller gets 1 only when
-        /// DeleteAllVoucherDetails reports more than zero rows. The results of the archive inserts
-        /// and the master update do not affect the return value.
+        /// DeleteAllVoucherDetails reports more than zero rows. A blocked balance check, or an
+        /// archive insert that returns zero, stops the cancel before anything is cleared. The
+        /// master update result does not affect the return value.
         /// </summary>
         private int f_CancelVoucher(string gs_CompanyCode, string gs_CurrentYear, int gs_CurrentPeriod, string ls_ChqVchrType, string ls_VchrNo, string v, string ls_BankCode, decimal ld_ChqSrNo)
         {
@@ -40,7 +41,7 @@ namespace alroRex.GL
                 }
 
                 // The archive and clear steps depend on this check. Any result other than "0"
-                // means the voucher's detail rows are not copied to the deleted-voucher tables.
+                // means nothing is archived or cleared.
                 string cancelret = f_CheckDeleteVoucher(gs_CompanyCode, ls_ChqVchrType, ls_VchrNo, gs_CurrentYear, gs_CurrentPeriod);
 
                 if (cancelret == "0")
@@ -139,6 +140,10 @@ namespace alroRex.GL
                         li_Env.SetMaster(li_sch);
 
                         li_ret1 = vchr.InsertDelVchMaster(li_Env);
+                        if (li_ret1 <= 0)
+                        {
+                            return 0;
+                        }
 
 
 
@@ -294,6 +299,10 @@ namespace alroRex.GL
                             li_sch.DVD_SERNO = li_sno1;
                             li_Env.SetMaster(li_sch);
                             ll_retDet = vchr.InsertDelVchDetail(li_Env);
+                            if (ll_retDet <= 0)
+                            {
+                                return 0;
+                            }
 
                         }
 
@@ -306,8 +315,12 @@ namespace alroRex.GL
 
                 }
 
-                // These two calls run even when f_CheckDeleteVoucher returned a message. Only an
-                // exception thrown earlier in the try block stops them.
+                // These two calls run only when f_CheckDeleteVoucher returned "0". An exception
+                // thrown earlier in the try block also stops them.
+                if (cancelret != "0")
+                {
+                    return 0;
+                }
                 li_ret = vchr.DeleteAllVoucherDetails(gs_CompanyCode, gs_CurrentYear, gs_CurrentPeriod, ls_ChqVchrType, ls_VchrNo);
                 li_ret2 = vchr.UpdateVchrMasterForCancel(gs_CompanyCode, gs_CurrentYear, gs_CurrentPeriod, ls_ChqVchrType, ls_VchrNo);
             }
@@ -369,7 +382,7 @@ namespace alroRex.GL
 
                             // Assumes GetCreDebForCancel always returns a row for the account. An
                             // empty result throws, which goes to the catch, and the method then
-                            // returns "0".
+                            // returns the error message.
                             decimal ld_LimitDr = Convert.ToDecimal(li_DRCR.Tables[0].Rows[0]["DR_LIMIT"]);
 
                             decimal ld_LimitCr = Convert.ToDecimal(li_DRCR.Tables[0].Rows[0]["CR_LIMIT"]);
@@ -723,9 +736,8 @@ namespace alroRex.GL
         }
 
         /// <summary>
-        /// Writes the grid's tax amount into every WHTTable row, then totals WHT_TAXAMT into the
-        /// footer. With several grid rows, each one overwrites all table rows, so the last grid
-        /// row's value ends up everywhere.
+        /// Writes each grid row's tax amount into its own WHTTable row, then totals WHT_TAXAMT
+        /// into the footer.
         /// </summary>
         protected void txtTaxAmt_TextChanged(object sender, EventArgs e)
         {
@@ -739,7 +751,8 @@ namespace alroRex.GL
                     CustomNumericAmountTxtBox txtConvRate = (CustomNumericAmountTxtBox)_item.FindControl("txtTaxAmt");
 
 
-                    foreach (DataRow dr in WHTTable.Select())
+                    // RowNum is 1-based.
+                    foreach (DataRow dr in WHTTable.Select("RowNum=" + (_item.ItemIndex + 1)))
                     {
 
                         dr["WHT_TAXAMT"] = txtConvRate.Text;
@@ -787,7 +800,7 @@ namespace alroRex.GL
                 foreach (GridDataItem _item in gv_WHT.MasterTableView.Items)
                 {
 
-                    foreach (DataRow dr in WHTTable.Select())
+                    foreach (DataRow dr in WHTTable.Select("RowNum=" + (_item.ItemIndex + 1)))
                     {
                         CustomNumericAmountTxtBox txtTaxTrxAmt = (CustomNumericAmountTxtBox)_item.FindControl("txtTaxTrxAmt");
                         dr["WHT_TAXTRAMT"] = txtTaxTrxAmt.Text;
