@@ -33,6 +33,23 @@ def test_cost_centre_wise_prints_each_cost_centre_and_account_of_the_periods(adm
         ("01001", EXPENSE): [200, 0, 200], ("01002", EXPENSE): [300, 0, 300], ("01002", CASH): [0, 300, -300]}
 
 
+def test_cost_centre_wise_of_a_date_range_takes_the_lines_of_those_dates_alone(admin):
+    page = admin.get("FinancialStatement.aspx?MnuCode=010606")
+    text = report(admin, click(admin, page, "btnPdf", **{"fromDate$dateInput": "2026-08-01", "toDate$dateInput": "2026-08-31"}))
+    rows = dict(((c, a), [float(v) for v in r]) for c, a, *r in re.findall(
+        r"(0100[12])\s+[A-Za-z ]+?\s+2\s+(\d{11})\s+[A-Za-z ]+?\s+4\s+\d\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text))
+    assert {k: v for k, v in rows.items() if k[1] in (CASH, BANK, SALES, EXPENSE)} == {
+        ("01001", CASH): [0, 500, -500], ("01001", BANK): [500, 200, 300], ("01001", EXPENSE): [200, 0, 200]}
+
+
+def test_cost_centre_wise_showing_accounts_of_no_ticked_nature_prints_them_all(admin):
+    page = admin.get("FinancialStatement.aspx?MnuCode=010606")
+    page = admin.post(page, {page.name_of("RdobtnRange"): "1"}, target=page.name_of("RdobtnRange"))
+    page = admin.post(page, {page.name_of("ChkboxShwAcnt"): "on"}, target=page.name_of("ChkboxShwAcnt"))
+    text = report(admin, click(admin, page, "btnPdf", ddl_PerFrom="1", ddl_PerTo="2"))
+    assert "CostCentreWise" in text and "Sales Revenue" in text and "Office Expense" in text
+
+
 def test_cost_centre_wise_refuses_a_reversed_date_range(admin):
     page = admin.get("FinancialStatement.aspx?MnuCode=010606")
     page = click(admin, page, "btnPdf", **{"fromDate$dateInput": "2026-08-31", "toDate$dateInput": "2026-08-01"})
@@ -51,6 +68,23 @@ def test_comparative_cost_centre_wise_prints_each_account_of_the_cost_centres_si
     assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [
         ("01001", CASH, 1000, 500, 500), ("01001", BANK, 500, 200, 300), ("01001", SALES, 0, 1000, -1000), ("01001", EXPENSE, 200, 0, 200),
         ("01002", CASH, 0, 300, -300), ("01002", EXPENSE, 300, 0, 300)]
+
+
+def discrete(browser, page, *titles):
+    """The screen with its discrete account list shown and the rows of the titles ticked."""
+    page = browser.post(page, {page.name_of("RBAccount"): "1"}, target=page.name_of("RBAccount"))
+    rows = re.findall(r"<tr[^>]*>(?:(?!</tr>).)*</tr>", page.text, re.S)
+    page.fields += [(re.search(r'name="([^"]*GCOA_Discrete[^"]*CheckBox1)"', r).group(1), "checkbox", "on", True)
+                    for r in rows if "CheckBox1" in r and re.search(r">\s*(%s)\s*<" % "|".join(titles), r)]
+    return page
+
+
+def test_comparative_cost_centre_wise_of_discrete_accounts_keeps_to_the_cost_centres(admin):
+    page = discrete(admin, admin.get("GL/ComparativeCostCentreWise.aspx?MnuCode=010607"), "Cash in Hand", "Office Expense")
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2", **{
+        "CostOfCenterCheckListFrom$TextBox1": "01-002", "CostOfCenterCheckListTo$TextBox1": "01-002"}))
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)\s+[\d-]+", text)
+    assert [(c, a) + tuple(float(v) for v in r) for c, a, *r in rows] == [("01002", CASH, 0, 300, -300), ("01002", EXPENSE, 300, 0, 300)]
 
 
 def test_comparative_cost_centre_wise_refuses_a_reversed_period_range(admin):
@@ -79,6 +113,15 @@ def test_cost_centre_history_prints_each_period_of_the_cost_centres_and_accounts
     rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+(\d+)\s+([A-Z]+)\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text)
     assert [(c, a, p, t) + tuple(float(v) for v in r) for c, a, p, t, *r in rows] == [
         ("01001", CASH, "1", "JULY", 1000, 0, 1000), ("01001", CASH, "2", "AUGUST", 0, 500, -500), ("01001", BANK, "2", "AUGUST", 500, 200, 300)]
+
+
+def test_cost_centre_history_of_discrete_accounts_keeps_to_the_cost_centres(admin):
+    page = discrete(admin, admin.get("GL/CostCentreHistory_Selection.aspx?MnuCode=010608"), "Cash in Hand", "Office Expense")
+    for checklist in ("CostOfCenterCheckListFrom", "CostOfCenterCheckListTo"):
+        page = pick(admin, page, checklist, "Admin Department", "CC_DESC")
+    text = report(admin, click(admin, page, "btnPdf", ddlFrom="1", ddlTo="2"))
+    rows = re.findall(r"(0100[12])\s+[A-Za-z ]+?\s+(\d{11})\s+[A-Za-z ]+?\s+(\d+)\s+[A-Z]+\s+([\d.]+)\s+([\d.]+)\s+(-?[\d.]+)", text)
+    assert [(c, a, p) + tuple(float(v) for v in r) for c, a, p, *r in rows] == [("01002", CASH, "1", 0, 300, -300), ("01002", EXPENSE, "1", 300, 0, 300)]
 
 
 def test_cost_centre_history_asks_for_the_cost_centres(admin):

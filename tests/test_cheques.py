@@ -198,6 +198,39 @@ def test_cheque_payment_knocks_off_an_open_bill_of_the_party(admin, cheque_setup
     assert re.search(r">B-77<.*?>300\.0000<", grid_text(page, "gv_Knockcdt"), re.S)
 
 
+def test_cheque_payment_knocks_off_a_fractional_part_of_a_bill_and_unticks_it(admin, cheque_setup):
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '903'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0504', '05-04', 'Courier Services', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC) VALUES ('0001', '0504', 'S1', '0300')")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '903', 1, '0504', 0, 600, '2026-07-03', 'Courier bill', 'B-78', '0001')")
+    page = new_cheque(admin, "Courier Services", "0", "5107")
+    page = tick(admin, page, page.name_of("selectcdt"))
+    page = admin.post(page, {page.name_of("txtCreditAmtKO"): "250.50"}, target=page.name_of("txtCreditAmtKO"))
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["250.50"], message(page)
+    # Unticking the bill takes its knock-off off the cheque again.
+    page = tick(admin, page, page.name_of("selectcdt"), checked=False)
+    assert message(page) == ""
+    assert [v for n, _, v, _ in page.fields if n.endswith("txtDbtAmt")] == ["0.00"]
+
+
+def test_cheque_payment_counts_a_rent_payment_below_the_limit_towards_the_year(admin, cheque_setup):
+    """A landlord (rent tax type R1, taxed only past 150,000 a year) is paid 1,000: no tax yet,
+    but the payment counts towards the year's total."""
+    sql("DELETE FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0503'")
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0503', '05-03', 'Shop Rent', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) VALUES ('0001', '0001', 'R1', 'Rent tax', 5, 0, '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_WHTTYPE, SUP_TAX_CR_ACC, SUP_CO_STATUS) VALUES ('0001', '0503', 'R1', '0300', '1')")
+    page = new_cheque(admin, "Shop Rent", "1000", "5109")
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT SW_WHT_TYPE, SW_WHT_AMT FROM GL_SUPP_WHT WHERE SW_GL_CODE = '0503'") == [["R1", "1000.0000"]]
+
+
 def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_setup):
     """With cost-centre transactions on, a cheque pays several lines, each credited to the bank."""
     sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
@@ -219,6 +252,25 @@ def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_set
     assert sql("SELECT CHQ_TOTAL_COST FROM GL_CHEQUES WHERE CHQ_VCHR_TYPE = 'CP' AND CHQ_VCHR_NO = '%s'" % no) == [["1000.0000"]]
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
         ["0200", "0.0000", "700.0000"], ["0200", "0.0000", "300.0000"], ["0500", "700.0000", "0.0000"], ["0500", "300.0000", "0.0000"]]
+
+
+def test_cheque_payment_keeps_the_tax_amount_of_each_line(admin, cheque_setup):
+    """With cost-centre transactions on, each line paid to the cleaning contractor has its own
+    withholding row, whose tax amount is revised on its own."""
+    sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
+    try:
+        page = new_cheque(admin, "Cleaning Services", "0", "5112")
+        page = tick(admin, page, page.name_of("chkIswHT"))
+        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
+        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Cleaning Services")
+        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        assert [v for n, _, v, _ in page.fields if "gv_WHT" in n and n.endswith("txtTaxAmt")] == ["700.00", "300.00"]
+        page = admin.post(page, {page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"): "250"}, target=page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"))
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = NULL")
+    assert re.search(r'lblTaxAmt_tot"[^>]*>([^<]*)<', page.text).group(1) == "950", message(page)
 
 
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
@@ -321,6 +373,18 @@ def test_receipt_voucher_revises_and_cancels_a_receipt(admin, receipt_setup):
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s'" % no) == [["0"]]
     page = open_latest_receipt(admin, "Top_Edit")
     assert message(page) == "This receipt has been cancelled and cannot be revised."
+
+
+def test_receipt_voucher_keeps_a_receipt_whose_revision_fails(admin, receipt_setup):
+    page = new_receipt(admin, "Sales Customer", "800", "1102")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    page = open_latest_receipt(admin, "Top_Edit")
+    page = admin.post(page, {page.name_of("rdchqdate$dateInput"): ""}, button=page.name_of("Top_Save"))
+    assert message(page) != "" or re.search(r'lblError"[^>]*>[^<]+<', page.text)
+    assert sql("SELECT RE_AMOUNT FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV' AND RE_RECEIPT_NO = '1102'") == [["800.0000"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % no) == [
+        ["0210", "800.0000", "0.0000"], ["0410", "0.0000", "800.0000"]]
 
 
 def test_receipt_voucher_records_the_tax_deducted_by_the_payer(admin, receipt_setup, cheque_setup):

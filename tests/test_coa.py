@@ -209,6 +209,10 @@ def test_copy_branch(browser):
     page = browser.post(page, button=page.name_of("btn_ok"))
     assert message(page, "lblMessage") == "Succeeded in Copying The Specified Code."
     assert account(target + "01") == [["2", target + "-01", "Copy child " + tag, "1"]]
+    # after Cancel no codes are held: Copy asks for them again
+    page = browser.post(page, button=page.name_of("btn_cancel"))
+    page = browser.post(page, button=page.name_of("btn_ok"))
+    assert message(page, "lblMessage") == "Please Select Source OR Taget Code"
 
 
 def test_import_chart_of_accounts(browser):
@@ -226,6 +230,25 @@ def test_import_chart_of_accounts(browser):
     page = browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body,
                         {"Content-Type": "multipart/form-data; boundary=" + boundary})
     assert message(page, "lblMessage") == "Accounts~Imported Successfully"
+    assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
+
+
+def test_import_reports_the_rows_it_refuses(browser):
+    top = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
+    new_account(browser, top, "Import refused " + top)
+    rows = [["Code", "Title", "Nature", "Type", "AccType", "Budget", "Active", "FC", "Company", "Credit", "Open", "Negative", "GainLoss"],
+            [top, "Imported again", "1", "1", "4", "1", "1", "0", "0001", "0", "0", "0", "0"],
+            [top + "01", "Imported detail", "1", "2", "4", "1", "1", "0", "0001", "30", "0", "0", "0"]]
+    page = browser.get("GL/ImportChartofAccount.aspx?MnuCode=010106")
+    form = page.form_values()
+    form[page.name_of("bt_upload")] = "Upload"
+    boundary = "----coa" + uuid.uuid4().hex
+    body = b"".join(("--%s\r\nContent-Disposition: form-data; name=\"%s\"\r\n\r\n%s\r\n" % (boundary, k, v)).encode() for k, v in form.items())
+    body += ("--%s\r\nContent-Disposition: form-data; name=\"%s\"; filename=\"coa.xlsx\"\r\nContent-Type: application/octet-stream\r\n\r\n"
+             % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
+    page = browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body,
+                        {"Content-Type": "multipart/form-data; boundary=" + boundary})
+    assert message(page, "lblMessage") == "1 account(s) could not be imported"
     assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
 
 
@@ -267,6 +290,32 @@ def test_cost_centres(browser):
     page = browser.get(CC)
     page = browser.post(page, button=page.name_of("Pdfbtnok"))
     assert "Test child edited " + top in report_text(browser, page)
+
+
+def test_cost_centre_is_added_while_another_user_edits_one(browser):
+    top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
+    page = browser.get(CC)
+    page = browser.post(page, button=page.name_of("Top_New"))
+    other = Browser()
+    assert sign_in(other, "admin", "admin123").url.endswith("/ISHerp_GL.aspx")
+    listed = other.get(CC)
+    other.post(listed, {"ctl00$ContentPlaceHolder1$RadGrid1": "0"}, button=listed.name_of("Top_Edit"))
+    page = click(browser, page, "Top_Save", {"RadMaskedTextBox1": top, "TextArea1": "Test centre " + top}, ["rdoGroup"])
+    assert message(page, "lblMessage") == "Record Saved Successfully"
+    assert cost_centre(top) == [["1", top, "Test centre " + top, "1"]]
+
+
+def test_cost_centres_print_a_range_of_masked_codes(browser):
+    top = free_code("GL_COSTCNTR", "CC_COSTCNTR_CODE")
+    for code, kind in ((top, "rdoGroup"), (top + "-001", "rdoDetail")):
+        page = browser.get(CC)
+        page = browser.post(page, button=page.name_of("Top_New"))
+        page = click(browser, page, "Top_Save", {"RadMaskedTextBox1": code, "TextArea1": "Range centre " + code}, [kind])
+        assert message(page, "lblMessage") == "Record Saved Successfully"
+    page = browser.get(CC)
+    page = browser.post(page, {page.name_of("RdbPrint"): "1"}, target=page.name_of("RdbPrint"))
+    page = click(browser, page, "Pdfbtnok", {"CostOfCenterCheckListFrom$TextBox1": top + "-001", "CostOfCenterCheckListTo$TextBox1": top + "-001"})
+    assert "Range centre %s-001" % top in report_text(browser, page)
 
 
 def test_cost_centre_list_variant(browser):

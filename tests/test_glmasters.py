@@ -251,6 +251,22 @@ def test_cities_and_parties(admin):
     assert sql("SELECT COUNT(*) FROM GL_PARTYSTP WHERE PS_PARTY_CODE = '%s'" % party) == [["0"]]
 
 
+def test_city_with_a_long_description_is_edited(admin):
+    city = unique(5)
+    name = "City with a longer description " + city
+    s = Screen(admin, "GL/Cities.aspx?MnuCode=010108")
+    s.click("Top_New")
+    try:
+        assert s.click("Top_Save", txtCode=city, txtDescription=name, txtCountry="Pakistan", ddlProvince="Sindh", chkActive="on") == "Record Saved Successfully"
+        s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
+        s.filter("RadGrid1", "CC_CODE", city)
+        s.click("Top_Edit", s.grid("RadGrid1", "0"), CodeValue=city)
+        assert s.click("Top_Save", txtDescription=name + " Town") == "Records Updated Successfully"
+        assert sql("SELECT CC_CITY FROM GL_CITYCOUNTRY WHERE CC_CODE = '%s'" % city) == [[name + " Town"]]
+    finally:
+        sql("DELETE FROM GL_CITYCOUNTRY WHERE CC_CODE = '%s'" % city)
+
+
 # 25. Bank accounts
 
 def test_bank_accounts(admin):
@@ -263,6 +279,16 @@ def test_bank_accounts(admin):
     assert sql("SELECT BA_NAME, BA_BANK_ACC_NO, BA_DW_NAME FROM GL_BANKACC WHERE BA_GL_BANK_CODE = '%s'" % code) == [["Habib Bank", "0042-" + code, "Format2"]]
     s.click("btnPdf")
     assert "0042-" + code in s.report()
+
+
+def test_bank_accounts_undo_shows_the_stored_values_again(admin):
+    _, mask, _ = detail_account()
+    s = Screen(admin, "GL/IBankAccounts.aspx?MnuCode=010109")
+    rows = re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', s.page.text, re.S)
+    index = [i for i, r in rows if ">%s<" % mask in r][0]
+    s.click("Top_Edit", Bnk_Accounts=index)
+    s.click("Top_Undo", bnk_name="Unsaved Bank")
+    assert [v for n, _, v, _ in s.page.fields if n.endswith("bnk_name")] == [""]
 
 
 # 26. Currencies with their period-wise and date-wise rates
@@ -293,6 +319,13 @@ def test_currencies_and_exchange_rates(admin):
         rates = {n: "280.500000" for n, _, _, _ in s.page.fields if "RadGridCtype" in n and n.endswith("TXT_CURR1")}
         s.click("Top_Save", rates, ddlForeignCurr=rate_type)
         assert sql("SELECT COUNT(*), MIN(CP_EXCH_RATEREP1) FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE = '%s'" % code) == [["12", "280.500000"]]
+
+        # an edit to another currency's reporting number is refused
+        s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
+        s.row_click("RadGrid1", code)
+        s.click("Top_Edit")
+        assert s.click("Top_Save", Num_REP_CURRNO=str(min(used)), ddlForeignCurr=rate_type) == "You have specified duplicate Rep Currency number"
+        assert sql("SELECT CR_REP_CURRNO FROM GL_CURRRATE WHERE CR_CODE = '%s'" % code) == [[str(free[0])]]
 
         s.page = admin.get("GL/ForeginCurrencyRate.aspx?MnuCode=010111")
         s.row_click("RadGrid1", code)

@@ -163,6 +163,22 @@ def test_company_add_edit_print_and_checks(admin):
             "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
 
 
+def test_company_new_is_saved_while_another_user_edits(admin):
+    code = "T%03d" % random.randint(0, 999)
+    sql("DELETE FROM GL_SITES WHERE SI_CO_CODE = '%s'; DELETE FROM GL_COINFO WHERE CI_CODE = '%s' OR CI_NAME = 'Second Company'" % (code, code))
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    try:
+        page = click(admin, admin.get("GL/Company.aspx?MnuCode=010103"), "Top_New")
+        click(other, other.get("GL/Company.aspx?MnuCode=010103"), "Top_Edit")
+        saved = click(admin, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company"})
+        assert message(saved) == "Record Saved Successfully"
+        assert sql("SELECT CI_NAME FROM GL_COINFO WHERE CI_CODE = '%s'" % code) == [["Second Company"]]
+    finally:
+        sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
+            "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
+
+
 # 10. Installation parameters
 
 def test_installation_parameters_load_and_first_save(admin):
@@ -178,6 +194,7 @@ def test_installation_parameters_load_and_first_save(admin):
                                                      "GL_PARAMETERS", "GL_SITES"], capture_output=True, text=True, check=True).stdout
     try:
         sql("DELETE FROM GL_PARAMETERS")
+        sites = sql("SELECT SI_CO_CODE, SI_CODE, SI_DESC FROM GL_SITES ORDER BY 1, 2")
         page = admin.get("GL/InstallationParameters.aspx?MnuCode=010101")
         page = click(admin, page, "Top_Edit")
         values = {page.name_of(k): v for k, v in {
@@ -191,6 +208,7 @@ def test_installation_parameters_load_and_first_save(admin):
         saved = click(admin, page, "Top_Save", values)
         assert message(saved) == "You have not specified the party name."
         assert sql("SELECT COUNT(*) FROM GL_PARAMETERS") == [["0"]]
+        assert sql("SELECT SI_CO_CODE, SI_CODE, SI_DESC FROM GL_SITES ORDER BY 1, 2") == sites
 
         values[page.name_of("PartyNameText")] = "Customer"
         saved = click(admin, page, "Top_Save", values)

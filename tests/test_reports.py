@@ -107,6 +107,13 @@ def test_ledger_exports_as_text(admin):
     assert "Cash to bank" in export.text and "Opening Balance" in export.text and "<html" not in export.text[:200].lower()
 
 
+def test_ledger_of_verified_lines_with_debit_or_credit_limits_keeps_to_the_verified_lines(admin):
+    values = dict(LEDGER_VALUES, radVer="1", chkDbt="on", dbtdrpdwn=">=", RadTxtDbt="500", drpdwnAndOr="1", chkCrdt="on", crdtdrpdwn=">=", RadTxtCrdt="100",
+                  **{"ChartOfAccountCheckListFrom$TextBox1": "11-01-001-0002", "ChartOfAccountCheckListTo$TextBox1": "11-01-001-0002"})
+    text = report(admin, click(admin, ledger_page(admin), "btnPdf", **values))
+    assert "Cash to bank" in text and "Bank charges" not in text
+
+
 def test_ledger_refuses_a_reversed_account_range(admin):
     values = dict(LEDGER_VALUES, **{"ChartOfAccountCheckListFrom$TextBox1": "51-01-001-0001"})
     page = click(admin, ledger_page(admin), "btnPdf", **values)
@@ -232,6 +239,11 @@ def test_bank_deposits_asks_for_the_bank_range(admin):
     assert "You have specified an invalid Account code" in page.text and "showAlert(" not in page.text
 
 
+def test_bank_deposits_asks_for_both_dates(admin):
+    page = bank_deposits(admin, **{"RDDateTo$dateInput": ""})
+    assert "Please Enter Date" in page.text and "showAlert(" not in page.text
+
+
 # 72. Knock-off tracking
 
 @pytest.fixture()
@@ -349,6 +361,14 @@ def test_budget_variance_prints_each_account_s_budget_against_its_activity(admin
     rows = re.findall(r"(\d+)\s+[\d-]+\s+[A-Za-z ]+?\s+\d\s+\d\s+\d\s+(-?[\d.]+)\s+-?[\d.]+\s+(-?[\d.]+)\s+(-?[\d.]+)\s", text)
     assert [(a,) + tuple(float(v) for v in r) for a, *r in rows if a in (CASH, BANK, SALES, EXPENSE)] == [
         (CASH, 600, 200, 400), (BANK, 0, 300, -300), (SALES, 0, -1000, 1000), (EXPENSE, 500, 500, 0)]
+
+
+def test_budget_variance_of_the_current_period_takes_its_budget_alone(admin, budgets):
+    page = admin.get("GL/BudgetVariance.aspx?MnuCode=010621")
+    text = report(admin, click(admin, page, "btnPdf", selectquery1="on", selectquery5="on"))
+    period = int(sql("SELECT USR_CRNT_PER FROM GI_USERS WHERE USR_ID = 'admin'")[0][0])
+    rows = re.findall(r"(\d+)\s+[\d-]+\s+[A-Za-z ]+?\s+\d\s+\d\s+\d\s+(-?[\d.]+)\s", text)
+    assert [float(b) for a, b in rows if a == EXPENSE] == [250 if period in (1, 2) else 0]
 
 
 def test_budget_variance_asks_for_two_columns(admin):

@@ -126,6 +126,15 @@ def test_journal_voucher_is_numbered_and_saved_when_balanced(admin):
         ["1", "9101", "250.0000", "0.0000"], ["2", "9102", "0.0000", "250.0000"]]
 
 
+def test_journal_voucher_with_an_account_code_missing_from_the_chart_is_refused(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N")
+    page = line(admin, add_row(admin, line(admin, page, 0, "Test Bank", "35", "0")), 1, "Petty Cash", "0", "35")
+    box = next(n for n, _, _, _ in page.fields if n.startswith("ctl00$ContentPlaceHolder1$glVchDetail$ctl02$ChartOfAccountCheckList$") and n.endswith("TextBox1"))
+    page = admin.post(page, {box: "91-99", page.name_of("txtNarration"): "Unknown account"}, button=page.name_of("Top_Save"))
+    assert page.status == 200 and "Chart of Account does not exist at row1" in alerts(page)
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_DESC = 'Unknown account'") == [["0"]]
+
+
 def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin):
     page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
     assert page.status == 200 and "Rent 1" in page.text, re.sub(r"<[^>]+>", " ", page.text[page.text.find("<body"):])[:1500]
@@ -157,6 +166,20 @@ def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' ORDER BY VD_TRANS_NO") == [
         ["9101", "%.4f" % float(amount), "0.0000"], ["9102", "0.0000", "%.4f" % float(amount)]]
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '1' AND VD_TRANS_NO = 2") == [["0"]]
+
+
+
+def test_journal_voucher_lines_deleted_one_after_another_are_all_removed_when_saved(admin):
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010302&VchrType=JV&title=Journal%20Voucher&case=N")
+    page = line(admin, add_row(admin, line(admin, page, 0, "Test Bank", "60", "0")), 1, "Petty Cash", "0", "60")
+    number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(click(admin, page, "Top_Save", txtNarration="Two deletes")))).group(1)
+    page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=E&Vchrno=" + number)
+    page = line(admin, add_row(admin, line(admin, add_row(admin, page), 2, "Petty Cash", "0", "60")), 3, "Test Bank", "60", "0")
+    for _ in range(2):  # the first line twice: the stored debit, then the stored credit
+        page = admin.post(page, target=page.postback_target("ctl02$lnkDeleteRow"))
+    assert "Voucher Saved Successfully Vocuher# is %s " % number in alerts(click(admin, page, "Top_Save", txtNarration="Two deletes"))
+    assert sql("SELECT VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % number) == [
+        ["3", "9102", "0.0000", "60.0000"], ["4", "9101", "60.0000", "0.0000"]]
 
 
 
@@ -280,6 +303,21 @@ def test_list_of_deleted_vouchers_prints_the_lines_of_the_deleted_vouchers_of_a_
         ("1", "9101", "250.0000", "0.0000"), ("2", "9102", "0.0000", "250.0000")]
     page = click(admin, page, "btnPdf", VchrTypeGrid=types["CPV"])
     assert "No record found" in page.text and "showAlert(" not in page.text
+
+
+def test_list_of_deleted_vouchers_of_a_period_range_prints_the_vouchers_of_those_periods(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    types = dict((re.search(r"<td>([^<]*)</td>", row).group(1), str(i)) for i, row in grid_rows(page, "VchrTypeGrid"))
+    page = admin.post(page, {page.name_of("CBPeriodRange"): "on"}, target=page.name_of("CBPeriodRange"))
+    text = report(admin, click(admin, page, "btnPdf", VchrTypeGrid=types["JV"], ddl_PerFrom="1", ddl_PerTo="1"))
+    assert "Office supplies" in text
+
+
+def test_list_of_deleted_vouchers_takes_all_currencies_again_after_one(admin):
+    page = admin.get("GL/ListOfDeletedVchr.aspx?MnuCode=010627")
+    page = admin.post(page, {page.name_of("ddl_Currency"): "0001"}, target=page.name_of("ddl_Currency"))
+    page = admin.post(page, {page.name_of("ddl_Currency"): "--All Currencies--"}, target=page.name_of("ddl_Currency"))
+    assert page.status == 200 and page.form_values()[page.name_of("ddl_Currency")] == "--All Currencies--"
 
 
 def grid_rows(page, grid):
@@ -438,3 +476,15 @@ def test_journal_voucher_lines_carry_their_amounts_in_both_reporting_currencies(
                "AND VM_NO = VD_VCHR_NO WHERE VM_DESC LIKE '% fees' ORDER BY VM_DESC, VD_TRANS_NO") == [
         ["Dollar fees", "28000.0000", "0.0000", "100.0000", "0.0000"], ["Dollar fees", "0.0000", "28000.0000", "0.0000", "100.0000"],
         ["Rupee fees", "5000.0000", "0.0000", "17.5000", "0.0000"], ["Rupee fees", "0.0000", "5000.0000", "0.0000", "17.5000"]]
+
+
+def test_journal_voucher_opens_and_takes_lines_in_a_currency_with_a_lettered_code(admin):
+    second_currency(admin, "USD", "US Dollar", 2, {"0001": ["1", "0.0035"], "USD": ["280", "1"]})
+    try:
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&case=N")
+        assert page.status == 200
+        box = "ctl00$ContentPlaceHolder1$glVchDetail$ctl02$rdpVD_CURR_CODE"
+        page = add_row(admin, admin.post(page, {box: "USD"}, target=box))
+        assert page.status == 200 and values(page, "rdpVD_CURR_CODE") == ["USD", "USD"]
+    finally:
+        sql("DELETE FROM GL_CURRPERIODWISE WHERE CP_CURR_CODE IN ('0001', 'USD'); DELETE FROM GL_CURRRATE WHERE CR_CODE = 'USD'")

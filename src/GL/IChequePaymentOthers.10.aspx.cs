@@ -392,13 +392,13 @@ namespace alroRex.GL
                     {
                         anl_cd23 = ANACR4_CODE.Text;
                     }
-                    if (ANACR4_CODE.Text == "")
+                    if (ANACR5_CODE.Text == "")
                     {
                         anl_cd24 = null;
                     }
                     else
                     {
-                        anl_cd24 = ANACR4_CODE.Text;
+                        anl_cd24 = ANACR5_CODE.Text;
                     }
                     // The cost centre text is stripped of hyphens, and a value made only of
                     // hyphens is stored as null.
@@ -743,7 +743,7 @@ namespace alroRex.GL
                     {
                         // The date-based scope also passes year and period along with the voucher
                         // date.
-                        DateTime? date = dtDate.SelectedDate.Equals(DBNull.Value) ? DateTime.Now : dtDate.SelectedDate;
+                        DateTime? date = !dtDate.SelectedDate.HasValue ? DateTime.Now : dtDate.SelectedDate;
                         v_no = vchr.GetMaximumVoucherNoByDate(company, VchType, year, period, date);
                         final_v_no = ValidateVoucher(v_no);
                     }

@@ -82,26 +82,26 @@ namespace alroRex.GL
                     {
                         if (_InitialisationValue.Tables["GL_PROTECACC"].Rows.Count > 0)
                         {
-                            // With pa_protec_on 1, level 1 blocks the entry: an alert is shown and
-                            // the box is reset to 0. Any other level only asks for confirmation
-                            // and keeps the typed amount.
-                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
+                            // With pa_protec_on 2 (credit), level 1 blocks the entry: an alert is
+                            // shown and the box is reset to 0. Any other level only asks for
+                            // confirmation and keeps the typed amount.
+                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
                                 // JavaScriptStringEncode escapes quotes and backslashes in the
                                 // account code so it cannot end the quoted script argument early.
-                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
+                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
 
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1)
                                 {
                                     // The fourth argument is false, so the script tags must be
                                     // written into the string itself. The confirm call in the else
-                                    // branch has no tags and relies on the same flag.
+                                    // branch has no tags and passes true so they are added.
                                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Error", "<script> alert('" + Text + "');</script>", false);
                                     txtbxclicked.Text = "0";
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -134,6 +134,7 @@ namespace alroRex.GL
                 // This write comes after the protection checks, so a blocked entry is stored as
                 // "0" and not as the typed amount.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR2"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR2"] = "0";
 
                 // With baseRate 1, the rate is recalculated only when both the current rate and
                 // the base credit are positive. For example, 250.00 in the second currency against
@@ -148,7 +149,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr2"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR2"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr2");
@@ -241,7 +242,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -273,6 +274,7 @@ namespace alroRex.GL
 
                 // The value is stored after any reset above, so a rejected entry is saved as "0".
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"] = "0";
 
                 // For example, with baseRate 1, 300.00 in the third currency over a base debit of
                 // 240.00 gives a rate of 1.25. The rate is only recalculated when both values are
@@ -287,7 +289,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr3");
@@ -359,11 +361,11 @@ namespace alroRex.GL
                     {
                         if (_InitialisationValue.Tables["GL_PROTECACC"].Rows.Count > 0)
                         {
-                            // Mode 1 with level 1 blocks and resets the amount. Other levels
-                            // prompt for confirmation and keep the typed value.
-                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 1)
+                            // Mode 2 (credit) with level 1 blocks and resets the amount. Other
+                            // levels prompt for confirmation and keep the typed value.
+                            if (_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"] != System.DBNull.Value && Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_on"]) == 2)
                             {
-                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for debit entry.");
+                                string Text = HttpUtility.JavaScriptStringEncode("Account code " + _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ACC_CODE"].ToString() + " is protected for credit entry.");
 
                                 if (Convert.ToInt32(_InitialisationValue.Tables["GL_PROTECACC"].Rows[0]["pa_protec_lvl"]) == 1)
                                 {
@@ -372,7 +374,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
-                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", false);
+                                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Warning", "OpenConfirmDialog('" + Text + "');", true);
                                     if (AccProtected2.Text == "1")
                                     {
                                     }
@@ -405,6 +407,7 @@ namespace alroRex.GL
                 // The amount is stored after the protection checks, so a rejected entry is stored
                 // as "0".
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"] = (!string.IsNullOrWhiteSpace(txtbxclicked.Text) ? txtbxclicked.Text.ToString() : "0");
+                if (txtchecker > 0) _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_DR_REPCURR3"] = "0";
 
                 // With baseRate 1, the rate becomes the third-currency credit divided by the base
                 // credit, but only when both the existing rate and the base credit are positive.
@@ -418,7 +421,7 @@ namespace alroRex.GL
                 }
                 else if (Convert.ToInt32(ViewState["baseRate"]) == 2)
                 {
-                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero)
+                    if (Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"]) > decimal.Zero && Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]) > decimal.Zero)
                         _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["exchrate_curr3"] = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_REPCURR3"]) / Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_CR_AMT"]);
 
                     RadNumericTextBox txtDebitAmt3 = (RadNumericTextBox)grdrow.FindControl("TXT_exchrate_curr3");

@@ -74,9 +74,9 @@ namespace alroRex.GL
 
                 try
                 {
-                    // SelectedDate.Value throws when no date is picked, so this runs before the
-                    // empty-date check further down can report a missing date.
-                    if (vch13.CheckClosedDate(rdpAddDate.SelectedDate.Value))
+                    // SelectedDate.Value is read only when a date is picked, so the empty-date
+                    // check further down can report a missing date.
+                    if (rdpAddDate.SelectedDate.HasValue && vch13.CheckClosedDate(rdpAddDate.SelectedDate.Value))
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                         UXUtilities.Enable_SaveTopControl(TopControl);
@@ -194,13 +194,15 @@ namespace alroRex.GL
                         {
                             // Detail rows are written one by one from the default view, so any
                             // active filter or sort on it decides which rows are saved and in what
-                            // order. msg1 is overwritten on each pass, so only the last row's
-                            // result decides the success message and the reset.
+                            // order. The loop stops at the first row that fails, so msg1 is 1
+                            // only when every row was written.
                             for (int i = 0; i < _dsData.Tables["GL_VCHRDETAIL"].DefaultView.Count; i++)
                             {
                                 setValueDetails(env, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                 env.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
                                 msg1 = vch.CreateVoucher(env);
+                                if (msg1 != 1)
+                                    break;
 
                             }
 
@@ -248,8 +250,6 @@ namespace alroRex.GL
                     auto_genrated.Checked = false;
                     auto_genrated.Enabled = false;
                     txtVchrNo.Enabled = true;
-                    // This is cleared again a few lines below, so after a reset munal is always
-                    // false, even in manual mode.
                     munal = true;
 
                 }
@@ -266,7 +266,7 @@ namespace alroRex.GL
 
                 ISGREATERDR = false;
                 isimport = false;
-                munal = false;
+                munal = (autono == "0");
                 txtboxstatus = false;
                 selectedcurrcode = "";
                 istrue = 0;

@@ -82,10 +82,9 @@ namespace alroRex.GL
 
                     try
                     {
-                        // SelectedDate.Value throws when no date is picked, so an empty date fails
-                        // here, before the "Please Select Voucher Date" check further down is
-                        // reached.
-                        if (_dbBlPeriodInitialisation.CheckClosedDate(this.rdpAddDate.SelectedDate.Value))
+                        // SelectedDate.Value is read only when a date is picked, so an empty date
+                        // reaches the "Please Select Voucher Date" check further down.
+                        if (this.rdpAddDate.SelectedDate.HasValue && _dbBlPeriodInitialisation.CheckClosedDate(this.rdpAddDate.SelectedDate.Value))
                         {
                             ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Can not create voucher on closed Date');</script>", false);
                             UXUtilities.Enable_SaveTopControl(this.TopControl);
@@ -101,7 +100,7 @@ namespace alroRex.GL
                     decimal totalBaseAmount = default; 
                     decimal totalTransAmount = default;
 
-                    if (string.IsNullOrWhiteSpace(this.txtVchrNo.Text) && GL.IVoucherEntry.munal == true)
+                    if (string.IsNullOrWhiteSpace(this.txtVchrNo.Text) && this.munal == true)
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Enter Vocuher Number !');</script>", false);
                         UXUtilities.Enable_SaveTopControl(this.TopControl);
@@ -371,10 +370,11 @@ namespace alroRex.GL
 
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                             _detailsENVP.SetMaster(iSherpDbContext.GL_VCHRDETAIL);
-                                            // Status is overwritten on each pass, so only the
-                                            // result of the last line decides whether the redirect
-                                            // happens.
+                                            // The loop stops at the first line that fails, so
+                                            // the redirect happens only when every line was written.
                                             Status = _voucherEntry.CreateVoucher(_detailsENVP);
+                                            if (Status != 1)
+                                                break;
                                         }
 
                                         if (Status > 0)
@@ -439,6 +439,8 @@ namespace alroRex.GL
                                             // the edit and re-post paths.
                                             setValueDetails(_detailsENVP, _dsData.Tables["GL_VCHRDETAIL"], i, "n");
                                             status = _voucherEntry.CreateVoucher(_detailsENVP);
+                                            if (status != 1)
+                                                break;
                                         }
 
                                         if (status == 1)
