@@ -215,11 +215,7 @@ def test_copy_branch(browser):
     assert message(page, "lblMessage") == "Please Select Source OR Taget Code"
 
 
-def test_import_chart_of_accounts(browser):
-    top = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
-    rows = [["Code", "Title", "Nature", "Type", "AccType", "Budget", "Active", "FC", "Company", "Credit", "Open", "Negative", "GainLoss"],
-            [top, "Imported group", "1", "1", "4", "1", "1", "0", "0001", "0", "0", "0", "0"],
-            [top + "01", "Imported detail", "1", "2", "4", "1", "1", "0", "0001", "30", "0", "0", "0"]]
+def import_accounts(browser, rows):
     page = browser.get("GL/ImportChartofAccount.aspx?MnuCode=010106")
     form = page.form_values()
     form[page.name_of("bt_upload")] = "Upload"
@@ -229,6 +225,15 @@ def test_import_chart_of_accounts(browser):
              % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
     page = browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body,
                         {"Content-Type": "multipart/form-data; boundary=" + boundary})
+    return page
+
+
+def test_import_chart_of_accounts(browser):
+    top = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
+    rows = [["Code", "Title", "Nature", "Type", "AccType", "Budget", "Active", "FC", "Company", "Credit", "Open", "Negative", "GainLoss"],
+            [top, "Imported group", "1", "1", "4", "1", "1", "0", "0001", "0", "0", "0", "0"],
+            [top + "01", "Imported detail", "1", "2", "4", "1", "1", "0", "0001", "30", "0", "0", "0"]]
+    page = import_accounts(browser, rows)
     assert message(page, "lblMessage") == "Accounts~Imported Successfully"
     assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
 
@@ -239,15 +244,7 @@ def test_import_reports_the_rows_it_refuses(browser):
     rows = [["Code", "Title", "Nature", "Type", "AccType", "Budget", "Active", "FC", "Company", "Credit", "Open", "Negative", "GainLoss"],
             [top, "Imported again", "1", "1", "4", "1", "1", "0", "0001", "0", "0", "0", "0"],
             [top + "01", "Imported detail", "1", "2", "4", "1", "1", "0", "0001", "30", "0", "0", "0"]]
-    page = browser.get("GL/ImportChartofAccount.aspx?MnuCode=010106")
-    form = page.form_values()
-    form[page.name_of("bt_upload")] = "Upload"
-    boundary = "----coa" + uuid.uuid4().hex
-    body = b"".join(("--%s\r\nContent-Disposition: form-data; name=\"%s\"\r\n\r\n%s\r\n" % (boundary, k, v)).encode() for k, v in form.items())
-    body += ("--%s\r\nContent-Disposition: form-data; name=\"%s\"; filename=\"coa.xlsx\"\r\nContent-Type: application/octet-stream\r\n\r\n"
-             % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
-    page = browser.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body,
-                        {"Content-Type": "multipart/form-data; boundary=" + boundary})
+    page = import_accounts(browser, rows)
     assert message(page, "lblMessage") == "1 account(s) could not be imported"
     assert account(top + "01") == [["2", top + "-01", "Imported detail", "2"]]
 
