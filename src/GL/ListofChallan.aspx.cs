@@ -159,9 +159,9 @@ namespace alroRex.GL
                         rd.SetDataSource(ds);
 
 
-                        // Value is read without checking HasValue, so a missing date throws here
-                        // instead of reaching the else branch.
-                        if (RDDateFrom.SelectedDate.Value.ToShortDateString() != "" || RDDateTo.SelectedDate.Value.ToShortDateString() != "")
+                        // The payment date range is shown only when both dates are given;
+                        // otherwise a blank heading is passed.
+                        if (RDDateFrom.SelectedDate.HasValue && RDDateTo.SelectedDate.HasValue)
                         {
                             string fromdat = RDDateFrom.SelectedDate.Value.ToShortDateString();
                             string todat = RDDateTo.SelectedDate.Value.ToShortDateString();
@@ -169,7 +169,7 @@ namespace alroRex.GL
                             rd.SetParameterValue("PaymentDate", paydate);
 
                         }
-                        else if (RDDateFrom.SelectedDate.Value.ToShortDateString() == "" || RDDateTo.SelectedDate.Value.ToShortDateString() == "")
+                        else if (!RDDateFrom.SelectedDate.HasValue || !RDDateTo.SelectedDate.HasValue)
                         {
                             string paydate = " ";
                             rd.SetParameterValue("PaymentDate", paydate);
