@@ -514,7 +514,15 @@ namespace alroRex.AP
                         // false sends the file inline rather than as an attachment. The string is
                         // the file name offered to the browser. Crystal writes the file directly
                         // into Response.
-                        rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        try
+                        {
+                            rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        }
+                        finally
+                        {
+                            rd.Close();
+                            rd.Dispose();
+                        }
                     }
                     else
                     {
@@ -593,7 +601,15 @@ namespace alroRex.AP
                         CrExportOptions.ExportFormatOptions = CrFormatTypeOptions;
                         // This branch also uses ExportFormatType.Excel with the same page range,
                         // so both ddl_Format choices produce the same spreadsheet export.
-                        rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        try
+                        {
+                            rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        }
+                        finally
+                        {
+                            rd.Close();
+                            rd.Dispose();
+                        }
                     }
                     else
                     {

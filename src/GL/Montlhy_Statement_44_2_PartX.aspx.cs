@@ -498,7 +498,15 @@ namespace alroRex.GL
                         CrExportOptions.ExportFormatOptions = oo;
                         // Writes the Excel file directly to the HTTP response as an inline file
                         // named after the statement, replacing the page output.
-                        rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        try
+                        {
+                            rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        }
+                        finally
+                        {
+                            rd.Close();
+                            rd.Dispose();
+                        }
 
 
 
@@ -582,7 +590,15 @@ namespace alroRex.GL
                         oo.LastPageNumber = int.MaxValue;
                         CrExportOptions.ExportFormatType = ExportFormatType.ExcelRecord;
                         CrExportOptions.ExportFormatOptions = oo;
-                        rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        try
+                        {
+                            rd.ExportToHttpResponse(CrExportOptions, Response, false, "Monthly Statment 44(2) Part X");
+                        }
+                        finally
+                        {
+                            rd.Close();
+                            rd.Dispose();
+                        }
 
 
 
