@@ -240,6 +240,20 @@ def test_cities_and_parties(admin):
     p.click("btnPdf")
     assert "Party " + party in p.report()
 
+    # An import of the party again (refused as a duplicate) and of two new ones, the last with
+    # no address or phone.
+    export = admin.post(p.page, {p.page.name_of("Export") + ".x": "1", p.page.name_of("Export") + ".y": "1"}).text.splitlines()
+    columns = export[0].split("\t")
+    row = [dict(zip(columns, line.split("\t"))) for line in export[1:] if "\t%s\t" % party in line][0]
+    row.update(PS_CREATEDWHEN="01/02/2026", PS_MODIFIEDWHEN="01/02/2026")
+    new = [unique(6), unique(6)]
+    rows = [row, dict(row, PS_PARTY_CODE=new[0], PS_ADDRESS1="Street 2", PS_PHONE1="021-111"), dict(row, PS_PARTY_CODE=new[1], PS_ADDRESS1="", PS_PHONE1="")]
+    text = "\r\n".join("\t".join(r[c] for c in columns) for r in [dict(zip(columns, columns))] + rows) + "\r\n"
+    assert p.upload("UploadButton", "FileUploadControl", text.encode(), "parties.txt") == "Import Fail"
+    assert sql("SELECT PS_PARTY_CODE, COALESCE(PS_ADDRESS1, ''), COALESCE(PS_PHONE1, '') FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s') ORDER BY PS_ADDRESS1 DESC"
+               % tuple(new)) == [[new[0], "Street 2", "021-111"], [new[1], "", ""]]
+    sql("DELETE FROM GL_PARTYSTP WHERE PS_PARTY_CODE IN ('%s', '%s')" % tuple(new))
+
     s.page = admin.get("GL/Cities.aspx?MnuCode=010108")
     s.filter("RadGrid1", "CC_CODE", city)
     s.click("Top_Edit", s.grid("RadGrid1", "0"), CodeValue=city)

@@ -485,6 +485,7 @@ namespace alroRex.GL
                     IEnvelope _IEnvelope = new Envelope();
 
                     int result = 0;
+                    bool importFailed = false;
                     try
                     {
                         if (ds.Tables[0].Rows.Count > 0)
@@ -518,10 +519,11 @@ namespace alroRex.GL
                                 result = _bl.Insert(_IEnvelope);
                                 if (result == 1)
                                 {
-                                    Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
+                                    if (!importFailed)
+                                        Utilities.SetMessage(lblMessage, "Record Saved Successfully", MessageType.Success);
                                     lblMessage.Visible = true;
-                                    imgsuccess.Visible = true;
-                                    imgerror.Visible = false;
+                                    imgsuccess.Visible = !importFailed;
+                                    imgerror.Visible = importFailed;
                                     GridPopulationCustomPaging("FCT_CODE", "FCT_DESC", RadGrid1, this._bl);
                                     RadGrid1.DataBind();
                                     if (RadGrid1.MasterTableView.Items.Count > 0)
@@ -535,6 +537,7 @@ namespace alroRex.GL
                                 }
                                 else
                                 {
+                                    importFailed = true;
                                     Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
                                     lblMessage.Visible = true;
                                     imgsuccess.Visible = false;

@@ -469,12 +469,18 @@ namespace alroRex.GL
 
                             if (!string.IsNullOrWhiteSpace(_ds.Tables[0].Rows[0]["PS_CITY"].ToString()))
                                 this.txtCityCode.Text = _ds.Tables[0].Rows[0]["PS_CITY"].ToString();
+                            else
+                                this.txtCityCode.Text = "";
 
                             if (!string.IsNullOrWhiteSpace(_ds.Tables[0].Rows[0]["PS_PHONE1"].ToString()))
                                 this.txtPhone1.Text = _ds.Tables[0].Rows[0]["PS_PHONE1"].ToString();
+                            else
+                                this.txtPhone1.Text = "";
 
                             if (!string.IsNullOrWhiteSpace(_ds.Tables[0].Rows[0]["PS_PHONE2"].ToString()))
                                 this.txtPhone2.Text = _ds.Tables[0].Rows[0]["PS_PHONE2"].ToString();
+                            else
+                                this.txtPhone2.Text = "";
                         }
                 }
             }
@@ -509,12 +515,21 @@ namespace alroRex.GL
 
                         string _path = _path1;
 
-                        DataSet _dsResult = UXUtilities.Import(18, "Parties", _path);
+                        DataSet _dsResult;
+                        try
+                        {
+                            _dsResult = UXUtilities.Import(18, "Parties", _path);
+                        }
+                        finally
+                        {
+                            File.Delete(_path);
+                        }
 
                         iSherp_Core.Schema_Classes.GL_PARTYSTP _dbs = new iSherp_Core.Schema_Classes.GL_PARTYSTP();
                         iSherp_Core.IEnvelope _env = new iSherp_Core.Envelope();
                         iSherp_Core.GL.IBLParties _bls = new GLSetup.Parties();
                         int Result = 0;
+                        bool importFailed = false;
 
                         try
                         {
@@ -522,6 +537,7 @@ namespace alroRex.GL
                             {
                                 for (int i = 0; i < _dsResult.Tables[0].Rows.Count; ++i)
                                 {
+                                    _dbs = new iSherp_Core.Schema_Classes.GL_PARTYSTP();
                                     if (!string.IsNullOrWhiteSpace(_dsResult.Tables[0].Rows[i]["PS_PARTY_CODE"].ToString()))
                                         _dbs.PS_PARTY_CODE = _dsResult.Tables[0].Rows[i]["PS_PARTY_CODE"].ToString();
                                     else throw new Exception("Code cannot be empty");
@@ -575,7 +591,7 @@ namespace alroRex.GL
 
                                     _env.SetMaster(_dbs);
                                     Result = _bls.Insert(_env);
-                                    if (Result == 1)
+                                    if (Result == 1 && !importFailed)
                                     {
                                         iSherp_Core.Utilities.SetMessage(this.lblMessage, "Record Import Successfully", iSherp_Core.MessageType.Success);
                                         this.lblMessage.Visible = true;
@@ -586,6 +602,7 @@ namespace alroRex.GL
                                     }
                                     else
                                     {
+                                        importFailed = true;
                                         iSherp_Core.Utilities.SetMessage(this.lblMessage, "Import Fail", iSherp_Core.MessageType.Attention);
                                         this.lblMessage.Visible = true;
                                         this.imgsuccess.Visible = false;

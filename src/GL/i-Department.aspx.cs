@@ -430,6 +430,7 @@ namespace alroRex.GL
                 IBLCities _blCity = new Cities();
                 IEnvelope _Env = new Envelope();
                 int results = 0;
+                bool importFailed = false;
                 try
                 {
 
@@ -466,7 +467,7 @@ namespace alroRex.GL
 
                             _envelope_Dept.SetMaster(Dep_Master);
                             results = dept_BL.Insert(_envelope_Dept);
-                            if (results == 1)
+                            if (results == 1 && !importFailed)
                             {
                                 Utilities.SetMessage(lblMessage, "Record Import Successfully", MessageType.Success);
                                 lblMessage.Visible = true;
@@ -476,6 +477,7 @@ namespace alroRex.GL
 
                             else
                             {
+                                importFailed = true;
                                 Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = false;
