@@ -324,6 +324,15 @@ def test_party_wise_activity_prints_each_party_s_lines_and_balances(admin, party
                                       ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
                                       ("P002", "Opening Balance", "0", "0", "0"),
                                       ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+    # The customer account ticked as a discrete account brings the same balances forward.
+    page = admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    for name, value in (("RbReport", "0"), ("RBAccCode", "2"), ("RbStatus", "1")):
+        page = admin.post(page, {page.name_of(name): value}, target=page.name_of(name))
+    box = [re.search(r'name="([^"]*\$CheckBox1)"', tr).group(1) for tr in re.findall(r"<tr[^>]*>.*?</tr>", page.text, re.S)
+           if "GCOA_Discrete" in tr and re.search(r">\s*0410\s*<", tr)]
+    assert box
+    page.fields = [(n, k, v, True if n in box else c) for n, k, v, c in page.fields]
+    assert re.findall(rows, report(admin, party_wise(admin, page, **{"RDDateFrom$dateInput": "2026-08-01"}))) == re.findall(rows, text)
 
 
 def test_party_wise_activity_asks_for_the_sub_ledger_range(admin):

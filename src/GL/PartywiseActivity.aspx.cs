@@ -417,10 +417,11 @@ namespace alroRex.GL
                             if (cbox.Checked)
                             {
                                 Ocode = dataItem.GetDataKeyValue("CA_ACC_CODE").ToString();
-                                // Discrete accounts share the main counter only; the second filter
+                                // Both counters advance per discrete account; the second filter
                                 // reuses these placeholder numbers, so they line up with its own
                                 // values only when earlier sections leave both counters equal.
                                 filter1 = filter1 + " VD_ACC_CODE =@" + paramCount++ + "".Trim() + " OR ";
+                                paramCount1++;
                                 ScodeNew = ScodeNew + Ocode + ",";
                                 // CodeMask holds the checked codes without the trailing comma; it
                                 // stays empty when nothing is checked.
@@ -658,9 +659,9 @@ namespace alroRex.GL
 
                         }
 
-                        // SelectedDate.Value throws if either picker is empty; Validates only
+                        // The range is shown only when both pickers hold a date; Validates only
                         // rejects the case where both are empty.
-                        if ((RDDateFrom.SelectedDate.Value.ToShortDateString() != "") || (RDDateTo.SelectedDate.Value.ToShortDateString() != ""))
+                        if (RDDateFrom.SelectedDate.HasValue && RDDateTo.SelectedDate.HasValue)
                         {
                             string Fromdt = RDDateFrom.SelectedDate.Value.ToShortDateString();
                             string Todt = RDDateTo.SelectedDate.Value.ToShortDateString();
@@ -668,7 +669,7 @@ namespace alroRex.GL
 
                             rd.SetParameterValue("PaymentDate", DateRange);
                         }
-                        else if ((RDDateFrom.SelectedDate.Value.ToShortDateString() == "") || (RDDateTo.SelectedDate.Value.ToShortDateString() == ""))
+                        else
                         {
                             string DateRange = " ";
 
