@@ -603,6 +603,7 @@ namespace alroRex.GL
                                     {
                                         lblAlert.Text = "Previous period is not closed";
                                         this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
+                                        return;
                                     }
                                 }
                             }
@@ -615,6 +616,7 @@ namespace alroRex.GL
                                {
                                    lblAlert.Text = "Unposted vouchers exists for the current period";
                                    this.Page.ClientScript.RegisterStartupScript(this.GetType(), "showAlert", "showAlert();", true);
+                                   return;
                                }
                                else if (CheckVM < 0)
                                {
@@ -644,8 +646,9 @@ namespace alroRex.GL
                     #endregion
                     #region Check for second function
 
-                    // This runs whatever the checks above found. When the count is zero, the
-                    // confirmation dialog is registered even if an alert was also set above.
+                    // This runs unless the previous period is open or unposted vouchers exist.
+                    // When the count is zero, the confirmation dialog is registered even if an
+                    // alert was also set above.
                     int countSecFun = pe.CountSecondFunction(year, period, compnay);
                     if (countSecFun == 0)
                     {
