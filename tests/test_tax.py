@@ -218,6 +218,8 @@ def test_annual_statements_print_each_years_tax_by_supplier_and_type(taxed):
 
 def test_statement_152_prints_each_suppliers_payments_and_the_tax_of_the_ticked_types(taxed):
     page = taxed.get("GL/Rpt_Statement_152.aspx?MnuCode=010640")
+    page = taxed.post(page, {page.name_of("fromDate$dateInput"): ""}, button=page.name_of("btnPdf"))
+    assert message(page) == "Date field can not be empty"
     page = tick_types(page, "WTH_Grid", "chkH", ["S2"])
     year = datetime.date.today().year
     # The range runs backwards.

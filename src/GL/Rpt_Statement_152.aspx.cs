@@ -189,8 +189,8 @@ namespace alroRex.GL
             string fromDtFrmt, toDtFrmt;
             try
             {
-                fromDtFrmt = fromDate.SelectedDate.Value.ToShortDateString();
-                toDtFrmt = toDate.SelectedDate.Value.ToShortDateString();
+                fromDtFrmt = fromDate.SelectedDate.HasValue ? fromDate.SelectedDate.Value.ToShortDateString() : "";
+                toDtFrmt = toDate.SelectedDate.HasValue ? toDate.SelectedDate.Value.ToShortDateString() : "";
                 if (fromDtFrmt == "")
                 {
                     Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.Failure);
@@ -269,8 +269,11 @@ namespace alroRex.GL
             }
             catch (Exception ex)
             {
-                // Errors are only logged here. No message is shown to the user.
+                // Errors are logged here and a failure message is shown to the user.
                 ErrorLogger.AddError(ex);
+                Utilities.SetMessage(lblMessage, " Report could not be generated", MessageType.Failure);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
             }
         }
 

@@ -198,12 +198,10 @@ namespace alroRex.GL
             try
             {
                 var from_Date = this.fromDate.SelectedDate;
-                // .Value throws when no date is picked, and the outer catch only logs it. The
-                // empty-string checks below never match because ToShortDateString never returns an
-                // empty string.
-                var strFrom = from_Date.Value.ToShortDateString();
+                // An empty picker gives an empty string, which the checks below report.
+                var strFrom = from_Date.HasValue ? from_Date.Value.ToShortDateString() : "";
                 var to_Date = this.toDate.SelectedDate;
-                var strTo = to_Date.Value.ToShortDateString();
+                var strTo = to_Date.HasValue ? to_Date.Value.ToShortDateString() : "";
                 if (strFrom == "")
                 {
                     Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.Error);
@@ -221,8 +219,8 @@ namespace alroRex.GL
                 from_Date = this.fromDate.SelectedDate;
                 to_Date = this.toDate.SelectedDate;
 
-                // Nullable comparison: if either date were null this is false, but the .Value
-                // calls above have already required both.
+                // Nullable comparison: if either date were null this is false, but the checks
+                // above have already required both.
                 if (from_Date > to_Date)
                 {
                     Utilities.SetMessage(lblMessage, " Please enter valid date range", MessageType.Error);

@@ -152,9 +152,9 @@ namespace alroRex.GL
             try
             {
                 DateTime? fM = fromDate.SelectedDate;
-                string fD = fM.Value.ToShortDateString();
+                string fD = fM.HasValue ? fM.Value.ToShortDateString() : "";
                 DateTime? tD = toDate.SelectedDate;
-                string tDt = tD.Value.ToShortDateString();
+                string tDt = tD.HasValue ? tD.Value.ToShortDateString() : "";
                 string Days = "";
                 string cuName = "";
                 string proAcc = "";
