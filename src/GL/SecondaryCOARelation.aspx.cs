@@ -275,8 +275,7 @@ namespace alroRex.GL
                 string cSecAccCode = dr["SD_LVL"].ToString();
                 string cSecAccCode1 = dr["SD_SECACC_CODE"].ToString();
                 // SD_LVL is rounded before the int conversion, so a stored level such as 2.0 still
-                // gives 2. In NoRltnCOA, int.Parse is used instead and would throw on such a
-                // value.
+                // gives 2. NoRltnCOA rounds the level in the same way.
                 decimal ilevelSec = System.Math.Round(Convert.ToDecimal(dr["SD_LVL"].ToString()));
                 string secLvl = dr["SD_TYPE"].ToString();
                 string SecAccCode = Utilities.GenerateMask(cSecAccCode1, Convert.ToInt32(ilevelSec), Session["LevelWidth_SCOA"] as int[]);
@@ -351,7 +350,7 @@ namespace alroRex.GL
                 string caAccCode = rows["CA_ACC_CODE"].ToString();
                 DataSet _rDs = (DataSet)_bl.GetDataByCode(caAccCode).GetMaster();
                 string rStrlvl = _rDs.Tables[0].Rows[0]["CA_LVL"].ToString();
-                string AccCode = Utilities.GenerateMask(caAccCode, int.Parse(rStrlvl), Session["LevelWidth"] as int[]);
+                string AccCode = Utilities.GenerateMask(caAccCode, Convert.ToInt32(System.Math.Round(Convert.ToDecimal(rStrlvl))), Session["LevelWidth"] as int[]);
                 rows["MAS_ACC_CODE"] = AccCode;
 
             }
@@ -408,7 +407,7 @@ namespace alroRex.GL
                 string Sec1 = rows["SD_LVL"].ToString();
                 string Sec2 = rows["SD_SECACC_CODE"].ToString();
                 string Sec3 = rows["SD_TYPE"].ToString();
-                string SecAccCode = Utilities.GenerateMask(Sec2, int.Parse(Sec1), Session["LevelWidth_SCOA"] as int[]);
+                string SecAccCode = Utilities.GenerateMask(Sec2, Convert.ToInt32(System.Math.Round(Convert.ToDecimal(Sec1))), Session["LevelWidth_SCOA"] as int[]);
                 rows["MAS_ACC_CODE"] = SecAccCode;
 
             }
