@@ -21,8 +21,8 @@ namespace alroRex.GL
     public class Secondary_COA_Detail : System.Web.UI.Page
     {
         /// <summary>
-        /// Code of the account currently selected in the grid. Edit and undo read it, and after a
-        /// save or update it is set to the raw code of that record.
+        /// Code of the account currently selected in the grid. Undo reads it, and after a save or
+        /// update it is set to the raw code of that record.
         /// </summary>
         protected HiddenField AccountCode;
         protected HiddenField SecTitle;
@@ -198,14 +198,14 @@ namespace alroRex.GL
 
         }
         /// <summary>
-        /// Refills the detail fields for the account held in AccountCode and dtl_Acc_code. It does
-        /// nothing when AccountCode is empty.
+        /// Refills the detail fields for the account held in dtl_Acc_code within the chart given by
+        /// the "Code" query string. It does nothing when that chart code is empty.
         /// </summary>
         private void bindControls()
         {
             try
             {
-                String cccode = AccountCode.Value.ToString();
+                String cccode = Request.QueryString["Code"].ToString();
                 string acccode = dtl_Acc_code.Value.ToString();
                 if (!string.IsNullOrEmpty(cccode))
                 {
@@ -600,6 +600,7 @@ namespace alroRex.GL
                 Seccoa_dtl.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                 btn_gen_next.Enabled = true;
                 Seccoa_dtl.Enabled = true;
+                pnlList.Enabled = true;
                 acc_title.ReadOnly = true;
                 rdoDetail.Enabled = false;
                 rdoGroup.Enabled = false;
