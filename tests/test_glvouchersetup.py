@@ -257,9 +257,15 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
             assert message(page) == "No Record Selected"
             # The row click selects the row and its script keeps the row's account.
             page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
-            page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000")
+            page = admin.post(page, {page.name_of("SUP_SAL_TAXABLE"): "on"}, target=page.name_of("SUP_SAL_TAXABLE"))
+            page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000",
+                         SUP_BUSINESSNAT="Trading", **{"SUP_ST_GLCODE$TextBox1": "91-01"})
             assert message(page) == "Record Update Successfully"
             assert sql("SELECT SUP_PHONE, SUP_CREDITLIMIT FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["042-" + account[-4:], "50000.0000"]]
+            # Edited again, it keeps its business nature (not the sales tax account's title).
+            page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
+            assert message(click(admin, page, "Top_Save")) == "Record Update Successfully"
+            assert sql("SELECT SUP_BUSINESSNAT, SUP_ST_GLCODE FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["Trading", "9101"]]
             assert "%s %s" % (screen, account) in report(admin, click(admin, page, "btnPdf"))
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % code)

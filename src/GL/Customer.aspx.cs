@@ -894,9 +894,6 @@ namespace alroRex.GL
                             this.SUP_CDC_NO.Text = Dset.Tables[0].DefaultView[0]["SUP_CDC_NO"].ToString();
                             this.SUP_STAX_STSP.Text = Dset.Tables[0].DefaultView[0]["SUP_STAX_STSP"].ToString();
                             this.tax_cr_desc.Text = Dset.Tables[0].DefaultView[0]["TAXCR_TITLE"].ToString();
-                            // SUP_BUSINESSNAT is assigned twice. This second value, from
-                            // STGL_TITLE, is the one shown.
-                            this.SUP_BUSINESSNAT.Text = Dset.Tables[0].DefaultView[0]["STGL_TITLE"].ToString();
                             this.gl_supplier_sup_stsp_acccode_t.Text = Dset.Tables[0].DefaultView[0]["STSP_TITLE"].ToString();
                             string SUP_REGTYPE = Dset.Tables[0].DefaultView[0]["SUP_REGTYPE"].ToString();
                             if (SUP_REGTYPE == "1")

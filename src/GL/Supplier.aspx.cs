@@ -255,9 +255,6 @@ namespace alroRex.GL
             try
             {
                 ChartOfAccountCheckList acc = (sender) as ChartOfAccountCheckList;
-                // The chosen account's title goes into SUP_BUSINESSNAT, which is then saved as the
-                // business nature field.
-                SUP_BUSINESSNAT.Text = acc.Coa_title;
           
                 if (acc.Coa_actv == "0")
                 {
@@ -807,10 +804,6 @@ namespace alroRex.GL
                             this.SUP_STAX_STSP.Text = dataSet.Tables[0].DefaultView[0]["SUP_STAX_STSP"].ToString();
 
                             this.tax_cr_desc.Text = dataSet.Tables[0].DefaultView[0]["TAXCR_TITLE"].ToString();
-                            // This overwrites the SUP_BUSINESSNAT value set a few lines above with
-                            // the STGL_TITLE column, so the text box shows the title and not the
-                            // stored field.
-                            this.SUP_BUSINESSNAT.Text = dataSet.Tables[0].DefaultView[0]["STGL_TITLE"].ToString();
                             gl_supplier_sup_stsp_acccode_t.Text = dataSet.Tables[0].DefaultView[0]["STSP_TITLE"].ToString();
 
 
@@ -1107,13 +1100,12 @@ namespace alroRex.GL
                     if (CNICS != "" && CNICS != null)
                     {
                         // CNIC is rebuilt as three dash-separated parts: everything except the
-                        // last 8 characters, then the 6 characters from index 5, then the last
-                        // character. For a 13-digit value 1234567890123 this gives 12345-678901-3.
-                        // The middle part skips the character at index 11. The code assumes at
-                        // least 11 characters; a shorter value throws here, and the catch below
-                        // aborts the whole report.
+                        // last 8 characters, then the 7 characters from index 5, then the last
+                        // character. For a 13-digit value 1234567890123 this gives 12345-6789012-3.
+                        // The code assumes at least 12 characters; a shorter value throws here,
+                        // and the catch below aborts the whole report.
                         cnic_part1 = CNICS.Remove(CNICS.Length - 8);
-                        cnic_part2 = CNICS.Substring(5, 6);
+                        cnic_part2 = CNICS.Substring(5, 7);
                         string cnic_part3x = CNICS.Substring(Math.Max(0, CNICS.Length - 1));
                         cnicformat = cnic_part1 + "-" + cnic_part2 + "-" + cnic_part3x;
                         dataRow["SUP_CNIC"] = cnicformat;
