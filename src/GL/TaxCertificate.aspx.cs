@@ -23,6 +23,7 @@ namespace alroRex.GL
             // Handlers are attached in OnInit so the top toolbar's click events exist before
             // postback events are raised.
             addEventHandlers();
+            base.OnInit(e);
         }
         #region Event Handlers
         private void addEventHandlers()
