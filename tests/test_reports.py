@@ -71,6 +71,9 @@ def test_trial_balance_prints_debits_and_credits_that_balance(admin):
     rows = trial_balance_rows(admin, trial_balance_page(admin))
     assert rows == {CASH: [0, 1000, 800, 200], BANK: [0, 500, 200, 300], SALES: [0, 0, 1000, -1000], EXPENSE: [0, 500, 0, 500]}
     assert sum(r[1] for r in rows.values()) == sum(r[2] for r in rows.values()) == 2000
+    # The screen's defaults (all accounts, year-end vouchers left out) print the cash account alike.
+    text = report(admin, click(admin, admin.get("GL/TrialBalance_Args.aspx?MnuCode=010601"), "btnPdf", **{"ddl_Currency11$0": "on"}))
+    assert re.search(CASH + r"\s+11-01-001-0001\s+Cash in Hand\s+4\s+2\s+1\s+0\.0000\s+1000\.0000\s+800\.0000\s+200\.0000\s", text)
 
 
 def test_trial_balance_of_a_period_brings_earlier_periods_forward_and_takes_posted_vouchers_only(admin):

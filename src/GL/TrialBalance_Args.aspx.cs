@@ -2044,10 +2044,10 @@ namespace alroRex.GL
                     }
 
 
-                    trimmedCode = costcode3.Split(',');
+                    trimmedCode = costcode3.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     costcode4 = costcode2.Length > 0 ? costcode2.Remove(costcode2.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(commanSpacing))
+                    if (!string.IsNullOrEmpty(commanSpacing) && costcode4.Length > 0)
                     {
                         commanSpacing = commanSpacing + "and" + costcode4;
                         myArrList1.AddRange(trimmedCode);
@@ -2090,12 +2090,12 @@ namespace alroRex.GL
                     trimmedCode = vouchcode3.Split(',');
                     vouchcode4 = vouchcode2.Length > 0 ? vouchcode2.Remove(vouchcode2.Length - 2, 2) : string.Empty;
 
-                    if (!string.IsNullOrEmpty(commanSpacing))
+                    if (!string.IsNullOrEmpty(commanSpacing) && vouchcode4.Length > 0)
                     {
                         commanSpacing = commanSpacing + "and(" + vouchcode4 + ")";
                         myArrList1.AddRange(trimmedCode);
                     }
-                    else
+                    else if (vouchcode4.Length > 0)
                     {
                         commanSpacing = commanSpacing + "(" + vouchcode4 + ")";
                         myArrList1.AddRange(trimmedCode);
@@ -2130,7 +2130,7 @@ namespace alroRex.GL
                 /////For Year and Voucher////
                 if (!chckYearandvchrOPB.Checked)
                 {
-                    if (!string.IsNullOrEmpty(commanSpacing))
+                    if (!string.IsNullOrEmpty(valuequeryinc))
                     {
                         valuequeryinc = valuequeryinc + " and ((VD_YEAREND_TAG !=@" + increment1++ + " ) or VD_YEAREND_TAG =@" + increment1++ + " )";
 
