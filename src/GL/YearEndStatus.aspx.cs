@@ -61,12 +61,19 @@ namespace alroRex.GL
                 }
                 else if (!((year == "") || (Toyear == "")))
                 {
-                    // Non-numeric text throws here, and Validations is called outside
+                    // Non-numeric text is reported here, since Validations is called outside
                     // Preview_Click's try block.
-                    int Fromyear = Convert.ToInt32(year);
-                    int toyear = Convert.ToInt32(Toyear);
+                    int Fromyear;
+                    int toyear;
+                    if (!int.TryParse(year, out Fromyear) || !int.TryParse(Toyear, out toyear))
+                    {
+                        Utilities.SetMessage(lblMessage, "Invalid Year Range!", MessageType.Error);
+                        lblMessage.Visible = true;
+                        imgerror.Visible = true;
+                        IsValid = false;
+                    }
                     // An equal From and To year is a valid one-year range.
-                    if (Fromyear > toyear)
+                    else if (Fromyear > toyear)
                     {
                         Utilities.SetMessage(lblMessage, "Invalid Year Range!", MessageType.Error);
                         lblMessage.Visible = true;
