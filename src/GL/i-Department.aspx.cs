@@ -148,6 +148,7 @@ namespace alroRex.GL
                         grd_dept.ClientSettings.Selecting.AllowRowSelect = true;
                         grd_dept.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                         grd_dept.ClientSettings.AllowKeyboardNavigation = false;
+                        grd_dept.Enabled = true;
                         UXUtilities.DisableSave_UndoTopControl(TopControl);
                     }
 
@@ -249,6 +250,7 @@ namespace alroRex.GL
                     grd_dept.ClientSettings.AllowKeyboardNavigation = true;
                 }
                 DisableControl();
+                grd_dept.Enabled = true;
                 BindData(dept_code.Value);
                 TopControl.TopNewEnabled = false;
                 TopControl.TopDeleteEnabled = false;
