@@ -41,7 +41,7 @@ namespace alroRex.GL
         /// Returns "0" when every check passes, otherwise the message of the first failed check.
         /// Checks run in a fixed order and stop at the first failure, so moving a block changes
         /// which message the user sees. Any exception is logged and shown in lblError, and the
-        /// method then still returns "0".
+        /// method then returns the error text instead of "0".
         /// </summary>
         public string Validates()
         {
@@ -59,7 +59,7 @@ namespace alroRex.GL
             try
             {
                 bool isWHT = chkIswHT.Checked;
-                decimal amount = Convert.ToDecimal(txtcdtAmt.Text);
+                decimal amount = string.IsNullOrEmpty(txtcdtAmt.Text) ? 0 : Convert.ToDecimal(txtcdtAmt.Text);
 
                 //General Template Validation
 
@@ -93,6 +93,10 @@ namespace alroRex.GL
 
                 //Validate date for receipt 
                 DateTime vdate = new DateTime();
+                if (!dtDate.SelectedDate.HasValue)
+                {
+                    return "Error: Receipt Date Cannot be Empty";
+                }
                 vdate = Convert.ToDateTime(dtDate.SelectedDate.ToString());
                 // The date must fall in the active month. The year is taken from the start date
                 // and the month from the end date. For example, a 15 March date passes only when
@@ -374,7 +378,7 @@ namespace alroRex.GL
 
                     val_a11 = txtContract.Text;
 
-                    lcTAmount = Convert.ToDecimal(txtTaxAmt.Text);
+                    lcTAmount = string.IsNullOrEmpty(txtTaxAmt.Text) ? 0 : Convert.ToDecimal(txtTaxAmt.Text);
                     // The tax amount must be strictly positive when the WHT tab is enabled.
                     if ((string.IsNullOrEmpty(txtTaxAmt.Text) || (lcTAmount == 0)) || (lcTAmount < 0))
                     {
@@ -579,6 +583,7 @@ namespace alroRex.GL
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
                 lblError.Text = ex.Message;
+                function_return_value = "Error: " + ex.Message;
             }
 
             // This is reached when all checks pass, and also after an exception is caught.
