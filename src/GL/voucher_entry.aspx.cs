@@ -130,7 +130,7 @@ namespace alroRex.GL
             {
                 // Date-wise rates are reloaded only when the baseRate view-state value is 2.
                 // Otherwise the stored rate table stays as it was and only the grid is redrawn.
-                if (Convert.ToInt32(ViewState["baseRate"]) == 2)
+                if (Convert.ToInt32(ViewState["baseRate"]) == 2 && rdpAddDate.SelectedDate.HasValue)
                 {
                     objEnv = objVoucherEntry.GetExchangeRateDateWise(rdpAddDate.SelectedDate.Value, UXUtilities.Curr_Year); _dscurrperiodWise = (DataSet)objEnv.GetMaster();
 
