@@ -145,7 +145,7 @@ public partial class Login : System.Web.UI.Page
         catch (Exception ex)
         {
             btnSignIn.Enabled = true;
-            lblMessage.Text = currentUser[7].ToString().Replace("Message,", "");
+            lblMessage.Text = currentUser != null ? currentUser[7].ToString().Replace("Message,", "") : "Unable to sign in. Please try again.";
         }
     }
 
