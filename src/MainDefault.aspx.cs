@@ -21,7 +21,7 @@ public partial class MainDefault : System.Web.UI.Page
             }
         }
 
-        HtmlGenericControl iframe = (HtmlGenericControl)Master.Page.FindControl("ifModules");
+        HtmlControl iframe = Master.Page.FindControl("ifModules") as HtmlControl;
         if (iframe != null)
             iframe.Attributes["src"] = this.Page.ResolveUrl("Home.aspx");
 
