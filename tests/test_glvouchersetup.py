@@ -164,6 +164,23 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     assert "03/%02d/%d" % (month, year) not in printed and "%02d/03/%d" % (month, year) not in printed
 
 
+def test_closed_dates_lock_after_an_overlapping_range_goes_to_its_own_date(admin):
+    year = random.randint(2040, 2098)
+    page = admin.get("Process/ClosedDates.aspx?MnuCode=010207")
+    for first, last in (3, 4), (4, 6):
+        page = click(admin, page, "Insert", **{"FromDate$dateInput": "%d-06-%02d" % (year, first), "ToDate$dateInput": "%d-06-%02d" % (year, last)})
+    lock = [name for name, _, _, _ in page.fields if name.endswith("$CBLock")][-1]
+    click(admin, admin.post(page, {lock: "on"}, target=lock), "Top_Save")
+    assert sql("SELECT DAY(CD_DATE), CD_LOCK FROM GL_CLOSEDDT WHERE CD_DATE BETWEEN '%d-06-01' AND '%d-06-30' ORDER BY CD_DATE"
+               % (year, year)) == [["3", "0"], ["4", "0"], ["5", "0"], ["6", "1"]]
+
+
+def test_closed_dates_delete_without_a_selected_row_asks_for_one(admin):
+    page = admin.get("Process/ClosedDates.aspx?MnuCode=010207")
+    page = click(admin, page, "Top_Delete")
+    assert message(click(admin, page, "Top_Delete_Yes")) == "Select a row to delete."
+
+
 # 28. Voucher types
 
 def field(page, suffix):

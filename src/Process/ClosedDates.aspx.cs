@@ -411,9 +411,17 @@ namespace alroRex.Process
         }
         public void DeleteBindGrid()
         {
-            // This needs a selected grid row. With none selected, the CD_DATE lookup is null and
-            // the call throws.
-            var date = Convert.ToDateTime(((Hashtable)CloseDateGrid.SelectedValues)["CD_DATE"].ToString());
+            // This needs a selected grid row. With none selected, an error message is shown and
+            // nothing is deleted.
+            var selectedValues = (Hashtable)CloseDateGrid.SelectedValues;
+            if (selectedValues == null || selectedValues["CD_DATE"] == null)
+            {
+                Utilities.SetMessage(lblMessage, "Select a row to delete.", MessageType.Error);
+                lblMessage.Visible = true;
+                imgerror.Visible = true;
+                return;
+            }
+            var date = Convert.ToDateTime(selectedValues["CD_DATE"].ToString());
             var a = _CD.DeleteLockDaterecord(date);
 
             // After the delete, the table is reloaded from the store, so any unsaved grid edits
@@ -689,9 +697,9 @@ namespace alroRex.Process
                     // error message instead.
                     if (GetValue == "0")
                     {
-                        if (Datepicker.SelectedDate.ToString() != null)
+                        if (Datepicker.SelectedDate.ToString() != "")
                         {
-                            if (Datepicker.SelectedDate.ToString() != null || Datepicker.SelectedDate.ToString() != "")
+                            if (Datepicker.SelectedDate.ToString() != null && Datepicker.SelectedDate.ToString() != "")
                                 _dsClosed.Rows[rowid]["CD_DATE"] =
                                     Convert.ToDateTime(Datepicker.SelectedDate.ToString());
                             if (TBRemarks.Text != null || TBRemarks.Text != "")
@@ -705,7 +713,8 @@ namespace alroRex.Process
                                 _dsClosed.Rows[rowid]["CD_LOCK"] = "0";
                             }
 
-                            _dsClosed.Rows[rowid]["RowStatus"] = 1;
+                            if (_dsClosed.Rows[rowid]["RowStatus"].ToString() == "DatabaseRow")
+                                _dsClosed.Rows[rowid]["RowStatus"] = "EditRow";
                         }
                         foreach (GridDataItem item1 in CloseDateGrid.MasterTableView.Items)
                         {
@@ -879,6 +888,9 @@ namespace alroRex.Process
                     foreach (DataRow dr1 in duplicateList)
                         //and remove it from the data table
                         _newDataTable.Rows.Remove(dr1);
+                    var newRowIndex = 1;
+                    foreach (DataRow renumberRow in _newDataTable.Rows)
+                        renumberRow["RowIndex"] = newRowIndex++;
                     // The table is only bound here and not stored back in ViewState. New rows
                     // therefore last only as long as the shared table instance does.
                     CloseDateGrid.DataSource = _newDataTable;
@@ -900,11 +912,11 @@ namespace alroRex.Process
         {
             try
             {
-                CloseDateGrid.Enabled = false;
                 var date = (RadDatePicker)sender;
                 var _dsClosed = (DataTable)ViewState["_dsClosed"];
                 var date1 = date.SelectedDate.ToString();
                 var value = Convert.ToDateTime(date1);
+                CloseDateGrid.Enabled = false;
                 if (_dsClosed != null)
                 {
                     var item = (GridDataItem)date.NamingContainer;
