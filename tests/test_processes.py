@@ -377,7 +377,7 @@ def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(d
     page = browser.post(page, {group: "unpost"}, target=group.rsplit("$", 1)[0] + "$unpost")
     page = click(browser, page, "Top_Clear", currency_dropdown="0002", **{"ddl_Currency1$1": "Dollar"})
     assert alerts(page) == ["Process has been completed successfully"]
-    assert reporting_amounts("5") == [["1", "2800.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "2800.0000", "0.0000", "10.0000"]]
+    assert reporting_amounts("5") == [["1", "10.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "10.0000", "0.0000", "10.0000"]]
     assert reporting_amounts("6") == [["1", "20.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "20.0000", "NULL", "NULL"]]
     browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")
 

@@ -107,8 +107,8 @@ namespace alroRex.Process
                 DataTable Dt = new DataTable();
 
                 // Walks every item in the list, ticked or not. The first five item texts go to
-                // CRY1text to CRY5text. Every item's code is appended to select_string, so the
-                // update loops below cover all listed currencies, not just the ticked ones.
+                // CRY1text to CRY5text. Only ticked items' codes are appended to select_string, so
+                // the update loops below cover the ticked currencies only.
                 for (int i = 0; i < ddl_Currency1.Items.Count; i++)
                 {
                     if (i == 0)
@@ -154,13 +154,14 @@ namespace alroRex.Process
                     // The list always ends with a trailing comma. For example, two items give
                     // "A,B,", which splits into "A", "B" and "", and the empty entry is skipped in
                     // the loops.
-                    select_string = select_string + curr_string + ",";
+                    if (ddl_Currency1.Items[i].Selected == true)
+                    { select_string = select_string + curr_string + ","; }
                 }
 
                 selected_currreny = currency_dropdown.SelectedValue;
 
                 // With no range, perfrom and perto keep their "0" defaults. When a range is
-                // incomplete, the alert is shown but the run still goes on with those defaults.
+                // incomplete, the alert is shown and the run stops.
                 if (period_range.Checked == true)
                 {
                     if (!string.IsNullOrWhiteSpace(ddl_PerFrom.SelectedValue.ToString()) && !string.IsNullOrWhiteSpace(ddl_PerTo.SelectedValue.ToString()))
@@ -171,11 +172,12 @@ namespace alroRex.Process
                     else
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Invalid period range');</script>", false);
+                        return;
                     }
                 }
 
                 // The voucher range behaves the same way: when incomplete, the alert is shown and
-                // the run continues with empty strings for the bounds.
+                // the run stops.
                 if (range_voucher.Checked == true)
                 {
                     if (!string.IsNullOrWhiteSpace(range_from.Text) && !string.IsNullOrWhiteSpace(range_to.Text))
@@ -186,14 +188,16 @@ namespace alroRex.Process
                     else
                     {
                         ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Invalid Voucher range');</script>", false);
+                        return;
                     }
                 }
 
 
                 // Arguments are passed as period-to before period-from, and voucher-to before
-                // voucher-from. Keep this order if the call is changed. _post is "2" for both, "1"
-                // for posted and "0" for unposted.
-                Dtab = reCalculate.Selectvchr_details(vchrtype.Value, Convert.ToInt32(perto), Convert.ToInt32(perfrom), selected_currreny, vouchernoto, voucherfrom, select_string, _post).GetMaster();
+                // voucher-from. Keep this order if the call is changed. The posting filter is "2"
+                // for both, "1" for posted and "0" for unposted, read from this request's radios.
+                string post_filter = post.Checked ? "1" : (unpost.Checked ? "0" : "2");
+                Dtab = reCalculate.Selectvchr_details(vchrtype.Value, Convert.ToInt32(perto), Convert.ToInt32(perfrom), selected_currreny, vouchernoto, voucherfrom, select_string, post_filter).GetMaster();
                 VoucherEntry_BL = new VoucherEntry();
 
                 // Loads the configured currencies into ds_exrate first, so GL_CURRRATE is
@@ -236,11 +240,11 @@ namespace alroRex.Process
                         foreach (string obj_cur in str)
                         {
                             if (obj_cur == "") continue;
-                            // Filter values are built by joining the code into the string. Both
-                            // lookups must return at least one row, or indexing [0] throws
-                            // IndexOutOfRangeException.
+                            // Filter values are built by joining the code into the string. A
+                            // currency missing from either lookup is skipped.
                             DataRow[] curr_no = ds_exrate.Tables[0].Select("CR_CODE ='" + obj_cur.ToString() + "'");
                             DataRow[] curr_rate = ds_exrate.Tables[1].Select("CP_CURR_CODE ='" + obj_cur.ToString() + "'");
+                            if (curr_no.Length == 0 || curr_rate.Length == 0) continue;
 
 
                             // The reporting number of the currency, compared as text "1" to "5", picks
@@ -268,9 +272,8 @@ namespace alroRex.Process
                                 // Convert.ToDecimal.
                                 if (curr_chk == "1")
                                 {
-                                    // evn.ID carries the slot number to Edit. It is set only in
-                                    // this period-wise branch; the date-wise branch leaves
-                                    // whatever value evn already has.
+                                    // evn.ID carries the slot number to Edit. Both the
+                                    // period-wise and date-wise branches set it before Edit.
                                     evn.ID = "1";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
@@ -429,6 +432,7 @@ namespace alroRex.Process
                             if (obj_cur == "") continue;
                             DataRow[] curr_no = ds_exrate.Tables[0].Select("CR_CODE ='" + obj_cur.ToString() + "'");
                             DataRow[] curr_rate = ds_exrate.Tables[1].Select("CP_CURR_CODE ='" + obj_cur.ToString() + "'");
+                            if (curr_no.Length == 0 || curr_rate.Length == 0) continue;
 
 
                             var curr_chk = curr_no[0]["CR_REP_CURRNO"].ToString();
@@ -443,6 +447,7 @@ namespace alroRex.Process
                             {
                                 if (curr_chk == "1")
                                 {
+                                    evn.ID = "1";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
                                     decimal d1 = Convert.ToDecimal(Calc_curr1) * Convert.ToDecimal(cr_r_c);
@@ -465,6 +470,7 @@ namespace alroRex.Process
                                 else if (curr_chk == "2")
                                 {
 
+                                    evn.ID = "2";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
                                     decimal d1 = Convert.ToDecimal(Calc_curr2) * Convert.ToDecimal(cr_r_c);
@@ -488,6 +494,7 @@ namespace alroRex.Process
 
                                 else if (curr_chk == "3")
                                 {
+                                    evn.ID = "3";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
                                     decimal d1 = Convert.ToDecimal(Calc_curr3) * Convert.ToDecimal(cr_r_c);
@@ -510,6 +517,7 @@ namespace alroRex.Process
                                 }
                                 else if (curr_chk == "4")
                                 {
+                                    evn.ID = "4";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
                                     decimal d1 = Convert.ToDecimal(Calc_curr4) * Convert.ToDecimal(cr_r_c);
@@ -532,6 +540,7 @@ namespace alroRex.Process
                                 }
                                 else if (curr_chk == "5")
                                 {
+                                    evn.ID = "5";
                                     var cr_r_c = detailValues.Tables[0].Rows[i][5];
                                     var dr_r_c = detailValues.Tables[0].Rows[i][6];
                                     decimal d1 = Convert.ToDecimal(Calc_curr5) * Convert.ToDecimal(cr_r_c);
@@ -641,8 +650,8 @@ namespace alroRex.Process
                 range_voucher.Checked = false;
                 range_to.Enabled = false;
                 range_from.Enabled = false;
-                // "Both" matches the initial static _post value of "2", so the UI and the filter
-                // agree on first load.
+                // "Both" is ticked on first load. The run reads the posting filter from these
+                // radios.
                 both.Checked = true;
 
 
@@ -745,8 +754,8 @@ namespace alroRex.Process
         }
         /// <summary>
         /// The three posting radios act as one group. Each handler sets _post and clears the other
-        /// two. _post is static, so its value is shared by every request in the application domain
-        /// and lasts across postbacks.
+        /// two. _post is static and shared by every request in the application domain, so the run
+        /// reads the radios themselves instead.
         /// </summary>
         protected void both_CheckedChanged(object sender, EventArgs e)
         {
