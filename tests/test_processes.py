@@ -136,6 +136,13 @@ def test_replace_cost_centre_refuses_a_group_or_inactive_centre_and_reports_no_c
     assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
 
 
+def test_replace_cost_centre_refuses_an_unknown_new_centre(admin):
+    page = admin.get("Process/Replace_CostCenters.aspx?MnuCode=010413")
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95-009"})
+    assert message(page) == "You have specified an invalid New 95009 code"
+    assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
+
+
 # 48. Close a period
 
 def label(page, name):

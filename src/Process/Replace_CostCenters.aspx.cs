@@ -151,8 +151,7 @@ namespace alroRex.Process
 
                 }
                 // The account range applies only when option "1" is selected and both ends are
-                // filled. If either end is blank, the filter is dropped silently and all accounts
-                // are included.
+                // filled. If either end is blank, a warning is shown and nothing is updated.
                 if (rdbAccSel.SelectedValue == "1")
                 {
                     if (!string.IsNullOrEmpty(From_A_code) && !string.IsNullOrEmpty(To_A_code))
@@ -171,6 +170,14 @@ namespace alroRex.Process
                             par.Add(From_A_code.ToString());
                             par.Add(To_A_code.ToString());
                         }
+                    }
+                    else
+                    {
+                        Utilities.SetMessage(lblMessage, "You have not specified the account range!", iSherp_Core.MessageType.Warning);
+                        this.lblMessage.Visible = true;
+                        this.imgerror.Visible = true;
+                        imgsuccess.Visible = false;
+                        return;
                     }
                 }
 
@@ -350,9 +357,11 @@ namespace alroRex.Process
                     return ("You have not specified New A/c!");
 
 
-                // The new cost center is looked up by code. If no row is returned, the active and
-                // type checks are both skipped, and an unknown code still passes validation.
+                // The new cost center is looked up by code. If no row is returned, the code is
+                // rejected as invalid.
                 DataSet acc = (DataSet)cc.GetDataByCode(To_C_code).GetMaster();
+                if (acc.Tables[0].Rows.Count == 0)
+                    return ("You have specified an invalid New " + To_C_code + " code");
                 String Valid;
                 if (acc.Tables[0].Rows.Count > 0)
                 {
