@@ -26,6 +26,7 @@ namespace alroRex.Process
         protected override void OnInit(EventArgs e)
         {
             addEventHandlers();
+            base.OnInit(e);
         }
         #endregion
         #region protected void Page_Load(object sender, System.EventArgs e)

@@ -35,7 +35,7 @@ namespace alroRex.Process
             // Handlers are wired in OnInit so that toolbar clicks are routed before postback
             // events are raised.
             addEventHandlers();
-
+            base.OnInit(e);
         }
         #endregion
 
