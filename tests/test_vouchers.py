@@ -346,6 +346,24 @@ def test_verification_verifies_the_checked_vouchers_and_takes_it_off_again(admin
                "WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1' AND VD_TRANS_NO = 1") == [["0", "0"]]
 
 
+def test_verification_leaves_a_voucher_ticked_and_unticked_again_unverified(admin):
+    page = admin.get("Process/Voucher_Verification.aspx?MnuCode=010401")
+    grid = page.name_of("grd_vchrLst")
+    index, row = next((i, row) for i, row in grid_rows(page, "grd_vchrLst") if "Rent 1" in row)
+    box = re.search(r'name="([^"]*\$select)"', row).group(1)
+    page = admin.post(page, {box: "on", grid: str(index), "__EVENTARGUMENT": "RowClick:%d" % index}, target=grid)
+    page = unticked(admin, page, "Top_Verify", box)
+    assert sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["0"]]
+    # The header box ticks every voucher and unticking it takes them all off again.
+    header = page.name_of("CheckBox1")
+    page = admin.post(page, {header: "on"}, target=header)
+    values = dict(page.form_values(), __EVENTTARGET=header, __EVENTARGUMENT="")
+    del values[header]
+    page = admin.open(page.url, urllib.parse.urlencode(values).encode(), {"Content-Type": "application/x-www-form-urlencoded"})
+    page = click(admin, page, "Top_Verify")
+    assert page.status == 200 and sql("SELECT VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO = '1'") == [["0"]]
+
+
 # 44. Post vouchers
 
 def test_posting_posts_the_selected_vouchers_of_a_type(admin):

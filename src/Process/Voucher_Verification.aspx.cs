@@ -99,7 +99,7 @@ namespace alroRex.Process
                     
                     // The first row's lines are loaded for the current year and period from
                     // UXUtilities.
-                    dsvchrdetials = (DataSet)_IDBVoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                    dsvchrdetials = (DataSet)_IDBVoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                     grd_Vchrs.DataSource = dsvchrdetials;
                     grd_Vchrs.DataBind();
                     UpdatePanel1.Update();
@@ -215,14 +215,16 @@ namespace alroRex.Process
                         }
                         else
                         {
-                            // vv becomes true whenever the batch already holds at least one row.
-                            // In that case the voucher is appended, so a voucher ticked twice is
-                            // added twice.
-                            Boolean vv = false;
+                            // vv stays true unless the voucher is already in the batch, so a
+                            // voucher ticked earlier is not added again.
+                            Boolean vv = true;
                             dsGetDs = (DataSet)Session["Selected"];
                             foreach (DataRow dr in dsGetDs.Tables[0].Rows)
                             {
-                                vv = true;
+                                if (dr["VM_NO"].ToString() == VcrNo && dr["VM_VCHRTYPE"].ToString() == VTYPE)
+                                {
+                                    vv = false;
+                                }
                             }
                             if (vv)
                             {
@@ -273,7 +275,7 @@ namespace alroRex.Process
                          Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                          DataSet dsvchrdetials = new DataSet();
 
-                         dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                         dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                          grd_Vchrs.DataSource = dsvchrdetials;
                          grd_Vchrs.DataBind();
                          UpdatePanel1.Update();
@@ -366,11 +368,14 @@ namespace alroRex.Process
                         }
                         else
                         {
-                            Boolean vv = false;
+                            Boolean vv = true;
                             dsGetDs = (DataSet)Session["Selected"];
                             foreach (DataRow dr in dsGetDs.Tables[0].Rows)
                             {
-                                vv = true;
+                                if (dr["VM_NO"].ToString() == VcrNo && dr["VM_VCHRTYPE"].ToString() == VTYPE)
+                                {
+                                    vv = false;
+                                }
                             }
                             if (vv)
                             {
@@ -423,7 +428,7 @@ namespace alroRex.Process
                         Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                         DataSet dsvchrdetials = new DataSet();
 
-                        dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                        dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                         grd_Vchrs.DataSource = dsvchrdetials;
                         grd_Vchrs.DataBind();
                         UpdatePanel1.Update();
@@ -701,7 +706,7 @@ namespace alroRex.Process
                     Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                     DataSet dsvchrdetials = new DataSet();
 
-                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                     grd_Vchrs.DataSource = dsvchrdetials;
                     grd_Vchrs.DataBind();
                     UpdatePanel1.Update();
@@ -737,7 +742,7 @@ namespace alroRex.Process
                 Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                 DataSet dsvchrdetials = new DataSet();
 
-                dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                 grd_Vchrs.DataSource = dsvchrdetials;
                 grd_Vchrs.DataBind();
                 UpdatePanel1.Update();
@@ -775,7 +780,7 @@ namespace alroRex.Process
                     Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                     DataSet dsvchrdetials = new DataSet();
 
-                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                     grd_Vchrs.DataSource = dsvchrdetials;
                     grd_Vchrs.DataBind();
                     UpdatePanel1.Update();
@@ -814,7 +819,7 @@ namespace alroRex.Process
                     Vchr_title.Value = grd_vchrLst.MasterTableView.Items[0].Cells[4].Text.ToString();
                     DataSet dsvchrdetials = new DataSet();
 
-                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
+                    dsvchrdetials = (DataSet)_VoucherEntry.GetVoucherMasterDetail(vchrtype.SelectedValue == "All Vocuher" ? grd_vchrLst.MasterTableView.Items[0].GetDataKeyValue("VM_VCHR_TYPE").ToString() : vchrtype.SelectedValue, Vchr_code.Value, UXUtilities.Curr_Year, UXUtilities.Curr_Per).GetMaster();
                     grd_Vchrs.DataSource = dsvchrdetials;
                     grd_Vchrs.DataBind();
                     UpdatePanel1.Update();
@@ -831,13 +836,13 @@ namespace alroRex.Process
         }
         /// <summary>
         /// Adds the ticked row to the batch in Session["Selected"], keyed by the serial label
-        /// "lblSno". It also refreshes the detail grid for each selected item.
+        /// "lblSno". It also refreshes the detail grid for the selected item.
         /// </summary>
         protected void select_CheckedChanged(object sender, EventArgs e)
         {
             DataSet dscheck = new DataSet();
             CheckBox ck = (CheckBox)sender;
-            foreach (GridDataItem itm in grd_vchrLst.MasterTableView.GetSelectedItems())
+            foreach (GridDataItem itm in new GridDataItem[] { (GridDataItem)ck.NamingContainer })
             {
                  grd_vchrLst_SelectedIndexChanged(sender, e);//To retreive the voucher details information
                  #region NEW
@@ -848,6 +853,20 @@ namespace alroRex.Process
                  dsSelect = (DataSet)Session["VoucherList"];
                  Label lblCheck = (Label)item.FindControl("lblSno");
                  String check = lblCheck.Text;
+                 if (!ck.Checked)
+                 {
+                     dscheck = (DataSet)Session["Selected"];
+                     if (dscheck != null)
+                     {
+                         foreach (DataRow dr in dscheck.Tables["GL_VCHRMASTER"].Select("SR_NO = '" + check + "'"))
+                         {
+                             dr.Delete();
+                         }
+                         dscheck.AcceptChanges();
+                         Session["Selected"] = dscheck;
+                     }
+                     continue;
+                 }
 
 
 
@@ -873,20 +892,17 @@ namespace alroRex.Process
                  }
                  else
                  {
-                     Boolean vv = false;
+                     Boolean vv = true;
                      dscheck = (DataSet)Session["Selected"];
-                     // vv is set only for rows that come before a row with the same serial. If the
-                     // very first row matches, the voucher is not added again; a match further
-                     // down still leaves vv true.
+                     // vv stays true unless a row with the same serial is already in the batch.
                      foreach (DataRow dr in dscheck.Tables[0].Rows)
                      {
 
                          if (dr["SR_NO"].ToString() == check)
                          {
-
+                             vv = false;
                              break;
                          }
-                         vv = true;
                      }
                      
                      if (vv)
@@ -916,9 +932,8 @@ namespace alroRex.Process
         }
 
         /// <summary>
-        /// Header checkbox. When checked it adds the voucher whose serial equals the header's
-        /// lblSno label; when cleared it deletes that serial's row from the batch. The body repeats
-        /// once per grid item.
+        /// Header checkbox. When checked it adds the voucher of each grid item, by the item's
+        /// lblSno serial; when cleared it deletes each item's serial row from the batch.
         /// </summary>
         protected void CheckBox1_CheckedChanged(object sender, EventArgs e)
         {
@@ -932,7 +947,7 @@ namespace alroRex.Process
                 Boolean chkStatus = chkPassport.Checked;
                 if (chkStatus == true)
                 {
-                    GridHeaderItem item = (GridHeaderItem)chkPassport.NamingContainer;
+                    GridDataItem item = grd_vchrLst.Items[i];
                     #region NEW
                     DataSet dsSelect = new DataSet();
                     dsSelect = (DataSet)Session["VoucherList"];
@@ -962,17 +977,16 @@ namespace alroRex.Process
                     }
                     else
                     {
-                        Boolean vv = false;
+                        Boolean vv = true;
                         dscheck = (DataSet)Session["Selected"];
                         foreach (DataRow dr in dscheck.Tables[0].Rows)
                         {
 
                             if (dr["SR_NO"].ToString() == check)
                             {
-
+                                vv = false;
                                 break;
                             }
-                            vv = true;
                         }
                         
                         if (vv)
@@ -996,17 +1010,18 @@ namespace alroRex.Process
                 }
                 else
                 {
-                    // Unticking assumes the batch exists and holds a row with this serial.
-                    // DefaultView[0] is the row that gets removed.
+                    // DefaultView[0], when present, is the row that gets removed.
                     dscheck = (DataSet)Session["Selected"];
-                    // On this path the naming container is cast to a data row, whereas the checked
-                    // path casts it to the header item.
-                    GridDataItem item = (GridDataItem)chkPassport.NamingContainer;
+                    if (dscheck == null)
+                        break;
+                    GridDataItem item = grd_vchrLst.Items[i];
                     Label lblCheck = (Label)item.FindControl("lblSno");
                     String check = lblCheck.Text;
                     dscheck.Tables["GL_VCHRMASTER"].DefaultView.RowFilter = "";
                     dscheck.Tables["GL_VCHRMASTER"].DefaultView.RowFilter = "SR_NO = '" + check + "'";
-                    dscheck.Tables["GL_VCHRMASTER"].DefaultView[0].Delete();
+                    if (dscheck.Tables["GL_VCHRMASTER"].DefaultView.Count > 0)
+                        dscheck.Tables["GL_VCHRMASTER"].DefaultView[0].Delete();
+                    dscheck.AcceptChanges();
                     Session["Selected"] = dscheck;
                 }
             }
