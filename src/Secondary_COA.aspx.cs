@@ -71,7 +71,7 @@ namespace alroRex
                 {
                     Seccoa_dtl.MasterTableView.Items[0].Selected = true;
                     AccountCode.Value = Seccoa_dtl.MasterTableView.Items[0].Cells[2].Text.ToString();
-                    DataSet ds = (DataSet)SecCOA_BL.GetAll().GetMaster();
+                    DataSet ds = (DataSet)SecCOA_BL.GetByCode(AccountCode.Value).GetMaster();
                     DataTable dt = new DataTable();
                     dt = ds.Tables[0];
 
