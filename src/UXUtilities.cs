@@ -103,7 +103,7 @@ namespace alroRex
 
         public static DateTime LastDayOfMonth(this DateTime value)
         {
-            return DateTime.Now;
+            return new DateTime(value.Year, value.Month, DateTime.DaysInMonth(value.Year, value.Month));
         }
 
 
@@ -1006,7 +1006,7 @@ namespace alroRex
                     var collection = (from x in _dbcontext.GL_VCHRMASTER
                                       where x.VM_CO_CODE == company && x.VM_VCHR_TYPE == vchrtype
                                       select x).ToList();
-                    MaxVoucherNo = Convert.ToString(collection.Max(x => x.VM_NO));
+                    MaxVoucherNo = collection.Max(x => Convert.ToInt64(x.VM_NO)).ToString();
                 }
                 return MaxVoucherNo;
             }

@@ -403,6 +403,27 @@ def test_copy_gives_the_voucher_the_next_number_of_its_new_type(admin):
         sql("SELECT '2', VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '2' ORDER BY VD_TRANS_NO")
 
 
+def test_copies_into_a_type_numbered_without_restart_go_on_past_nine(admin):
+    code = "N" + uuid.uuid4().hex[:3].upper()
+    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+    form = {page.name_of(k): v for k, v in dict(txtID=code, txtCode=code, txtDescription="Running " + code, ddlCurrency="0001", chkActive="on", chkAutoGen="on").items()}
+    form[next(n for n, kind, v, _ in page.fields if kind == "radio" and v == "rdoNever")] = "rdoNever"
+    admin.post(page, form, button=page.name_of("Top_Save"))
+    try:
+        page = admin.get("GL/ICopyVoucher.aspx?MnuCode=010403")
+        page = row_click(admin, page, "grd_vchrLst", next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row))
+        index = next(i for i, row in grid_rows(page, "grd_Vchrs") if "Rent 2" in row)
+        page = admin.post(page, {page.name_of("grd_Vchrs"): str(index)}, button=page.name_of("btn_copy"))
+        page = admin.post(page, {page.name_of("ddlVchr_typ"): code}, target=page.name_of("ddlVchr_typ"))
+        for _ in range(11):
+            page = admin.post(page, {page.name_of("grd_Vchrs"): str(index), page.name_of("ddl_Period"): "1"}, button=page.name_of("btnOkay"))
+            assert "Voucher Copied Successfully" in page.text
+        assert sql("SELECT MAX(VM_NO + 0) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = '%s'" % code) == [["11"]]
+    finally:
+        sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = '{0}'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = '{0}'; "
+            "DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '{0}'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '{0}'".format(code))
+
+
 # 45. Explore and print vouchers
 
 def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
