@@ -132,8 +132,8 @@ namespace alroRex.UserControls.CheckLists
         }
         public String Actv
         {
-            set { type = value; }
-            get { return this.type; }
+            set { actv = value; }
+            get { return this.actv; }
         }
         #endregion
 
@@ -160,7 +160,7 @@ namespace alroRex.UserControls.CheckLists
                     int virtualItemCount = anaList.Tables[0].Rows.Count;
                     grd_analy2.VirtualItemCount = virtualItemCount;
                     grd_analy2.AllowPaging = true;
-                    grd_analy2.AllowCustomPaging = true;
+                    grd_analy2.AllowCustomPaging = false;
                     grd_analy2.DataSource = anaList.Tables[0];
                       
                 }
@@ -266,7 +266,11 @@ namespace alroRex.UserControls.CheckLists
                 grd_analy2.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                 grd_analy2.AllowPaging = true;
                 grd_analy2.AllowCustomPaging = true;
-                grd_analy2.DataSource = _allrecords.Tables[0].DefaultView;
+                DataView view2 = _allrecords.Tables[0].DefaultView;
+                DataTable pageRows2 = view2.Table.Clone();
+                for (int i = grd_analy2.CurrentPageIndex * grd_analy2.PageSize; i < view2.Count && i < (grd_analy2.CurrentPageIndex + 1) * grd_analy2.PageSize; i++)
+                    pageRows2.ImportRow(view2[i].Row);
+                grd_analy2.DataSource = pageRows2;
              
             }
         }
@@ -421,8 +425,8 @@ namespace alroRex.UserControls.CheckLists
         }
         public String Actv
         {
-            set { type = value; }
-            get { return this.type; }
+            set { actv = value; }
+            get { return this.actv; }
         }
         #endregion
         public DataSet _allrecords
@@ -463,7 +467,7 @@ namespace alroRex.UserControls.CheckLists
                         int virtualItemCount = anaList.Tables[0].Rows.Count;
                         grd_analy3.VirtualItemCount = virtualItemCount;
                         grd_analy3.AllowPaging = true;
-                        grd_analy3.AllowCustomPaging = true;
+                        grd_analy3.AllowCustomPaging = false;
                         grd_analy3.DataSource = anaList.Tables[0];
 
                     }
@@ -552,7 +556,11 @@ namespace alroRex.UserControls.CheckLists
                 grd_analy3.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                 grd_analy3.AllowPaging = true;
                 grd_analy3.AllowCustomPaging = true;
-                grd_analy3.DataSource = _allrecords.Tables[0].DefaultView;
+                DataView view3 = _allrecords.Tables[0].DefaultView;
+                DataTable pageRows3 = view3.Table.Clone();
+                for (int i = grd_analy3.CurrentPageIndex * grd_analy3.PageSize; i < view3.Count && i < (grd_analy3.CurrentPageIndex + 1) * grd_analy3.PageSize; i++)
+                    pageRows3.ImportRow(view3[i].Row);
+                grd_analy3.DataSource = pageRows3;
 
             }
         }

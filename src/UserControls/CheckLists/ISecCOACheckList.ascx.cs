@@ -83,8 +83,8 @@ namespace alroRex.UserControls.CheckLists
         public string Actv
         {
 
-            get { return type; }
-            set { type = value; }
+            get { return actv; }
+            set { actv = value; }
         }
         public bool initpro
         {
