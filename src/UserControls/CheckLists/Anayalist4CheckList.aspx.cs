@@ -236,11 +236,11 @@ namespace alroRex.UserControls.CheckLists
                     DataSet _envdata = (DataSet)MyPage.ANA4Env;
                     _allrecords = _envdata;
                     int tc = _envdata.Tables[0].Rows.Count;
-                    // Custom paging is on, so the pager takes its total from VirtualItemCount
-                    // rather than from the bound rows.
+                    // Custom paging is off, so the grid pages the bound rows itself and takes
+                    // its total from them.
                     grd_analy4.VirtualItemCount = tc;
                     grd_analy4.AllowPaging = true;
-                    grd_analy4.AllowCustomPaging = true;
+                    grd_analy4.AllowCustomPaging = false;
                     grd_analy4.DataSource = _envdata.Tables[0];
 
                 }
@@ -317,7 +317,9 @@ namespace alroRex.UserControls.CheckLists
                 grd_analy4.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                 grd_analy4.AllowPaging = true;
                 grd_analy4.AllowCustomPaging = true;
-                grd_analy4.DataSource = _allrecords.Tables[0].DefaultView;
+                grd_analy4.DataSource = _allrecords.Tables[0].DefaultView.Cast<DataRowView>()
+                    .Skip(grd_analy4.MasterTableView.CurrentPageIndex * grd_analy4.MasterTableView.PageSize)
+                    .Take(grd_analy4.MasterTableView.PageSize).ToList();
 
 
 
