@@ -240,11 +240,11 @@ namespace alroRex.UserControls.CheckLists
                         DataSet _envdata = (DataSet)MyPage.ANA1Env;
                         _allrecords = _envdata;
                         int tc = _envdata.Tables[0].Rows.Count;
-                        // Custom paging is on, so the pager takes its total from VirtualItemCount
-                        // rather than from the bound rows.
+                        // Custom paging is off, so the grid pages the bound rows itself and takes
+                        // its total from them.
                         grd_analy1.VirtualItemCount = tc;
                         grd_analy1.AllowPaging = true;
-                        grd_analy1.AllowCustomPaging = true;
+                        grd_analy1.AllowCustomPaging = false;
                         grd_analy1.DataSource = _envdata.Tables[0];
 
                     }
@@ -327,7 +327,7 @@ namespace alroRex.UserControls.CheckLists
                 // not 120.
                 grd_analy1.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                 grd_analy1.AllowPaging = true;
-                grd_analy1.AllowCustomPaging = true;
+                grd_analy1.AllowCustomPaging = false;
                 grd_analy1.DataSource = _allrecords.Tables[0].DefaultView;
 
 
