@@ -247,6 +247,17 @@ def test_bank_deposits_asks_for_both_dates(admin):
     assert "Please Enter Date" in page.text and "showAlert(" not in page.text
 
 
+def test_bank_deposits_bank_list_keeps_the_type_picked_when_filtered(admin):
+    page = admin.get("GL/BankDeposits.aspx?MnuCode=010624")
+    grid = "ChartOfAccountCheckListFrom_RadGrid1"
+    assert "Bank Current Account" in [row[1] for row in grid_rows(page, grid)]
+    radio = page.name_of("ChartOfAccountCheckListFrom$coa_type")
+    page = admin.post(page, {radio: "rdoGroup"}, target=radio.replace("$coa_type", "$rdoGroup"))
+    box = "ChartOfAccountCheckListFrom$RadGrid1$ctl00$Filter$"
+    page = admin.post(page, {page.name_of(box + "FilterTextBox_CA_TITLE"): "Bank"}, button=page.name_of(box + "Filter_CA_TITLE"))
+    assert [row[1] for row in grid_rows(page, grid) if row[4] != "1"] == []
+
+
 # 72. Knock-off tracking
 
 @pytest.fixture()

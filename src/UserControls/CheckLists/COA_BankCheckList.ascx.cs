@@ -241,6 +241,17 @@ namespace alroRex.UserControls.CheckLists
                 grd.AllowCustomPaging = true;
                 grd.DataSource = dt;
             }
+            else if (ViewState["Type_Filter"] != null)
+            {
+                // The last type, active or nature filter is kept in ViewState, because Type_Filter
+                // is an instance field that is rebuilt on each postback. Its rows are bound whole,
+                // as FilteringGridView binds them, and the grid pages them itself.
+                DataSet all = (DataSet)_bls.GetallBankRecords().GetMaster();
+                all.Tables[0].DefaultView.RowFilter = (string)ViewState["Type_Filter"];
+                grd.AllowPaging = true;
+                grd.AllowCustomPaging = false;
+                grd.DataSource = all.Tables[0].DefaultView;
+            }
             else
             {
                 DataSet list = (DataSet)map.GetMaster();
@@ -248,8 +259,6 @@ namespace alroRex.UserControls.CheckLists
                 grd.VirtualItemCount = cout;
                 grd.AllowPaging = true;
                 grd.AllowCustomPaging = true;
-                // Type_Filter is empty unless FilteringGridView ran earlier in this same request,
-                // because it is an instance field that is rebuilt on each postback.
                 list.Tables[0].DefaultView.RowFilter = Type_Filter;
                 grd.DataSource = list.Tables[0].DefaultView;
             }
@@ -634,6 +643,9 @@ namespace alroRex.UserControls.CheckLists
             if (_dsw.Tables[0].Rows.Count > 0)
             {
                 Session["mydataset1"] = _dsw.Tables[0].DefaultView;
+                ViewState["Type_Filter"] = Type_Filter;
+                RadGrid1.VirtualItemCount = _dsw.Tables[0].DefaultView.Count;
+                RadGrid1.AllowCustomPaging = false;
                 RadGrid1.DataSource = _dsw.Tables[0].DefaultView;
                 RadGrid1.DataBind();
                     ModalPopupExtenderAllocate.Show();
