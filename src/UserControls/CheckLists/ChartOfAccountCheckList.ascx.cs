@@ -896,9 +896,10 @@ namespace alroRex.UserControls.CheckLists
                 }
                 dst.Tables[0].DefaultView.RowFilter = Type_Filter;
                 System.Data.DataTable dtc = dst.Tables[0].DefaultView.ToTable();
-                // The filtered rows are loaded into the existing ViewState set by clearing and
-                // merging it. This keeps its table, and the filter text is stored for later
-                // postbacks.
+                // The filtered rows are loaded into an empty copy of the ViewState set's schema by
+                // clearing and merging it. This keeps its table, and the filter text is stored for
+                // later postbacks.
+                _allrecords = _allrecords.Clone();
                 _allrecords.Tables[0].Clear();
                 _allrecords.Merge(dtc);
                 ViewState["Filtercollection"] = Type_Filter;
