@@ -194,9 +194,11 @@ def new_voucher_type(admin, code, title, protect=None):
     if protect:
         add = page.name_of("lnkAddDateWise")
         page = admin.post(page, {page.name_of("RadTabStrip1"): "1", add + ".x": "1", add + ".y": "1"})
-        account = row_index(page, ">%s<" % protect)
         for picker in ("ChartOfAccountCheckList1$RadGrid1", "ChartOfAccountCheckList3$RadGrid1"):
-            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + account})
+            # Each list shows a page of accounts: the account is found by its code first.
+            page = admin.post(page, {field(page, picker + "$ctl00$Filter$FilterTextBox_CA_ACC_CODE"): protect},
+                              button=field(page, picker + "$ctl00$Filter$Filter_CA_ACC_CODE"))
+            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + row_index(page, ">%s<" % protect, field(page, picker))})
         for combo, value in (("rdpPA_PROTEC_ON", "D"), ("rdpPA_PROTEC_LVL", "2")):
             page = admin.post(page, {"__EVENTTARGET": field(page, combo), field(page, combo): value})
         page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
@@ -252,9 +254,10 @@ def check_voucher_types(admin, account):
 
 # 32. GL customers and suppliers
 
-def row_index(page, text):
-    """The data-index of the grid row showing text."""
-    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S):
+def row_index(page, text, grid=None):
+    """The data-index of the grid row showing text (in the named grid, if one is named)."""
+    shown = page.text[page.text.index('name="%s"' % grid):] if grid else page.text
+    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', shown, re.S):
         if text in cells:
             return index
     raise AssertionError(text + " is not listed")

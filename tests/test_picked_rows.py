@@ -390,3 +390,23 @@ def test_cost_centres_delete_the_picked_centre(admin):
             [[top], [top + "001"], [top + "002"]]
     finally:
         sql("DELETE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE LIKE '%s%%'" % top)
+
+
+def test_cost_centre_pick_lists_show_one_page_at_a_time(admin):
+    used = {c for (c,) in sql("SELECT CC_COSTCNTR_CODE FROM GL_COSTCNTR")}
+    top = next("%02d" % n for n in range(10, 100) if "%02d" % n not in used)
+    s = Screen(admin, "GL/ICostCenters.aspx?MnuCode=010107")
+    for code, kind in [(top, "rdoGroup")] + [("%s-%03d" % (top, n), "rdoDetail") for n in range(1, 12)]:
+        s.click("Top_New")
+        assert s.click("Top_Save", RadMaskedTextBox1=code, TextArea1="Centre " + code, cc_type=kind) == "Record Saved Successfully"
+    try:
+        # The second list of a screen takes the centres the first one fetched; each shows a page.
+        s = Screen(admin, "GL/CostCentreHistory_Selection.aspx?MnuCode=010608")
+        first = [cells[0] for _, cells in s.rows("CostOfCenterCheckListFrom_RadGrid1")]
+        assert len(first) == 10 and len(s.rows("CostOfCenterCheckListTo_RadGrid1")) == 10
+        target, argument = re.search(r"__doPostBack\('([^']*CostOfCenterCheckListFrom\$RadGrid1)','(Page:1)'\)", html.unescape(s.page.text)).groups()
+        s.post({"__EVENTTARGET": target, "__EVENTARGUMENT": argument})
+        second = [cells[0] for _, cells in s.rows("CostOfCenterCheckListFrom_RadGrid1")]
+        assert second and not set(second) & set(first)
+    finally:
+        sql("DELETE FROM GL_COSTCNTR WHERE CC_COSTCNTR_CODE LIKE '%s%%'" % top)

@@ -131,7 +131,7 @@ namespace alroRex.UserControls.CheckLists
                             RadGrid1.VirtualItemCount = itemCount;
                             RadGrid1.AllowPaging = true;
                             RadGrid1.AllowCustomPaging = true;
-                            RadGrid1.DataSource = dst.Tables[0];
+                            RadGrid1.DataSource = CurrentPageRows(dst.Tables[0].DefaultView);
                         }
                         RadGrid1.DataBind();
 
@@ -163,7 +163,7 @@ namespace alroRex.UserControls.CheckLists
                     RadGrid1.VirtualItemCount = itemCount;
                     RadGrid1.AllowPaging = true;
                     RadGrid1.AllowCustomPaging = true;
-                    RadGrid1.DataSource = dst.Tables[0];
+                    RadGrid1.DataSource = CurrentPageRows(dst.Tables[0].DefaultView);
                     RadGrid1.DataBind();
 
                     if (RadGrid1.Items.Count > 0) { RadGrid1.MasterTableView.Items[0].Selected = true; }
@@ -267,7 +267,7 @@ namespace alroRex.UserControls.CheckLists
                     RadGrid1.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                     RadGrid1.AllowPaging = true;
                     RadGrid1.AllowCustomPaging = true;
-                    RadGrid1.DataSource = _allrecords.Tables[0].DefaultView;
+                    RadGrid1.DataSource = CurrentPageRows(_allrecords.Tables[0].DefaultView);
 
 
 
@@ -305,6 +305,19 @@ namespace alroRex.UserControls.CheckLists
             {
                 ErrorLogger.AddError(ex);
             }
+        }
+
+        /// <summary>
+        /// With custom paging the grid shows every row it is given, so only the rows of its
+        /// current page are bound.
+        /// </summary>
+        private DataTable CurrentPageRows(DataView view)
+        {
+            DataTable rows = view.Table.Clone();
+            int start = RadGrid1.CurrentPageIndex * RadGrid1.PageSize;
+            for (int i = start; i < view.Count && i < start + RadGrid1.PageSize; i++)
+                rows.ImportRow(view[i].Row);
+            return rows;
         }
 
         /// <summary>
@@ -908,7 +921,8 @@ namespace alroRex.UserControls.CheckLists
                 RadGrid1.VirtualItemCount = itemCount;
                 RadGrid1.AllowPaging = true;
                 RadGrid1.AllowCustomPaging = true;
-                RadGrid1.DataSource = _allrecords.Tables[0].DefaultView;
+                RadGrid1.CurrentPageIndex = 0;
+                RadGrid1.DataSource = CurrentPageRows(_allrecords.Tables[0].DefaultView);
                 RadGrid1.DataBind();
                 if (RadGrid1.Items.Count > 0) { RadGrid1.MasterTableView.Items[0].Selected = true; }
                 ModalPopupExtenderAllocate.Show();

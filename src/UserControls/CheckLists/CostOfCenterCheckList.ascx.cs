@@ -121,7 +121,7 @@ namespace alroRex.UserControls.CheckLists
                         int count = _tDs.Tables[0].Rows.Count;
                         RadGrid1.VirtualItemCount = count;
                         RadGrid1.AllowPaging = true;
-                        RadGrid1.AllowCustomPaging = true;
+                        RadGrid1.AllowCustomPaging = false;
                         RadGrid1.DataSource = _tDs.Tables[0];
                     }
                     RadGrid1.DataBind();
@@ -285,7 +285,14 @@ namespace alroRex.UserControls.CheckLists
                    RadGrid1.VirtualItemCount = count;
                    RadGrid1.AllowPaging = true;
                    RadGrid1.AllowCustomPaging = true;
-                   RadGrid1.DataSource = _allrecords.Tables[0].DefaultView;
+                   DataView _view = _allrecords.Tables[0].DefaultView;
+                   DataTable _pageTable = _allrecords.Tables[0].Clone();
+                   int _start = RadGrid1.CurrentPageIndex * RadGrid1.PageSize;
+                   for (int i = _start; i < count && i < _start + RadGrid1.PageSize; i++)
+                   {
+                       _pageTable.ImportRow(_view[i].Row);
+                   }
+                   RadGrid1.DataSource = _pageTable;
               
             }
 
@@ -431,7 +438,7 @@ namespace alroRex.UserControls.CheckLists
 
             RadGrid1.VirtualItemCount = count;
             RadGrid1.AllowPaging = true;
-            RadGrid1.AllowCustomPaging = true;
+            RadGrid1.AllowCustomPaging = false;
             RadGrid1.DataSource = _allrecords.Tables[0].DefaultView;
             RadGrid1.DataBind();
             if (RadGrid1.Items.Count > 0)
