@@ -99,11 +99,11 @@ namespace alroRex.UserControls.CheckLists
         protected static bool initflag = true;
 
         /// <summary>
-        /// Static like initflag. When true, the next grid load keeps only rows whose SD_SECCOA_CODE
-        /// equals User_Control_value, then clears the flag for everyone.
+        /// Held per control instance. When true, the next grid load keeps only rows whose SD_SECCOA_CODE
+        /// equals User_Control_value, then clears the flag.
         /// </summary>
-        protected static bool _usercontrol = false;
-        protected static String _usercontrol_value = "";
+        protected bool _usercontrol = false;
+        protected String _usercontrol_value = "";
 
         public bool User_Control
         {
@@ -325,11 +325,13 @@ namespace alroRex.UserControls.CheckLists
             }
         }
         /// <summary>
-        /// DataSource is set in Page_Load on every request; this handler only reselects the first
+        /// Reloads the data for the grid's current page index and filters, and reselects the first
         /// row when initflag is set.
         /// </summary>
         protected void Seccoa_dtl_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
+                IBLSecChartOfAccount _gridbls = new GLSetup.SecChartOfAccount_BL();
+                GridPopulationCustomPaging("SD_SECACC_CODE_Masked", "SD_TITLE", Seccoa_dtl, _gridbls);
                 if (initflag == true)
                 {
                     IBLSecChartOfAccount _mybls = new GLSetup.SecChartOfAccount_BL();
