@@ -57,7 +57,7 @@ namespace alroRex.UserControls.CheckLists
                 this.ViewState[this.ID + "SUBList_dt"] = value;
             }
         }
-        protected static bool initflag = true;
+        protected bool initflag = true;
 
         private string strt_code;
         private string strt_title;
@@ -94,11 +94,10 @@ namespace alroRex.UserControls.CheckLists
                             DataSet aa = syveViaMaster.SUBEnv;
                             _allrecords = aa;
                             var rc = aa.Tables[0].Rows.Count;
-                            // The cached list is complete, so its row count is the full total for
-                            // the pager.
+                            // The cached list is complete, so the grid pages it itself.
                             RadGrid1.VirtualItemCount = rc;
                             RadGrid1.AllowPaging = true;
-                            RadGrid1.AllowCustomPaging = true;
+                            RadGrid1.AllowCustomPaging = false;
                             RadGrid1.DataSource = aa.Tables[0];
                         }
 
@@ -213,7 +212,7 @@ namespace alroRex.UserControls.CheckLists
                 // matching rows.
                 RadGrid1.VirtualItemCount = _allrecords.Tables[0].DefaultView.Count;
                 RadGrid1.AllowPaging = true;
-                RadGrid1.AllowCustomPaging = true;
+                RadGrid1.AllowCustomPaging = false;
 
                 RadGrid1.DataSource = _allrecords.Tables[0].DefaultView;
 
