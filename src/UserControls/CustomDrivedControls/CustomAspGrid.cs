@@ -19,6 +19,7 @@ namespace alroRex.UserControls.CustomDrivedControls
             this.PageSize = 10;
             this.AllowSorting = true;
             this.MasterTableView.AllowMultiColumnSorting = false;
+            base.OnInit(e);
         }
 
         public override bool EnableEmbeddedSkins

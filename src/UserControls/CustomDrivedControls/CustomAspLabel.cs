@@ -10,6 +10,7 @@ namespace alroRex.UserControls.CustomDrivedControls
         protected override void OnInit(System.EventArgs e)
         {
             this.CssClass = "";
+            base.OnInit(e);
         }
 
         /// <summary>
