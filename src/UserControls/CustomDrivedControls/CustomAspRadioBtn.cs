@@ -9,6 +9,7 @@ namespace alroRex.UserControls.CustomDrivedControls
 
         protected override void OnInit(System.EventArgs e)
         {
+            base.OnInit(e);
         }
     }
 

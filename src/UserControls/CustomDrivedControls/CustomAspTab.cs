@@ -8,6 +8,7 @@ namespace alroRex.UserControls.CustomDrivedControls
 
         protected override void OnInit(System.EventArgs e)
         {
+            base.OnInit(e);
         }
         /// <summary>
         /// Always false, so the app's own skin files are used. The value passed to the setter is
