@@ -10,8 +10,8 @@ namespace alroRex.UserControls.CustomDrivedControls
 
         protected override void OnInit(System.EventArgs e)
         {
-            // The type is forced through attributes, so the browser masks what is typed.
-            this.Attributes["type"] = "password";
+            // The text mode is set to password, so the browser masks what is typed.
+            this.TextMode = TextBoxMode.Password;
             this.Width = Unit.Pixel(200);
             base.OnInit(e);
         }
