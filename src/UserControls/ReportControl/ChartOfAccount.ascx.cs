@@ -151,7 +151,7 @@ namespace alroRex.UserControls.ReportControl
 
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            txtCal.Enabled = false;
+            txtCal.Enabled = CheckAcountCreated.Checked;
             if (!IsPostBack)
             {
                 ChartOfAccountCheckListFrom.modalEnabled(false);
