@@ -404,15 +404,17 @@ namespace alroRex.UserControls
 
         public static bool  _isvalid =  true;
 
+        private bool isValidState = true;
+
         public bool IsValid
         {
 
-            get { return _isvalid; }
+            get { return isValidState; }
 
             set
             {
 
-                _isvalid = value;
+                isValidState = value;
 
             }
 
