@@ -85,6 +85,7 @@ namespace alroRex
         /// </summary>
         protected override void OnInit(EventArgs e)
         {
+            base.OnInit(e);
             addEventHandlers();
         }
 
