@@ -55,7 +55,7 @@ namespace alroRex
                                     string actionName = drAccess["ACT_NAME"].ToString();
                                     string daccid = drAccess["DAC_ID"].ToString();
 
-                                    if ((actionName.ToUpper() == "VIEW") && (daccid != null))
+                                    if ((actionName.ToUpper() == "VIEW") && (daccid != ""))
                                     {
                                         divchild = (HtmlGenericControl)Master.FindControl("ContentPlaceHolder1").FindControl("_" + mnuCode);
                                         if (divchild == null)

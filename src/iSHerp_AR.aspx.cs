@@ -52,7 +52,7 @@ namespace alroRex
                                     string ActionName = DR["ACT_NAME"].ToString();
                                     object DAC_ID = DR["DAC_ID"];
 
-                                    if (ActionName.ToUpper() == "VIEW" && DAC_ID != null)
+                                    if (ActionName.ToUpper() == "VIEW" && DAC_ID != null && DAC_ID != DBNull.Value)
                                     {
                                         li = (HtmlGenericControl)Master.FindControl("ContentPlaceHolder1").FindControl("_" + MenuCode);
                                         // Menu codes with no matching control on this page are

@@ -78,7 +78,7 @@ namespace alroRex
                                         string DAC_ID = dr["DAC_ID"].ToString();
                                         // Only the VIEW action grants display, and the name is
                                         // compared in upper case, so "view" also counts.
-                                        if (AccessPerm.ToUpper() == "VIEW" && DAC_ID != null)
+                                        if (AccessPerm.ToUpper() == "VIEW" && DAC_ID != "")
                                         {
                                             parent = (System.Web.UI.HtmlControls.HtmlGenericControl)(this.Master)
                                                 .FindControl("ContentPlaceHolder1").FindControl("_" + menuname);
