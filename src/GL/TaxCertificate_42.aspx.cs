@@ -69,7 +69,7 @@ namespace alroRex.GL
             if (!Page.IsPostBack)
             {
                 // Binding the sections also splits the first one into code and description. The
-                // SplitCodeDesc call after it then splits the selected item again.
+                // SplitCodeDesc call after it then splits the selected item, if any, again.
                 PaymendddBind();
                 Issuepickerdate.SelectedDate = DateTime.Now;
                 SignedDatepicker.SelectedDate = DateTime.Now;
