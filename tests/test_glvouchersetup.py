@@ -354,6 +354,7 @@ def test_opening_outstanding_items_need_a_voucher_type_and_a_period(admin, scree
     values["dtDate$dateInput"], values["COA_CODE$TextBox1"] = "2026-07-15", "91-01"
     assert message(click(admin, page, "Top_Save", **dict(values, ddlVchType=" "))) == "You have not specified voucher type"
     assert message(click(admin, page, "Top_Save", **dict(values, ddlPeriod="--Select--"))) == "You have not defined the period"
+    assert message(click(admin, page, "Top_Save", **dict(values, **{"COA_CODE$TextBox1": "91"}))) == "You have specified an invalid A/c code, Please enter valid active account code"
     assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % number) == [["0"]]
 
 

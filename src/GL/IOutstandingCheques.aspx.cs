@@ -288,6 +288,7 @@ namespace alroRex.GL
         {
             ClearControls();
             BindGrid();
+            Bnk_Accounts.Enabled = true;
          
             Bnk_Accounts.ClientSettings.Selecting.AllowRowSelect = true;
             Bnk_Accounts.ClientSettings.Resizing.AllowColumnResize = true;
@@ -758,6 +759,10 @@ namespace alroRex.GL
 
 
             string chkdetailcodeorInactive = vchr.ValidateInactiveAccCode(company, Validaccountcode);
+            if (!res || chkdetailcodeorInactive == "0")
+            {
+                return "You have specified an invalid A/c code, Please enter valid active account code";
+            }
 
             #endregion
 

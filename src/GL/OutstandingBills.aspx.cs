@@ -230,6 +230,7 @@ namespace alroRex.GL
                 DisableFields();
                 ClearControls();
                 BindGrid();
+                    Bnk_Accounts.Enabled = true;
                     Bnk_Accounts.ClientSettings.Selecting.AllowRowSelect = true;
                     Bnk_Accounts.ClientSettings.Resizing.AllowColumnResize = true;
                     Bnk_Accounts.ClientSettings.Selecting.AllowRowSelect = true;
@@ -639,6 +640,10 @@ namespace alroRex.GL
                 // becomes "0102003". Save strips hyphens the same way before storing KO_ACC_CODE.
                 string code = System.Text.RegularExpressions.Regex.Replace(COA_CODE.Text, @"[-]", string.Empty);
                 Boolean ret = vchr.ChkDetailCode(company, code);                
+                if (!ret || vchr.ValidateInactiveAccCode(company, code) == "0")
+                {
+                    return "You have specified an invalid A/c code, Please enter valid active account code";
+                }
 
                
 
