@@ -464,11 +464,11 @@ namespace alroRex.GL
                 // row and not only the row just edited.
                 _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
 
-                // SUM over a column with no non-null values gives DBNull, which makes
-                // Convert.ToDecimal throw. So this step relies on at least one row holding a
-                // reporting currency amount.
-                qtyDr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR1)", string.Empty));
-                QtyCr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR1)", string.Empty));
+                // SUM over a column with no non-null values gives DBNull, which is read as 0.
+                object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR1)", string.Empty);
+                object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR1)", string.Empty);
+                qtyDr = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+                QtyCr = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
 
                 txtQtyDr.Text = qtyDr.ToString();
                 txtQtyCr.Text = QtyCr.ToString();

@@ -165,8 +165,10 @@ namespace alroRex.GL
             // Compute runs on the whole table, not the filtered view. diff is the debit total and
             // diff2 is the credit total. A debit of 500 against a credit of 350 shows a difference
             // of 150, and a negative difference means credits exceed debits.
-            diff = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR2)", String.Empty));
-            diff2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR2)", String.Empty));
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR2)", String.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR2)", String.Empty);
+            diff = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            diff2 = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = diff.ToString();
             txtQtyCr.Text = diff2.ToString();
             txtQtyDiff.Text = (Convert.ToDecimal(diff) - Convert.ToDecimal(diff2)).ToString();
@@ -301,8 +303,10 @@ namespace alroRex.GL
             // computed across all rows.
             _dsData.AcceptChanges();
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            diff = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR3)", String.Empty));
-            diff2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR3)", String.Empty));
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR3)", String.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR3)", String.Empty);
+            diff = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            diff2 = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = diff.ToString();
             txtQtyCr.Text = diff2.ToString();
             txtQtyDiff.Text = (Convert.ToDecimal(diff) - Convert.ToDecimal(diff2)).ToString();
@@ -433,8 +437,10 @@ namespace alroRex.GL
             // line of the voucher.
             _dsData.AcceptChanges();
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            diff = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR3)", String.Empty));
-            diff2 = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR3)", String.Empty));
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR3)", String.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR3)", String.Empty);
+            diff = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            diff2 = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = diff.ToString();
             txtQtyCr.Text = diff2.ToString();
             txtQtyDiff.Text = (Convert.ToDecimal(diff) - Convert.ToDecimal(diff2)).ToString();

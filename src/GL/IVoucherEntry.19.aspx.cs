@@ -175,10 +175,12 @@ namespace alroRex.GL
             // every row, because the filter is cleared first.
             _dsData.AcceptChanges();
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            // Convert.ToDecimal throws on DBNull, which Compute returns when the table has no rows
-            // or every value is null.
-            QtyDr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR4)", string.Empty));
-            QtyCr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR4)", string.Empty));
+            // Compute returns DBNull when the table has no rows or every value is null, and that
+            // is read as 0.
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR4)", string.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR4)", string.Empty);
+            QtyDr = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            QtyCr = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = QtyDr.ToString();
             txtQtyCr.Text = QtyCr.ToString();
             // Difference is debits minus credits. For example, 500 debit and 320 credit show 180.
@@ -316,8 +318,10 @@ namespace alroRex.GL
             // The totals cover all rows of reporting currency 4 after the edit is committed.
             _dsData.AcceptChanges();
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            QtyDr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR4)", string.Empty));
-            QtyCr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR4)", string.Empty));
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR4)", string.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR4)", string.Empty);
+            QtyDr = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            QtyCr = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = QtyDr.ToString();
             txtQtyCr.Text = QtyCr.ToString();
             txtQtyDiff.Text = (Convert.ToDecimal(QtyDr) - Convert.ToDecimal(QtyCr)).ToString();
@@ -444,8 +448,10 @@ namespace alroRex.GL
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
             // The footer boxes now show the currency-5 totals, which replace any currency-4 totals
             // shown before.
-            QtyDr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR5)", string.Empty));
-            QtyCr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR5)", string.Empty));
+            object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR5)", string.Empty);
+            object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR5)", string.Empty);
+            QtyDr = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+            QtyCr = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
             txtQtyDr.Text = QtyDr.ToString();
             txtQtyCr.Text = QtyCr.ToString();
             txtQtyDiff.Text = (Convert.ToDecimal(QtyDr) - Convert.ToDecimal(QtyCr)).ToString();

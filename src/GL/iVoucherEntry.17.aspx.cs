@@ -352,11 +352,13 @@ public partial class IVoucherEntry : System.Web.UI.Page
 
 
         // The filter is cleared so the sums cover every line, not just the edited one. Compute
-        // returns DBNull when there are no values to sum, and Convert.ToDecimal turns that into 0.
+        // returns DBNull when there are no values to sum, and that is read as 0.
         _dsData.AcceptChanges();
         _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-        AmountDr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR2)", string.Empty));
-        AmountCr = Convert.ToDecimal(_dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR2)", string.Empty));
+        object sumDr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_DR_REPCURR2)", string.Empty);
+        object sumCr = _dsData.Tables["GL_VCHRDETAIL"].Compute("SUM(VD_CR_REPCURR2)", string.Empty);
+        AmountDr = sumDr == DBNull.Value ? 0 : Convert.ToDecimal(sumDr);
+        AmountCr = sumCr == DBNull.Value ? 0 : Convert.ToDecimal(sumCr);
 
         txtQtyDr.Text = AmountDr.ToString();
         txtQtyCr.Text = AmountCr.ToString();
