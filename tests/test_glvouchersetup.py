@@ -164,6 +164,23 @@ def test_closed_dates_are_added_for_a_range_locked_and_kept(admin):
     assert "03/%02d/%d" % (month, year) not in printed and "%02d/03/%d" % (month, year) not in printed
 
 
+def test_closed_dates_lock_after_an_overlapping_range_goes_to_its_own_date(admin):
+    year = random.randint(2040, 2098)
+    page = admin.get("Process/ClosedDates.aspx?MnuCode=010207")
+    for first, last in (3, 4), (4, 6):
+        page = click(admin, page, "Insert", **{"FromDate$dateInput": "%d-06-%02d" % (year, first), "ToDate$dateInput": "%d-06-%02d" % (year, last)})
+    lock = [name for name, _, _, _ in page.fields if name.endswith("$CBLock")][-1]
+    click(admin, admin.post(page, {lock: "on"}, target=lock), "Top_Save")
+    assert sql("SELECT DAY(CD_DATE), CD_LOCK FROM GL_CLOSEDDT WHERE CD_DATE BETWEEN '%d-06-01' AND '%d-06-30' ORDER BY CD_DATE"
+               % (year, year)) == [["3", "0"], ["4", "0"], ["5", "0"], ["6", "1"]]
+
+
+def test_closed_dates_delete_without_a_selected_row_asks_for_one(admin):
+    page = admin.get("Process/ClosedDates.aspx?MnuCode=010207")
+    page = click(admin, page, "Top_Delete")
+    assert message(click(admin, page, "Top_Delete_Yes")) == "Select a row to delete."
+
+
 # 28. Voucher types
 
 def field(page, suffix):
@@ -177,9 +194,11 @@ def new_voucher_type(admin, code, title, protect=None):
     if protect:
         add = page.name_of("lnkAddDateWise")
         page = admin.post(page, {page.name_of("RadTabStrip1"): "1", add + ".x": "1", add + ".y": "1"})
-        account = row_index(page, ">%s<" % protect)
         for picker in ("ChartOfAccountCheckList1$RadGrid1", "ChartOfAccountCheckList3$RadGrid1"):
-            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + account})
+            # Each list shows a page of accounts: the account is found by its code first.
+            page = admin.post(page, {field(page, picker + "$ctl00$Filter$FilterTextBox_CA_ACC_CODE"): protect},
+                              button=field(page, picker + "$ctl00$Filter$Filter_CA_ACC_CODE"))
+            page = admin.post(page, {"__EVENTTARGET": field(page, picker), "__EVENTARGUMENT": "FireCommand:DoubleClick:" + row_index(page, ">%s<" % protect, field(page, picker))})
         for combo, value in (("rdpPA_PROTEC_ON", "D"), ("rdpPA_PROTEC_LVL", "2")):
             page = admin.post(page, {"__EVENTTARGET": field(page, combo), field(page, combo): value})
         page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
@@ -235,9 +254,10 @@ def check_voucher_types(admin, account):
 
 # 32. GL customers and suppliers
 
-def row_index(page, text):
-    """The data-index of the grid row showing text."""
-    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', page.text, re.S):
+def row_index(page, text, grid=None):
+    """The data-index of the grid row showing text (in the named grid, if one is named)."""
+    shown = page.text[page.text.index('name="%s"' % grid):] if grid else page.text
+    for index, cells in re.findall(r'<tr[^>]*data-index="(\d+)"[^>]*>(.*?)</tr>', shown, re.S):
         if text in cells:
             return index
     raise AssertionError(text + " is not listed")
@@ -257,9 +277,15 @@ def test_gl_customers_and_suppliers_get_their_details(admin):
             assert message(page) == "No Record Selected"
             # The row click selects the row and its script keeps the row's account.
             page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
-            page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000")
+            page = admin.post(page, {page.name_of("SUP_SAL_TAXABLE"): "on"}, target=page.name_of("SUP_SAL_TAXABLE"))
+            page = click(admin, page, "Top_Save", SUP_PHONE="042-" + account[-4:], SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000",
+                         SUP_BUSINESSNAT="Trading", **{"SUP_ST_GLCODE$TextBox1": "91-01"})
             assert message(page) == "Record Update Successfully"
             assert sql("SELECT SUP_PHONE, SUP_CREDITLIMIT FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["042-" + account[-4:], "50000.0000"]]
+            # Edited again, it keeps its business nature (not the sales tax account's title).
+            page = admin.post(page, {grid: row_index(page, account), page.name_of("SUP_GL_CODE_HIDDEN"): account}, button=page.name_of("Top_Edit"))
+            assert message(click(admin, page, "Top_Save")) == "Record Update Successfully"
+            assert sql("SELECT SUP_BUSINESSNAT, SUP_ST_GLCODE FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % account) == [["Trading", "9101"]]
             assert "%s %s" % (screen, account) in report(admin, click(admin, page, "btnPdf"))
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % code)
@@ -328,6 +354,7 @@ def test_opening_outstanding_items_need_a_voucher_type_and_a_period(admin, scree
     values["dtDate$dateInput"], values["COA_CODE$TextBox1"] = "2026-07-15", "91-01"
     assert message(click(admin, page, "Top_Save", **dict(values, ddlVchType=" "))) == "You have not specified voucher type"
     assert message(click(admin, page, "Top_Save", **dict(values, ddlPeriod="--Select--"))) == "You have not defined the period"
+    assert message(click(admin, page, "Top_Save", **dict(values, **{"COA_CODE$TextBox1": "91"}))) == "You have specified an invalid A/c code, Please enter valid active account code"
     assert sql("SELECT COUNT(*) FROM GL_KNOCKOFFOPEN WHERE KO_VCHR_NO = '%s'" % number) == [["0"]]
 
 

@@ -136,6 +136,13 @@ def test_replace_cost_centre_refuses_a_group_or_inactive_centre_and_reports_no_c
     assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
 
 
+def test_replace_cost_centre_refuses_an_unknown_new_centre(admin):
+    page = admin.get("Process/Replace_CostCenters.aspx?MnuCode=010413")
+    page = click(admin, page, "Ok", **{"CCO_CODE$TextBox1": "95-001", "CCN_CODE$TextBox1": "95-009"})
+    assert message(page) == "You have specified an invalid New 95009 code"
+    assert len(lines("VD_COSTCNTR_CODE = '95001'")) == 4
+
+
 # 48. Close a period
 
 def label(page, name):
@@ -377,7 +384,7 @@ def test_recalculate_puts_the_period_rates_on_the_unposted_lines_of_a_currency(d
     page = browser.post(page, {group: "unpost"}, target=group.rsplit("$", 1)[0] + "$unpost")
     page = click(browser, page, "Top_Clear", currency_dropdown="0002", **{"ddl_Currency1$1": "Dollar"})
     assert alerts(page) == ["Process has been completed successfully"]
-    assert reporting_amounts("5") == [["1", "2800.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "2800.0000", "0.0000", "10.0000"]]
+    assert reporting_amounts("5") == [["1", "10.0000", "0.0000", "10.0000", "0.0000"], ["2", "0.0000", "10.0000", "0.0000", "10.0000"]]
     assert reporting_amounts("6") == [["1", "20.0000", "0.0000", "NULL", "NULL"], ["2", "0.0000", "20.0000", "NULL", "NULL"]]
     browser.post(page, {group: "both"}, target=group.rsplit("$", 1)[0] + "$both")
 

@@ -71,6 +71,9 @@ def test_trial_balance_prints_debits_and_credits_that_balance(admin):
     rows = trial_balance_rows(admin, trial_balance_page(admin))
     assert rows == {CASH: [0, 1000, 800, 200], BANK: [0, 500, 200, 300], SALES: [0, 0, 1000, -1000], EXPENSE: [0, 500, 0, 500]}
     assert sum(r[1] for r in rows.values()) == sum(r[2] for r in rows.values()) == 2000
+    # The screen's defaults (all accounts, year-end vouchers left out) print the cash account alike.
+    text = report(admin, click(admin, admin.get("GL/TrialBalance_Args.aspx?MnuCode=010601"), "btnPdf", **{"ddl_Currency11$0": "on"}))
+    assert re.search(CASH + r"\s+11-01-001-0001\s+Cash in Hand\s+4\s+2\s+1\s+0\.0000\s+1000\.0000\s+800\.0000\s+200\.0000\s", text)
 
 
 def test_trial_balance_of_a_period_brings_earlier_periods_forward_and_takes_posted_vouchers_only(admin):
@@ -244,6 +247,17 @@ def test_bank_deposits_asks_for_both_dates(admin):
     assert "Please Enter Date" in page.text and "showAlert(" not in page.text
 
 
+def test_bank_deposits_bank_list_keeps_the_type_picked_when_filtered(admin):
+    page = admin.get("GL/BankDeposits.aspx?MnuCode=010624")
+    grid = "ChartOfAccountCheckListFrom_RadGrid1"
+    assert "Bank Current Account" in [row[1] for row in grid_rows(page, grid)]
+    radio = page.name_of("ChartOfAccountCheckListFrom$coa_type")
+    page = admin.post(page, {radio: "rdoGroup"}, target=radio.replace("$coa_type", "$rdoGroup"))
+    box = "ChartOfAccountCheckListFrom$RadGrid1$ctl00$Filter$"
+    page = admin.post(page, {page.name_of(box + "FilterTextBox_CA_TITLE"): "Bank"}, button=page.name_of(box + "Filter_CA_TITLE"))
+    assert [row[1] for row in grid_rows(page, grid) if row[4] != "1"] == []
+
+
 # 72. Knock-off tracking
 
 @pytest.fixture()
@@ -324,6 +338,15 @@ def test_party_wise_activity_prints_each_party_s_lines_and_balances(admin, party
                                       ("P001", "Receipt alpha", "0.0000", "300.0000", "400.0000"),
                                       ("P002", "Opening Balance", "0", "0", "0"),
                                       ("P002", "Invoice beta", "400.0000", "0.0000", "400.0000")]
+    # The customer account ticked as a discrete account brings the same balances forward.
+    page = admin.get("GL/PartywiseActivity.aspx?MnuCode=010620")
+    for name, value in (("RbReport", "0"), ("RBAccCode", "2"), ("RbStatus", "1")):
+        page = admin.post(page, {page.name_of(name): value}, target=page.name_of(name))
+    box = [re.search(r'name="([^"]*\$CheckBox1)"', tr).group(1) for tr in re.findall(r"<tr[^>]*>.*?</tr>", page.text, re.S)
+           if "GCOA_Discrete" in tr and re.search(r">\s*0410\s*<", tr)]
+    assert box
+    page.fields = [(n, k, v, True if n in box else c) for n, k, v, c in page.fields]
+    assert re.findall(rows, report(admin, party_wise(admin, page, **{"RDDateFrom$dateInput": "2026-08-01"}))) == re.findall(rows, text)
 
 
 def test_party_wise_activity_asks_for_the_sub_ledger_range(admin):

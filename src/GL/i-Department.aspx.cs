@@ -148,6 +148,7 @@ namespace alroRex.GL
                         grd_dept.ClientSettings.Selecting.AllowRowSelect = true;
                         grd_dept.ClientSettings.ClientEvents.OnRowClick = "RowClick";
                         grd_dept.ClientSettings.AllowKeyboardNavigation = false;
+                        grd_dept.Enabled = true;
                         UXUtilities.DisableSave_UndoTopControl(TopControl);
                     }
 
@@ -249,6 +250,7 @@ namespace alroRex.GL
                     grd_dept.ClientSettings.AllowKeyboardNavigation = true;
                 }
                 DisableControl();
+                grd_dept.Enabled = true;
                 BindData(dept_code.Value);
                 TopControl.TopNewEnabled = false;
                 TopControl.TopDeleteEnabled = false;
@@ -430,6 +432,7 @@ namespace alroRex.GL
                 IBLCities _blCity = new Cities();
                 IEnvelope _Env = new Envelope();
                 int results = 0;
+                bool importFailed = false;
                 try
                 {
 
@@ -466,7 +469,7 @@ namespace alroRex.GL
 
                             _envelope_Dept.SetMaster(Dep_Master);
                             results = dept_BL.Insert(_envelope_Dept);
-                            if (results == 1)
+                            if (results == 1 && !importFailed)
                             {
                                 Utilities.SetMessage(lblMessage, "Record Import Successfully", MessageType.Success);
                                 lblMessage.Visible = true;
@@ -476,6 +479,7 @@ namespace alroRex.GL
 
                             else
                             {
+                                importFailed = true;
                                 Utilities.SetMessage(lblMessage, "Import Fail", MessageType.Error);
                                 lblMessage.Visible = true;
                                 imgsuccess.Visible = false;
