@@ -141,6 +141,8 @@ public partial class Login : System.Web.UI.Page
         }
         catch (System.Threading.ThreadAbortException)
         {
+            // The redirect after sign-in ends the response; passed on so the page resets the abort.
+            throw;
         }
         catch (Exception ex)
         {

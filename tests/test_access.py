@@ -51,6 +51,17 @@ def test_sign_out_ends_the_session():
     assert browser.get("ISHerp_GL.aspx").url.endswith("/Login.aspx")
 
 
+def test_signing_in_again_and_again_leaves_later_pages_answering():
+    # Sign-in redirects, which ends the response by aborting the request. Unless that abort
+    # reaches the page and is reset there, a later request on the same server thread fails
+    # when it leaves a handled error, as the new-account form does without a level.
+    for _ in range(20):
+        browser = Browser()
+        assert sign_in(browser, "admin", "admin123").url.endswith("/ISHerp_GL.aspx")
+        page = browser.get("GL/ChartOfAccountDtl.aspx?ID=0")
+        assert page.status == 200 and "txtAccCode" in page.text, re.findall(r'class="exceptionMessage">([^<]*)', page.text)
+
+
 def message(page):
     """The text of the page's lblMessage."""
     m = re.search(r'<span id="[^"]*lblMessage"[^>]*>(.*?)</span>', page.text, re.S)

@@ -448,7 +448,7 @@ namespace alroRex.GL
             }
             catch (ThreadAbortException)
             {
-
+                throw;
             }
             catch (Exception)
             {

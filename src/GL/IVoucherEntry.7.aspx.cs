@@ -215,7 +215,7 @@ namespace alroRex.GL
                     }
 
                     catch (System.Threading.ThreadAbortException threadEx)
-                    { }
+                    { throw; }
                     catch (Exception ex)
                     {
                         // Any other failure sends the user back to the list with istrue=3 for the

@@ -319,7 +319,7 @@ namespace alroRex.GL
                                     {
                                         // Response.Redirect ends the request by raising
                                         // ThreadAbortException, so clearViewStates after it does
-                                        // not run. The empty catch below exists so that this abort
+                                        // not run. The catch below passes this abort on so that it
                                         // does not fall into the general handler.
                                         Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 1 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "&voucherno=" + this.ViewState["Vchrno"].ToString() + "");
                                          clearViewStates();
@@ -330,7 +330,7 @@ namespace alroRex.GL
                                          clearViewStates();
                                     }
                                 }
-                                catch (System.Threading.ThreadAbortException TAE) { }
+                                catch (System.Threading.ThreadAbortException TAE) { throw; }
                                 catch (Exception ex)
                                 {
                                     
@@ -387,7 +387,7 @@ namespace alroRex.GL
 
 
                                 }
-                                catch (System.Threading.ThreadAbortException TAE) { }
+                                catch (System.Threading.ThreadAbortException TAE) { throw; }
                                 catch (Exception ex)
                                 {
                                     Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");
@@ -488,7 +488,7 @@ namespace alroRex.GL
                                     }
                                    
                                 }
-                                catch (System.Threading.ThreadAbortException TAE) { }
+                                catch (System.Threading.ThreadAbortException TAE) { throw; }
                                 catch (Exception ex)
                                 {
                                     Response.Redirect("IVoucherList.aspx?MnuCode=" + Request.QueryString["MnuCode"] + "&istrue=" + 3 + "&vouchertype=" + ViewState["PVchrType"].ToString() + "");

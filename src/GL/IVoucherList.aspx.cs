@@ -941,7 +941,7 @@ namespace alroRex.GL
             }
             catch (System.Threading.ThreadAbortException)
             {
-
+                throw;
             }
             catch (Exception ex)
             {
