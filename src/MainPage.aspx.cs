@@ -76,6 +76,7 @@ namespace alroRex
 					}
 					
 				}
+				catch (System.Threading.ThreadAbortException) { throw; }
 				catch (Exception)
 				{					
 					Response.Redirect("~/Login.aspx", true);

@@ -69,6 +69,7 @@ public partial class MainPage : System.Web.UI.MasterPage
                 }
             }
         }
+        catch (System.Threading.ThreadAbortException) { throw; }
         catch (Exception)
         {
             Response.Redirect("~/Login.aspx", true);

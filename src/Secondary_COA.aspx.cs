@@ -288,6 +288,7 @@ namespace alroRex
                      Response.Redirect(Request.RawUrl);
                  }
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception exc)
             {
                 ErrorLogger.AddError(exc);

@@ -1500,6 +1500,7 @@ namespace alroRex
                         HttpContext.Current.Response.Redirect("~/Login.aspx");
                     }
                 }
+                catch (System.Threading.ThreadAbortException) { throw; }
                 catch (Exception)
                 {
                     HttpContext.Current.Response.Redirect("~/Login.aspx");
@@ -1638,6 +1639,7 @@ namespace alroRex
                     }
                 }
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 iSherp_Core.ErrorLogger.AddError(ex);

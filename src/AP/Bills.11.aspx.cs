@@ -416,8 +416,7 @@ namespace alroRex.AP
                     gv_lstBills.CurrentPageIndex = 0;
                     gv_lstBills.DataBind();
                     // Response.Redirect ends the request, which throws ThreadAbortException; the
-                    // catch below then logs it and sets the error label on a response that is
-                    // being discarded.
+                    // catch below passes it on.
                     Response.Redirect(Request.RawUrl);
                     #endregion
                 }
@@ -432,6 +431,7 @@ namespace alroRex.AP
                     Response.Redirect(Request.RawUrl);
                 }
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);

@@ -447,6 +447,7 @@ namespace alroRex.AP
                     Response.Redirect(Request.RawUrl);
                 }
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {              
                 ErrorLogger.AddError(ex);

@@ -790,9 +790,10 @@ namespace alroRex.AR
                 Response.Output.Write(rtrnString);
                 Response.Flush();
                 // Response.End stops the page by throwing ThreadAbortException. The catch below
-                // logs it, so each successful export may leave a log entry.
+                // passes it on.
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);

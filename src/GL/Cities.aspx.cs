@@ -740,6 +740,7 @@ namespace alroRex.GL
 
             }
 
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex) {
                 ErrorLogger.AddError(ex);
             }

@@ -590,6 +590,7 @@ namespace alroRex.GL
                 Response.End();
 
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);

@@ -463,6 +463,7 @@ namespace alroRex.GL
                 Response.End();
 
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception Ex)
             {
                 ErrorLogger.AddError(Ex);

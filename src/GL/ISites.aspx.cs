@@ -526,7 +526,7 @@ namespace alroRex.GL
                 var data = "";
                 data = UXUtilities.Export(ds);
                 // Response.End stops the request with a ThreadAbortException, which the catch
-                // below receives and logs after the file has been sent.
+                // below passes on after the file has been sent.
                 Response.Clear();
                 Response.Buffer = true;
                 Response.AddHeader("content-disposition",
@@ -540,6 +540,7 @@ namespace alroRex.GL
                 Response.Flush();
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);

@@ -799,6 +799,7 @@ namespace alroRex.GL
                 Response.Flush();
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception exp)
             {
                 ErrorLogger.AddError(exp);

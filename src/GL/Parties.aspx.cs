@@ -679,6 +679,7 @@ namespace alroRex.GL
                 Response.Flush();
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception Ex)
             {
                 iSherp_Core.ErrorLogger.AddError(Ex);

@@ -782,6 +782,7 @@ namespace alroRex.GL
                 }
 
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception exp)
             {
                 iSherp_Core.ErrorLogger.AddError(exp);

@@ -396,6 +396,7 @@ namespace alroRex.GL
                 Response.Flush();
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 ErrorLogger.AddError(ex);
