@@ -137,7 +137,7 @@ namespace alroRex.AP
             newRow["DND_PARTY_CODE"] = "";
             newRow["DND_COSTCNTR_CODE"] = "";
 
-            newRow["RowState"] = (int)SOTTもDataBase.NONE;
+            newRow["RowState"] = (int)RowStateInDataBase.NONE;
             //to show description
             newRow["SUPPLIER_DES"] = "";
             newRow["GL_AC_DESC"] = "";
