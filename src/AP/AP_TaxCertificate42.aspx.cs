@@ -205,9 +205,9 @@ namespace alroRex.AP
 
                     string vSrchExp = "";
                     string vSrchExp1 = "";
-                    string whhdtltypp = "";
+                    string whtTypeCode = "";
                     string value1 = "";
-                    string[] dtltypp = null;
+                    string[] whtTypeCodes = null;
 
                     string expstmtD1 = this.FromDate.SelectedDate.ToString();
                     string expstmtD2 = this.ToDate.SelectedDate.ToString();
@@ -260,14 +260,14 @@ namespace alroRex.AP
                         CheckBox checkBox = dataItem.FindControl("CheckBox1") as CheckBox;
                         if (checkBox != null && checkBox.Checked)
                         {
-                            whhdtltypp = dataItem.GetDataKeyValue("ST_CODE").ToString();
+                            whtTypeCode = dataItem.GetDataKeyValue("ST_CODE").ToString();
 
                             vSrchExp += " PAYDTL_WHTTYPE =@" + SearchIndex++ + "".Trim() + " OR ";
-                            value = value + whhdtltypp + ',';
+                            value = value + whtTypeCode + ',';
                             value1 = value.Length > 0 ? value.Remove((value.Length - 1), 1) : string.Empty;
                         }
                     }
-                    dtltypp = value1.Split(',');
+                    whtTypeCodes = value1.Split(',');
                     // Cuts the trailing "OR " so the joined list ends on a condition.
                     vSrchExp1 = vSrchExp.Length > 0 ? vSrchExp.Remove((vSrchExp.Length - 3), 3) : string.Empty;
 
@@ -276,12 +276,12 @@ namespace alroRex.AP
                     if (!string.IsNullOrEmpty(SearchExpression))
                     {
                         SearchExpression = SearchExpression + "and("+vSrchExp1+")";
-                        objList.AddRange(dtltypp);
+                        objList.AddRange(whtTypeCodes);
                     }
                     else
                     {
                         SearchExpression = SearchExpression + "(" + vSrchExp1 + ")";
-                        objList.AddRange(dtltypp);
+                        objList.AddRange(whtTypeCodes);
                     }
 
                     // This result becomes the AP_Nested_Data table in the report's data set.
@@ -364,25 +364,25 @@ namespace alroRex.AP
                         CheckBox checkBox = dataItem.FindControl("CheckBox1") as CheckBox;
                         if (checkBox != null && checkBox.Checked)
                         {
-                            whhdtltypp = dataItem.GetDataKeyValue("ST_CODE").ToString();
+                            whtTypeCode = dataItem.GetDataKeyValue("ST_CODE").ToString();
 
                             vSrchExp += " PAYDTL_WHTTYPE =@" + SearchIndex1++ + "".Trim() + " OR ";
-                            value = value + whhdtltypp + ',';
+                            value = value + whtTypeCode + ',';
                             value1 = value.Length > 0 ? value.Remove((value.Length - 1), 1) : string.Empty;
                         }
                     }
-                    dtltypp = value1.Split(',');
+                    whtTypeCodes = value1.Split(',');
                     vSrchExp1 = vSrchExp.Length > 0 ? vSrchExp.Remove((vSrchExp.Length - 3), 3) : string.Empty;
 
                     if (!string.IsNullOrEmpty(SearchExpression1))
                     {
                         SearchExpression1 = SearchExpression1 +"and("+vSrchExp1+ ")";
-                        objList1.AddRange(dtltypp);
+                        objList1.AddRange(whtTypeCodes);
                     }
                     else
                     {
                         SearchExpression1 = SearchExpression1  + "(" +vSrchExp1+")";
-                        objList1.AddRange(dtltypp);
+                        objList1.AddRange(whtTypeCodes);
                     }
 
 

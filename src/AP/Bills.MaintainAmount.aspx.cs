@@ -45,7 +45,7 @@ namespace alroRex.AP
                     decimal loadchrg;
                     decimal PackChrg;
                     decimal SvcChrg;
-                    decimal Netamao;
+                    decimal NetAmount;
                     decimal DiscountAmount;
                     decimal TaxableAmount;
                     // Per-line amounts are worked out in a fixed order. Gross comes first, then
@@ -222,8 +222,8 @@ namespace alroRex.AP
                         var netam = (Telerik.Web.UI.RadNumericTextBox)gv_Cheque.Items[0].Cells[39].Controls[1];
                         var netamx = string.IsNullOrEmpty(netam.Text.ToString()) ? "0" : netam.Text.ToString();
                         // Net is taxable minus the further tax. Example: 145 - 1 = 144.
-                        Netamao = TaxableAmount - StspAmount;
-                        BD_NET_AMT.Text = Netamao.ToString();
+                        NetAmount = TaxableAmount - StspAmount;
+                        BD_NET_AMT.Text = NetAmount.ToString();
 
                         var BD_COSTCNTR_CODEx = ((Telerik.Web.UI.GridEditableItem)item).GetDataKeyValue("BD_COSTCNTR_CODE").ToString();
                         var BD_COSTCNTR_CODE = (UserControls.CheckLists.CostOfCenterCheckList)item.FindControl("CC_CODE");

@@ -314,12 +314,12 @@ namespace alroRex.AP
                     // The duplicate check runs even when there is no prefix, and then it checks
                     // actvalue still at "0". In the period-wise setup it searches only the current
                     // period, and otherwise the whole year.
-                    string montest = ValidateBillno(actvalue, _DS_INITLZONPER);
-                    if (montest == "0")
+                    string billnoCheck = ValidateBillno(actvalue, _DS_INITLZONPER);
+                    if (billnoCheck == "0")
                     {
                         actvalue = value;
                     }
-                    else if (montest == "1")
+                    else if (billnoCheck == "1")
                     {
                         actvalue = "Duplicate";
                     }
@@ -786,7 +786,7 @@ namespace alroRex.AP
 
                 if (_dsRecords.Tables["GL_CHQWHTDETAIL"].Rows.Count > 0)
                 {
-                    int whttt = vchr.RemoveSuppWHT(amt, CHQ_CO_CODE, suptype, paidto, CHQ_YEAR);
+                    int removeWhtResult = vchr.RemoveSuppWHT(amt, CHQ_CO_CODE, suptype, paidto, CHQ_YEAR);
                 }
 
                 //Delete WHT Details

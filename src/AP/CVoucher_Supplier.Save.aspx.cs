@@ -650,13 +650,13 @@ namespace alroRex.AP
 						_dsData = (DataSet)ViewState["datacollection"];
 
 
-						int _transdma = 0;
+						int _deleteResult = 0;
 						int sucess = 0;
 						try
 						{
 							// The earlier ledger voucher is deleted first so the lines rebuilt
 							// below do not sit beside the old ones.
-							_transdma = _VoucherEntry.DeleteVocuher(ViewState["PRE_VCHR_NO"].ToString(), VCHR_DROP.SelectedValue, evn);
+							_deleteResult = _VoucherEntry.DeleteVocuher(ViewState["PRE_VCHR_NO"].ToString(), VCHR_DROP.SelectedValue, evn);
 						}
 						catch (Exception ex)
 						{

@@ -44,13 +44,13 @@ namespace alroRex.AP
                 // user.
                 if (status == "0")
                 {
-                    string ls_write_trip_tfn = vchr.GetVchFinInforCancel(ls_ChqVchrType);
+                    string ls_VchrFinInforCancel = vchr.GetVchFinInforCancel(ls_ChqVchrType);
                     decimal ld_serialno = 0;
                     // A null or empty tag is treated as "0", which skips the maximum-serial
                     // lookup.
-                    if (String.IsNullOrEmpty(ls_write_trip_tfn) || ls_write_trip_tfn == "")
-                        ls_write_trip_tfn = "0";
-                    if (ls_write_trip_tfn == "1")
+                    if (String.IsNullOrEmpty(ls_VchrFinInforCancel) || ls_VchrFinInforCancel == "")
+                        ls_VchrFinInforCancel = "0";
+                    if (ls_VchrFinInforCancel == "1")
                     {
                         ld_serialno = vchr.GetMaxSerialNoForCancel(gs_CompanyCode, ls_ChqVchrType, ls_VchrNo, gs_CurrentYear, gs_CurrentPeriod);
                     }

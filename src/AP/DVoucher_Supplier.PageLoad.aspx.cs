@@ -151,7 +151,7 @@ namespace alroRex.AP
         {
             _dsData = (DataSet)ViewState["datacollection"];
             int cnt = 0;
-            decimal devit = 0;
+            decimal debit = 0;
             decimal credit = 0;
             decimal gross = 0;
             decimal sale = 0;
@@ -211,8 +211,8 @@ namespace alroRex.AP
                 // total. With lines of 100/115 and 50/57.5, debit shows 150 and credit shows
                 // 172.5.
                 credit = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].Compute("SUM(DND_NET_AMT)", string.Empty));
-                devit = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].Compute("SUM(DND_GROSSAMT)", string.Empty));
-                this.txtQtyDr.Text = devit.ToString();
+                debit = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].Compute("SUM(DND_GROSSAMT)", string.Empty));
+                this.txtQtyDr.Text = debit.ToString();
                 this.txtQtyCr.Text = credit.ToString();
 
 

@@ -192,13 +192,13 @@ namespace alroRex.AP
 
 
 
-                            string connnnn = System.Configuration.ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
-                            string connnnnn = System.Configuration.ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
+                            string sqlConnStr = System.Configuration.ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
+                            string orclConnStr = System.Configuration.ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
 
                             // Whichever connection string is configured decides how CA_LVL is
                             // read. If both are configured, the second block runs last and its
                             // value is the one used.
-                            if (connnnn != null)
+                            if (sqlConnStr != null)
                             {
                                 // Rows[0] assumes every CHQ_PAID_TO code has a chart-of-accounts
                                 // row. If one is missing, this throws, the outer catch logs it,
@@ -206,7 +206,7 @@ namespace alroRex.AP
                                 num = Convert.ToInt32(uldsCOA.Tables[0].Rows[0]["CA_LVL"]).ToString();
 
                             }
-                            if (connnnnn != null)
+                            if (orclConnStr != null)
                             {
                                 num = uldsCOA.Tables[0].Rows[0]["CA_LVL"].ToString();
 

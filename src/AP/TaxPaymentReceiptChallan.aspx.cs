@@ -157,7 +157,7 @@ namespace alroRex.AP
 
             string sec;
             string[] strAry1 = null;
-            string detects;
+            string sectionCode;
             string RBDTClick = RbDate.SelectedValue.ToString();
             if (RBDTClick == "1")
             {
@@ -178,15 +178,15 @@ namespace alroRex.AP
                 // Only the part before the first '-' or space is used as the section code. For
                 // example, "A - B" gives "A".
                 strAry1 = sec.Split(new Char[] { '-', ' ' });
-                detects = strAry1.ElementAt(0).ToString();
+                sectionCode = strAry1.ElementAt(0).ToString();
             }
             else
             {
-                detects = "0";
+                sectionCode = "0";
             }
             // The tax type is passed as the dropdown index, not its value. Index 0 is the "All"
             // entry.
-            DataSet ds = tp.GetGridBind(detects, ddlWHT.SelectedIndex.ToString(), RBDTClick, TCLClick, dueByDate).GetMaster() as DataSet;
+            DataSet ds = tp.GetGridBind(sectionCode, ddlWHT.SelectedIndex.ToString(), RBDTClick, TCLClick, dueByDate).GetMaster() as DataSet;
             GridTaxReceipt.DataSource = ds;
             GridTaxReceipt.DataBind();
             foreach (GridDataItem item in GridTaxReceipt.MasterTableView.Items)
