@@ -300,12 +300,10 @@ namespace alroRex.AP
 
                         GlDetailObj.TK_CO_CODE = company;
                         GlDetailObj.TK_YEAR_SRC = year;
-                        // The cast keeps the page-level period and transno as the Int32 the
-                        // tracking columns use.
-                        GlDetailObj.TK_PERIOD_SRC = (Int32)period;
+                        GlDetailObj.TK_PERIOD_SRC = period;
                         GlDetailObj.TK_VCHRTYPE_SRC = ((ControlItem)ddlType.SelectedItem).Text;
                         GlDetailObj.TK_VCHRNO_SRC = chqvoucherno;
-                        GlDetailObj.TK_TRANSNO_SRC = (Int32)transno;
+                        GlDetailObj.TK_TRANSNO_SRC = transno;
 
                         GlDetailObj.TK_YEAR_TGT = dr["VD_YEAR"].ToString();
                         GlDetailObj.TK_PERIOD_TGT = Convert.ToInt32(dr["VD_VCHR_PER"]);
