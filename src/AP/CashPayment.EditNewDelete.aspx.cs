@@ -435,8 +435,7 @@ namespace alroRex.AP
 
         private DataSet GetWhtRateAndType(string supplier)
         {
-            DataSet _dsWht = (DataSet)vchr.GetMarkedWhtRate(supplier).GetMaster();
-            return _dsWht;
+            return (DataSet)vchr.GetMarkedWhtRate(supplier).GetMaster();
         }
         private void SetWhtRateAndType(DataSet _dsWht)
         {
@@ -453,8 +452,7 @@ namespace alroRex.AP
         }
         private decimal GetMaxCheque()
         {
-            decimal chequeNo = vchr.CreateMaxChq(company, year);
-            return chequeNo + 1;
+            return vchr.CreateMaxChq(company, year) + 1;
         }
         #endregion
 

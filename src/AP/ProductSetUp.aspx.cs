@@ -597,8 +597,7 @@ namespace alroRex.AP
                      return code;
                  lvl = dt_detail.Tables[0].Rows[0]["CA_LVL"].ToString();
             }
-            string Mask = iSherp_Core.Utilities.GenerateMask(code, int.Parse(lvl), (int[])Session["LevelWidth"]);
-            return Mask;
+            return iSherp_Core.Utilities.GenerateMask(code, int.Parse(lvl), (int[])Session["LevelWidth"]);
         }
 
         public void Binddropdown()
