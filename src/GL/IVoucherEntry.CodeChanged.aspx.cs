@@ -28,18 +28,18 @@ namespace alroRex.GL
 
                        // The sender must be a CostOfCenterCheckList inside a GridViewRow, because
                        // NamingContainer is cast to GridViewRow.
-                       var abc = sender as CostOfCenterCheckList;
+                       var costCenterList = sender as CostOfCenterCheckList;
                        // A Group value of "1" marks a group-type entry, which can't be posted to.
                        // The row's description is cleared and nothing is written to the stored
                        // voucher data.
-                       if (abc.Group == "1")
+                       if (costCenterList.Group == "1")
                        {
                            string message = "<script>alert('cant not select this account b/c this is group in type');</script>";
                            // The startup script is registered under the key "Alert" for this page
                            // type. A second registration with the same key in one request adds no
                            // second alert.
                            ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", message, false);
-                           var gvr = (GridViewRow)abc.NamingContainer;
+                           var gvr = (GridViewRow)costCenterList.NamingContainer;
                            var lblno = (Label)gvr.FindControl("lblno");
                            string slno = lblno.Text;
                            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
@@ -54,10 +54,10 @@ namespace alroRex.GL
 
                        }
                        else {
-                           string ccode = abc.Coa_code;
-                           string ctitle = abc.Coa_title;
+                           string ccode = costCenterList.Coa_code;
+                           string ctitle = costCenterList.Coa_title;
 
-                           var gvr = (GridViewRow)abc.NamingContainer;
+                           var gvr = (GridViewRow)costCenterList.NamingContainer;
                            var lblno = (Label)gvr.FindControl("lblno");
                            string slno = lblno.Text;
                            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";

@@ -34,8 +34,8 @@ public partial class IVoucherEntry : System.Web.UI.Page
         String q = rdp.SelectedValue.ToString();
 
         GridViewRow dd = (GridViewRow)rdp.NamingContainer;
-        Label ggg = (Label)dd.FindControl("lblno");
-        String lblno = ggg.Text;
+        Label lblnoLabel = (Label)dd.FindControl("lblno");
+        String lblno = lblnoLabel.Text;
 
 
         _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";

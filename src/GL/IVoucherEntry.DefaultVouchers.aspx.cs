@@ -459,12 +459,12 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
             // VD_TRANS_NO should be unique, so one row is expected here. If none matches,
             // DefaultView[0] throws. The filter is left in place after the update.
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             // A blank or whitespace-only code is stored as an empty string rather than as
             // whitespace.
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_PARTY_CODE"] = ((!string.IsNullOrWhiteSpace(_SubCode)) ? _SubCode.ToString() : "");
@@ -493,10 +493,10 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             // Blank codes and titles are saved as empty strings.
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS1"] = ((!string.IsNullOrWhiteSpace(_healineCode)) ? _healineCode.ToString() : "");
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis1_desc"] = ((!string.IsNullOrWhiteSpace(_healineTitle)) ? _healineTitle.ToString() : "");
@@ -521,10 +521,10 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS2"] = ((!string.IsNullOrWhiteSpace(_healineCode)) ? _healineCode.ToString() : "");
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis2_desc"] = ((!string.IsNullOrWhiteSpace(_healineTitle)) ? _healineTitle.ToString() : "");
 
@@ -547,10 +547,10 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS3"] = ((!string.IsNullOrWhiteSpace(_healineCode)) ? _healineCode.ToString() : "");
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis3_desc"] = ((!string.IsNullOrWhiteSpace(_healineTitle)) ? _healineTitle.ToString() : "");
 
@@ -574,10 +574,10 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS4"] = ((!string.IsNullOrWhiteSpace(_healineCode)) ? _healineCode.ToString() : "");
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis4_desc"] = ((!string.IsNullOrWhiteSpace(_healineTitle)) ? _healineTitle.ToString() : "");
 
@@ -600,10 +600,10 @@ namespace alroRex.GL
 
             Label lblno = (Label)row.FindControl("lblno");
 
-            string fdsf = lblno.Text;
+            string transNo = lblno.Text;
 
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "";
-            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + fdsf + "'";
+            _dsData.Tables["GL_VCHRDETAIL"].DefaultView.RowFilter = "VD_TRANS_NO = '" + transNo + "'";
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["VD_ANALYSIS5"] = ((!string.IsNullOrWhiteSpace(_healineCode)) ? _healineCode.ToString() : "");
             _dsData.Tables["GL_VCHRDETAIL"].DefaultView[0]["analysis5_desc"] = ((!string.IsNullOrWhiteSpace(_healineTitle)) ? _healineTitle.ToString() : "");
 

@@ -165,11 +165,11 @@ namespace alroRex.GL
         /// </summary>
         protected bool checkVoucherDateCuurentPeriod(DateTime p_VoucherDate)
         {
-            DateTime ssd;
-            ssd = new DateTime();
-            ssd = DateTime.Now;
-            int kt = ssd.Month;
-            if (kt == UXUtilities.Curr_Per)
+            DateTime now;
+            now = new DateTime();
+            now = DateTime.Now;
+            int month = now.Month;
+            if (month == UXUtilities.Curr_Per)
                 return true;
             return false;
         }       

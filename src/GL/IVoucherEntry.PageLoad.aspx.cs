@@ -750,8 +750,8 @@ namespace alroRex.GL
                                 if (i > currenncyCount)
                                 {
                                     RadTabStrip2.Tabs[i].Visible = false;
-                                    int XX = Convert.ToInt16(this.ViewState["ShowAttachement"]);
-                                    if (XX > 0)
+                                    int showAttachment = Convert.ToInt16(this.ViewState["ShowAttachement"]);
+                                    if (showAttachment > 0)
                                     {
                                         // tab_tag makes sure only one spare tab is turned into the
                                         // Attachment tab.

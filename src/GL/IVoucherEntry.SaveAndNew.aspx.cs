@@ -174,13 +174,13 @@ namespace alroRex.GL
                             ViewState["Vchrno"] = CreateVoucherNumber();
                         }
                         iSherpDbContext.GetSchemaObject("GL_VCHRMASTER");
-                        GLSetup.VoucherEntry _machineA1 = new GLSetup.VoucherEntry();
+                        GLSetup.VoucherEntry vchMaster = new GLSetup.VoucherEntry();
                         IEnvelope _VoucherEntryMaster = new Envelope();
                         _VoucherEntryMaster.SetMaster(iSherpDbContext.GL_VCHRMASTER);
                         setValuesMaster(_VoucherEntryMaster);
                         // The master row is written first; detail rows are written only if it
                         // returns 1.
-                        int msg1 = _machineA1.Create(_VoucherEntryMaster);
+                        int msg1 = vchMaster.Create(_VoucherEntryMaster);
 
                         VchrsDetails = new Envelope();
 

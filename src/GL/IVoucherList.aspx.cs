@@ -371,7 +371,7 @@ namespace alroRex.GL
                         {
                             bool f = false;
                             selectedDs = (DataSet)Session["Selected"];
-                            foreach (DataRow srtro in selectedDs.Tables[0].Rows)
+                            foreach (DataRow row in selectedDs.Tables[0].Rows)
                             {
                                 f = true;
                             }
@@ -489,7 +489,7 @@ namespace alroRex.GL
                         {
                             bool f = false;
                             selectedDs = (DataSet)Session["Selected"];
-                            foreach (DataRow srtro in selectedDs.Tables[0].Rows)
+                            foreach (DataRow row in selectedDs.Tables[0].Rows)
                             {
                                 f = true;
                             }

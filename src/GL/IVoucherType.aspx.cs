@@ -385,8 +385,8 @@ namespace alroRex.GL
                     // The resulting exception is caught and logged by the handler below, and the
                     // rest of the form stays unfilled.
                     ddlSystem.FindItemByValue(dt.Rows[0]["VT_SYSTYPE"].ToString()).Selected = true;
-                    string AA = string.Empty;
-                    AA = ddlSystem.SelectedItem.Text;
+                    string systemTitle = string.Empty;
+                    systemTitle = ddlSystem.SelectedItem.Text;
                     // A blank print system type falls back to the "0" item, so the combo never
                     // keeps the previous record's selection.
                     if (!String.IsNullOrWhiteSpace(dt.Rows[0]["VT_SYSTYPE_PRN"].ToString()))
@@ -410,8 +410,8 @@ namespace alroRex.GL
                     txtNarration.Text = dt.Rows[0]["VT_DFLT_NARRATION"].ToString();
                     if (!String.IsNullOrWhiteSpace(dt.Rows[0]["VT_DFLT_ACCOUNT"].ToString()))
                     {
-                        string aaa = dt.Rows[0]["VT_DFLT_ACCOUNT"].ToString();
-                        DataSet ds1 = (DataSet)CA.GetDataByCode(aaa).GetMaster();
+                        string defaultAccount = dt.Rows[0]["VT_DFLT_ACCOUNT"].ToString();
+                        DataSet ds1 = (DataSet)CA.GetDataByCode(defaultAccount).GetMaster();
                         string level = "";
                         string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
                         string OracleConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
@@ -433,7 +433,7 @@ namespace alroRex.GL
                         // check list shows the code in the same segmented form users enter
                         // elsewhere. The level must parse as an integer, or int.Parse throws and
                         // the catch block reports the error.
-                        string CAId = Utilities.GenerateMask(aaa, (int.Parse(level)), (Session["LevelWidth"] as int[]));
+                        string CAId = Utilities.GenerateMask(defaultAccount, (int.Parse(level)), (Session["LevelWidth"] as int[]));
                         ChartOfAccountCheckList.Text = CAId;
                     }
                     // A blank currency falls back to the "Please Select" entry, which has the

@@ -333,12 +333,12 @@ namespace alroRex.GL
                     // Single quotes are doubled so a title holding a quote does not break the
                     // DataView filter expression.
                     _dsReportingCurrency.Tables[0].DefaultView.RowFilter = "CR_TITLE ='" + ddl_Currency.SelectedItem.Text.Replace("'", "''") + "'";
-                    DataTable ddds = _dsReportingCurrency.Tables[0].DefaultView.ToTable();
+                    DataTable currencyTable = _dsReportingCurrency.Tables[0].DefaultView.ToTable();
 
 
                     // Throws if no row matches the selected title; the combo is filled from this
                     // same table, so a match is expected.
-                    FCcurr = ddds.Rows[0]["CR_CODE"].ToString(); //Forex Currency code
+                    FCcurr = currencyTable.Rows[0]["CR_CODE"].ToString(); //Forex Currency code
 
 
 

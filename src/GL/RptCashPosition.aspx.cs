@@ -435,8 +435,8 @@ namespace alroRex.GL
                 int j = 0;
 
                 string dateFilter = string.Empty;
-                List<object> gsbtmpfilterList = new List<object>();
-                // m does the same job for dateFilter and gsbtmpfilterList, and it starts again at
+                List<object> dateFilterList = new List<object>();
+                // m does the same job for dateFilter and dateFilterList, and it starts again at
                 // @0. The two counters must never be shared.
                 int m = 0;
 
@@ -554,13 +554,13 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(dateFilter))
                     {
                         dateFilter += " and (VD_DT <@" + (m++) + ")";
-                        gsbtmpfilterList.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", (a.ToString()))));
+                        dateFilterList.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", (a.ToString()))));
 
                     }
                     else
                     {
                         dateFilter += " (VD_DT <@" + (m++)  + ")";
-                        gsbtmpfilterList.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", (a.ToString()))));
+                        dateFilterList.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", (a.ToString()))));
 
                     }
 
@@ -573,12 +573,12 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(dateFilter))
                     {
                         dateFilter += " and (VD_PST_TAG =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(posted.ToString());
+                        dateFilterList.Add(posted.ToString());
                     }
                     else
                     {
                         dateFilter += " (VD_PST_TAG =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(posted.ToString());
+                        dateFilterList.Add(posted.ToString());
                     }
 
                 }
@@ -588,12 +588,12 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(dateFilter))
                     {
                         dateFilter += " and (VD_VERIFIED =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(verified.ToString());
+                        dateFilterList.Add(verified.ToString());
                     }
                     else
                     {
                         dateFilter += " (VD_VERIFIED =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(verified.ToString());
+                        dateFilterList.Add(verified.ToString());
                     }
 
                 }
@@ -608,12 +608,12 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(dateFilter))
                     {
                         dateFilter += " and (VD_CURR_CODE =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(ddcurrcode);
+                        dateFilterList.Add(ddcurrcode);
                     }
                     else
                     {
                         dateFilter += " (VD_CURR_CODE =@" + (m++) + ")";
-                        gsbtmpfilterList.Add(ddcurrcode);
+                        dateFilterList.Add(ddcurrcode);
                     }
                 }
                 if (tmp == "1")
@@ -621,32 +621,32 @@ namespace alroRex.GL
                     if (!string.IsNullOrEmpty(dateFilter))
                     {
                         dateFilter += " and (VD_COSTCNTR_CODE  >=@" + (m++) + " and VD_COSTCNTR_CODE <=@" + (m++) + ")";
-                        gsbtmpfilterList.Add(Cc1);
-                        gsbtmpfilterList.Add(Cc3);
+                        dateFilterList.Add(Cc1);
+                        dateFilterList.Add(Cc3);
                     }
                     else
                     {
                         dateFilter += "  (VD_COSTCNTR_CODE  >=@" + (m++) + " and VD_COSTCNTR_CODE <=@" + (m++) + ")";
-                        gsbtmpfilterList.Add(Cc1);
-                        gsbtmpfilterList.Add(Cc3);
+                        dateFilterList.Add(Cc1);
+                        dateFilterList.Add(Cc3);
                     }
                 }
                 if (!string.IsNullOrEmpty(dateFilter))
                 {
                     dateFilter += " and (VD_ACC_CODE  >=@" + (m++) + " and VD_ACC_CODE <=@" + (m++) + ")";
-                    gsbtmpfilterList.Add(Coa1);
-                    gsbtmpfilterList.Add(Coa2);
+                    dateFilterList.Add(Coa1);
+                    dateFilterList.Add(Coa2);
                 }
                 else
                 {
                     dateFilter += " (VD_ACC_CODE  >=@" + (m++) + " and VD_ACC_CODE <=@" + (m++) + ")";
-                    gsbtmpfilterList.Add(Coa1);
-                    gsbtmpfilterList.Add(Coa2);
+                    dateFilterList.Add(Coa1);
+                    dateFilterList.Add(Coa2);
                 }
 
                 // The order of the two value arrays must match their filters. Swapping them would
                 // bind dates and codes to the wrong placeholders.
-                _env = CB.RptCashPosition(whereClause, filterList.ToArray(), dateFilter, gsbtmpfilterList.ToArray());
+                _env = CB.RptCashPosition(whereClause, filterList.ToArray(), dateFilter, dateFilterList.ToArray());
 
                 _con = (DataSet)_env.GetMaster();
             }

@@ -314,30 +314,30 @@ namespace alroRex.GL
                 int paramCounter2 = 0;
                 string condition = String.Empty;
                 List<object> fileds = new List<object>();
-                string _StrWhBSBG = String.Empty;
-                List<object> _FWhBSBG = new List<object>();
+                string whereClause = String.Empty;
+                List<object> whereParams = new List<object>();
                 string DateRange = UXUtilities.Curr_Year;
                 #region checking the null cases
                 //if from date and to date is not null
                 if (fromDate.SelectedDate.HasValue && toDate.SelectedDate.HasValue)
                 {
-                    if (!String.IsNullOrEmpty(_StrWhBSBG))
+                    if (!String.IsNullOrEmpty(whereClause))
                     {
                         // Two placeholders are taken in order: the from date first, then the to
                         // date. The two Add calls below must follow that same order.
-                        _StrWhBSBG = _StrWhBSBG + " and (CHQ_DT >=@" + paramCounter++ + " and CHQ_DT <=@" + paramCounter++ + ")";
+                        whereClause = whereClause + " and (CHQ_DT >=@" + paramCounter++ + " and CHQ_DT <=@" + paramCounter++ + ")";
 
                         // SelectedDate.ToString() already yields a string, so the format pattern
                         // has no effect. The date is parsed back using the server culture's date
                         // format.
-                        _FWhBSBG.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate.ToString())));
-                        _FWhBSBG.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate.ToString())));
+                        whereParams.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate.ToString())));
+                        whereParams.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate.ToString())));
                     }
                     else
                     {
-                        _StrWhBSBG = _StrWhBSBG + " (CHQ_DT >=@" + paramCounter++ + " and CHQ_DT <=@" + paramCounter++ + ")";
-                        _FWhBSBG.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate.ToString())));
-                        _FWhBSBG.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate.ToString())));
+                        whereClause = whereClause + " (CHQ_DT >=@" + paramCounter++ + " and CHQ_DT <=@" + paramCounter++ + ")";
+                        whereParams.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", fromDate.SelectedDate.ToString())));
+                        whereParams.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", toDate.SelectedDate.ToString())));
                     }
                 }
                 //Condition for Primary Condition + Currency Dropdown Code
@@ -350,15 +350,15 @@ namespace alroRex.GL
                     _dsCurr.Tables[0].DefaultView.RowFilter = "CR_TITLE ='" + ddl_CurrencyDE.SelectedItem.Text.Replace("'", "''") + "'";
                     DataTable myviewtable = _dsCurr.Tables[0].DefaultView.ToTable();
                     currencycode = myviewtable.Rows[0]["CR_CODE"].ToString();
-                    if (!String.IsNullOrEmpty(_StrWhBSBG))
+                    if (!String.IsNullOrEmpty(whereClause))
                     {
-                        _StrWhBSBG = _StrWhBSBG + " and (CHQ_CURR_CODE =@" + paramCounter++ + " )";
-                        _FWhBSBG.Add(Convert.ToString(ddl_CurrencyDE.SelectedValue));
+                        whereClause = whereClause + " and (CHQ_CURR_CODE =@" + paramCounter++ + " )";
+                        whereParams.Add(Convert.ToString(ddl_CurrencyDE.SelectedValue));
                     }
                     else
                     {
-                        _StrWhBSBG = _StrWhBSBG + " (CHQ_CURR_CODE =@" + paramCounter++ + " )";
-                        _FWhBSBG.Add(Convert.ToString(ddl_CurrencyDE.SelectedValue));
+                        whereClause = whereClause + " (CHQ_CURR_CODE =@" + paramCounter++ + " )";
+                        whereParams.Add(Convert.ToString(ddl_CurrencyDE.SelectedValue));
                     }
                 }
 
@@ -369,9 +369,9 @@ namespace alroRex.GL
                 {
                     string value = "";
                     string selectedRsult = "";
-                    string _StrWhBSBG22 = "";
-                    string _StrWhBSBG32 = "";
-                    string _StrWhBSBG33 = "";
+                    string typeConditions = "";
+                    string typeCodeList = "";
+                    string typeCondition = "";
                     foreach (Telerik.Web.UI.GridDataItem dataitem in WTH_Grid.MasterTableView.Items)
                     {
                         CheckBox cc = (dataitem.FindControl("chkH") as CheckBox);
@@ -379,14 +379,14 @@ namespace alroRex.GL
                         {
                             selectedRsult = dataitem.GetDataKeyValue("ST_CODE").ToString();
                             // The placeholder number continues from the date and currency
-                            // placeholders of _StrWhBSBG, so its values must be appended to
-                            // _FWhBSBG after theirs.
-                            _StrWhBSBG22 = _StrWhBSBG22 + " (ST_CODE =@" + paramCounter++ + ")" + "".Trim() + "OR";
+                            // placeholders of whereClause, so its values must be appended to
+                            // whereParams after theirs.
+                            typeConditions = typeConditions + " (ST_CODE =@" + paramCounter++ + ")" + "".Trim() + "OR";
                             value = value + selectedRsult + ",";
                             // This is rebuilt on every checked row, so it only holds the full
                             // comma list after the loop. The codes themselves must not contain
                             // commas, because the list is split on them.
-                            _StrWhBSBG32 = value.Length > 0 ? value.Remove(value.Length - 1, 1) : string.Empty;
+                            typeCodeList = value.Length > 0 ? value.Remove(value.Length - 1, 1) : string.Empty;
                         }
 
 
@@ -395,24 +395,24 @@ namespace alroRex.GL
                     // One value per selected code, in the same order as the @ placeholders added
                     // in the loop. The count and order must match, or the parameters bind to the
                     // wrong codes.
-                    string[] _FWhBSBG22 = (_StrWhBSBG32).Split(',');
+                    string[] typeCodes = (typeCodeList).Split(',');
                     // Removes the trailing "OR" left after the last selected code. With codes A
                     // and B at parameters 2 and 3 the text " (ST_CODE =@2)OR (ST_CODE =@3)OR"
                     // becomes " (ST_CODE =@2)OR (ST_CODE =@3)". When nothing is checked the string
                     // is empty, so Remove(-2, 2) throws and the outer catch returns an empty
                     // DataSet.
-                    _StrWhBSBG33 = _StrWhBSBG22.Length > 0 ? _StrWhBSBG22.Remove(_StrWhBSBG22.Length - 2, 2) : string.Empty;
-                    if (_StrWhBSBG33 != "")
+                    typeCondition = typeConditions.Length > 0 ? typeConditions.Remove(typeConditions.Length - 2, 2) : string.Empty;
+                    if (typeCondition != "")
                     {
-                        if (!String.IsNullOrEmpty(_StrWhBSBG))
+                        if (!String.IsNullOrEmpty(whereClause))
                         {
-                            _StrWhBSBG = _StrWhBSBG + "and(" + _StrWhBSBG33 + ")";
-                            _FWhBSBG.AddRange(_FWhBSBG22);
+                            whereClause = whereClause + "and(" + typeCondition + ")";
+                            whereParams.AddRange(typeCodes);
                         }
                         else
                         {
-                            _StrWhBSBG = _StrWhBSBG + "(" + _StrWhBSBG33 + ")";
-                            _FWhBSBG.AddRange(_FWhBSBG22);
+                            whereClause = whereClause + "(" + typeCondition + ")";
+                            whereParams.AddRange(typeCodes);
                         }
                     }
                     else
@@ -467,7 +467,7 @@ namespace alroRex.GL
 
 
                 #endregion
-                _dsGetData = _bl.GetStatement_153(condition, fileds.ToArray(), _StrWhBSBG, _FWhBSBG.ToArray(), Incldzeroamount).GetMaster() as DataSet;
+                _dsGetData = _bl.GetStatement_153(condition, fileds.ToArray(), whereClause, whereParams.ToArray(), Incldzeroamount).GetMaster() as DataSet;
             }
             catch (Exception ex)
             {

@@ -320,20 +320,20 @@ namespace alroRex.GL
                     string stitle = COATitle.Text;
                     string paysectitle = PaySecTB.Text;
 
-                    DataSet Approach3 = (DataSet)_TCBL.TaxCrtRpt(SearchExpression, objList.ToArray()).GetMaster();
-                    if (Approach3.Tables[0].Rows.Count > 0)
+                    DataSet taxData = (DataSet)_TCBL.TaxCrtRpt(SearchExpression, objList.ToArray()).GetMaster();
+                    if (taxData.Tables[0].Rows.Count > 0)
                     {
-                        if (Approach3 != null && Approach3.Tables.Count > 0)
-                            Approach3.Tables[0].TableName = "TaxDataSet";
+                        if (taxData != null && taxData.Tables.Count > 0)
+                            taxData.Tables[0].TableName = "TaxDataSet";
                         DataSet ds4 = new DataSet();
-                        if (!Approach3.Tables.Contains("Nested_Data"))
-                            Approach3.Tables.Add(NestedDatatbl);
+                        if (!taxData.Tables.Contains("Nested_Data"))
+                            taxData.Tables.Add(NestedDatatbl);
                         ReportDocument rd = new ReportDocument();
                         // The table names and parameter names must match those defined in the .rpt
                         // file, or SetDataSource or SetParameterValue fails.
                         string csPath = Server.MapPath("~/Reports/MainReports/RptTaxCertificate42.rpt");
                         rd.Load(csPath);
-                        rd.SetDataSource(Approach3);
+                        rd.SetDataSource(taxData);
                         rd.SetParameterValue("FromDate", FromDate);
                         rd.SetParameterValue("ToDate", ToDate);
                         rd.SetParameterValue("Snum", snum);

@@ -567,8 +567,8 @@ namespace alroRex.GL
                                     string s = RDPayDateFrom.SelectedDate.Value.ToShortDateString();
                                     string t = RDPayDateTo.SelectedDate.Value.ToShortDateString();
 
-                                    string weapon = "( From Payment Date " + s + "  To " + t + ")";
-                                    rd.SetParameterValue("PaymentDate", weapon);
+                                    string paymentDateText = "( From Payment Date " + s + "  To " + t + ")";
+                                    rd.SetParameterValue("PaymentDate", paymentDateText);
                                 }
                             }
 
@@ -576,8 +576,8 @@ namespace alroRex.GL
                             else if (RBRangeOF.SelectedValue != "1" && (!RDPayDateFrom.SelectedDate.HasValue || !RDPayDateTo.SelectedDate.HasValue))
                             {
 
-                                string weapon = " ";
-                                rd.SetParameterValue("PaymentDate", weapon);
+                                string paymentDateText = " ";
+                                rd.SetParameterValue("PaymentDate", paymentDateText);
 
                             }
 
@@ -591,14 +591,14 @@ namespace alroRex.GL
 
                                     // The due-date range is reported under the same PaymentDate
                                     // parameter as the payment-date range.
-                                    string weapon = "( From Payment Date " + s + "  To " + t + ")";
-                                    rd.SetParameterValue("PaymentDate", weapon);
+                                    string paymentDateText = "( From Payment Date " + s + "  To " + t + ")";
+                                    rd.SetParameterValue("PaymentDate", paymentDateText);
                                 }
                             }
                             else if (RDDueDateFrom.SelectedDate.Value.ToShortDateString() == "" || RDPayDateTo.SelectedDate.Value.ToShortDateString() == "")
                             {
-                                string weapon = " ";
-                                rd.SetParameterValue("PaymentDate", weapon);
+                                string paymentDateText = " ";
+                                rd.SetParameterValue("PaymentDate", paymentDateText);
                             }
 
                             if (RBSortCriteria.SelectedValue == "0")
