@@ -51,13 +51,13 @@ namespace alroRex.GL {
             // The template row is created and given a company code but is never added to the
             // table.
             DataRow _VCHRMASTER_TemplateRow = _dsData.Tables["GL_VCHRMASTER"].NewRow();
-            _VCHRMASTER_TemplateRow["VM_CO_CODE"] = UXUtilities.CompanyCode.ToString().ToString();
-            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString().ToString();
+            _VCHRMASTER_TemplateRow["VM_CO_CODE"] = UXUtilities.CompanyCode.ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_CO_CODE = UXUtilities.CompanyCode.ToString();
             GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_VCHR_TYPE = ((Telerik.Web.UI.RadInputControl)Txt_VouchType).Text;
-            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString().ToString();
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_YEAR = UXUtilities.Curr_Year.ToString();
             // The current period is converted to decimal, so a non-numeric value throws
             // FormatException.
-            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString().ToString());
+            GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_PER = Convert.ToDecimal(UXUtilities.Curr_Per.ToString());
             GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_NO = ((Telerik.Web.UI.RadInputControl)txtVchrNo).Text;
             GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DT_HIJ = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT_HIJ"].ToString();
             GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_DESC = txtNarration.Text;

@@ -127,7 +127,7 @@ namespace alroRex.GL
                         Savedata = false;
                         return Savedata;
                     }
-                    string _isnegative = _dsACItem.Tables["GL_CHARTOFACC"].DefaultView[0]["CA_ISNEGATIVE"].ToString().ToString();
+                    string _isnegative = _dsACItem.Tables["GL_CHARTOFACC"].DefaultView[0]["CA_ISNEGATIVE"].ToString();
                     String _nature;
                     _nature = _dsACItem.Tables["GL_CHARTOFACC"].DefaultView[0]["CA_NATURE"].ToString();
                     decimal _debitAmount = Convert.ToDecimal(string.IsNullOrWhiteSpace(((RadNumericTextBox)glVchDetail.Rows[i].Cells[11].Controls[1]).Text) == false ? ((RadNumericTextBox)glVchDetail.Rows[i].Cells[11].Controls[1]).Text.ToString() : "0");

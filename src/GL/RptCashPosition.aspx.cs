@@ -159,8 +159,8 @@ namespace alroRex.GL
                     var fromoacode = (DataSet)CB.FromBankCode().GetMaster();
                     var fromcocode = (DataSet)CB.ToBankCode().GetMaster();
 
-                    string frmcoa = ((DataSet)fromoacode).Tables[0].Rows[0][0].ToString();
-                    string title = ((DataSet)fromoacode).Tables[0].Rows[0][1].ToString();
+                    string frmcoa = fromoacode.Tables[0].Rows[0][0].ToString();
+                    string title = fromoacode.Tables[0].Rows[0][1].ToString();
                     FromCOACode.Text = "";
                     FromAccTitle.Text = title;
 

@@ -2954,11 +2954,11 @@ namespace alroRex.GL
                             switch (countcurrency)
                             {
                                 case 1: height = height + (countcurrency * 840); break;
-                                case 2: height = (int)(height + (countcurrency * 840)); break;
-                                case 3: height = (int)(height + (countcurrency * 840)); break;
-                                case 4: height = (int)(height + (countcurrency * 840)); break;
-                                case 5: height = (int)(height + (countcurrency * 840)); break;
-                                case 6: height = (int)(height + (countcurrency * 840)); break;
+                                case 2: height = height + (countcurrency * 840); break;
+                                case 3: height = height + (countcurrency * 840); break;
+                                case 4: height = height + (countcurrency * 840); break;
+                                case 5: height = height + (countcurrency * 840); break;
+                                case 6: height = height + (countcurrency * 840); break;
                             }
                         }
 
@@ -2968,11 +2968,11 @@ namespace alroRex.GL
                             switch (countcurrency)
                             {
                                 case 1: height = height + (countcurrency * 400); break;
-                                case 2: height = (int)(height + (countcurrency * 400)); break;
-                                case 3: height = (int)(height + (countcurrency * 415)); break;
-                                case 4: height = (int)(height + (countcurrency * 400)); break;
-                                case 5: height = (int)(height + (countcurrency * 400)); break;
-                                case 6: height = (int)(height + (countcurrency * 400)); break;
+                                case 2: height = height + (countcurrency * 400); break;
+                                case 3: height = height + (countcurrency * 415); break;
+                                case 4: height = height + (countcurrency * 400); break;
+                                case 5: height = height + (countcurrency * 400); break;
+                                case 6: height = height + (countcurrency * 400); break;
                             }
                         }
 
