@@ -52,8 +52,7 @@ namespace alroRex.GL
                 string ext = Path.GetExtension(filename.TrimEnd('.', ' ')).ToLowerInvariant();
                 if (filename.Contains(":") || new[] { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".config", ".cshtml", ".vbhtml", ".svc", ".master", ".cs", ".vb", ".dll", ".exe", ".php", ".shtml", ".stm", ".soap", ".rem", ".bat", ".cmd" }.Contains(ext))
                     return;
-                string int_random = Guid.NewGuid().ToString("N");
-                filename = int_random + "_" + filename;
+                filename = Guid.NewGuid().ToString("N") + "_" + filename;
                 FileUpload2.PostedFile.SaveAs(Server.MapPath("~/Uploads/") + filename);
                 DataRow dr = _dsData.Tables["GL_VCHRREFDOC"].NewRow();
 

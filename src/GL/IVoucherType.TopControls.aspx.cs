@@ -649,12 +649,10 @@ namespace alroRex.GL
                         i = i + 1;
                         dr2["TemplateColumn"] = Convert.ToString(i);
 
-                        string kkk5 = dr2["PA_ACC_CODE_TO"].ToString();
                         // Both ends of the protected account range are shown in masked form.
-                        dr2["PA_ACC_CODE_TO"] = Masking(kkk5);
+                        dr2["PA_ACC_CODE_TO"] = Masking(dr2["PA_ACC_CODE_TO"].ToString());
 
-                        string kkk4 = dr2["PA_ACC_CODE"].ToString();
-                        dr2["PA_ACC_CODE"] = Masking(kkk4);
+                        dr2["PA_ACC_CODE"] = Masking(dr2["PA_ACC_CODE"].ToString());
                     }
 
                     grd_ProtectdAcc.DataSource = CurrentTable;
