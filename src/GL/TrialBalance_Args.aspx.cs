@@ -2989,7 +2989,8 @@ namespace alroRex.GL
                         // settings. Printer names come from the machine running the site, not the
                         // user's machine.
                         objps.PrinterName = objps1.PrinterName;
-                        // ticket #5953
+                        // With no default printer set on the server, the XPS document writer is used
+                        // instead.
                         if (objps1.PrinterName == "Default printer is not set.")
                             objps.PrinterName = "Microsoft XPS Document Writer";
                         System.Drawing.Printing.PageSettings objpgkSettings = new System.Drawing.Printing.PageSettings(objps);
