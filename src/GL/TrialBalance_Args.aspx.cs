@@ -2954,11 +2954,11 @@ namespace alroRex.GL
                             switch (countcurrency)
                             {
                                 case 1: height = height + (countcurrency * 840); break;
-                                case 2: height = (int)(height + (countcurrency * 840)); break;
-                                case 3: height = (int)(height + (countcurrency * 840)); break;
-                                case 4: height = (int)(height + (countcurrency * 840)); break;
-                                case 5: height = (int)(height + (countcurrency * 840)); break;
-                                case 6: height = (int)(height + (countcurrency * 840)); break;
+                                case 2: height = height + (countcurrency * 840); break;
+                                case 3: height = height + (countcurrency * 840); break;
+                                case 4: height = height + (countcurrency * 840); break;
+                                case 5: height = height + (countcurrency * 840); break;
+                                case 6: height = height + (countcurrency * 840); break;
                             }
                         }
 
@@ -2968,11 +2968,11 @@ namespace alroRex.GL
                             switch (countcurrency)
                             {
                                 case 1: height = height + (countcurrency * 400); break;
-                                case 2: height = (int)(height + (countcurrency * 400)); break;
-                                case 3: height = (int)(height + (countcurrency * 415)); break;
-                                case 4: height = (int)(height + (countcurrency * 400)); break;
-                                case 5: height = (int)(height + (countcurrency * 400)); break;
-                                case 6: height = (int)(height + (countcurrency * 400)); break;
+                                case 2: height = height + (countcurrency * 400); break;
+                                case 3: height = height + (countcurrency * 415); break;
+                                case 4: height = height + (countcurrency * 400); break;
+                                case 5: height = height + (countcurrency * 400); break;
+                                case 6: height = height + (countcurrency * 400); break;
                             }
                         }
 
@@ -2989,7 +2989,8 @@ namespace alroRex.GL
                         // settings. Printer names come from the machine running the site, not the
                         // user's machine.
                         objps.PrinterName = objps1.PrinterName;
-                        // ticket #5953
+                        // With no default printer set on the server, the XPS document writer is used
+                        // instead.
                         if (objps1.PrinterName == "Default printer is not set.")
                             objps.PrinterName = "Microsoft XPS Document Writer";
                         System.Drawing.Printing.PageSettings objpgkSettings = new System.Drawing.Printing.PageSettings(objps);
