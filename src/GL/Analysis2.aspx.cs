@@ -534,26 +534,26 @@ namespace alroRex.GL
                     IEnvelope env = new Envelope();
                     IBLAnalysis1 analysis1 = new Analysis1_BL();
                     DataSet dsparam = (DataSet)analysis1.GetParameters().GetMaster();
-                    string analyabc = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS2_MSK"].ToString();
+                    string mask = dsparam.Tables[0].Rows[0]["PAR_ANALYSIS2_MSK"].ToString();
                     // Unlike TopNew_Click, this is an if/else chain, so only the first marker
                     // found is applied. A mask with both "!" and "^" keeps its "^" here.
-                    if (analyabc.Contains("!"))
+                    if (mask.Contains("!"))
                     {
-                        string analyxyz = analyabc.Replace("!", "L");
+                        string analyxyz = mask.Replace("!", "L");
                         analys2_code.Mask = analyxyz;
                     }
-                    else if (analyabc.Contains("^"))
+                    else if (mask.Contains("^"))
                     {
-                        string analypqr = analyabc.Replace("^", "l");
+                        string analypqr = mask.Replace("^", "l");
                         analys2_code.Mask = analypqr;
                     }
-                    else if (analyabc.Contains("#"))
+                    else if (mask.Contains("#"))
                     {
-                        analys2_code.Mask = analyabc;
+                        analys2_code.Mask = mask;
                     }
-                    else if (analyabc.Contains("a"))
+                    else if (mask.Contains("a"))
                     {
-                        analys2_code.Mask = analyabc;
+                        analys2_code.Mask = mask;
                     }
 
                     TopControl.TopRefreshVisible = false;

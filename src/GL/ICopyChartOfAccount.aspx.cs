@@ -135,7 +135,7 @@ namespace alroRex.GL
                 COA_BL = new GLSetup.ChartOfAccount();
                 // The child check runs before the try block, so an exception thrown by it is not
                 // caught below and does not appear in lblMessage.
-                bool eftxst = COA_BL.ChildExistForCopyCOA(trgt_cd);
+                bool childExists = COA_BL.ChildExistForCopyCOA(trgt_cd);
 
 
                 try
@@ -154,7 +154,7 @@ namespace alroRex.GL
                         throw new Exception("Levels Of Both Code Are Not Same");
                     }
 
-                    if (eftxst)
+                    if (childExists)
                     {
                         throw new Exception("Destination Code has Already Sub-Levels");
 

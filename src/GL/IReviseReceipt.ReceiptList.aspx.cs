@@ -67,34 +67,34 @@ namespace alroRex.GL
                 DataSet dsRecords = (DataSet)ViewState["_dsGetRecords"];
                 if (dsRecords.Tables[0].Rows.Count > 0)
                 {
-                    DataTable dtChracount = new DataTable();
-                    dtChracount.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_CO_CODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_YEAR", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_PERIOD", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_GL_DEBIT_CODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_SER_NO", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_RECEIPT_NO", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_DT", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_RECEIVED_FROM", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RECEIVEDFROM_CODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_VCHR_TYPE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_VCHR_PER", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_VCHR_NO", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_WHT_TYPE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_TAX_AMT", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_AMOUNT", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_PAYER", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_CURR_CODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_EXCH_RATE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_SITECODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_WHT_ACC_CODE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_CHQ_DT", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_STATUS", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_CANCEL_DATE", typeof(string)));
-                    dtChracount.Columns.Add(new DataColumn("RE_GL_DEBIT_TITLE", typeof(string)));
+                    DataTable dtReceipts = new DataTable();
+                    dtReceipts.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_CO_CODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_YEAR", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_PERIOD", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_GL_DEBIT_CODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_SER_NO", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_RECEIPT_NO", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_DT", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_RECEIVED_FROM", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RECEIVEDFROM_CODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_VCHR_TYPE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_VCHR_PER", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_VCHR_NO", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_WHT_TYPE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_TAX_AMT", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_AMOUNT", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_PAYER", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_CURR_CODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_EXCH_RATE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_SITECODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_WHT_ACC_CODE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_CHQ_DT", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_STATUS", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_CANCEL_DATE", typeof(string)));
+                    dtReceipts.Columns.Add(new DataColumn("RE_GL_DEBIT_TITLE", typeof(string)));
                     int c = 0;
-                    DataRow _drChracount = null;
+                    DataRow _drReceipt = null;
                     string constring = ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
                     string oConstring = ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
 
@@ -108,11 +108,11 @@ namespace alroRex.GL
                         else
                             DateDoc = string.Format("{0:dd/MM/yyyy}", dr["RE_DT"]);
 
-                        _drChracount = dtChracount.NewRow();
+                        _drReceipt = dtReceipts.NewRow();
                         // Row numbers start at 1 and count only the rows of the current page.
-                        _drChracount["lblRowNumber"] = c + 1;
-                        _drChracount["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
-                        _drChracount["RE_YEAR"] = dr["RE_YEAR"].ToString();
+                        _drReceipt["lblRowNumber"] = c + 1;
+                        _drReceipt["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
+                        _drReceipt["RE_YEAR"] = dr["RE_YEAR"].ToString();
 
                         string Period = dr["RE_PERIOD"].ToString();
 
@@ -130,32 +130,32 @@ namespace alroRex.GL
                             Period = dr["RE_PERIOD"].ToString();
                         }
 
-                        _drChracount["RE_PERIOD"] = Period;
-                        _drChracount["RE_DT"] = DateDoc;
-                        _drChracount["RE_GL_DEBIT_CODE"] = dr["RE_GL_DEBIT_CODE"].ToString();
-                        _drChracount["RE_GL_DEBIT_TITLE"] = dr["BA_TITLE"].ToString();
-                        _drChracount["RE_SER_NO"] = dr["RE_SER_NO"].ToString();
-                        _drChracount["RE_RECEIPT_NO"] = dr["RE_RECEIPT_NO"].ToString();
-                        _drChracount["RE_VCHR_TYPE"] = dr["RE_VCHR_TYPE"].ToString();
-                        _drChracount["RE_RECEIVED_FROM"] = dr["CA_TITLE"].ToString();
-                        _drChracount["RECEIVEDFROM_CODE"] = dr["RECEIVEDFROM_CODE"].ToString();
-                        _drChracount["RE_VCHR_PER"] = dr["RE_VCHR_PER"].ToString();
-                        _drChracount["RE_VCHR_NO"] = dr["RE_VCHR_NO"].ToString();
-                        _drChracount["RE_WHT_TYPE"] = dr["RE_WHT_TYPE"].ToString();
-                        _drChracount["RE_TAX_AMT"] = dr["RE_TAX_AMT"].ToString();
-                        _drChracount["RE_AMOUNT"] = dr["RE_AMOUNT"].ToString();
-                        _drChracount["RE_PAYER"] = dr["RE_PAYER"].ToString();
-                        _drChracount["RE_CURR_CODE"] = dr["RE_CURR_CODE"].ToString();
-                        _drChracount["RE_EXCH_RATE"] = dr["RE_EXCH_RATE"].ToString();
-                        _drChracount["RE_SITECODE"] = dr["RE_SITECODE"].ToString();
-                        _drChracount["RE_WHT_ACC_CODE"] = dr["RE_WHT_ACC_CODE"].ToString();
-                        _drChracount["RE_CHQ_DT"] = dr["RE_CHQ_DT"].ToString();
-                        _drChracount["RE_STATUS"] = dr["RE_STATUS"].ToString();
-                        _drChracount["RE_CANCEL_DATE"] = dr["RE_CANCEL_DATE"].ToString();
-                        dtChracount.Rows.Add(_drChracount); c++;
+                        _drReceipt["RE_PERIOD"] = Period;
+                        _drReceipt["RE_DT"] = DateDoc;
+                        _drReceipt["RE_GL_DEBIT_CODE"] = dr["RE_GL_DEBIT_CODE"].ToString();
+                        _drReceipt["RE_GL_DEBIT_TITLE"] = dr["BA_TITLE"].ToString();
+                        _drReceipt["RE_SER_NO"] = dr["RE_SER_NO"].ToString();
+                        _drReceipt["RE_RECEIPT_NO"] = dr["RE_RECEIPT_NO"].ToString();
+                        _drReceipt["RE_VCHR_TYPE"] = dr["RE_VCHR_TYPE"].ToString();
+                        _drReceipt["RE_RECEIVED_FROM"] = dr["CA_TITLE"].ToString();
+                        _drReceipt["RECEIVEDFROM_CODE"] = dr["RECEIVEDFROM_CODE"].ToString();
+                        _drReceipt["RE_VCHR_PER"] = dr["RE_VCHR_PER"].ToString();
+                        _drReceipt["RE_VCHR_NO"] = dr["RE_VCHR_NO"].ToString();
+                        _drReceipt["RE_WHT_TYPE"] = dr["RE_WHT_TYPE"].ToString();
+                        _drReceipt["RE_TAX_AMT"] = dr["RE_TAX_AMT"].ToString();
+                        _drReceipt["RE_AMOUNT"] = dr["RE_AMOUNT"].ToString();
+                        _drReceipt["RE_PAYER"] = dr["RE_PAYER"].ToString();
+                        _drReceipt["RE_CURR_CODE"] = dr["RE_CURR_CODE"].ToString();
+                        _drReceipt["RE_EXCH_RATE"] = dr["RE_EXCH_RATE"].ToString();
+                        _drReceipt["RE_SITECODE"] = dr["RE_SITECODE"].ToString();
+                        _drReceipt["RE_WHT_ACC_CODE"] = dr["RE_WHT_ACC_CODE"].ToString();
+                        _drReceipt["RE_CHQ_DT"] = dr["RE_CHQ_DT"].ToString();
+                        _drReceipt["RE_STATUS"] = dr["RE_STATUS"].ToString();
+                        _drReceipt["RE_CANCEL_DATE"] = dr["RE_CANCEL_DATE"].ToString();
+                        dtReceipts.Rows.Add(_drReceipt); c++;
                     }
 
-                    gv_lstReceipt.DataSource = dtChracount;
+                    gv_lstReceipt.DataSource = dtReceipts;
                 }
                 else
                 {
@@ -181,34 +181,34 @@ namespace alroRex.GL
             try
             {
 
-                DataTable dtChracount = new DataTable();
-                dtChracount.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_CO_CODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_YEAR", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_PERIOD", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_GL_DEBIT_CODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_SER_NO", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_RECEIPT_NO", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_DT", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_RECEIVED_FROM", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RECEIVEDFROM_CODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_VCHR_TYPE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_VCHR_PER", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_VCHR_NO", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_WHT_TYPE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_TAX_AMT", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_AMOUNT", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_PAYER", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_CURR_CODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_EXCH_RATE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_SITECODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_WHT_ACC_CODE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_CHQ_DT", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_STATUS", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_CANCEL_DATE", typeof(string)));
-                dtChracount.Columns.Add(new DataColumn("RE_GL_DEBIT_TITLE", typeof(string)));
+                DataTable dtReceipts = new DataTable();
+                dtReceipts.Columns.Add(new DataColumn("lblRowNumber", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_CO_CODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_YEAR", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_PERIOD", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_GL_DEBIT_CODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_SER_NO", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_RECEIPT_NO", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_DT", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_RECEIVED_FROM", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RECEIVEDFROM_CODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_VCHR_TYPE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_VCHR_PER", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_VCHR_NO", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_WHT_TYPE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_TAX_AMT", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_AMOUNT", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_PAYER", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_CURR_CODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_EXCH_RATE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_SITECODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_WHT_ACC_CODE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_CHQ_DT", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_STATUS", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_CANCEL_DATE", typeof(string)));
+                dtReceipts.Columns.Add(new DataColumn("RE_GL_DEBIT_TITLE", typeof(string)));
                 int c = 0; string DateDoc;
-                DataRow _drChracount = null;
+                DataRow _drReceipt = null;
 
                 foreach (DataRow dr in _dsGetRecords.Tables[0].Select())
                 {
@@ -217,16 +217,16 @@ namespace alroRex.GL
                     else
                         DateDoc = string.Format("{0:dd/MM/yyyy}", dr["RE_DT"]);
 
-                    _drChracount = dtChracount.NewRow();
+                    _drReceipt = dtReceipts.NewRow();
                     // The connection strings are read for every row. Their presence, not any value
                     // in the row, decides how the period is formatted.
                     string constring = ConfigurationManager.ConnectionStrings["ISHERPEntities"]?.ConnectionString;
                     string oConstring = ConfigurationManager.ConnectionStrings["iSherpOracleEntities"]?.ConnectionString;
 
-                    _drChracount["lblRowNumber"] = c + 1;
-                    _drChracount["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
-                    _drChracount["RE_YEAR"] = dr["RE_YEAR"].ToString();
-                    _drChracount["RE_PERIOD"] = dr["RE_PERIOD"].ToString();
+                    _drReceipt["lblRowNumber"] = c + 1;
+                    _drReceipt["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
+                    _drReceipt["RE_YEAR"] = dr["RE_YEAR"].ToString();
+                    _drReceipt["RE_PERIOD"] = dr["RE_PERIOD"].ToString();
 
                     string Period = dr["RE_PERIOD"].ToString();
 
@@ -239,36 +239,36 @@ namespace alroRex.GL
                         Period = dr["RE_PERIOD"].ToString();
                     }
 
-                    _drChracount["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
-                    _drChracount["RE_YEAR"] = dr["RE_YEAR"].ToString();
-                    _drChracount["RE_PERIOD"] = dr["RE_PERIOD"].ToString();
-                    _drChracount["RE_DT"] = DateDoc;
-                    _drChracount["RE_GL_DEBIT_CODE"] = dr["RE_GL_DEBIT_CODE"].ToString();
-                    _drChracount["RE_GL_DEBIT_TITLE"] = dr["BA_TITLE"].ToString();
-                    _drChracount["RE_SER_NO"] = dr["RE_SER_NO"].ToString();
-                    _drChracount["RE_RECEIPT_NO"] = dr["RE_RECEIPT_NO"].ToString();
-                    _drChracount["RE_VCHR_TYPE"] = dr["RE_VCHR_TYPE"].ToString();
-                    _drChracount["RE_RECEIVED_FROM"] = dr["CA_TITLE"].ToString();
-                    _drChracount["RECEIVEDFROM_CODE"] = dr["RECEIVEDFROM_CODE"].ToString();
+                    _drReceipt["RE_CO_CODE"] = dr["RE_CO_CODE"].ToString();
+                    _drReceipt["RE_YEAR"] = dr["RE_YEAR"].ToString();
+                    _drReceipt["RE_PERIOD"] = dr["RE_PERIOD"].ToString();
+                    _drReceipt["RE_DT"] = DateDoc;
+                    _drReceipt["RE_GL_DEBIT_CODE"] = dr["RE_GL_DEBIT_CODE"].ToString();
+                    _drReceipt["RE_GL_DEBIT_TITLE"] = dr["BA_TITLE"].ToString();
+                    _drReceipt["RE_SER_NO"] = dr["RE_SER_NO"].ToString();
+                    _drReceipt["RE_RECEIPT_NO"] = dr["RE_RECEIPT_NO"].ToString();
+                    _drReceipt["RE_VCHR_TYPE"] = dr["RE_VCHR_TYPE"].ToString();
+                    _drReceipt["RE_RECEIVED_FROM"] = dr["CA_TITLE"].ToString();
+                    _drReceipt["RECEIVEDFROM_CODE"] = dr["RECEIVEDFROM_CODE"].ToString();
                     // The voucher period column takes the value derived from RE_PERIOD, not
                     // RE_VCHR_PER from the source row.
-                    _drChracount["RE_VCHR_PER"] = Period;
-                    _drChracount["RE_VCHR_NO"] = dr["RE_VCHR_NO"].ToString();
-                    _drChracount["RE_WHT_TYPE"] = dr["RE_WHT_TYPE"].ToString();
-                    _drChracount["RE_TAX_AMT"] = dr["RE_TAX_AMT"].ToString();
-                    _drChracount["RE_AMOUNT"] = dr["RE_AMOUNT"].ToString();
-                    _drChracount["RE_PAYER"] = dr["RE_PAYER"].ToString();
-                    _drChracount["RE_CURR_CODE"] = dr["RE_CURR_CODE"].ToString();
-                    _drChracount["RE_EXCH_RATE"] = dr["RE_EXCH_RATE"].ToString();
-                    _drChracount["RE_SITECODE"] = dr["RE_SITECODE"].ToString();
-                    _drChracount["RE_WHT_ACC_CODE"] = dr["RE_WHT_ACC_CODE"].ToString();
-                    _drChracount["RE_CHQ_DT"] = dr["RE_CHQ_DT"].ToString();
-                    _drChracount["RE_STATUS"] = dr["RE_STATUS"].ToString();
-                    _drChracount["RE_CANCEL_DATE"] = dr["RE_CANCEL_DATE"].ToString();
-                    dtChracount.Rows.Add(_drChracount); c++;
+                    _drReceipt["RE_VCHR_PER"] = Period;
+                    _drReceipt["RE_VCHR_NO"] = dr["RE_VCHR_NO"].ToString();
+                    _drReceipt["RE_WHT_TYPE"] = dr["RE_WHT_TYPE"].ToString();
+                    _drReceipt["RE_TAX_AMT"] = dr["RE_TAX_AMT"].ToString();
+                    _drReceipt["RE_AMOUNT"] = dr["RE_AMOUNT"].ToString();
+                    _drReceipt["RE_PAYER"] = dr["RE_PAYER"].ToString();
+                    _drReceipt["RE_CURR_CODE"] = dr["RE_CURR_CODE"].ToString();
+                    _drReceipt["RE_EXCH_RATE"] = dr["RE_EXCH_RATE"].ToString();
+                    _drReceipt["RE_SITECODE"] = dr["RE_SITECODE"].ToString();
+                    _drReceipt["RE_WHT_ACC_CODE"] = dr["RE_WHT_ACC_CODE"].ToString();
+                    _drReceipt["RE_CHQ_DT"] = dr["RE_CHQ_DT"].ToString();
+                    _drReceipt["RE_STATUS"] = dr["RE_STATUS"].ToString();
+                    _drReceipt["RE_CANCEL_DATE"] = dr["RE_CANCEL_DATE"].ToString();
+                    dtReceipts.Rows.Add(_drReceipt); c++;
                 }
 
-                gv_lstReceipt.DataSource = dtChracount;
+                gv_lstReceipt.DataSource = dtReceipts;
             }
             catch (Exception ex)
             {

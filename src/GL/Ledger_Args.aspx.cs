@@ -2303,19 +2303,19 @@ namespace alroRex.GL
 
 
                             cryRpt.SetParameterValue("report", report);
-                            string accchrtutffft = "";
-                            string accpeachtreeutfff = "";
+                            string accCodeFrom = "";
+                            string accCodeTo = "";
                             if ((ddlBasis.SelectedItem.Text == "Chart of Account") && (rdbSorSel.SelectedValue == "1"))
                             {
-                                accchrtutffft = ChartOfAccountCheckListFrom.Text;
-                                accpeachtreeutfff = ChartOfAccountCheckListTo.Text;
-                                acccdl = "( A/c Code From : " + accchrtutffft + "  to  " + accpeachtreeutfff + ")";
+                                accCodeFrom = ChartOfAccountCheckListFrom.Text;
+                                accCodeTo = ChartOfAccountCheckListTo.Text;
+                                acccdl = "( A/c Code From : " + accCodeFrom + "  to  " + accCodeTo + ")";
                             }
                             else if ((ddlBasis.SelectedItem.Text != "Chart of Account") && (rdbSorSel.SelectedValue == "1"))
                             {
-                                accchrtutffft = ISecCOACheckListFrom.Text;
-                                accpeachtreeutfff = ISecCOACheckListTo.Text;
-                                acccdl = "( A/c Code From : " + accchrtutffft + "  to  " + accpeachtreeutfff + ")";
+                                accCodeFrom = ISecCOACheckListFrom.Text;
+                                accCodeTo = ISecCOACheckListTo.Text;
+                                acccdl = "( A/c Code From : " + accCodeFrom + "  to  " + accCodeTo + ")";
                             }
                             else if ((ddlBasis.SelectedItem.Text == "Chart of Account") && (rdbSorSel.SelectedValue == "2"))
                             {
@@ -2378,19 +2378,19 @@ namespace alroRex.GL
 
 
                             cryRpt.SetParameterValue("report", report);
-                            string accchrtutffft = "";
-                            string accpeachtreeutfff = "";
+                            string accCodeFrom = "";
+                            string accCodeTo = "";
                             if ((ddlBasis.SelectedItem.Text == "Chart of Account") && (rdbSorSel.SelectedValue == "1"))
                             {
-                                accchrtutffft = ChartOfAccountCheckListFrom.Text;
-                                accpeachtreeutfff = ChartOfAccountCheckListTo.Text;
-                                acccdl = "( A/c Code From : " + accchrtutffft + "  to  " + accpeachtreeutfff + ")";
+                                accCodeFrom = ChartOfAccountCheckListFrom.Text;
+                                accCodeTo = ChartOfAccountCheckListTo.Text;
+                                acccdl = "( A/c Code From : " + accCodeFrom + "  to  " + accCodeTo + ")";
                             }
                             else if ((ddlBasis.SelectedItem.Text != "Chart of Account") && (rdbSorSel.SelectedValue == "1"))
                             {
-                                accchrtutffft = ISecCOACheckListFrom.Text;
-                                accpeachtreeutfff = ISecCOACheckListTo.Text;
-                                acccdl = "( A/c Code From : " + accchrtutffft + "  to  " + accpeachtreeutfff + ")";
+                                accCodeFrom = ISecCOACheckListFrom.Text;
+                                accCodeTo = ISecCOACheckListTo.Text;
+                                acccdl = "( A/c Code From : " + accCodeFrom + "  to  " + accCodeTo + ")";
                             }
                             else if ((ddlBasis.SelectedItem.Text == "Chart of Account") && (rdbSorSel.SelectedValue == "2"))
                             {
@@ -3304,7 +3304,7 @@ namespace alroRex.GL
                 // are seen.
                 if (rdbCstCntr.SelectedValue == "2")
                 {
-                    string crttftg1 = "";
+                    string costCentreCode = "";
                     string sectres = "";
                     string shortby = "";
                     String sql = "";
@@ -3313,9 +3313,9 @@ namespace alroRex.GL
                         CheckBox cb = (dr.FindControl("CCchkH") as CheckBox);
                         if (cb != null && cb.Checked)
                         {
-                            crttftg1 = (dr.GetDataKeyValue("CC_COSTCNTR_CODE")).ToString();
+                            costCentreCode = (dr.GetDataKeyValue("CC_COSTCNTR_CODE")).ToString();
                             sql = sql + " (VD_COSTCNTR_CODE =@" + i++ + ")" + ("OR".Trim());
-                            sectres = sectres + crttftg1 + ",";
+                            sectres = sectres + costCentreCode + ",";
 
                             shortby = sectres.Length > 0
                                                         ? sectres.Remove(sectres.Length - 1, 1)
@@ -3323,7 +3323,7 @@ namespace alroRex.GL
                         }
 
                     }
-                    String[] lstrttftg = shortby.Split(',');
+                    String[] costCentreCodes = shortby.Split(',');
                     String removelastser = sql.Length > 0
                                                         ? sql.Remove(sql.Length - 2, 2)
                                                         : string.Empty;
@@ -3331,12 +3331,12 @@ namespace alroRex.GL
                     if (!String.IsNullOrEmpty(whereConObj))
                     {
                         whereConObj = whereConObj + "and(" + removelastser + ")";
-                        lstWhereAllPrms.AddRange(lstrttftg);
+                        lstWhereAllPrms.AddRange(costCentreCodes);
                     }
                     else
                     {
                         whereConObj = whereConObj + "(" + removelastser + ")";
-                        lstWhereAllPrms.AddRange(lstrttftg);
+                        lstWhereAllPrms.AddRange(costCentreCodes);
                     }
 
                 }
