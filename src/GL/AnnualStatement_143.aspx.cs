@@ -411,10 +411,10 @@ namespace alroRex.GL
                     
                     
 
-                    string foo = "";
-                    string abc2 = "";
+                    string orTerms = "";
+                    string stCode = "";
                     string filtr =  "";
-                    string items123 = "";
+                    string codes = "";
                     string[] slctitem;
 
                     // Each checked row adds one "(ST_CODE =@n)OR" term and appends its code plus a
@@ -429,14 +429,14 @@ namespace alroRex.GL
 
                         if (chk != null && chk.Checked)
                         {
-                            abc2 = (dataItem1.GetDataKeyValue("ST_CODE")).ToString();
+                            stCode = (dataItem1.GetDataKeyValue("ST_CODE")).ToString();
 
-                                foo = foo +" (ST_CODE =@" + _count++ + ")".Trim() + "OR";
+                                orTerms = orTerms +" (ST_CODE =@" + _count++ + ")".Trim() + "OR";
 
-                      input = input + abc2 + ",";
+                      input = input + stCode + ",";
 
                             // Drops the trailing comma. For example, "A,B," becomes "A,B".
-                            items123 = (input.Length > 0)? input.Remove(input.Length - 1, 1): string.Empty;
+                            codes = (input.Length > 0)? input.Remove(input.Length - 1, 1): string.Empty;
 
                         }
 
@@ -446,11 +446,11 @@ namespace alroRex.GL
 
 
 
-                    var myArray = items123.Split(',');
+                    var myArray = codes.Split(',');
 
                     // Removes the final "OR" left by the loop. For example, " (ST_CODE =@3)OR
                     // (ST_CODE =@4)OR" becomes " (ST_CODE =@3)OR (ST_CODE =@4)".
-                    filtr = (foo.Length > 0) ? foo.Remove(foo.Length - 2, 2) : string.Empty;
+                    filtr = (orTerms.Length > 0) ? orTerms.Remove(orTerms.Length - 2, 2) : string.Empty;
 
 
                     // With no type checked, the empty DataSet is returned and the query is never

@@ -1177,25 +1177,25 @@ namespace alroRex.GL
                 string Avalfromto = Avalfrom.Replace("-", string.Empty);
                 string Avaltoto = Avalto.Replace("-", string.Empty);
 
-                string setAvalfrom = Anayalist2CheckListFrom.Text;
-                string setAvalto = Anayalist2CheckListTo.Text;
-                string setAvalfromto = setAvalfrom.Replace("-", string.Empty);
-                string setAvaltoto = setAvalto.Replace("-", string.Empty);
+                string Aval2from = Anayalist2CheckListFrom.Text;
+                string Aval2to = Anayalist2CheckListTo.Text;
+                string Aval2fromto = Aval2from.Replace("-", string.Empty);
+                string Aval2toto = Aval2to.Replace("-", string.Empty);
 
-                string even3Avalfrom = Anayalist3CheckListFrom.Text;
-                string even3Avalto = Anayalist3CheckListTo.Text;
-                string even3Avalfromto = even3Avalfrom.Replace("-", string.Empty);
-                string even3Avaltoto = even3Avalto.Replace("-", string.Empty);
+                string Aval3from = Anayalist3CheckListFrom.Text;
+                string Aval3to = Anayalist3CheckListTo.Text;
+                string Aval3fromto = Aval3from.Replace("-", string.Empty);
+                string Aval3toto = Aval3to.Replace("-", string.Empty);
 
-                string number4Avalfrom = Anayalist4CheckListFrom.Text;
-                string number4Avalto = Anayalist4CheckListTo.Text;
-                string number4Avalfromto = number4Avalfrom.Replace("-", string.Empty);
-                string number4Avaltoto = number4Avalto.Replace("-", string.Empty);
+                string Aval4from = Anayalist4CheckListFrom.Text;
+                string Aval4to = Anayalist4CheckListTo.Text;
+                string Aval4fromto = Aval4from.Replace("-", string.Empty);
+                string Aval4toto = Aval4to.Replace("-", string.Empty);
 
-                string number5Avalfrom = Anayalist5CheckListFrom.Text;
-                string number5Avalto = Anayalist5CheckListTo.Text;
-                string number5Avalfromto = number5Avalfrom.Replace("-", string.Empty);
-                string number5Avaltoto = number5Avalto.Replace("-", string.Empty);
+                string Aval5from = Anayalist5CheckListFrom.Text;
+                string Aval5to = Anayalist5CheckListTo.Text;
+                string Aval5fromto = Aval5from.Replace("-", string.Empty);
+                string Aval5toto = Aval5to.Replace("-", string.Empty);
 
                 //Report Options
                 string rbAnalysis = RBAnalysis.SelectedValue.ToString();
@@ -1432,26 +1432,26 @@ namespace alroRex.GL
                         if (!string.IsNullOrEmpty(conDDL))
                         {
                             conDDL = conDDL + " and (BGT_ANALYSIS2 >=@" + idx++ + " and BGT_ANALYSIS2 <=@" + idx++ + ")";
-                            par.Add(setAvalfromto);
-                            par.Add(setAvaltoto);
+                            par.Add(Aval2fromto);
+                            par.Add(Aval2toto);
                             conDDLcomp = conDDLcomp + " and (BGT_ANALYSIS2 >=@" + indexcomp++ + " and BGT_ANALYSIS2 <=@" + indexcomp++ + ")";
-                            parcomp.Add(setAvalfromto);
-                            parcomp.Add(setAvaltoto);
+                            parcomp.Add(Aval2fromto);
+                            parcomp.Add(Aval2toto);
                             conDDLactivity = conDDLactivity + " and (VD_ANALYSIS2 >=@" + indexactivity++ + " and VD_ANALYSIS2 <=@" + indexactivity++ + ")";
-                            paractivity.Add(setAvalfromto);
-                            paractivity.Add(setAvaltoto);
+                            paractivity.Add(Aval2fromto);
+                            paractivity.Add(Aval2toto);
                         }
                         else
                         {
                             conDDL = conDDL + "  (BGT_ANALYSIS2 >=@" + idx++ + " and BGT_ANALYSIS2 <=@" + idx++ + ")";
-                            par.Add(setAvalfromto);
-                            par.Add(setAvaltoto);
+                            par.Add(Aval2fromto);
+                            par.Add(Aval2toto);
                             conDDLcomp = conDDLcomp + "  (BGT_ANALYSIS2 >=@" + indexcomp++ + " and BGT_ANALYSIS2 <=@" + indexcomp++ + ")";
-                            parcomp.Add(setAvalfromto);
-                            parcomp.Add(setAvaltoto);
+                            parcomp.Add(Aval2fromto);
+                            parcomp.Add(Aval2toto);
                             conDDLactivity = conDDLactivity + "  (VD_ANALYSIS2 >=@" + indexactivity++ + " and VD_ANALYSIS2 <=@" + indexactivity++ + ")";
-                            paractivity.Add(setAvalfromto);
-                            paractivity.Add(setAvaltoto);
+                            paractivity.Add(Aval2fromto);
+                            paractivity.Add(Aval2toto);
                         }
                 }
                 //Condition for Analaysis End
@@ -1462,26 +1462,26 @@ namespace alroRex.GL
                         if (!string.IsNullOrEmpty(conDDL))
                         {
                             conDDL = conDDL + " and (BGT_ANALYSIS3 >=@" + idx++ + " and BGT_ANALYSIS3 <=@" + idx++ + ")";
-                            par.Add(even3Avalfromto);
-                            par.Add(even3Avaltoto);
+                            par.Add(Aval3fromto);
+                            par.Add(Aval3toto);
                             conDDLcomp = conDDLcomp + " and (BGT_ANALYSIS3 >=@" + indexcomp++ + " and BGT_ANALYSIS3 <=@" + indexcomp++ + ")";
-                            parcomp.Add(even3Avalfromto);
-                            parcomp.Add(even3Avaltoto);
+                            parcomp.Add(Aval3fromto);
+                            parcomp.Add(Aval3toto);
                             conDDLactivity = conDDLactivity + " and (VD_ANALYSIS3 >=@" + indexactivity++ + " and VD_ANALYSIS3 <=@" + indexactivity++ + ")";
-                            paractivity.Add(even3Avalfromto);
-                            paractivity.Add(even3Avaltoto);
+                            paractivity.Add(Aval3fromto);
+                            paractivity.Add(Aval3toto);
                         }
                         else
                         {
                             conDDL = conDDL + "  (BGT_ANALYSIS3 >=@" + idx++ + " and BGT_ANALYSIS3 <=@" + idx++ + ")";
-                            par.Add(even3Avalfromto);
-                            par.Add(even3Avaltoto);
+                            par.Add(Aval3fromto);
+                            par.Add(Aval3toto);
                             conDDLcomp = conDDLcomp + "  (BGT_ANALYSIS3 >=@" + indexcomp++ + " and BGT_ANALYSIS3 <=@" + indexcomp++ + ")";
-                            parcomp.Add(even3Avalfromto);
-                            parcomp.Add(even3Avaltoto);
+                            parcomp.Add(Aval3fromto);
+                            parcomp.Add(Aval3toto);
                             conDDLactivity = conDDLactivity + "  (VD_ANALYSIS3 >=@" + indexactivity++ + " and VD_ANALYSIS3 <=@" + indexactivity++ + ")";
-                            paractivity.Add(even3Avalfromto);
-                            paractivity.Add(even3Avaltoto);
+                            paractivity.Add(Aval3fromto);
+                            paractivity.Add(Aval3toto);
                         }
                 }
                 //Condition for Analaysis End
@@ -1492,26 +1492,26 @@ namespace alroRex.GL
                         if (!string.IsNullOrEmpty(conDDL))
                         {
                             conDDL = conDDL + " and (BGT_ANALYSIS4 >=@" + idx++ + " and BGT_ANALYSIS4 <=@" + idx++ + ")";
-                            par.Add(number4Avalfromto);
-                            par.Add(number4Avaltoto);
+                            par.Add(Aval4fromto);
+                            par.Add(Aval4toto);
                             conDDLcomp = conDDLcomp + " and (BGT_ANALYSIS4 >=@" + indexcomp++ + " and BGT_ANALYSIS4 <=@" + indexcomp++ + ")";
-                            parcomp.Add(number4Avalfromto);
-                            parcomp.Add(number4Avaltoto);
+                            parcomp.Add(Aval4fromto);
+                            parcomp.Add(Aval4toto);
                             conDDLactivity = conDDLactivity + " and (VD_ANALYSIS4 >=@" + indexactivity++ + " and VD_ANALYSIS4 <=@" + indexactivity++ + ")";
-                            paractivity.Add(number4Avalfromto);
-                            paractivity.Add(number4Avaltoto);
+                            paractivity.Add(Aval4fromto);
+                            paractivity.Add(Aval4toto);
                         }
                         else
                         {
                             conDDL = conDDL + "  (BGT_ANALYSIS4 >=@" + idx++ + " and BGT_ANALYSIS4 <=@" + idx++ + ")";
-                            par.Add(number4Avalfromto);
-                            par.Add(number4Avaltoto);
+                            par.Add(Aval4fromto);
+                            par.Add(Aval4toto);
                             conDDLcomp = conDDLcomp + "  (BGT_ANALYSIS4 >=@" + indexcomp++ + " and BGT_ANALYSIS4 <=@" + indexcomp++ + ")";
-                            parcomp.Add(number4Avalfromto);
-                            parcomp.Add(number4Avaltoto);
+                            parcomp.Add(Aval4fromto);
+                            parcomp.Add(Aval4toto);
                             conDDLactivity = conDDLactivity + "  (VD_ANALYSIS4 >=@" + indexactivity++ + " and VD_ANALYSIS4 <=@" + indexactivity++ + ")";
-                            paractivity.Add(number4Avalfromto);
-                            paractivity.Add(number4Avaltoto);
+                            paractivity.Add(Aval4fromto);
+                            paractivity.Add(Aval4toto);
                         }
                 }
                 //Condition for Analaysis End
@@ -1523,26 +1523,26 @@ namespace alroRex.GL
                         if (!string.IsNullOrEmpty(conDDL))
                         {
                             conDDL = conDDL + " and (BGT_ANALYSIS5 >=@" + idx++ + " and BGT_ANALYSIS5 <=@" + idx++ + ")";
-                            par.Add(number5Avalfromto);
-                            par.Add(number5Avaltoto);
+                            par.Add(Aval5fromto);
+                            par.Add(Aval5toto);
                             conDDLcomp = conDDLcomp + " and (BGT_ANALYSIS5 >=@" + indexcomp++ + " and BGT_ANALYSIS5 <=@" + indexcomp++ + ")";
-                            parcomp.Add(number5Avalfromto);
-                            parcomp.Add(number5Avaltoto);
+                            parcomp.Add(Aval5fromto);
+                            parcomp.Add(Aval5toto);
                             conDDLactivity = conDDLactivity + " and (VD_ANALYSIS5 >=@" + indexactivity++ + " and VD_ANALYSIS5 <=@" + indexactivity++ + ")";
-                            paractivity.Add(number5Avalfromto);
-                            paractivity.Add(number5Avaltoto);
+                            paractivity.Add(Aval5fromto);
+                            paractivity.Add(Aval5toto);
                         }
                         else
                         {
                             conDDL = conDDL + "  (BGT_ANALYSIS5 >=@" + idx++ + " and BGT_ANALYSIS5 <=@" + idx++ + ")";
-                            par.Add(number5Avalfromto);
-                            par.Add(number5Avaltoto);
+                            par.Add(Aval5fromto);
+                            par.Add(Aval5toto);
                             conDDLcomp = conDDLcomp + "  (BGT_ANALYSIS5 >=@" + indexcomp++ + " and BGT_ANALYSIS5 <=@" + indexcomp++ + ")";
-                            parcomp.Add(number5Avalfromto);
-                            parcomp.Add(number5Avaltoto);
+                            parcomp.Add(Aval5fromto);
+                            parcomp.Add(Aval5toto);
                             conDDLactivity = conDDLactivity + "  (VD_ANALYSIS5 >=@" + indexactivity++ + " and VD_ANALYSIS5 <=@" + indexactivity++ + ")";
-                            paractivity.Add(number5Avalfromto);
-                            paractivity.Add(number5Avaltoto);
+                            paractivity.Add(Aval5fromto);
+                            paractivity.Add(Aval5toto);
                         }
                 }
                 //Condition for Analaysis End

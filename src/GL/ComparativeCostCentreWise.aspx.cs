@@ -354,10 +354,10 @@ namespace alroRex.GL
 
                 string FilterSelectedCurrency = string.Empty;
 
-                int XYZ = ddl_Currency.SelectedIndex;
+                int currencyIndex = ddl_Currency.SelectedIndex;
                 // Index 0 is the "--All Currencies--" item inserted at the top of the list, so "0"
                 // means no currency filter.
-                FilterSelectedCurrency = XYZ.ToString();
+                FilterSelectedCurrency = currencyIndex.ToString();
                 string CostCenterFrom = "";
                 string CostCenterTo = "";
                 CostCenterFrom = CostOfCenterCheckListFrom.Text;

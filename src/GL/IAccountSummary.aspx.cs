@@ -406,14 +406,14 @@ namespace alroRex.GL
                     {
                         string Year = UXUtilities.Curr_Year;
                         // Builds the fiscal-year label for the report. Example: Year "2023" gives
-                        // ys "2023-2024", abc "24" and ress "2023-24 ,". Year must parse as an
+                        // ys "2023-2024", yearSuffix "24" and ress "2023-24 ,". Year must parse as an
                         // integer, or the catch below reports the error.
                         int Inc_year = Convert.ToInt32(Year);
                         Inc_year = Inc_year + 1;
                         string nextyear = Convert.ToString(Inc_year);
                         string ys = Year + "-" + nextyear;
-                        string abc = ys.Substring(Math.Max(0, ys.Length - 2));
-                        string ress = Year + "-" + abc + " ,";
+                        string yearSuffix = ys.Substring(Math.Max(0, ys.Length - 2));
+                        string ress = Year + "-" + yearSuffix + " ,";
                         string currencyname = ddl_Currency.SelectedItem.Text;
                         string codeselection = COACode.Text;
                         string titleselection = COATitle.Text;
