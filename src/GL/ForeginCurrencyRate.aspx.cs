@@ -210,7 +210,7 @@ namespace alroRex.GL
                 // Totalcurr counts the currencies not yet assigned to a hidden field. Because it
                 // is tested before each row index is read, dt.Rows[n] is never read past the last
                 // row.
-                int Totalcurr = (int)dt.Rows.Count;
+                int Totalcurr = dt.Rows.Count;
                 if (e.Item is GridDataItem)
                 {
                     GridDataItem item = e.Item as GridDataItem;
@@ -2207,7 +2207,7 @@ namespace alroRex.GL
                         RadGridDateWise.MasterTableView.Columns.FindByUniqueName("Currency5").HeaderText = "*Not Allowed*";
                     }
 
-                    Totalcurr = (int)Totalcurr - 1;
+                    Totalcurr = Totalcurr - 1;
 
                 }
             }
@@ -2290,7 +2290,7 @@ namespace alroRex.GL
                         RadGridCtype.MasterTableView.Columns.FindByUniqueName("Currency5").HeaderText = "*Not Allowed*";
                     }
 
-                    Totalcurr = (int)Totalcurr - 1;
+                    Totalcurr = Totalcurr - 1;
 
                 }
 
@@ -2399,7 +2399,7 @@ namespace alroRex.GL
 
                     }
 
-                    Totalcurr = (int)Totalcurr - 1;
+                    Totalcurr = Totalcurr - 1;
 
                 }
                 DataTable dt1 = new DataTable();

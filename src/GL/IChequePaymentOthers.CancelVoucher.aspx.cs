@@ -701,27 +701,27 @@ namespace alroRex.GL
                 decimal ld_Currency1Rt = Convert.ToDecimal(string.Format("{0:f2}", txtCurrency1.Text));
                 // Each reporting amount is net times rate. For example, a net of 100.00 at a rate
                 // of 3.75 gives 375.0000. The result is not rounded before display.
-                decimal ld_Currenc1tAmt = ((decimal)ld_Rate1 * (decimal)ld_Currency1Rt);
+                decimal ld_Currenc1tAmt = (ld_Rate1 * ld_Currency1Rt);
                 txtCurrencyAmt1.Text = Convert.ToString(ld_Currenc1tAmt);
 
                 //Currency2      
                 decimal ld_Currency2Rt = Convert.ToDecimal(string.Format("{0:f2}", txtCurrency2.Text));
-                decimal ld_Currenc2tAmt = ((decimal)ld_Rate1 * (decimal)ld_Currency2Rt);
+                decimal ld_Currenc2tAmt = (ld_Rate1 * ld_Currency2Rt);
                 txtCurrencyAmt2.Text = Convert.ToString(ld_Currenc2tAmt);
 
                 //Currency3           
                 decimal ld_Currency3Rt = Convert.ToDecimal(string.Format("{0:f2}", txtCurrency3.Text));
-                decimal ld_Currenc3tAmt = ((decimal)ld_Rate1 * (decimal)ld_Currency3Rt);
+                decimal ld_Currenc3tAmt = (ld_Rate1 * ld_Currency3Rt);
                 txtCurrencyAmt3.Text = Convert.ToString(ld_Currenc3tAmt);
 
                 //Currency4             
                 decimal ld_Currency4Rt = Convert.ToDecimal(string.Format("{0:f2}", txtCurrency4.Text));
-                decimal ld_Currenc4tAmt = ((decimal)ld_Rate1 * (decimal)ld_Currency4Rt);
+                decimal ld_Currenc4tAmt = (ld_Rate1 * ld_Currency4Rt);
                 txtCurrencyAmt4.Text = Convert.ToString(ld_Currenc4tAmt);
 
                 //Currency5              
                 decimal ld_Currency5Rt = Convert.ToDecimal(string.Format("{0:f2}", txtCurrency5.Text));
-                decimal ld_Currenc5tAmt = ((decimal)ld_Rate1 * (decimal)ld_Currency5Rt);
+                decimal ld_Currenc5tAmt = (ld_Rate1 * ld_Currency5Rt);
                 txtCurrencyAmt5.Text = Convert.ToString(ld_Currenc5tAmt);
 
             }
