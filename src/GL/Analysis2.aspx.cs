@@ -539,13 +539,11 @@ namespace alroRex.GL
                     // found is applied. A mask with both "!" and "^" keeps its "^" here.
                     if (mask.Contains("!"))
                     {
-                        string analyxyz = mask.Replace("!", "L");
-                        analys2_code.Mask = analyxyz;
+                        analys2_code.Mask = mask.Replace("!", "L");
                     }
                     else if (mask.Contains("^"))
                     {
-                        string analypqr = mask.Replace("^", "l");
-                        analys2_code.Mask = analypqr;
+                        analys2_code.Mask = mask.Replace("^", "l");
                     }
                     else if (mask.Contains("#"))
                     {

@@ -769,8 +769,7 @@ namespace alroRex.GL
                             FileUploadControl.PostedFile.SaveAs(fileName);
                             string path = fileName;
 
-                            string FilePath = fileName;
-                            DataSet ds1 = UXUtilities.Import(5, "Cities", FilePath);
+                            DataSet ds1 = UXUtilities.Import(5, "Cities", fileName);
 
                             // One GL_CITYCOUNTRY object is reused for every row, so each field is
                             // overwritten on each pass through the loop.

@@ -479,8 +479,7 @@ namespace alroRex.GL
                     string logFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(Path.GetFileName(FileUploadControl.FileName)));
                     FileUploadControl.PostedFile.SaveAs(logFilePath);
                     string FolderName = logFilePath;
-                    string filePath = logFilePath;
-                    DataSet ds = UXUtilities.Import(8, "FCRate", filePath);
+                    DataSet ds = UXUtilities.Import(8, "FCRate", logFilePath);
                     iSherp_Core.GL.IBLFCRateType _bl = new GLSetup.FCRateType();
                     GL_FC_RATE_TYPE ofc = new GL_FC_RATE_TYPE();
                     IEnvelope _IEnvelope = new Envelope();

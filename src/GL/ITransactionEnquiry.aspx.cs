@@ -353,8 +353,7 @@ namespace alroRex.GL
                         if (dscoa.Tables[0].Rows.Count > 0)
                         {
                             int lvl = Convert.ToInt32(dscoa.Tables[0].Rows[0]["CA_LVL"]);
-                            int mlvl = lvl;
-                            Level = mlvl.ToString();
+                            Level = lvl.ToString();
                         }
                         else
                         {
@@ -363,8 +362,7 @@ namespace alroRex.GL
                         if (dscoc.Tables[0].Rows.Count > 0)
                         {
                             int lvlc = Convert.ToInt32(dscoc.Tables[0].Rows[0]["CC_LVL"]);
-                            int mlvlc = lvlc;
-                            LevelCC = mlvlc.ToString();
+                            LevelCC = lvlc.ToString();
                         }
                         else
                         {

@@ -822,8 +822,7 @@ namespace alroRex.GL
                 string Currentpath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + uploadExtension);
                 FileUploadControl.PostedFile.SaveAs(Currentpath);
                 string CurrentFilepath = Currentpath;
-                string physicalPath = Currentpath;
-                DataSet ds = alroRex.UXUtilities.Import(15, "WithHoldingetax", physicalPath);
+                DataSet ds = alroRex.UXUtilities.Import(15, "WithHoldingetax", Currentpath);
 
                 GL_CITYCOUNTRY CITYCOUNTRYSchemaObj = new GL_CITYCOUNTRY();
 
