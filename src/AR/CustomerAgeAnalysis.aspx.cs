@@ -1389,13 +1389,13 @@ namespace alroRex.AR
 
                             // These hold the raw check list texts for the heading, with hyphens
                             // kept, unlike the values used in the query.
-                            string CodeTo = SupplierCheckListFrom.Text;
-                            string CodeFrom = SupplierCheckListTo.Text;
-                            string CostOfCentrein = CostOfCenterCheckListFrom.Text;
-                            string CostOfCentreFrom = CostOfCenterCheckListTo.Text;
+                            string codeFrom = SupplierCheckListFrom.Text;
+                            string codeTo = SupplierCheckListTo.Text;
+                            string costCentreFrom = CostOfCenterCheckListFrom.Text;
+                            string costCentreTo = CostOfCenterCheckListTo.Text;
                             //report parameters
-                            report = "( A/c Code From : " + CodeTo + "  to  " + CodeFrom + ")"; ;
-                        string CC_CONTEXT = "(A / c Code From: " + CostOfCentrein + "  to  " + CostOfCentreFrom + ")";
+                            report = "( A/c Code From : " + codeFrom + "  to  " + codeTo + ")"; ;
+                        string CC_CONTEXT = "(A / c Code From: " + costCentreFrom + "  to  " + costCentreTo + ")";
 
                         // The parameter names must match the ones defined in the .rpt file
                         // exactly, or SetParameterValue throws.
