@@ -550,29 +550,29 @@ namespace alroRex.AR
                     {
                         CURR_DROP.SelectedValue = dsVchrType.Tables["GL_VCHRTYPE"].DefaultView[0]["VT_CURR_CODE"].ToString();
                     }
-                    DataSet ds72 = new DataSet();
-                    ds72 = (DataSet)_voucher.GET_DOC().GetMaster();
-                    _dsData.Tables.Add(ds72.Tables["PKG_DOCSETUP_DTL"].Copy());
-                    if (ds72.Tables["PKG_DOCSETUP_DTL"].Rows.Count > 0)
+                    DataSet dsDocSetup = new DataSet();
+                    dsDocSetup = (DataSet)_voucher.GET_DOC().GetMaster();
+                    _dsData.Tables.Add(dsDocSetup.Tables["PKG_DOCSETUP_DTL"].Copy());
+                    if (dsDocSetup.Tables["PKG_DOCSETUP_DTL"].Rows.Count > 0)
                     {
-                        for (int l = 0; l < ds72.Tables["PKG_DOCSETUP_DTL"].Rows.Count; l++)
+                        for (int l = 0; l < dsDocSetup.Tables["PKG_DOCSETUP_DTL"].Rows.Count; l++)
                         {
-                            string test = ds72.Tables["PKG_DOCSETUP_DTL"].Rows[l]["DSD_DOCID"].ToString();
+                            string test = dsDocSetup.Tables["PKG_DOCSETUP_DTL"].Rows[l]["DSD_DOCID"].ToString();
 
                             // The document IDs are converted before filtering, so that the
                             // comparison with 203 below works on a consistent value.
-                            ds72.Tables["PKG_DOCSETUP_DTL"].Rows[l]["DSD_DOCID"] = UXUtilities.Conversion_DecimaltoString(test);
-                            ds72.Tables["PKG_DOCSETUP_DTL"].AcceptChanges();
+                            dsDocSetup.Tables["PKG_DOCSETUP_DTL"].Rows[l]["DSD_DOCID"] = UXUtilities.Conversion_DecimaltoString(test);
+                            dsDocSetup.Tables["PKG_DOCSETUP_DTL"].AcceptChanges();
                         }
-                        ds72.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "";
-                        ds72.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "DSD_DOCID = 203";
-                        doc_type.DataSource = ds72.Tables["PKG_DOCSETUP_DTL"].DefaultView;
+                        dsDocSetup.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "";
+                        dsDocSetup.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "DSD_DOCID = 203";
+                        doc_type.DataSource = dsDocSetup.Tables["PKG_DOCSETUP_DTL"].DefaultView;
                         doc_type.DataTextField = "DSD_DOCNAME";
                         doc_type.DataValueField = "DSD_TYPE_CODE";
                         doc_type.DataBind();
                         // The document type picker is shown only when there is more than one type
                         // to choose from.
-                        if (ds72.Tables["PKG_DOCSETUP_DTL"].DefaultView.Count > 1)
+                        if (dsDocSetup.Tables["PKG_DOCSETUP_DTL"].DefaultView.Count > 1)
                         {
                             doc_type.Visible = true;
                             doc_type_lbl.Visible = true;
@@ -592,7 +592,7 @@ namespace alroRex.AR
                     {
                         _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "";
                         // This reads the copy in _dsData, whose IDs were not converted the way
-                        // ds72's were, and is narrowed to the selected document type.
+                        // dsDocSetup's were, and is narrowed to the selected document type.
                         _dsData.Tables["PKG_DOCSETUP_DTL"].DefaultView.RowFilter = "DSD_DOCID = 203 AND DSD_TYPE_CODE = '" + doc_type.SelectedValue + "' ";
 
 

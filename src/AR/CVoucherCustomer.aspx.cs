@@ -32,7 +32,7 @@ namespace alroRex.AR
         /// </summary>
         private void UpdateData(string strCase)
         {
-            DataSet MasterDativ;
+            DataSet dsAccounts;
             // The data set comes from view state, so it must have been stored under
             // "datacollection" on an earlier request. If it is missing, _dsData is null and the
             // Tables access below throws.
@@ -68,24 +68,24 @@ namespace alroRex.AR
                         iSherp_Core.IEnvelope master = new iSherp_Core.Envelope();
                         master = ac.GetAll("", "");
 
-                        MasterDativ = (DataSet)master.GetMaster();
-                        MasterDativ.Tables[0].DefaultView.RowFilter = "";
+                        dsAccounts = (DataSet)master.GetMaster();
+                        dsAccounts.Tables[0].DefaultView.RowFilter = "";
 
                         CC = new GLSetup.CostCenters();
                         ds_CCData = (DataSet)CC.GetAll().GetMaster();
 
                         for (int i = 0; i < _dsData.Tables["GL_VCHRDETAIL"].Rows.Count; i++)
                         {
-                            MasterDativ.Tables[0].DefaultView.RowFilter = "";
+                            dsAccounts.Tables[0].DefaultView.RowFilter = "";
                             // Account codes are looked up by their raw code, but the masked code
                             // from the chart of accounts is written back into VD_ACC_CODE. When no
                             // account matches, both the title and the code stay as they were.
-                            MasterDativ.Tables[0].DefaultView.RowFilter = "CA_ACC_CODE = '" + iSherp_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"].ToString()) + "'";
+                            dsAccounts.Tables[0].DefaultView.RowFilter = "CA_ACC_CODE = '" + iSherp_Core.Utilities.GetRawCode(_dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"].ToString()) + "'";
 
-                            if (MasterDativ.Tables[0].DefaultView.Count > 0)
+                            if (dsAccounts.Tables[0].DefaultView.Count > 0)
                             {
-                                _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["acc_title"] = MasterDativ.Tables[0].DefaultView[0]["CA_TITLE"].ToString();
-                                _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"] = MasterDativ.Tables[0].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
+                                _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["acc_title"] = dsAccounts.Tables[0].DefaultView[0]["CA_TITLE"].ToString();
+                                _dsData.Tables["GL_VCHRDETAIL"].Rows[i]["VD_ACC_CODE"] = dsAccounts.Tables[0].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
                             }
                             // Cost centre lookup runs only when the row has a code. An empty code
                             // leaves ccentredesc unchanged.
@@ -307,7 +307,7 @@ namespace alroRex.AR
                     {
                         ac = null;
                         CC = null;
-                        MasterDativ = null;
+                        dsAccounts = null;
                         ds_CCData = null;
                     }
                 }

@@ -1672,10 +1672,10 @@ namespace alroRex.AR
             lblMessage.Text = "";
             lblError.Visible = false;
             this.CurrentTable = null;
-            RadTab tab123 = rdStrip.FindTabByText("Analysis");
-            tab123.Visible = false;
-            string LsTtext = ValidateonNew();
-            if (LsTtext == "0")
+            RadTab analysisTab = rdStrip.FindTabByText("Analysis");
+            analysisTab.Visible = false;
+            string lsValidation = ValidateonNew();
+            if (lsValidation == "0")
             {
 
                 pnlList.Visible = false;
@@ -1690,8 +1690,8 @@ namespace alroRex.AR
 
             else
             {
-                if (LsTtext != null)
-                    lblMessage.Text = LsTtext;
+                if (lsValidation != null)
+                    lblMessage.Text = lsValidation;
                 imgsuccess.Visible = false;
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
@@ -3497,87 +3497,87 @@ namespace alroRex.AR
          {
              try
              {
-                 DataTable dataTableArab = new DataTable();
-                 dataTableArab.Columns.Add(new DataColumn("RowNumber", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_CO_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_SITE_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_YEAR", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_PERIOD", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_PST_TAG", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_VER_TAG", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_NO", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_DT", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_COSTCNTR_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_SUPP_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("CST_TITLE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_NARR", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_CURR_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_TYPE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_VCHR_TYPE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_SUPP_TYPE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_DOCTYPE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_VCHR_NO", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_VER_LVL_HIST", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_USR_HIST", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_CREDIT_DAYS", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_PARTY", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_DEPT_CODE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_STAX_INVC_NO", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_STAX_INVC_DT", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_OPNBAL_TAG", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_SALES_TAX_PYBLE", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BM_EXCLSIV_TXAMT_PYBL", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BD_SALESTAX_AMT", typeof(string)));
-                 dataTableArab.Columns.Add(new DataColumn("BD_GROSS_AMT", typeof(string)));
+                 DataTable listTable = new DataTable();
+                 listTable.Columns.Add(new DataColumn("RowNumber", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_CO_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_SITE_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_YEAR", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_PERIOD", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_PST_TAG", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_VER_TAG", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_NO", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_DT", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_COSTCNTR_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_SUPP_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("CST_TITLE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_NARR", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_CURR_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_TYPE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_VCHR_TYPE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_SUPP_TYPE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_DOCTYPE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_VCHR_NO", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_VER_LVL_HIST", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_USR_HIST", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_CREDIT_DAYS", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_PARTY", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_DEPT_CODE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_STAX_INVC_NO", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_STAX_INVC_DT", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_OPNBAL_TAG", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_SALES_TAX_PYBLE", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BM_EXCLSIV_TXAMT_PYBL", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BD_SALESTAX_AMT", typeof(string)));
+                 listTable.Columns.Add(new DataColumn("BD_GROSS_AMT", typeof(string)));
                  int rowCount = 0;
 
-                 DataRow drContentImportView = null;
-                 foreach (DataRow dtRowLoanDetails in _dsGetRecords.Tables[0].Select())
+                 DataRow listRow = null;
+                 foreach (DataRow sourceRow in _dsGetRecords.Tables[0].Select())
                  {
-                     string lsStrNgngDate;
-                     if (string.IsNullOrEmpty(dtRowLoanDetails["BM_DT"].ToString()))
+                     string lsBillDate;
+                     if (string.IsNullOrEmpty(sourceRow["BM_DT"].ToString()))
                      {
-                         lsStrNgngDate = "";
+                         lsBillDate = "";
                      }
                      else
                      {
-                         lsStrNgngDate = string.Format("{0:dd/MM/yyyy}", dtRowLoanDetails["BM_DT"]);
+                         lsBillDate = string.Format("{0:dd/MM/yyyy}", sourceRow["BM_DT"]);
                      }
 
-                     drContentImportView = dataTableArab.NewRow();
-                     drContentImportView["RowNumber"] = rowCount + 1;
-                     drContentImportView["BM_CO_CODE"] = dtRowLoanDetails["BM_CO_CODE"].ToString();
-                     drContentImportView["BM_SITE_CODE"] = dtRowLoanDetails["BM_SITE_CODE"].ToString();
-                     drContentImportView["BM_YEAR"] = dtRowLoanDetails["BM_YEAR"].ToString();
-                     drContentImportView["BM_PERIOD"] = dtRowLoanDetails["BM_PERIOD"].ToString();
-                     drContentImportView["BM_PST_TAG"] = dtRowLoanDetails["BM_PST_TAG"].ToString();
-                     drContentImportView["BM_VER_TAG"] = dtRowLoanDetails["BM_VER_TAG"].ToString();
-                     drContentImportView["BM_NO"] = dtRowLoanDetails["BM_NO"].ToString();
-                     drContentImportView["BM_DT"] = lsStrNgngDate;
-                     drContentImportView["BM_COSTCNTR_CODE"] = dtRowLoanDetails["BM_COSTCNTR_CODE"].ToString();
-                     drContentImportView["BM_NARR"] = dtRowLoanDetails["BM_NARR"].ToString();
-                     drContentImportView["BM_CURR_CODE"] = dtRowLoanDetails["BM_CURR_CODE"].ToString();
-                     drContentImportView["BM_TYPE"] = dtRowLoanDetails["BM_TYPE"].ToString();
-                     drContentImportView["BM_VCHR_TYPE"] = dtRowLoanDetails["BM_VCHR_TYPE"].ToString();
-                     drContentImportView["BM_SUPP_TYPE"] = dtRowLoanDetails["BM_SUPP_TYPE"].ToString();
-                     drContentImportView["BM_DOCTYPE"] = dtRowLoanDetails["BM_DOCTYPE"].ToString();
-                     drContentImportView["BM_VCHR_NO"] = dtRowLoanDetails["BM_VCHR_NO"].ToString();
-                     drContentImportView["BM_VER_LVL_HIST"] = dtRowLoanDetails["BM_VER_LVL_HIST"].ToString();
-                     drContentImportView["BM_USR_HIST"] = dtRowLoanDetails["BM_USR_HIST"].ToString();
-                     drContentImportView["BM_CREDIT_DAYS"] = dtRowLoanDetails["BM_CREDIT_DAYS"].ToString();
-                     drContentImportView["BM_PARTY"] = dtRowLoanDetails["BM_PARTY"].ToString();
-                     drContentImportView["BM_DEPT_CODE"] = dtRowLoanDetails["BM_DEPT_CODE"].ToString();
-                     drContentImportView["BM_STAX_INVC_NO"] = dtRowLoanDetails["BM_STAX_INVC_NO"].ToString();
-                     drContentImportView["BM_STAX_INVC_DT"] = dtRowLoanDetails["BM_STAX_INVC_DT"].ToString();
-                     drContentImportView["BM_OPNBAL_TAG"] = dtRowLoanDetails["BM_OPNBAL_TAG"].ToString();
-                     drContentImportView["BM_SALES_TAX_PYBLE"] = dtRowLoanDetails["BM_SALES_TAX_PYBLE"].ToString();
-                     drContentImportView["BM_EXCLSIV_TXAMT_PYBL"] = dtRowLoanDetails["BM_EXCLSIV_TXAMT_PYBL"].ToString();
-                     drContentImportView["BD_SALESTAX_AMT"] = dtRowLoanDetails["BD_SALESTAX_AMT"].ToString();
-                     drContentImportView["BD_GROSS_AMT"] = dtRowLoanDetails["BD_GROSS_AMT"].ToString();
-                     dataTableArab.Rows.Add(drContentImportView);
+                     listRow = listTable.NewRow();
+                     listRow["RowNumber"] = rowCount + 1;
+                     listRow["BM_CO_CODE"] = sourceRow["BM_CO_CODE"].ToString();
+                     listRow["BM_SITE_CODE"] = sourceRow["BM_SITE_CODE"].ToString();
+                     listRow["BM_YEAR"] = sourceRow["BM_YEAR"].ToString();
+                     listRow["BM_PERIOD"] = sourceRow["BM_PERIOD"].ToString();
+                     listRow["BM_PST_TAG"] = sourceRow["BM_PST_TAG"].ToString();
+                     listRow["BM_VER_TAG"] = sourceRow["BM_VER_TAG"].ToString();
+                     listRow["BM_NO"] = sourceRow["BM_NO"].ToString();
+                     listRow["BM_DT"] = lsBillDate;
+                     listRow["BM_COSTCNTR_CODE"] = sourceRow["BM_COSTCNTR_CODE"].ToString();
+                     listRow["BM_NARR"] = sourceRow["BM_NARR"].ToString();
+                     listRow["BM_CURR_CODE"] = sourceRow["BM_CURR_CODE"].ToString();
+                     listRow["BM_TYPE"] = sourceRow["BM_TYPE"].ToString();
+                     listRow["BM_VCHR_TYPE"] = sourceRow["BM_VCHR_TYPE"].ToString();
+                     listRow["BM_SUPP_TYPE"] = sourceRow["BM_SUPP_TYPE"].ToString();
+                     listRow["BM_DOCTYPE"] = sourceRow["BM_DOCTYPE"].ToString();
+                     listRow["BM_VCHR_NO"] = sourceRow["BM_VCHR_NO"].ToString();
+                     listRow["BM_VER_LVL_HIST"] = sourceRow["BM_VER_LVL_HIST"].ToString();
+                     listRow["BM_USR_HIST"] = sourceRow["BM_USR_HIST"].ToString();
+                     listRow["BM_CREDIT_DAYS"] = sourceRow["BM_CREDIT_DAYS"].ToString();
+                     listRow["BM_PARTY"] = sourceRow["BM_PARTY"].ToString();
+                     listRow["BM_DEPT_CODE"] = sourceRow["BM_DEPT_CODE"].ToString();
+                     listRow["BM_STAX_INVC_NO"] = sourceRow["BM_STAX_INVC_NO"].ToString();
+                     listRow["BM_STAX_INVC_DT"] = sourceRow["BM_STAX_INVC_DT"].ToString();
+                     listRow["BM_OPNBAL_TAG"] = sourceRow["BM_OPNBAL_TAG"].ToString();
+                     listRow["BM_SALES_TAX_PYBLE"] = sourceRow["BM_SALES_TAX_PYBLE"].ToString();
+                     listRow["BM_EXCLSIV_TXAMT_PYBL"] = sourceRow["BM_EXCLSIV_TXAMT_PYBL"].ToString();
+                     listRow["BD_SALESTAX_AMT"] = sourceRow["BD_SALESTAX_AMT"].ToString();
+                     listRow["BD_GROSS_AMT"] = sourceRow["BD_GROSS_AMT"].ToString();
+                     listTable.Rows.Add(listRow);
                      rowCount++;
                  }
-                 gv_lstBills.DataSource = dataTableArab;
+                 gv_lstBills.DataSource = listTable;
              }
              catch (Exception ex)
              {

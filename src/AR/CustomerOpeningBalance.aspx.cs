@@ -1922,23 +1922,23 @@ namespace alroRex.AR
         {
             try
             {
-                DataTable dsBip = (DataTable)Session["CustomerBill"];
+                DataTable gridTable = (DataTable)Session["CustomerBill"];
                 int s = rowindex + 1;
-                if (dsBip != null)
+                if (gridTable != null)
                 {
-                    foreach (DataRow drBip in dsBip.Select("lblRowNumber=" + s))
+                    foreach (DataRow gridRow in gridTable.Select("lblRowNumber=" + s))
                     {
-                        drBip["IM_COSTCNTR_CODE"] = code;
-                        drBip["CC_DESC"] = title;
-                        string status = drBip["Status"].ToString();
+                        gridRow["IM_COSTCNTR_CODE"] = code;
+                        gridRow["CC_DESC"] = title;
+                        string status = gridRow["Status"].ToString();
                         if (status == "DATABASE_ROW")
                         {
-                            drBip["Status"] = "Edit_Row";
+                            gridRow["Status"] = "Edit_Row";
                         }
-                        dsBip.AcceptChanges();
-                        drBip.SetModified();
-                        Session["CustomerBill"] = dsBip;
-                        GridCustomerBill.DataSource = dsBip;
+                        gridTable.AcceptChanges();
+                        gridRow.SetModified();
+                        Session["CustomerBill"] = gridTable;
+                        GridCustomerBill.DataSource = gridTable;
                         GridCustomerBill.DataBind();
                         // Rebinding clears the selection, so the edited row is selected again.
                         GridCustomerBill.MasterTableView.Items[rowindex].Selected = true;
@@ -2308,32 +2308,32 @@ namespace alroRex.AR
         {
             try
             {
-                DataTable dsBip = (DataTable)Session["CustomerBill"];
+                DataTable gridTable = (DataTable)Session["CustomerBill"];
                 int s = rowindex + 1;
-                if (dsBip != null)
+                if (gridTable != null)
                 {
-                    foreach (DataRow drBip in dsBip.Select("lblRowNumber=" + s))
+                    foreach (DataRow gridRow in gridTable.Select("lblRowNumber=" + s))
                     {
                         if (textbx == "SUPPLIER_DESC")
                         {
-                            drBip["IM_CUST_CODE"] = code;
-                            drBip["CST_TITLE"] = title;
+                            gridRow["IM_CUST_CODE"] = code;
+                            gridRow["CST_TITLE"] = title;
                         }
                         else if (textbx == "txtStspTitle")
                         {
-                            drBip["BD_STSP_ACC"] = code;
-                            drBip["BD_STSP_TITLE"] = title;
+                            gridRow["BD_STSP_ACC"] = code;
+                            gridRow["BD_STSP_TITLE"] = title;
                         }
 
-                        string status = drBip["Status"].ToString();
+                        string status = gridRow["Status"].ToString();
                         if (status == "DATABASE_ROW")
                         {
-                            drBip["Status"] = "Edit_Row";
+                            gridRow["Status"] = "Edit_Row";
                         }
-                        dsBip.AcceptChanges();
-                        drBip.SetModified();
-                        Session["CustomerBill"] = dsBip;
-                        GridCustomerBill.DataSource = dsBip;
+                        gridTable.AcceptChanges();
+                        gridRow.SetModified();
+                        Session["CustomerBill"] = gridTable;
+                        GridCustomerBill.DataSource = gridTable;
                         GridCustomerBill.DataBind();
                         GridCustomerBill.MasterTableView.Items[rowindex].Selected = true;
 
@@ -2584,10 +2584,10 @@ namespace alroRex.AR
         protected void VchrNumTb_TextChanged(object sender, EventArgs e)
         {
             TextBox txt = (TextBox)sender;
-            DataTable dsBip = (DataTable)Session["CustomerBill"];
+            DataTable gridTable = (DataTable)Session["CustomerBill"];
             try
             {
-                if (dsBip != null)
+                if (gridTable != null)
                 {
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
@@ -2595,7 +2595,7 @@ namespace alroRex.AR
                         index = editedItem.ItemIndex;
                         int s = index + 1;
 
-                        foreach (DataRow dr in dsBip.Select("lblRowNumber=" + s))
+                        foreach (DataRow dr in gridTable.Select("lblRowNumber=" + s))
                         {
                             dr["BM_VCHR_NO"] = txt.Text;
                             string status = dr["Status"].ToString();
@@ -2603,10 +2603,10 @@ namespace alroRex.AR
                             {
                                 dr["Status"] = "Edit_Row";
                             }
-                            dsBip.AcceptChanges();
+                            gridTable.AcceptChanges();
                             dr.SetModified();
-                            Session["CustomerBill"] = dsBip;
-                            GridCustomerBill.DataSource = dsBip;
+                            Session["CustomerBill"] = gridTable;
+                            GridCustomerBill.DataSource = gridTable;
                             GridCreditVchr.DataBind();
                         }
                     }
@@ -2792,27 +2792,27 @@ namespace alroRex.AR
         {
             try
             {
-                DataTable dsBip = (DataTable)Session["CreditVchr"];
+                DataTable gridTable = (DataTable)Session["CreditVchr"];
                 int s = rowindex + 1;
-                if (dsBip != null)
+                if (gridTable != null)
                 {
-                    foreach (DataRow drBip in dsBip.Select("lblRowNumber=" + s))
+                    foreach (DataRow gridRow in gridTable.Select("lblRowNumber=" + s))
                     {
                         if (textbx == "SUPPLIER_DESC")
                         {
-                            drBip["DND_CUST_CODE"] = code;
-                            drBip["CST_TITLE"] = title;
+                            gridRow["DND_CUST_CODE"] = code;
+                            gridRow["CST_TITLE"] = title;
                         }
                         
-                        string status = drBip["Status"].ToString();
+                        string status = gridRow["Status"].ToString();
                         if (status == "DATABASE_ROW")
                         {
-                            drBip["Status"] = "Edit_Row";
+                            gridRow["Status"] = "Edit_Row";
                         }
-                        dsBip.AcceptChanges();
-                        drBip.SetModified();
-                        Session["CreditVchr"] = dsBip;
-                        GridCreditVchr.DataSource = dsBip;
+                        gridTable.AcceptChanges();
+                        gridRow.SetModified();
+                        Session["CreditVchr"] = gridTable;
+                        GridCreditVchr.DataSource = gridTable;
                         GridCreditVchr.DataBind();
                         GridCreditVchr.MasterTableView.Items[rowindex].Selected = true;
 
@@ -2850,23 +2850,23 @@ namespace alroRex.AR
         {
             try
             {
-                DataTable dsBip = (DataTable)Session["CustomerBill"];
+                DataTable gridTable = (DataTable)Session["CustomerBill"];
                 int s = rowindex + 1;
-                if (dsBip != null)
+                if (gridTable != null)
                 {
-                    foreach (DataRow drBip in dsBip.Select("lblRowNumber=" + s))
+                    foreach (DataRow gridRow in gridTable.Select("lblRowNumber=" + s))
                     {
-                        drBip["DND_CC_CODE"] = code;
-                        drBip["CC_DESC"] = title;
-                        string status = drBip["Status"].ToString();
+                        gridRow["DND_CC_CODE"] = code;
+                        gridRow["CC_DESC"] = title;
+                        string status = gridRow["Status"].ToString();
                         if (status == "DATABASE_ROW")
                         {
-                            drBip["Status"] = "Edit_Row";
+                            gridRow["Status"] = "Edit_Row";
                         }
-                        dsBip.AcceptChanges();
-                        drBip.SetModified();
-                        Session["CreditVchr"] = dsBip;
-                        GridCreditVchr.DataSource = dsBip;
+                        gridTable.AcceptChanges();
+                        gridRow.SetModified();
+                        Session["CreditVchr"] = gridTable;
+                        GridCreditVchr.DataSource = gridTable;
                         GridCreditVchr.DataBind();
                         GridCreditVchr.MasterTableView.Items[rowindex].Selected = true;
                     }
@@ -3047,7 +3047,7 @@ namespace alroRex.AR
 
                 string values = "";
                 string cPCODE = "";
-                string qrsfor1 = "";
+                string codeConditions = "";
                 string List5 = "";
                 string chq1 = "";
                 string[] splitValues;
@@ -3060,7 +3060,7 @@ namespace alroRex.AR
                         cPCODE = RadgridsupplierGrid.MasterTableView.DataKeyValues[item.ItemIndex]["CST_CODE"].ToString();
                         // Each checked customer adds "(IM_CUST_CODE =@n)OR". The trailing "OR" is
                         // removed below, leaving a chain of alternatives.
-                        qrsfor1 = qrsfor1 + " (IM_CUST_CODE =@" + queryCounter++ + ")".Trim() + "OR";
+                        codeConditions = codeConditions + " (IM_CUST_CODE =@" + queryCounter++ + ")".Trim() + "OR";
                         // Codes are joined with commas and split back into parameters, so a
                         // customer code must not contain a comma.
                         values = values + cPCODE + ",";
@@ -3069,7 +3069,7 @@ namespace alroRex.AR
 
                 }
                 splitValues = chq1.Split(',');
-                List5 = qrsfor1.Length > 0 ? qrsfor1.Remove(qrsfor1.Length - 2, 2) : string.Empty;
+                List5 = codeConditions.Length > 0 ? codeConditions.Remove(codeConditions.Length - 2, 2) : string.Empty;
                 if (!string.IsNullOrEmpty(cond))
                 {
                     cond = cond + "and" + List5;
@@ -3218,7 +3218,7 @@ namespace alroRex.AR
 
                 string values = "";
                 string cPCODE = "";
-                string qrsfor1 = "";
+                string codeConditions = "";
                 string List5 = "";
                 string chq1 = "";
                 string[] splitValues;
@@ -3229,14 +3229,14 @@ namespace alroRex.AR
                     {
 
                         cPCODE = RadgridsupplierGrid.MasterTableView.DataKeyValues[item.ItemIndex]["CST_CODE"].ToString();
-                        qrsfor1 = qrsfor1 + " (DND_CUST_CODE =@" + queryCounter++ + ")".Trim() + "OR";
+                        codeConditions = codeConditions + " (DND_CUST_CODE =@" + queryCounter++ + ")".Trim() + "OR";
                         values = values + cPCODE + ",";
                         chq1 = values.Length > 0 ? values.Remove(values.Length - 1, 1) : string.Empty;
                     }
 
                 }
                 splitValues = chq1.Split(',');
-                List5 = qrsfor1.Length > 0 ? qrsfor1.Remove(qrsfor1.Length - 2, 2) : string.Empty;
+                List5 = codeConditions.Length > 0 ? codeConditions.Remove(codeConditions.Length - 2, 2) : string.Empty;
                 if (!string.IsNullOrEmpty(cond))
                 {
                     cond = cond + "and" + List5;
@@ -3375,13 +3375,13 @@ namespace alroRex.AR
         {
             var txt = sender as SupplierCheckList;
             FromDesc.Text = txt.Coa_title;
-            TextBox tesss = (TextBox)FindControl("FromDesc");
+            TextBox descBox = (TextBox)FindControl("FromDesc");
         }
         protected void To_TextChangedFrom(object sender, EventArgs e)
         {
             var txt = sender as SupplierCheckList;
             ToDesc.Text = txt.Coa_title;
-            TextBox tesss = (TextBox)FindControl("ToDesc");
+            TextBox descBox = (TextBox)FindControl("ToDesc");
         }
 
         protected void SelectRange_SelectedIndexChanged(object sender, EventArgs e)

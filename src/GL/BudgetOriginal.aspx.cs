@@ -99,8 +99,8 @@ namespace alroRex.GL
                             // the message.
                             if (txtFactor.Text == "0")
                             {
-                                string asdf = item["BGT_ALLOC_AMT"].ToString();
-                                convValue = Convert.ToDecimal(asdf) * 1;
+                                string allocAmount = item["BGT_ALLOC_AMT"].ToString();
+                                convValue = Convert.ToDecimal(allocAmount) * 1;
                             }
                             else
                             {
@@ -426,8 +426,8 @@ namespace alroRex.GL
                             // multiplies it, so factor 2 turns 400 into 800.
                             if (txtFactor.Text == "0")
                             {
-                                string asdf = item["BGT_ALLOC_AMT"].ToString();
-                                convValue = Convert.ToDecimal(asdf) * 1;
+                                string allocAmount = item["BGT_ALLOC_AMT"].ToString();
+                                convValue = Convert.ToDecimal(allocAmount) * 1;
                             }
                             else
                             {
@@ -728,8 +728,8 @@ namespace alroRex.GL
                             // multiplies the allocation: 250 × 0.5 gives "125.00".
                             if (txtFactor.Text == "0")
                             {
-                                string asdf = item["BGT_ALLOC_AMT"].ToString();
-                                convValue = Convert.ToDecimal(asdf) * 1;
+                                string allocAmount = item["BGT_ALLOC_AMT"].ToString();
+                                convValue = Convert.ToDecimal(allocAmount) * 1;
                             }
                             else
                             {

@@ -398,31 +398,31 @@ namespace alroRex.GL
                         // boxes are read. For example, "3" reads s1Tb to s3Tb, and PAR_CC_LVL4SIZE
                         // to PAR_CC_LVL10SIZE keep their defaults. A value outside "1" to "10"
                         // stores the count but no sizes.
-                        string sgfg = Leveldd.SelectedValue;
-                        Parameters.PAR_CC_NOOFLVLS = Convert.ToDecimal(sgfg);
+                        string ccLevelCount = Leveldd.SelectedValue;
+                        Parameters.PAR_CC_NOOFLVLS = Convert.ToDecimal(ccLevelCount);
 
                         // Each branch reads only the boxes up to the chosen level. An empty box
                         // above that level is therefore never parsed and cannot fail the save,
                         // while an empty box within the range throws.
-                        if (sgfg == "1")
+                        if (ccLevelCount == "1")
                         {
                             // Sizes are parsed as decimal with the current culture. A blank or
                             // non-numeric box at a required level throws.
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
 
                         }
-                        else if (sgfg == "2")
+                        else if (ccLevelCount == "2")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
                         }
-                        else if (sgfg == "3")
+                        else if (ccLevelCount == "3")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
                             Parameters.PAR_CC_LVL3SIZE = Convert.ToDecimal(s3Tb.Text);
                         }
-                        else if (sgfg == "4")
+                        else if (ccLevelCount == "4")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -430,7 +430,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL4SIZE = Convert.ToDecimal(s4Tb.Text);
 
                         }
-                        else if (sgfg == "5")
+                        else if (ccLevelCount == "5")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -439,7 +439,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL5SIZE = Convert.ToDecimal(s5Tb.Text);
 
                         }
-                        else if (sgfg == "6")
+                        else if (ccLevelCount == "6")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -449,7 +449,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL6SIZE = Convert.ToDecimal(s6Tb.Text);
 
                         }
-                        else if (sgfg == "7")
+                        else if (ccLevelCount == "7")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -459,7 +459,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL6SIZE = Convert.ToDecimal(s6Tb.Text);
                             Parameters.PAR_CC_LVL7SIZE = Convert.ToDecimal(s7Tb.Text);
                         }
-                        else if (sgfg == "8")
+                        else if (ccLevelCount == "8")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -470,7 +470,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL7SIZE = Convert.ToDecimal(s7Tb.Text);
                             Parameters.PAR_CC_LVL8SIZE = Convert.ToDecimal(s8Tb.Text);
                         }
-                        else if (sgfg == "9")
+                        else if (ccLevelCount == "9")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -482,7 +482,7 @@ namespace alroRex.GL
                             Parameters.PAR_CC_LVL8SIZE = Convert.ToDecimal(s8Tb.Text);
                             Parameters.PAR_CC_LVL9SIZE = Convert.ToDecimal(s9Tb.Text);
                         }
-                        else if (sgfg == "10")
+                        else if (ccLevelCount == "10")
                         {
                             Parameters.PAR_CC_LVL1SIZE = Convert.ToDecimal(s1Tb.Text);
                             Parameters.PAR_CC_LVL2SIZE = Convert.ToDecimal(s2Tb.Text);
@@ -500,38 +500,38 @@ namespace alroRex.GL
 						// Account code levels go up to 20 and follow the same rule. For example,
 						// "5" reads AS1Tb to AS5Tb and leaves PAR_LVL6_SIZE to PAR_LVL20_SIZE
 						// unset. Any other value assigns no level sizes.
-						string sgfgAcc = LvlDD.SelectedValue;
+						string accLevelCount = LvlDD.SelectedValue;
 
                         // The same text LvlDD.SelectedValue was already converted to Int16 for
                         // PAR_NO_OF_LVL. The count and the sizes therefore come from one
                         // selection, although "05" would pass that conversion yet match no branch
                         // here.
-                        if (sgfgAcc == "1")
+                        if (accLevelCount == "1")
                         {
                             // Each size comes from its own AS box, and the number in the box name
                             // matches the level it fills.
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
 
                         }
-                        else if (sgfgAcc == "2")
+                        else if (accLevelCount == "2")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
                         }
-                        else if (sgfgAcc == "3")
+                        else if (accLevelCount == "3")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
                             Parameters.PAR_LVL3_SIZE = Convert.ToDecimal(AS3Tb.Text);
                         }
-                        else if (sgfgAcc == "4")
+                        else if (accLevelCount == "4")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
                             Parameters.PAR_LVL3_SIZE = Convert.ToDecimal(AS3Tb.Text);
                             Parameters.PAR_LVL4_SIZE = Convert.ToDecimal(AS4Tb.Text);
                         }
-                        else if (sgfgAcc == "5")
+                        else if (accLevelCount == "5")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -539,7 +539,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL4_SIZE = Convert.ToDecimal(AS4Tb.Text);
                             Parameters.PAR_LVL5_SIZE = Convert.ToDecimal(AS5Tb.Text);
                         }
-                        else if (sgfgAcc == "6")
+                        else if (accLevelCount == "6")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -548,7 +548,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL5_SIZE = Convert.ToDecimal(AS5Tb.Text);
                             Parameters.PAR_LVL6_SIZE = Convert.ToDecimal(AS6Tb.Text);
                         }
-                        else if (sgfgAcc == "7")
+                        else if (accLevelCount == "7")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -558,7 +558,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL6_SIZE = Convert.ToDecimal(AS6Tb.Text);
                             Parameters.PAR_LVL7_SIZE = Convert.ToDecimal(AS7Tb.Text);
                         }
-                        else if (sgfgAcc == "8")
+                        else if (accLevelCount == "8")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -569,7 +569,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL7_SIZE = Convert.ToDecimal(AS7Tb.Text);
                             Parameters.PAR_LVL8_SIZE = Convert.ToDecimal(AS8Tb.Text);
                         }
-                        else if (sgfgAcc == "9")
+                        else if (accLevelCount == "9")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -581,7 +581,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL8_SIZE = Convert.ToDecimal(AS8Tb.Text);
                             Parameters.PAR_LVL9_SIZE = Convert.ToDecimal(AS9Tb.Text);
                         }
-                        else if (sgfgAcc == "10")
+                        else if (accLevelCount == "10")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -595,7 +595,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL10_SIZE = Convert.ToDecimal(AS10Tb.Text);
                         }
 
-						 else if (sgfgAcc == "11")
+						 else if (accLevelCount == "11")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -609,7 +609,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL10_SIZE = Convert.ToDecimal(AS10Tb.Text);
                             Parameters.PAR_LVL11_SIZE = Convert.ToDecimal(AS11Tb.Text);
                         }
-                        else if (sgfgAcc == "12")
+                        else if (accLevelCount == "12")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -624,7 +624,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL11_SIZE = Convert.ToDecimal(AS11Tb.Text);
                             Parameters.PAR_LVL12_SIZE = Convert.ToDecimal(AS12Tb.Text);
                         }
-                        else if (sgfgAcc == "13")
+                        else if (accLevelCount == "13")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -640,7 +640,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL12_SIZE = Convert.ToDecimal(AS12Tb.Text);
                             Parameters.PAR_LVL13_SIZE = Convert.ToDecimal(AS13Tb.Text);
                         }
-                        else if (sgfgAcc == "14")
+                        else if (accLevelCount == "14")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -657,7 +657,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL13_SIZE = Convert.ToDecimal(AS13Tb.Text);
                             Parameters.PAR_LVL14_SIZE = Convert.ToDecimal(AS14Tb.Text);
                         }
-                        else if (sgfgAcc == "15")
+                        else if (accLevelCount == "15")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -675,7 +675,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL14_SIZE = Convert.ToDecimal(AS14Tb.Text);
                             Parameters.PAR_LVL15_SIZE = Convert.ToDecimal(AS15Tb.Text);
                         }
-                        else if (sgfgAcc == "16")
+                        else if (accLevelCount == "16")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -694,7 +694,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL15_SIZE = Convert.ToDecimal(AS15Tb.Text);
                             Parameters.PAR_LVL16_SIZE = Convert.ToDecimal(AS16Tb.Text);
                         }
-                        else if (sgfgAcc == "17")
+                        else if (accLevelCount == "17")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -714,7 +714,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL16_SIZE = Convert.ToDecimal(AS16Tb.Text);
                             Parameters.PAR_LVL17_SIZE = Convert.ToDecimal(AS17Tb.Text);
                         }
-                        else if (sgfgAcc == "18")
+                        else if (accLevelCount == "18")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -735,7 +735,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL17_SIZE = Convert.ToDecimal(AS17Tb.Text);
                             Parameters.PAR_LVL18_SIZE = Convert.ToDecimal(AS18Tb.Text);
                         }
-                        else if (sgfgAcc == "19")
+                        else if (accLevelCount == "19")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);
@@ -757,7 +757,7 @@ namespace alroRex.GL
                             Parameters.PAR_LVL18_SIZE = Convert.ToDecimal(AS18Tb.Text);
                             Parameters.PAR_LVL19_SIZE = Convert.ToDecimal(AS19Tb.Text);
                         }
-                        else if (sgfgAcc == "20")
+                        else if (accLevelCount == "20")
                         {
                             Parameters.PAR_LVL1_SIZE = Convert.ToDecimal(AS1Tb.Text);
                             Parameters.PAR_LVL2_SIZE = Convert.ToDecimal(AS2Tb.Text);

@@ -99,10 +99,10 @@ namespace alroRex.GL
                         GridPopulationCustomPaging("PS_PARTY_CODE", "PS_PARTY_DESC", RadGrid1, _bls);
                         RadGrid1.DataBind();
 
-                        Telerik.Web.UI.GridDataItem _tems = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", this.txtCode.Text.Trim());
-                        if (_tems != null)
+                        Telerik.Web.UI.GridDataItem gridItem = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", this.txtCode.Text.Trim());
+                        if (gridItem != null)
                         {
-                            _tems.Selected = true;
+                            gridItem.Selected = true;
                             CodeValue.Value = this.txtCode.Text.Trim();
                         }
 
@@ -178,10 +178,10 @@ namespace alroRex.GL
                             UXUtilities.DisableSave_UndoTopControl(TopControl);
                             GridPopulationCustomPaging("PS_PARTY_CODE", "PS_PARTY_DESC", RadGrid1, _bls);
                             RadGrid1.DataBind();
-                            Telerik.Web.UI.GridDataItem _tems = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", this.txtCode.Text.Trim());
-                            if (_tems != null)
+                            Telerik.Web.UI.GridDataItem gridItem = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", this.txtCode.Text.Trim());
+                            if (gridItem != null)
                             {
-                                _tems.Selected = true;
+                                gridItem.Selected = true;
                                 CodeValue.Value = _dbs.PS_PARTY_CODE;
                             }
                             UXUtilities.EnableDisableFields(null, new Telerik.Web.UI.RadTextBox[] { this.txtCode }, null, null, null, null, null, true);
@@ -246,10 +246,10 @@ namespace alroRex.GL
                 {
                     this.pnlList.Visible = true;
                     DetailSection.Visible = false;
-                    Telerik.Web.UI.GridDataItem _tems = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", CodeValue.Value.ToString());
-                    if (_tems != null)
+                    Telerik.Web.UI.GridDataItem gridItem = RadGrid1.MasterTableView.FindItemByKeyValue("PS_PARTY_CODE", CodeValue.Value.ToString());
+                    if (gridItem != null)
                     {
-                        _tems.Selected = true;
+                        gridItem.Selected = true;
                     }
                 }
                 iSherp_Core.Utilities.SetMessage(this.lblMessage, "", iSherp_Core.MessageType.Success);
