@@ -1616,15 +1616,15 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(Condition))
                     {
                         Condition += " and (IM_COSTCNTR_CODE >=@" + _id++ + " and IM_COSTCNTR_CODE <=@" + _id++ + ")";
-                        _valueList.Add(Convert.ToString(CostCntrFrm1.ToString()));
-                        _valueList.Add(Convert.ToString(CostCntrTo1.ToString()));
+                        _valueList.Add(CostCntrFrm1.ToString());
+                        _valueList.Add(CostCntrTo1.ToString());
 
                     }
                     else
                     {
                         Condition += " (IM_COSTCNTR_CODE >=@" + _id++ + " and IM_COSTCNTR_CODE <=@" + _id++ + ")";
-                        _valueList.Add(Convert.ToString(CostCntrFrm1.ToString()));
-                        _valueList.Add(Convert.ToString(CostCntrTo1.ToString()));
+                        _valueList.Add(CostCntrFrm1.ToString());
+                        _valueList.Add(CostCntrTo1.ToString());
                     }
                 }
 

@@ -340,16 +340,16 @@ public partial class CustomerLedger : System.Web.UI.Page
 
                     // These repeat the same column flags under the short names the report also
                     // declares, so both sets must be kept in step.
-                    rd.SetParameterValue("Transtype", (bool)transactionTpe);
-                    rd.SetParameterValue("DocNo", (bool)docNum);
-                    rd.SetParameterValue("ValueSale", (bool)valueSale);
-                    rd.SetParameterValue("WHTTax", (bool)WHT);
-                    rd.SetParameterValue("Dscnt", (bool)Discount);
-                    rd.SetParameterValue("SalesTax", (bool)saleTax);
+                    rd.SetParameterValue("Transtype", transactionTpe);
+                    rd.SetParameterValue("DocNo", docNum);
+                    rd.SetParameterValue("ValueSale", valueSale);
+                    rd.SetParameterValue("WHTTax", WHT);
+                    rd.SetParameterValue("Dscnt", Discount);
+                    rd.SetParameterValue("SalesTax", saleTax);
 
 
-                    rd.SetParameterValue("NetAmnt", (bool)netAmount);
-                    rd.SetParameterValue("FrthrTax", (bool)furtherTax);
+                    rd.SetParameterValue("NetAmnt", netAmount);
+                    rd.SetParameterValue("FrthrTax", furtherTax);
 
                     if (ddl_ValSR.Items.Cast<RadComboBoxItem>().Count() > 0)
                     {
