@@ -213,7 +213,7 @@ namespace alroRex.GL
         /// <summary>
         /// The ten s handlers are identical. Each one rebuilds the whole cost-centre format from
         /// every segment box, not just the one that changed, so each box can use the same handler
-        /// body. A new segment box needs the same two lines and must also be read inside
+        /// body. A new segment box needs the same line and must also be read inside
         /// CCMaskCode().
         /// </summary>
         protected void s1Tb_TextChanged(object sender, EventArgs e)
@@ -221,57 +221,47 @@ namespace alroRex.GL
             // The format is computed again in full on every change instead of being patched, so
             // the order in which segments are edited does not matter. Editing s3 before s1, for
             // example, still gives the same result once both are set.
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         protected void s2Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
 
         protected void s3Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         protected void s4Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
 
         protected void s5Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         protected void s6Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
 
         protected void s7Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         protected void s8Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
 
         protected void s9Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         protected void s10Tb_TextChanged(object sender, EventArgs e)
         {
-            string CForm = CCMaskCode();
-            CFormatTb.Text = CForm;
+            CFormatTb.Text = CCMaskCode();
         }
         #endregion
 
@@ -287,103 +277,83 @@ namespace alroRex.GL
             // The whole format string comes from ACCMaskCode(). Any change to how the account
             // format is built belongs there and not in these handlers, otherwise the twenty
             // handlers would stop agreeing with each other.
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS2Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS3Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS4Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS5Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS6Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS7Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS8Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS9Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS10Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS11Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS12Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS13Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS14Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS15Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS16Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS17Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS18Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS19Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         protected void AS20Tb_TextChanged(object sender, EventArgs e)
         {
-            string AForm = ACCMaskCode();
-            AccFormat.Text = AForm;
+            AccFormat.Text = ACCMaskCode();
         }
         #endregion
     }
