@@ -45,7 +45,7 @@ namespace alroRex
             object newdataObject = Activator.CreateInstance(objCore.GetType());
             dataObject = datasql.GetType().GetProperties();
 
-            PropertyInfo[] newitems = (PropertyInfo[])newdataObject.GetType().GetProperties();
+            PropertyInfo[] newitems = newdataObject.GetType().GetProperties();
             int count = 0;
             foreach (PropertyInfo pi in dataObject)
             {
@@ -81,7 +81,7 @@ namespace alroRex
                 newitems = null;
                
                 object newdataObject = Activator.CreateInstance(_Createobject.GetType());
-                newitems = (PropertyInfo[])newdataObject.GetType().GetProperties();
+                newitems = newdataObject.GetType().GetProperties();
                 foreach (PropertyInfo pi in newitems)
                 {
 
@@ -124,7 +124,7 @@ namespace alroRex
                     // Use reflection to get property names, to create table, Only first time, others will follow 
                     if (oProps == null)
                     {
-                        oProps = ((Type)rec.GetType()).GetProperties();
+                        oProps = rec.GetType().GetProperties();
                         foreach (PropertyInfo pi in oProps)
                         {
                             columnType = string.Empty;
@@ -737,7 +737,7 @@ namespace alroRex
                 // Use reflection to get property names, to create table, Only first time, others will follow 
                 if (oProps == null)
                 {
-                    oProps = ((Type)rec.GetType()).GetProperties();
+                    oProps = rec.GetType().GetProperties();
                     foreach (PropertyInfo pi in oProps)
                     {
                         Type colType = pi.PropertyType;
@@ -896,7 +896,7 @@ namespace alroRex
 
             // Use reflection to get property names, to create table, Only first time, others will follow 
 
-            oProps = ((Type)TableObject.GetType()).GetProperties();
+            oProps = TableObject.GetType().GetProperties();
             foreach (PropertyInfo pi in oProps)
             {
                 Type colType = pi.PropertyType;
@@ -945,7 +945,7 @@ namespace alroRex
 
                 if (TableObject == null) return dtReturn;
 
-                oProps = ((Type)TableObject.GetType()).GetProperties();
+                oProps = TableObject.GetType().GetProperties();
                 if (firstTime)
                 {
                     foreach (PropertyInfo pi in oProps)
@@ -985,8 +985,8 @@ namespace alroRex
             PropertyInfo[] oProps = null;
 
             object NewobjClone = Activator.CreateInstance(objClone.GetType());
-            oProps = ((Type)objClone.GetType()).GetProperties();
-            PropertyInfo[] NewProps = (PropertyInfo[])NewobjClone.GetType().GetProperties();
+            oProps = objClone.GetType().GetProperties();
+            PropertyInfo[] NewProps = NewobjClone.GetType().GetProperties();
             int count = 0;
             foreach (PropertyInfo pi in oProps)
             {
@@ -1012,7 +1012,7 @@ namespace alroRex
             DataRow dr = dtObject.Rows[0];
             PropertyInfo[] oProps = null;
 
-            oProps = ((Type)_object.GetType()).GetProperties();
+            oProps = _object.GetType().GetProperties();
             foreach (PropertyInfo pi in oProps)
             {
                 if (dr.Table.Columns.Contains(pi.Name))
@@ -1036,7 +1036,7 @@ namespace alroRex
             DataRow dr = dtObject;
             PropertyInfo[] oProps = null;
 
-            oProps = ((Type)_object.GetType()).GetProperties();
+            oProps = _object.GetType().GetProperties();
             foreach (PropertyInfo pi in oProps)
             {
                 if (dr.Table.Columns.Contains(pi.Name))
@@ -1062,7 +1062,7 @@ namespace alroRex
 
                 PropertyInfo[] oProps = null;
 
-                oProps = ((Type)_object[rec_count].GetType()).GetProperties();
+                oProps = _object[rec_count].GetType().GetProperties();
                 foreach (PropertyInfo pi in oProps)
                 {
                     if (dr.Table.Columns.Contains(pi.Name))
@@ -1092,7 +1092,7 @@ namespace alroRex
             {
                 PropertyInfo[] oProps = null;
                 if (_object[rec_count] == null) _object[rec_count] = Activator.CreateInstance(_Createobject.GetType());
-                oProps = ((Type)_object[rec_count].GetType()).GetProperties();
+                oProps = _object[rec_count].GetType().GetProperties();
                 foreach (PropertyInfo pi in oProps)
                 {
                     if (dr.Table.Columns.Contains(pi.Name))

@@ -926,7 +926,7 @@ namespace alroRex
         {
             try
             {
-                RadGrid grdGroup = GridID as RadGrid;
+                RadGrid grdGroup = GridID;
                 string FilterBy_code = FilterColumnCode;
                 string FilterBy_des = FilterColumnDescri;
                 // FindByUniqueName must find both columns. An unknown column name makes this line

@@ -370,14 +370,14 @@ namespace alroRex.ARPROCESS
                 // The debit and credit grids are filled from separate calls with the same account,
                 // currency and customer type, and both get the same Active_Filter. That keeps the
                 // two sides of a match under the same posting, verification and cost-center rules.
-                dsDetail = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).DebitSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
+                dsDetail = (System.Data.DataSet)(knockoff_BL.DebitSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
                  dsDetail.Tables[0].DefaultView.RowFilter = Active_Filter;
                 RadGrid2.DataSource = dsDetail.Tables[0].DefaultView;
                 RadGrid2.DataBind();
                 // The unfiltered DataSet is kept in ViewState so that GridPopulation can apply
                 // column filters to it on later postbacks without another database call.
                 ViewState["RadGrid2"] = dsDetail;
-                dsDetail = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).CreditSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
+                dsDetail = (System.Data.DataSet)(knockoff_BL.CreditSideData(currency_dropdown.SelectedValue, CodeValue.Value.Replace("-", string.Empty), cst_type.Value.ToString()).GetMaster());
                  dsDetail.Tables[0].DefaultView.RowFilter = Active_Filter;
                 RadGrid3.DataSource = dsDetail.Tables[0].DefaultView;
                 RadGrid3.DataBind();
@@ -391,7 +391,7 @@ namespace alroRex.ARPROCESS
             {
 
                 DataSet dsdate = new DataSet();
-                dsdate = (System.Data.DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).TimeAndDateValidation((decimal)UXUtilities.Curr_Per, UXUtilities.Curr_Year).GetMaster());
+                dsdate = (System.Data.DataSet)(knockoff_BL.TimeAndDateValidation((decimal)UXUtilities.Curr_Per, UXUtilities.Curr_Year).GetMaster());
                 // The period status row for the current period and year is checked before anything
                 // is written. "2" and "1" stop the process with a message and nothing is saved.
                 // Any other value lets matching go ahead.
@@ -879,7 +879,7 @@ namespace alroRex.ARPROCESS
                                             // VT_VCHR_NO replaces the row's own VCHR_NO in the
                                             // stored match. When no table comes back, the row's
                                             // number is used as it is.
-                                            TableFetch = (DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
+                                            TableFetch = (DataSet)(knockoff_BL.Getvchrinfo(acc_co,
                                                                 acc_site, acc_year, acc_per, acc_supvno, acc_vhrno, acc_doccode, acc_type).GetMaster());
 
                                             if (TableFetch.Tables.Count > 0)
@@ -900,7 +900,7 @@ namespace alroRex.ARPROCESS
                                             acc_co = Table2DstMerge.Tables[0].Rows[ls_j]["CO_CODE"].ToString();
                                             string final_vch2 = "";
 
-                                            TableFetch = (DataSet)(((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Getvchrinfo(acc_co,
+                                            TableFetch = (DataSet)(knockoff_BL.Getvchrinfo(acc_co,
                                                                    acc_site, acc_year, acc_per, acc_supvno,
                                                                    acc_vhrno, acc_doccode, acc_type).GetMaster());
 
@@ -960,7 +960,7 @@ namespace alroRex.ARPROCESS
                                             // One tracking record is inserted for each
                                             // debit/credit pairing, not once per side.
                                             _C.SetMaster(iSherpDbContext.PKG_DOC_KNOCKOFF);
-                                            ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Insert(_C);
+                                            knockoff_BL.Insert(_C);
                                             if (count != 0)
                                             {
                                                 ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Error While Inserting Data');</script>", false);
@@ -1031,7 +1031,7 @@ namespace alroRex.ARPROCESS
                                         Amtsetoff_ch = Convert.ToDecimal(Table3Dst.Tables[0].Rows[i]["AMTSETOFF"].ToString());
 
 
-                                        count = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
+                                        count = knockoff_BL.UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
                                             in_ch, doctype_ch, Knockoff_ch, doctype_code_ch, supp_inv_ch, site_code_ch, Amtsetoff_ch);
 
                                         if (count <= 0)
@@ -1059,7 +1059,7 @@ namespace alroRex.ARPROCESS
                                         vchr_no_ch = Table1Dst.Tables[0].Rows[i]["SUP_DOCNO"].ToString();
                                         Amtsetoff_ch = Convert.ToDecimal(Table1DstMerge.Tables[0].Rows[i]["AMTSETOFF"].ToString());
 
-                                        count = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
+                                        count = knockoff_BL.UpdateVchrDetail(cr_ch, year_ch, per_ch, vchr_no_ch,
                                             in_ch, doctype_ch, Knockoff_ch, doctype_code_ch, supp_inv_ch, site_code_ch, Amtsetoff_ch);
 
                                         if (count <= 0)
@@ -1597,13 +1597,13 @@ namespace alroRex.ARPROCESS
                                 {
                                     envelope.ID="S";
                                     envelope.SetMaster(Table1Dst);
-                                   count1 =   ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 =   knockoff_BL.Remove(envelope);
                                    envelope.ID = "T";
                                    envelope.SetMaster(Table1Dst);
-                                   count1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 = knockoff_BL.Remove(envelope);
                                    envelope.ID = "D";
                                    envelope.SetMaster(Table1Dst);
-                                   count1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Remove(envelope);
+                                   count1 = knockoff_BL.Remove(envelope);
                                 }
                             }
                             else
@@ -2034,7 +2034,7 @@ namespace alroRex.ARPROCESS
 
                         _C.Message = CodeValue.Value.ToString();
                         _C.SetMaster(Table1Dst);
-                        int ret1 = ((iSherp_Core.AR.IBLKnockOffAR)knockoff_BL).Posting(_C);
+                        int ret1 = knockoff_BL.Posting(_C);
                         if (ret1 == 1)
                         {
                             ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Record is posted sucessfully ');</script>", false);

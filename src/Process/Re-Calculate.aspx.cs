@@ -806,7 +806,7 @@ namespace alroRex.Process
         {
             //Getting the filtered values from user entry
             IEnvelope env = new Envelope();
-            RadGrid grd = (RadGrid)GridID;
+            RadGrid grd = GridID;
             var code = FilterColumnCode;
             var descri = FilterColumnDescri;
             // FindByUniqueName returns null when the column name is wrong, and reading

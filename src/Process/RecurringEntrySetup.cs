@@ -122,7 +122,7 @@ namespace alroRex.Process
                             vou_mast_Class.REC_STARTPERIOD = ((DropDownList)item.FindControl("ddlDisPeriod")).SelectedIndex + 1;
                             vou_mast_Class.REC_PERIOD_DAY = Convert.ToDecimal(((GridEditableItem)item).GetDataKeyValue("REC_PERIOD_DAY").ToString());
 
-                            CheckBox rec_cb = (CheckBox)item.FindControl("CBReverse") as CheckBox;
+                            CheckBox rec_cb = (CheckBox)item.FindControl("CBReverse");
                             if (rec_cb.Checked)
                             {
                                 vou_mast_Class.REC_REVERSE = "1";
@@ -132,13 +132,13 @@ namespace alroRex.Process
                                 vou_mast_Class.REC_REVERSE = "0";
                             }
 
-                            DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring") as DropDownList;
+                            DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring");
                             // Recurrence is stored as the dropdown's index, not its value. The
                             // entries in ddlRecurring must therefore stay in the order that
                             // RecGrid_ItemDataBound assumes: index 0 for "0" and index 1 for "1".
                             vou_mast_Class.REC_RECURRENCE = ddl.SelectedIndex.ToString();
 
-                            CheckBox proced = (CheckBox)item.FindControl("CBProcessed") as CheckBox;
+                            CheckBox proced = (CheckBox)item.FindControl("CBProcessed");
 
                             if (proced.Checked)
                             {
@@ -149,7 +149,7 @@ namespace alroRex.Process
                                 vou_mast_Class.REC_PROCESSED = "0";
                             }
 
-                            CheckBox activ = (CheckBox)item.FindControl("CBACTIVE") as CheckBox;
+                            CheckBox activ = (CheckBox)item.FindControl("CBACTIVE");
                             if (activ.Checked)
                             {
                                 vou_mast_Class.REC_ACTIVE = "1";
@@ -353,8 +353,8 @@ namespace alroRex.Process
 
                     // The lblVerified and lblPosted labels hold "1" when set. Any other text,
                     // including empty text, shows the cross image.
-                    string verfi = ((Label)dataItem.FindControl("lblVerified") as Label).Text;
-                    string post = ((Label)dataItem.FindControl("lblPosted") as Label).Text;
+                    string verfi = ((Label)dataItem.FindControl("lblVerified")).Text;
+                    string post = ((Label)dataItem.FindControl("lblPosted")).Text;
                     if (verfi == "1")
                     {
                         System.Web.UI.WebControls.Image img1 = dataItem.FindControl("ver_tick") as System.Web.UI.WebControls.Image;
@@ -423,14 +423,14 @@ namespace alroRex.Process
                 // with fresh database calls each time.
                 foreach (GridDataItem item in RecGrid.MasterTableView.Items)
                 {
-                    DropDownList ddlDisYear = (DropDownList)item.FindControl("ddlDisYear") as DropDownList;
+                    DropDownList ddlDisYear = (DropDownList)item.FindControl("ddlDisYear");
                     ddlDisYear.Items.Clear();
                     DataSet ds1 = (DataSet)vchr_BL.YearBind().GetMaster();
                     ddlDisYear.DataSource = ds1;
                     ddlDisYear.DataValueField = "CL_YEAR";
                     ddlDisYear.DataBind();
 
-                    DropDownList ddlDisPeriod = (DropDownList)item.FindControl("ddlDisPeriod") as DropDownList;
+                    DropDownList ddlDisPeriod = (DropDownList)item.FindControl("ddlDisPeriod");
                     ddlDisPeriod.Items.Clear();
                     DataSet ds = (DataSet)vchr_BL.PeriodBind().GetMaster();
                     ddlDisPeriod.DataSource = ds;
@@ -440,7 +440,7 @@ namespace alroRex.Process
                     DataSet ds1p = new DataSet();
                     DataSet ds12 = new DataSet();
                     string stper = ((GridEditableItem)item).GetDataKeyValue("REC_PERIOD_DAY").ToString();
-                    Label lblper = (Label)item.FindControl("lblPerDay") as Label;
+                    Label lblper = (Label)item.FindControl("lblPerDay");
                     string[] extpday = new string[2];
 
                     // REC_PERIOD_DAY arrives as decimal text. Only the whole part is shown, so
@@ -477,7 +477,7 @@ namespace alroRex.Process
                     // This assumes PeriodName returns at least one row. An empty result throws and
                     // ends the loop for all remaining items.
                     string perv = ds1p.Tables[0].Rows[0]["CL_TITLE"].ToString();
-                    Label lblper1 = (Label)item.FindControl("lblPerName") as Label;
+                    Label lblper1 = (Label)item.FindControl("lblPerName");
                     lblper1.Text = perv.ToString();
 
                     string staperv = ds12.Tables[0].Rows[0]["CL_TITLE"].ToString();
@@ -485,17 +485,17 @@ namespace alroRex.Process
 
                     if (((GridEditableItem)item).GetDataKeyValue("REC_PROCESSED").ToString() == "1")
                     {
-                        CheckBox proced = (CheckBox)item.FindControl("CBProcessed") as CheckBox;
+                        CheckBox proced = (CheckBox)item.FindControl("CBProcessed");
                         proced.Checked = true;
                     }
                     if (((GridEditableItem)item).GetDataKeyValue("REC_REVERSE").ToString() == "1")
                     {
-                        CheckBox rec_reverse = (CheckBox)item.FindControl("CBReverse") as CheckBox;
+                        CheckBox rec_reverse = (CheckBox)item.FindControl("CBReverse");
                         rec_reverse.Checked = true;
                     }
                     if (((GridEditableItem)item).GetDataKeyValue("REC_ACTIVE").ToString() == "1")
                     {
-                        CheckBox rec_active = (CheckBox)item.FindControl("CBACTIVE") as CheckBox;
+                        CheckBox rec_active = (CheckBox)item.FindControl("CBACTIVE");
                         rec_active.Checked = true;
 
                     }
@@ -504,13 +504,13 @@ namespace alroRex.Process
                     // index.
                     if (((GridEditableItem)item).GetDataKeyValue("REC_RECURRENCE").ToString() == "1")
                     {
-                        DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring") as DropDownList;
+                        DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring");
                         ddl.SelectedIndex = 1;
                     }
                     else
                         if (((GridEditableItem)item).GetDataKeyValue("REC_RECURRENCE").ToString() == "0")
                     {
-                        DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring") as DropDownList;
+                        DropDownList ddl = (DropDownList)item.FindControl("ddlRecurring");
                         ddl.SelectedIndex = 0;
                     }
                 }

@@ -233,7 +233,7 @@ namespace alroRex.UserControls.CheckLists
                 }
                 else
                 {
-                    DataSet _envdata = (DataSet)MyPage.ANA4Env;
+                    DataSet _envdata = MyPage.ANA4Env;
                     _allrecords = _envdata;
                     int tc = _envdata.Tables[0].Rows.Count;
                     // Custom paging is off, so the grid pages the bound rows itself and takes

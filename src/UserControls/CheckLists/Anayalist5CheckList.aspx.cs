@@ -233,7 +233,7 @@ namespace alroRex.UserControls.CheckLists
                 }
                 else
                 {
-                    DataSet _envdata = (DataSet)MyPage.ANA5Env;
+                    DataSet _envdata = MyPage.ANA5Env;
                     _allrecords = _envdata;
                     int tc = _envdata.Tables[0].Rows.Count;
                     // Custom paging is off, so the grid pages the bound rows itself and takes

@@ -237,7 +237,7 @@ namespace alroRex.UserControls.CheckLists
                     }
                     else
                     {
-                        DataSet _envdata = (DataSet)MyPage.ANA1Env;
+                        DataSet _envdata = MyPage.ANA1Env;
                         _allrecords = _envdata;
                         int tc = _envdata.Tables[0].Rows.Count;
                         // Custom paging is off, so the grid pages the bound rows itself and takes

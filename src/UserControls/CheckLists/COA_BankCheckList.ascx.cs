@@ -165,9 +165,9 @@ namespace alroRex.UserControls.CheckLists
                     string gencode = "";
                     if (type == "1")
                     {
-                        TableCell cell = item["CA_TITLE"] as TableCell;
+                        TableCell cell = item["CA_TITLE"];
                         cell.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
-                        TableCell cell1 = item["CA_ACC_CODE_MASKED"] as TableCell;
+                        TableCell cell1 = item["CA_ACC_CODE_MASKED"];
                         cell1.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
                     }
                     // The presence of this connection string decides whether the level gets

@@ -76,7 +76,7 @@ namespace alroRex.UserControls.CheckLists
         {
             set
             {
-                ViewState[this.ID + "CCList_dt"] = (DataSet)value;
+                ViewState[this.ID + "CCList_dt"] = value;
                
             }
 
@@ -159,9 +159,9 @@ namespace alroRex.UserControls.CheckLists
                     string type = item["CC_TYPE"].Text;
                     if (type == "1")
                     {
-                        TableCell cell = item["CC_DESC"] as TableCell;
+                        TableCell cell = item["CC_DESC"];
                         cell.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
-                        TableCell cell1 = item["CC_COSTCNTR_CODE_MASK"] as TableCell;
+                        TableCell cell1 = item["CC_COSTCNTR_CODE_MASK"];
                         cell1.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
                     }
                 }

@@ -242,10 +242,10 @@ namespace alroRex.UserControls.CheckLists
 
                     if (_Type== "1")
                     {
-                        TableCell Level5 = (TableCell)item["SD_TITLE"];
+                        TableCell Level5 = item["SD_TITLE"];
                         Level5.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
 
-                        TableCell Level6 = (TableCell)item["SD_SECACC_CODE_Masked"];
+                        TableCell Level6 = item["SD_SECACC_CODE_Masked"];
                         Level6.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
                     }
 

@@ -137,10 +137,10 @@ namespace alroRex.UserControls.CheckLists
 
                     if (_title == "1")
                     {
-                        TableCell Level5 = (TableCell)item["CA_TITLE"];
+                        TableCell Level5 = item["CA_TITLE"];
                         Level5.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
 
-                        TableCell Level6 = (TableCell)item["CA_ACC_CODE_MASKED"];
+                        TableCell Level6 = item["CA_ACC_CODE_MASKED"];
                         Level6.Style[HtmlTextWriterStyle.FontFamily] = "Poppins-ExtraBold";
                     }
 
