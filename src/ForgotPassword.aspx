@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ForgotPassword1.aspx.cs" Inherits="alroRex.ForgotPassword" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ForgotPassword.aspx.cs" Inherits="alroRex.ForgotPassword" %>
 
 <!DOCTYPE html>
 <html>

@@ -1,4 +1,4 @@
-<%@ Page Title="Accounts Payable" Language="C#" MasterPageFile="~/MainPage.Master" AutoEventWireup="true" CodeBehind="iSHerp_AP.Master.cs" Inherits="alroRex.iSHerp_AP" %>
+<%@ Page Title="Accounts Payable" Language="C#" MasterPageFile="~/MainPage.Master" AutoEventWireup="true" CodeBehind="iSHerp_AP.aspx.cs" Inherits="alroRex.iSHerp_AP" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <div id="divsidepanelTitle" runat="server"><asp:Label ID="head_menu" runat="server" Text="Accounts Payable" /></div>

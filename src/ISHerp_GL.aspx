@@ -1,4 +1,4 @@
-<%@ Page Title="General Ledger" Language="C#" MasterPageFile="~/MainPage.Master" AutoEventWireup="true" CodeBehind="iSHerp_GL.Master.cs" Inherits="alroRex.iSHerp_GL" %>
+<%@ Page Title="General Ledger" Language="C#" MasterPageFile="~/MainPage.Master" AutoEventWireup="true" CodeBehind="iSHerp_GL.aspx.cs" Inherits="alroRex.iSHerp_GL" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <div id="divsidepanelTitle" runat="server"><asp:Label ID="head_menu" runat="server" Text="General Ledger" /></div>
