@@ -513,6 +513,17 @@ def test_bank_reconciliation_marks_a_cheque_issued_without_reconciling_it(admin,
     assert "Office rent" in grid_text(page, "grd_VchrsRecon")
 
 
+def test_bank_reconciliation_keeps_its_totals_while_another_user_loads_vouchers(admin, bank_vouchers):
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    page = click(admin, admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404"), "btn_proceed")
+    page = tick(admin, page, recon_checkbox(page, "grd_VchrsRecon", 0))
+    click(other, other.get("GL/Bank_Reconciliation.aspx?MnuCode=010404"), "btn_proceed")
+    page = tick(admin, page, recon_checkbox(page, "grd_VchrsRecon", 1))
+    assert re.search(r'lbl_dr_AMT_tot"[^>]*>([^<]*)<', page.text).group(1) == "-200.0000"
+    assert re.search(r'lbl_reconciled"[^>]*>([^<]*)<', page.text).group(1) == "2"
+
+
 def test_bank_reconciliation_finds_nothing_in_a_period_without_vouchers(admin, bank_vouchers):
     page = admin.get("GL/Bank_Reconciliation.aspx?MnuCode=010404")
     page = click(admin, page, "btn_proceed", ddl_period="2")

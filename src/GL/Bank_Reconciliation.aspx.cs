@@ -638,13 +638,13 @@ namespace alroRex.GL
 
         }
         /// <summary>
-        /// These totals are static, so every instance of this page in the application process
-        /// shares them. Each voucher load resets them to zero, then ItemDataBound and the checkbox
-        /// handlers add to or subtract from them.
+        /// The totals are kept in this page's ViewState, so each user's grid keeps its own. Each
+        /// voucher load resets them to zero, then ItemDataBound and the checkbox handlers add to or
+        /// subtract from them. curr_amt holds the amount of the row being handled in one request.
         /// </summary>
-        public static decimal total_amt = 0;
-        public static decimal curr_amt = 0;
-        public static decimal total_recon = 0;
+        public decimal total_amt { get { return Convert.ToDecimal(ViewState["total_amt"]); } set { ViewState["total_amt"] = value; } }
+        public decimal curr_amt = 0;
+        public decimal total_recon { get { return Convert.ToDecimal(ViewState["total_recon"]); } set { ViewState["total_recon"] = value; } }
 
         /// <summary>
         /// Runs when a reconcile checkbox changes. Checking stamps today's date and adds the row's
@@ -1097,7 +1097,7 @@ namespace alroRex.GL
 
         /// <summary>
         /// Rebuilds the checkbox and date state from the bound cell text and adds each reconciled
-        /// row to the static totals. The footer is rewritten after every item, so it ends with the
+        /// row to the page's totals. The footer is rewritten after every item, so it ends with the
         /// final totals.
         /// </summary>
         protected void grd_rev_ItemDataBound(object sender, GridItemEventArgs e)
