@@ -123,6 +123,17 @@ def test_calendar_new_year_periods_and_checks(admin):
     assert page.name_of("Top_Save") in page.disabled()
 
 
+def test_calendar_start_month_picked_again_starts_in_the_selected_year(admin):
+    page = admin.get("GL/Calendar.aspx?MnuCode=010102")
+    year = options(page, "ddlCurrYear")[-1]
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlCurrYear"), page.name_of("ddlCurrYear"): year})
+    # July's periods run past December; picking April next starts from the same year again.
+    for month in ("7", "4"):
+        page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): month})
+    assert field(page, "txtStart1") == "01/04/%s" % year
+    assert field(page, "txtEnd12") == "31/03/%d" % (int(year) + 1)
+
+
 # 11. Companies
 
 def test_company_add_edit_print_and_checks(admin):

@@ -24,16 +24,15 @@ namespace alroRex.GL
         int iMonth = 0;
         IBLCalendar cl_bl = new GLSetup.Calendar();
         /// <summary>
-        /// Static fields are shared by all users and requests in the application domain and survive
-        /// across postbacks. CurrentYear, DispYear, code, dt1 and dt2 are not kept per page or per
-        /// user.
+        /// CurrentYear is kept in this page's ViewState, so it is the year this user selected and
+        /// survives across postbacks. DispYear, code, dt1 and dt2 live for one request only.
         /// </summary>
-        public static int CurrentYear;
-        public static string DispYear;
+        public int CurrentYear { get { return Convert.ToInt32(ViewState["CurrentYear"]); } set { ViewState["CurrentYear"] = value; } }
+        public string DispYear;
         IBLChangeYear chng_yr = new GLSetup.ChangeYear();
-        public static string code;
-        public static DateTime dt1;
-        public static DateTime dt2;
+        public string code;
+        public DateTime dt1;
+        public DateTime dt2;
          
         #region Events
 
@@ -737,7 +736,7 @@ namespace alroRex.GL
                 DateTime dt = Convert.ToDateTime(_dsData.Tables[0].Rows[0]["CL_ST_DT"].ToString());
                 txtStart1.Text = string.Format("{0:dd/MM/yyyy}", dt);
 
-                // The local dt1 hides the static field of the same name, so the static dt1 is not
+                // The local dt1 hides the field of the same name, so the field dt1 is not
                 // changed here.
                 DateTime dt1 = Convert.ToDateTime(_dsData.Tables[0].Rows[0]["CL_END_DT"].ToString());
                 txtEnd1.Text = string.Format("{0:dd/MM/yyyy}", dt1);
@@ -849,6 +848,9 @@ namespace alroRex.GL
         #region ddlM1_SelectedIndexChanged
         protected void ddlM1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A local copy of the selected year: the December roll-over below raises it for this
+            // generation only, so picking a start month again starts from the selected year.
+            int CurrentYear = this.CurrentYear;
             try
             {
                 // The selected value must convert to a month number from 1 to 12. A non-numeric
@@ -870,7 +872,7 @@ namespace alroRex.GL
                     string b = FirstDayOfTheMonth.ToString("MMMM");
                     DateTime dt = new DateTime(FirstDayOfTheMonth.Year, FirstDayOfTheMonth.Month, 1);
                     txtStart1.Text = string.Format("{0:dd/MM/yyyy}", dt);
-                    // This assigns the static field dt1, so the end date of period one is kept for
+                    // This assigns the field dt1, so the end date of period one is kept for
                     // the call to BindDisplayYear further down. Its year, not the start date's,
                     // decides whether the display year is a single year or a split year.
                     dt1 = dt.AddMonths(1).AddDays(-1);
@@ -909,9 +911,7 @@ namespace alroRex.GL
                         DateTime dt3 = dt2.AddMonths(1).AddDays(-1);
                         txtEnd2.Text = string.Format("{0:dd/MM/yyyy}", dt3);
                         iMonth = 1;
-                        // CurrentYear is static, so this increment stays after the request ends
-                        // and is shared by every request in the application. Picking a start month
-                        // again without reselecting the year starts from the raised value.
+                        // This raises the local copy only; the selected year is kept unchanged.
                         CurrentYear = CurrentYear + 1;
 
                     }
@@ -1172,7 +1172,7 @@ namespace alroRex.GL
                         DateTime dt22 = new DateTime(FirstDayOfTheMonth11.Year, FirstDayOfTheMonth11.Month, 1);
                         txtStart12.Text = string.Format("{0:dd/MM/yyyy}", dt22);
                         DateTime dt23 = dt22.AddMonths(1).AddDays(-1);
-                        // The static dt2 takes the end of period 12. Together with dt1 it sets the
+                        // The field dt2 takes the end of period 12. Together with dt1 it sets the
                         // display year label.
                         dt2 = dt23;
                         txtEnd12.Text = string.Format("{0:dd/MM/yyyy}", dt23);
@@ -1233,7 +1233,7 @@ namespace alroRex.GL
 
             try
             {
-                // SelectedValue must be a numeric year. This sets the static CurrentYear that the
+                // SelectedValue must be a numeric year. This sets the CurrentYear that the
                 // date generation starts from.
                 CurrentYear =Convert.ToInt32(ddlCurrYear.SelectedValue);
                 
@@ -1281,7 +1281,7 @@ namespace alroRex.GL
         #region
         protected void ddlDisYear_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Stored in a static field and shared across all requests in the application.
+            // Kept for this request only.
             DispYear = ddlDisYear.SelectedItem.Text;
         }
         #endregion
