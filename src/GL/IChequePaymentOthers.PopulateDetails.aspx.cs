@@ -430,9 +430,9 @@ namespace alroRex.GL
                             {
                                 dr_Exchq = dt_Exchq.NewRow();
                                 dr_Exchq["lblRowNumber"] = (dtExChequesInfo.Rows.IndexOf(dr) + 1);
-                                // The account code comes from CHQ_PAID_TO on each row, not from a
-                                // VD account column.
-                                dr_Exchq["CA_ACC_CODE"] = dr["CHQ_PAID_TO"].ToString();
+                                // The account code is the line's own account, which the payee
+                                // lines share with the cheque's CHQ_PAID_TO.
+                                dr_Exchq["CA_ACC_CODE"] = dr["VD_ACC_CODE"].ToString();
                                 dr_Exchq["CA_TITLE"] = dr["CA_TITLE"].ToString();
                                 dr_Exchq["NARRATION"] = dr["VM_DESC"].ToString();
                                 dr_Exchq["DEBIT"] = dr["VD_DR_AMT"].ToString();
