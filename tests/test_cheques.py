@@ -273,6 +273,43 @@ def test_cheque_payment_keeps_the_tax_amount_of_each_line(admin, cheque_setup):
     assert re.search(r'lblTaxAmt_tot"[^>]*>([^<]*)<', page.text).group(1) == "950", message(page)
 
 
+def pick_analysis(browser, page, row, title):
+    """Filters the analysis picker of a cheque line on its description and double-clicks title."""
+    grid = page.name_of("gv_Cheque$ctl00$r%d$txtAnalysis$grd_analy1" % row)
+    box = next(n for n, _, _, _ in page.fields if n.startswith(grid + "$") and n.endswith("FilterTextBox_AN1_DESC"))
+    page = browser.post(page, {box: title}, button=box.replace("FilterTextBox_", "Filter_"))
+    table = page.text[page.text.index('name="%s"' % grid):]
+    index = next(re.search(r'data-index="(\d+)"', tr).group(1) for tr in re.findall(r"<tr[^>]*>.*?</tr>", table, re.S)
+                 if re.search(r">\s*%s\s*<" % re.escape(title), tr))
+    return browser.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "FireCommand:DoubleClick:" + index})
+
+
+def test_cheque_payment_keeps_the_analysis_code_of_each_line_when_revised(admin, cheque_setup):
+    """With cost-centre transactions on, each line of a cheque carries its own analysis code."""
+    sql("INSERT IGNORE INTO GL_ANALYSIS1 (AN1_CO_CODE, AN1_CODE, AN1_DESC, AN1_ACTIVE_TAG) VALUES ('0001', 'NR', 'North Region', '1'), ('0001', 'SR', 'South Region', '1')")
+    sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
+    try:
+        page = new_cheque(admin, "Office Rent", "0", "5114")
+        page = tick(admin, page, page.name_of("chkIswHT"))
+        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
+        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Office Rent")
+        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        page = pick_analysis(admin, page, 0, "North Region")
+        page = pick_analysis(admin, page, 1, "South Region")
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        no = alert(page).split()[2]
+        lines = "SELECT VD_DR_AMT, VD_ANALYSIS1 FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CP' AND VD_VCHR_NO = '%s' AND VD_DR_AMT > 0 ORDER BY VD_TRANS_NO" % no
+        assert sql(lines) == [["700.0000", "NR"], ["300.0000", "SR"]], message(page)
+        page = open_latest_cheque(admin, "Top_Edit")
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        assert alert(page) == "Voucher number %s updated." % no, message(page)
+    finally:
+        sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = NULL; DELETE FROM GL_ANALYSIS1 WHERE AN1_CODE IN ('NR', 'SR')")
+    assert sql(lines) == [["700.0000", "NR"], ["300.0000", "SR"]]
+
+
 def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setup):
     """A printer charging 17% sales tax, of which 20% is withheld (STSP), besides the 10% S1 tax."""
     sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "

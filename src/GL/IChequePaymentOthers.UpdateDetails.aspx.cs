@@ -40,9 +40,9 @@ namespace alroRex.GL
                 // An empty table inserts nothing, and the method returns 0.
                 foreach (DataRow dr in dtCheque.Select())
                 {
-                    // This is null when the row's BGT_ANALYSIS is empty. Otherwise the value comes
-                    // from the ANAP_CODE textbox, not from the row.
-                    var anap = dr["BGT_ANALYSIS"] == null || dr["BGT_ANALYSIS"].ToString() == "" ? null : ANAP_CODE.Text;
+                    // This is null when the row's BGT_ANALYSIS is empty. Otherwise each line keeps
+                    // its own row's analysis code.
+                    var anap = dr["BGT_ANALYSIS"] == null || dr["BGT_ANALYSIS"].ToString() == "" ? null : dr["BGT_ANALYSIS"].ToString();
                     // Hyphens are stripped from the cost-centre code. A code that is empty, or
                     // made only of hyphens, is stored as null.
                     var ccp = Regex.Replace(dr["CC_COSTCNTR_CODE"].ToString(), "[-]", string.Empty) == "" ? null : Regex.Replace(dr["CC_COSTCNTR_CODE"].ToString(), "[-]", string.Empty);
@@ -432,7 +432,7 @@ namespace alroRex.GL
                     // string and throws, which ends the loop.
                     if (Convert.ToDecimal(dr["CREDIT"].ToString()) > 0)
                     {
-                        // Unlike the multi-payee debit, the analysis code here is taken from the
+                        // As in the multi-payee debit, the analysis code here is taken from the
                         // row itself.
                         var anab = dr["BGT_ANALYSIS"] == null || dr["BGT_ANALYSIS"].ToString() == "" ? null : dr["BGT_ANALYSIS"].ToString();
                         var ccb = Regex.Replace(dr["CC_COSTCNTR_CODE"].ToString(), "[-]", string.Empty) == "" ? null : Regex.Replace(dr["CC_COSTCNTR_CODE"].ToString(), "[-]", string.Empty);
