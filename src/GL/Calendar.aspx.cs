@@ -24,10 +24,10 @@ namespace alroRex.GL
         int iMonth = 0;
         IBLCalendar cl_bl = new GLSetup.Calendar();
         /// <summary>
-        /// CurrentYear is kept in this page's ViewState, so it is the year this user selected and
-        /// survives across postbacks. DispYear, code, dt1 and dt2 live for one request only.
+        /// CurrentYear is static: it is shared by all users and requests in the application domain
+        /// and survives across postbacks. DispYear, code, dt1 and dt2 live for one request only.
         /// </summary>
-        public int CurrentYear { get { return Convert.ToInt32(ViewState["CurrentYear"]); } set { ViewState["CurrentYear"] = value; } }
+        public static int CurrentYear;
         public string DispYear;
         IBLChangeYear chng_yr = new GLSetup.ChangeYear();
         public string code;
@@ -850,7 +850,7 @@ namespace alroRex.GL
         {
             // A local copy of the selected year: the December roll-over below raises it for this
             // generation only, so picking a start month again starts from the selected year.
-            int CurrentYear = this.CurrentYear;
+            int CurrentYear = Calendar.CurrentYear;
             try
             {
                 // The selected value must convert to a month number from 1 to 12. A non-numeric
