@@ -215,11 +215,15 @@ def test_sales_tax_certificate_prints_the_sales_tax_withheld_in_the_month(admin,
     try:
         change_period(admin, time.strftime("%B").lower())
         page = admin.get("AP/SalesTaxCertificate.aspx?MnuCode=020511")
-        page = admin.post(page, {page.name_of("ddl_period"): "6", page.name_of("ddl_Year"): "2026", page.name_of("Date$dateInput"): TODAY,
+        month = (int(time.strftime("%m")) - 7) % 12 + 1
+        page = admin.post(page, {page.name_of("ddl_period"): str(month), page.name_of("ddl_Year"): "2026", page.name_of("Date$dateInput"): TODAY,
                                  page.name_of("CPRtxt"): "CPR-ST1"}, button=page.name_of("btnPdf"))
         assert printed(admin, page, "DataTable1", codes, "BM_NO", "CST_TITLE", "BD_STSP_AMT") == [
             [codes[0], numbers[0], "Tax Supplier 1", "34.0000"], [codes[1], numbers[1], "Tax Supplier 2", "17.0000"]]
         assert "vide CPR# CPR-ST1" in report(admin, page)
+        # Another month picked, the certificate holds that month's tax, not the current month's.
+        page = admin.post(page, {page.name_of("ddl_period"): str(month % 12 + 1)}, button=page.name_of("btnPdf"))
+        assert message(page) == "No record found for the given criteria." and "showAlert(" not in page.text
     finally:
         change_period(admin, "july")
         sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")

@@ -230,9 +230,8 @@ namespace alroRex.AP
 
                     oRpt.Load(str);
                     oRpt.SetDataSource(ds);
-                    // The month title comes from the period and year combo text. The data range
-                    // itself comes from the active month in SeaExpStatement, not from these
-                    // selections.
+                    // The month title comes from the period and year combo text, the same period
+                    // whose dates SeaExpStatement takes for the data range.
                     string head0 = "SALES TAX WITHHOLDING CERTIFICATE FOR THE MONTH OF " + ddl_period.Text + "-" + ddl_Year.Text;
                     string head1 = "UNDER SALES TAX SPECIAL PROCEDURE (WITHHOLDING) RULES, 2007";
                     string down2 = "have withheld sales tax during the month of " + ddl_period.Text + "-" + ddl_Year.Text + " in pursuance's";
@@ -334,6 +333,8 @@ namespace alroRex.AP
                     }
                 }
                 //--------From TO Date---------
+                // The range is the selected period's, from the calendar of the selected year.
+                DataRow period = ((DataSet)new GLSetup.Calendar().GetCalenderInfoYearAndPerWise(ddl_Year.Text, Convert.ToInt32(ddl_period.SelectedValue)).GetMaster()).Tables[0].Rows[0];
 
                 if (!string.IsNullOrEmpty(SupCond))
                 {
@@ -341,16 +342,16 @@ namespace alroRex.AP
                     SupCond = SupCond + " and (BM_DT >=@" + i++ + " and BM_DT <=@" + i++ + ")";
                     // Formatting then parsing again drops the time part, so the range runs from
                     // midnight of the first day to midnight of the last day.
-                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", UXUtilities.ActiveMonthStartDate)));
-                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", UXUtilities.ActiveMonthEndDate)));
+                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", period["CL_ST_DT"])));
+                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", period["CL_END_DT"])));
 
                 }
                 else
                 {
 
                     SupCond = SupCond + "  (BM_DT >=@" + i++ + " and BM_DT <=@" + i++ + ")";
-                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", UXUtilities.ActiveMonthStartDate)));
-                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", UXUtilities.ActiveMonthEndDate)));
+                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", period["CL_ST_DT"])));
+                    arrCond.Add(Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", period["CL_END_DT"])));
 
                 }
 
