@@ -101,6 +101,9 @@ def test_tax_payment_challan_format_2_prints_the_payments_of_a_tax_type(taxes):
     text = report(taxes, format_2(taxes, "1", "2", "S1"))
     assert "TaxPaymntReceiptFrmt2" in text and "Cleaning Services" in text and "200" in text
     assert "Guard Company" not in text
+    # With the document numbers left empty, the payments of the tax type print, of any number.
+    text = report(taxes, format_2(taxes, "", "", "S1"))
+    assert "Cleaning Services" in text and "Guard Company" not in text
 
 
 def test_tax_payment_challan_format_2_finds_no_payment_outside_the_range(taxes):

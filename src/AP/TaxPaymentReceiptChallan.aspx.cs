@@ -733,7 +733,7 @@ namespace alroRex.AP
                     // against PAY_BNKCODE.
                     string FinalString = Ttlctodbt.Replace("-", string.Empty);
 
-                    if (FromDocNo != null && FromDocNo != null)
+                    if (FromDocNo.Text != "" && ToDocNo.Text != "")
                     {
                         if (!string.IsNullOrEmpty(SearchExpression))
                         {
