@@ -189,6 +189,17 @@ def test_knock_off_and_reverse(bills, payments):
     assert sql("SELECT COUNT(*) FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["0"]]
 
 
+def test_supplier_balances_of_a_range_after_discrete(bills):
+    browser, codes, numbers, banks = bills
+    # Discrete picked, then Range again: the codes of the range can be picked.
+    page = browser.get(BALANCES)
+    for mode in ("1", "0"):
+        page = post(browser, page, {page.name_of("Supplier"): mode}, target=page.name_of("Supplier") + "$" + mode)
+    assert not {page.name_of("FromCode$TextBox1"), page.name_of("ToCode$TextBox1")} & page.disabled()
+    report = print_report(browser, page, "btnPdf", {"FromCode$TextBox1": codes[1], "ToCode$TextBox1": codes[1], "AsOnDate$dateInput": "2030-01-01"})
+    assert [r[0] for r in report_rows(report, "SupplierKnockOff", "SUPBM_NO")] == [numbers[1]]
+
+
 def test_posted_knock_off_stays(bills, payments):
     browser, codes, numbers, banks = bills
     page = knock_off(browser, codes[1], "150")

@@ -311,20 +311,20 @@ namespace alroRex.AP
 
             if (Supplier.SelectedValue == "0")
             {
-                FromCode.modalEnabled(false);
-                ToCode.modalEnabled(false);
-                FromTitle.Enabled = false;
-                ToTitle.Enabled = false;
+                FromCode.modalEnabled(true);
+                ToCode.modalEnabled(true);
+                FromTitle.Enabled = true;
+                ToTitle.Enabled = true;
                 FromTitle.Text = "";
                 ToTitle.Text = "";
                 RadgridsupplierGrid.Visible = false;
             }
             else if (Supplier.SelectedValue == "1")
             {
-                FromCode.modalEnabled(true);
-                ToCode.modalEnabled(true);
-                FromTitle.Enabled = true;
-                ToTitle.Enabled = true;
+                FromCode.modalEnabled(false);
+                ToCode.modalEnabled(false);
+                FromTitle.Enabled = false;
+                ToTitle.Enabled = false;
                 RadgridsupplierGrid.Visible = true;
                 RadgridsupplierGrid.Enabled = true;
             }
