@@ -263,6 +263,18 @@ def test_suppliers_and_customers(admin):
     assert sql("SELECT CST_TYPE, CST_TITLE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % first) == [["1", "Gamma Stores"]]
 
 
+def test_supplier_saved_while_another_user_opens_customers(admin):
+    code = "7703" + RUN[-2:]
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % code)
+    page = click(admin, admin.get("AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"), "Top_New")
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    assert other.get("AP/Supplier_Setup.aspx?app=AR&MnuCode=020102").status == 200
+    page = save_supplier(admin, page, code, "Delta group", detail=False)
+    assert "Activity has been performed Successfully" in page.text
+    assert sql("SELECT CST_TYPE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % code) == [["2"]]
+
+
 def test_supplier_keeps_its_type_nature_and_group(admin):
     """The type is stored by its code, the one the supplier-type screen looks for; a group picked
     in the list opens as a group with its nature and type, and a title edit keeps them."""

@@ -44,11 +44,11 @@ namespace alroRex.AP
         DataSet ds = new DataSet();
         iSherp_Core.IEnvelope _envelop = new iSherp_Core.Envelope();
         /// <summary>
-        /// Static, so one value is shared by every request and user of this page in the application
-        /// domain. It is set from the "app" query string on first load only; "2" marks suppliers
-        /// (AP) and "1" marks customers (AR).
+        /// Kept in ViewState, so each open screen keeps its own value across its postbacks. It is
+        /// set from the "app" query string on first load only; "2" marks suppliers (AP) and "1"
+        /// marks customers (AR).
         /// </summary>
-        static string cst_type = "";
+        string cst_type { get { return (string)ViewState["cst_type"] ?? ""; } set { ViewState["cst_type"] = value; } }
        
         /// <summary>
         /// Replaced on first load by the widths read from the chart-of-accounts setup. Postbacks
