@@ -328,6 +328,10 @@ def test_bank_letters(bills, payments):
     # The dates chosen are kept: none of the payments falls in another year.
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-12-31"})
     assert "No record Found for the given criteria" in text(page) and "showAlert('" not in page.text
+    # With no supplier picked, the payments of the bank print, of every supplier.
+    page = pick(browser, pick(browser, browser.get(LETTERS), "BankCheckListFrom", payments, "BNK_CODE"), "BankCheckListTo", payments, "BNK_CODE")
+    report = print_report(browser, page, "btnPdf")
+    assert {"PK0" + RUN, "PK1" + RUN} <= {r[0] for r in report_rows(report, "BankLetterReportBulk", "PAY_NO")}
 
 
 # 89. Tax payment receipt challans of the supplier payments

@@ -190,8 +190,8 @@ namespace alroRex.AP
 
 
             // Supplier codes are compared as a range, so the from and to codes bound the selection
-            // in text order.
-            if (SupplierListFrom.Text != null && SupplierListTo.Text != null)
+            // in text order; with one end blank, all suppliers are included.
+            if (!string.IsNullOrEmpty(SupplierListFrom.Text) && !string.IsNullOrEmpty(SupplierListTo.Text))
             {
                 SearchExpression += " and (PAY_SUPPCODE" + " >=@" + SearchIndex++ + " and PAY_SUPPCODE" + " <=@" + SearchIndex++ + ")";
                 objList.Add(supplierCodefrom);
