@@ -189,6 +189,17 @@ def test_knock_off_and_reverse(bills, payments):
     assert sql("SELECT COUNT(*) FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s'" % codes[0]) == [["0"]]
 
 
+def test_supplier_balances_of_a_range_after_discrete(bills):
+    browser, codes, numbers, banks = bills
+    # Discrete picked, then Range again: the codes of the range can be picked.
+    page = browser.get(BALANCES)
+    for mode in ("1", "0"):
+        page = post(browser, page, {page.name_of("Supplier"): mode}, target=page.name_of("Supplier") + "$" + mode)
+    assert not {page.name_of("FromCode$TextBox1"), page.name_of("ToCode$TextBox1")} & page.disabled()
+    report = print_report(browser, page, "btnPdf", {"FromCode$TextBox1": codes[1], "ToCode$TextBox1": codes[1], "AsOnDate$dateInput": "2030-01-01"})
+    assert [r[0] for r in report_rows(report, "SupplierKnockOff", "SUPBM_NO")] == [numbers[1]]
+
+
 def test_posted_knock_off_stays(bills, payments):
     browser, codes, numbers, banks = bills
     page = knock_off(browser, codes[1], "150")
@@ -317,6 +328,10 @@ def test_bank_letters(bills, payments):
     # The dates chosen are kept: none of the payments falls in another year.
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-12-31"})
     assert "No record Found for the given criteria" in text(page) and "showAlert('" not in page.text
+    # With no supplier picked, the payments of the bank print, of every supplier.
+    page = pick(browser, pick(browser, browser.get(LETTERS), "BankCheckListFrom", payments, "BNK_CODE"), "BankCheckListTo", payments, "BNK_CODE")
+    report = print_report(browser, page, "btnPdf")
+    assert {"PK0" + RUN, "PK1" + RUN} <= {r[0] for r in report_rows(report, "BankLetterReportBulk", "PAY_NO")}
 
 
 # 89. Tax payment receipt challans of the supplier payments
