@@ -145,10 +145,9 @@ namespace alroRex.GL
                     // combined with a leftover one.
                     ds.Tables[0].DefaultView.RowFilter = "";
                     ds.Tables[0].DefaultView.RowFilter = "SNO = '" + cnt + "'";
-                    // The view holds only rows with this SNO, yet it is indexed by the grid
-                    // position rownum; for example, rownum 3 with one matching row would throw,
-                    // and the catch only logs it.
-                    ds.Tables[0].DefaultView[rownum].Delete();
+                    // The view holds only the row with this SNO; it is removed outright, so a
+                    // row whose amount was edited (and so accepted) is not kept as deleted.
+                    ds.Tables[0].Rows.Remove(ds.Tables[0].DefaultView[0].Row);
                     _dsSelecteddbt = ds;
                     DebitAmt.Text = "";
 
