@@ -375,6 +375,8 @@ def test_rate_types(admin):
     assert "Buying " + code in s.report()
     sql("INSERT INTO GL_CURRDATEWISE (CD_CO_CODE, CD_CURR_CODE, CD_FC_RATE_TYPE, CD_DATE) VALUES ('0001', 'T%s', '%s', NOW())" % (code, code))
     s.page = admin.get("GL/IForeignCurrency.aspx?MnuCode=010112")
+    shown = {n.rsplit("$", 1)[-1]: v for n, _, v, _ in s.page.fields}
+    assert sql("SELECT FCT_DESC FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % shown["Txt_Code"]) == [[shown["Txt_description"]]], message(s.page)
     s.filter("RadGrid1", "FCT_CODE", code)
     s.click("Top_Delete", s.grid("RadGrid1", "0"))
     assert s.click("Top_Delete_Yes", s.grid("RadGrid1", "0")) == "This record can not be deleted."
