@@ -470,6 +470,23 @@ def test_bill_aged_on_its_basis(bills, bill_setup):
     assert sql("SELECT BM_AGING_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
 
 
+def test_bill_verified(bills, bill_setup):
+    """With a verification level of the user for bills (program 195) and the bills' preference
+    PKCP 1300 on, Verify on the bill clicked in the list marks it verified."""
+    browser, codes, numbers = bills
+    bill = sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s' AND BM_OPNBAL_TAG = 0" % codes[1])[0][0]
+    sql("INSERT IGNORE INTO PKG_DOCSETUP_VER (DSV_CO_CODE, DSV_SITE_CODE, DSV_PRGID, DSV_USERID, DSV_VERLVL, DSV_DESC) VALUES ('0001', '0001', 195, 'admin', 1, 'Checked by')")
+    sql("INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) "
+        "VALUES ('0001', '0001', '03', 'PKCP', '0000001300', 'Bills verified on the bills screen', 'C', '1')")
+    try:
+        page = browser.get(BILLS)
+        page = press(browser, page, "Top_Verify", {"gv_lstBills": row_index(page, bill)})
+        assert message(page) == "Bill %s Verified Successfully" % bill, text(page)[:800]
+        assert sql("SELECT BM_VER_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
+    finally:
+        sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 195; DELETE FROM GL_PREFDETAIL WHERE PD_APPCODE = '03' AND PD_PRGCODE = 'PKCP'")
+
+
 def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):
     """After the payment and the debit and credit vouchers above, the ledger holds each of them:
     the payment at what it settles (the cheque and the tax withheld)."""

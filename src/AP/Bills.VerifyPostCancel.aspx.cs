@@ -170,7 +170,7 @@ namespace alroRex.AP
 
                         string lsVerifLvlMIA = bil.GetVerificationLvl(195, User);
 
-                        if (string.IsNullOrEmpty(lsVerifLvlMIA))
+                        if (!string.IsNullOrEmpty(lsVerifLvlMIA))
                         {
                             if (isPosted)
                                 lsOption = "Post";
@@ -207,11 +207,11 @@ namespace alroRex.AP
                                 if (!isPosted)
                                 {
                                     // The master and detail verify tags are updated only when not
-                                    // posting and when GL integration returns an empty string.
-                                    if (GLInteg == "")
+                                    // posting and when the bill is not integrated with GL ("0").
+                                    if (GLInteg == "0")
                                     {
-                                        int rslt = bil.UpdateMasterVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsVchrNo, verdt, verno, User);
-                                        int rslt1 = bil.UpdateDetailVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsVchrNo, pstdt, User);
+                                        int rslt = bil.UpdateMasterVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsno, verdt, verno, User);
+                                        int rslt1 = bil.UpdateDetailVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsno, pstdt, User);
                                     }
                                 }
                             }
