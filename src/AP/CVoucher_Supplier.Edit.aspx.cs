@@ -163,60 +163,60 @@ namespace alroRex.AP
                             {
                                 DataRow vchrdetail = _dsData.Tables["AP_DRCRNOTE_DTL"].NewRow();
 
-                                vchrdetail["DND_CO_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CO_CODE"].ToString();
-                                vchrdetail["DND_SITE_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SITE_CODE"].ToString();
-                                vchrdetail["DND_YEAR"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_YEAR"].ToString();
-                                vchrdetail["DND_PERIOD"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_PERIOD"].ToString();
-                                vchrdetail["DND_NO"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_NO"].ToString();
-                                vchrdetail["DND_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TYPE"].ToString();
-                                vchrdetail["DND_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_DESC"].ToString();
-                                vchrdetail["DND_DRCRNT_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_DRCRNT_TYPE"].ToString();
-                                vchrdetail["DND_GROSSAMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_GROSSAMT"].ToString();
-                                vchrdetail["DND_DCN_GL_ACC_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
-                                vchrdetail["DND_CC_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CC_CODE"].ToString();
+                                vchrdetail["DND_CO_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_CO_CODE"].ToString();
+                                vchrdetail["DND_SITE_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SITE_CODE"].ToString();
+                                vchrdetail["DND_YEAR"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_YEAR"].ToString();
+                                vchrdetail["DND_PERIOD"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_PERIOD"].ToString();
+                                vchrdetail["DND_NO"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_NO"].ToString();
+                                vchrdetail["DND_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_TYPE"].ToString();
+                                vchrdetail["DND_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_DESC"].ToString();
+                                vchrdetail["DND_DRCRNT_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_DRCRNT_TYPE"].ToString();
+                                vchrdetail["DND_GROSSAMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_GROSSAMT"].ToString();
+                                vchrdetail["DND_DCN_GL_ACC_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CA_ACC_CODE_MASK"].ToString();
+                                vchrdetail["DND_CC_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_CC_CODE"].ToString();
 
-                                vchrdetail["DND_CUST_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CST_CODE_MASK"].ToString();
-                                vchrdetail["DND_CUST_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
+                                vchrdetail["DND_CUST_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CST_CODE_MASK"].ToString();
+                                vchrdetail["DND_CUST_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_CUST_TYPE"].ToString();
 
-                                vchrdetail["DND_STAX_ACC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_CODE"].ToString();
-                                vchrdetail["DND_CUST_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
+                                vchrdetail["DND_STAX_ACC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_STAX_ACC_CODE"].ToString();
+                                vchrdetail["DND_CUST_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_CUST_TYPE"].ToString();
 
-                                vchrdetail["DND_STAX_RATE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_RATE"].ToString();
-                                vchrdetail["DND_STAX_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_AMT"].ToString();
-                                vchrdetail["DND_VAL_EXCLUD_STAX"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_VAL_EXCLUD_STAX"].ToString();
-                                vchrdetail["DND_TAXABLE_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TAXABLE_AMT"].ToString();
-                                vchrdetail["DND_STAX_SETOFF"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_SETOFF"].ToString();
-                                vchrdetail["DND_SED_ACC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_CODE"].ToString();
-                                vchrdetail["DND_SED_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_TYPE"].ToString();
-                                vchrdetail["DND_SED_RATE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_RATE"].ToString();
-                                vchrdetail["DND_SED_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_AMT"].ToString();
-                                vchrdetail["DND_NET_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_NET_AMT"].ToString();
-                                vchrdetail["DND_SETOFF_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_AMT"].ToString();
-                                vchrdetail["DND_SETOFF_TAG"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_TAG"].ToString();
-                                vchrdetail["DND_ANALYSIS1"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS1"].ToString();
-                                vchrdetail["DND_ANALYSIS2"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS2"].ToString();
-                                vchrdetail["DND_ANALYSIS3"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS3"].ToString();
-                                vchrdetail["DND_ANALYSIS4"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS4"].ToString();
-                                vchrdetail["DND_ANALYSIS5"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"].ToString();
-                                vchrdetail["DND_PARTY_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_PARTY_CODE"].ToString();
+                                vchrdetail["DND_STAX_RATE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_STAX_RATE"].ToString();
+                                vchrdetail["DND_STAX_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_STAX_AMT"].ToString();
+                                vchrdetail["DND_VAL_EXCLUD_STAX"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_VAL_EXCLUD_STAX"].ToString();
+                                vchrdetail["DND_TAXABLE_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_TAXABLE_AMT"].ToString();
+                                vchrdetail["DND_STAX_SETOFF"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_STAX_SETOFF"].ToString();
+                                vchrdetail["DND_SED_ACC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SED_ACC_CODE"].ToString();
+                                vchrdetail["DND_SED_TYPE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SED_TYPE"].ToString();
+                                vchrdetail["DND_SED_RATE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SED_RATE"].ToString();
+                                vchrdetail["DND_SED_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SED_AMT"].ToString();
+                                vchrdetail["DND_NET_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_NET_AMT"].ToString();
+                                vchrdetail["DND_SETOFF_AMT"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SETOFF_AMT"].ToString();
+                                vchrdetail["DND_SETOFF_TAG"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SETOFF_TAG"].ToString();
+                                vchrdetail["DND_ANALYSIS1"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_ANALYSIS1"].ToString();
+                                vchrdetail["DND_ANALYSIS2"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_ANALYSIS2"].ToString();
+                                vchrdetail["DND_ANALYSIS3"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_ANALYSIS3"].ToString();
+                                vchrdetail["DND_ANALYSIS4"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_ANALYSIS4"].ToString();
+                                vchrdetail["DND_ANALYSIS5"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_ANALYSIS5"].ToString();
+                                vchrdetail["DND_PARTY_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_PARTY_CODE"].ToString();
 
-                                vchrdetail["DND_COSTCNTR_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
+                                vchrdetail["DND_COSTCNTR_CODE"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CC_COSTCNTR_CODE_MASK"].ToString();
 
                                 vchrdetail["RowState"] = "1";
 
 
-                                vchrdetail["SUPPLIER_DES"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CST_TITLE"].ToString();
-                                vchrdetail["GL_AC_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CA_TITLE"].ToString();
-                                vchrdetail["STAX_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_TITLE"].ToString();
-                                vchrdetail["SED_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_TITLE"].ToString();
-                                vchrdetail["CC_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CC_DESC"].ToString();
-                                vchrdetail["PART_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["PS_PARTY_DESC"].ToString();
-                                vchrdetail["ANA1_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN1_DESC"].ToString();
-                                vchrdetail["ANA2_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN2_DESC"].ToString();
-                                vchrdetail["ANA3_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN3_DESC"].ToString();
-                                vchrdetail["ANA4_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN4_DESC"].ToString();
-                                vchrdetail["ANA5_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN5_DESC"].ToString();
-                                vchrdetail["DND_TRANSNO"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TRANSNO"].ToString();
+                                vchrdetail["SUPPLIER_DES"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CST_TITLE"].ToString();
+                                vchrdetail["GL_AC_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CA_TITLE"].ToString();
+                                vchrdetail["STAX_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_STAX_ACC_TITLE"].ToString();
+                                vchrdetail["SED_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_SED_ACC_TITLE"].ToString();
+                                vchrdetail["CC_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["CC_DESC"].ToString();
+                                vchrdetail["PART_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["PS_PARTY_DESC"].ToString();
+                                vchrdetail["ANA1_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["AN1_DESC"].ToString();
+                                vchrdetail["ANA2_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["AN2_DESC"].ToString();
+                                vchrdetail["ANA3_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["AN3_DESC"].ToString();
+                                vchrdetail["ANA4_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["AN4_DESC"].ToString();
+                                vchrdetail["ANA5_DESC"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["AN5_DESC"].ToString();
+                                vchrdetail["DND_TRANSNO"] = DS1.Tables["AP_DRCRNOTE_DTL"].DefaultView[code1]["DND_TRANSNO"].ToString();
 
                                 _dsData.Tables["AP_DRCRNOTE_DTL"].Rows.Add(vchrdetail);
                             }

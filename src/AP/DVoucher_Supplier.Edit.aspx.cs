@@ -154,63 +154,63 @@ namespace alroRex.AP
 
                                     DataRow dr_copy = _dsData.Tables["AP_DRCRNOTE_DTL"].NewRow();
 
-                                    dr_copy["DND_CO_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CO_CODE"].ToString();
-                                    dr_copy["DND_SITE_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SITE_CODE"].ToString();
-                                    dr_copy["DND_YEAR"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_YEAR"].ToString();
-                                    dr_copy["DND_PERIOD"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_PERIOD"].ToString();
-                                    dr_copy["DND_NO"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_NO"].ToString();
-                                    dr_copy["DND_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TYPE"].ToString();
-                                    dr_copy["DND_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_DESC"].ToString();
-                                    dr_copy["DND_DRCRNT_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_DRCRNT_TYPE"].ToString();
-                                    dr_copy["DND_GROSSAMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_GROSSAMT"].ToString();
+                                    dr_copy["DND_CO_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_CO_CODE"].ToString();
+                                    dr_copy["DND_SITE_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SITE_CODE"].ToString();
+                                    dr_copy["DND_YEAR"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
+                                    dr_copy["DND_PERIOD"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"].ToString();
+                                    dr_copy["DND_NO"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_NO"].ToString();
+                                    dr_copy["DND_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_TYPE"].ToString();
+                                    dr_copy["DND_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_DESC"].ToString();
+                                    dr_copy["DND_DRCRNT_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_DRCRNT_TYPE"].ToString();
+                                    dr_copy["DND_GROSSAMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_GROSSAMT"].ToString();
 
                                     // Several grid columns take the masked display codes
                                     // (CA_ACC_CODE_MASK, CST_CODE_MASK, CC_COSTCNTR_CODE_MASK)
                                     // rather than the raw codes. This matches what the lookup
                                     // controls show.
-                                    dr_copy["DND_DCN_GL_ACC_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CA_ACC_CODE_MASK"].ToString();
-                                    dr_copy["DND_CC_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CC_CODE"].ToString();
-                                    dr_copy["DND_CUST_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CST_CODE_MASK"].ToString();
-                                    dr_copy["DND_CUST_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                    dr_copy["DND_STAX_ACC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_CODE"].ToString();
-                                    dr_copy["DND_CUST_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_CUST_TYPE"].ToString();
-                                    dr_copy["DND_STAX_RATE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_RATE"].ToString();
-                                    dr_copy["DND_STAX_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_AMT"].ToString();
-                                    dr_copy["DND_VAL_EXCLUD_STAX"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_VAL_EXCLUD_STAX"].ToString();
-                                    dr_copy["DND_TAXABLE_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TAXABLE_AMT"].ToString();
-                                    dr_copy["DND_STAX_SETOFF"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_SETOFF"].ToString();
-                                    dr_copy["DND_SED_ACC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_CODE"].ToString();
+                                    dr_copy["DND_DCN_GL_ACC_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CA_ACC_CODE_MASK"].ToString();
+                                    dr_copy["DND_CC_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_CC_CODE"].ToString();
+                                    dr_copy["DND_CUST_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CST_CODE_MASK"].ToString();
+                                    dr_copy["DND_CUST_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_CUST_TYPE"].ToString();
+                                    dr_copy["DND_STAX_ACC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC_CODE"].ToString();
+                                    dr_copy["DND_CUST_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_CUST_TYPE"].ToString();
+                                    dr_copy["DND_STAX_RATE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_RATE"].ToString();
+                                    dr_copy["DND_STAX_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_AMT"].ToString();
+                                    dr_copy["DND_VAL_EXCLUD_STAX"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_VAL_EXCLUD_STAX"].ToString();
+                                    dr_copy["DND_TAXABLE_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_TAXABLE_AMT"].ToString();
+                                    dr_copy["DND_STAX_SETOFF"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_SETOFF"].ToString();
+                                    dr_copy["DND_SED_ACC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC_CODE"].ToString();
 
-                                    dr_copy["DND_SED_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_TYPE"].ToString();
-                                    dr_copy["DND_SED_RATE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_RATE"].ToString();
-                                    dr_copy["DND_SED_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_AMT"].ToString();
-                                    dr_copy["DND_NET_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_NET_AMT"].ToString();
-                                    dr_copy["DND_SETOFF_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_AMT"].ToString();
-                                    dr_copy["DND_SETOFF_TAG"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SETOFF_TAG"].ToString();
-                                    dr_copy["DND_ANALYSIS1"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS1"].ToString();
-                                    dr_copy["DND_ANALYSIS2"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS2"].ToString();
-                                    dr_copy["DND_ANALYSIS3"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS3"].ToString();
-                                    dr_copy["DND_ANALYSIS4"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS4"].ToString();
-                                    dr_copy["DND_ANALYSIS5"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_ANALYSIS5"].ToString();
-                                    dr_copy["DND_PARTY_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_PARTY_CODE"].ToString();
-                                    dr_copy["DND_COSTCNTR_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CC_COSTCNTR_CODE_MASK"].ToString();
+                                    dr_copy["DND_SED_TYPE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_TYPE"].ToString();
+                                    dr_copy["DND_SED_RATE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_RATE"].ToString();
+                                    dr_copy["DND_SED_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_AMT"].ToString();
+                                    dr_copy["DND_NET_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_NET_AMT"].ToString();
+                                    dr_copy["DND_SETOFF_AMT"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SETOFF_AMT"].ToString();
+                                    dr_copy["DND_SETOFF_TAG"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SETOFF_TAG"].ToString();
+                                    dr_copy["DND_ANALYSIS1"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS1"].ToString();
+                                    dr_copy["DND_ANALYSIS2"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS2"].ToString();
+                                    dr_copy["DND_ANALYSIS3"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS3"].ToString();
+                                    dr_copy["DND_ANALYSIS4"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS4"].ToString();
+                                    dr_copy["DND_ANALYSIS5"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_ANALYSIS5"].ToString();
+                                    dr_copy["DND_PARTY_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PARTY_CODE"].ToString();
+                                    dr_copy["DND_COSTCNTR_CODE"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CC_COSTCNTR_CODE_MASK"].ToString();
                                     // RowState "1" is a column in this table, not
                                     // DataRow.RowState. It tags each line as loaded from the
                                     // database, for the save logic to read.
                                     dr_copy["RowState"] = "1";
 
-                                    dr_copy["SUPPLIER_DES"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CST_TITLE"].ToString();
-                                    dr_copy["GL_AC_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CA_TITLE"].ToString();
-                                    dr_copy["STAX_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_STAX_ACC_TITLE"].ToString();
-                                    dr_copy["SED_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_SED_ACC_TITLE"].ToString();
-                                    dr_copy["CC_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["CC_DESC"].ToString();
-                                    dr_copy["PART_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["PS_PARTY_DESC"].ToString();
-                                    dr_copy["ANA1_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN1_DESC"].ToString();
-                                    dr_copy["ANA2_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN2_DESC"].ToString();
-                                    dr_copy["ANA3_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN3_DESC"].ToString();
-                                    dr_copy["ANA4_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN4_DESC"].ToString();
-                                    dr_copy["ANA5_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["AN5_DESC"].ToString();
-                                    dr_copy["DND_TRANSNO"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[0]["DND_TRANSNO"].ToString();
+                                    dr_copy["SUPPLIER_DES"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CST_TITLE"].ToString();
+                                    dr_copy["GL_AC_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CA_TITLE"].ToString();
+                                    dr_copy["STAX_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC_TITLE"].ToString();
+                                    dr_copy["SED_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC_TITLE"].ToString();
+                                    dr_copy["CC_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["CC_DESC"].ToString();
+                                    dr_copy["PART_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["PS_PARTY_DESC"].ToString();
+                                    dr_copy["ANA1_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["AN1_DESC"].ToString();
+                                    dr_copy["ANA2_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["AN2_DESC"].ToString();
+                                    dr_copy["ANA3_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["AN3_DESC"].ToString();
+                                    dr_copy["ANA4_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["AN4_DESC"].ToString();
+                                    dr_copy["ANA5_DESC"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["AN5_DESC"].ToString();
+                                    dr_copy["DND_TRANSNO"] = Ds1.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_TRANSNO"].ToString();
 
                                     _dsData.Tables["AP_DRCRNOTE_DTL"].Rows.Add(dr_copy);
 
