@@ -268,7 +268,7 @@ namespace alroRex.AP
                             txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
 
                             Txt_VouchType.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString();
-                            Txt_VouchDesc.Text = dsvouchertype.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
+                            if (dsvouchertype.Tables[0].Rows.Count > 0) Txt_VouchDesc.Text = dsvouchertype.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
 
                             txtVchrNo.Text = ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : "";
                             RadDatePicker1.SelectedDate = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT"].ToString());

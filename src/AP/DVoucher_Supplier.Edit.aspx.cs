@@ -258,13 +258,13 @@ namespace alroRex.AP
 
                                 DataSet Ds_VocTyp = new DataSet();
                                 // The voucher type search uses the Txt_VouchType value from before
-                                // it is overwritten on the next lines. The description read at [0]
-                                // therefore depends on that earlier value matching a type.
+                                // it is overwritten on the next lines. The description is read at [0]
+                                // only when that earlier value matches a type.
                                 Ds_VocTyp = (DataSet)_VocuherType.SearchbyCode(Txt_VouchType.Text).GetMaster();
 
                                 txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
                                 Txt_VouchType.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString();
-                                Txt_VouchDesc.Text = Ds_VocTyp.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
+                                if (Ds_VocTyp.Tables[0].Rows.Count > 0) Txt_VouchDesc.Text = Ds_VocTyp.Tables[0].DefaultView[0]["DCN_DESC"].ToString();
                                 txtVchrNo.Text = this.ViewState["PRE_VCHR_NO"] != null ? this.ViewState["PRE_VCHR_NO"].ToString() : "";
 
                                 RadDatePicker1.SelectedDate = Convert.ToDateTime(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DT"].ToString());
