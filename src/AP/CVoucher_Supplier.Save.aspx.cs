@@ -833,9 +833,9 @@ namespace alroRex.AP
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
 									iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-									// These lines take their number from "Vchrno", not
-									// "PRE_VCHR_NO", which the credit line used.
-									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+									// These lines take their number from "PRE_VCHR_NO",
+									// as the credit line does.
+									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = trans;
 									iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_DCN_GL_ACC_CODE"].ToString());
 									iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
@@ -904,7 +904,7 @@ namespace alroRex.AP
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
 									iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = trans;
 									iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_STAX_ACC"].ToString());
 									iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
@@ -973,7 +973,7 @@ namespace alroRex.AP
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_TYPE = VCHR_DROP.SelectedValue;
 									iSherpDbContext.GL_VCHRDETAIL.VD_YEAR = _dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_YEAR"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_PER = Convert.ToDecimal(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_PERIOD"]);
-									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["Vchrno"].ToString();
+									iSherpDbContext.GL_VCHRDETAIL.VD_VCHR_NO = ViewState["PRE_VCHR_NO"].ToString();
 									iSherpDbContext.GL_VCHRDETAIL.VD_TRANS_NO = trans;
 									iSherpDbContext.GL_VCHRDETAIL.VD_ACC_CODE = Utilities.GetRawCode(_dsData.Tables["AP_DRCRNOTE_DTL"].DefaultView[i]["DND_SED_ACC"].ToString());
 									iSherpDbContext.GL_VCHRDETAIL.VD_CR_AMT = 0;
