@@ -385,6 +385,30 @@ def test_supplier_credit_voucher(bills, note_setup, bill_setup):
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
+@pytest.mark.parametrize("url, doc_type, saved, edited", [
+    ("AP/DVoucher_Supplier.aspx?MnuCode=020204", "2", "Voucher Save successfully", "Voucher Edit successfully"),
+    ("AP/CVoucher_Supplier.aspx?MnuCode=020205", "1", "Vocuher Save successfully", "Vocuher Edit successfully")])
+def test_supplier_voucher_of_two_lines_edited(bills, note_setup, url, doc_type, saved, edited):
+    """A voucher of two lines, opened for edit (its row clicked in the list), shows each line as
+    saved; saved again, it keeps both."""
+    browser, codes, numbers = bills
+    page = press(browser, new_note(browser, url, codes[1], "175", "0610", "120", doc_type=doc_type), "btnAddRow")
+    page = pick(browser, page, "glVchDetail$ctl03$row_ChartOfAccountCheckList", "0610", "CA_ACC_CODE")
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl03$TXT_gross_amt": "55", "glVchDetail$ctl03$TXT_net_amt": "55",
+                                            "glVchDetail$ctl03$TXT_desc": "Torn"})
+    assert message(page) == saved, text(page)[:800]
+    note = sql("SELECT DNM_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_DOCTYPE = '%s' AND DNM_AMOUNT = 175" % (codes[1], doc_type))[0][0]
+    lines = "SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_DESC FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s' ORDER BY DND_TRANSNO" % note
+    assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
+    page = browser.get(url)
+    page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
+    page = press(browser, page, "Top_Edit", {"grd_Vchrs": row_index(page, note)})
+    assert [page.form_values()[page.name_of("glVchDetail$ctl0%d$TXT_desc" % row)] for row in (2, 3)] == ["Damaged", "Torn"]
+    page = press(browser, page, "Top_Save")
+    assert message(page) == edited, text(page)[:800]
+    assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
+
+
 # 104. Supplier bills
 
 BILLS = "AP/Bills.aspx?MnuCode=020202"
