@@ -385,6 +385,30 @@ def test_supplier_credit_voucher(bills, note_setup, bill_setup):
     assert sql("SELECT COUNT(*) FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SN' AND VD_VCHR_NO = '%s'" % voucher) == [["0"]]
 
 
+@pytest.mark.parametrize("url, doc_type, saved, edited", [
+    ("AP/DVoucher_Supplier.aspx?MnuCode=020204", "2", "Voucher Save successfully", "Voucher Edit successfully"),
+    ("AP/CVoucher_Supplier.aspx?MnuCode=020205", "1", "Vocuher Save successfully", "Vocuher Edit successfully")])
+def test_supplier_voucher_of_two_lines_edited(bills, note_setup, url, doc_type, saved, edited):
+    """A voucher of two lines, opened for edit (its row clicked in the list), shows each line as
+    saved; saved again, it keeps both."""
+    browser, codes, numbers = bills
+    page = press(browser, new_note(browser, url, codes[1], "175", "0610", "120", doc_type=doc_type), "btnAddRow")
+    page = pick(browser, page, "glVchDetail$ctl03$row_ChartOfAccountCheckList", "0610", "CA_ACC_CODE")
+    page = press(browser, page, "Top_Save", {"glVchDetail$ctl03$TXT_gross_amt": "55", "glVchDetail$ctl03$TXT_net_amt": "55",
+                                            "glVchDetail$ctl03$TXT_desc": "Torn"})
+    assert message(page) == saved, text(page)[:800]
+    note = sql("SELECT DNM_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_DOCTYPE = '%s' AND DNM_AMOUNT = 175" % (codes[1], doc_type))[0][0]
+    lines = "SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_DESC FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s' ORDER BY DND_TRANSNO" % note
+    assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
+    page = browser.get(url)
+    page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
+    page = press(browser, page, "Top_Edit", {"grd_Vchrs": row_index(page, note)})
+    assert [page.form_values()[page.name_of("glVchDetail$ctl0%d$TXT_desc" % row)] for row in (2, 3)] == ["Damaged", "Torn"]
+    page = press(browser, page, "Top_Save")
+    assert message(page) == edited, text(page)[:800]
+    assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
+
+
 # 104. Supplier bills
 
 BILLS = "AP/Bills.aspx?MnuCode=020202"
@@ -468,6 +492,23 @@ def test_bill_aged_on_its_basis(bills, bill_setup):
         page = press(browser, page, "Top_Save")
         assert alert(page) == "Bill Number %s Updated." % bill, text(page)[:1500]
     assert sql("SELECT BM_AGING_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
+
+
+def test_bill_verified(bills, bill_setup):
+    """With a verification level of the user for bills (program 195) and the bills' preference
+    PKCP 1300 on, Verify on the bill clicked in the list marks it verified."""
+    browser, codes, numbers = bills
+    bill = sql("SELECT BM_NO FROM AP_BILLMST WHERE BM_SUPP_CODE = '%s' AND BM_OPNBAL_TAG = 0" % codes[1])[0][0]
+    sql("INSERT IGNORE INTO PKG_DOCSETUP_VER (DSV_CO_CODE, DSV_SITE_CODE, DSV_PRGID, DSV_USERID, DSV_VERLVL, DSV_DESC) VALUES ('0001', '0001', 195, 'admin', 1, 'Checked by')")
+    sql("INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) "
+        "VALUES ('0001', '0001', '03', 'PKCP', '0000001300', 'Bills verified on the bills screen', 'C', '1')")
+    try:
+        page = browser.get(BILLS)
+        page = press(browser, page, "Top_Verify", {"gv_lstBills": row_index(page, bill)})
+        assert message(page) == "Bill %s Verified Successfully" % bill, text(page)[:800]
+        assert sql("SELECT BM_VER_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
+    finally:
+        sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 195; DELETE FROM GL_PREFDETAIL WHERE PD_APPCODE = '03' AND PD_PRGCODE = 'PKCP'")
 
 
 def test_supplier_ledger_holds_payments_and_vouchers(bills, payment_setup, note_setup):
