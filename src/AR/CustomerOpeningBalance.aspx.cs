@@ -2921,7 +2921,7 @@ namespace alroRex.AR
             {
                 int result = 0;
                 DataTable dt1 = (DataTable)Session["CreditVchr"];
-                foreach (GridDataItem item in GridCreditVchr.MasterTableView.Items)
+                foreach (GridDataItem item in GridCreditVchr.SelectedItems)
                 {
                     string vchr = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DNM_NO"].ToString();
                     string Year = GridCreditVchr.MasterTableView.DataKeyValues[item.ItemIndex]["DNM_YEAR"].ToString();
