@@ -123,6 +123,21 @@ def test_customer_type_rules(admin):
     assert "U" + RUN in exported.text and "In use" in exported.text
 
 
+def test_customer_type_new_stays_new_while_another_sign_in_edits(admin):
+    """New saves a new type even when, in another sign-in, Edit is clicked on the screen meanwhile."""
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    page = click(admin, click(admin, admin.get(url), "Top_New"), "Top_Save", {"Txt_Code": "A" + RUN, "Txt_description": "First", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    page = click(admin, admin.get(url), "Top_New")
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    there = other.get(url)
+    click(other, there, "Top_Edit", {"RadGrid1": row_index(there, "A" + RUN)})
+    page = click(admin, page, "Top_Save", {"Txt_Code": "B" + RUN, "Txt_description": "Second", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'B%s'" % RUN) == [["Second"]]
+
+
 # 117. Customer opening balances
 
 OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"

@@ -77,12 +77,14 @@ namespace alroRex.AR
         #region Private Methods...
 
         /// <summary>
-        /// Static, so this one mode flag is shared by every request and user in the application
-        /// domain, not kept per page. 'N' means the next save inserts and 'E' means it edits. It
-        /// resets to 'E' only when the type is reloaded, so one user's New can turn another user's
-        /// Save into an insert.
+        /// Kept in the page's view state, so each user's page keeps its own mode between New or
+        /// Edit and Save. 'N' means the next save inserts and 'E' (the default) means it edits.
         /// </summary>
-        private static char InsertOrUpdate = 'E'; 
+        private char InsertOrUpdate
+        {
+            get { return (char)(ViewState["InsertOrUpdate"] ?? 'E'); }
+            set { ViewState["InsertOrUpdate"] = value; }
+        }
 
         #endregion
         #region Protected Methods...
