@@ -358,6 +358,12 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
     fields = page.form_values()
     assert page.status == 200 and [fields.get(page.name_of(box)) for box in ("txt_No", "txt_VoucherType")] == [invoices[1][0], "SI"], \
         [(k, v) for k, v in fields.items() if "txt_" in k]
+    # Saved again, it keeps its voucher, with its lines once.
+    assert "Operation Performed Successfully" in click(admin, page, "Top_Save").text
+    voucher = sql("SELECT VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO = '%s'" % invoices[1][0])[0][0]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SI' AND VM_NO = '%s'" % voucher) == [["Four widgets"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SI' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher) == \
+        [[SALES, "0.0000", "1000.0000"], [STAX, "0.0000", "100.0000"], [DEBTORS, "1100.0000", "0.0000"]]
     # Verify, then post, the first invoice from the list.
     page = admin.get(INVOICES)
     page = click(admin, page, "Top_Verify", {"RadGridInvoice": row_index(page, invoices[0][0])})

@@ -1365,7 +1365,8 @@ namespace alroRex.AR
                         }
 
                         // An invoice number already stored in this period updates the master in
-                        // place. No new voucher master or voucher track row is written for it.
+                        // place. Its voucher keeps its number: no new voucher master or voucher
+                        // track row is written for it here.
                         if (iBl.CheckIfInvoiceMasterExists(txt_No.Text, UXUtilities.CompanyCode, UXUtilities.SiteCode, UXUtilities.Curr_Year,
                             UXUtilities.Curr_Per))
                         {
@@ -1609,6 +1610,10 @@ namespace alroRex.AR
                                         IEnvelope envDelete = new Envelope();
                                         envDelete.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = UXUtilities.CompanyCode, DVM_YEAR = UXUtilities.Curr_Year, DVM_PER = UXUtilities.Curr_Per });
                                         int deleteVoucherMaster = voucherEntry.DeleteVocuher(txt_VoucherNo.Text, dropDown_VoucherType.SelectedItem.Text, envDelete);
+                                        // The delete takes the voucher master too; it is written
+                                        // again under the same number for the lines that follow.
+                                        GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_NO = txt_VoucherNo.Text;
+                                        ((ICRUDOperations)voucherEntry).Create(envRetVchrMs);
                                         docPosted = true;
                                     }
                                 }
