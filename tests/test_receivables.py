@@ -331,6 +331,27 @@ def new_invoice(browser, customer, qty, rate, discount, tax, narration):
     return page, dict((page.name_of(k), v) for k, v in values.items())
 
 
+def test_sales_invoice_line_deleted_and_not_saved_stays_when_another_invoice_is_saved(admin, sales):
+    """A line deleted on one invoice, not saved, stays when another invoice opened on the screen in
+    a second tab is saved."""
+    customer = CUSTOMERS[0][:6] + "004"
+    new_customer(admin, customer, "Delta Stores", DEBTORS)
+    numbers = []
+    for narration in ("Kept line", "Saved after"):
+        page, values = new_invoice(admin, customer, 1, 100, 0, 0, narration)
+        assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+        numbers.append(sql("SELECT MAX(IM_NO) FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0])
+    first, second = admin.get(INVOICES), admin.get(INVOICES)
+    # In the first tab the first invoice is edited: a line added, its stored line deleted, not saved.
+    page = click(admin, click(admin, first, "Top_Edit", {"RadGridInvoice": row_index(first, numbers[0])}), "btn_AddRow")
+    post(admin, page, target=page.postback_target("ctl02$lnk_Delete"))
+    # In the second the other invoice is opened and saved.
+    page = click(admin, second, "Top_Edit", {"RadGridInvoice": row_index(second, numbers[1])})
+    assert "Operation Performed Successfully" in click(admin, page, "Top_Save").text
+    assert sql("SELECT ID_NO, ID_NARR FROM ACR_INVDTL WHERE ID_NO IN ('%s', '%s') ORDER BY ID_NO" % tuple(numbers)) == \
+        [[numbers[0], "Kept line"], [numbers[1], "Saved after"]]
+
+
 def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, sales):
     for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
         page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)

@@ -269,6 +269,8 @@ namespace alroRex.AR
             pnl_invoiceDetail.Visible = true;
             pg_Voucher.Visible = false;
             datePicker_DateMst.SelectedDate = DateTime.Now;
+            // Lines deleted on an invoice opened before and not saved are no longer to be deleted.
+            if (_ds.Tables.Contains("tblDelete")) _ds.Tables.Remove("tblDelete");
 
             // The masking setup is loaded once per session and reused. It decides whether invoice
             // numbers are generated automatically.
@@ -316,8 +318,10 @@ namespace alroRex.AR
                 string id = item["IM_No"].Text;
 
                 // The cached detail table is replaced by the selected invoice's lines. Its name
-                // must be free in _ds before the new copy is added.
+                // must be free in _ds before the new copy is added. Lines deleted on an invoice
+                // opened before and not saved are no longer to be deleted.
                 _ds.Tables.Remove("ARInvoicesDetail");
+                if (_ds.Tables.Contains("tblDelete")) _ds.Tables.Remove("tblDelete");
 
                 invoiceDtl = new DataTable();
                 invoiceDtl = getInvoiceDtl(id).Tables["ARInvoicesDetail"];
@@ -804,8 +808,8 @@ namespace alroRex.AR
             int result = 0;
             int index = Convert.ToInt32(e.CommandArgument);
 
-            // tblDelete is created once as an empty copy of the detail table's columns, so
-            // imported rows keep the same schema.
+            // tblDelete is created, when missing, as an empty copy of the detail table's columns,
+            // so imported rows keep the same schema.
             if (!_ds.Tables.Contains("tblDelete"))
             {
                 tblDelete = new DataTable();
