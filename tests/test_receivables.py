@@ -123,6 +123,21 @@ def test_customer_type_rules(admin):
     assert "U" + RUN in exported.text and "In use" in exported.text
 
 
+def test_customer_type_new_stays_new_while_another_sign_in_edits(admin):
+    """New saves a new type even when, in another sign-in, Edit is clicked on the screen meanwhile."""
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    page = click(admin, click(admin, admin.get(url), "Top_New"), "Top_Save", {"Txt_Code": "A" + RUN, "Txt_description": "First", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    page = click(admin, admin.get(url), "Top_New")
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    there = other.get(url)
+    click(other, there, "Top_Edit", {"RadGrid1": row_index(there, "A" + RUN)})
+    page = click(admin, page, "Top_Save", {"Txt_Code": "B" + RUN, "Txt_description": "Second", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'B%s'" % RUN) == [["Second"]]
+
+
 # 117. Customer opening balances
 
 OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"
@@ -316,6 +331,27 @@ def new_invoice(browser, customer, qty, rate, discount, tax, narration):
     return page, dict((page.name_of(k), v) for k, v in values.items())
 
 
+def test_sales_invoice_line_deleted_and_not_saved_stays_when_another_invoice_is_saved(admin, sales):
+    """A line deleted on one invoice, not saved, stays when another invoice opened on the screen in
+    a second tab is saved."""
+    customer = CUSTOMERS[0][:6] + "004"
+    new_customer(admin, customer, "Delta Stores", DEBTORS)
+    numbers = []
+    for narration in ("Kept line", "Saved after"):
+        page, values = new_invoice(admin, customer, 1, 100, 0, 0, narration)
+        assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+        numbers.append(sql("SELECT MAX(IM_NO) FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0])
+    first, second = admin.get(INVOICES), admin.get(INVOICES)
+    # In the first tab the first invoice is edited: a line added, its stored line deleted, not saved.
+    page = click(admin, click(admin, first, "Top_Edit", {"RadGridInvoice": row_index(first, numbers[0])}), "btn_AddRow")
+    post(admin, page, target=page.postback_target("ctl02$lnk_Delete"))
+    # In the second the other invoice is opened and saved.
+    page = click(admin, second, "Top_Edit", {"RadGridInvoice": row_index(second, numbers[1])})
+    assert "Operation Performed Successfully" in click(admin, page, "Top_Save").text
+    assert sql("SELECT ID_NO, ID_NARR FROM ACR_INVDTL WHERE ID_NO IN ('%s', '%s') ORDER BY ID_NO" % tuple(numbers)) == \
+        [[numbers[0], "Kept line"], [numbers[1], "Saved after"]]
+
+
 def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, sales):
     for customer, qty, rate, discount, tax, narration in ((CUSTOMERS[0], 10, 100, 50, 170, "Ten widgets"), (CUSTOMERS[1], 4, 250, 0, 100, "Four widgets")):
         page, values = new_invoice(admin, customer, qty, rate, discount, tax, narration)
@@ -343,6 +379,12 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
     fields = page.form_values()
     assert page.status == 200 and [fields.get(page.name_of(box)) for box in ("txt_No", "txt_VoucherType")] == [invoices[1][0], "SI"], \
         [(k, v) for k, v in fields.items() if "txt_" in k]
+    # Saved again, it keeps its voucher, with its lines once.
+    assert "Operation Performed Successfully" in click(admin, page, "Top_Save").text
+    voucher = sql("SELECT VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO = '%s'" % invoices[1][0])[0][0]
+    assert sql("SELECT VM_DESC FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'SI' AND VM_NO = '%s'" % voucher) == [["Four widgets"]]
+    assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'SI' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher) == \
+        [[SALES, "0.0000", "1000.0000"], [STAX, "0.0000", "100.0000"], [DEBTORS, "1100.0000", "0.0000"]]
     # Verify, then post, the first invoice from the list.
     page = admin.get(INVOICES)
     page = click(admin, page, "Top_Verify", {"RadGridInvoice": row_index(page, invoices[0][0])})

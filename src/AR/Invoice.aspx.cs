@@ -269,6 +269,8 @@ namespace alroRex.AR
             pnl_invoiceDetail.Visible = true;
             pg_Voucher.Visible = false;
             datePicker_DateMst.SelectedDate = DateTime.Now;
+            // Lines deleted on an invoice opened before and not saved are no longer to be deleted.
+            if (_ds.Tables.Contains("tblDelete")) _ds.Tables.Remove("tblDelete");
 
             // The masking setup is loaded once per session and reused. It decides whether invoice
             // numbers are generated automatically.
@@ -316,8 +318,10 @@ namespace alroRex.AR
                 string id = item["IM_No"].Text;
 
                 // The cached detail table is replaced by the selected invoice's lines. Its name
-                // must be free in _ds before the new copy is added.
+                // must be free in _ds before the new copy is added. Lines deleted on an invoice
+                // opened before and not saved are no longer to be deleted.
                 _ds.Tables.Remove("ARInvoicesDetail");
+                if (_ds.Tables.Contains("tblDelete")) _ds.Tables.Remove("tblDelete");
 
                 invoiceDtl = new DataTable();
                 invoiceDtl = getInvoiceDtl(id).Tables["ARInvoicesDetail"];
@@ -804,8 +808,8 @@ namespace alroRex.AR
             int result = 0;
             int index = Convert.ToInt32(e.CommandArgument);
 
-            // tblDelete is created once as an empty copy of the detail table's columns, so
-            // imported rows keep the same schema.
+            // tblDelete is created, when missing, as an empty copy of the detail table's columns,
+            // so imported rows keep the same schema.
             if (!_ds.Tables.Contains("tblDelete"))
             {
                 tblDelete = new DataTable();
@@ -1365,7 +1369,8 @@ namespace alroRex.AR
                         }
 
                         // An invoice number already stored in this period updates the master in
-                        // place. No new voucher master or voucher track row is written for it.
+                        // place. Its voucher keeps its number: no new voucher master or voucher
+                        // track row is written for it here.
                         if (iBl.CheckIfInvoiceMasterExists(txt_No.Text, UXUtilities.CompanyCode, UXUtilities.SiteCode, UXUtilities.Curr_Year,
                             UXUtilities.Curr_Per))
                         {
@@ -1609,6 +1614,10 @@ namespace alroRex.AR
                                         IEnvelope envDelete = new Envelope();
                                         envDelete.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = UXUtilities.CompanyCode, DVM_YEAR = UXUtilities.Curr_Year, DVM_PER = UXUtilities.Curr_Per });
                                         int deleteVoucherMaster = voucherEntry.DeleteVocuher(txt_VoucherNo.Text, dropDown_VoucherType.SelectedItem.Text, envDelete);
+                                        // The delete takes the voucher master too; it is written
+                                        // again under the same number for the lines that follow.
+                                        GLDataLayer.iSherpDbContext.GL_VCHRMASTER.VM_NO = txt_VoucherNo.Text;
+                                        ((ICRUDOperations)voucherEntry).Create(envRetVchrMs);
                                         docPosted = true;
                                     }
                                 }
