@@ -254,18 +254,23 @@ def test_cheque_payment_pays_more_than_one_line_copying_a_line(admin, cheque_set
         ["0200", "0.0000", "700.0000"], ["0200", "0.0000", "300.0000"], ["0500", "700.0000", "0.0000"], ["0500", "300.0000", "0.0000"]]
 
 
+def two_line_cheque(browser, title, code):
+    """A new withholding cheque paid to title, with a line of 700 copied to a second line of 300."""
+    page = new_cheque(browser, title, "0", code)
+    page = tick(browser, page, page.name_of("chkIswHT"))
+    page = browser.post(page, button=page.name_of("TopAddNewCheque"))
+    page = pick(browser, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", title)
+    page = browser.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+    page = browser.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+    return browser.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+
+
 def test_cheque_payment_keeps_the_tax_amount_of_each_line(admin, cheque_setup):
     """With cost-centre transactions on, each line paid to the cleaning contractor has its own
     withholding row, whose tax amount is revised on its own."""
     sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
     try:
-        page = new_cheque(admin, "Cleaning Services", "0", "5112")
-        page = tick(admin, page, page.name_of("chkIswHT"))
-        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
-        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Cleaning Services")
-        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
-        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
-        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        page = two_line_cheque(admin, "Cleaning Services", "5112")
         assert [v for n, _, v, _ in page.fields if "gv_WHT" in n and n.endswith("txtTaxAmt")] == ["700.00", "300.00"]
         page = admin.post(page, {page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"): "250"}, target=page.name_of("gv_WHT$ctl00$r1$txtTaxAmt"))
     finally:
@@ -289,13 +294,7 @@ def test_cheque_payment_keeps_the_analysis_code_of_each_line_when_revised(admin,
     sql("INSERT IGNORE INTO GL_ANALYSIS1 (AN1_CO_CODE, AN1_CODE, AN1_DESC, AN1_ACTIVE_TAG) VALUES ('0001', 'NR', 'North Region', '1'), ('0001', 'SR', 'South Region', '1')")
     sql("UPDATE GL_PARAMETERS SET PAR_GENCCTRANS = '1'")
     try:
-        page = new_cheque(admin, "Office Rent", "0", "5114")
-        page = tick(admin, page, page.name_of("chkIswHT"))
-        page = admin.post(page, button=page.name_of("TopAddNewCheque"))
-        page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Office Rent")
-        page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
-        page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
-        page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+        page = two_line_cheque(admin, "Office Rent", "5114")
         page = pick_analysis(admin, page, 0, "North Region")
         page = pick_analysis(admin, page, 1, "South Region")
         page = admin.post(page, button=page.name_of("Top_Save"))
