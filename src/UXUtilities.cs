@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
@@ -33,28 +35,28 @@ namespace alroRex
         public static DataSet ValidateMenus;
         public static string NoOfSitesAllow;
         public static string NoOfSites;
-        public static string CompanyCode;
-        public static string SiteCode;
-        public static string Curr_Year;
-        public static string Curr_MonthTitle;
-        public static int Curr_Per = 0;
-        public static string User_ID;
+        public static string CompanyCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string SiteCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string Curr_Year { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string Curr_MonthTitle { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static int Curr_Per { get { return UserValue(0); } set { SetUserValue(value); } }
+        public static string User_ID { get { return UserValue<string>(); } set { SetUserValue(value); } }
         public static string User_Sherp_ID;
         public static string lvl;
-        public static DateTime ActiveMonthStartDate;
-        public static DateTime ActiveMonthEndDate;
-        public static string TagStatusCalendar;
+        public static DateTime ActiveMonthStartDate { get { return UserValue<DateTime>(); } set { SetUserValue(value); } }
+        public static DateTime ActiveMonthEndDate { get { return UserValue<DateTime>(); } set { SetUserValue(value); } }
+        public static string TagStatusCalendar { get { return UserValue<string>(); } set { SetUserValue(value); } }
         public static int readyToUpdatedScriptNumber = 0;
         public static int runedScriptNumberFromDatabase = 0;
-        public static bool COA_Screen_Status = false;
+        public static bool COA_Screen_Status { get { return UserValue(false); } set { SetUserValue(value); } }
         #endregion
         //PARAMETERS
-        public static string Company_Name = "";
-        public static string User;
+        public static string Company_Name { get { return UserValue(""); } set { SetUserValue(value); } }
+        public static string User { get { return UserValue<string>(); } set { SetUserValue(value); } }
         public static string AnalysisCode = "001";
         public static int RoundTo = 4;
         public static string version = "iSHerp - Ver.13.02_010219";
-        public static string RptFooter = "";
+        public static string RptFooter { get { return UserValue(""); } set { SetUserValue(value); } }
         public static string RptYearEndFooter = "iSHerp - Ver. 10.04_010416 ";
         public static string RptCurrencyFooter = " Ver. 13.02_010219 Rel Build 0";
         public static string strTest = "testc";
@@ -90,8 +92,31 @@ namespace alroRex
             { _edays = value; }
         }
 
-        public static string popup_COA_Title { get; set; }
-        public static string popup_COA_CODE { get; set; }
+        public static string popup_COA_Title { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string popup_COA_CODE { get { return UserValue<string>(); } set { SetUserValue(value); } }
+
+        // The values of the signed-in user above (company, site, year, period, user, ...) are kept
+        // in that user's session, so one user's sign-in or change of period leaves another's as it
+        // is. Without a session (no request, or before the request has read its session) the last
+        // value set is used, as when these were shared fields; each value starts as it did then.
+        private static readonly ConcurrentDictionary<string, object> lastUserValues = new ConcurrentDictionary<string, object>();
+
+        private static T UserValue<T>(T initial = default(T), [CallerMemberName] string name = null)
+        {
+            object value = null;
+            if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                value = HttpContext.Current.Session["UXUtilities." + name];
+            else
+                lastUserValues.TryGetValue(name, out value);
+            return value == null ? initial : (T)value;
+        }
+
+        private static void SetUserValue(object value, [CallerMemberName] string name = null)
+        {
+            lastUserValues[name] = value;
+            if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                HttpContext.Current.Session["UXUtilities." + name] = value;
+        }
         #endregion
 
         #region Functions
@@ -124,8 +149,8 @@ namespace alroRex
 
         public static int LedgerTypeAnalysisWise
         {
-            get { return AnalysisWiseLedger_; }
-            set { AnalysisWiseLedger_ = value; }
+            get { return UserValue(0); }
+            set { SetUserValue(value); }
         }
 
 
@@ -1678,8 +1703,6 @@ namespace alroRex
         public static string gn_TEMPORARY_VOUCHER = "Temporary Voucher";
         public static string gn_CANCEL_VOUCHER = "Cancel Voucher";
         public static decimal DocTypeCode_Invoice = 206;
-        // For Analysis Wise Ledger report.
-        private static int AnalysisWiseLedger_;
 
         // Module, group and link indexes of the menus.
         public enum DataFilesMenuIndex { GeneralLedger = 0 }

@@ -164,6 +164,23 @@ def test_switch_year_and_period(admin, url, module):
         sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
 
 
+def test_switch_period_leaves_another_sign_in_in_its_own_period(admin):
+    url = "GL/IChangePeriod.aspx?app=AP&MnuCode=010206"
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    try:
+        page = admin.get(url)
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        page = admin.post(page, {page.name_of("ddlChangepr"): "september"}, button=page.name_of("Top_Save"))
+        assert "Saved Successfully" in message(page)
+        assert field(other.get(url), "txtCurrPer").upper() == "JULY"
+    finally:
+        page = admin.get(url)
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        admin.post(page, {page.name_of("ddlChangepr"): "july"}, button=page.name_of("Top_Save"))
+        sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
 # 9. Preferences
 
 def test_preferences_tree_and_save(admin):

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Concurrent;
+using System.Runtime.CompilerServices;
 using System.Text;
+using System.Web;
 using System.Web.UI.WebControls;
 
 namespace iSherp_Core
@@ -11,15 +14,37 @@ namespace iSherp_Core
     public static class Utilities
     {
         #region Properties
-        public static string User { get; set; }
-        public static string CompanyCode { get; set; }
-        public static string SiteCode { get; set; }
-        public static string Curr_Year { get; set; }
-        public static int Curr_Per { get; set; }
-        public static string CalCurrYear { get; set; }
-        public static string CalCurrPeriod { get; set; }
-        public static int ReportTypeAnalysisWise { get; set; }
-        public static int LedgerTypeAnalysisWise { get; set; }
+        public static string User { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string CompanyCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string SiteCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string Curr_Year { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static int Curr_Per { get { return UserValue<int>(); } set { SetUserValue(value); } }
+        public static string CalCurrYear { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string CalCurrPeriod { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static int ReportTypeAnalysisWise { get { return UserValue<int>(); } set { SetUserValue(value); } }
+        public static int LedgerTypeAnalysisWise { get { return UserValue<int>(); } set { SetUserValue(value); } }
+
+        // Each signed-in user's values are kept in their session, so one user's sign-in leaves
+        // another's company, period and name as they are. Without a session (no request, or a
+        // program using the library) the last value set is used, as when these were shared.
+        private static readonly ConcurrentDictionary<string, object> lastUserValues = new ConcurrentDictionary<string, object>();
+
+        private static T UserValue<T>([CallerMemberName] string name = null)
+        {
+            object value = null;
+            if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                value = HttpContext.Current.Session["Utilities." + name];
+            else
+                lastUserValues.TryGetValue(name, out value);
+            return value == null ? default(T) : (T)value;
+        }
+
+        private static void SetUserValue(object value, [CallerMemberName] string name = null)
+        {
+            lastUserValues[name] = value;
+            if (HttpContext.Current != null && HttpContext.Current.Session != null)
+                HttpContext.Current.Session["Utilities." + name] = value;
+        }
         #endregion
 
         #region Messages

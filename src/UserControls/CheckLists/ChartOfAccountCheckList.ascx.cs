@@ -331,7 +331,7 @@ namespace alroRex.UserControls.CheckLists
                 Telerik.Web.UI.GridDataItem dataItem = (Telerik.Web.UI.GridDataItem)e.Item;
                 string coa_code = dataItem["CA_ACC_CODE_MASK"].Text;
                 string coa_title = dataItem["CA_TITLE"].Text;
-                // The static UXUtilities fields expose the picked code and title outside this
+                // The user's UXUtilities values expose the picked code and title outside this
                 // control instance.
                 UXUtilities.popup_COA_CODE = coa_code;
                 UXUtilities.popup_COA_Title = coa_title;
