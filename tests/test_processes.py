@@ -349,6 +349,22 @@ def test_year_end_opens_the_next_year_and_closes_income_and_expense(year_end):
     assert message(page) == "Please Goto Last Period Before Executing Year End"
 
 
+def test_year_end_checks_the_period_of_its_own_sign_in(admin):
+    june = Browser()
+    sign_in(june, "admin", "admin123")
+    try:
+        page = june.get("GL/IChangePeriod.aspx?app=GL&MnuCode=010206")
+        page = click(june, click(june, page, "Top_Edit"), "Top_Save", ddlChangepr="june")
+        page = june.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
+        # meanwhile the first sign-in, still in July, goes home and opens the year end too
+        admin.get("ISHerp_GL.aspx")
+        admin.get("Process/Temporary_PeriodEnd.aspx?MnuCode=010409")
+        page = june.post(page, {page.name_of("YearClose"): "_rdoTemporaryEnd"}, button=page.name_of("btn_start"))
+        assert message(page) == ""
+    finally:
+        sql("UPDATE GI_USERS SET USR_CRNT_YEAR = '2026', USR_CRNT_PER = 1 WHERE USR_ID = 'admin'")
+
+
 # 51. Re-calculate reporting-currency amounts
 
 @pytest.fixture

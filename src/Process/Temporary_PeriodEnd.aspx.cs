@@ -15,19 +15,19 @@ namespace alroRex.Process
     public partial class Temporary_PeriodEnd : System.Web.UI.Page
     {
         /// <summary>
-        /// These fields are static, so they are shared by every request and user of this page in
-        /// the application domain, not kept per session. Page_Load refills them only on the first,
-        /// non-postback request.
+        /// Each page keeps its own. Page_Load fills them only on the first, non-postback request;
+        /// the calendar, voucher preference, year-end set and voucher type are read again on later
+        /// postbacks, so those are kept in the page's view state.
         /// </summary>
-        public static DataSet _dsprefrence, _dsprefrenceParam;
-        public static DataSet _dscoinfo, _dscoinfoParam;
-        public static DataSet _dstrackprocess, _dstrackprocessParam;
-        public static DataSet _dsparameters, _dsparametersParam;
-        public static DataSet _dscalender;
-        public static DataSet _dsparamNormalVchr;
-        public static DataSet _dsyearEnd;
-        public static string _DefaultVchrType;
-        public static string _rdoVchrchk;
+        public DataSet _dsprefrence, _dsprefrenceParam;
+        public DataSet _dscoinfo, _dscoinfoParam;
+        public DataSet _dstrackprocess, _dstrackprocessParam;
+        public DataSet _dsparameters, _dsparametersParam;
+        public DataSet _dscalender { get { return (DataSet)ViewState["_dscalender"]; } set { ViewState["_dscalender"] = value; } }
+        public DataSet _dsparamNormalVchr { get { return (DataSet)ViewState["_dsparamNormalVchr"]; } set { ViewState["_dsparamNormalVchr"] = value; } }
+        public DataSet _dsyearEnd { get { return (DataSet)ViewState["_dsyearEnd"]; } set { ViewState["_dsyearEnd"] = value; } }
+        public string _DefaultVchrType { get { return (string)ViewState["_DefaultVchrType"]; } set { ViewState["_DefaultVchrType"] = value; } }
+        public string _rdoVchrchk;
 
         protected void Page_Load(object sender, EventArgs e)
         {
