@@ -25,11 +25,11 @@ namespace alroRex.UserControls.CheckLists
     public class COA_BankCheckList : System.Web.UI.UserControl
     {
         /// <summary>
-        /// These flags are static, so they are shared by every instance of this control and by
-        /// every user session in the application, not held per page.
+        /// istrue and bank_filter are static, so they are shared by every instance of this control
+        /// and by every user session in the application; initflag is held by each control.
         /// </summary>
         protected static bool istrue = false;
-        protected static bool initflag = true;
+        protected bool initflag = true;
         protected static bool bank_filter = false;
 
 
@@ -94,7 +94,7 @@ namespace alroRex.UserControls.CheckLists
 
         #region Page Load
         /// <summary>
-        /// Loads only on the first request, and only while the shared initflag is true. Any failure
+        /// Loads only on the first request, and only while initflag is true. Any failure
         /// hides and disables the grid instead of showing an error.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
@@ -192,7 +192,7 @@ namespace alroRex.UserControls.CheckLists
             }
         }
         /// <summary>
-        /// Rebinds on paging and filtering, but only while the shared initflag is true. When it is
+        /// Rebinds on paging and filtering, but only while initflag is true. When it is
         /// false the grid gets no data source from this handler.
         /// </summary>
         protected void RadGrid1_NeedDataSource(object sender, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
@@ -264,7 +264,7 @@ namespace alroRex.UserControls.CheckLists
             }
         }
         /// <summary>
-        /// A double-click pushes the selection to the shared UXUtilities fields and to this
+        /// A double-click pushes the selection to the user's UXUtilities values and to this
         /// control's properties, then raises setvalue. Any other command only reopens the pop-up.
         /// </summary>
         protected void RadGrid1_ItemCommand(object sender, GridCommandEventArgs e)
@@ -460,7 +460,7 @@ namespace alroRex.UserControls.CheckLists
 
         #region OTHER METHODS
         /// <summary>
-        /// Writes the static initflag, which gates grid loading for every instance and every user.
+        /// Writes this control's initflag, which gates its grid loading.
         /// </summary>
         public bool initpro
         {
