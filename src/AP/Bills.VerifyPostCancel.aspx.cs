@@ -832,10 +832,10 @@ namespace alroRex.AP
                     retResult = "0";
                 }
 
-                if (retResult == "1")
+                if (retResult == "1" && retstatus == 1)
                 {
-                    // The voucher master is deleted only after f_CancelVoucher has run, and
-                    // regardless of its result.
+                    // The voucher master is deleted only when f_CancelVoucher has cancelled the
+                    // voucher.
                     int retlt = vchr.DeleteVoucherMaster(CHQ_CO_CODE, CHQ_YEAR, CHQ_VCHR_PER, CHQ_VCHR_TYPE, CHQ_VCHR_NO);
                 }
 
