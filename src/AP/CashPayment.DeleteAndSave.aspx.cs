@@ -220,9 +220,9 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
-                // If an exception stops the method partway, the steps already completed stay in
-                // effect. The return value is worked out from whichever counts had been set by
-                // then.
+                // If an exception stops the method partway, the steps already completed are undone
+                // with the caller's transaction. The return value is worked out from whichever
+                // counts had been set by then.
                 ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;

@@ -724,6 +724,7 @@ namespace alroRex.AP
 
         private void DeleteCheque(DataSet _dsRecords)
         {
+            TransactionScope scope = null;
             try
             {
                 string chequestatus = _dsRecords.Tables["GL_CHEQUES"].Rows[0]["CHQ_STATUS"].ToString();
@@ -758,6 +759,7 @@ namespace alroRex.AP
                     return;
                 }
 
+                scope = new TransactionScope();
                 if (_dsRecords.Tables["GL_CHQADVICE"].Rows.Count > 0)
                 {
                     vchr.DeleteReferenceForCancel(company_code, year, bankcode, vouchertype, chequeno);
@@ -819,9 +821,11 @@ namespace alroRex.AP
                                                             period, vouchertype,
                                                             voucherno);
                 }
+                // The deletes above are kept only when the voucher itself has been deleted.
+                if (r == 1) scope.Complete();
+                scope.Dispose();
 
-                // Success is judged only by f_DeleteVoucher returning 1. The earlier deletes have
-                // already run either way.
+                // Success is judged only by f_DeleteVoucher returning 1.
                 if (r == 1)
                 {
                     lblMessage.Visible = true;
@@ -841,6 +845,7 @@ namespace alroRex.AP
             }
             catch (Exception ex)
             {
+                if (scope != null) scope.Dispose();
                 iSherp_Core.ErrorLogger.AddError(ex);
                 lblError.Visible = true;
                 lblError.ForeColor = System.Drawing.Color.Red;
