@@ -39,7 +39,7 @@ namespace alroRex.AP
                     ls_Posted = ((Hashtable)grd_Vchrs.SelectedValues)["DNM_PST_TAG"].ToString();
                     ls_Verified = ((Hashtable)grd_Vchrs.SelectedValues)["DNM_VER_TAG"].ToString();
                     decimal amt;
-                    if (((Hashtable)grd_Vchrs.SelectedValues)["DND_SUM"].ToString() == null)
+                    if (string.IsNullOrEmpty(Convert.ToString(((Hashtable)grd_Vchrs.SelectedValues)["DND_SUM"])))
                     {
                         amt = 0;
                     }

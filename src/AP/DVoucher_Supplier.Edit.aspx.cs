@@ -32,7 +32,7 @@ namespace alroRex.AP
                     ls_Posted = grd_Vchrs.SelectedValues["DNM_PST_TAG"].ToString();
                     ls_Verified = grd_Vchrs.SelectedValues["DNM_VER_TAG"].ToString();
                     decimal DoucInKnockOff;
-                    if (grd_Vchrs.SelectedValues["DND_SUM"].ToString() == null)
+                    if (string.IsNullOrEmpty(Convert.ToString(grd_Vchrs.SelectedValues["DND_SUM"])))
                         DoucInKnockOff = 0;
                     else
                        DoucInKnockOff = Convert.ToDecimal(grd_Vchrs.SelectedValues["DND_SUM"].ToString());
