@@ -399,9 +399,13 @@ def test_account_cost_centre_and_secondary_pick_lists_list_their_codes(admin):
 
     sec = "P" + unique(6)
     sql("INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
-        "VALUES ('0001', '0001', '%s', '01', 'Segment %s', 1, '1')" % (sec, sec))
+        "VALUES ('0001', '0001', '%s', '01', 'Segment %s', 1, '1'), ('0001', '0001', '%s', '0101', 'Part %s', 2, '2')" % (sec, sec, sec, sec))
     try:
         pick = admin.get("GL/ISecCOA_PickList.aspx?SelCOA_CODE=" + sec)
         assert ">01<" in pick.text and "Segment " + sec in pick.text
+        # the Detail choice lists the detail codes alone
+        radio = pick.name_of("type")
+        pick = admin.post(pick, {radio: "rdoDetail"}, target=radio.replace("type", "rdoDetail"))
+        assert pick.status == 200 and "Part " + sec in pick.text and "Segment " + sec not in pick.text
     finally:
         sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % sec)

@@ -149,7 +149,7 @@ namespace alroRex.GL
                     type_filter = "and SD_TYPE=2 ";
                     break;
             }
-            DataSet ds = (DataSet)Session["SecCOA_PL"];
+            DataSet ds = (DataSet)Session["SecCOA_PL"] ?? (DataSet)new SecChartOfAccount_BL().GetAllSecDtlAccounts(SecAccCode).GetMaster();
             ds.Tables[0].DefaultView.RowFilter = filtering + type_filter;
             DataTable df = ds.Tables[0].DefaultView.ToTable();
             // When the filter matches nothing, the grid keeps its previous data. Otherwise the
