@@ -248,6 +248,15 @@ def test_user_setup_find_page_edit_and_checks(admin):
         page = admin.post(page, {page.name_of("ddUserGrp"): "0", page.name_of("ddBankRecon"): "1"}, button=page.name_of("Top_Save"))
         assert "User Group Entry is missing" in message(page)
         assert sql("SELECT USR_GRP FROM GI_USERS WHERE USR_ID = '%s'" % ids[11])[0][0] == "02"
+
+        # the reconciliation list left on Select stores no reconciliation right
+        page = admin.post(page, {page.name_of("FilterTextBox_USR_ID"): ids[11]}, button=page.name_of("Filter_USR_ID"))
+        page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        assert field(page, "titlename") == "Clerk " + ids[11]
+        page = admin.post(page, {page.name_of("ddBankRecon"): "00"}, button=page.name_of("Top_Save"))
+        assert "Record Updated Successfully" in message(page)
+        assert sql("SELECT USR_ALLOW_RECON_TAG FROM GI_USERS WHERE USR_ID = '%s'" % ids[11]) == [["NULL"]]
     finally:
         sql("DELETE FROM SI_ALLOW_PERIOD_USER WHERE USR_ID LIKE '%s%%'" % stamp)
         sql("DELETE FROM GI_USERS WHERE USR_ID LIKE '%s%%'" % stamp)

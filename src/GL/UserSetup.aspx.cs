@@ -198,7 +198,7 @@ namespace alroRex.GL
                     decimal? temp = new decimal?();
                     int? dt = new int?();
                     int? gr = new int?();
-                    GI_USERS.USR_ALLOW_RECON_TAG = temp.Value;
+                    GI_USERS.USR_ALLOW_RECON_TAG = temp;
                 }
                 else
                 {
