@@ -1184,7 +1184,7 @@ namespace alroRex
                 alroRex.UserControls.CheckLists.ISecCOACheckList txtColor3 = (e.Row.FindControl("sec_code_from_checklist")) as alroRex.UserControls.CheckLists.ISecCOACheckList;
                 txtColor3.setvalue += SEC_CODE_CHECKLIST_FROM_TextChanged;
                 alroRex.UserControls.CheckLists.ISecCOACheckList txtColor4 = (e.Row.FindControl("sec_code_to_checklist")) as alroRex.UserControls.CheckLists.ISecCOACheckList;
-                txtColor3.setvalue += SEC_CODE_CHECKLIST_TO_TextChanged;
+                txtColor4.setvalue += SEC_CODE_CHECKLIST_TO_TextChanged;
             }
         }
         void SEC_CODE_CHECKLIST_TO_TextChanged(object sender, EventArgs e)
@@ -1200,8 +1200,8 @@ namespace alroRex
             int rowindex = Convert.ToInt32(Sno_in) - 1;
             #region "session stuff --------------"
             record_ds = (DataSet)Session["CurrentFormDataStore"];
-            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[0]["SCP_ACC_CODE_TO"] = !string.IsNullOrWhiteSpace(code) ? code.ToString() : "";
-            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[0]["title_to"] = !string.IsNullOrWhiteSpace(title) ? title.ToString() : "";
+            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[rowindex]["SCP_ACC_CODE_TO"] = !string.IsNullOrWhiteSpace(code) ? code.ToString() : "";
+            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[rowindex]["title_to"] = !string.IsNullOrWhiteSpace(title) ? title.ToString() : "";
             Telerik.Web.UI.RadTextBox title_txt = (Telerik.Web.UI.RadTextBox)gv.FindControl("TXT_sec_title_to");
             title_txt.Text = title;
             txt.Text = code;
@@ -1219,8 +1219,8 @@ namespace alroRex
             int rowindex = Convert.ToInt32(Sno_in) - 1;
             #region "session stuff --------------"
             record_ds = (DataSet)Session["CurrentFormDataStore"];
-            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[0]["SCP_ACC_CODE_FR"] = !string.IsNullOrWhiteSpace(code) ? code.ToString() : "";
-            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[0]["title_from"] = !string.IsNullOrWhiteSpace(title) ? title.ToString() : "";
+            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[rowindex]["SCP_ACC_CODE_FR"] = !string.IsNullOrWhiteSpace(code) ? code.ToString() : "";
+            record_ds.Tables["GL_SECCOAPRIVILEGE"].DefaultView[rowindex]["title_from"] = !string.IsNullOrWhiteSpace(title) ? title.ToString() : "";
             Telerik.Web.UI.RadTextBox title_txt = (Telerik.Web.UI.RadTextBox)gv.FindControl("TXT_sec_title_from");
             title_txt.Text = title;
             txt.Text = code;

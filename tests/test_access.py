@@ -380,3 +380,27 @@ def test_user_ranges_refuse_a_reversed_account_range(admin, ranges):
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert "Invalid Range of Accounts at row # 2" in page.text
     assert [r[:2] for r in account_ranges(group)] == [[accounts[1], accounts[2]]]
+
+
+def test_user_ranges_keep_each_secondary_pick_in_its_row(admin, ranges):
+    group, title, accounts, codes = ranges
+    sec, name = "S" + group[1:], title + " segment"
+    sql("INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) VALUES " +
+        ", ".join("('0001', '0001', '%s', '0%d', '%s %d', 1, '2')" % (sec, i, name, i) for i in (1, 2, 3)))
+    try:
+        page = admin.get(RANGES)
+        page = admin.post(page, {page.name_of("hdn_code"): group}, button=page.name_of("Top_Edit"))
+        page = pick(admin, page, "sec_code_grid", 0, "sec_code_from_checklist$Seccoa_dtl", "SD_TITLE", name, 0)
+        page = pick(admin, page, "sec_code_grid", 0, "sec_code_to_checklist$Seccoa_dtl", "SD_TITLE", name, 1)
+        assert box(page, "sec_code_grid$ctl02$TXT_sec_title_to") == name + " 2"
+        page = add_row(admin, page, "sec_code_grid")
+        page = pick(admin, page, "sec_code_grid", 1, "sec_code_from_checklist$Seccoa_dtl", "SD_TITLE", name, 1)
+        page = pick(admin, page, "sec_code_grid", 1, "sec_code_to_checklist$Seccoa_dtl", "SD_TITLE", name, 2)
+
+        # shown again with a further row, each row keeps its own from and to picks
+        page = add_row(admin, page, "sec_code_grid")
+        for row, start in ((2, 1), (3, 2)):
+            assert box(page, "sec_code_grid$ctl%02d$TXT_sec_title_from" % row) == "%s %d" % (name, start)
+            assert box(page, "sec_code_grid$ctl%02d$TXT_sec_title_to" % row) == "%s %d" % (name, start + 1)
+    finally:
+        sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % sec)
