@@ -719,6 +719,9 @@ namespace alroRex.UserControls.ReportControl
                 switch (iSherp_Core.Utilities.ReportTypeAnalysisWise)
                 {
                     case 1:
+                    default:
+                        // Any other type shows the first panel (see Page_Load), so it takes that
+                        // panel's range.
                         // The placeholder numbers are taken in the string below, but the values
                         // are added to the lists after the switch. This works only because nothing
                         // else is added to param or param1 in between.
