@@ -154,6 +154,8 @@ def test_supplier_balance_knockoff_selection(bills):
     page = browser.get(KNOCKOFF)
     page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0]})
     assert "Please select Supplier code" in text(page)
+    page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0], "ToCode$TextBox1": codes[1]})
+    assert "Date field can not be empty" in text(page)
     # Discrete: only the supplier ticked in the list.
     page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
     page = press(browser, page, "btnPdf")

@@ -290,6 +290,13 @@ namespace alroRex.AP
 
                 }
 
+                if (valid && !AsOnDate.SelectedDate.HasValue)
+                {
+                    Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.danger);
+                    lblMessage.Visible = true; imgerror.Visible = true;
+                    valid = false;
+                }
+
             }
             catch (Exception)
             {
