@@ -112,6 +112,9 @@ def test_supplier_ledger_needs_dates_and_records(bills):
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-01-31"})
     assert "No record Found for the given criteria" in text(page)
     assert "showAlert('" not in page.text
+    # One date alone gets the same message, though bills are found (no supplier is picked).
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": ""})
+    assert "Date field can not be empty" in text(page)
 
 
 # 112. Supplier age analysis

@@ -262,8 +262,8 @@ namespace alroRex.AP
 
 
                 // A Nullable DateTime's ToString returns an empty string when no date is picked,
-                // so both pickers must be empty for this message to appear.
-                if (acc_from == "" && acc_to == "")
+                // so this message appears when either picker is empty.
+                if (acc_from == "" || acc_to == "")
                 {
                     Utilities.SetMessage(lblMessage, " Date field can not be empty", MessageType.Error);
                     lblMessage.Visible = true;
@@ -294,8 +294,7 @@ namespace alroRex.AP
                         string CC_codeFrom = CostOfCenterCheckListFrom.Text;
                         string CC_codeTo= CostOfCenterCheckListTo.Text;
                         string Supradio = rdbCstCntr.SelectedIndex.ToString();
-                        // This line assumes fromDate has a value. The check above only stops the
-                        // case where both dates are empty.
+                        // Both dates have a value here: the check above stops an empty one.
                         string fromDateval = fromDate.SelectedDate.Value.ToShortDateString();
                         string toDateval = toDate.SelectedDate.Value.ToShortDateString();
                         string fromdateval = "";
