@@ -535,6 +535,17 @@ def test_supplier_opening_bills(admin):
                 button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
     report = print_report(admin, page, "Pdfbtnok", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on"})
     assert sorted(printed_bills(report)) == printed
+    # One loaded bill edited among the other rows keeps the rest of the bills as they were.
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    row = [r[0] for r in bill_rows(page) if r[1:3] == [code, "INV-2"]][0]
+    for box, value in (("NarrTb", "Second bill edited"), ("grossamtTb", "800")):
+        name = page.name_of("SupplierGrid$ctl00$%s$%s" % (row, box))
+        page = post(admin, page, {name: value}, target=name)
+    assert "Record Saved" in press(admin, page, "Top_Save").text
+    bills[1] = ["INV-2", "800.0000", "70.0000", "0.0000", "870.0000", "Second bill edited"]
+    assert sql("SELECT BD_SUPP_INV, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_DISC_AMT, BD_NET_AMT, BD_NARR FROM AP_BILLMST "
+               "JOIN AP_BILLDTL ON BD_CO_CODE = BM_CO_CODE AND BD_YEAR = BM_YEAR AND BD_NO = BM_NO "
+               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BD_SUPP_INV" % code) == bills
     # Delete Row removes the bill picked, also after one of its boxes was changed.
     page = press(admin, admin.get(OPENING), "Top_Edit")
     row = [r[0] for r in bill_rows(page) if r[1:3] == [code, "INV-3"]][0]
