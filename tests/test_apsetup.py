@@ -562,3 +562,43 @@ def test_supplier_opening_bill_needs_supplier(admin):
     page = press(admin, page, "InsertRowBtn")
     page = press(admin, page, "Top_Save")
     assert "Select supplier code" in page.text
+
+
+def note_rows(page):
+    """The rows of the opening debit notes grid: row name, supplier, amount, narration."""
+    rows = sorted(set(re.findall(r"DebitGrid\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    return [[r] + [values.get(page.name_of("DebitGrid$ctl00$%s$%s" % (r, box)), "") for box in ("SupplierCode$TextBox1", "grossamtTb", "NarrTb")] for r in rows]
+
+
+def fill_note(browser, page, row, code, gross, narration):
+    """Fills the row of the debit notes grid as fill_bill does a bill's: the supplier (when given)
+    double-clicked in its list, then the narration and the amount, each posting back."""
+    name = lambda box: page.name_of("DebitGrid$ctl00$%s$%s" % (row, box))
+    if code:
+        page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                    button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+        page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    for box, value in (("NarrTb", narration), ("grossamtTb", gross)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def test_supplier_opening_debit_notes(admin):
+    """Two debit notes added together are saved as two notes, each with its own amount; one of
+    them edited among the other rows keeps the rest as they were."""
+    code = "96" + RUN[-4:] + "002"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '2', '%s', '%s', 'Debit Supplier', 4, 'D')" % (code, code))
+    notes = lambda: sql("SELECT DND_GROSSAMT, DND_DESC FROM AP_DRCRNOTE_MST JOIN AP_DRCRNOTE_DTL ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR "
+                        "AND DND_NO = DNM_NO WHERE DNM_OPNBAL_TAG = 1 AND DND_CUST_CODE = '%s' ORDER BY DND_DESC" % code)
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    for gross, narration in (("400", "First note"), ("250", "Second note")):
+        page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+        page = fill_note(admin, page, note_rows(page)[-1][0], code, gross, narration)
+    assert "Record Saved" in press(admin, page, "Top_Save").text
+    assert notes() == [["400.0000", "First note"], ["250.0000", "Second note"]]
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    row = [r[0] for r in note_rows(page) if r[1] == code and r[3] == "First note"][0]
+    assert "Record Saved" in press(admin, fill_note(admin, page, row, None, "450", "First note edited"), "Top_Save").text
+    assert notes() == [["450.0000", "First note edited"], ["250.0000", "Second note"]]

@@ -671,6 +671,7 @@ namespace alroRex.AP
                     string docno = CreateBillNumber("204");
                     foreach (GridDataItem item in DebitGrid.MasterTableView.Items)
                     {
+                        if (item.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                         string pType = ((DropDownList)item.FindControl("VchrTypeddl")).SelectedValue;
                         GL_VCHRTRACK.VT_COCODE = UXUtilities.CompanyCode;
                         GL_VCHRTRACK.VT_DOC_NO = docno;
@@ -687,6 +688,7 @@ namespace alroRex.AP
                     {
                         foreach (GridDataItem item1 in DebitGrid.MasterTableView.Items)
                         {
+                            if (item1.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                             DropDownList pType = (DropDownList)item1.FindControl("VchrTypeddl");
                             TextBox VchrNum = (TextBox)item1.FindControl("VchrNumTb");
                             UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item1.FindControl("SupplierCode");
@@ -721,6 +723,7 @@ namespace alroRex.AP
                         {
                             foreach (GridDataItem item1 in DebitGrid.MasterTableView.Items)
                             {
+                                if (item1.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                                 DropDownList pType = (DropDownList)item1.FindControl("VchrTypeddl");
                                 TextBox VchrNum = (TextBox)item1.FindControl("VchrNumTb");
                                 UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item1.FindControl("SupplierCode");
@@ -762,6 +765,7 @@ namespace alroRex.AP
                 {
                     foreach (GridDataItem item1 in DebitGrid.MasterTableView.Items)
                     {
+                        if (item1.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                         DropDownList pType = (DropDownList)item1.FindControl("VchrTypeddl");
                         TextBox VchrNum = (TextBox)item1.FindControl("VchrNumTb");
                         UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item1.FindControl("SupplierCode");
@@ -795,6 +799,7 @@ namespace alroRex.AP
                     {
                         foreach (GridDataItem item1 in DebitGrid.MasterTableView.Items)
                         {
+                            if (item1.ItemIndex != dtInsert.Rows.IndexOf(row)) continue;
                             DropDownList pType = (DropDownList)item1.FindControl("VchrTypeddl");
                             TextBox VchrNum = (TextBox)item1.FindControl("VchrNumTb");
                             UserControls.CheckLists.SupplierCheckList supp = (UserControls.CheckLists.SupplierCheckList)item1.FindControl("SupplierCode");
@@ -1336,9 +1341,9 @@ namespace alroRex.AP
                     DataTable table2 = new DataTable();
                     if (dtDebitNote != null && dtDebitNote.Rows.Count > 0)
                     {
-                        // Rows added here to a non-empty debit table carry "Edit_Row", so
-                        // Debitsave runs its update branch for them, not its insert branch.
-                        drSelecteddtlRow1["Status"] = "Edit_Row";
+                        // Rows added here to a non-empty debit table carry "InsertRow" as well,
+                        // so Debitsave inserts them as new notes.
+                        drSelecteddtlRow1["Status"] = "InsertRow";
                         drSelecteddtlRow1["lblRowNumber"] = rowIndex + 1;
                         drSelecteddtlRow1["DND_CUST_CODE"] = string.Empty;
                         drSelecteddtlRow1["CST_TITLE"] = string.Empty;
