@@ -535,6 +535,17 @@ def test_supplier_opening_bills(admin):
                 button=page.name_of("RadgridsupplierGrid$ctl00$Filter$Filter_CST_CODE"))
     report = print_report(admin, page, "Pdfbtnok", {"RadgridsupplierGrid$ctl00$r0$CheckBox1": "on"})
     assert sorted(printed_bills(report)) == printed
+    # One loaded bill edited among the other rows keeps the rest of the bills as they were.
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    row = [r[0] for r in bill_rows(page) if r[1:3] == [code, "INV-2"]][0]
+    for box, value in (("NarrTb", "Second bill edited"), ("grossamtTb", "800")):
+        name = page.name_of("SupplierGrid$ctl00$%s$%s" % (row, box))
+        page = post(admin, page, {name: value}, target=name)
+    assert "Record Saved" in press(admin, page, "Top_Save").text
+    bills[1] = ["INV-2", "800.0000", "70.0000", "0.0000", "870.0000", "Second bill edited"]
+    assert sql("SELECT BD_SUPP_INV, BD_GROSS_AMT, BD_SALESTAX_AMT, BD_DISC_AMT, BD_NET_AMT, BD_NARR FROM AP_BILLMST "
+               "JOIN AP_BILLDTL ON BD_CO_CODE = BM_CO_CODE AND BD_YEAR = BM_YEAR AND BD_NO = BM_NO "
+               "WHERE BM_OPNBAL_TAG = 1 AND BM_SUPP_CODE = '%s' ORDER BY BD_SUPP_INV" % code) == bills
     # Delete Row removes the bill picked, also after one of its boxes was changed.
     page = press(admin, admin.get(OPENING), "Top_Edit")
     row = [r[0] for r in bill_rows(page) if r[1:3] == [code, "INV-3"]][0]
@@ -551,3 +562,43 @@ def test_supplier_opening_bill_needs_supplier(admin):
     page = press(admin, page, "InsertRowBtn")
     page = press(admin, page, "Top_Save")
     assert "Select supplier code" in page.text
+
+
+def note_rows(page):
+    """The rows of the opening debit notes grid: row name, supplier, amount, narration."""
+    rows = sorted(set(re.findall(r"DebitGrid\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))), key=lambda r: int(r[1:]))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    return [[r] + [values.get(page.name_of("DebitGrid$ctl00$%s$%s" % (r, box)), "") for box in ("SupplierCode$TextBox1", "grossamtTb", "NarrTb")] for r in rows]
+
+
+def fill_note(browser, page, row, code, gross, narration):
+    """Fills the row of the debit notes grid as fill_bill does a bill's: the supplier (when given)
+    double-clicked in its list, then the narration and the amount, each posting back."""
+    name = lambda box: page.name_of("DebitGrid$ctl00$%s$%s" % (row, box))
+    if code:
+        page = post(browser, page, {name("SupplierCode$RadGrid1$ctl00$Filter$FilterTextBox_CST_CODE"): code},
+                    button=name("SupplierCode$RadGrid1$ctl00$Filter$Filter_CST_CODE"))
+        page = post(browser, page, target=name("SupplierCode$RadGrid1"), argument="FireCommand:DoubleClick:0")
+    for box, value in (("NarrTb", narration), ("grossamtTb", gross)):
+        page = post(browser, page, {name(box): value}, target=name(box))
+    return page
+
+
+def test_supplier_opening_debit_notes(admin):
+    """Two debit notes added together are saved as two notes, each with its own amount; one of
+    them edited among the other rows keeps the rest as they were."""
+    code = "96" + RUN[-4:] + "002"
+    sql("INSERT IGNORE INTO AP_CUSTSUPPLIER (CST_CO_CODE, CST_TYPE, CST_CODE, CST_CODE_MASK, CST_TITLE, CST_LEVEL, CST_GRPDTL) "
+        "VALUES ('0001', '2', '%s', '%s', 'Debit Supplier', 4, 'D')" % (code, code))
+    notes = lambda: sql("SELECT DND_GROSSAMT, DND_DESC FROM AP_DRCRNOTE_MST JOIN AP_DRCRNOTE_DTL ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR "
+                        "AND DND_NO = DNM_NO WHERE DNM_OPNBAL_TAG = 1 AND DND_CUST_CODE = '%s' ORDER BY DND_DESC" % code)
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    for gross, narration in (("400", "First note"), ("250", "Second note")):
+        page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+        page = fill_note(admin, page, note_rows(page)[-1][0], code, gross, narration)
+    assert "Record Saved" in press(admin, page, "Top_Save").text
+    assert notes() == [["400.0000", "First note"], ["250.0000", "Second note"]]
+    page = press(admin, admin.get(OPENING), "Top_Edit")
+    row = [r[0] for r in note_rows(page) if r[1] == code and r[3] == "First note"][0]
+    assert "Record Saved" in press(admin, fill_note(admin, page, row, None, "450", "First note edited"), "Top_Save").text
+    assert notes() == [["450.0000", "First note edited"], ["250.0000", "Second note"]]

@@ -112,6 +112,9 @@ def test_supplier_ledger_needs_dates_and_records(bills):
     page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": "2001-01-31"})
     assert "No record Found for the given criteria" in text(page)
     assert "showAlert('" not in page.text
+    # One date alone gets the same message, though bills are found (no supplier is picked).
+    page = press(browser, page, "btnPdf", {"fromDate$dateInput": "2001-01-01", "toDate$dateInput": ""})
+    assert "Date field can not be empty" in text(page)
 
 
 # 112. Supplier age analysis
@@ -154,6 +157,8 @@ def test_supplier_balance_knockoff_selection(bills):
     page = browser.get(KNOCKOFF)
     page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0]})
     assert "Please select Supplier code" in text(page)
+    page = press(browser, page, "btnPdf", {"FromCode$TextBox1": codes[0], "ToCode$TextBox1": codes[1]})
+    assert "Date field can not be empty" in text(page)
     # Discrete: only the supplier ticked in the list.
     page = post(browser, page, {page.name_of("Supplier"): "1"}, target=page.name_of("Supplier") + "$1")
     page = press(browser, page, "btnPdf")
