@@ -152,8 +152,12 @@ namespace alroRex.GL
                 }
                 else
                 {
+                    System.Transactions.TransactionScope scope = null;
                     try
                     {
+                        // The lines are stored in one transaction, so a line that is not stored
+                        // takes back the lines stored before it.
+                        scope = new System.Transactions.TransactionScope();
                         string _ChartOfAccCode = "";
                         // The loop count comes from the table's Rows, but each value is read
                         // through DefaultView by position. Maintain_amount clears the view's
@@ -227,18 +231,22 @@ namespace alroRex.GL
                             iSherpDbContext.GL_DFLTACCVCHR.DAC_SITE_CODE = UXUtilities.SiteCode;
                             openEnvelope.SetMaster(iSherpDbContext.GL_DFLTACCVCHR);
                             int qcount = _bl.CreateDefaultVoucher(openEnvelope);
-                            // The success message is set each time a line saves with a count of 1.
-                            // A line that returns any other count does not raise an error.
-                            if (qcount == 1)
-                            {
-                                iSherp_Core.Utilities.SetMessage(lblMessage, "Vocuher Saved Successfully ", MessageType.Success);
-                                lblMessage.Visible = true;
-                                imgsuccess.Visible = true;
-                            }
+                            // A line that returns any count other than 1 stops the save.
+                            if (qcount != 1)
+                                throw new Exception("Voucher Not Saved");
                         }
+                        // The success message is set once every line is stored.
+                        scope.Complete();
+                        iSherp_Core.Utilities.SetMessage(lblMessage, "Vocuher Saved Successfully ", MessageType.Success);
+                        lblMessage.Visible = true;
+                        imgsuccess.Visible = true;
                     }
                     catch (Exception exMessage)
                     { ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('" + HttpUtility.JavaScriptStringEncode(exMessage.ToString()) + "');</script>", false); }
+                    finally
+                    {
+                        if (scope != null) scope.Dispose();
+                    }
                 }
             }
             else
