@@ -199,6 +199,7 @@ namespace alroRex.GL
                                                         , _ChkAcknowledge
                                                         , _ChkVerified1By
                                                         , _ChkAuditedBy
+                                                        , _ChkVerified3By
                                                          , _ChkVerified2
                                                         , _ChkVerified5By
                                                         , _ChkVerified4By
