@@ -319,15 +319,14 @@ namespace alroRex.GL
                             decimal b = 0.00m;
                             debit.Text = "";
                             credit.Text = "";
-                            // Each amount is converted to int before it is added, so fractions are
-                            // rounded half to even. For example, 10.5 adds 10 and 11.5 adds 12. A
+                            // Each amount is added as a decimal, so its fraction is kept. A
                             // DBNull amount throws and the catch shows the message. As a worked
                             // total, debit 500 and credit 450 give a difference of 50, and a
                             // balanced voucher shows 0.
                             foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                             {
-                                a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                                b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                                a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                                b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                             }
                             debit.Text = a.ToString();
                             credit.Text = b.ToString();
@@ -648,8 +647,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                        b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -725,8 +724,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                        b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -763,8 +762,8 @@ namespace alroRex.GL
                     {
                         // The reporting-currency columns must exist in the detail set, and a
                         // DBNull value throws. Both cases end in the catch with the message shown.
-                        a += Convert.ToInt32(dRow["VD_DR_REPCURR1"]);
-                        b += Convert.ToInt32(dRow["VD_CR_REPCURR1"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_REPCURR1"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_REPCURR1"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -797,8 +796,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_REPCURR2"]);
-                        b += Convert.ToInt32(dRow["VD_CR_REPCURR2"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_REPCURR2"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_REPCURR2"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -828,8 +827,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_REPCURR3"]);
-                        b += Convert.ToInt32(dRow["VD_CR_REPCURR3"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_REPCURR3"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_REPCURR3"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -865,8 +864,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_REPCURR4"]);
-                        b += Convert.ToInt32(dRow["VD_CR_REPCURR4"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_REPCURR4"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_REPCURR4"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -897,8 +896,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_REPCURR5"]);
-                        b += Convert.ToInt32(dRow["VD_CR_REPCURR5"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_REPCURR5"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_REPCURR5"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -1002,8 +1001,8 @@ namespace alroRex.GL
             credit.Text = "";
             foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
             {
-                a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
             }
             debit.Text = a.ToString();
             credit.Text = b.ToString();
@@ -1076,8 +1075,8 @@ namespace alroRex.GL
                     credit.Text = "";
                     foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                     {
-                        a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                        b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                        a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                        b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                     }
                     debit.Text = a.ToString();
                     credit.Text = b.ToString();
@@ -1157,8 +1156,8 @@ namespace alroRex.GL
                         credit.Text = "";
                         foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                         {
-                            a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                            b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                            a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                            b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                         }
                         debit.Text = a.ToString();
                         credit.Text = b.ToString();
@@ -1449,8 +1448,8 @@ namespace alroRex.GL
                         credit.Text = "";
                         foreach (System.Data.DataRow dRow in VoucherDetail.Tables[0].Rows)
                         {
-                            a += Convert.ToInt32(dRow["VD_DR_AMT"]);
-                            b += Convert.ToInt32(dRow["VD_CR_AMT"]);
+                            a += Convert.ToDecimal(dRow["VD_DR_AMT"]);
+                            b += Convert.ToDecimal(dRow["VD_CR_AMT"]);
                         }
                         debit.Text = a.ToString();
                         credit.Text = b.ToString();
