@@ -511,7 +511,8 @@ namespace alroRex.GL
                 else
                 {
                     // The create path has its own catch, so create failures show their message and
-                    // Save is re-enabled without reaching the outer handler.
+                    // Save is re-enabled without reaching the outer handler; the form stays open
+                    // for the user to correct.
                     try
                     {
                         IEnvelope objEnvVal = new iSherp_Core.Envelope();
@@ -842,6 +843,7 @@ namespace alroRex.GL
                         imgsuccess.Visible = false;
                         UXUtilities.EnableSave_UndoTopControl(TopControl);
                         iSherp_Core.ErrorLogger.AddError(ex);
+                        return;
                     }
 
                 }
