@@ -494,8 +494,8 @@ namespace alroRex.GL
                 if (CurrentTable != null)
                 {
                     GridDataItem row = (GridDataItem)rd.NamingContainer;
-                    // Stored in the page field index as well as used here.
-                    index = row.ItemIndex;
+                    // A local index, so the page field index keeps the selected tab.
+                    int index = row.ItemIndex;
                     int rowIndex = index + 1;
                     foreach (DataRow row1 in CurrentTable.Select("TemplateColumn=" + rowIndex))
                     {
@@ -535,7 +535,7 @@ namespace alroRex.GL
                     GridDataItem row = (GridDataItem)rd.NamingContainer;
                     UserControls.CheckLists.ChartOfAccountCheckList ContractorName2 = (UserControls.CheckLists.ChartOfAccountCheckList)row.FindControl("ChartOfAccountCheckList3");
 
-                    index = row.ItemIndex;
+                    int index = row.ItemIndex;
                     int rowIndex = index + 1;
                     foreach (DataRow row1 in CurrentTable.Select("TemplateColumn=" + rowIndex))
                     {

@@ -209,7 +209,7 @@ namespace alroRex.GL
                 {
                     // Find selected Grid Item
                     GridDataItem gdi = (GridDataItem)rdp.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -262,7 +262,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)chkModify.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -302,7 +302,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)chkVerify.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -341,7 +341,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)chkLimit.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -380,7 +380,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)chkVerLimit.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -427,7 +427,7 @@ namespace alroRex.GL
                 {
                     // Find selected Grid Item
                     GridDataItem gdi = (GridDataItem)rdp.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -470,7 +470,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -510,7 +510,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -548,7 +548,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -583,7 +583,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -621,7 +621,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -664,7 +664,7 @@ namespace alroRex.GL
                 {
                     // Find selected Grid Item
                     GridDataItem gdi = (GridDataItem)rdp.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -702,7 +702,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem gdi = (GridDataItem)txt.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;
@@ -744,7 +744,7 @@ namespace alroRex.GL
                 {
                     // Find selected Grid Item
                     GridDataItem gdi = (GridDataItem)rdp.NamingContainer;
-                    index = gdi.ItemIndex;
+                    int index = gdi.ItemIndex;
 
                     // find gridItem's Template column
                     int i = index + 1;

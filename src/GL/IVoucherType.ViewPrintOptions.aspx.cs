@@ -417,9 +417,9 @@ namespace alroRex.GL
                 int Dataset = ((GridItem)control.BindingContainer).DataSetIndex;
                 if (CurrentTable != null)
                 {
-                    // The page-level index field is overwritten here, and AddNewRowToGrid also
-                    // reads that field.
-                    index = item.ItemIndex;
+                    // A local index, so the page-level index field that AddNewRowToGrid reads
+                    // keeps the selected tab.
+                    int index = item.ItemIndex;
                     int i1 = index + 1;
 
                     foreach (DataRow dr in CurrentTable.Select("TemplateColumn=" + i1))
@@ -460,7 +460,7 @@ namespace alroRex.GL
                 int Dataset = ((GridItem)control.BindingContainer).DataSetIndex;
                 if (CurrentTable != null)
                 {
-                    index = item.ItemIndex;
+                    int index = item.ItemIndex;
                     int i1 = index + 1;
 
                     foreach (DataRow dr in CurrentTable.Select("TemplateColumn=" + i1))
@@ -561,7 +561,7 @@ namespace alroRex.GL
                 if (AuthorityTable != null)
                 {
                     GridDataItem item = (GridDataItem)chk.NamingContainer;
-                    index = item.ItemIndex;
+                    int index = item.ItemIndex;
                     int i1 = index + 1;
 
                     foreach (DataRow dr in AuthorityTable.Select("TemplateColumn=" + i1))
@@ -803,8 +803,8 @@ namespace alroRex.GL
 
         }
         /// <summary>
-        /// Adds a row to the grid picked by the page-level index, so this depends on the last
-        /// handler that set it.
+        /// Adds a row to the grid picked by the page-level index, the selected tab read on each
+        /// load.
         /// </summary>
         protected void lnkAddDateWise_Click(object sender, ImageClickEventArgs e)
         {
