@@ -252,6 +252,44 @@ def check_voucher_types(admin, account):
     assert "Bank receipt edited" in report(admin, click(admin, page, "btnPdf"))
 
 
+def test_voucher_type_new_after_one_with_a_third_verifier_starts_without_it(admin):
+    code = unique("T", 3)
+    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
+    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+    page = admin.post(page, {page.name_of("_ChkVerified3By"): "on"}, target=page.name_of("_ChkVerified3By"))
+    page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Three verifiers", ddlCurrency="0001", chkActive="on")
+    assert message(page) == "Voucher-Type Created Successfully"
+    try:
+        page = admin.post(page, {page.name_of("CodeValue"): code}, button=page.name_of("Top_View"))
+        ticked = lambda page: dict((n, c) for n, _, _, c in page.fields)[page.name_of("_ChkVerified3By")]
+        assert ticked(page)
+        page = click(admin, click(admin, page, "Top_Undo"), "Top_New")
+        assert not ticked(page) and page.name_of("TXTVrf3") in page.disabled()
+    finally:
+        sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
+
+
+def test_voucher_type_refused_for_an_empty_limit_stays_open_to_be_corrected(admin):
+    code = unique("L", 3)
+    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
+    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+    add = page.name_of("lnkAddDateWise")
+    page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
+    for control, value in (("rdpVTU_USRID", "admin"), ("TXT_VTU_ENTLIMIT_AMT", "")):
+        page = admin.post(page, {"__EVENTTARGET": field(page, control), field(page, control): value})
+    try:
+        page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
+        assert message(page) not in ("", "Voucher-Type Created Successfully")
+        # the type stays open to be corrected: the limit is given and it is saved again
+        assert any(name.endswith("TXT_VTU_ENTLIMIT_AMT") for name, _, _, _ in page.fields)
+        page = admin.post(page, {"__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"), field(page, "TXT_VTU_ENTLIMIT_AMT"): "5000"})
+        page = click(admin, page, "Top_Save")
+        assert message(page) == "Updated Successfully"
+        assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' AND VTU_USRID = 'admin'" % code) == [["admin", "5000.00"]]
+    finally:
+        sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
+
+
 # 32. GL customers and suppliers
 
 def row_index(page, text, grid=None):

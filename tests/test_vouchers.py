@@ -248,6 +248,18 @@ def test_journal_voucher_saved_as_default_is_loaded_into_a_new_voucher(admin):
                "ORDER BY VD_TRANS_NO" % number) == [["9101", "88001", "75.0000", "0.0000"], ["9102", "88001", "0.0000", "75.0000"]]
 
 
+def test_journal_voucher_saved_as_default_keeps_no_line_when_a_later_line_is_not_stored(admin):
+    sql("DELETE FROM GL_DFLTACCVCHR")
+    page = add_row(admin, line(admin, admin.get(NEW), 0, "Test Bank", "60", "0"))
+    page = line(admin, page, 1, "Petty Cash", "0", "60")
+    # the second line's narration, longer than a default line keeps, is typed and a tab clicked
+    narration = "ctl00$ContentPlaceHolder1$glVchDetail$ctl03$TXT_VD_DESC"
+    page = admin.post(page, {"__EVENTARGUMENT": "0", narration: "Float handed back by the cashier " * 7}, target=page.name_of("RadTabStrip2"))
+    page = click(admin, page, "btnOkayAuto", txtNarration="Float top-up", txtDefVchrType="Petty cash float")
+    assert sql("SELECT COUNT(*) FROM GL_DFLTACCVCHR") == [["0"]]
+    assert any("Voucher Not Saved" in a for a in alerts(page)) and "Saved Successfully" not in page.text
+
+
 # 39. Browse the vouchers of a type
 
 def test_voucher_list_verifies_and_unverifies_the_vouchers_of_a_type(admin):
@@ -445,6 +457,18 @@ def test_explorer_shows_a_vouchers_lines_and_prints_them(admin):
     report = html.unescape(admin.get("ReportViewer.aspx?key=" + key.group(1)).text)
     assert "Rent 2" in report and "9101" in report and "9102" in report
     assert "Rent 1" not in report
+
+
+def test_explorer_totals_keep_the_cents_of_the_amounts(admin):
+    page = add_row(admin, line(admin, admin.get(NEW), 0, "Test Bank", "12.75", "0"))
+    page = line(admin, page, 1, "Petty Cash", "0", "12.75")
+    assert any("Vocuher# is" in a for a in alerts(click(admin, page, "Top_Save", txtNarration="Postage stamps")))
+    page = admin.get("GL/VoucherExplorer.aspx?MnuCode=010504")
+    page = row_click(admin, page, "grd_vchrLst", next(i for i, row in grid_rows(page, "grd_vchrLst") if ">JV<" in row))
+    page = admin.post(page, {page.name_of("VerifyLvlList"): "-1"}, target=page.name_of("VerifyLvlList"))
+    page = row_click(admin, page, "grd_Vchrs", next(i for i, row in grid_rows(page, "grd_Vchrs") if "Postage stamps" in row))
+    values = dict((n, v) for n, _, v, _ in page.fields)
+    assert [float(values[page.name_of(box)]) for box in ("debit", "credit", "difference")] == [12.75, 12.75, 0]
 
 
 # 47. Generate recurring vouchers
