@@ -375,7 +375,7 @@ def test_rate_types_edit_the_picked_type(admin):
 
 def test_cost_centres_delete_the_picked_centre(admin):
     used = {c for (c,) in sql("SELECT CC_COSTCNTR_CODE FROM GL_COSTCNTR")}
-    top = next("%02d" % n for n in range(10, 100) if "%02d" % n not in used)
+    top = next("%02d" % n for n in range(10, 100) if not any(c.startswith("%02d" % n) for c in used))
     s = Screen(admin, "GL/ICostCenters.aspx?MnuCode=010107")
     for code, kind in ((top, "rdoGroup"), (top + "-001", "rdoDetail"), (top + "-002", "rdoDetail"), (top + "-003", "rdoDetail")):
         s.click("Top_New")
@@ -394,7 +394,7 @@ def test_cost_centres_delete_the_picked_centre(admin):
 
 def test_cost_centre_pick_lists_show_one_page_at_a_time(admin):
     used = {c for (c,) in sql("SELECT CC_COSTCNTR_CODE FROM GL_COSTCNTR")}
-    top = next("%02d" % n for n in range(10, 100) if "%02d" % n not in used)
+    top = next("%02d" % n for n in range(10, 100) if not any(c.startswith("%02d" % n) for c in used))
     s = Screen(admin, "GL/ICostCenters.aspx?MnuCode=010107")
     for code, kind in [(top, "rdoGroup")] + [("%s-%03d" % (top, n), "rdoDetail") for n in range(1, 12)]:
         s.click("Top_New")
