@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Web;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
@@ -35,28 +33,28 @@ namespace alroRex
         public static DataSet ValidateMenus;
         public static string NoOfSitesAllow;
         public static string NoOfSites;
-        public static string CompanyCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string SiteCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string Curr_Year { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string Curr_MonthTitle { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static int Curr_Per { get { return UserValue(0); } set { SetUserValue(value); } }
-        public static string User_ID { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string CompanyCode { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string SiteCode { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string Curr_Year { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string Curr_MonthTitle { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static int Curr_Per { get { return iSherp_Core.Utilities.UserValue("UXUtilities", 0); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string User_ID { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
         public static string User_Sherp_ID;
         public static string lvl;
-        public static DateTime ActiveMonthStartDate { get { return UserValue<DateTime>(); } set { SetUserValue(value); } }
-        public static DateTime ActiveMonthEndDate { get { return UserValue<DateTime>(); } set { SetUserValue(value); } }
-        public static string TagStatusCalendar { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static DateTime ActiveMonthStartDate { get { return iSherp_Core.Utilities.UserValue<DateTime>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static DateTime ActiveMonthEndDate { get { return iSherp_Core.Utilities.UserValue<DateTime>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string TagStatusCalendar { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
         public static int readyToUpdatedScriptNumber = 0;
         public static int runedScriptNumberFromDatabase = 0;
-        public static bool COA_Screen_Status { get { return UserValue(false); } set { SetUserValue(value); } }
+        public static bool COA_Screen_Status { get { return iSherp_Core.Utilities.UserValue("UXUtilities", false); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
         #endregion
         //PARAMETERS
-        public static string Company_Name { get { return UserValue(""); } set { SetUserValue(value); } }
-        public static string User { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string Company_Name { get { return iSherp_Core.Utilities.UserValue("UXUtilities", ""); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string User { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
         public static string AnalysisCode = "001";
         public static int RoundTo = 4;
         public static string version = "iSHerp - Ver.13.02_010219";
-        public static string RptFooter { get { return UserValue(""); } set { SetUserValue(value); } }
+        public static string RptFooter { get { return iSherp_Core.Utilities.UserValue("UXUtilities", ""); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
         public static string RptYearEndFooter = "iSHerp - Ver. 10.04_010416 ";
         public static string RptCurrencyFooter = " Ver. 13.02_010219 Rel Build 0";
         public static string strTest = "testc";
@@ -92,31 +90,14 @@ namespace alroRex
             { _edays = value; }
         }
 
-        public static string popup_COA_Title { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string popup_COA_CODE { get { return UserValue<string>(); } set { SetUserValue(value); } }
+        public static string popup_COA_Title { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
+        public static string popup_COA_CODE { get { return iSherp_Core.Utilities.UserValue<string>("UXUtilities"); } set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); } }
 
         // The values of the signed-in user above (company, site, year, period, user, ...) are kept
-        // in that user's session, so one user's sign-in or change of period leaves another's as it
-        // is. Without a session (no request, or before the request has read its session) the last
-        // value set is used, as when these were shared fields; each value starts as it did then.
-        private static readonly ConcurrentDictionary<string, object> lastUserValues = new ConcurrentDictionary<string, object>();
-
-        private static T UserValue<T>(T initial = default(T), [CallerMemberName] string name = null)
-        {
-            object value = null;
-            if (HttpContext.Current != null && HttpContext.Current.Session != null)
-                value = HttpContext.Current.Session["UXUtilities." + name];
-            else
-                lastUserValues.TryGetValue(name, out value);
-            return value == null ? initial : (T)value;
-        }
-
-        private static void SetUserValue(object value, [CallerMemberName] string name = null)
-        {
-            lastUserValues[name] = value;
-            if (HttpContext.Current != null && HttpContext.Current.Session != null)
-                HttpContext.Current.Session["UXUtilities." + name] = value;
-        }
+        // in that user's session (iSherp_Core.Utilities.UserValue), so one user's sign-in or change
+        // of period leaves another's as it is. Without a session (no request, or before the request
+        // has read its session) the last value set is used, as when these were shared fields; each
+        // value starts as it did then.
         #endregion
 
         #region Functions
@@ -149,8 +130,8 @@ namespace alroRex
 
         public static int LedgerTypeAnalysisWise
         {
-            get { return UserValue(0); }
-            set { SetUserValue(value); }
+            get { return iSherp_Core.Utilities.UserValue("UXUtilities", 0); }
+            set { iSherp_Core.Utilities.SetUserValue("UXUtilities", value); }
         }
 
 

@@ -14,36 +14,40 @@ namespace iSherp_Core
     public static class Utilities
     {
         #region Properties
-        public static string User { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string CompanyCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string SiteCode { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string Curr_Year { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static int Curr_Per { get { return UserValue<int>(); } set { SetUserValue(value); } }
-        public static string CalCurrYear { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static string CalCurrPeriod { get { return UserValue<string>(); } set { SetUserValue(value); } }
-        public static int ReportTypeAnalysisWise { get { return UserValue<int>(); } set { SetUserValue(value); } }
-        public static int LedgerTypeAnalysisWise { get { return UserValue<int>(); } set { SetUserValue(value); } }
+        public static string User { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static string CompanyCode { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static string SiteCode { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static string Curr_Year { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static int Curr_Per { get { return UserValue<int>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static string CalCurrYear { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static string CalCurrPeriod { get { return UserValue<string>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static int ReportTypeAnalysisWise { get { return UserValue<int>("Utilities"); } set { SetUserValue("Utilities", value); } }
+        public static int LedgerTypeAnalysisWise { get { return UserValue<int>("Utilities"); } set { SetUserValue("Utilities", value); } }
 
         // Each signed-in user's values are kept in their session, so one user's sign-in leaves
         // another's company, period and name as they are. Without a session (no request, or a
         // program using the library) the last value set is used, as when these were shared.
         private static readonly ConcurrentDictionary<string, object> lastUserValues = new ConcurrentDictionary<string, object>();
 
-        private static T UserValue<T>([CallerMemberName] string name = null)
+        /// <summary>
+        /// Reads the signed-in user's value kept under the owner's name and the calling property's
+        /// name (also for UXUtilities and UXLoginSessionManager).
+        /// </summary>
+        internal static T UserValue<T>(string owner, T initial = default(T), [CallerMemberName] string name = null)
         {
             object value = null;
             if (HttpContext.Current != null && HttpContext.Current.Session != null)
-                value = HttpContext.Current.Session["Utilities." + name];
+                value = HttpContext.Current.Session[owner + "." + name];
             else
-                lastUserValues.TryGetValue(name, out value);
-            return value == null ? default(T) : (T)value;
+                lastUserValues.TryGetValue(owner + "." + name, out value);
+            return value == null ? initial : (T)value;
         }
 
-        private static void SetUserValue(object value, [CallerMemberName] string name = null)
+        internal static void SetUserValue(string owner, object value, [CallerMemberName] string name = null)
         {
-            lastUserValues[name] = value;
+            lastUserValues[owner + "." + name] = value;
             if (HttpContext.Current != null && HttpContext.Current.Session != null)
-                HttpContext.Current.Session["Utilities." + name] = value;
+                HttpContext.Current.Session[owner + "." + name] = value;
         }
         #endregion
 
