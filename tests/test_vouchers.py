@@ -155,6 +155,17 @@ def test_journal_voucher_edit_rewrites_its_lines_unless_its_date_is_closed(admin
         ["1", "9101", "300.0000", "0.0000"], ["2", "9102", "0.0000", "300.0000"]]
 
 
+def test_journal_voucher_edit_is_logged_when_changes_are_tracked(admin):
+    sql("DELETE FROM GL_TRACK_LOG WHERE TL_DOCTYPE = 'JV'; INSERT INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, "
+        "PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES ('0001', '0001', '00', 'GLVE', '0000001400', 'Track voucher changes', 'C', '1')")
+    try:
+        page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
+        assert "Voucher Saved Successfully Vocuher# is 1 " in alerts(click(admin, page, "Top_Save", txtNarration="Rent 1 tracked"))
+        assert sql("SELECT TL_NO, TL_YEAR, TL_PERIOD FROM GL_TRACK_LOG WHERE TL_DOCTYPE = 'JV'") == [["1", "2026", "1"]]
+    finally:
+        sql("DELETE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLVE'; DELETE FROM GL_TRACK_LOG WHERE TL_DOCTYPE = 'JV'")
+
+
 def test_journal_voucher_line_deleted_in_the_grid_is_removed_when_saved(admin):
     page = admin.get("GL/IVoucherEntry.aspx?MnuCode=010301&VchrType=JV&title=Journal%20Voucher&Vchrno=1&case=E")
     amount = dict((n, v) for n, _, v, _ in page.fields)["ctl00$ContentPlaceHolder1$glVchDetail$ctl02$TXT_VD_DR_AMT"]

@@ -159,11 +159,9 @@ namespace alroRex.GL
                                     this.ViewState["Vchrno"] = this.txtVchrNo.Text;
                                     setValuesMaster(_vvEnvp);
                                     _vvEnvp.SetMaster(iSherpDbContext.GL_VCHRMASTER);
-                                    int mstatus = _vvMaster.updateVchrMaster(_vvEnvp);
 
                                     // When tracking is on, a log row is attached to the envelope
-                                    // as its detail after the master update has already run, so it
-                                    // is not part of that update call.
+                                    // as its detail, and the master update below writes it too.
                                     if (this.ViewState["Track"].ToString() == "1")  //Track the changes
                                     {
                                         _TrackMain = (DataSet)this.ViewState["OLDDATA"];
@@ -179,6 +177,7 @@ namespace alroRex.GL
                                         _Track.TL_NO = Request.QueryString["Vchrno"];
                                         _vvEnvp.SetDetail(_Track);
                                     }
+                                    int mstatus = _vvMaster.updateVchrMaster(_vvEnvp);
                                     // Rows removed in the grid are kept in tblDelete; only rows
                                     // whose RowState is "0" (rows that were already stored) are
                                     // deleted from the database, and rows added and then removed
