@@ -94,6 +94,20 @@ def test_voucher_list_edit_opens_the_picked_voucher_for_a_user_with_the_modify_r
     assert "Current user does not have right to edit selected vocuher type." in alerts(refused)
 
 
+def test_voucher_list_unverifies_only_the_voucher_picked(admin):
+    page = journal_list(admin, "GL/IVoucherList.aspx?MnuCode=010301")
+    for desc, button in (("Stationery bought", "Top_Verify"), ("Cash banked", "Top_Verify"), ("Stationery bought", "Top_unVerify")):
+        page = click(admin, row_click(admin, page, "grd_Vchrs", desc), button)
+    # meanwhile a second sign-in verifies the first voucher again
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    click(other, row_click(other, journal_list(other, "GL/IVoucherList.aspx?MnuCode=010301"), "grd_Vchrs", "Stationery bought"), "Top_Verify")
+    page = click(admin, row_click(admin, page, "grd_Vchrs", "Cash banked"), "Top_unVerify")
+    assert "Voucher Unverified Successfully" in alerts(page)
+    assert sql("SELECT VM_NO, VM_VERIFIED FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'JV' AND VM_NO IN ('1', '2') ORDER BY VM_NO") == [["1", "1"], ["2", "0"]]
+    click(admin, row_click(admin, page, "grd_Vchrs", "Stationery bought"), "Top_unVerify")
+
+
 # 45. Explore vouchers: verify one and take it off again
 
 def test_explorer_verifies_and_unverifies_the_voucher_picked(admin):

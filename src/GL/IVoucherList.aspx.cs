@@ -528,6 +528,9 @@ namespace alroRex.GL
                         {
                             vchrEnv.SetMaster(vchrDS);
                             string res = voucherDB.UnVerification(vchrEnv).Message;
+
+                            // Cleared after the call so a later unverify starts empty.
+                            Session["Selected"] = null;
                             // Only a non-empty message is alerted.
                             if (res != "")
                             {
