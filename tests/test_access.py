@@ -244,20 +244,24 @@ def test_user_setup_find_page_edit_and_checks(admin):
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "Page:1"})
         assert listed(page) == ids[10:]
 
-        # edit the first user of the page: email, group, reconciliation right, one allowed period
+        # edit the first user of the page: email, group, reconciliation right, one barred period;
+        # with no period barred yet, every period shows allowed
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
         page = admin.post(page, button=page.name_of("Top_Edit"))
         assert field(page, "titlename") == "Clerk " + ids[10]
         assert field(page, "ddPer") == "3"
-        july = page.name_of("r0$CheckBox1")
+        periods = [(name, ticked) for name, _, _, ticked in page.fields if name.endswith("$CheckBox1")]
+        assert periods and all(ticked for _, ticked in periods)
+        august = page.name_of("r1$CheckBox1")
+        page.fields = [(name, kind, value, ticked and name != august) for name, kind, value, ticked in page.fields]
         page = admin.post(page, {page.name_of("titleEmail"): "clerk@example.com", page.name_of("ddUserGrp"): "03",
-                                 page.name_of("ddBankRecon"): "1", july: "on"}, button=page.name_of("Top_Save"))
+                                 page.name_of("ddBankRecon"): "1"}, button=page.name_of("Top_Save"))
         assert "Record Updated Successfully" in message(page)
         # the stored period (September) stays
         assert sql("SELECT USR_EMAIL, USR_GRP, USR_ALLOW_RECON_TAG, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == \
             ["clerk@example.com", "03", "1", "3"]
         closed = [r[0] for r in sql("SELECT CONCAT(CL_YEAR, '/', CL_PER) FROM SI_ALLOW_PERIOD_USER WHERE USR_ID = '%s'" % ids[10])]
-        assert "2026/1" not in closed and "2026/2" in closed
+        assert closed == ["2026/2"]
 
         # the user group is required
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:1"})
@@ -266,7 +270,8 @@ def test_user_setup_find_page_edit_and_checks(admin):
         assert "User Group Entry is missing" in message(page)
         assert sql("SELECT USR_GRP FROM GI_USERS WHERE USR_ID = '%s'" % ids[11])[0][0] == "02"
 
-        # the reconciliation list left on Select stores no reconciliation right
+        # the reconciliation list left on Select stores no reconciliation right (the refused edit undone first)
+        page = admin.post(page, button=page.name_of("Top_Undo"))
         page = admin.post(page, {page.name_of("FilterTextBox_USR_ID"): ids[11]}, button=page.name_of("Filter_USR_ID"))
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
         page = admin.post(page, button=page.name_of("Top_Edit"))

@@ -269,13 +269,13 @@ def test_voucher_type_new_after_one_with_a_third_verifier_starts_without_it(admi
         sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
 
 
-def test_voucher_type_refused_for_an_empty_limit_stays_open_to_be_corrected(admin):
+def test_voucher_type_refused_for_a_limit_not_a_number_stays_open_to_be_corrected(admin):
     code = unique("L", 3)
     sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
     page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
     add = page.name_of("lnkAddDateWise")
     page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
-    for control, value in (("rdpVTU_USRID", "admin"), ("TXT_VTU_ENTLIMIT_AMT", "")):
+    for control, value in (("rdpVTU_USRID", "admin"), ("TXT_VTU_ENTLIMIT_AMT", "Rs 5000")):
         page = admin.post(page, {"__EVENTTARGET": field(page, control), field(page, control): value})
     try:
         page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
@@ -286,6 +286,27 @@ def test_voucher_type_refused_for_an_empty_limit_stays_open_to_be_corrected(admi
         page = click(admin, page, "Top_Save")
         assert message(page) == "Updated Successfully"
         assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' AND VTU_USRID = 'admin'" % code) == [["admin", "5000.00"]]
+    finally:
+        sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
+
+
+def test_voucher_type_edited_with_an_unticked_limit_left_empty_keeps_its_users(admin):
+    code = unique("E", 3)
+    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
+    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+    add = page.name_of("lnkAddDateWise")
+    page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
+    page = admin.post(page, {"__EVENTTARGET": field(page, "rdpVTU_USRID"), field(page, "rdpVTU_USRID"): "admin"})
+    try:
+        page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
+        assert message(page) == "Voucher-Type Created Successfully"
+        page = admin.post(page, {page.name_of("CodeValue"): code}, button=page.name_of("Top_Edit"))
+        page = admin.post(page, {page.name_of("RadTabStrip1"): "2", "__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"),
+                                 field(page, "TXT_VTU_ENTLIMIT_AMT"): ""})
+        page = click(admin, page, "Top_Save")
+        assert message(page) == "Updated Successfully"
+        assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' ORDER BY VTU_USRID" % code) == \
+            [["admin", "0.00"], ["SUPER", "0.00"]]
     finally:
         sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
 

@@ -155,6 +155,12 @@ def test_cash_position_prints_each_account_and_cost_centre_from_opening_to_closi
         (CASH, "01001", 1000, 0, 500, 500), (CASH, "01002", -300, 0, 0, -300), (BANK, "01001", 0, 500, 200, 300)]
 
 
+def test_cash_position_masks_cost_centres_with_their_own_levels(admin):
+    text = report(admin, cash_position(admin))
+    assert re.findall(r"(\d\d-\d\d-\d{3}-\d{4})\s+(\d[\d-]*)\s", text) == [
+        ("11-01-001-0001", "01-001"), ("11-01-001-0001", "01-002"), ("11-01-001-0002", "01-001")]
+
+
 def test_cash_position_asks_for_the_accounts(admin):
     page = cash_position(admin, **{"ToCOde$TextBox1": ""})
     assert "Please select Acount Code!" in page.text and "showAlert(" not in page.text

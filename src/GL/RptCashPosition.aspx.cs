@@ -686,6 +686,7 @@ namespace alroRex.GL
                             // codes stay unmasked in VD_ACC_CODE and VD_COSTCNTR_CODE.
                             ds.Tables[0].Columns.Add(new DataColumn("MAS_ACC_CODE", typeof(string)));
                             ds.Tables[0].Columns.Add(new DataColumn("MAS_CC_CODE", typeof(string)));
+                            int[] ccLevelWidth = CC.GetCOCLevelsWidthCC();
 
                             foreach (DataRow dr in ds.Tables[0].Rows)
                             {
@@ -716,7 +717,7 @@ namespace alroRex.GL
                                     coalevelString = ds2.Tables[0].Rows[0]["CC_LVL"].ToString();
                                     coalevelString2 = ds1.Tables[0].Rows[0]["CA_LVL"].ToString();
                                 }
-                                string maskCOACode = Utilities.GenerateMask(tmp, int.Parse(coalevelString), Session["LevelWidth"] as int[]);
+                                string maskCOACode = Utilities.GenerateMask(tmp, int.Parse(coalevelString), ccLevelWidth);
                                 dr["MAS_CC_CODE"] = maskCOACode;
 
                                 string maskcc = Utilities.GenerateMask(with, int.Parse(coalevelString2), Session["LevelWidth"] as int[]);

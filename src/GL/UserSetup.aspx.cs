@@ -740,7 +740,8 @@ namespace alroRex.GL
             this.ds1 = us.GLPeriod().GetMaster() as DataSet;
 
             // SERIAL is a 1-based row number, and Allowed starts at "0" for every period.
-            // GetAllowdDataSet replaces both when the user has stored rows.
+            // GetAllowdDataSet replaces both when the user has stored rows, and with none it
+            // allows every period.
             this.ds1.Tables[0].Columns.Add(new DataColumn("SERIAL", typeof(String)));
             this.ds1.Tables[0].Columns.Add(new DataColumn("Allowed", typeof(String)));
             for (int i = 0; i < ds1.Tables[0].Rows.Count; ++i)
@@ -1741,7 +1742,7 @@ namespace alroRex.GL
         /// <summary>
         /// Marks each period as allowed or not. A period that has a row in dsAllwedUser is shown as
         /// not allowed ("0"), and every other period is shown as allowed ("1"). With no stored
-        /// rows, ds1 is used unchanged, so every period stays at "0".
+        /// rows, ds1 is used with every period allowed.
         /// </summary>
         private void GetAllowdDataSet(DataSet ds1, DataSet dsAllwedUser)
         {
@@ -1791,6 +1792,8 @@ namespace alroRex.GL
             }
             else
             {
+                foreach (DataRow row in ds1.Tables[0].Rows)
+                    row["Allowed"] = "1";
                 ViewState["RadGlGrid"] = ds1;
             }
         }

@@ -427,14 +427,14 @@ namespace alroRex.GL
                             objUsrSchVoucher.VTU_FTRPRNLOC = VTU_FTRPRNLOC.ToString();
                             //Entry Limit Tag
                             objUsrSchVoucher.VTU_ENTLIMIT_TAG = CHKVTU_ENTLIMIT_TAG.Checked ? "1" : "0";
-                            // decimal.Parse runs whether or not the limit tag is ticked, so the
-                            // box must hold a number. An empty or non-numeric box throws here. The
-                            // outer catch then shows the message, and rows already inserted before
-                            // this one remain stored.
-                            objUsrSchVoucher.VTU_ENTLIMIT_AMT = decimal.Parse(VTU_ENTLIMIT_AMT.ToString());
+                            // An empty box, which validation accepts for an unticked limit, is
+                            // stored as 0. A non-numeric box throws here. The outer catch then
+                            // shows the message, and rows already inserted before this one remain
+                            // stored.
+                            objUsrSchVoucher.VTU_ENTLIMIT_AMT = decimal.Parse(VTU_ENTLIMIT_AMT == "" ? "0" : VTU_ENTLIMIT_AMT);
                             //Verify Limit Tag
                             objUsrSchVoucher.VTU_VERLIMIT_TAG = CHKVTU_VERLIMIT_TAG.Checked ? "1" : "0";
-                            objUsrSchVoucher.VTU_VERLIMIT_AMT = decimal.Parse(VTU_VERLIMIT_AMT.ToString());
+                            objUsrSchVoucher.VTU_VERLIMIT_AMT = decimal.Parse(VTU_VERLIMIT_AMT == "" ? "0" : VTU_VERLIMIT_AMT);
 
                             objUsrSchVoucher.VTU_CURRCODE = VTU_CURRCODE.ToString();
 
@@ -744,13 +744,12 @@ namespace alroRex.GL
 
                                 //Entry Limit Tag
                                 objUsrSchVoucher.VTU_ENTLIMIT_TAG = CHKVTU_ENTLIMIT_TAG.Checked ? "1" : "0";
-                                // As on the update path, both limit amounts are parsed even when
-                                // their tags are unticked.
-                                objUsrSchVoucher.VTU_ENTLIMIT_AMT = decimal.Parse(VTU_ENTLIMIT_AMT.ToString());
+                                // As on the update path, an empty limit box is stored as 0.
+                                objUsrSchVoucher.VTU_ENTLIMIT_AMT = decimal.Parse(VTU_ENTLIMIT_AMT == "" ? "0" : VTU_ENTLIMIT_AMT);
 
                                 //Verify Limit Tag
                                 objUsrSchVoucher.VTU_VERLIMIT_TAG = CHKVTU_VERLIMIT_TAG.Checked ? "1" : "0";
-                                objUsrSchVoucher.VTU_VERLIMIT_AMT = decimal.Parse(VTU_VERLIMIT_AMT.ToString());
+                                objUsrSchVoucher.VTU_VERLIMIT_AMT = decimal.Parse(VTU_VERLIMIT_AMT == "" ? "0" : VTU_VERLIMIT_AMT);
                                 objUsrSchVoucher.VTU_CURRCODE = VTU_CURRCODE.ToString();
 
                                 objUsrSchVoucher.VTU_CREATEDBY = UXUtilities.User_ID.ToString();

@@ -106,12 +106,12 @@ namespace alroRex.Process
 
                     // This is used only as a switch. When the SYVEVIAEntities connection string is
                     // configured, the period check below uses CL_PER rounded to a whole number, so
-                    // "12.00" matches. Otherwise CL_YEAR is compared to "12".
+                    // "12.00" matches. Otherwise CL_PER is compared to "12" as it stands.
                     string decimalVal = ConfigurationManager.ConnectionStrings["SYVEVIAEntities"]?.ConnectionString;
 
                     // This reads row 0 before Tables.Count is checked a few lines below. An empty
                     // calendar set throws here and is reported by the catch.
-                    string CurrentPeriodValue = _dscalender.Tables[0].Rows[0]["CL_YEAR"].ToString();
+                    string CurrentPeriodValue = _dscalender.Tables[0].Rows[0]["CL_PER"].ToString();
 
                     if (decimalVal != null)
                     {
