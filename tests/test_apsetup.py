@@ -299,6 +299,29 @@ def test_supplier_keeps_its_type_nature_and_group(admin):
     assert sql(stored) == [["Wholesalers", "Z" + RUN, "Z" + RUN, "1"]]
 
 
+def test_supplier_keeps_its_registrations_and_tax_type(admin):
+    """A supplier picked in the list opens with its registrations and withholding tax type, and
+    a title edit keeps them."""
+    url = "AP/Supplier_Setup.aspx?app=AP&MnuCode=020102"
+    group = "7704" + RUN[-2:]
+    sql("DELETE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % group)
+    sql("INSERT IGNORE INTO GL_SUPPTYPE (ST_CO_CODE, ST_SITE_CODE, ST_CODE, ST_DESC, ST_WHT_RATE, ST_WHT_LIMIT, ST_RENT) "
+        "VALUES ('0001', '0001', '0{0}', 'First tax', 1, 0, '0'), ('0001', '0001', 'Z{0}', 'Last tax', 2, 0, '0')".format(RUN))
+    page = click(admin, admin.get(url), "Top_New")
+    page = click(admin, page, "Top_Save", {"CST_CODE": group, "CST_TITLE": "Registered group", "CST_ACTIVE": "on", "GrpDtl": "group",
+                                           "CST_CONREG": "C-" + RUN, "CST_TAXREGISTRATION": "S-" + RUN, "CST_WHTTYPE": "Z" + RUN})
+    assert "Activity has been performed Successfully" in page.text
+    stored = "SELECT CST_TITLE, CST_CONREG, CST_TAXREGISTRATION, CST_WHTTYPE FROM AP_CUSTSUPPLIER WHERE CST_CODE = '%s'" % group
+    assert sql(stored) == [["Registered group", "C-" + RUN, "S-" + RUN, "Z" + RUN]]
+    page = admin.get(url)
+    page = click(admin, page, "Filter_CST_CODE", {"FilterTextBox_CST_CODE": group})
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("RadGrid1"), "__EVENTARGUMENT": "RowClick:0", page.name_of("RadGrid1"): "0"})
+    page = click(admin, page, "Top_Edit")
+    page = click(admin, page, "Top_Save", {"CST_TITLE": "Registered traders"})
+    assert "Activity has been performed Successfully" in page.text
+    assert sql(stored) == [["Registered traders", "C-" + RUN, "S-" + RUN, "Z" + RUN]]
+
+
 # 98. AP cash and bank accounts
 
 def test_cash_bank_accounts(admin):

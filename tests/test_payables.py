@@ -282,6 +282,21 @@ def test_cash_and_bank_accounts_offered(bills):
     assert 'value="BO%s"' % RUN in page.text
 
 
+def test_cash_account_listed_after_ten_bank_accounts(bills):
+    """The cash list offers on its first page a cash account whose code comes after those of ten
+    bank accounts."""
+    browser = bills[0]
+    for n in range(11):
+        title = "Listed %d" % n
+        page = click(browser, browser.get("AP/CashBank.aspx?MnuCode=020104"), "Top_New")
+        page = click(browser, page, "Top_Save", {"txt_Code": "L%s%02d" % (RUN, n), "txtTitle": title, "bnk_name": title,
+                                                 "TextBox1": "0200", "bnk_type": "1" if n == 10 else "0", "Actv": "on"})
+        assert "Cash Bank Added Successfully" in page.text
+    page = pick(browser, press(browser, browser.get(PAYMENT + "&case=1"), "Top_New"), "COAB_CODECASH", "L" + RUN, "BNK_CODE")
+    assert re.search(r'value="Listed 10"[^>]*_txtCash_title"', page.text)
+    sql("DELETE FROM AP_BANK WHERE BNK_CODE LIKE 'L%s%%'" % RUN)
+
+
 # 107, 108. Supplier debit and credit vouchers
 
 @pytest.fixture(scope="module")

@@ -283,6 +283,26 @@ def test_bill_knocked_off_in_parts(bills, payments, debit_note):
         ["100.0000"], ["100.0000"], ["200.0000"]]
 
 
+def test_payment_and_debit_voucher_knock_off_one_bill(bills, payments, debit_note):
+    browser, codes, numbers, banks = bills
+    page = click(browser, browser.get(PROCESS), "Top_Process", {"CodeValue": codes[0], "cst_type": "2"})
+    rows = [row_index(page, document) for document in ("PK0" + RUN, debit_note)]
+    page = select(browser, page, "RadGrid2", rows[0])
+    page = post(browser, page, {page.name_of("RadGrid2"): ",".join(rows)}, target=page.name_of("RadGrid2"), argument="RowClick:" + rows[1])
+    for row in rows:
+        box = page.name_of("RadGrid2$ctl00$r%s$knockoff_amt" % row)
+        page = post(browser, page, {box: "100"}, target=box)
+    bill = row_index(page, numbers[0])
+    box = page.name_of("RadGrid3$ctl00$r%s$knockoff_amt" % bill)
+    page = post(browser, select(browser, page, "RadGrid3", bill), {box: "200"}, target=box)
+    page = press(browser, page, "Top_Process")
+    assert alerts(page) == ["KnockOff sucesfully perform on " + codes[0]], text(page)[:600]
+    # Each debit keeps its own match with the bill.
+    assert sql("SELECT TK_DOC_NO_SRC, TK_DOC_NO_TGT, TK_AMOUNT FROM PKG_DOC_KNOCKOFF WHERE TK_ACC_CODE = '%s' ORDER BY TK_DOC_NO_SRC" % codes[0]) == [
+        [debit_note, numbers[0], "100.0000"], ["PK0" + RUN, numbers[0], "100.0000"]]
+    assert open_amounts(numbers[0], "PK0" + RUN) == ["200.0000", "100.0000"]
+
+
 # 115. Bank letters in bulk
 
 LETTERS = "AP/AP_BankLetterReportBulk.aspx?MnuCode=020506"

@@ -383,6 +383,8 @@ namespace alroRex.AP
                             CST_CNIC.Text = ds.Tables[0].DefaultView[0]["CST_CNIC"].ToString();
                             CST_ZONE.Text = ds.Tables[0].DefaultView[0]["CST_ZONE"].ToString();
                             CST_CIRCLE.Text = ds.Tables[0].DefaultView[0]["CST_CIRCLE"].ToString();
+                            CST_CONREG.Text = ds.Tables[0].DefaultView[0]["CST_CONREG"].ToString();
+                            CST_TAXREGISTRATION.Text = ds.Tables[0].DefaultView[0]["CST_TAXREGISTRATION"].ToString();
                             CST_TAXEXPTREASON.Text = ds.Tables[0].DefaultView[0]["CST_TAXEXPTREASON"].ToString();
                             CST_BUSNATURE.Text = ds.Tables[0].DefaultView[0]["CST_BUSNATURE"].ToString();
                             CST_CRLIMIT.Text = ds.Tables[0].DefaultView[0]["CST_CRLIMIT"].ToString();
@@ -443,6 +445,10 @@ namespace alroRex.AP
                             if (!string.IsNullOrEmpty(DVN_CODE_rad))
                             {
                                 DVN_CODE.SelectedValue = ds.Tables[0].DefaultView[0]["DVN_CODE"].ToString();
+                            }
+                            if (!string.IsNullOrEmpty(CST_WHTTYPE_rad))
+                            {
+                                CST_WHTTYPE.SelectedValue = ds.Tables[0].DefaultView[0]["CST_WHTTYPE"].ToString();
                             }
                             if (!string.IsNullOrEmpty(CST_STSP_TYPE_rad))
                             {

@@ -740,6 +740,7 @@ namespace alroRex.AP_PROCESS
                                 decimal orgqty = 0;
                                 decimal InnerVal = 0;
                                 int ikp = 0; int ikc = 0;
+                                List<Tuple<int, int, decimal>> matches = new List<Tuple<int, int, decimal>>();
                                 decimal ktmpamt = 0, crtmpamt = 0, tmptkoff = 0, kfinal = 0, ckoff = 0, kfinalocrg = 0, ckoffoc = 0;
 
 
@@ -793,6 +794,7 @@ namespace alroRex.AP_PROCESS
                                             dtcrtmp.Tables[0].Rows[ikc]["AMTSETOFF"] = kfinal.ToString();
                                             dtcrtmp.Tables[0].Rows[ikc]["knockoff_amt"] = ckoff.ToString();
                                             dtcrtmp.AcceptChanges();
+                                            matches.Add(new Tuple<int, int, decimal>(ikp, ikc, tmptkoff));
 
                                             if (errorval != 0)
                                             {
@@ -915,11 +917,11 @@ namespace alroRex.AP_PROCESS
                                        
                                         GLDataLayer.iSherpDbContext.GetSchemaObject("PKG_DOC_KNOCKOFF");
 
-                                        // Writes one tracking record per debit row. Debit row si
-                                        // is paired with credit row si, so every index used here
-                                        // must also exist in the credit table.
-                                        for (int si = 0; resultval != 0 && si <   dtktmp.Tables[0].Rows.Count; si++)
+                                        // Writes one tracking record per match: debit row si,
+                                        // credit row ci and the amount moved between them.
+                                        for (int mi = 0; resultval != 0 && mi < matches.Count; mi++)
                                         {
+                                            int si = matches[mi].Item1, ci = matches[mi].Item2;
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_SRC = dtktmp.Tables[0].Rows[si]["YEAR"].ToString();
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_SRC = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtktmp.Tables[0].Rows[si]["VCHR_PER"].ToString()));
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_SRC = dtktmp.Tables[0].Rows[si]["VCHR_TYPE"].ToString();
@@ -940,23 +942,23 @@ namespace alroRex.AP_PROCESS
                                             // zero gain or loss.
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = 0;
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_TGT = dtcrtmp.Tables[0].Rows[si]["YEAR"].ToString();
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtcrtmp.Tables[0].Rows[si]["VCHR_PER"].ToString()));
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_TGT = dtcrtmp.Tables[0].Rows[si]["VCHR_TYPE"].ToString();
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_TGT = dtcrtmp.Tables[0].Rows[si]["VCHR_NO"].ToString();
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtcrtmp.Tables[0].Rows[si]["TRANS_NO"].ToString()));
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_YEAR_TGT = dtcrtmp.Tables[0].Rows[ci]["YEAR"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PERIOD_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtcrtmp.Tables[0].Rows[ci]["VCHR_PER"].ToString()));
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRTYPE_TGT = dtcrtmp.Tables[0].Rows[ci]["VCHR_TYPE"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_VCHRNO_TGT = dtcrtmp.Tables[0].Rows[ci]["VCHR_NO"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_TRANSNO_TGT = Convert.ToInt32(UXUtilities.Conversion_DecimaltoString(dtcrtmp.Tables[0].Rows[ci]["TRANS_NO"].ToString()));
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_KNOPEN_TAG_TGT = "0";
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_TGT = dtcrtmp.Tables[0].Rows[si]["SUP_DOCNO"].ToString();
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_TGT = dtcrtmp.Tables[0].Rows[si]["DOCTYPE"].ToString();
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_CODE = dtcrtmp.Tables[0].Rows[si]["DOCTYPE_CODE"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_NO_TGT = dtcrtmp.Tables[0].Rows[ci]["SUP_DOCNO"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_TGT = dtcrtmp.Tables[0].Rows[ci]["DOCTYPE"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_DOC_TYPE_CODE = dtcrtmp.Tables[0].Rows[ci]["DOCTYPE_CODE"].ToString();
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_PST_TAG = "0";
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_TGT = dtcrtmp.Tables[0].Rows[si]["SITE_CODE"].ToString();
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SITECODE_TGT = dtcrtmp.Tables[0].Rows[ci]["SITE_CODE"].ToString();
                                             // TK_AMOUNT and TK_CO_CODE were set above from the
-                                            // debit row. These later assignments take the credit
-                                            // row's values, and those are the values that get
-                                            // inserted.
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = Convert.ToDecimal(dtcrtmp.Tables[0].Rows[si]["AMTSETOFF"].ToString());
-                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = dtcrtmp.Tables[0].Rows[si]["CO_CODE"].ToString();
+                                            // debit row. These later assignments take the match's
+                                            // amount and the credit row's company, and those are
+                                            // the values that get inserted.
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_AMOUNT = matches[mi].Item3;
+                                            GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_CO_CODE = dtcrtmp.Tables[0].Rows[ci]["CO_CODE"].ToString();
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_SER_NO = 1;
                                             GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF.TK_GAINLOSS = 0;
                                             ERnew.SetMaster(GLDataLayer.iSherpDbContext.PKG_DOC_KNOCKOFF);

@@ -152,9 +152,9 @@ namespace alroRex.UserControls.CheckLists
             string desc = gridID.MasterTableView.Columns.FindByUniqueName(strColumnDesc).CurrentFilterValue;
             var CurrIdx = gridID.CurrentPageIndex;
             var PageSize = gridID.PageSize;
-            // The filter values and page position go to the backend, so paging and text filtering
-            // happen there, not in the grid.
-            envelope = _bls.GridPopulationResult(CurrIdx, PageSize, code, desc);
+            // The filter values go to the backend, which returns every matching record; the grid
+            // pages them after the type filter below.
+            envelope = _bls.GridPopulationResult(0, int.MaxValue, code, desc);
 
             DataSet ds = (DataSet)envelope.GetMaster();
             // The detail part must be a boxed int total row count; any other type makes this cast
@@ -163,10 +163,8 @@ namespace alroRex.UserControls.CheckLists
             //Grid Population
             gridID.VirtualItemCount = _ItemCountId;
             gridID.AllowPaging = true;
-            gridID.AllowCustomPaging = true;
-            // The row filter narrows only the rows already fetched for the current page, while
-            // VirtualItemCount keeps the backend count. With a page size of 10 and 4 fetched rows
-            // of the matching type, the grid shows 4 rows but the pager still counts every record.
+            gridID.AllowCustomPaging = false;
+            // The row filter keeps the records of the type, which the grid then pages and counts.
             // BankCash is joined into the filter text, so it must hold a plain value such as "0"
             // or "1".
             ds.Tables[0].DefaultView.RowFilter = "BNK_CSHBANKTYPE = '" + BankCash + "'";
