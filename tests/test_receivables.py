@@ -257,6 +257,18 @@ def test_customer_opening_credit_vouchers_added_together_are_all_saved(admin):
         [["400.0000", "First credit"], ["250.0000", "Second credit"]]
 
 
+def test_customer_opening_credit_row_typed_in_then_insert_row_adds_a_credit_row(admin):
+    """A narration typed on the first credit voucher row and Insert Row clicked straight after adds
+    the row to the credit voucher grid, the tab shown, not to the invoice grid."""
+    rows = lambda page, grid: len(set(re.findall(grid + r"\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))))
+    page = click(admin, admin.get(OPENING), "Top_Edit")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+    credits, invoices = rows(page, "GridCreditVchr"), rows(page, "GridCustomerBill")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1", page.name_of("GridCreditVchr$ctl00$r0$NarrTb"): "Typed " + RUN},
+                button=page.name_of("InsertRowBtn"))
+    assert [rows(page, "GridCreditVchr"), rows(page, "GridCustomerBill")] == [credits + 1, invoices]
+
+
 # 118. Sales invoices
 
 INVOICES = "AR/Invoice.aspx?MnuCode=030202"

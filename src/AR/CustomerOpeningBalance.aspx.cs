@@ -1782,7 +1782,7 @@ namespace alroRex.AR
                     {
                         // The row is located by grid position. ItemIndex 0 maps to lblRowNumber 1.
                         GridEditableItem editedItem = (GridEditableItem)picker.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -1826,7 +1826,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -1864,7 +1864,7 @@ namespace alroRex.AR
                 if (dsSupp != null)
                 {
                     GridDataItem editedItem = (GridDataItem)txt.NamingContainer;
-                    index = editedItem.ItemIndex;
+                    int index = editedItem.ItemIndex;
                     int s = index + 1;
 
                     foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -1966,7 +1966,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2165,7 +2165,7 @@ namespace alroRex.AR
                 if (dt != null)
                 {
                     GridDataItem editedItem = (GridDataItem)txt.NamingContainer;
-                    index = editedItem.ItemIndex;
+                    int index = editedItem.ItemIndex;
                     int s = index + 1;
                     foreach (DataRow dr in dt.Select("lblRowNumber=" + s))
                     {
@@ -2208,7 +2208,7 @@ namespace alroRex.AR
                 if (dt != null)
                 {
                     GridDataItem editedItem = (GridDataItem)ddl.NamingContainer;
-                    index = editedItem.ItemIndex;
+                    int index = editedItem.ItemIndex;
                     int s = index + 1;
                     foreach (DataRow dr in dt.Select("lblRowNumber=" + s))
                     {
@@ -2357,7 +2357,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2408,7 +2408,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2457,7 +2457,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2506,7 +2506,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2555,7 +2555,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2592,7 +2592,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in gridTable.Select("lblRowNumber=" + s))
@@ -2634,7 +2634,7 @@ namespace alroRex.AR
                 if (dt != null)
                 {
                     GridDataItem editedItem = (GridDataItem)ddl.NamingContainer;
-                    index = editedItem.ItemIndex;
+                    int index = editedItem.ItemIndex;
                     int s = index + 1;
 
                     foreach (DataRow dr in dt.Select("lblRowNumber=" + s))
@@ -2673,7 +2673,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -2727,7 +2727,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
@@ -3479,7 +3479,7 @@ namespace alroRex.AR
                     if (!string.IsNullOrEmpty(txt.Text))
                     {
                         GridEditableItem editedItem = (GridEditableItem)txt.NamingContainer;
-                        index = editedItem.ItemIndex;
+                        int index = editedItem.ItemIndex;
                         int s = index + 1;
 
                         foreach (DataRow dr in dsSupp.Select("lblRowNumber=" + s))
