@@ -138,6 +138,21 @@ def test_customer_type_new_stays_new_while_another_sign_in_edits(admin):
     assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'B%s'" % RUN) == [["Second"]]
 
 
+def test_customer_type_edited_after_another_sign_in_deleted_it_is_not_reported_saved(admin):
+    """Saving a type that another sign-in deleted while it was open for edit says it was not saved."""
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    page = click(admin, click(admin, admin.get(url), "Top_New"), "Top_Save", {"Txt_Code": "G" + RUN, "Txt_description": "Gone", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    page = admin.get(url)
+    page = click(admin, page, "Top_Edit", {"RadGrid1": row_index(page, "G" + RUN)})
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    there = other.get(url)
+    assert "Record Deleted Successfully" in delete(other, there, {"RadGrid1": row_index(there, "G" + RUN)}).text
+    page = click(admin, page, "Top_Save", {"Txt_description": "Gone meanwhile", "Act_tag": "on"})
+    assert "Updated Successfully" not in page.text and "Record can not be saved" in page.text
+
+
 # 117. Customer opening balances
 
 OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"

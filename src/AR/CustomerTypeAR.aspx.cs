@@ -558,8 +558,8 @@ namespace alroRex.AR
                 }
                
                 // Status 1 is success for both insert and edit. The grid is then rebound and row
-                // clicks are re-enabled. Any other status except 3 leaves the form in its current
-                // state without a message beyond the one already set.
+                // clicks are re-enabled. Any other status except 3 replaces the message already set
+                // with one saying that the record was not saved.
                 if (returnstatus == 1)
                 {
                     UXUtilities.DisableSave_UndoTopControl(TopControl);
@@ -589,6 +589,12 @@ namespace alroRex.AR
                     
                     iSherp_Core.Utilities.SetMessage(lblMessage, "This analysis code can not be deleted", iSherp_Core.MessageType.Failed);
                     lblMessage.Visible = true;
+                    imgerror.Visible = true;
+                }
+                else
+                {
+                    iSherp_Core.Utilities.SetMessage(lblMessage, "Record can not be saved ", iSherp_Core.MessageType.Failed);
+                    imgsuccess.Visible = false;
                     imgerror.Visible = true;
                 }
                 
