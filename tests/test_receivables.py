@@ -422,6 +422,40 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
         [[invoices[0][0], "1", "1"], [invoices[1][0], "0", "0"]]
 
 
+def invoice_numbering(browser, auto):
+    """Document setup: the sales invoices' type (document 206, type 1) edited to be numbered
+    automatically or, its box left unticked, by hand."""
+    page = browser.get("AP/DocumentSetup.aspx?app=AR&MnuCode=020106")
+    page = post(browser, page, {page.name_of("Grid_MasterDocs$ctl00$Filter$FilterTextBox_DS_DOCNO"): "206"},
+                button=page.name_of("Grid_MasterDocs$ctl00$Filter$Filter_DS_DOCNO"))
+    for grid, text in (("Grid_MasterDocs", "Customer Opening Invoice"), ("DocSetup_Grid", "Opening Invoice")):
+        index = row_index(page, text)
+        page = post(browser, page, {page.name_of(grid): index}, target=page.name_of(grid), argument="RowClick:" + index)
+    page = click(browser, page, "Top_Edit")
+    box = page.name_of("chk_AutoGeneration")
+    page.fields = [f for f in page.fields if f[0] != box]
+    page = post(browser, page, {box: "on"} if auto else {}, button=page.name_of("Top_Save"))
+    assert "Document Updated Successfully" in page.text
+
+
+def test_sales_invoice_numbered_by_hand_is_edited_and_saved(admin, sales):
+    """With invoices numbered by hand, an invoice opened by Edit is saved under its own number."""
+    customer = CUSTOMERS[0][:6] + "005"
+    new_customer(admin, customer, "Epsilon Stores", DEBTORS)
+    page, values = new_invoice(admin, customer, 2, 100, 0, 0, "Numbered by hand")
+    assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+    number = sql("SELECT IM_NO FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0]
+    invoice_numbering(admin, False)
+    try:
+        page = admin.get(INVOICES)
+        page = click(admin, page, "Top_Edit", {"RadGridInvoice": row_index(page, number)})
+        page = click(admin, page, "Top_Save", {"txt_Narration": "Edited by hand"})
+        assert "Operation Performed Successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+        assert sql("SELECT IM_NARR FROM ACR_INVMST WHERE IM_NO = '%s'" % number) == [["Edited by hand"]]
+    finally:
+        invoice_numbering(admin, True)
+
+
 def test_sales_invoice_needs_a_quantity(admin, sales):
     count = sql("SELECT COUNT(*) FROM ACR_INVMST")
     page, values = new_invoice(admin, CUSTOMERS[0], 0, 100, 0, 0, "No quantity")

@@ -271,6 +271,8 @@ namespace alroRex.AR
             datePicker_DateMst.SelectedDate = DateTime.Now;
             // Lines deleted on an invoice opened before and not saved are no longer to be deleted.
             if (_ds.Tables.Contains("tblDelete")) _ds.Tables.Remove("tblDelete");
+            // No invoice is opened: the number typed is checked against every stored one.
+            this.ViewState["EditInvoiceNo"] = null;
 
             // The masking setup is loaded once per session and reused. It decides whether invoice
             // numbers are generated automatically.
@@ -316,6 +318,9 @@ namespace alroRex.AR
                 pnl_invoiceDetail.Visible = true;
                 GridDataItem item = (GridDataItem)RadGridInvoice.MasterTableView.Items[RadGridInvoice.SelectedItems[0].ItemIndex];
                 string id = item["IM_No"].Text;
+                // Kept so that saving this invoice under its own number is not refused as a
+                // number already used.
+                this.ViewState["EditInvoiceNo"] = id;
 
                 // The cached detail table is replaced by the selected invoice's lines. Its name
                 // must be free in _ds before the new copy is added. Lines deleted on an invoice
@@ -1190,15 +1195,15 @@ namespace alroRex.AR
                 }
             }
 
-            // With manual numbering ("0"), a number already used in this period is rejected before
-            // any write.
+            // With manual numbering ("0"), a number already used in this period by another invoice
+            // than the one opened by Edit is rejected before any write.
             if ((_ds.Tables["MaskingDetail"].Rows[0]["DSD_AUTOGEN"]).ToString() == "0")
             {
 
                 bool isInvoiceNoExists = iBl.CheckIfInvoceNoAlreadyExist(txt_No.Text, UXUtilities.CompanyCode, UXUtilities.SiteCode,
                             UXUtilities.Curr_Year, UXUtilities.Curr_Per);
 
-                if (isInvoiceNoExists)
+                if (isInvoiceNoExists && txt_No.Text != (string)this.ViewState["EditInvoiceNo"])
                 {
                     lblMessage.Text = "Invoice Number Already Exist.";
                     lblMessage.Visible = true;
