@@ -138,6 +138,21 @@ def test_customer_type_new_stays_new_while_another_sign_in_edits(admin):
     assert sql("SELECT CP_TYPEDESC FROM AP_CUSTOMER_TYPE WHERE CP_TYPE_CODE = 'B%s'" % RUN) == [["Second"]]
 
 
+def test_customer_type_edited_after_another_sign_in_deleted_it_is_not_reported_saved(admin):
+    """Saving a type that another sign-in deleted while it was open for edit says it was not saved."""
+    url = "AR/CustomerTypeAR.aspx?MnuCode=030103"
+    page = click(admin, click(admin, admin.get(url), "Top_New"), "Top_Save", {"Txt_Code": "G" + RUN, "Txt_description": "Gone", "Act_tag": "on"})
+    assert "Customer Type Added Successfully" in page.text
+    page = admin.get(url)
+    page = click(admin, page, "Top_Edit", {"RadGrid1": row_index(page, "G" + RUN)})
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    there = other.get(url)
+    assert "Record Deleted Successfully" in delete(other, there, {"RadGrid1": row_index(there, "G" + RUN)}).text
+    page = click(admin, page, "Top_Save", {"Txt_description": "Gone meanwhile", "Act_tag": "on"})
+    assert "Updated Successfully" not in page.text and "Record can not be saved" in page.text
+
+
 # 117. Customer opening balances
 
 OPENING = "AR/CustomerOpeningBalance.aspx?MnuCode=030201"
@@ -255,6 +270,18 @@ def test_customer_opening_credit_vouchers_added_together_are_all_saved(admin):
     assert sql("SELECT DND_GROSSAMT, DND_DESC FROM AR_DRCRNOTE_MST JOIN AR_DRCRNOTE_DTL ON DND_CO_CODE = DNM_CO_CODE AND DND_YEAR = DNM_YEAR "
                "AND DND_NO = DNM_NO WHERE DNM_OPNBAL_TAG = 1 AND DND_CUST_CODE = '%s' ORDER BY DND_DESC" % code) == \
         [["400.0000", "First credit"], ["250.0000", "Second credit"]]
+
+
+def test_customer_opening_credit_row_typed_in_then_insert_row_adds_a_credit_row(admin):
+    """A narration typed on the first credit voucher row and Insert Row clicked straight after adds
+    the row to the credit voucher grid, the tab shown, not to the invoice grid."""
+    rows = lambda page, grid: len(set(re.findall(grid + r"\$ctl00\$(r\d+)\$", " ".join(n for n, _, _, _ in page.fields))))
+    page = click(admin, admin.get(OPENING), "Top_Edit")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1"}, button=page.name_of("InsertRowBtn"))
+    credits, invoices = rows(page, "GridCreditVchr"), rows(page, "GridCustomerBill")
+    page = post(admin, page, {page.name_of("RadTabStrip"): "1", page.name_of("GridCreditVchr$ctl00$r0$NarrTb"): "Typed " + RUN},
+                button=page.name_of("InsertRowBtn"))
+    assert [rows(page, "GridCreditVchr"), rows(page, "GridCustomerBill")] == [credits + 1, invoices]
 
 
 # 118. Sales invoices
@@ -393,6 +420,40 @@ def test_sales_invoices_make_their_vouchers_and_are_verified_and_posted(admin, s
     assert "Invoice marked posted successfully." in page.text
     assert sql("SELECT IM_NO, IM_VER_TAG, IM_PST_TAG FROM ACR_INVMST WHERE IM_CUST_CODE IN ('%s', '%s') ORDER BY IM_NO" % tuple(CUSTOMERS)) == \
         [[invoices[0][0], "1", "1"], [invoices[1][0], "0", "0"]]
+
+
+def invoice_numbering(browser, auto):
+    """Document setup: the sales invoices' type (document 206, type 1) edited to be numbered
+    automatically or, its box left unticked, by hand."""
+    page = browser.get("AP/DocumentSetup.aspx?app=AR&MnuCode=020106")
+    page = post(browser, page, {page.name_of("Grid_MasterDocs$ctl00$Filter$FilterTextBox_DS_DOCNO"): "206"},
+                button=page.name_of("Grid_MasterDocs$ctl00$Filter$Filter_DS_DOCNO"))
+    for grid, text in (("Grid_MasterDocs", "Customer Opening Invoice"), ("DocSetup_Grid", "Opening Invoice")):
+        index = row_index(page, text)
+        page = post(browser, page, {page.name_of(grid): index}, target=page.name_of(grid), argument="RowClick:" + index)
+    page = click(browser, page, "Top_Edit")
+    box = page.name_of("chk_AutoGeneration")
+    page.fields = [f for f in page.fields if f[0] != box]
+    page = post(browser, page, {box: "on"} if auto else {}, button=page.name_of("Top_Save"))
+    assert "Document Updated Successfully" in page.text
+
+
+def test_sales_invoice_numbered_by_hand_is_edited_and_saved(admin, sales):
+    """With invoices numbered by hand, an invoice opened by Edit is saved under its own number."""
+    customer = CUSTOMERS[0][:6] + "005"
+    new_customer(admin, customer, "Epsilon Stores", DEBTORS)
+    page, values = new_invoice(admin, customer, 2, 100, 0, 0, "Numbered by hand")
+    assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+    number = sql("SELECT IM_NO FROM ACR_INVMST WHERE IM_CUST_CODE = '%s'" % customer)[0][0]
+    invoice_numbering(admin, False)
+    try:
+        page = admin.get(INVOICES)
+        page = click(admin, page, "Top_Edit", {"RadGridInvoice": row_index(page, number)})
+        page = click(admin, page, "Top_Save", {"txt_Narration": "Edited by hand"})
+        assert "Operation Performed Successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+        assert sql("SELECT IM_NARR FROM ACR_INVMST WHERE IM_NO = '%s'" % number) == [["Edited by hand"]]
+    finally:
+        invoice_numbering(admin, True)
 
 
 def test_sales_invoice_needs_a_quantity(admin, sales):
