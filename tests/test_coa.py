@@ -413,8 +413,15 @@ def test_secondary_accounts_and_relations(browser):
     page = browser.get("GL/RelationSecondaryCOA.aspx?MnuCode=010121&AccountCode=%s&AccountTitle=Related" % acc)
     remove = re.search(r"__doPostBack\('([^']*GridRelation[^']*)'", html.unescape(page.text)).group(1)
     page = browser.post(page, target=remove)
-    assert message(browser.post(page, button=page.name_of("btnSave")), "lblMessage") == "Record Updated Successfully"
+    page = browser.post(page, button=page.name_of("btnSave"))
+    assert message(page, "lblMessage") == "Record Updated Successfully"
     assert sql("SELECT SECDTL_CODE FROM GL_COARELATIONS WHERE COA_CODE = '%s'" % acc) == []
+    # and after that save the code can be related again
+    page = browser.post(page, {page.name_of("ddlSecondaryMaster"): code, "__EVENTTARGET": page.name_of("ddlSecondaryMaster"), "__EVENTARGUMENT": ""})
+    page = click(browser, page, "btnAdd", {"ddlSecondaryDetail": "0101"})
+    assert message(page, "lblMessage") == ""
+    assert message(browser.post(page, button=page.name_of("btnSave")), "lblMessage") == "Record Updated Successfully"
+    assert sql("SELECT SEC_CODE, SECDTL_CODE FROM GL_COARELATIONS WHERE COA_CODE = '%s'" % acc) == [[code, "0101"]]
 
 
 def test_secondary_chart_variant(browser):

@@ -386,6 +386,18 @@ def test_rate_types(admin):
     assert sql("SELECT COUNT(*) FROM GL_FC_RATE_TYPE WHERE FCT_CODE = '%s'" % code) == [["0"]]
 
 
+def test_cost_centre_pick_list_filter_matching_nothing_lists_nothing(admin):
+    detail_account()
+    # a type (group or detail) that has centres but none of them inactive
+    kind = {"1": "rdoGroup", "2": "rdoDetail"}[sql("SELECT CC_TYPE FROM GL_COSTCNTR WHERE CC_CO_CODE = '0001' AND CC_TYPE IN ('1', '2') "
+                                                   "GROUP BY CC_TYPE HAVING MIN(CC_ACTIVE_TAG) = '1'")[0][0]]
+    pick = admin.get("GL/CostCenterPickList.aspx?cc_grid=1&cc_selectd_row=0")
+    pick = admin.post(pick, {"type": kind}, target=kind)
+    assert pick.status == 200 and 'data-index="0"' in pick.text
+    pick = admin.post(pick, {"active": "rdo_inactv"}, target="rdo_inactv")
+    assert pick.status == 200 and 'data-index="0"' not in pick.text
+
+
 def test_account_cost_centre_and_secondary_pick_lists_list_their_codes(admin):
     code, masked, centre = detail_account()
     pick = admin.get("GL/ChartOfAccountPickList.aspx?coa_grid=1&coa_selectd_row=0")

@@ -134,6 +134,18 @@ def test_calendar_start_month_picked_again_starts_in_the_selected_year(admin):
     assert field(page, "txtEnd12") == "31/03/%d" % (int(year) + 1)
 
 
+def test_calendar_year_picked_by_another_user_leaves_this_users_year(admin):
+    page = admin.get("GL/Calendar.aspx?MnuCode=010102")
+    years = options(page, "ddlCurrYear")
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlCurrYear"), page.name_of("ddlCurrYear"): years[-1]})
+    other = Browser()
+    sign_in(other, "admin", "admin123")
+    theirs = other.get("GL/Calendar.aspx?MnuCode=010102")
+    other.post(theirs, {"__EVENTTARGET": theirs.name_of("ddlCurrYear"), theirs.name_of("ddlCurrYear"): years[0]})
+    page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): "7"})
+    assert field(page, "txtStart1") == "01/07/%s" % years[-1]
+
+
 # 11. Companies
 
 def test_company_add_edit_print_and_checks(admin):

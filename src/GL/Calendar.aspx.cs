@@ -24,10 +24,10 @@ namespace alroRex.GL
         int iMonth = 0;
         IBLCalendar cl_bl = new GLSetup.Calendar();
         /// <summary>
-        /// CurrentYear is static: it is shared by all users and requests in the application domain
+        /// CurrentYear is kept in the signed-in user's session: it is the year this user selected
         /// and survives across postbacks. DispYear, code, dt1 and dt2 live for one request only.
         /// </summary>
-        public static int CurrentYear;
+        public static int CurrentYear { get { return iSherp_Core.Utilities.UserValue<int>("Calendar"); } set { iSherp_Core.Utilities.SetUserValue("Calendar", value); } }
         public string DispYear;
         IBLChangeYear chng_yr = new GLSetup.ChangeYear();
         public string code;

@@ -255,16 +255,18 @@ namespace alroRex.GL
                     typfilter += "and CC_ACTIVE_TAG<>2";
                     break;
             }
-            DataSet ds = (DataSet)Session["cst_cntr_PL"];
+            // Without Session["cst_cntr_PL"] (filled outside this page) the cost centres are read
+            // from the business layer.
+            DataSet ds = (DataSet)Session["cst_cntr_PL"] ?? (DataSet)_bl.GetAll().GetMaster();
             // The filter is set on the cached table's DefaultView and remains set, so other
             // readers of the same Session DataSet see the filtered view.
             ds.Tables[0].DefaultView.RowFilter = typfilter;
             DataTable dt = ds.Tables[0].DefaultView.ToTable();
-            // When no rows match, the grid is not rebound and keeps showing its earlier rows.
+            // When no rows match, the grid is left empty; otherwise its first row is selected.
+            RadGrid1.DataSource = dt;
+            RadGrid1.DataBind();
             if (dt.Rows.Count > 0)
             {
-                RadGrid1.DataSource = dt;
-                RadGrid1.DataBind();
                 RadGrid1.MasterTableView.Items[0].Selected = true;
                 
             }

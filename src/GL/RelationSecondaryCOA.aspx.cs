@@ -350,8 +350,9 @@ namespace alroRex.GL
 
                     DataSet dsRelation = (DataSet)BL_Relation1.GetAll(Envelope).GetMaster();
 
+                    // With no rows left the tables are empty but keep the grid's columns, so the
+                    // grid is cleared and btnAdd can add rows to them.
                     if (dsRelation != null)
-                        if (dsRelation.Tables[0].Rows.Count > 0)
                     {
                         DataTable dtTemp = dsRelation.Tables[0];
 
