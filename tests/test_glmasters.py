@@ -411,7 +411,8 @@ def test_account_cost_centre_and_secondary_pick_lists_list_their_codes(admin):
 
     sec = "P" + unique(6)
     sql("INSERT INTO GL_SECDETAIL (SD_CO_CODE, SD_SITE_CODE, SD_SECCOA_CODE, SD_SECACC_CODE, SD_TITLE, SD_LVL, SD_TYPE) "
-        "VALUES ('0001', '0001', '%s', '01', 'Segment %s', 1, '1'), ('0001', '0001', '%s', '0101', 'Part %s', 2, '2')" % (sec, sec, sec, sec))
+        "VALUES ('0001', '0001', '%s', '01', 'Segment %s', 1, '1'), ('0001', '0001', '%s', '0101', 'Part %s', 2, '2'), "
+        "('0001', '0001', 'Q%s', '01', 'Only Q%s', 1, '1')" % (sec, sec, sec, sec, sec[1:], sec[1:]))
     try:
         pick = admin.get("GL/ISecCOA_PickList.aspx?SelCOA_CODE=" + sec)
         assert ">01<" in pick.text and "Segment " + sec in pick.text
@@ -419,5 +420,10 @@ def test_account_cost_centre_and_secondary_pick_lists_list_their_codes(admin):
         radio = pick.name_of("type")
         pick = admin.post(pick, {radio: "rdoDetail"}, target=radio.replace("type", "rdoDetail"))
         assert pick.status == 200 and "Part " + sec in pick.text and "Segment " + sec not in pick.text
+        # a choice that matches nothing leaves the list empty
+        pick = admin.get("GL/ISecCOA_PickList.aspx?SelCOA_CODE=Q" + sec[1:])
+        assert "Only Q" + sec[1:] in pick.text
+        pick = admin.post(pick, {radio: "rdoDetail"}, target=radio.replace("type", "rdoDetail"))
+        assert pick.status == 200 and "Only Q" + sec[1:] not in pick.text
     finally:
-        sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE = '%s'" % sec)
+        sql("DELETE FROM GL_SECDETAIL WHERE SD_SECCOA_CODE IN ('%s', 'Q%s')" % (sec, sec[1:]))

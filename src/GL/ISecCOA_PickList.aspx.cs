@@ -152,12 +152,12 @@ namespace alroRex.GL
             DataSet ds = (DataSet)Session["SecCOA_PL"] ?? (DataSet)new SecChartOfAccount_BL().GetAllSecDtlAccounts(SecAccCode).GetMaster();
             ds.Tables[0].DefaultView.RowFilter = filtering + type_filter;
             DataTable df = ds.Tables[0].DefaultView.ToTable();
-            // When the filter matches nothing, the grid keeps its previous data. Otherwise the
-            // first row is preselected.
+            // When the filter matches nothing, the grid is left empty. Otherwise the first row is
+            // preselected.
+            Seccoa_dtl.DataSource = df;
+            Seccoa_dtl.DataBind();
             if (df.Rows.Count > 0)
             {
-                Seccoa_dtl.DataSource = df;
-                Seccoa_dtl.DataBind();
                 Seccoa_dtl.MasterTableView.Items[0].Selected = true;
             }
         }

@@ -8,7 +8,7 @@ namespace GLDataLayer.AP
     /// supplier (debits), its open bills (credits), the amount knocked off each document and the
     /// knock-offs kept in PKG_DOC_KNOCKOFF. A document's AMTSETOFF is what the knock-off under
     /// way has set off of it (none when listed): the page adds each match's amount to it and
-    /// keeps it as the match's TK_AMOUNT. Each method rethrows what it catches.
+    /// keeps that amount as the match's TK_AMOUNT. Each method rethrows what it catches.
     /// </summary>
     public class KnockoffDL
     {
