@@ -140,6 +140,15 @@ def test_cheque_payment_refuses_a_cheque_without_its_number_or_twice_the_same(ad
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == [[str(int(count[0][0]) + 1)]]
 
 
+def test_cheque_payment_keeps_nothing_of_a_cheque_whose_save_fails(admin, cheque_setup):
+    count = sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'")
+    page = new_cheque(admin, "Office Rent", "300", "7002")
+    # An emptied exchange rate fails the save after the voucher was begun.
+    page = admin.post(page, {page.name_of("txtCurrency1"): ""}, button=page.name_of("Top_Save"))
+    assert alert(page) == "" and message(page) == "Input string was not in a correct format."
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CP'") == count
+
+
 def open_latest_cheque(browser, button):
     """Opens the cheque list, selects its first row (the latest cheque) and clicks a top button."""
     page = browser.get("GL/IChequePaymentOthers.aspx?MnuCode=010303")
@@ -333,6 +342,35 @@ def test_cheque_payment_withholds_sales_tax_at_the_party_rate(admin, cheque_setu
         ["0200", "0.0000", "1019.0000"], ["0509", "1170.0000", "0.0000"], ["0300", "0.0000", "117.0000"], ["0300", "0.0000", "34.0000"]]
 
 
+def test_cheque_payment_keeps_the_other_sales_tax_rows_when_one_is_deleted(admin, cheque_setup):
+    """A stationer charging sales tax, of which 20% is withheld, and no income tax."""
+    sql("INSERT IGNORE INTO GL_CHARTOFACC (CA_CO_CODE, CA_SITE_CODE, CA_ACC_CODE, CA_ACC_CODE_MASK, CA_TITLE, CA_TYPE, CA_LVL, CA_NATURE, CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, "
+        "CA_ISNEGATIVE) VALUES ('0001', '0001', '0510', '05-10', 'Stationery Supplies', '2', 1, '5', '0', '1', '1')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE, SUP_SAL_TAXABLE, SUP_STAX_STSP, SUP_STSP_RATE, SUP_SALESTAXREGNO) VALUES ('0001', '0510', '1', 17, 20, 'ST-10')")
+    page = new_cheque(admin, "Stationery Supplies", "1170", "5115")
+    for row in range(2):
+        page = admin.post(page, {page.name_of("rdStrip"): "6"}, button=page.name_of("TopAddNewThis"))
+        rate, ddl = ([n for n, _, _, _ in page.fields if n.endswith(field)][row] for field in ("txtStspRate", "ddl_STSPType"))
+        page = admin.post(page, {rate: "20"}, target=rate)
+        page = admin.post(page, {ddl: "2"}, target=ddl)
+    # The party has no tax type, but the page asks for a rate all the same.
+    page = admin.post(page, {page.name_of("gv_WHT$ctl00$r0$txtWHTRate"): "10"}, target=page.name_of("gv_WHT$ctl00$r0$txtWHTRate"))
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = pick(admin, page, "COAST_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    rows = "SELECT CST_STSP_AMT FROM GL_CHQSTSP S JOIN GL_CHEQUES C ON C.CHQ_NO = S.CST_CHQ_NO AND C.CHQ_VCHR_TYPE = S.CST_VCHR_TYPE WHERE C.CHQ_VCHR_NO = '%s'" % no
+    assert sorted(sql(rows)) == [["0.0000"], ["34.0000"]], message(page)
+    page = open_latest_cheque(admin, "Top_Edit")
+    page = admin.post(page, {page.name_of("rdStrip"): "6", page.name_of("gv_STSP"): "1"}, button=page.name_of("TopDeleteThis"))
+    assert message(page) == ""
+    for rate in ("gv_WHT$ctl00$r0$txtWHTRate", "gv_STSP$ctl00$r0$txtStspRate"):
+        page = admin.post(page, {page.name_of(rate): "10"}, target=page.name_of(rate))
+    page = admin.post(page, button=page.name_of("Top_Save"))
+    assert alert(page) == "Voucher number %s updated." % no, message(page)
+    assert sql(rows) == [["34.0000"]]
+
+
 # 41. Enter a receipt voucher
 
 @pytest.fixture(scope="module")
@@ -379,6 +417,26 @@ def test_receipt_voucher_refuses_a_receipt_of_nothing(admin, receipt_setup):
     page = admin.post(page, button=page.name_of("Top_Save"))
     assert message(page) == "You have specified an invalid amount."
     assert sql("SELECT COUNT(*) FROM GL_RECEIPTS WHERE RE_VCHR_TYPE = 'RV'") == count
+
+
+def test_receipt_voucher_dates_a_new_receipt_today_when_it_follows_the_last_receipt(admin, receipt_setup):
+    """The receipt date follows the last receipt (a preference), and there is none yet."""
+    tree = "ctl00$ContentPlaceHolder1$RadTreeView2"
+    sql("INSERT IGNORE INTO GL_PREFMASTER (PF_CO_CODE, PF_SITE_CODE, PF_APPCODE, PF_PRGCODE, PF_PRGDESC) VALUES ('0001', '0001', '00', 'GLRV', 'Receipt Voucher')")
+    sql("INSERT IGNORE INTO GL_PREFDETAIL (PD_CO_CODE, PD_SITE_CODE, PD_APPCODE, PD_PRGCODE, PD_PROPERTYCODE, PD_PROPERTYDESC, PD_TYPE, PD_USERVALUE) VALUES "
+        "('0001', '0001', '00', 'GLRV', '0000002700', 'Date of the last receipt', 'C', '0'), ('0001', '0001', 'GL', 'GLCP', '0000004600', 'Current date', 'C', '0')")
+    try:
+        page = admin.get("GL/IPreference.aspx?MnuCode=010203")
+        page = admin.post(admin.post(page, {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Expand|0"}), {"__EVENTTARGET": tree, "__EVENTARGUMENT": "Click|0:2"})
+        assert "Date of the last receipt" in page.text
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        admin.post(page, {page.name_of("chk"): "on"}, button=page.name_of("Top_Save"))
+        assert sql("SELECT PD_USERVALUE FROM GL_PREFDETAIL WHERE PD_PRGCODE = 'GLRV' AND PD_PROPERTYCODE = '0000002700'") == [["1"]]
+        page = admin.get("GL/IReviseReceipt.aspx?MnuCode=010304")
+        page = admin.post(page, button=page.name_of("Top_New"))
+        assert [v for n, _, v, _ in page.fields if n.endswith("dtDate$dateInput")] == [datetime.date.today().strftime("%d/%m/%Y")]
+    finally:
+        sql("DELETE FROM GL_PREFDETAIL WHERE PD_PROPERTYCODE IN ('0000002700', '0000004600') AND PD_PRGCODE IN ('GLRV', 'GLCP'); DELETE FROM GL_PREFMASTER WHERE PF_PRGCODE = 'GLRV'")
 
 
 def open_latest_receipt(browser, button):
@@ -438,6 +496,22 @@ def test_receipt_voucher_records_the_tax_deducted_by_the_payer(admin, receipt_se
         ["0210", "900.0000", "0.0000"], ["0410", "0.0000", "1000.0000"], ["0300", "100.0000", "0.0000"]]
 
 
+def test_receipt_voucher_deducts_the_tax_once_from_a_receipt_of_two_lines(admin, receipt_setup, cheque_setup):
+    page = new_receipt(admin, "Sales Customer", "1000", "1206")
+    page = tick(admin, page, page.name_of("chkIswHT"))
+    page = pick(admin, page, "gv_Cheque$ctl00$r0$txtAccountCode", "CA_TITLE", "Sales Customer")
+    page = admin.post(page, {page.name_of("r0$txtDebitAmt"): "700"}, target=page.name_of("r0$txtDebitAmt"))
+    page = admin.post(page, {page.name_of("gv_Cheque"): "0"}, button=page.name_of("TopCopyCheque"))
+    page = admin.post(page, {page.name_of("r1$txtDebitAmt"): "300"}, target=page.name_of("r1$txtDebitAmt"))
+    page = tick(admin, page, page.name_of("chkTax"))
+    page = pick(admin, page, "COACR_CODE", "CA_TITLE", "Tax Payable")
+    page = admin.post(page, {page.name_of("ddl_WHTType"): "S1", page.name_of("txtTaxAmt"): "100"}, button=page.name_of("Top_Save"))
+    no = alert(page).split()[2]
+    assert alert(page) == "Voucher number %s created." % no, message(page)
+    assert sql("SELECT VD_DR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RV' AND VD_VCHR_NO = '%s' AND VD_ACC_CODE = '0210' ORDER BY VD_TRANS_NO" % no) == [
+        ["600.0000"], ["300.0000"]]
+
+
 def test_receipt_voucher_records_a_post_dated_cheque(admin, receipt_setup):
     page = new_receipt(admin, "Sales Customer", "500", "1202")
     page = tick(admin, page, page.name_of("chkpostdt"))
@@ -491,6 +565,29 @@ def test_receipt_voucher_takes_an_unticked_later_invoice_off_the_amount(admin, r
         assert amount(page) == ["650.00"]
         page = tick(admin, page, rows(page, "select")[1], checked=False)
         assert amount(page) == ["400.00"]
+    finally:
+        sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
+
+
+def test_receipt_voucher_counts_a_later_invoice_ticked_again_once(admin, receipt_setup):
+    """The customer is a party with two open invoices, S-12 (700) and S-13 (500)."""
+    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
+    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
+        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '902', 1, '0410', 700, 0, '2026-07-03', 'Sales invoice', 'S-12', '0001'), "
+        "('0001', '0001', '2026', 1, 'JV', '903', 1, '0410', 500, 0, '2026-07-04', 'Sales invoice', 'S-13', '0001')")
+    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE) VALUES ('0001', '0410')")
+    rows = lambda page, field: [n for n, _, _, _ in page.fields if "gv_Knockdbt" in n and n.endswith("$" + field)]
+    amount = lambda page: [v for n, _, v, _ in page.fields if n.endswith("txtcdtAmt")]
+    try:
+        page = new_receipt(admin, "Sales Customer", "0", "1207")
+        for row, knock_off in ((0, "400"), (1, "250")):
+            page = tick(admin, page, rows(page, "select")[row])
+            page = admin.post(page, {rows(page, "txtDebitAmtKO")[row]: knock_off}, target=rows(page, "txtDebitAmtKO")[row])
+        # Picking the customer again shows the invoices unticked; S-13 ticked again is kept once.
+        page = pick(admin, page, "COAP_CODE", "CA_TITLE", "Sales Customer")
+        page = tick(admin, page, rows(page, "select")[1])
+        page = admin.post(page, {rows(page, "txtDebitAmtKO")[1]: "250"}, target=rows(page, "txtDebitAmtKO")[1])
+        assert amount(page) == ["650.00"]
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
 

@@ -24,8 +24,12 @@ namespace alroRex.GL
         /// </summary>
         public void Save()
         {
+            System.Transactions.TransactionScope scope = null;
             try
             {
+                // The writes are made in one transaction, so an error part way through takes
+                // back the writes made before it.
+                scope = new System.Transactions.TransactionScope();
                 IEnvelope chqIEnv = new Envelope();
                 IEnvelope chqDetIEnv = new Envelope();
                 IEnvelope chwhtIenv = new Envelope();
@@ -955,17 +959,22 @@ namespace alroRex.GL
                     }
 
                 }
+                scope.Complete();
             }
 
             catch (Exception ex)
             {
                 // Any exception is logged and its message shown. Writes completed before the
-                // exception are not undone here.
+                // exception are rolled back.
                 ErrorLogger.AddError(ex);
                 iSherp_Core.Utilities.SetMessage(lblMessage, ex.Message.ToString(), iSherp_Core.MessageType.Error);
                 lblMessage.Visible = true;
                 imgerror.Visible = true;
                 imgsuccess.Visible = false;
+            }
+            finally
+            {
+                if (scope != null) scope.Dispose();
             }
         }
     }

@@ -330,18 +330,23 @@ namespace alroRex.GL
                             DataTable dtWhtpop = (DataTable)this.ViewState["PopCheque"];
                             if (dtWhtpop.Rows.Count > 0)
                             {
-                                string company = dtWhtpop.Rows[0]["CMP_RIGHTS"].ToString();
-                                string vvno = dtWhtpop.Rows[0]["VM_VERIFIED"].ToString();
+                                // PopCheque holds the loaded GL_CHEQUES row, so the company,
+                                // year and period are read from its own columns.
+                                string company = dtWhtpop.Rows[0]["CHQ_CO_CODE"].ToString();
+                                string vvno = dtWhtpop.Rows[0]["CHQ_YEAR"].ToString();
                                 string bankcode = dtWhtpop.Rows[0]["CHQ_GL_BANK_CODE"].ToString();
                                 string vhctype;
                                 decimal chqno = Convert.ToDecimal(dtWhtpop.Rows[0]["CHQ_NO"]);
                                 vhctype = dtWhtpop.Rows[0]["CHQ_VCHR_TYPE"].ToString();
-                                decimal sno = Convert.ToDecimal(dtWhtpop.Rows[0]["CHQ_VHCR_PER"]);
+                                decimal sno = Convert.ToDecimal(dtWhtpop.Rows[0]["CHQ_VCHR_PER"]);
 
                                 // For a saved row, the sales-tax entries are deleted by voucher,
                                 // bank, voucher type and cheque number only, so this call is not
-                                // limited to the selected row.
+                                // limited to the selected row. The rows kept on the page are
+                                // therefore marked unsaved, and the save writes them again.
                                 int rec = vchr.DeleteSTSPForCancel(company, vvno, bankcode, vhctype, chqno);
+                                foreach (DataRow drKept in dtSTSPB.Rows)
+                                    drKept["MODE"] = "0";
 
                             }
                             if (dtSTSPB.Rows.Count > 1)

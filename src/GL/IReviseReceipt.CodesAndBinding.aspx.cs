@@ -282,9 +282,9 @@ namespace alroRex.GL
             }
         }
         /// <summary>
-        /// Sets the default receipt date. It starts from the current time when no current date
-        /// comes back, and is then replaced by the date of the highest receipt for the voucher type
-        /// and account when preference 0000002700 is "1".
+        /// Sets the default receipt date. It starts from the current time, and is then replaced by
+        /// the date of the highest receipt for the voucher type and account when preference
+        /// 0000002700 is "1" and such a receipt exists.
         /// </summary>
         private void GetCurrencyDateOnLoad()
         {
@@ -293,7 +293,7 @@ namespace alroRex.GL
                 // A missing preference row counts as "0".
                 DataRow[] drw = _dsPreference.Tables[0].Select("PD_PROPERTYCODE = '0000002700'");
                 string isInActive = chq.f_ls_CurrentDate();
-                DateTime dt = new DateTime();
+                DateTime dt = System.DateTime.Now;
                 string isCurrency;
                 string code;
                 if (drw.Count() > 0)
@@ -330,8 +330,7 @@ namespace alroRex.GL
                     // Uses the text of the selected voucher type, so ddlVchType must already be
                     // bound, and the blank item counts as a value.
                     string dtStr = vchr.GetMaximumReceipt(company, year, period, ddlVchType.SelectedItem.Text, cc);
-                    // With no previous receipt, the date stays as set above, which is
-                    // default(DateTime) if the code branch did not run.
+                    // With no previous receipt, the date stays the current date and time.
                     if (!string.IsNullOrEmpty(dtStr))
                     {
                         decimal Doc_no = Convert.ToDecimal(dtStr);

@@ -89,19 +89,20 @@ namespace alroRex.GL
                     }
                     else
                     {
-                        bool b = false;
+                        bool b = true;
                         ds = _dsSelecteddbt;
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            // A matching SNO stops the scan; b is true when any row before the
-                            // match had a different SNO. An empty table is handled above, so b
-                            // stays false only when the first row already matches.
+                            // A matching SNO stops the scan and clears b, so b stays true only
+                            // when no selected row has this SNO.
                             if (dr["SNO"].ToString() == cnt)
+                            {
+                                b = false;
                                 break;
-                            b = true;
+                            }
                         }
-                        // Duplicate guard: the row is added only if b was set, so re-checking an
-                        // already selected entry at position one leaves the table unchanged.
+                        // Duplicate guard: the row is added only if b is still set, so
+                        // re-checking an already selected entry leaves the table unchanged.
                         if (b)
                         {
                             DataRow dr = ds.Tables[0].NewRow();

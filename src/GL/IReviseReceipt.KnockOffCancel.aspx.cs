@@ -77,8 +77,8 @@ namespace alroRex.GL
                     obj_GL_VCHRDETAIL.VD_DESC = txtBnkNarr.Text;
                     obj_GL_VCHRDETAIL.VD_DESC_ARB = null;
                     obj_GL_VCHRDETAIL.VD_CR_AMT = 0;
-                    // The withholding amount is taken off every cheque row, not split across them.
-                    // With two rows of 1000 and 600 and a tax of 50, the debits are 950 and 550.
+                    // The withholding amount is taken off the first cheque row only. With two
+                    // rows of 1000 and 600 and a tax of 50, the debits are 950 and 600.
                     obj_GL_VCHRDETAIL.VD_DR_AMT = Convert.ToDecimal(_dr["DEBIT"].ToString()) - _WTaxAmt;
 
                     obj_GL_VCHRDETAIL.VD_REF = refno;
@@ -138,6 +138,7 @@ namespace alroRex.GL
                     // cheque row gets its own transaction number within the voucher. Callers that
                     // add more lines afterwards continue from the advanced value.
                     TransNo = TransNo + 1;
+                    _WTaxAmt = 0;
                 }
             }
             catch (Exception ex)
