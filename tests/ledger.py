@@ -44,8 +44,8 @@ def put_vouchers():
             "CA_ACCOUNT_TYPE, CA_ACTIVE_TAG, CA_AC_LVL1, CA_AC_LVL2, CA_AC_LVL3, CA_CREATE_DT) VALUES ('0001', '0001', '%s', '%s', '%s', '%s', %d, '%s', '%s', '1', "
             "'%s', '%s', '%s', '2026-07-01')" % (code, mask, title, typ, lvl, nature, acctype, code[:2], code[:4], code[:7]))
     sql("REPLACE INTO GL_COSTCNTR (CC_CO_CODE, CC_SITE_CODE, CC_COSTCNTR_CODE, CC_COSTCNTR_CODE_MASK, CC_DESC, CC_LVL, CC_TYPE, CC_ACTIVE_TAG) VALUES "
-        "('0001', '0001', '01', '01', 'Head Office', 1, 'G', '1'), ('0001', '0001', '01001', '01-001', 'Sales Department', 2, 'D', '1'), "
-        "('0001', '0001', '01002', '01-002', 'Admin Department', 2, 'D', '1')")
+        "('0001', '0001', '01', '01', 'Head Office', 1, '1', '1'), ('0001', '0001', '01001', '01-001', 'Sales Department', 2, '2', '1'), "
+        "('0001', '0001', '01002', '01-002', 'Admin Department', 2, '2', '1')")
     sql("INSERT IGNORE INTO GL_VCHRTYPE (VT_CO_CODE, VT_SITE_CODE, VT_CODE, VT_TITLE, VT_AUTO_NO) VALUES ('0001', '0001', 'RJ', 'Report Journal', '1')")
     sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'RJ'; DELETE FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'RJ'")
     lines = []
