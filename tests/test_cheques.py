@@ -563,31 +563,13 @@ def test_receipt_voucher_takes_an_unticked_later_invoice_off_the_amount(admin, r
             page = tick(admin, page, rows(page, "select")[row])
             page = admin.post(page, {rows(page, "txtDebitAmtKO")[row]: knock_off}, target=rows(page, "txtDebitAmtKO")[row])
         assert amount(page) == ["650.00"]
-        page = tick(admin, page, rows(page, "select")[1], checked=False)
-        assert amount(page) == ["400.00"]
-    finally:
-        sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
-
-
-def test_receipt_voucher_counts_a_later_invoice_ticked_again_once(admin, receipt_setup):
-    """The customer is a party with two open invoices, S-12 (700) and S-13 (500)."""
-    sql("DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
-    sql("INSERT INTO GL_VCHRDETAIL (VD_CO_CODE, VD_SITE_CODE, VD_YEAR, VD_VCHR_PER, VD_VCHR_TYPE, VD_VCHR_NO, VD_TRANS_NO, VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT, VD_DT, "
-        "VD_DESC, VD_REF, VD_CURR_CODE) VALUES ('0001', '0001', '2026', 1, 'JV', '902', 1, '0410', 700, 0, '2026-07-03', 'Sales invoice', 'S-12', '0001'), "
-        "('0001', '0001', '2026', 1, 'JV', '903', 1, '0410', 500, 0, '2026-07-04', 'Sales invoice', 'S-13', '0001')")
-    sql("INSERT IGNORE INTO GL_SUPPLIER (SUP_CO_CODE, SUP_CODE) VALUES ('0001', '0410')")
-    rows = lambda page, field: [n for n, _, _, _ in page.fields if "gv_Knockdbt" in n and n.endswith("$" + field)]
-    amount = lambda page: [v for n, _, v, _ in page.fields if n.endswith("txtcdtAmt")]
-    try:
-        page = new_receipt(admin, "Sales Customer", "0", "1207")
-        for row, knock_off in ((0, "400"), (1, "250")):
-            page = tick(admin, page, rows(page, "select")[row])
-            page = admin.post(page, {rows(page, "txtDebitAmtKO")[row]: knock_off}, target=rows(page, "txtDebitAmtKO")[row])
-        # Picking the customer again shows the invoices unticked; S-13 ticked again is kept once.
+        # Picking the customer again shows the invoices unticked; S-13 ticked again counts once.
         page = pick(admin, page, "COAP_CODE", "CA_TITLE", "Sales Customer")
         page = tick(admin, page, rows(page, "select")[1])
         page = admin.post(page, {rows(page, "txtDebitAmtKO")[1]: "250"}, target=rows(page, "txtDebitAmtKO")[1])
         assert amount(page) == ["650.00"]
+        page = tick(admin, page, rows(page, "select")[1], checked=False)
+        assert amount(page) == ["400.00"]
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_CODE = '0410'; DELETE FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO IN ('902', '903')")
 

@@ -269,14 +269,19 @@ def test_voucher_type_new_after_one_with_a_third_verifier_starts_without_it(admi
         sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
 
 
+def new_type_with_a_user(browser, code):
+    """A new voucher type's form with an authority row added on its users tab for admin."""
+    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
+    page = click(browser, browser.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
+    add = page.name_of("lnkAddDateWise")
+    page = browser.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
+    return browser.post(page, {"__EVENTTARGET": field(page, "rdpVTU_USRID"), field(page, "rdpVTU_USRID"): "admin"})
+
+
 def test_voucher_type_refused_for_a_limit_not_a_number_stays_open_to_be_corrected(admin):
     code = unique("L", 3)
-    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
-    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
-    add = page.name_of("lnkAddDateWise")
-    page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
-    for control, value in (("rdpVTU_USRID", "admin"), ("TXT_VTU_ENTLIMIT_AMT", "Rs 5000")):
-        page = admin.post(page, {"__EVENTTARGET": field(page, control), field(page, control): value})
+    page = new_type_with_a_user(admin, code)
+    page = admin.post(page, {"__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"), field(page, "TXT_VTU_ENTLIMIT_AMT"): "Rs 5000"})
     try:
         page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
         assert message(page) not in ("", "Voucher-Type Created Successfully")
@@ -292,11 +297,7 @@ def test_voucher_type_refused_for_a_limit_not_a_number_stays_open_to_be_correcte
 
 def test_voucher_type_edited_with_an_unticked_limit_left_empty_keeps_its_users(admin):
     code = unique("E", 3)
-    sql("DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code)
-    page = click(admin, admin.get("GL/IVoucherType.aspx?MnuCode=010114"), "Top_New")
-    add = page.name_of("lnkAddDateWise")
-    page = admin.post(page, {page.name_of("RadTabStrip1"): "2", add + ".x": "1", add + ".y": "1"})
-    page = admin.post(page, {"__EVENTTARGET": field(page, "rdpVTU_USRID"), field(page, "rdpVTU_USRID"): "admin"})
+    page = new_type_with_a_user(admin, code)
     try:
         page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
         assert message(page) == "Voucher-Type Created Successfully"
