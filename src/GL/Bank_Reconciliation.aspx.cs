@@ -1255,8 +1255,8 @@ namespace alroRex.GL
 
         /// <summary>
         /// Requeries only after a reverse load has succeeded in this page's ViewState. Otherwise
-        /// the grid keeps no data source. The date range here is fixed and is not taken from
-        /// dt_frm/dt_to.
+        /// the grid keeps no data source. The reconciled dates are taken from dt_frm/dt_to, as in
+        /// btn_dtOk_Click.
         /// </summary>
         protected void grd_rev_NeedDataSource(object sender, GridNeedDataSourceEventArgs e)
         {
@@ -1302,7 +1302,7 @@ namespace alroRex.GL
                 }
 
                 IBLBankReconciliation obj = new BankReconciliation_BL();
-                var ds = obj.GetVouchersForReconciliation(L1, UXUtilities.CompanyCode.ToString(), vchr_year, "", "1", UXUtilities.SiteCode.ToString(), UXUtilities.SiteCode.ToString(), cc_fromMasked, cc_toMasked, Convert.ToDateTime("09-JAN-14"), Convert.ToDateTime("30-JAN-16"), value).GetMaster() as DataSet;
+                var ds = obj.GetVouchersForReconciliation(L1, UXUtilities.CompanyCode.ToString(), vchr_year, "", "1", UXUtilities.SiteCode.ToString(), UXUtilities.SiteCode.ToString(), cc_fromMasked, cc_toMasked, Convert.ToDateTime(dt_frm.SelectedDate), Convert.ToDateTime(dt_to.SelectedDate), value).GetMaster() as DataSet;
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     grd_rev.DataSource = ds;

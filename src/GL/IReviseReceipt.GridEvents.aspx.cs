@@ -156,14 +156,13 @@ namespace alroRex.GL
                     {
                         foreach (DataRow dr in ds.Tables[0].Rows)
                         {
-                            // Both connection strings can be present, and then each KNOCK_OFF is
-                            // counted twice: once as decimal and once converted to Int32, which
-                            // rounds it. For example, 10.60 adds 10.60 + 11 = 21.60.
+                            // Each KNOCK_OFF is counted once: as decimal with the SQL connection
+                            // string set, else as Int32 with the Oracle one.
                             if (_oDBEngine_sql != null)
                             {
                                 TextTotal = TextTotal + Convert.ToDecimal(dr["KNOCK_OFF"]);
                             }
-                            if (_oDBEngine_sql_lct != null)
+                            else if (_oDBEngine_sql_lct != null)
                             {
                                 TextTotal = TextTotal + Convert.ToInt32(dr["KNOCK_OFF"]);
                             }
