@@ -284,13 +284,15 @@ def test_voucher_type_refused_for_a_limit_not_a_number_stays_open_to_be_correcte
     page = admin.post(page, {"__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"), field(page, "TXT_VTU_ENTLIMIT_AMT"): "Rs 5000"})
     try:
         page = click(admin, page, "Top_Save", txtID=code, txtCode=code, txtDescription="Entry limits", ddlCurrency="0001", chkActive="on")
-        assert message(page) not in ("", "Voucher-Type Created Successfully")
+        assert message(page) == "Entry limit should be a number."
+        assert sql("SELECT COUNT(*) FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % code) == [["0"]]
         # the type stays open to be corrected: the limit is given and it is saved again
         assert any(name.endswith("TXT_VTU_ENTLIMIT_AMT") for name, _, _, _ in page.fields)
         page = admin.post(page, {"__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"), field(page, "TXT_VTU_ENTLIMIT_AMT"): "5000"})
         page = click(admin, page, "Top_Save")
-        assert message(page) == "Updated Successfully"
-        assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' AND VTU_USRID = 'admin'" % code) == [["admin", "5000.00"]]
+        assert message(page) == "Voucher-Type Created Successfully"
+        assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' ORDER BY VTU_USRID" % code) == \
+            [["admin", "5000.00"], ["SUPER", "0.00"]]
     finally:
         sql("DELETE FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s'; DELETE FROM GL_VCHRTYPE WHERE VT_CODE = '%s'" % (code, code))
 
@@ -306,6 +308,13 @@ def test_voucher_type_edited_with_an_unticked_limit_left_empty_keeps_its_users(a
                                  field(page, "TXT_VTU_ENTLIMIT_AMT"): ""})
         page = click(admin, page, "Top_Save")
         assert message(page) == "Updated Successfully"
+        assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' ORDER BY VTU_USRID" % code) == \
+            [["admin", "0.00"], ["SUPER", "0.00"]]
+        # a limit that is not a number is refused before the stored users are replaced
+        page = admin.post(page, {page.name_of("CodeValue"): code}, button=page.name_of("Top_Edit"))
+        page = admin.post(page, {page.name_of("RadTabStrip1"): "2", "__EVENTTARGET": field(page, "TXT_VTU_ENTLIMIT_AMT"),
+                                 field(page, "TXT_VTU_ENTLIMIT_AMT"): "Rs 5000"})
+        assert message(click(admin, page, "Top_Save")) == "Entry limit should be a number."
         assert sql("SELECT VTU_USRID, VTU_ENTLIMIT_AMT FROM GL_VCHRTYPEUSER WHERE VTU_CODE = '%s' ORDER BY VTU_USRID" % code) == \
             [["admin", "0.00"], ["SUPER", "0.00"]]
     finally:

@@ -228,6 +228,9 @@ def test_journal_voucher_lines_are_imported_from_a_workbook(admin):
              % (boundary, page.name_of("FileUpload1"))).encode() + xlsx(rows) + ("\r\n--%s--\r\n" % boundary).encode()
     page = admin.open(urllib.parse.urljoin(page.url, html.unescape(page.action)), body, {"Content-Type": "multipart/form-data; boundary=" + boundary})
     assert page.status == 200 and values(page, "TXT_VD_DESC") == ["Imported debit", "Imported credit"], alerts(page)
+    # another user opens a new voucher before the imported lines are saved
+    other = Browser()
+    assert sign_in(other, "admin", "admin123").url.endswith("/ISHerp_GL.aspx") and other.get(NEW).status == 200
     page = click(admin, page, "Top_Save", txtNarration="Imported lines")
     number = re.search(r"Vocuher# is (\d+)", " ".join(alerts(page))).group(1)
     assert sql("SELECT VD_ACC_CODE, VD_COSTCNTR_CODE, VD_DESC, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'JV' AND VD_VCHR_NO = '%s' "

@@ -157,11 +157,11 @@ namespace alroRex.GL
             if (Convert.ToInt32(this.ViewState["baseRate"]) == 1 && _dsData.Tables["GL_CURRPERIODWISE"].Rows.Count > 0)
             {
                 // The filter compares against the currency code as a quoted string literal.
-                // DefaultView[0] on the next line throws if no GL_CURRRATE row matches.
+                // With no GL_CURRRATE row for the currency, ll is 0 and no rates are copied.
                 _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 // CR_REP_CURRNO is rounded to a whole number before comparing. For example, 2.4
                 // becomes 2, and any result outside 1 to 5 assigns no rates.
-                decimal ll = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
+                decimal ll = _dsData.Tables["GL_CURRRATE"].DefaultView.Count > 0 ? Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString())) : 0;
                 _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 // Each branch for 1 to 5 copies the same five reporting rates from the first
                 // matching row. So the value of ll only decides whether any rates are copied at
@@ -221,9 +221,9 @@ namespace alroRex.GL
             {
 
                 // Same lookup as the period-wise branch, but against date-wise rates. The same
-                // quoted filter rules apply, and the call throws when no rate row matches.
+                // quoted filter rules apply, and no rates are copied when no rate row matches.
                 _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
-                decimal ll = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
+                decimal ll = _dsData.Tables["GL_CURRRATE"].DefaultView.Count > 0 ? Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString())) : 0;
 
                 _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE='" + dr["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                 if (ll == 1 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)

@@ -83,7 +83,7 @@ namespace alroRex.GL
                         if (Convert.ToInt32(ViewState["baseRate"]) == 1 && _dsData.Tables["GL_CURRPERIODWISE"].Rows.Count > 0)
                         {
                             _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
-                            decimal currSeq = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
+                            decimal currSeq = _dsData.Tables["GL_CURRRATE"].DefaultView.Count > 0 ? Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString())) : 0;
                             _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.RowFilter = "CP_CURR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             if (currSeq == 1 && _dsData.Tables["GL_CURRPERIODWISE"].DefaultView.Count > 0)
                             {
@@ -130,7 +130,7 @@ namespace alroRex.GL
                         else if (Convert.ToInt32(ViewState["baseRate"]) == 2 && _dsData.Tables["GL_CURRDATEWISE"].Rows.Count > 0)
                         {
                             _dsData.Tables["GL_CURRRATE"].DefaultView.RowFilter = "CR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
-                            decimal currSeq = Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString()));
+                            decimal currSeq = _dsData.Tables["GL_CURRRATE"].DefaultView.Count > 0 ? Math.Round(Convert.ToDecimal(_dsData.Tables["GL_CURRRATE"].DefaultView[0]["CR_REP_CURRNO"].ToString())) : 0;
                             _dsData.Tables["GL_CURRDATEWISE"].DefaultView.RowFilter = "CD_CURR_CODE='" + dr11["VD_CURR_CODE"].ToString().Replace("'", "''") + "'";
                             if (currSeq == 1 && _dsData.Tables["GL_CURRDATEWISE"].DefaultView.Count > 0)
                             {

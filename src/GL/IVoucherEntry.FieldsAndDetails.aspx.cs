@@ -62,7 +62,13 @@ namespace alroRex.GL
         
         public static Boolean _iscurrcodechange = false;
         
-        public static Boolean isimport = false;
+        // Set once lines are imported from a workbook, kept in ViewState so that each page keeps
+        // its own value and one user's import does not change how another user's lines are saved.
+        public Boolean isimport
+        {
+            get { return Convert.ToBoolean(ViewState["isimport"]); }
+            set { ViewState["isimport"] = value; }
+        }
         
         // Manual numbering flag of this page's voucher type, kept in ViewState so that each
         // page keeps its own value across postbacks.

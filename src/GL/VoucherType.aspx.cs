@@ -141,6 +141,17 @@ namespace alroRex.GL
                             throw new Exception("Enter verification limit.");
                         }
                     }
+                    // A filled limit box must hold a number, ticked or not, since both save paths
+                    // read it as one only after the type or its stored users have been written.
+                    decimal limit;
+                    if (VTU_ENTLIMIT_AMT != "" && !decimal.TryParse(VTU_ENTLIMIT_AMT, out limit))
+                    {
+                        throw new Exception("Entry limit should be a number.");
+                    }
+                    if (VTU_VERLIMIT_AMT != "" && !decimal.TryParse(VTU_VERLIMIT_AMT, out limit))
+                    {
+                        throw new Exception("Verification limit should be a number.");
+                    }
                 }
                 // Each protected range needs an action, a type, and both ends. The start must not
                 // exceed the end.
@@ -428,9 +439,7 @@ namespace alroRex.GL
                             //Entry Limit Tag
                             objUsrSchVoucher.VTU_ENTLIMIT_TAG = CHKVTU_ENTLIMIT_TAG.Checked ? "1" : "0";
                             // An empty box, which validation accepts for an unticked limit, is
-                            // stored as 0. A non-numeric box throws here. The outer catch then
-                            // shows the message, and rows already inserted before this one remain
-                            // stored.
+                            // stored as 0. A box that is not a number was refused by validation.
                             objUsrSchVoucher.VTU_ENTLIMIT_AMT = decimal.Parse(VTU_ENTLIMIT_AMT == "" ? "0" : VTU_ENTLIMIT_AMT);
                             //Verify Limit Tag
                             objUsrSchVoucher.VTU_VERLIMIT_TAG = CHKVTU_VERLIMIT_TAG.Checked ? "1" : "0";
