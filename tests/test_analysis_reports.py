@@ -265,6 +265,11 @@ def test_each_other_analysis_wise_report_prints_the_codes_of_its_analysis(admin,
     assert re.search(r"AP2\s+Project Two\s+11010010002\s+Bank Current Account\s+0\.0000\s+250\.0000\s+-250\.0000\s+0\s", text)
 
 
+def test_analysis_wise_report_asks_for_both_dates(admin, analysis_vouchers):
+    page = analysis_wise(admin, 1, pick_range=False, **{"AnalysisWiseReports$dt_To$dateInput": ""})
+    assert "Date field can not be empty" in page.text and "showAlert(" not in page.text
+
+
 def test_analysis_wise_report_asks_for_the_codes_of_a_range(admin, analysis_vouchers):
     page = admin.get("GL/AnalysisWiseReport_1.aspx?MnuCode=010615")
     radio = page.name_of("AnalysisWiseReports$Ana1RadioButtonList")

@@ -660,8 +660,13 @@ namespace alroRex.UserControls.ReportControl
             }
 
             #region Validate date selected
-            // SelectedDate is nullable. If either date is missing, the comparison is false, so
-            // this check passes and the missing date is not reported here.
+            // Every report choice takes both dates, so neither may be left empty.
+            if (!dt_from.SelectedDate.HasValue || !dt_To.SelectedDate.HasValue)
+            {
+                valid = false;
+                errormsg = "Date field can not be empty";
+                return valid;
+            }
             if (dt_To.SelectedDate < dt_from.SelectedDate)
             {
                 valid = false;
@@ -771,8 +776,8 @@ namespace alroRex.UserControls.ReportControl
             #endregion
 
             #region Date Values
-            // The period runs from the start date to the end date inclusive. .Value throws if
-            // either date picker has no date selected.
+            // The period runs from the start date to the end date inclusive. iValidator has
+            // made sure both dates are selected.
             param.Add(dt_from.SelectedDate.Value);
             param.Add(dt_To.SelectedDate.Value);
             statment = statment + "AND (VD_DT >= @" + j1++ + "" + "" + "  and VD_DT <= @" + j1++ + " )";
