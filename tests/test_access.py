@@ -235,6 +235,8 @@ def test_user_setup_find_page_edit_and_checks(admin):
     sql("INSERT INTO GI_USERS (USR_ID, USR_NAME, USR_CRNT_CO_CODE, USR_DBSITE, USR_CRNT_YEAR, USR_CRNT_PER, USR_ACTIVE_TAG, USR_GRP, "
         "USR_ALLOW_RECON_TAG, USR_LANGUAGE) VALUES " +
         ", ".join("('%s', 'Clerk %s', '0001', '0001', '2026', 3, '1', '02', 0, 0)" % (u, u) for u in ids))
+    dept = "Dept " + stamp
+    sql("INSERT INTO PKG_DEPARTMENT (DEP_CO_CODE, DEP_SITE_CODE, DEP_CODE, DEP_DESC, DEP_ACTIVE) VALUES ('0001', '0001', '%s', '%s', '1')" % (stamp, dept))
     grid = "ctl00$ContentPlaceHolder1$GiUser"
     try:
         page = admin.get("GL/UserSetup.aspx?MnuCode=010201")
@@ -244,7 +246,7 @@ def test_user_setup_find_page_edit_and_checks(admin):
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "Page:1"})
         assert listed(page) == ids[10:]
 
-        # edit the first user of the page: email, group, reconciliation right, one barred period;
+        # edit the first user of the page: email, group, department, reconciliation right, one barred period;
         # with no period barred yet, every period shows allowed
         page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
         page = admin.post(page, button=page.name_of("Top_Edit"))
@@ -255,11 +257,11 @@ def test_user_setup_find_page_edit_and_checks(admin):
         august = page.name_of("r1$CheckBox1")
         page.fields = [(name, kind, value, ticked and name != august) for name, kind, value, ticked in page.fields]
         page = admin.post(page, {page.name_of("titleEmail"): "clerk@example.com", page.name_of("ddUserGrp"): "03",
-                                 page.name_of("ddBankRecon"): "1"}, button=page.name_of("Top_Save"))
+                                 page.name_of("ddDepartment"): dept, page.name_of("ddBankRecon"): "1"}, button=page.name_of("Top_Save"))
         assert "Record Updated Successfully" in message(page)
         # the stored period (September) stays
-        assert sql("SELECT USR_EMAIL, USR_GRP, USR_ALLOW_RECON_TAG, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == \
-            ["clerk@example.com", "03", "1", "3"]
+        assert sql("SELECT USR_EMAIL, USR_GRP, USR_DEPTCODE, USR_ALLOW_RECON_TAG, USR_CRNT_PER FROM GI_USERS WHERE USR_ID = '%s'" % ids[10])[0] == \
+            ["clerk@example.com", "03", dept, "1", "3"]
         closed = [r[0] for r in sql("SELECT CONCAT(CL_YEAR, '/', CL_PER) FROM SI_ALLOW_PERIOD_USER WHERE USR_ID = '%s'" % ids[10])]
         assert closed == ["2026/2"]
 
@@ -279,9 +281,19 @@ def test_user_setup_find_page_edit_and_checks(admin):
         page = admin.post(page, {page.name_of("ddBankRecon"): "00"}, button=page.name_of("Top_Save"))
         assert "Record Updated Successfully" in message(page)
         assert sql("SELECT USR_ALLOW_RECON_TAG FROM GI_USERS WHERE USR_ID = '%s'" % ids[11]) == [["NULL"]]
+
+        # a later edit of the first user shows its stored department, and saving keeps it
+        page = admin.post(page, {page.name_of("FilterTextBox_USR_ID"): ids[10]}, button=page.name_of("Filter_USR_ID"))
+        page = admin.post(page, {"__EVENTTARGET": grid, "__EVENTARGUMENT": "RowClick:0"})
+        page = admin.post(page, button=page.name_of("Top_Edit"))
+        assert field(page, "ddDepartment") == dept
+        page = admin.post(page, button=page.name_of("Top_Save"))
+        assert "Record Updated Successfully" in message(page)
+        assert sql("SELECT USR_DEPTCODE FROM GI_USERS WHERE USR_ID = '%s'" % ids[10]) == [[dept]]
     finally:
         sql("DELETE FROM SI_ALLOW_PERIOD_USER WHERE USR_ID LIKE '%s%%'" % stamp)
         sql("DELETE FROM GI_USERS WHERE USR_ID LIKE '%s%%'" % stamp)
+        sql("DELETE FROM PKG_DEPARTMENT WHERE DEP_CO_CODE = '0001' AND DEP_CODE = '%s'" % stamp)
 
 
 # 8. User data-access ranges

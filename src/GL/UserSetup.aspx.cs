@@ -1620,9 +1620,7 @@ namespace alroRex.GL
 
                         if (!string.IsNullOrEmpty(Dept))
                         {
-                            // This likewise replaces the text of the selected department item
-                            // rather than selecting the stored code.
-                            ddDepartment.SelectedItem.Text = _dsdept.Tables[0].DefaultView[0]["USR_DEPTCODE"].ToString();
+                            ddDepartment.SelectedValue = _dsdept.Tables[0].DefaultView[0]["USR_DEPTCODE"].ToString();
                         }
                         else
                         {
