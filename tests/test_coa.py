@@ -163,18 +163,21 @@ def test_account_nature_and_type_kept_on_title_edit(browser):
             code = free_code("GL_CHARTOFACC", "CA_ACC_CODE")
             codes.append(code)
             page = follow(browser, browser.post(browser.get(COA), button=browser.get(COA).name_of("Top_New")))
-            page = click(browser, page, "Top_Save", {"txtAccCode": code, "txtTitle": "Nature " + code}, [nature, kind])
+            page = click(browser, page, "Top_Save", {"txtAccCode": code, "txtTitle": "Nature " + code, "txtCreditDays": "30",
+                                                     "ChkCalGainLoss": "on"}, [nature, kind])
             assert message(page, "Message") == "Record Saved Successfully"
-            assert sql("SELECT CA_NATURE, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == [stored]
+            assert sql("SELECT CA_NATURE, CA_ACCOUNT_TYPE, CA_CREDIT_PER, CA_FC_GL_TAG FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == \
+                [stored + ["30", "1"]]
 
             page = browser.get(COA)
             target = re.search(r"__doPostBack\(&#39;([^&]*gv_COA)&#39;", page.text).group(1)
             page = browser.post(page, {"__EVENTTARGET": target, "__EVENTARGUMENT": "Select$%d" % row_index(page, "ContentPlaceHolder1_gv_COA", code)})
             page = follow(browser, browser.post(page, button=page.name_of("Top_Edit")))
-            page = click(browser, page, "Top_Save", {"txtTitle": "Nature edited " + code})
+            # the gain/loss tick loaded stays, the credit days changed are stored
+            page = click(browser, page, "Top_Save", {"txtTitle": "Nature edited " + code, "txtCreditDays": "45"})
             assert message(page, "Message") == "Record Updated Successfully"
-            assert sql("SELECT CA_TITLE, CA_NATURE, CA_ACCOUNT_TYPE FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == \
-                [["Nature edited " + code] + stored]
+            assert sql("SELECT CA_TITLE, CA_NATURE, CA_ACCOUNT_TYPE, CA_CREDIT_PER, CA_FC_GL_TAG FROM GL_CHARTOFACC WHERE CA_ACC_CODE = '%s'" % code) == \
+                [["Nature edited " + code] + stored + ["45", "1"]]
         # The chart of accounts print, the nature picked by its label, lists the accounts stored with that nature.
         page = browser.get("GL/MainReports/ChartOfAccount.aspx?MnuCode=010605")
         liability = re.search(r'value="(\d)"[^>]*>\s*<label[^>]*>Liability</label>', page.text).group(1)

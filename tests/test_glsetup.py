@@ -1,5 +1,6 @@
 """GL setup: installation parameters, companies, sites and the fiscal calendar, and the report
 viewer their print buttons open."""
+import datetime
 import random
 import re
 import subprocess
@@ -144,6 +145,33 @@ def test_calendar_year_picked_by_another_user_leaves_this_users_year(admin):
     other.post(theirs, {"__EVENTTARGET": theirs.name_of("ddlCurrYear"), theirs.name_of("ddlCurrYear"): years[0]})
     page = admin.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): "7"})
     assert field(page, "txtStart1") == "01/07/%s" % years[-1]
+
+
+def test_calendar_of_a_new_company_starts_in_the_year_shown_on_opening(admin):
+    code = "T%03d" % random.randint(0, 999)
+    sql("DELETE FROM GL_SITES WHERE SI_CO_CODE = '%s'; DELETE FROM GL_COINFO WHERE CI_CODE = '%s' OR CI_NAME = 'Second Company'" % (code, code))
+    user = Browser()
+    sign_in(user, "admin", "admin123")
+    try:
+        page = click(user, user.get("GL/Company.aspx?MnuCode=010103"), "Top_New")
+        saved = click(user, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company",
+                                               page.name_of("CI_INACTIVE"): "on"})
+        assert message(saved) == "Record Saved Successfully"
+        page = user.get("GL/_Change.aspx?MnuCode=010204")
+        page = user.post(page, {page.name_of("colist"): code}, target=page.name_of("colist"))
+        click(user, page, "Top_Save")
+        # Signed in again, the user works in the new company, which has no calendar yet: the
+        # year list offers this year alone, and the start month picked starts in it.
+        user = Browser()
+        sign_in(user, "admin", "admin123")
+        page = user.get("GL/Calendar.aspx?MnuCode=010102")
+        assert options(page, "ddlCurrYear") == [str(datetime.date.today().year)] and message(page) == ""
+        page = user.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): "7"})
+        assert message(page) == "" and field(page, "txtStart1") == "01/07/%d" % datetime.date.today().year
+    finally:
+        sql("UPDATE GI_USERS SET USR_CRNT_CO_CODE = '0001' WHERE USR_ID = 'admin'")
+        sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
+            "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
 
 
 # 11. Companies

@@ -182,12 +182,15 @@ namespace alroRex.GL
 
                     }
                     ddlCurrYear.Items.Add((ddlCurrYear.Items.Count > 0 ? Convert.ToInt32(ddlCurrYear.Items[ddlCurrYear.Items.Count - 1].Text) + 1 : DateTime.Today.Year).ToString());
+                    // The year shown is the year a start month picked next starts in, until the
+                    // user picks another.
+                    CurrentYear = Convert.ToInt32(ddlCurrYear.SelectedValue);
                 }
                 else
                 {
-                    // The selection is read only when CurrentYear is already positive. While it is
-                    // 0, the message is shown and CurrentYear stays 0.
-                    if(CurrentYear<=0)
+                    // The selection is read again, since the caller may have moved it to another
+                    // year after the list was bound.
+                    if(ddlCurrYear.SelectedIndex<0)
                     {
                         Utilities.SetMessage(lblMessage, "Please select Current Year", MessageType.Error);
                     }

@@ -171,7 +171,8 @@ namespace alroRex.GL
             gL_CHARTOFACC.CA_LINKEDSPI = "0";
             gL_CHARTOFACC.CA_ISNEGATIVE = ChkAllowNegBalance.Checked == true ? "1" : "0";
             gL_CHARTOFACC.CA_FC_RATE_TYPE = null;
-            gL_CHARTOFACC.CA_FC_GL_TAG = 0;         
+            gL_CHARTOFACC.CA_FC_GL_TAG = ChkCalGainLoss.Checked == true ? 1 : 0;
+            gL_CHARTOFACC.CA_CREDIT_PER = string.IsNullOrWhiteSpace(txtCreditDays.Text) ? (int?)null : int.Parse(txtCreditDays.Text);
             IEnvelope env = new Envelope();
             env.SetMaster(gL_CHARTOFACC);
             // Only a result of exactly 1 reports success; any other result shows nothing.
@@ -223,7 +224,8 @@ namespace alroRex.GL
                         gL_CHARTOFACC.CA_LINKEDSPI = "0";
                         gL_CHARTOFACC.CA_ISNEGATIVE = ChkAllowNegBalance.Checked == true ? "1" : "0";
                         gL_CHARTOFACC.CA_FC_RATE_TYPE = null;
-                        gL_CHARTOFACC.CA_FC_GL_TAG = 0;
+                        gL_CHARTOFACC.CA_FC_GL_TAG = ChkCalGainLoss.Checked == true ? 1 : 0;
+                        gL_CHARTOFACC.CA_CREDIT_PER = string.IsNullOrWhiteSpace(txtCreditDays.Text) ? (int?)null : int.Parse(txtCreditDays.Text);
                         IEnvelope env = new Envelope();
                         if (string.IsNullOrEmpty(AccCodeMaster.Value))
                         {     

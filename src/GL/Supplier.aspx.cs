@@ -375,12 +375,18 @@ namespace alroRex.GL
 
             
 
-                // All four dates are set to today on every save, so the creation, reference and
-                // CNIC dates are overwritten on each edit as well.
-                master.SUP_REF_DATE = DateTime.Now.Date;
+                // The modified date is today's. The creation, reference and CNIC dates are today's
+                // only when the account's details are saved for the first time: for details the
+                // grid loaded as stored, they are left unset, and the update keeps the stored
+                // ones (the creation date is kept by the business layer).
+                DataRow[] loaded = ((DataSet)this.ViewState["COA"]).Tables[0].Select("CA_ACC_CODE = '" + master.SUP_GL_CODE.Replace("'", "''") + "'");
+                if (loaded.Length == 0 || loaded[0]["SUP_CODE"] == DBNull.Value)
+                {
+                    master.SUP_REF_DATE = DateTime.Now.Date;
+                    master.SUP_CNIC_DATE = DateTime.Now.Date;
+                }
                 master.SUP_MODIFIEDWHEN = DateTime.Now.Date;
                 master.SUP_CREATEDWHEN = DateTime.Now.Date;
-                master.SUP_CNIC_DATE = DateTime.Now.Date;
                 MEnvelope.SetMaster(master);
 
                 int rslt = customer.Edit(MEnvelope);

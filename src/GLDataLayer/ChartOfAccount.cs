@@ -176,9 +176,10 @@ namespace GLDataLayer
             {
                 return SqlHelper.ExecuteNonQuery(SqlHelper.GetSqlStringCommand(
                     "UPDATE GL_CHARTOFACC SET CA_TITLE = @2, CA_TYPE = @3, CA_NATURE = @4, CA_ACCOUNT_TYPE = @5, CA_ACTIVE_TAG = @6, CA_OPENITEM = @7, " +
-                    "CA_ISNEGATIVE = @8, CA_MODIFIEDBY = @9, CA_MODIFIEDWHEN = @10 WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1",
+                    "CA_ISNEGATIVE = @8, CA_MODIFIEDBY = @9, CA_MODIFIEDWHEN = @10, CA_CREDIT_PER = @11, CA_FC_GL_TAG = @12 WHERE CA_CO_CODE = @0 AND CA_ACC_CODE = @1",
                     account.CA_CO_CODE, account.CA_ACC_CODE, account.CA_TITLE, account.CA_TYPE, account.CA_NATURE, account.CA_ACCOUNT_TYPE,
-                    account.CA_ACTIVE_TAG, account.CA_OPENITEM, account.CA_ISNEGATIVE, account.CA_MODIFIEDBY, account.CA_MODIFIEDWHEN));
+                    account.CA_ACTIVE_TAG, account.CA_OPENITEM, account.CA_ISNEGATIVE, account.CA_MODIFIEDBY, account.CA_MODIFIEDWHEN,
+                    account.CA_CREDIT_PER, account.CA_FC_GL_TAG));
             }
             catch (Exception ex)
             {
