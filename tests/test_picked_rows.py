@@ -275,15 +275,14 @@ def test_gl_customers_and_suppliers_edit_the_picked_account(admin, screen, kind)
         assert s.field("SUP_GL_CODE") == codes[1]
         assert s.click("Top_Save", SUP_PHONE="042-1234", SUP_NTN="1234567-8", SUP_CREDITLIMIT="50000") == "Record Update Successfully"
         assert sql("SELECT SUP_GL_CODE, SUP_PHONE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % prefix) == [[codes[1], "042-1234"]]
-        if kind == "2":
-            # A supplier saved earlier keeps its creation, reference and CNIC dates on a later
-            # edit; only the modified date becomes today's.
-            sql("UPDATE GL_SUPPLIER SET SUP_CREATEDWHEN = '2020-01-02', SUP_REF_DATE = '2020-01-03', SUP_CNIC_DATE = '2020-01-04', "
-                "SUP_MODIFIEDWHEN = '2020-01-05' WHERE SUP_GL_CODE = '%s'" % codes[1])
-            s.click("Top_Edit")
-            assert s.click("Top_Save", SUP_PHONE="042-5678") == "Record Update Successfully"
-            assert sql("SELECT SUP_PHONE, DATE(SUP_CREATEDWHEN), DATE(SUP_REF_DATE), DATE(SUP_CNIC_DATE), DATE(SUP_MODIFIEDWHEN) = CURDATE() "
-                       "FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % codes[1]) == [["042-5678", "2020-01-02", "2020-01-03", "2020-01-04", "1"]]
+        # An account saved earlier keeps its creation, reference and CNIC dates on a later
+        # edit; only the modified date becomes today's.
+        sql("UPDATE GL_SUPPLIER SET SUP_CREATEDWHEN = '2020-01-02', SUP_REF_DATE = '2020-01-03', SUP_CNIC_DATE = '2020-01-04', "
+            "SUP_MODIFIEDWHEN = '2020-01-05' WHERE SUP_GL_CODE = '%s'" % codes[1])
+        s.click("Top_Edit")
+        assert s.click("Top_Save", SUP_PHONE="042-5678") == "Record Update Successfully"
+        assert sql("SELECT SUP_PHONE, DATE(SUP_CREATEDWHEN), DATE(SUP_REF_DATE), DATE(SUP_CNIC_DATE), DATE(SUP_MODIFIEDWHEN) = CURDATE() "
+                   "FROM GL_SUPPLIER WHERE SUP_GL_CODE = '%s'" % codes[1]) == [["042-5678", "2020-01-02", "2020-01-03", "2020-01-04", "1"]]
     finally:
         sql("DELETE FROM GL_SUPPLIER WHERE SUP_GL_CODE LIKE '%s%%'" % prefix)
         sql("DELETE FROM GL_CHARTOFACC WHERE CA_ACC_CODE LIKE '%s%%'" % prefix)

@@ -485,12 +485,18 @@ namespace alroRex.GL
                     supp.SUP_CUST_TYPE = SUP_CUST_TYPE.SelectedValue.ToString();
                 if (SUP_CO_STATUS.SelectedIndex != 0)
                     supp.SUP_CO_STATUS = SUP_CO_STATUS.SelectedValue.ToString();
-                // All four dates are set to today's date with no time, including the creation
-                // date, on every save.
-                supp.SUP_REF_DATE = DateTime.Now.Date;
+                // The modified date is today's. The creation, reference and CNIC dates are today's
+                // only when the account's details are saved for the first time: for details the
+                // grid loaded as stored, they are left unset, and the update keeps the stored
+                // ones (the creation date is kept by the business layer).
+                DataRow[] loaded = ((DataSet)this.ViewState["COA"]).Tables[0].Select("CA_ACC_CODE = '" + supp.SUP_GL_CODE.Replace("'", "''") + "'");
+                if (loaded.Length == 0 || loaded[0]["SUP_CODE"] == DBNull.Value)
+                {
+                    supp.SUP_REF_DATE = DateTime.Now.Date;
+                    supp.SUP_CNIC_DATE = DateTime.Now.Date;
+                }
                 supp.SUP_MODIFIEDWHEN = DateTime.Now.Date;
                 supp.SUP_CREATEDWHEN = DateTime.Now.Date;
-                supp.SUP_CNIC_DATE = DateTime.Now.Date;
 
                 evn.SetMaster(supp);
 
