@@ -452,8 +452,16 @@ def test_sales_invoice_numbered_by_hand_is_edited_and_saved(admin, sales):
         page = click(admin, page, "Top_Save", {"txt_Narration": "Edited by hand"})
         assert "Operation Performed Successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
         assert sql("SELECT IM_NARR FROM ACR_INVMST WHERE IM_NO = '%s'" % number) == [["Edited by hand"]]
+        # A new invoice is saved under the number typed for it.
+        page, values = new_invoice(admin, customer, 1, 100, 0, 0, "New by hand")
+        values[page.name_of("txt_No")] = "H" + RUN
+        assert "Operation Performed Successfully" in post(admin, page, values, button=page.name_of("Top_Save")).text
+        assert sql("SELECT IM_NARR FROM ACR_INVMST WHERE IM_NO = 'H%s'" % RUN) == [["New by hand"]]
     finally:
         invoice_numbering(admin, True)
+        # The invoice numbered by hand goes again, so that numbers made later follow the others.
+        sql("DELETE FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 206 AND VT_DOC_NO = 'H{0}'; DELETE FROM ACR_INVDTL WHERE ID_NO = 'H{0}'; "
+            "DELETE FROM ACR_INVMST WHERE IM_NO = 'H{0}'".format(RUN))
 
 
 def test_sales_invoice_needs_a_quantity(admin, sales):
@@ -526,7 +534,11 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     # and saved, the voucher holds the new lines once, the tax amount credited, still balanced.
     page = admin.get(DEBIT_VOUCHERS)
     page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
-    assert "Late payment charge" in page.text[page.text.find("glVchDetail"):], re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    # Undone and opened by Edit a second time, it shows again, with no error.
+    page = click(admin, page, "Top_Undo")
+    page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
+    assert not any(re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
+    assert "Late payment charge" in page.text[page.text.find("glVchDetail"):]
     page = pick(admin, page, "row_ChartOfAccountCheckList_STAX", "CA_ACC_CODE", STAX)
     page = click(admin, page, "Top_Save", {"AMOUNT_TXT": "660", "TXT_gross_amt": "600", "TXT_sale_tax_rate": "10", "TXT_sale_tax_amt": "60", "TXT_net_amt": "660"})
     assert "Vocuher Edit successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
@@ -541,10 +553,12 @@ def test_customer_debit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert "Vocuher Save successfully" in page.text, re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     number = sql("SELECT DNM_NO FROM AR_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_TYPE = '1' AND DNM_NO <> '%s'" % (CUSTOMERS[1], notes[0][0]))[0][0]
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_DTL WHERE DND_NO = '%s' AND DND_TYPE = '1'" % number) == [["2"]]
+    voucher = sql("SELECT VT_VCHR_NO FROM GL_VCHRTRACK WHERE VT_DS_DOCNO = 202 AND VT_DOC_NO = '%s'" % number)[0][0]
     page = admin.get(DEBIT_VOUCHERS)
     page = delete(admin, page, {"grd_Vchrs": row_index(page, number)})
     assert "Voucher Delete successfully" in page.text and ">%s<" % number not in page.text
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST WHERE DNM_NO = '%s' AND DNM_TYPE = '1'" % number) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'DV' AND VM_NO = '%s'" % voucher) == [["0"]]
 
 
 def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouchers):
@@ -553,6 +567,9 @@ def test_customer_debit_voucher_amount_must_match_its_lines(admin, customer_vouc
     page = post(admin, page, values, button=page.name_of("Top_Save"))
     assert "You have specified different amount in debit and credit" in page.text
     assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST") == count
+    # Undo then goes back to the list.
+    page = click(admin, page, "Top_Undo")
+    assert page.status == 200 and 'id="ctl00_ContentPlaceHolder1_grd_Vchrs' in page.text, page.status
 
 
 # 121. Customer credit vouchers
@@ -572,9 +589,12 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     # The customer is credited and the discount account debited.
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "0.0000", "300.0000"], [DISCOUNT, "300.0000", "0.0000"]]
-    # Edit opens it again from the list with its line.
+    # Edit opens it again from the list with its line, and so does Edit after Undo.
     page = admin.get(CREDIT_VOUCHERS)
     page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
+    page = click(admin, page, "Top_Undo")
+    page = click(admin, page, "Top_Edit", {"grd_Vchrs": row_index(page, notes[0][0])})
+    assert not any(re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     shown = lambda control: re.search(r'<input[^>]*name="[^"]*%s"[^>]*value="([^"]*)"' % control, page.text).group(1)
     assert (shown("NO_TXT"), float(shown("AMOUNT_TXT")), float(shown("txtVchrNo"))) == (notes[0][0], 300, float(voucher[0][1])), re.findall(r'lblMessage"[^>]*>([^<]*)<', page.text)
     assert "Volume discount" in page.text[page.text.find("glVchDetail"):]
@@ -586,6 +606,12 @@ def test_customer_credit_voucher_makes_its_voucher(admin, customer_vouchers):
     assert sql("SELECT VD_ACC_CODE, VD_DR_AMT, VD_CR_AMT FROM GL_VCHRDETAIL WHERE VD_VCHR_TYPE = 'CV' AND VD_VCHR_NO = '%s' ORDER BY VD_TRANS_NO" % voucher[0][1]) == \
         [[DEBTORS, "0.0000", "330.0000"], [DISCOUNT, "300.0000", "0.0000"], [STAX, "30.0000", "0.0000"]]
     assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CV' AND VM_NO = '%s'" % voucher[0][1]) == [["1"]]
+    # Deleted from the list, it leaves the database with its voucher.
+    page = admin.get(CREDIT_VOUCHERS)
+    page = delete(admin, page, {"grd_Vchrs": row_index(page, notes[0][0])})
+    assert "Voucher Delete successfully" in page.text
+    assert sql("SELECT COUNT(*) FROM AR_DRCRNOTE_MST WHERE DNM_NO = '%s' AND DNM_TYPE = '2'" % notes[0][0]) == [["0"]]
+    assert sql("SELECT COUNT(*) FROM GL_VCHRMASTER WHERE VM_VCHR_TYPE = 'CV' AND VM_NO = '%s'" % voucher[0][1]) == [["0"]]
 
 
 def test_customer_credit_voucher_date_must_be_in_the_period(admin, customer_vouchers):

@@ -70,6 +70,10 @@ namespace alroRex.AR
                 {
                     _dsData.Tables.Remove("AR_DRCRNOTE_MST");
                 }
+                if (_dsData.Tables.Contains("GL_VCHRTRACK"))
+                {
+                    _dsData.Tables.Remove("GL_VCHRTRACK");
+                }
                 _dsData.Tables.Add(ds.Tables["AR_DRCRNOTE_MST"].Copy());
                 _dsData.Tables.Add(((DataSet)_doc.GetDetail()).Tables["GL_VCHRTRACK"].Copy());
                 ViewState["datacollection"] = _dsData;
@@ -158,6 +162,9 @@ namespace alroRex.AR
                 DataSet ds2m = (DataSet)_VoucherEntry.GetVoucherDetail(UXUtilities.CompanyCode, VCHR_DROP.SelectedValue, UXUtilities.Curr_Year, UXUtilities.Curr_Per, ViewState["PRE_VCHR_NO"].ToString()).GetMaster();
                 if (ds2m.Tables[0].Rows.Count > 0)
                 {
+                    // The voucher tables of an earlier edit are replaced.
+                    if (_dsData.Tables.Contains("GL_VCHRMASTER")) _dsData.Tables.Remove("GL_VCHRMASTER");
+                    if (_dsData.Tables.Contains("GL_VCHRDETAIL")) _dsData.Tables.Remove("GL_VCHRDETAIL");
                     _dsData.Tables.Add(ds1m.Tables[0].Copy());
                     _dsData.Tables.Add(ds2m.Tables[0].Copy());
                     ViewState["datacollection"] = _dsData;

@@ -323,6 +323,7 @@ namespace alroRex.AR
         private void TopDelete_Click(object sender, EventArgs e)
         {
             bool rowRead = false;
+            TransactionScope scope = null;
             try
             {
                 if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -376,11 +377,19 @@ namespace alroRex.AR
                         if (ds_invview.Tables[0].Rows.Count > 0)
                         {
                             // When the note has no master row, an empty number is passed.
-                            ViewState["PRE_VCHR_NO"] = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
+                            // The note keeps its voucher number in its voucher track row, not in the
+                            // master.
+                            DataView track = ((DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "2", 203).GetDetail()).Tables["GL_VCHRTRACK"].DefaultView;
+                            ViewState["PRE_VCHR_NO"] = track.Count > 0 ? track[0]["VT_VCHR_NO"].ToString() : "";
+                            // DeleteVocuher takes the voucher's company, year and period from the
+                            // GL_DELVCHRMST in the envelope: the note's own.
+                            evn.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString(),
+                                DVM_YEAR = ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_YEAR"].ToString(), DVM_PER = Convert.ToDecimal(ds_invview.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_PERIOD"]) });
                         }
-                        // The general-ledger voucher is deleted before the note's own rows. The
-                        // steps are not wrapped in a transaction here, so a later failure leaves
-                        // the voucher already gone.
+                        // The general-ledger voucher is deleted before the note's own rows, in one
+                        // transaction that is completed only when the master delete succeeds, so
+                        // a failed removal leaves the voucher and the note as they were.
+                        scope = new TransactionScope();
                         _VoucherEntry.DeleteVocuher(ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : "", ls_VchrType, evn);
 
                         int vd1 = 0;
@@ -460,6 +469,8 @@ namespace alroRex.AR
 
                                     }
                                 }
+                                if (vd1 > 0) scope.Complete();
+                                scope.Dispose();
                                 // The grid is reloaded from the database only after a successful
                                 // master delete, so a failed delete leaves the old listing on
                                 // screen.
@@ -494,6 +505,10 @@ namespace alroRex.AR
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
                 else
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>", false);
+            }
+            finally
+            {
+                if (scope != null) scope.Dispose();
             }
         }
         #endregion

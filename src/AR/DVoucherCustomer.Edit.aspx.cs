@@ -93,12 +93,16 @@ namespace alroRex.AR
                         ds = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "1", 202).GetMaster();
                         ds1 = (DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "1", 202).GetDetail();
 
-                        // An earlier edit in the same session may have left a master table in the
-                        // collection. It is removed first because DataSet.Tables.Add throws on a
-                        // duplicate table name.
+                        // An earlier edit in the same session may have left a master table and a
+                        // track table in the collection. They are removed first because
+                        // DataSet.Tables.Add throws on a duplicate table name.
                         if (_dsData.Tables.Contains("AR_DRCRNOTE_MST"))
                         {
                             _dsData.Tables.Remove("AR_DRCRNOTE_MST");
+                        }
+                        if (_dsData.Tables.Contains("GL_VCHRTRACK"))
+                        {
+                            _dsData.Tables.Remove("GL_VCHRTRACK");
                         }
                         // Copy() is needed because a DataTable can belong to only one DataSet, and
                         // ds still owns the original.
@@ -269,7 +273,10 @@ namespace alroRex.AR
                         if (ds2m.Tables[0].Rows.Count > 0)
                         {
 
-
+                            // The voucher tables of an earlier edit are replaced, as the master
+                            // and track tables are above.
+                            if (_dsData.Tables.Contains("GL_VCHRMASTER")) _dsData.Tables.Remove("GL_VCHRMASTER");
+                            if (_dsData.Tables.Contains("GL_VCHRDETAIL")) _dsData.Tables.Remove("GL_VCHRDETAIL");
                             _dsData.Tables.Add(ds1m.Tables[0].Copy());
                             _dsData.Tables.Add(ds2m.Tables[0].Copy());
                             ViewState["datacollection"] = _dsData;

@@ -14,7 +14,7 @@ namespace alroRex.AR
     {
         /// <summary>
         /// Undo returns to the front panel and drops the master and voucher-track tables from the
-        /// stored DataSet. Remove throws if either table is not present.
+        /// stored DataSet when an opened note put them there.
         /// </summary>
         private void TopUndo_Click(object sender, EventArgs e)
         {
@@ -22,8 +22,10 @@ namespace alroRex.AR
             back_pnl.Visible = false;
             _dsData = (DataSet)ViewState["datacollection"];
 
-            _dsData.Tables.Remove("AR_DRCRNOTE_MST");
-            _dsData.Tables.Remove("GL_VCHRTRACK");
+            if (_dsData.Tables.Contains("AR_DRCRNOTE_MST"))
+                _dsData.Tables.Remove("AR_DRCRNOTE_MST");
+            if (_dsData.Tables.Contains("GL_VCHRTRACK"))
+                _dsData.Tables.Remove("GL_VCHRTRACK");
         }
 
         /// <summary>

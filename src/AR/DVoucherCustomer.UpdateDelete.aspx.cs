@@ -359,6 +359,7 @@ namespace alroRex.AR
         private void TopDelete_Click(object sender, EventArgs e)
         {
             bool rowRead = false;
+            System.Transactions.TransactionScope scope = null;
             try
             {
             if (grd_Vchrs.MasterTableView.Items.Count > 0)
@@ -404,11 +405,21 @@ namespace alroRex.AR
                         if (dsSet0.Tables[0].Rows.Count > 0)
                         {
                             // When no master row is found, an empty voucher number is passed.
-                            ViewState["PRE_VCHR_NO"] = dsSet0.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_VCHR_NO"].ToString();
+                            // The note keeps its voucher number in its voucher track row, not in the
+                            // master.
+                            DataView track = ((DataSet)_voucher.GET_DOC_MST(doc_type.SelectedValue, ls_VchrNo, "1", 202).GetDetail()).Tables["GL_VCHRTRACK"].DefaultView;
+                            ViewState["PRE_VCHR_NO"] = track.Count > 0 ? track[0]["VT_VCHR_NO"].ToString() : "";
+                            // DeleteVocuher takes the voucher's company, year and period from the
+                            // GL_DELVCHRMST in the envelope: the note's own.
+                            evn.SetMaster(new iSherp_Core.Schema_Classes.GL_DELVCHRMST { DVM_CO_CODE = dsSet0.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_CO_CODE"].ToString(),
+                                DVM_YEAR = dsSet0.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_YEAR"].ToString(), DVM_PER = Convert.ToDecimal(dsSet0.Tables["AR_DRCRNOTE_MST"].DefaultView[0]["DNM_PERIOD"]) });
                         }
 
-                        // The general-ledger voucher is deleted before any note rows. A failure
-                        // later in this method leaves the note without its voucher.
+                        // The general-ledger voucher is deleted before any note rows, in one
+                        // transaction that is completed only when the master delete succeeds, so
+                        // a failure later in this method leaves the voucher and the note as they
+                        // were.
+                        scope = new System.Transactions.TransactionScope();
                         this._VoucherEntry.DeleteVocuher((ViewState["PRE_VCHR_NO"] != null ? ViewState["PRE_VCHR_NO"].ToString() : ""), ls_VchrType, evn);
 
 
@@ -486,6 +497,8 @@ namespace alroRex.AR
                                         recAffected = _voucher.Delete_MST(evn);
                                     }
                                 }
+                                if (recAffected > 0) scope.Complete();
+                                scope.Dispose();
 
                                 // The success message and the refreshed listing appear only when
                                 // the master delete reports affected rows. Otherwise the page
@@ -523,6 +536,10 @@ namespace alroRex.AR
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('Please select row for performing selected oprations   ');</script>", false);
                 else
                     ScriptManager.RegisterStartupScript(this, typeof(Page), "Alert", "<script>alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>", false);
+            }
+            finally
+            {
+                if (scope != null) scope.Dispose();
             }
 
         }

@@ -1403,8 +1403,10 @@ namespace alroRex.AR
                             string curentPref = _ds.Tables["MaskingDetail"].Rows[0]["DSD_PREFIX"].ToString();
 
                             // With an empty prefix, the number is stored without zero padding, so
-                            // id 42 stays "42".
-                            txt_No.Text = (curentPref == "") ? id.ToString() : curentPref + id2;
+                            // id 42 stays "42". With manual numbering ("0"), a number typed by the
+                            // user is kept.
+                            if ((_ds.Tables["MaskingDetail"].Rows[0]["DSD_AUTOGEN"]).ToString() != "0" || txt_No.Text == "")
+                                txt_No.Text = (curentPref == "") ? id.ToString() : curentPref + id2;
 
                             acr_invMst.IM_NO = txt_No.Text;
                             acr_invMst.IM_PST_TAG = "0";
