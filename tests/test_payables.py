@@ -420,13 +420,23 @@ def test_supplier_voucher_of_two_lines_edited(bills, note_setup, url, doc_type, 
     note = sql("SELECT DNM_NO FROM AP_DRCRNOTE_MST WHERE DNM_CUST_CODE = '%s' AND DNM_DOCTYPE = '%s' AND DNM_AMOUNT = 175" % (codes[1], doc_type))[0][0]
     lines = "SELECT DND_DCN_GL_ACC_CODE, DND_NET_AMT, DND_DESC FROM AP_DRCRNOTE_DTL WHERE DND_NO = '%s' ORDER BY DND_TRANSNO" % note
     assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
-    page = browser.get(url)
-    page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
-    page = press(browser, page, "Top_Edit", {"grd_Vchrs": row_index(page, note)})
-    assert [page.form_values()[page.name_of("glVchDetail$ctl0%d$TXT_desc" % row)] for row in (2, 3)] == ["Damaged", "Torn"]
+    # The voucher's type is shown with the description of the note type of its code.
+    sql("INSERT IGNORE INTO AP_DRCRNOTE_TYPE (DCN_CO_CODE, DCN_CODE, DCN_DESC) VALUES ('0001', 'SN', 'Supplier note type')")
+    try:
+        page = browser.get(url)
+        page = post(browser, page, {page.name_of("doc_type"): doc_type}, target=page.name_of("doc_type"))
+        page = press(browser, page, "Top_Edit", {"grd_Vchrs": row_index(page, note)})
+        assert [page.form_values()[page.name_of("glVchDetail$ctl0%d$TXT_desc" % row)] for row in (2, 3)] == ["Damaged", "Torn"]
+        assert [page.form_values()[page.name_of(box)] for box in ("Txt_VouchType", "Txt_VouchDesc")] == ["SN", "Supplier note type"]
+    finally:
+        sql("DELETE FROM AP_DRCRNOTE_TYPE WHERE DCN_CO_CODE = '0001' AND DCN_CODE = 'SN'")
     page = press(browser, page, "Top_Save")
     assert message(page) == edited, text(page)[:800]
     assert sql(lines) == [["0610", "120.0000", "Damaged"], ["0610", "55.0000", "Torn"]]
+    # Opened again on the same page, it shows its lines again.
+    page = press(browser, page, "Top_Edit", {"grd_Vchrs": row_index(page, note)})
+    assert message(page) == "", message(page)
+    assert [page.form_values()[page.name_of("glVchDetail$ctl0%d$TXT_desc" % row)] for row in (2, 3)] == ["Damaged", "Torn"]
 
 
 # 104. Supplier bills
@@ -527,6 +537,11 @@ def test_bill_verified(bills, bill_setup):
         page = press(browser, page, "Top_Verify", {"gv_lstBills": row_index(page, bill)})
         assert message(page) == "Bill %s Verified Successfully" % bill, text(page)[:800]
         assert sql("SELECT BM_VER_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1"]]
+        # Post on it then marks it posted.
+        page = browser.get(BILLS)
+        page = press(browser, page, "Top_Post", {"gv_lstBills": row_index(page, bill)})
+        assert message(page) == "Bill %s Posted Successfully" % bill, text(page)[:800]
+        assert sql("SELECT BM_VER_TAG, BM_PST_TAG FROM AP_BILLMST WHERE BM_NO = '%s'" % bill) == [["1", "1"]]
     finally:
         sql("DELETE FROM PKG_DOCSETUP_VER WHERE DSV_PRGID = 195; DELETE FROM GL_PREFDETAIL WHERE PD_APPCODE = '03' AND PD_PRGCODE = 'PKCP'")
 

@@ -60,6 +60,10 @@ def test_tax_payment_challan_is_saved_printed_and_listed(taxes):
     assert float(value(page, "txtWHTTotal")) == sum(float(r[4].replace(",", "")) for r in listed(page, None))
     page = taxes.post(page, target=rows[1][0])
     assert value(page, "txtWHTAmt") == "150.0000"
+    # Printed with no due date picked, its challan is saved all the same.
+    page = taxes.post(page, {page.name_of("DuedateTxt$dateInput"): "", page.name_of("ChallanNoTxt"): "CH-76"}, button=page.name_of("Pdfbtnok"))
+    assert sql("SELECT CWD_CHALANNO FROM GL_CHQWHTDETAIL WHERE CWD_CHQ_VCHR_TYPE = 'CP' AND CWD_CHALANNO <> '' ") == [["CH-76"]]
+    page = taxes.post(page, target=listed(page)[1][0])
     page = taxes.post(page, {page.name_of("DuedateTxt$dateInput"): "2026-07-15", page.name_of("ChallanNoTxt"): "CH-77", page.name_of("BnkNamTxt"): "State Bank",
                              page.name_of("BrnchTxt"): "Mall Road", page.name_of("ChqIssueTxt"): "990", page.name_of("TaxDateTxt$dateInput"): "2026-07-14",
                              page.name_of("CPRMTxt"): "CPR-5"}, button=page.name_of("Pdfbtnok"))

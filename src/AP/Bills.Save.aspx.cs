@@ -21,13 +21,16 @@ namespace alroRex.AP
         /// Saves the bill on screen. ViewState["isNew"] picks the path. A new bill gets a number
         /// from CreateBillNumber, then its master row and each detail row are inserted. An existing
         /// bill is written under the number in lblGenChequeno: its master row is updated and each
-        /// detail row goes through InsertBillDetail. Any exception from either path is caught at
-        /// the end and shown in lblError.
+        /// detail row goes through InsertBillDetail. The writes are made in one transaction, kept
+        /// only when the master and every detail are written; any exception from either path is
+        /// caught at the end and shown in lblError, and the writes made before it are taken back.
         /// </summary>
         public void Save()
         {
+        System.Transactions.TransactionScope scope = null;
         try
         {
+            scope = new System.Transactions.TransactionScope();
             // ViewState["isNew"] must be set before Save runs. If the key is missing, the cast to
             // bool throws, and the catch block below reports the error.
             bool isNew = (bool)ViewState["isNew"];
@@ -421,6 +424,10 @@ namespace alroRex.AP
                     // shown.
                     if (i == 1 && j == 1)
                     {
+                        // Keeps the writes and ends the transaction before ClearControls reads.
+                        scope.Complete();
+                        scope.Dispose();
+                        scope = null;
                         lblAlert.Text = "Bill Number " + sBillNo + " Created.";
                         // The script key "showAlert" registers the call to the client-side
                         // showAlert function only once per page response.
@@ -780,6 +787,10 @@ namespace alroRex.AP
                 // both return 1.
                 if (i == 1 && j == 1)
                 {
+                    // Keeps the writes and ends the transaction before ClearControls reads.
+                    scope.Complete();
+                    scope.Dispose();
+                    scope = null;
                     lblAlert.Text = "Bill Number " + lblGenChequeno.Text + " Updated.";
                     ScriptManager.RegisterStartupScript(this.Page, this.GetType(), "showAlert", "showAlert();", true);
                     iSherp_Core.Utilities.SetMessage(lblMessage, "Record Updated Successfully ", iSherp_Core.MessageType.Success);
@@ -812,6 +823,10 @@ namespace alroRex.AP
                 lblError.Text = ex.Message;
                 iSherp_Core.ErrorLogger.AddError(ex);
             }
+        }
+        finally
+        {
+            if (scope != null) scope.Dispose();
         }
     }
     #endregion

@@ -146,8 +146,8 @@ namespace alroRex.AP
                 string verdt = string.Empty, verno = string.Empty;
                 string pstdt = string.Empty;
 
-                // Preference PKCP (0000001300) must be "1" for the verify tags to be updated
-                // below.
+                // Preference PKCP (0000001300) must be "1" for the verify or post tags to be
+                // updated below.
                 string rPmsPCP = vchr.GetPrefPerm("03", "PKCP", "0000001300");
 
                 DataSet _dsGetSelectedRow = GetListSelectedRow();
@@ -213,6 +213,12 @@ namespace alroRex.AP
                                         int rslt = bil.UpdateMasterVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsno, verdt, verno, User);
                                         int rslt1 = bil.UpdateDetailVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsno, pstdt, User);
                                     }
+                                }
+                                else if (GLInteg == "0")
+                                {
+                                    // With a post date given, the bill's posted tag is set.
+                                    pstdt = sysDate.ToString();
+                                    int rslt1 = bil.UpdateDetailVerifyTag(lscompcode, lssitecode, lsyear, lsper, lsVchrType, lsno, pstdt, User);
                                 }
                             }
                         }

@@ -253,6 +253,9 @@ namespace alroRex.AP
                         // row.
                         if (glVchDtl.Tables[0].Rows.Count > 0)
                         {
+                            // The tables of a note opened before on this page are replaced.
+                            if (_dsData.Tables.Contains("GL_VCHRMASTER")) _dsData.Tables.Remove("GL_VCHRMASTER");
+                            if (_dsData.Tables.Contains("GL_VCHRDETAIL")) _dsData.Tables.Remove("GL_VCHRDETAIL");
                             _dsData.Tables.Add(glVchMast.Tables[0].Copy());
 
                             _dsData.Tables.Add(glVchDtl.Tables[0].Copy());
@@ -261,9 +264,8 @@ namespace alroRex.AP
 
                             DataSet dsvouchertype = new DataSet();
 
-                            // This lookup reads Txt_VouchType as it stands before the voucher type
-                            // is written into it from the GL master below.
-                            dsvouchertype = ((DataSet)_VocuherType.SearchbyCode(Txt_VouchType.Text).GetMaster());
+                            // The type is looked up by the voucher type of the loaded GL master.
+                            dsvouchertype = ((DataSet)_VocuherType.SearchbyCode(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString()).GetMaster());
 
                             txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
 

@@ -249,18 +249,17 @@ namespace alroRex.AP
                             // details exist.
                             if (Ds_Dtl.Tables[0].Rows.Count > 0)
                             {
-                                // These tables are added without a prior remove. If the DataSet
-                                // already holds tables with the same names, Add throws, and the
-                                // user sees the message through the catch block.
+                                // The tables of a note opened before on this page are replaced.
+                                if (_dsData.Tables.Contains("GL_VCHRMASTER")) _dsData.Tables.Remove("GL_VCHRMASTER");
+                                if (_dsData.Tables.Contains("GL_VCHRDETAIL")) _dsData.Tables.Remove("GL_VCHRDETAIL");
                                 _dsData.Tables.Add(Ds4.Tables[0].Copy());
                                 _dsData.Tables.Add(Ds_Dtl.Tables[0].Copy());
                                 ViewState["datacollection"] = _dsData;
 
                                 DataSet Ds_VocTyp = new DataSet();
-                                // The voucher type search uses the Txt_VouchType value from before
-                                // it is overwritten on the next lines. The description is read at [0]
-                                // only when that earlier value matches a type.
-                                Ds_VocTyp = (DataSet)_VocuherType.SearchbyCode(Txt_VouchType.Text).GetMaster();
+                                // The type is looked up by the voucher type of the loaded GL master;
+                                // the description is read at [0] only when it matches a type.
+                                Ds_VocTyp = (DataSet)_VocuherType.SearchbyCode(_dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString()).GetMaster();
 
                                 txtNarration.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_DESC"].ToString();
                                 Txt_VouchType.Text = _dsData.Tables["GL_VCHRMASTER"].Rows[0]["VM_VCHR_TYPE"].ToString();

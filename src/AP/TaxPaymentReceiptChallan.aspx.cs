@@ -476,8 +476,11 @@ namespace alroRex.AP
             if (PrintButton.Visible)
             {
 
-                // The due date is always written, taken from the picker.
-                AP_PAYMENTMST.PAY_CHALLANDUEDT = Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", DuedateTxt.SelectedDate.ToString()));
+                // The due date is taken from the picker; with none picked it is written empty.
+                if (DuedateTxt.SelectedDate != null)
+                {
+                    AP_PAYMENTMST.PAY_CHALLANDUEDT = Convert.ToDateTime(string.Format("{0:dd/MMM/yyyy}", DuedateTxt.SelectedDate.ToString()));
+                }
                 AP_PAYMENTMST.PAY_COCODE = GridTaxReceipt.SelectedValues["PAY_COCODE"].ToString();
                 AP_PAYMENTMST.PAY_SITECODE = GridTaxReceipt.SelectedValues["PAY_SITECODE"].ToString();
                 AP_PAYMENTMST.PAY_YEAR = GridTaxReceipt.SelectedValues["PAY_YEAR"].ToString();
