@@ -147,33 +147,6 @@ def test_calendar_year_picked_by_another_user_leaves_this_users_year(admin):
     assert field(page, "txtStart1") == "01/07/%s" % years[-1]
 
 
-def test_calendar_of_a_new_company_starts_in_the_year_shown_on_opening(admin):
-    code = "T%03d" % random.randint(0, 999)
-    sql("DELETE FROM GL_SITES WHERE SI_CO_CODE = '%s'; DELETE FROM GL_COINFO WHERE CI_CODE = '%s' OR CI_NAME = 'Second Company'" % (code, code))
-    user = Browser()
-    sign_in(user, "admin", "admin123")
-    try:
-        page = click(user, user.get("GL/Company.aspx?MnuCode=010103"), "Top_New")
-        saved = click(user, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company",
-                                               page.name_of("CI_INACTIVE"): "on"})
-        assert message(saved) == "Record Saved Successfully"
-        page = user.get("GL/_Change.aspx?MnuCode=010204")
-        page = user.post(page, {page.name_of("colist"): code}, target=page.name_of("colist"))
-        click(user, page, "Top_Save")
-        # Signed in again, the user works in the new company, which has no calendar yet: the
-        # year list offers this year alone, and the start month picked starts in it.
-        user = Browser()
-        sign_in(user, "admin", "admin123")
-        page = user.get("GL/Calendar.aspx?MnuCode=010102")
-        assert options(page, "ddlCurrYear") == [str(datetime.date.today().year)] and message(page) == ""
-        page = user.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): "7"})
-        assert message(page) == "" and field(page, "txtStart1") == "01/07/%d" % datetime.date.today().year
-    finally:
-        sql("UPDATE GI_USERS SET USR_CRNT_CO_CODE = '0001' WHERE USR_ID = 'admin'")
-        sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
-            "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
-
-
 # 11. Companies
 
 def test_company_add_edit_print_and_checks(admin):
@@ -222,10 +195,23 @@ def test_company_new_is_saved_while_another_user_edits(admin):
     try:
         page = click(admin, admin.get("GL/Company.aspx?MnuCode=010103"), "Top_New")
         click(other, other.get("GL/Company.aspx?MnuCode=010103"), "Top_Edit")
-        saved = click(admin, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company"})
+        saved = click(admin, page, "Top_Save", {page.name_of("_CI_CODE"): code, page.name_of("CI_NAME"): "Second Company",
+                                                page.name_of("CI_INACTIVE"): "on"})
         assert message(saved) == "Record Saved Successfully"
         assert sql("SELECT CI_NAME FROM GL_COINFO WHERE CI_CODE = '%s'" % code) == [["Second Company"]]
+        # The other user switches to the new company, which has no calendar yet: signed in again,
+        # the calendar's year list offers this year alone, and the start month picked starts in it.
+        page = other.get("GL/_Change.aspx?MnuCode=010204")
+        page = other.post(page, {page.name_of("colist"): code}, target=page.name_of("colist"))
+        click(other, page, "Top_Save")
+        other = Browser()
+        sign_in(other, "admin", "admin123")
+        page = other.get("GL/Calendar.aspx?MnuCode=010102")
+        assert options(page, "ddlCurrYear") == [str(datetime.date.today().year)] and message(page) == ""
+        page = other.post(page, {"__EVENTTARGET": page.name_of("ddlM1"), page.name_of("ddlM1"): "7"})
+        assert message(page) == "" and field(page, "txtStart1") == "01/07/%d" % datetime.date.today().year
     finally:
+        sql("UPDATE GI_USERS SET USR_CRNT_CO_CODE = '0001' WHERE USR_ID = 'admin'")
         sql("DELETE FROM GL_PREFDETAIL WHERE PD_CO_CODE = '{0}'; DELETE FROM GL_PREFMASTER WHERE PF_CO_CODE = '{0}'; "
             "DELETE FROM GL_SITES WHERE SI_CO_CODE = '{0}'; DELETE FROM GL_COINFO WHERE CI_CODE = '{0}'".format(code))
 
